@@ -1,0 +1,92 @@
+namespace DRALEBEX{
+	using System;
+	using TBL;
+
+	public class BombKingSkill3 {
+
+		/// <summary>
+		/// The press first checks that the skill can shoot, before any drag stage opens.
+		/// </summary>
+		public static void InitSkillLogic(int skillID, int idx, KSkillStatusInfo status) {
+			status.SetSkillUiType(skillID, SKILL_UI.CONTINUE_SHOOT_WITH_CANCEL);
+			
+			SkillTriggerList triggerList = null;
+			var pointDown = new KSkPointDownShoot();  // 0 
+			status.AddAction(skillID, idx, pointDown);
+			triggerList = pointDown.mTriggerList;
+			triggerList.Active(0, 4);
+			triggerList.Deactive(0, 1);
+			triggerList.Active(0, 2);
+			triggerList.Active(0, 6);
+			var temp4 = new KCanShoot();
+			// If the check fails, every drag and fire flag is cleared so the failed press leaves
+			// no aiming state.
+			temp4.mHandlerFail = (act, cmd) => {
+				act.mSkillInfo.mIsDrag = false;
+				act.mSkillInfo.mFiring = false;
+				act.mSkillInfo.mFireStateUI = false;
+				act.mSkillInfo.mSettingDir = false;
+				act.mSkillInfo.ResetSkillState();
+			};
+			pointDown.mComHandler = temp4;
+			pointDown.Active = true;
+
+			var continueShoot = new KSkContinueShoot(); // 2
+			status.AddAction(skillID, idx, continueShoot);
+			triggerList = continueShoot.mTriggerList;
+			// The drag stages update the direction while the finger is held.
+			triggerList.Active(2, 4);
+			triggerList.Deactive(2, 1);
+			triggerList.Active(2, 2);
+			triggerList.Active(2, 6);
+			continueShoot.mComDirHandler = KCommonSetDir.Make(true);
+			continueShoot.Active = false;
+
+			var cancel = new KSkCancel(true); // 3
+			status.AddAction(skillID, idx, cancel);
+			triggerList = cancel.mTriggerList;
+			// Cancel reopens release and closes the drag stages.
+			triggerList.Active(3, 1);
+			triggerList.Deactive(3, 2);
+			triggerList.Deactive(3, 4);
+			triggerList.Deactive(3, 6);
+
+			Action<KBaseSkillAction, CmdSkillCtrl> clearDrag = (act, cmd) => {
+				act.mSkillInfo.mIsDrag = false;
+				act.mSkillInfo.mFiring = false;
+				act.mSkillInfo.mFireStateUI = false;
+				act.mSkillInfo.mSettingDir = false;
+				act.mSkillInfo.ResetSkillState();
+			};
+			cancel.mHandler = clearDrag;
+			cancel.Active = false;
+
+			var pointUp = new KSkPointUpShoot(); // 1
+			status.AddAction(skillID, idx, pointUp);
+			triggerList = pointUp.mTriggerList;
+			triggerList.Deactive(1, 4);
+			triggerList.Active(1, 1);
+			triggerList.Deactive(1, 2);
+			triggerList.Deactive(1, 6);
+
+			var temp5 = KCommonShoot.Make(1001, false, true, null);
+			// A successful shot clears only the aiming flags and keeps mFiring.
+			Action<KBaseSkillAction, CmdSkillCtrl> clear = (act, cmd) => {
+				act.mSkillInfo.mIsDrag = false;
+				act.mSkillInfo.mFireStateUI = false;
+				act.mSkillInfo.mSettingDir = false;
+			};
+			// A failed shot also clears mFiring, so the skill does not appear to be firing.
+			temp5.mHandlerFail = (act, cmd) => {
+				act.mSkillInfo.ResetSkillState();
+				act.mSkillInfo.mFiring = false;
+				act.mSkillInfo.mFireStateUI = false;
+				act.mSkillInfo.mSettingDir = false;
+			};
+			temp5.mHandler = clear;
+
+			pointUp.mComHandler = temp5;
+			pointUp.Active = false;
+		}
+	}
+}

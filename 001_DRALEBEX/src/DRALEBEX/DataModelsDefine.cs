@@ -1,0 +1,75 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// NONE (0) is the default before any scene view has been recorded. New views go at the end so
+    /// existing values keep their numbers.
+    /// </summary>
+    public enum ECurLoginSceneState
+    {
+        NONE,
+        LOGIN_VIEW,
+        MAIN_VIEW,
+        MODE_MATCH_VIEW,
+        SELECT_HERO_PVE_VIEW,
+        FRIENDS_VIEW,
+        MAIN_MENU,
+        CARDS_VIEW,
+        HEROS_VIEW,
+        HERO_DETAIL_INFO_VIEW,
+        BACK_PACK,
+        CREATE_GROUNP_VIEW,
+        STORE_VIEW,
+        RUNE_VIEW,
+        HERO_REWARD_VIEW,
+        SYSTEM_SETTING_VIEW,
+        LUCKY_BOX,
+        MATCHING_VIEW,
+        READY_TO_ENTER_GAME_VIEW,
+        SELECT_HERO_PVP_VIEW,
+    }
+
+    /// <summary>
+    /// Two interchangeable modes. MODE1 (0) is the default value of an unset field.
+    /// </summary>
+    public enum ECurSkillSendMode
+    {
+        MODE1,
+        MODE2,
+    }
+
+    public enum ECurSettingMode
+    {
+        MODE1,
+        MODE2,
+    }
+
+    /// <summary>
+    /// Values start at 1, so 0, the default of an unset field, is not a valid reward type.
+    /// </summary>
+    public enum EBattleCardRewardType
+    {
+        BATTLE_CARD_REWARD_TYPE_PLAIN = 1,
+        BATTLE_CARD_REWARD_TYPE_SPECIAL = 2,
+        BATTLE_CARD_REWARD_TYPE_CHALLENGE = 3,
+    }
+
+    /// <summary>
+    /// Values are explicit, so adding a kind must not reuse 0 to 3.
+    /// </summary>
+    public enum EPanelType
+    {
+        Content = 0,
+        ContentTips = 1,
+        Component = 2,
+        SubContent = 3,
+    }
+
+    /// <summary>
+    /// NotAddStar is 0, so an unset value means no star is added.
+    /// </summary>
+    public enum ERewardMode
+    {
+        NotAddStar = 0,
+        Normal = 1
+    }
+}

@@ -1,0 +1,87 @@
+using PBMsg;
+using Proto;
+using System;
+using CaldeRex.X3;
+
+namespace DRALEBEX
+{
+	public class FernadoHuoqiu
+	{
+		/// <summary>
+		/// Cancel handler: clears the drag and direction flags and resets the skill state; the
+		/// firing flags are left to ResetSkillState.
+		/// </summary>
+		private static Action<KBaseSkillAction, CmdSkillCtrl> s_act = (act, cmd)=>
+		{
+			act.mSkillInfo.mIsDrag = false;
+			act.mSkillInfo.mSettingDir = false;
+			act.mSkillInfo.ResetSkillState();
+		};
+
+		//技能:锤击--火球:FernadoHuoqiu
+		public static void InitSkillLogic(int skillID, int idx, KSkillStatusInfo status)
+		{
+			status.SetSkillUiType(skillID, 1);
+
+			SkillTriggerList triggerList = null;
+
+			// 1PointDownShoot
+			var pointDown = new KSkPointDownShoot();
+			status.AddAction(skillID, idx, pointDown);
+
+			triggerList = pointDown.mTriggerList;
+			triggerList.Active(0, 4);
+			triggerList.Deactive(0, 1);
+			triggerList.Active(0, 2);
+			triggerList.Active(0, 6);
+
+			// The press takes its direction from KCommonCalDir instead of the caster's facing.
+			pointDown.mComHandler = KCommonCalDir.Make();
+			pointDown.Active = true;
+
+			// 2ContinueShoot
+			var continueShoot = new KSkContinueShoot();
+			status.AddAction(skillID, idx, continueShoot);
+
+			triggerList = continueShoot.mTriggerList;
+			triggerList.Active(2, 4);
+			triggerList.Deactive(2, 1);
+			triggerList.Active(2, 2);
+			triggerList.Active(2, 6);
+
+			continueShoot.mComDirHandler = KCommonSetDir.Make(true);
+			continueShoot.Active = false;
+
+			// 3Cancel
+			var cancel = new KSkCancel(true);
+			status.AddAction(skillID, idx, cancel);
+
+			triggerList = cancel.mTriggerList;
+			triggerList.Active(3, 1);
+			triggerList.Deactive(3, 2);
+			triggerList.Deactive(3, 4);
+			triggerList.Deactive(3, 6);
+
+			Action<KBaseSkillAction, CmdSkillCtrl> action = s_act;
+			cancel.mHandler = action;
+
+			cancel.Active = false;
+
+			// 4PointUpShoot
+			var pointUp = new KSkPointUpShoot();
+			status.AddAction(skillID, idx, pointUp);
+
+			// Release disables the drag, cancel and stage 6 stages and re-enables the press stage,
+			// closing the cycle.
+			triggerList = pointUp.mTriggerList;
+			triggerList.Deactive(1, 4);
+			triggerList.Active(1, 1);
+			triggerList.Deactive(1, 2);
+			triggerList.Deactive(1, 6);
+
+			// The directional shot here uses the same flag set as FernadoChongji.
+			pointUp.mComHandler = KDirShoot.Make(1001, false, true, true, true);
+			pointUp.Active = false;
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using PBMsg;
+using Proto;
+using System;
+using CaldeRex.X3;
+
+namespace DRALEBEX
+{
+	public class HuaMuLanTouZhengBiaoQiang
+	{
+		/// <summary>
+		/// Resets the whole skill state after the release shot.
+		/// </summary>
+		private static Action<KBaseSkillAction, CmdSkillCtrl> s_act = (act, cmd)=>
+		{
+			act.mSkillInfo.ResetState();
+		};
+
+		//技能:花木兰·投掷标枪:HuaMuLanTouZhengBiaoQiang
+		public static void InitSkillLogic(int skillID, int idx, KSkillStatusInfo status)
+		{
+			status.SetSkillUiType(skillID, 2);
+
+			SkillTriggerList triggerList = null;
+
+			// 1PointUpShoot
+			var skAction = new KSkPointUpShoot();
+			status.AddAction(skillID, idx, skAction);
+
+			triggerList = skAction.mTriggerList;
+			//PointUpShoot
+			var com = KDirShoot.Make(1001, false, true, true, true);
+			com.mHandler = s_act;
+			skAction.mComHandler = com;
+			skAction.Active = true;
+		}
+	}
+}

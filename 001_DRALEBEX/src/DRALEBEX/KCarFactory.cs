@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+using TBLDataPair = System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.Dictionary<int, TBL.XLS.BaseTable>>;
+
+namespace DRALEBEX
+{
+	/// <summary>
+	/// Builds car entities with config, car data, state, trigger and angle info, a car AI component
+	/// and fog-of-war reveal.
+	/// </summary>
+	public class KCarFactory : KBaseEntityFactory
+    {
+		public KCarFactory() { }
+		protected override KernalEntity Creator()
+		{
+			KernalEntity kpos = new KernalEntity();
+			kpos.SetEntityType(E_EntityType.E_Type_Car);
+			var kem = kpos.CreateModel();
+			kem.CreateConfigData();
+			kem.CreateCarData();
+            kem.CreateEntityStateInfo();
+			kem.CreateTriggerInfo();
+			kem.CreateAngleInfo();
+			kem.CreateFowRevealerInfo();
+			kpos.CreateTransform();
+			kpos.CreateDisplayComponent();
+			kpos.CreateCarAIComponent();
+            kpos.CreateFoWRevealComponent();
+			return kpos;
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using UnityEngine;
+using TBLDataPair = System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.Dictionary<int, TBL.XLS.BaseTable>>;
+
+namespace DRALEBEX
+{
+	/// <summary>
+	/// Builds shield entities with shield HP, buffs, state and hide info, plus a transform and
+	/// display.
+	/// </summary>
+	public class KShieldFactory : KBaseEntityFactory
+	{
+		public KShieldFactory() { }
+		protected override KernalEntity Creator()
+		{
+			KernalEntity ser = new KernalEntity();
+			ser.SetEntityType(E_EntityType.E_Type_Shield);
+			var kem = ser.CreateModel();
+			kem.CreateShieldHp();
+			kem.CreateBuffData();
+			kem.CreateEntityStateInfo();
+			kem.CreateHideInfo(true);
+			ser.CreateTransform();
+			ser.CreateDisplayComponent();
+			return ser;
+		}
+	}
+}

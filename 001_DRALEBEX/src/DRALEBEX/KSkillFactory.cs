@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using UnityEngine;
+using TBLDataPair = System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.Dictionary<int, TBL.XLS.BaseTable>>;
+
+namespace DRALEBEX
+{
+	/// <summary>
+	/// Builds skill entities; attach data is created before the model, and hide info uses false.
+	/// </summary>
+	public class KSkillFactory : KBaseEntityFactory
+	{
+		public KSkillFactory() { }
+		protected override KernalEntity Creator()
+		{
+			KernalEntity hsfpe = new KernalEntity();
+			hsfpe.SetEntityType(E_EntityType.E_Type_Skill);
+			hsfpe.CreateTransform();
+			hsfpe.CreateDisplayComponent();
+			hsfpe.CreateAttachData();
+			var kem = hsfpe.CreateModel();
+			kem.CreateHideInfo(false);
+			return hsfpe;
+		}
+	}
+}

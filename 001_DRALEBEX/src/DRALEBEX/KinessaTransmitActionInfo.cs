@@ -1,0 +1,47 @@
+using UnityEngine;
+using TBL;
+using Pathfinding.Util;
+using UnityEngine.UI;
+
+namespace DRALEBEX
+{
+	/// <summary>
+	/// Teleport record holding only a range; it has no trigger ids.
+	/// </summary>
+	[System.Serializable]
+	public class KinessaTransmitActionInfo : EditorInfoNew
+	{
+		public KinessaTransmitActionInfo()
+		{
+			mId = 3029;
+		}
+		
+		public override string[] opportunityExplain
+		{
+			get
+			{
+				string[] strs = new string[]
+				{
+				};
+				return strs;
+			}
+		}
+		
+		public override void OnSave()
+		{
+			base.OnSave();
+		}
+		
+		void AddRes(string resName)
+		{
+			if (resName.Filled())
+			{
+				mSkillRes.Add(resName);
+				AddSkillEffectConfig(resName);
+			}
+		}
+
+		[Action("传送范围", "designer", "Range", E_EditType.INPUT)]
+		public LFixed Range { get; set; }
+	}
+}

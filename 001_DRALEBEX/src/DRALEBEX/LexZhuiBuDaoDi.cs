@@ -1,0 +1,36 @@
+using System;
+using PBSkill;
+
+namespace DRALEBEX
+{
+    public class LexZhuiBuDaoDi
+    {
+        public LexZhuiBuDaoDi() { }
+
+        /// <summary>
+        /// UI type 1 release-to-fire skill; after each shot it clears the drag and UI fire flags,
+        /// leaving mFiring untouched.
+        /// </summary>
+        public static void InitSkillLogic(int skillID, int idx, KSkillStatusInfo status) {
+            status.SetSkillUiType(skillID, 1);
+            SkillTriggerList trigger = null;
+
+            KSkPointUpShoot pointDown = new KSkPointUpShoot();
+            status.AddAction(skillID, idx, pointDown);
+
+            trigger = pointDown.mTriggerList;
+
+            
+            // Uses the KCommonShootNew variant with 1 as its first argument, not 1001.
+            KCommonShoot shootScript = KCommonShootNew.Make(1, true, false);
+            Action<KBaseSkillAction, CmdSkillCtrl> handler = (act, cmd) => {
+                act.mSkillInfo.mIsDrag = false;
+                act.mSkillInfo.mFireStateUI = false;
+            };
+            shootScript.mHandler = handler;
+            pointDown.mComHandler = shootScript;
+
+            pointDown.Active = true;
+        }
+    }
+}

@@ -1,0 +1,216 @@
+using UnityEngine;
+using System;
+using StateEnum;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using System.Collections.Generic;
+
+namespace DRALEBEX
+{
+	/// <summary>
+	/// Wraps the match-server dropdown: builds one option per known server whose zone appears in
+	/// the zone table, shows each option's network delay, and sends a zone change request when an
+	/// option is picked.
+	/// </summary>
+	public class PanelBaseSetMatchServers : IDisposable
+	{
+		private GameObject mPanel;
+		private Text mDropDownLabel;
+		private UGUIMatchServerDropDown mDropdown;
+
+		/// <summary>
+		/// Set once the dropdown's option list has been built; options may not exist yet at
+		/// construction, so the periodic update builds them the first time they show up.
+		/// </summary>
+		private bool bInitmDropdownList=false;
+		private bool mIsOpen = false;
+		private bool mDisposed = false;
+
+		private DataGlobal dg = SimpleSingleton<DataManager>.Instance.GlobalData;
+		/// <summary>
+		/// Starts at 1 so the first update call can reach the refresh threshold sooner.
+		/// </summary>
+		private float updatePingDataDeltaTime = 1;
+
+
+		public PanelBaseSetMatchServers (GameObject panelObj)
+		{
+			mPanel = panelObj;
+			Init ();
+		}
+
+		private void Init ()
+		{
+			mDropDownLabel = mPanel.GetChildUIScript<Text>("MatchServers/Note");
+			mDropdown = mPanel.GetChildUIScript<UGUIMatchServerDropDown>("MatchServers/DropDown");
+
+			// Callback is wired before options are added, so selections made after creation are
+			// always reported.
+			List<UGUIMatchServerDropDown.OptionDataExtern> matchServerOption = GetOptions();
+			mDropdown.SelectItemCallBack = SelectedItem;
+			mDropdown.ClearOptions();
+
+			if(matchServerOption!=null && matchServerOption.Count>0)
+			{
+				mDropdown.AddOptions (matchServerOption);
+				mDropdown.Create ();
+				bInitmDropdownList = true;
+			}
+
+
+			mDropDownLabel.SetTextById(2059);
+			SetSelectedItem ();
+			InitEvent ();
+		}
+
+		private void InitEvent ()
+		{
+			UGUIClickHandler.Get (mDropdown.DropPanl).onPointerPanelClick += OnPanlClick;
+		}
+
+		public void OnShow()
+		{
+			mIsOpen = true;
+		}
+
+		private void DropDownHide()
+		{
+			mDropdown.ChoicesZone.SetActive2 (false);
+			if(SystemSetModel.IsSteam) {
+			    mDropdown.ChoicesZone.SetActive2 (false);
+                mDropdown.ChoicesZone.SetActive2 (false);
+			}
+			mDropdown.DropPanl.SetActive2 (false);
+		}
+
+		private bool OnPanlClick(GameObject obj, PointerEventData data)
+		{
+			DropDownHide ();
+			return true;
+		}
+			
+		/// <summary>
+		/// Accumulates elapsed time and refreshes options once the total reaches the configured
+		/// interval; the total resets to 0 rather than carrying over the excess. Always returns
+		/// false.
+		/// </summary>
+		private bool UpdateMatchServersPingData(float t)
+		{
+			updatePingDataDeltaTime += t;
+			if (updatePingDataDeltaTime >= GameConfig.UPDATE_NET_PING_DELTA_TIME_IN_MAIN_SCENE) {
+				updatePingDataDeltaTime = 0;
+				List<UGUIMatchServerDropDown.OptionDataExtern> matchServerOption = GetOptions (); 
+				if(null != mDropdown)
+				{
+					if(!bInitmDropdownList && matchServerOption!=null && matchServerOption.Count>0)
+					{
+						mDropdown.AddOptions (matchServerOption);
+						mDropdown.Create ();
+						bInitmDropdownList = true;
+					}
+						
+					// Refreshes delay values on every interval even when the list was already
+					// built.
+					mDropdown.UpdateDate (matchServerOption);
+					// A negative value means nothing is selected yet, so the current server index
+					// is applied again.
+					if (mDropdown.Value < 0)
+						SetSelectedItem ();
+				}
+			}
+			return false;
+
+		}
+
+		/// <summary>
+		/// Only servers with zone info whose zone id matches a table entry become options; others
+		/// are skipped, so option positions can differ from positions in the server list.
+		/// </summary>
+		private List<UGUIMatchServerDropDown.OptionDataExtern> GetOptions ()
+		{
+			List<UGUIMatchServerDropDown.OptionDataExtern> matchServerOption = new List<UGUIMatchServerDropDown.OptionDataExtern> ();
+			List<MatchServerData> matchServers = dg.MatchServers;
+			// Keys are copied into a list so they can be walked by index.
+			List<int> zoneId = new List<int>(TBL.X_Zone.Data.map.Keys);
+			for (int i = 0; i < matchServers.Count; i++)
+			{
+				MatchServerData ms = matchServers [i];
+				if (ms != null && ms.ZoneInfo != null) {
+					for (int zoneIndex = 0; zoneIndex < zoneId.Count; zoneIndex++) {
+						int zid = zoneId [zoneIndex];
+						if (TBL.X_Zone.Data.map [zid] != null) {
+							if ((long)ms.ZoneInfo.zone_id == (long)(TBL.X_Zone.Data.map [zid].zone)) {
+								matchServerOption.Add (new UGUIMatchServerDropDown.OptionDataExtern (TBL.X_Zone.Data.map [zid].name, ms.NetDelay, (int)ms.ZoneInfo.zone_id));
+								// Stops at the first matching table entry, so one server yields at
+								// most one option.
+								break;
+							}
+						}
+					}
+				}
+			}
+
+			return matchServerOption;
+		}
+
+		private void SetSelectedItem ()
+		{
+			mDropdown.Value = SimpleSingleton<DataManager>.Instance.GlobalData.GetCurMatchServerIndex ();
+		}
+
+		/// <summary>
+		/// The dropdown index is used directly as an index into the server list, which matches only
+		/// when every server produced an option in the same order.
+		/// </summary>
+		private void SelectedItem (int index)
+		{
+			if (dg.MatchServers != null && dg.MatchServers.Count > index) {
+				MatchServerData mserver = dg.MatchServers [index];
+				if (mserver != null) {
+					proto.SetUserZoneReq msg = new proto.SetUserZoneReq ();
+					msg.zone = mserver.ZoneInfo.zone_id;
+					SimpleSingleton<NetworkManager>.Instance.SendCmd (0x20153, msg);	
+				}
+			}
+		}
+
+		public void OnHide()
+		{
+			mIsOpen = false;
+
+			if (null != mDropdown)
+			{
+				mDropdown.OnHide ();
+			}
+		}
+
+		public void OnDestory()
+		{
+			mPanel = null;
+			mDropDownLabel = null;
+			mDropdown = null;
+			dg = null;
+		}
+
+		/// <summary>
+		/// Guarded by a flag so a second call does nothing.
+		/// </summary>
+		public void Dispose()
+		{
+			if (mDisposed) {
+				return;
+			}
+			mDisposed = true;
+
+			if (mDropdown != null) {
+				mDropdown.Dispose ();
+				mDropdown = mDropdown.TryDispose ();
+			}
+
+			mPanel = mPanel.TryDispose ();
+			mDropDownLabel = mDropDownLabel.TryDispose ();
+			mDropdown = mDropdown.TryDispose ();
+			dg = dg.TryDispose ();
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Has no members or behaviour.
+    /// </summary>
+    public class PanelStoreHotShower
+    {
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Implemented by types that expose themselves to Lua. Register must run before any script uses
+/// them.
+/// </summary>
+public interface ILuaWrap
+{
+    void Register();
+}

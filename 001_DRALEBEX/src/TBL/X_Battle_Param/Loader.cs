@@ -1,0 +1,124 @@
+using System.IO;
+
+namespace TBL.X_Battle_Param
+{
+	/// <summary>
+	/// Loader for X_Battle_Param; Init registers its factory and empties the shared list and map,
+	/// which must happen before ReadFile.
+	/// </summary>
+	public class Loader : ReaL.ILoader
+	{
+		public Loader()
+		{
+		}
+
+
+		public void Init()
+		{
+			Data.Values.Factory.Init();
+			Data.list.Clear();
+			Data.map.Clear();
+		}
+
+		public void ExcelLoad(string path)
+		{
+			Data.ExcelLoad(path);
+		}
+
+		/// <summary>
+		/// Overwrites fileName only when the bytes differ, so rebuilding an unchanged table keeps
+		/// the existing file.
+		/// </summary>
+		public void CheckReplaceFile(string tempFileName, string fileName)
+		{
+			if (File.Exists(fileName))
+			{
+				bool flag = true;
+				BinaryReader binaryReader = new BinaryReader(File.OpenRead(fileName));
+				BinaryReader binaryReader2 = new BinaryReader(File.OpenRead(tempFileName));
+				if (binaryReader.BaseStream.Length != binaryReader2.BaseStream.Length)
+				{
+					flag = false;
+				}
+				while (flag && binaryReader.BaseStream.Length > binaryReader.BaseStream.Position)
+				{
+					if (binaryReader.ReadByte() != binaryReader2.ReadByte())
+					{
+						flag = false;
+						break;
+					}
+				}
+				binaryReader.BaseStream.Close();
+				binaryReader2.BaseStream.Close();
+				if (!flag)
+				{
+					File.Copy(tempFileName, fileName, true);
+				}
+			}
+			else
+			{
+				File.Copy(tempFileName, fileName, true);
+			}
+		}
+
+		/// <summary>
+		/// Output is always named X_Battle_Param.bytes inside the directory given by path.
+		/// </summary>
+		public void WriteFile(string path)
+		{
+			string tempFileName = Path.GetTempFileName();
+			FileStream fileStream = new FileStream(tempFileName, FileMode.Create);
+			Data.WriteFile(fileStream);
+			fileStream.Close();
+			this.CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_Battle_Param.bytes");
+		}
+
+		public string GetFileName()
+		{
+			return "X_Battle_Param";
+		}
+
+		public void ReadFile(Stream stream, string language)
+		{
+			if (language.Length > 0)
+			{
+			}
+			byte[] array = new byte[1024];
+			ReaL.Packet packet = new ReaL.Packet();
+			ReaL.PacketBuffer packetBuffer = new ReaL.PacketBuffer();
+			packetBuffer.Init();
+			int num = 1;
+			// Loops until a read returns 0 or an exception sets num to 0; records decoded before a
+			// failure stay loaded.
+			while (num > 0)
+			{
+				try
+				{
+					num = stream.Read(array, 0, array.GetLength(0));
+					packetBuffer.addBuffer(array, num);
+					while (packetBuffer.readPacket(ref packet))
+					{
+						ReaL.Protocol protocol = ReaL.ProtocolBroker.createProtocol(packet);
+						if (protocol == null)
+						{
+							break;
+						}
+						string text = protocol.repository_id();
+						// Only packets with this table's repository id are added; others in the
+						// stream are passed over.
+						if (text != null && text == "TBL.X_Battle_Param.Data")
+						{
+							Data.Add((protocol as Data.Values));
+						}
+					}
+				}
+				catch (System.Exception value)
+				{
+					System.Console.WriteLine(value);
+					num = 0;
+				}
+			}
+			stream.Close();
+		}
+	}
+}

@@ -1,0 +1,118 @@
+using System;
+namespace TBL.X_Exp {
+	public class Loader : ReaL.ILoader
+	{
+		public Loader()
+		{
+		}
+		public void Init()
+		{
+			Data.Values.Factory.Init();
+			Data.list.Clear();
+			Data.map.Clear();
+		}
+		public void ExcelLoad(string path)
+		{
+			Data.ExcelLoad(path);
+		}
+		/// <summary>
+		/// The target is replaced only if it is missing or its bytes differ from the freshly
+		/// written temp file.
+		/// </summary>
+		public void CheckReplaceFile(string tempFileName, string fileName)
+		{
+			if(System.IO.File.Exists(fileName))
+			{
+				bool bCopy = true;
+				System.IO.BinaryReader orgFile = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
+				System.IO.BinaryReader newFile = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
+				if(orgFile.BaseStream.Length != newFile.BaseStream.Length)
+				{
+					bCopy = false;
+				}
+				// Lengths are known to match here, so reading newFile in step with orgFile never
+				// runs past its end.
+				while(bCopy && orgFile.BaseStream.Length > orgFile.BaseStream.Position)
+				{
+					byte data1 = orgFile.ReadByte();
+					byte data2 = newFile.ReadByte();
+					if(data1 != data2)
+					{
+						bCopy = false;
+						break;
+					}
+				}
+				orgFile.BaseStream.Close();
+				newFile.BaseStream.Close();
+				if(!bCopy)
+				{
+					System.IO.File.Copy(tempFileName,fileName,true);
+				}
+			}
+			else
+			{
+				System.IO.File.Copy(tempFileName,fileName,true);
+			}
+
+		}
+		public void WriteFile(string path)
+		{
+			string tempPath = System.IO.Path.GetTempFileName();
+			System.IO.FileStream wfs = new System.IO.FileStream(tempPath, System.IO.FileMode.Create);
+			Data.WriteFile(wfs);
+			wfs.Close();
+			// Writes to path\X_Exp.bytes whether or not path ends in a separator.
+			CheckReplaceFile(tempPath,System.IO.Path.GetDirectoryName(path + "\\")+ "\\X_Exp" + ".bytes");
+		}
+		public string GetFileName()
+		{
+			return "X_Exp";
+		}
+		/// <summary>
+		/// The language argument changes nothing.
+		/// </summary>
+		public void ReadFile(System.IO.Stream stream, string language)
+		{
+			if(language.Length > 0)
+			{
+			}
+			byte[] readbuffer = new byte[1024];
+			ReaL.Packet readPacket = new ReaL.Packet();
+			ReaL.PacketBuffer packetQueue = new ReaL.PacketBuffer();
+			packetQueue.Init();
+			int readCnt = 1;
+			while(readCnt > 0)
+			{
+				try
+				{
+					// A Read returning 0 ends the outer loop after the packets already buffered
+					// are added.
+					readCnt = stream.Read(readbuffer,0,readbuffer.GetLength(0));
+					packetQueue.addBuffer(readbuffer,readCnt);
+					while(packetQueue.readPacket(ref readPacket) == true)
+					{
+						ReaL.Protocol temp_prt = ReaL.ProtocolBroker.createProtocol(readPacket);
+						// An unbuildable packet ends handling of the current chunk; reading goes
+						// on with the next one.
+						if(temp_prt == null)
+						{
+							break;
+						}
+						switch(temp_prt.repository_id())
+						{
+							case "TBL.X_Exp.Data":
+								TBL.X_Exp.Data.Add((TBL.X_Exp.Data.Values)temp_prt);
+								break;
+						}
+					}
+				}
+				catch(Exception e)
+				{
+					Console.WriteLine(e);
+					readCnt = 0;
+				}
+			}
+			stream.Close();
+		}
+	}
+}

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using ReaL;
+
+namespace TBL.X_GameMode
+{
+    /// <summary>
+    /// Turns the game-mode sheet into X_GameMode.bytes and loads records back from a packet stream.
+    /// </summary>
+    public class Loader : ILoader
+    {
+		public Loader()
+        {
+        }
+        public void Init()
+        {
+			// The factory must be registered before ReadFile, or the broker cannot build these
+			// records.
+			Data.Values.Factory.Init();
+            Data.list.Clear();
+            Data.map.Clear();
+        }
+        public void ExcelLoad(string path)
+        {
+			TBL.X_GameMode.Data.ExcelLoad(path);
+        }
+        /// <summary>
+        /// The target is overwritten only when it is missing or its length or any byte differs.
+        /// Unchanged data leaves the file untouched.
+        /// </summary>
+        public void CheckReplaceFile(string tempFileName, string fileName)
+        {
+            if (System.IO.File.Exists(fileName))
+            {
+                bool update = true;
+
+                BinaryReader org = new BinaryReader(File.OpenRead(fileName));
+                BinaryReader temp = new BinaryReader(File.OpenRead(tempFileName));
+                // Files of different length always differ, so the byte loop is skipped.
+                if (org.BaseStream.Length != temp.BaseStream.Length)
+                    update = false;
+
+                while (update && org.BaseStream.Length > org.BaseStream.Position)
+                {
+                    if (org.ReadByte() != temp.ReadByte())
+                    {
+                        update = false;
+                        break;
+                    }
+                }
+                org.BaseStream.Close();
+                temp.BaseStream.Close();
+                if (!update)
+                    File.Copy(tempFileName, fileName, true);
+            }
+            else
+                File.Copy(tempFileName, fileName, true);
+        }
+        public void WriteFile(string path)
+        {
+            string temp = Path.GetTempFileName();
+            FileStream stream = new FileStream(temp, FileMode.Create);
+			TBL.X_GameMode.Data.WriteFile(stream);
+            stream.Close();
+            // Adding a backslash makes GetDirectoryName return path itself, so the file is written
+            // inside that folder.
+            CheckReplaceFile(temp, Path.GetDirectoryName(path + @"\") + @"\X_GameMode.bytes");
+        }
+
+        public string GetFileName()
+        {
+            return "X_GameMode";
+        }
+        public void ReadFile(Stream stream, string language)
+        {
+            if (language.Length > 0)
+            {
+            }
+            byte[] buffer = new byte[1024];
+            ReaL.Packet packet = new ReaL.Packet();
+            ReaL.PacketBuffer pb = new ReaL.PacketBuffer();
+            pb.Init();
+            // count starts at 1 so the loop runs once. A read that returns 0 bytes ends it.
+            int count = 1;
+            while (count > 0)
+            {
+                try
+                {
+                    count = stream.Read(buffer, 0, buffer.GetLength(0));
+                    pb.addBuffer(buffer, count);
+                    // A packet may span two 1024-byte chunks. PacketBuffer keeps the partial bytes
+                    // until the whole packet has arrived.
+                    while(pb.readPacket(ref packet))
+                    {
+                        Protocol brr = ProtocolBroker.createProtocol(packet);
+                        // If the broker gives back nothing, parsing of this chunk stops. The next
+                        // read continues.
+                        if(brr == null)
+                            break;
+                        switch(brr.repository_id())
+						{
+                        // Only game-mode records are kept. Records of any other repository id are
+                        // dropped.
+                        case "TBL.X_GameMode.Data":
+                            TBL.X_GameMode.Data.Add((Data.Values)brr);
+                            break;
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // Any exception ends the read. Records added before it stay in list and map.
+                    Console.WriteLine(ex);
+                    count = 0;
+                }
+            }
+            stream.Close();
+        }
+    }
+}

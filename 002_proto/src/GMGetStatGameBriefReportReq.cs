@@ -1,0 +1,33 @@
+using System;
+using ProtoBuf;
+
+namespace proto
+{
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GMGetStatGameBriefReportReq")]
+    public partial class GMGetStatGameBriefReportReq : global::ProtoBuf.IExtensible
+    {
+        /// <summary>
+        /// Null when the request carries no common query parameters; readers must check before
+        /// dereferencing.
+        /// </summary>
+        private proto.StatReqBase _stat_req_base = null;
+        /// <summary>
+        /// Same tag 1 layout as the other stat requests, so each shares the StatReqBase encoding.
+        /// </summary>
+        [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"stat_req_base", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(default(proto.StatReqBase))]
+        public proto.StatReqBase stat_req_base
+        {
+            get { return _stat_req_base; }
+            set { _stat_req_base = value; }
+        }
+        /// <summary>
+        /// Keeps unrecognized request fields through a round trip.
+        /// </summary>
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+        {
+            return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+namespace proto {
+  /// <summary>
+  /// Broadcast of role state after a card pick. The list is never null and may be empty.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GameNotifyCardSelectedV2")]
+  public class GameNotifyCardSelectedV2 : global::ProtoBuf.IExtensible {
+    private global::ProtoBuf.IExtension extensionObject;
+
+    public GameNotifyCardSelectedV2() {}
+    
+    private readonly global::System.Collections.Generic.List<PbBattleGameRole> _role_list = new global::System.Collections.Generic.List<PbBattleGameRole>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"role_list", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<PbBattleGameRole> role_list {
+      get { return _role_list; }
+    }
+  
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}
