@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 
-using UI_CommonFunction;
 
 /// <summary>
 /// A standalone demo of the same three-slot paging over pages 1 to DataNum.

@@ -4,7 +4,7 @@ namespace client
 	/// Precompiled model, so the values MainSvrCmd accepts are fixed in the reader below. Changing
 	/// the enum has no effect on decoding until that reader is changed to match.
 	/// </summary>
-	public sealed class serializer : global::ProtoBuf.Meta.TypeModel
+	public sealed partial class serializer : global::ProtoBuf.Meta.TypeModel
 	{
 
 		/// <summary>

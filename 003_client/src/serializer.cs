@@ -7,7 +7,7 @@ namespace client {
     /// known command is written as its own numeric value. Any other value is rejected rather than
     /// written.
     /// </summary>
-    public sealed class serializer : TypeModel {
+    public sealed partial class serializer : TypeModel {
         /// <summary>
         /// Writes one MainSvrCmd as field 1. dest must be positioned where field 1 belongs. The
         /// method emits exactly one varint field, or throws.

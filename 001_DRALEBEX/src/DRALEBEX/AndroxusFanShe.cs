@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using TBP;
-using P31.CrossLockstep;
 
 namespace DRALEBEX 
 {

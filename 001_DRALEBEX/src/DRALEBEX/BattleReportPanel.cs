@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-using UI_CommonFunction;
-using UICommandEvent;
 using System.Text;
 using UnityEngine.UI;
 using System;

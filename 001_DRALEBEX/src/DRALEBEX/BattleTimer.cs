@@ -1,5 +1,4 @@
 using System;
-using DataContract;
 using UnityEngine;
 
 namespace DRALEBEX

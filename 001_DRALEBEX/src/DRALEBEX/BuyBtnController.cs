@@ -1,6 +1,5 @@
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using TSharpLib;
 using dataconfig;
 using UnityEngine;
 using System;

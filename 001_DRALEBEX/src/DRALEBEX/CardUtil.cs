@@ -1,4 +1,3 @@
-using XTable;
 
 namespace DRALEBEX
 {

@@ -1,4 +1,3 @@
-using P31.LogicDefines;
 using System.IO;
 using DRALEBEX;
 

@@ -1,4 +1,3 @@
-using Utility;
 using System.IO;
 
 namespace DRALEBEX

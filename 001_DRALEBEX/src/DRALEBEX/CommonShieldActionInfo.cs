@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using PBMsg;
 using Random = UnityEngine.Random;
 
 namespace DRALEBEX

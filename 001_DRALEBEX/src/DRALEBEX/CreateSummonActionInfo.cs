@@ -1,5 +1,4 @@
 using UnityEngine;
-using PBMsg;
 using System;
 using System.Collections.Generic;
 

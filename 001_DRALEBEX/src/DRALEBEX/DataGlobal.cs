@@ -5,7 +5,6 @@ using UnityEngine;
 using proto;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Utils;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,4 @@
-using PBMsg;
-using Proto;
 using System;
-using CaldeRex.X3;
 
 namespace DRALEBEX
 {

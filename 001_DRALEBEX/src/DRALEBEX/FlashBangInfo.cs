@@ -1,5 +1,4 @@
 using TBL;
-using L2Json;
 
 namespace DRALEBEX
 {

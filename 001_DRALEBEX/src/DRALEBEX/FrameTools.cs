@@ -1,5 +1,4 @@
 using System;
-using Att;
 using UnityEngine;
 using System.Collections.Generic;
 using proto;

@@ -7,7 +7,6 @@ using UnityEngine;
 using PBMessage;
 using Pb = global::Proto;
 using ProtoBuf;
-using BestHTTP;
 using UnityEngine.SceneManagement;
 using TBL;
    

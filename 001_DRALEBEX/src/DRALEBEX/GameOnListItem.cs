@@ -1,9 +1,7 @@
 using dataconfig;
 using UnityEngine;
-using StateEnum;
 using UnityEngine.UI;
 using proto;
-using EventHelper;
 
 /// <summary>
 /// 游戏速配列表item脚本

@@ -1,6 +1,3 @@
-using Pathfinding;
-using PBMessage;
-using PBPlayer;
 using TBL;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 namespace DRALEBEX {
   using System.Collections.Generic;
-  using ClientHelp;
 
   using CH = ClientHelp;
 

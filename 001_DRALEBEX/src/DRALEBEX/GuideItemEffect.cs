@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using DRALEBEXMsg;
 using ProtoBuf;
-using Z2GBuf;
 using TBL;
 
 namespace DRALEBEX

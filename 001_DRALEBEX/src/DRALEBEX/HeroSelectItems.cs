@@ -3,7 +3,6 @@ using System;
 using proto;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Video;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,3 @@
-using PBMsg;
-using Proto;
-using CaldeRex.X3;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TBL;
-using Pathfinding.Util;
 using UnityEngine.UI;
 
 namespace DRALEBEX

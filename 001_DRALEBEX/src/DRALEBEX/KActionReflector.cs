@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Config;
-using KECommon;
-using PBMessage;
 using UnityEngine;
 
 //反射器相关

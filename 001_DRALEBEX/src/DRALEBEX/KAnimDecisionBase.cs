@@ -1,4 +1,3 @@
-using PBGameData;
 
 namespace DRALEBEX
 {

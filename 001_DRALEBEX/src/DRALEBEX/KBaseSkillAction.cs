@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using DRALEBEX.Data;
-using TBLT;
 using UnityEngine;
-using MathLib;
 
 namespace DRALEBEX {
     /// <summary>

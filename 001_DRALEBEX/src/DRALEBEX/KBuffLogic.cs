@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PBG.Data.Mode;
 using Object = UnityEngine.Object;
 namespace DRALEBEX
 {

@@ -1,4 +1,3 @@
-using PBMsg;
 using System;
 
 namespace DRALEBEX

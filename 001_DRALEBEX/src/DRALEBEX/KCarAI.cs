@@ -6,7 +6,6 @@ using TBLDataContainer;
 using TinyEditor;
 using DataTable;
 using UnityEngine;
-using SimpleJSON;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,3 @@
-using LockstepFixed;
-using SlimMath;
-using ScriptEngine;
 
 namespace DRALEBEX
 {

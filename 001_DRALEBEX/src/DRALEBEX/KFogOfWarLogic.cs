@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PBG.Data.Mode;
 
 namespace DRALEBEX
 {

@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
-using WeldaNix;
-using TopWar.AI;
-using TopWar;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,6 @@
 using System;
 
 using UnityEngine;
-using WeldaNix;
 namespace DRALEBEX
 {
 	/// <summary>

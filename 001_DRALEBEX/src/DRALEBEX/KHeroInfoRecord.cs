@@ -1,8 +1,6 @@
 namespace DRALEBEX
 {
     using System.Collections.Generic;
-    using WeldaNix;
-    using TopWar.Service;
 
     /// <summary>
     /// Per-hero match statistics and scores, with a table of per-skill records keyed by skill ID.

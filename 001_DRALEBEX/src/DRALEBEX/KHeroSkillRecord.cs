@@ -1,7 +1,5 @@
 namespace DRALEBEX
 {
-    using WeldaNix;
-    using TopWar.Service;
 
     /// <summary>
     /// 技能效果记录接口封装

@@ -1,4 +1,3 @@
-using PBMsg;
 using System.Collections.Generic;
 
 namespace DRALEBEX

@@ -1,4 +1,3 @@
-using PBMsg;
 namespace DRALEBEX
 {
     public class KOpActiveCountDown : KBaseAction

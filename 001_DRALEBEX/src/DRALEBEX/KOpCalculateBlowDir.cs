@@ -1,5 +1,4 @@
 using System;
-using DralebexSchema;
 namespace DRALEBEX
 {
     public class KOpCalculateBlowDir : KInstantAction

@@ -1,4 +1,3 @@
-using TABLE;
 namespace DRALEBEX
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using JetBrains.Annotations;
 
 namespace DRALEBEX
 {//检测卓格斯能量的原子

@@ -1,5 +1,3 @@
-using Pathfinding.Serialization.JsonFx;
-using Dralebex;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using PBMessage;
 using TBL;
-using TBLDef;
 
 namespace DRALEBEX
 {

@@ -1,5 +1,4 @@
 using System;
-using PB;
 using DRALEBEX;
 using TBL.X_Skill.Data;
 

@@ -1,4 +1,3 @@
-using PB;
 using DRALEBEX;
 
 namespace DRALEBEX

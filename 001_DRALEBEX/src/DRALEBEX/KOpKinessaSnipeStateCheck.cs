@@ -1,4 +1,3 @@
-using PB;
 using DRALEBEX;
 using TBL.X_Skill.Data;
 

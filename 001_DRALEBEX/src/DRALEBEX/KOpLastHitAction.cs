@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DRALEBEX;
 using System;
-using PB;
 
 namespace DRALEBEX
 {

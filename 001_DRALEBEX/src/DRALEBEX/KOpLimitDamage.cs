@@ -1,5 +1,4 @@
 using TBL;
-using Skill_TBL;
 using UnityEngine;
 namespace DRALEBEX
 {

@@ -1,4 +1,3 @@
-using PBGameLogic;
 
 namespace DRALEBEX
 {

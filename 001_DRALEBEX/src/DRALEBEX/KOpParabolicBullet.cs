@@ -1,7 +1,6 @@
 using DG.Tweening;
 using System.Collections.Generic;
 using System;
-using PBGameLogic;
 
 namespace DRALEBEX
 {

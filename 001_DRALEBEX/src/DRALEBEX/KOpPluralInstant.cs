@@ -1,4 +1,3 @@
-using TBLTools;
 namespace DRALEBEX
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using PBCommon;
 
 namespace DRALEBEX
 {

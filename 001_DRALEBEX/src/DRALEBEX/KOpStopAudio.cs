@@ -2,7 +2,6 @@ namespace DRALEBEX
 {
     using UnityEngine;
     using DG.Tweening;
-    using RalvaVia.Data;
 
     public class KOpStopAudio : KInstantAction
     {

@@ -1,6 +1,3 @@
-using LockstepAnimationSystem;
-using LockstepInterfaceSystem;
-using SlimMath;
 using System;
 using System.Collections.Generic;
 using System.Linq;

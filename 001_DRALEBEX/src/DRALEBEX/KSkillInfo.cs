@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Kernal;
 using UnityEngine;
-using LogicAction;
 
 namespace DRALEBEX
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Runtime.InteropServices;
-using XLibGameCore;
-using XNetwork;
 
 namespace DRALEBEX
 {

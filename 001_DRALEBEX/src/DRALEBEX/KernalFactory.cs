@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using proto;
-using NetMsg;
 using TBL;
 namespace DRALEBEX
 {

@@ -1,5 +1,4 @@
 using System;
-using PBSkill;
 
 namespace DRALEBEX
 {

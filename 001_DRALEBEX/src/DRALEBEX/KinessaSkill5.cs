@@ -1,4 +1,3 @@
-using PBSkill;
 
 namespace DRALEBEX
 {

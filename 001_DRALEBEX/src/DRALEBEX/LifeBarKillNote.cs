@@ -1,6 +1,5 @@
 namespace DRALEBEX
 {
-    using TBLDataContracts;
     using UnityEngine;
     using UnityEngine.UI;
     using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System;
-using SimpleFramework;
 using TBL.X_Hero;
 using TBL.X_Skill;
 using UnityEngine;

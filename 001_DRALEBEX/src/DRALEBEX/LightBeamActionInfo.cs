@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using TBL;
-using Pathfinding.Util;
 using UnityEngine.UI;
 using System;
 

@@ -1,6 +1,5 @@
 namespace DRALEBEX
 {
-    using PBNet;
     using UnityEngine;
 
     public class LuaConfig

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using proto;
-using GameMessage;
 using proto_lua;
 using ProtoBuf;
 using LuaInterface;

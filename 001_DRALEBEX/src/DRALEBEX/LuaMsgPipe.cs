@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using proto;
 using ProtoBuf;
-using GameMessage;
 using LuaInterface;
 
 namespace DRALEBEX

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LuaInterface;
 using proto;
-using GameMessage;
 using ProtoBuf;
 
 namespace DRALEBEX

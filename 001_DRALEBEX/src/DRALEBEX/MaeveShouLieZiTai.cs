@@ -1,7 +1,6 @@
 namespace DRALEBEX
 {
 	using System;
-	using Pomelo.DotNetClient;
 	using PBMessage;
 	using PID = KSkillID;
 	using PBMessage.CS;

@@ -3,17 +3,9 @@ namespace DRALEBEX
     using DG.Tweening;
     using System;
     using UnityEngine;
-    using USpeedUI;
-    using PureMVC.Interfaces;
     using proto;
     using LuaInterface;
-    using USpeedUI.UWidgets;
-    using UnityEngine.Video;
-    using USpeedUI.TooltipEffect;
-    using DeprecatedController1;
-    using Deprecated;
     using UnityEngine.UI;
-    using USpeedUI.UExtensions;
 
     /// <summary>
     /// Clickable guide banner in the main view. It shows one of three character images and opens

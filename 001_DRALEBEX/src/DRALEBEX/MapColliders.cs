@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using ProtoTable;
-using Logic;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using StateEnum;
-using BestHTTP;
 
 namespace DRALEBEX {
     public class MatchServers : SimpleSingleton<MatchServers>

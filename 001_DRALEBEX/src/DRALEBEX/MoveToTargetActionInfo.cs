@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEditor;
 using System.Collections.Generic;
 using System;
-using ProtobufSkill;
 using System.Xml.Serialization;
 #if CLIENT
 using Game.Data;

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using cmd;
 using deps;
-using common;
-using pb;
 
 namespace DRALEBEX
 {

@@ -1,5 +1,4 @@
 using System;
-using PBClient;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System.IO;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEditor;
 using System;
-using ProtobufSkill;
 using System.Xml.Serialization;
 #if CLIENT
 using Game.Data;

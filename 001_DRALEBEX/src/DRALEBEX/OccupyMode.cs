@@ -1,14 +1,8 @@
 using DG.Tweening;
-using PD.SDK;
-using P31.Core.PD;
 using System;
 using System.Collections.Generic;
-using Mogo.Audio;
-using Mogo.Util;
-using Mogo.Game;
 using UnityEngine;
 using UnityEngine.UI;
-using Mogo.GameData;
 
 namespace DRALEBEX
 {

@@ -1,4 +1,3 @@
-using TBP;
 using System.Collections.Generic;
 using UnityEngine;
 

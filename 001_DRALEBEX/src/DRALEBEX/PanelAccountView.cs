@@ -1,7 +1,6 @@
 using proto;
 using System;
 using System.IO.Compression;
-using TBLDataContainer;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

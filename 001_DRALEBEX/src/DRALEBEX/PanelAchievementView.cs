@@ -9,7 +9,6 @@ using TBL;
 using System.Linq;
 using dataconfig;
 using proto;
-using Spine.Unity;
 
 namespace DRALEBEX
 {

@@ -6,7 +6,6 @@ using System;
 using Random = UnityEngine.Random;
 using proto;
 using UnityEngine.SceneManagement;
-using SG;
 using DG.Tweening;
 
 namespace DRALEBEX

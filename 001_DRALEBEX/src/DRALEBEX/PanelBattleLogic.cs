@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Msg.ClientMessage;
 using DG.Tweening;
 using proto;
 

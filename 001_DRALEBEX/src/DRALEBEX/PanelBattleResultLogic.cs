@@ -1,5 +1,4 @@
 using System;
-using Msg.ClientMessage;
 using System.Collections.Generic;
 using proto;
 

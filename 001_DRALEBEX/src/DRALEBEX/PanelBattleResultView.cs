@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using UnityEngine.EventSystems;
-using TBL = TABLE;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Xml.Serialization;
-using TBL = TABLE;
 using UnityEngine.EventSystems;
 
 namespace DRALEBEX

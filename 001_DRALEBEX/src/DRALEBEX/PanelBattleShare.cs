@@ -6,7 +6,6 @@ using proto;
 using UnityEngine;
 using UnityEngine.Events;
 using DG.Tweening;
-using ClientDataModel;
 
 namespace DRALEBEX
 {

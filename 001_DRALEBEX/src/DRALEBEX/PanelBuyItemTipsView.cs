@@ -1,13 +1,9 @@
 using dataconfig;
 using System;
-using TBLDataContainer;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using PBSerializer;
-using Logic.NetWorkEvent;
 using proto;
-using DralebexLogWrapper;
 
 
 

@@ -1,5 +1,4 @@
 using proto;
-using TBLDataContract;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

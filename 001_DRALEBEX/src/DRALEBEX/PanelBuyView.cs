@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using dataconfig;
-using PBMsg;
 using TBL;
 
 namespace DRALEBEX

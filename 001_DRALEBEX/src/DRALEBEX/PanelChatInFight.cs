@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Logic;
-using PBMsg;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using dataconfig;
 using System.Collections.Generic;
-using TBLDataContainer;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using UI_CommonFunction;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using System;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using proto;
-using TBLDataContainer;
 using DG.Tweening;
 using System.Linq;
 using StateEnum;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using P31RestKit;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -5,11 +5,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-using DataResource;
 
-using ASpeedGame.Data.GameModeConfig;
 using System.ComponentModel;
-using ASpeedGame.Data.Scheme;
 
 
 namespace DRALEBEX

@@ -1,7 +1,4 @@
 using proto;
-using StateEnum;
-using TsUnity.Network.Logic;
-using TsUnity.Network.RPC;
 using UnityEngine;
 
 namespace DRALEBEX

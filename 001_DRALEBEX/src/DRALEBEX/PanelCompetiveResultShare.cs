@@ -1,7 +1,4 @@
-using ClientDataModel;
-using package.stage.gamehistory.item;
 using proto;
-using proto.extension;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

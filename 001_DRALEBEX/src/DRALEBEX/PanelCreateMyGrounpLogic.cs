@@ -1,6 +1,5 @@
 using UnityEngine;
 using DRALEBEX.Utils;
-using Cross;
 using proto;
 using DRALEBEX;
 using ProtoBuf;

@@ -3,7 +3,6 @@ using DRALEBEX.Utils;
 using proto;
 using ProtoBuf;
 using System.Collections.Generic;
-using Cross;
 
 namespace DRALEBEX
 {

@@ -6,7 +6,6 @@ using UnityEngine.Events;
 using DG.Tweening;
 using UnityEngine.UI;
 using DRALEBEXEntity;
-using P31RestKit;
 using PBMessage;
 
 namespace DRALEBEX

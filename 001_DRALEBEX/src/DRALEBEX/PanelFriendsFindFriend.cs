@@ -1,11 +1,8 @@
 namespace DRALEBEX
 {
-    using PD.Utils;
-    using PBMsgHandler;
     using proto;
     using System;
     using System.Collections.Generic;
-    using TBLDataContainer;
     using UnityEngine;
     using UnityEngine.Events;
     using UnityEngine.EventSystems;

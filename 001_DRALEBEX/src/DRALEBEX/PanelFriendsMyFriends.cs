@@ -1,12 +1,7 @@
 using proto;
-using RCGFSM.Config;
-using RCGFSM.Player;
-using RCGFSM.Sound;
-using RCGFSM.Tutorial;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using TableTool;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -5,13 +5,8 @@ namespace DRALEBEX
 {
 	using proto;
 	using UnityEngine;
-	using USpeedUI;
-	using USpeedUI.UWidgets;
 	using UnityEngine.EventSystems;
-	using USpeedUI.TooltipEffect;
-	using Deprecated;
 	using UnityEngine.UI;
-	using USpeedUI.UExtensions;
 
 	/// <summary>
 	/// Nearby-players sub page. It holds five placeholder entries and a refresh button that locks

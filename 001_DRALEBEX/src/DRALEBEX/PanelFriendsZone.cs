@@ -3,9 +3,6 @@ namespace DRALEBEX
 	using proto;
 	using UnityEngine.UI;
 	using UnityEngine;
-	using USpeedUI.UWidgets;
-	using USpeedUI;
-	using USpeedUI.UExtensions;
 
 	/// <summary>
 	/// Zone sub page with no content; it only passes show, hide and update through to the base

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 	using UnityEngine.UI;
 	using TBL;
-using PtUtils;
 using proto;
 	using dataconfig;
 	using UnityEngine.EventSystems;

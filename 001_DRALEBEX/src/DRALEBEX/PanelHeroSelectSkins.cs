@@ -7,7 +7,6 @@ using dataconfig;
 using proto;
 using ProtoBuf;
 using DG.Tweening;
-using Logic.TypeDataDefine.Attribute;
 
 
 namespace DRALEBEX

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DRALEBEX.Utils;
 
 namespace DRALEBEX
 {

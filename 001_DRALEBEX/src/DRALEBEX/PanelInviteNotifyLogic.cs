@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
 using ProtoBuf;
-using Module;
 using proto;
 using LuaInterface;
 

@@ -3,13 +3,7 @@ using System.IO;
 using UnityEngine;
 using proto;
 using DG.Tweening;
-using Module;
 using LuaInterface;
-using Protocol;
-using ChuWriter;
-using ClientCommon;
-using LuaClient;
-using TBOSDK;
 using ProtoBuf;
 
 namespace DRALEBEX

@@ -5,7 +5,6 @@ using DG.Tweening;
 using ProtoBuf;
 using proto;
 using TBL;
-using Utage;
 using RScript;
 using PBMsg;
 using UG;

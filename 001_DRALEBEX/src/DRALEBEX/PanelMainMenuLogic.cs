@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Protocol;
 using UnityEngine;
 
 namespace DRALEBEX

@@ -1,9 +1,7 @@
-using DataTable;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Vectrosity;
 using proto;
 
 namespace DRALEBEX

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using DRALEBEX.UI;
 using proto;
 using System;
-using QCCommonSDK;
 using UnityEngine.EventSystems;
 using StateEnum;
 using TBL;

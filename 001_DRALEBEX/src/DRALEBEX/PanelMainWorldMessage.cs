@@ -1,10 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PCustomDataType;
-using DRALEBEX.UI;
-using PBMessage;
 using System;
-using QCCommonSDK;
 using UnityEngine.EventSystems;
 using System.Text.RegularExpressions;
 using TBL;

@@ -2,9 +2,6 @@ using UnityEngine;
 using PBMessage;
 using System;
 using System.Collections.Generic;
-using PBDataCenter;
-using Pbgs;
-using CustomAction;
 
 namespace DRALEBEX
 {

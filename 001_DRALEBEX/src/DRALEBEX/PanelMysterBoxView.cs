@@ -4,9 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using proto;
 using TBL;
-using DataCenter;
 using dataconfig;
-using Assets.Scripts.Net;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 

@@ -1,5 +1,4 @@
 namespace DRALEBEX {
-  using ClientHelp;
   using UnityEngine;
   using UnityEngine.UI;
   using UnityEngine.EventSystems;

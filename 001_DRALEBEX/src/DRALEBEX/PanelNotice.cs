@@ -2,7 +2,6 @@ namespace DRALEBEX {
   using System;
   using System.Collections;
   using System.Collections.Generic;
-  using ClientHelp;
   using UnityEngine;
   using UnityEngine.UI;
   using UnityEngine.EventSystems;

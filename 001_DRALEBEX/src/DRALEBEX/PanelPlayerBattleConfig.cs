@@ -4,7 +4,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using proto;
 using UnityEngine.Events;
-using DataCenter;
 
 namespace DRALEBEX
 {

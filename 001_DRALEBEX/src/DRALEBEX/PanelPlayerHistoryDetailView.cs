@@ -1,10 +1,7 @@
-using Data;
-using NetProto;
 using System.Collections.Generic;
 using TBL;
 using UnityEngine;
 using UnityEngine.UI;
-using ALRATRA;
 
 namespace DRALEBEX
 {

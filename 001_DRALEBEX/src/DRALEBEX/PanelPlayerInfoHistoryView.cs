@@ -2,9 +2,6 @@
 
 using System;
 using System.Collections.Generic;
-using DataModel;
-using Global;
-using NetWork;
 using proto;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -2,7 +2,6 @@ using proto;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;
-using DataCenter;
 
 namespace DRALEBEX
 {

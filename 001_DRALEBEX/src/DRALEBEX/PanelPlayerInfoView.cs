@@ -1,7 +1,6 @@
 #region
 
 using System.Collections.Generic;
-using Global;
 using proto;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,7 +1,6 @@
 namespace DRALEBEX {
   using System;
   using System.Collections.Generic;
-  using ClientHelp;
   using TBL;
   using UnityEngine;
   using UnityEngine.EventSystems;

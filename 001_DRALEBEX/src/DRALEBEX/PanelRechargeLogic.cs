@@ -1,4 +1,3 @@
-using NetWork;
 using proto;
 
 #region

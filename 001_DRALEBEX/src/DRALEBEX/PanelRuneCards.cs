@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CaldeRex.X3;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

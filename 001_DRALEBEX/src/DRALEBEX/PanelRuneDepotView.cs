@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using P31;
 using TBL;
-using TBLDef;
 using proto;
 
 namespace DRALEBEX 

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using DRALEBEX;
-using Battle;
 using proto;
 
 namespace DRALEBEX 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using StateEnum;
 
 using proto;
 using System.Collections.Generic;

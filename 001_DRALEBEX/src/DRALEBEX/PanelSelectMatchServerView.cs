@@ -1,4 +1,3 @@
-using GameConfig;
 using DRALEBEX;
 using proto;
 using UnityEngine;

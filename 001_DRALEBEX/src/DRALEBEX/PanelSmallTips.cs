@@ -1,6 +1,5 @@
 namespace DRALEBEX {
   using System;
-  using ClientHelp;
   using UnityEngine.UI;
   using UnityEngine;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using proto;
-using PBCommon;
 using UnityEngine.EventSystems;
-using Assets.Scripts.Sound;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,6 @@
 namespace DRALEBEX
 {
     using System;
-    using CSProto;
     using DG.Tweening;
     using TBL;
     using UnityEngine;

@@ -9,7 +9,6 @@ using PBMsg;
 using TBL;
 
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

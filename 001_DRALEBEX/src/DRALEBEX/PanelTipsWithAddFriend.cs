@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using proto;
-using GameResMgrD;
 using System;
-using LHGameUtil;
 
 namespace DRALEBEX
 {

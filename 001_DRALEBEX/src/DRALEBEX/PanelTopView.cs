@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using DRALEBEX.UI;
-using PCustomDataType;
 using StateEnum;
 
 namespace DRALEBEX

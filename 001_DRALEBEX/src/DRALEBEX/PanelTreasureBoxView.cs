@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoBuf;
-using Games.GlobeDefine;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 

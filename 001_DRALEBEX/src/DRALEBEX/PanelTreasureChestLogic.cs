@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using QCCommonSDK;
-using DRALEBEX.UI;
-using PCustomDataType;
 using proto;
 
 namespace DRALEBEX

@@ -2,7 +2,6 @@ using BM;
 using TBLDataContainer;
 using DG.Tweening;
 using PigeonCoopToolkit.Effects.Trails;
-using Spine.Unity;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Config;
 using System;
 using System.Collections.Generic;
 

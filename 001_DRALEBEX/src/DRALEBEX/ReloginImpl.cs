@@ -1,4 +1,3 @@
-using PigeonCoopToolkit.UI;
 using proto;
 
 namespace DRALEBEX

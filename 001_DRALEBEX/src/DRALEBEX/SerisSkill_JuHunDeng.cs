@@ -1,10 +1,3 @@
-using XNetwork;
-using PBSkill;
-using ProtocolBuffer;
-using CSProtocol;
-using Snake.Unity;
-using PBCommon;
-using EntityData;
 
 namespace DRALEBEX
 {

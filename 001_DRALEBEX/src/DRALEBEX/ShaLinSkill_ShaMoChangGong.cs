@@ -1,11 +1,4 @@
-using XNetwork;
 using System.Collections.Generic;
-using PBSkill;
-using ProtocolBuffer;
-using CSProtocol;
-using Snake.Unity;
-using PBCommon;
-using EntityData;
 
 namespace DRALEBEX
 {

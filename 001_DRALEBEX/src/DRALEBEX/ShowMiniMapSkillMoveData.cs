@@ -1,6 +1,4 @@
 using System.IO;
-using PBGame;
-using PBGameProto;
 namespace DRALEBEX
 {
     

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UI;
-using UI.Battle;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
-using PBHelper;
 using System;
 using DG.Tweening;
-using PBClient;
 using UnityEngine.UI;
 
 namespace DRALEBEX

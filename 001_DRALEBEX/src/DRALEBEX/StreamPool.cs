@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using System.Buffer;
-using PBCommon;
 
 namespace DRALEBEX
 {

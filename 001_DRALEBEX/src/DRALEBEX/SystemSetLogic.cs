@@ -4,7 +4,6 @@ using ProtoBuf;
 using UnityEngine;
 using proto;
 using TBL;
-using EB;
 
 namespace DRALEBEX
 {

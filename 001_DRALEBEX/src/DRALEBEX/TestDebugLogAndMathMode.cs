@@ -1,12 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using PBConnection;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using TBL;
 using System;
-using BattleControlCmd;
 
 namespace DRALEBEX
 {

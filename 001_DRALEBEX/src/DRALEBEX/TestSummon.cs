@@ -1,14 +1,7 @@
-using TBLHotReload.LHotReload.ProtoBuf;
 
 
 namespace DRALEBEX
 {
-    using Assets.Scripts.GameLogic;
-    using Assets.Scripts.GameLogic.DataCenter.Buff.Data;
-    using Assets.Scripts.GameLogic.DataCenter.Buff.Interface;
-    using Assets.Scripts.GameLogic.GameKernal;
-    using Assets.Scripts.GameLogic.GameKernal.Ability;
-    using BehaviorTimeLine.Ability;
     using UnityEngine;
 
     /// <summary>

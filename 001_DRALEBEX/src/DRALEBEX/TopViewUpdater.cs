@@ -1,13 +1,10 @@
 using System;
-using DataConfigEnum;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using PBMessage;
 using proto;
 using dataconfig;
 using StateEnum;
-using PutilityCoroutine;
 
 namespace DRALEBEX
 {

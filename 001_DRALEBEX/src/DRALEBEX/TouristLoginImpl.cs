@@ -1,4 +1,3 @@
-using PigeonCoopToolkit.UI;
 using UnityEngine;
 
 namespace DRALEBEX

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using cb;
 using UnityEngine.UI;
 
 namespace DRALEBEX

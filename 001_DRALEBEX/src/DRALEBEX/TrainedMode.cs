@@ -1,5 +1,4 @@
 using UnityEngine;
-using cb;
 using System;
 
 namespace DRALEBEX

@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using proto;
-using Neptune;
-using TapDBSDK;
 
 namespace DRALEBEX
 {

@@ -1,8 +1,5 @@
 namespace DRALEBEX
 {
-    using PBNet;
-    using PBMessage.Config;
-    using PBMessage.Enums;
     using System.IO;
     using System.Text;
     using UnityEngine;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using PlayerCmd;
-using Games.Entities;
 
 namespace DRALEBEX
 {

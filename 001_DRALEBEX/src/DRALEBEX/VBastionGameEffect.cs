@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PBMessage;
 using DG.Tweening;
-using PBPlayer;
 
 namespace DRALEBEX
 {

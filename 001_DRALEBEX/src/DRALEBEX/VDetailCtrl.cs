@@ -1,4 +1,3 @@
-using TBLDataContracts;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,5 @@
 using System;
-using TBLDataContracts;
 using UnityEngine;
-using X_Core;
 
 namespace DRALEBEX
 {

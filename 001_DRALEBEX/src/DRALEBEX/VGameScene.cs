@@ -5,7 +5,6 @@ using ResourceLoader;
 using TBL;
 using TBL.X_Mode;
 using UnityEngine;
-using UnityEngine.Profiling;
 using DG.Tweening;
 
 namespace DRALEBEX

@@ -1,4 +1,3 @@
-using ResourceLoader;
 using DG.Tweening;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PBMsg;
 using ProtoBuf;
 using System.Runtime.CompilerServices;
 using System.Buffer;

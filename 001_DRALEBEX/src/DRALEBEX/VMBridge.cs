@@ -1,6 +1,4 @@
 using System;
-using PBMsg;
-using PBCommon;
 using System.Buffer;
 using System.Linq.Expressions;
 using ProtoBuf;

@@ -1,4 +1,3 @@
-using PBGame;
 namespace DRALEBEX
 {
     /// <summary>

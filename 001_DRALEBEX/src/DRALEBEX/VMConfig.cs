@@ -1,4 +1,3 @@
-using PBGame;
 using System.Collections.Generic;
 using System;
 using UnityEngine;

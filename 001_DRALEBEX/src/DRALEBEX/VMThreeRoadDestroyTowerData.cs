@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using PBGame;
 using UnityEngine;
 namespace DRALEBEX
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PBMsg;
 using System.Linq.Expressions;
 
 namespace DRALEBEX

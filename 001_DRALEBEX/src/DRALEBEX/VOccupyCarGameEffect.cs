@@ -7,7 +7,6 @@ using PD = ProtoPacket.MessageDefines;
 using P = ProtoPacket.MessagePacket;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
-using ProtoPacket;
 
 namespace DRALEBEX
 {

@@ -1,5 +1,4 @@
 using System.IO;
-using PBGame;
 using System.Collections.Generic;
 namespace DRALEBEX
 {

@@ -1,5 +1,4 @@
 using System.IO;
-using PBGame;
 
 namespace DRALEBEX
 {

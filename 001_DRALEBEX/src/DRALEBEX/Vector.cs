@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Tools.Utils;
 
 namespace DRALEBEX
 {

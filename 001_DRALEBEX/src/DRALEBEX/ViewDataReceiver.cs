@@ -1,5 +1,3 @@
-using PBGame;
-using MobaMessage;
 namespace DRALEBEX
 {
     /// <summary>

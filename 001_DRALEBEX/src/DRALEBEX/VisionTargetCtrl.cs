@@ -1,5 +1,4 @@
 using UnityEngine;
-using TBL = GameTable;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using DRALEBEX;
-using PBProtocol;
 
 namespace LBehaviorTree
 {

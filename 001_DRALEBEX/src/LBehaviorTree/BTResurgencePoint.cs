@@ -1,6 +1,5 @@
 using System;
 using LBehaviorTree;
-using PBg;
 using DRALEBEX;
 
 namespace LBehaviorTree

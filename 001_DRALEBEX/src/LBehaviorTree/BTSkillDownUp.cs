@@ -1,5 +1,4 @@
 using LBehaviorTree;
-using PBg;
 using DRALEBEX;
 using System;
 

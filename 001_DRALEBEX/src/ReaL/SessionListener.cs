@@ -1,4 +1,3 @@
-using PBClient.Protocol;
 using System.Net.Sockets;
 
 namespace ReaL

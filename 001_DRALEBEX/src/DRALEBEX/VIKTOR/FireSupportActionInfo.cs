@@ -1,5 +1,4 @@
 using UnityEngine;
-using L2Json;
 using TBL;
 
 namespace DRALEBEX.VIKTOR

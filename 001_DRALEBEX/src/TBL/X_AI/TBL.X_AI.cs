@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Pathfinding.Serialization.JsonFx;
 
 
 namespace TBL.X_AI

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 
-using LITJson;
-using Winner;
 using ReaL;
 
 namespace TBL.X_Mail
