@@ -1,0 +1,186 @@
+// Stand-in of the Unity engine: Application (paths from the game folder, platform Android, log events, quit).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		public static event LogCallback logMessageReceived;
+		public static event LogCallback logMessageReceivedThreaded;
+		public static event Action quitting;
+		public static event Action<bool> focusChanged;
+
+		static string sRoot;
+		static string sPersistent;
+
+		// The game's folder: GAME_ROOT, else the nearest folder up from the current one that holds Assets/.
+		internal static string GameRoot
+		{
+			get
+			{
+				if (sRoot != null) return sRoot;
+				string env = Environment.GetEnvironmentVariable("GAME_ROOT");
+				if (!string.IsNullOrEmpty(env))
+				{
+					sRoot = Path.GetFullPath(env);
+					return sRoot;
+				}
+				for (string dir = Directory.GetCurrentDirectory(); dir != null; dir = Path.GetDirectoryName(dir))
+				{
+					if (Directory.Exists(Path.Combine(dir, "Assets")))
+					{
+						sRoot = dir;
+						return sRoot;
+					}
+				}
+				sRoot = Directory.GetCurrentDirectory();
+				return sRoot;
+			}
+		}
+
+		public static string dataPath { get { return Path.Combine(GameRoot, "Assets").Replace('\\', '/'); } }
+		public static string streamingAssetsPath { get { return Path.Combine(GameRoot, "Assets", "StreamingAssets").Replace('\\', '/'); } }
+
+		// GAME_PERSISTENT_PATH, else a folder under the user's home (or the temp folder).
+		public static string persistentDataPath
+		{
+			get
+			{
+				if (sPersistent != null) return sPersistent;
+				string p = Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH");
+				if (string.IsNullOrEmpty(p))
+				{
+					string home = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
+					if (string.IsNullOrEmpty(home)) home = Path.GetTempPath();
+					p = Path.Combine(home, ".game-client", "persistent");
+				}
+				Directory.CreateDirectory(p);
+				sPersistent = Path.GetFullPath(p).Replace('\\', '/');
+				return sPersistent;
+			}
+		}
+
+		public static string temporaryCachePath
+		{
+			get
+			{
+				string p = Path.Combine(persistentDataPath, "cache");
+				Directory.CreateDirectory(p);
+				return p.Replace('\\', '/');
+			}
+		}
+
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static bool isEditor { get { return false; } }
+		public static bool isMobilePlatform { get { return true; } }
+		public static bool isPlaying { get { return true; } }
+		public static bool isFocused { get { return true; } }
+		public static string version { get { return Environment.GetEnvironmentVariable("GAME_VERSION") ?? "1.0.0"; } }
+		public static string unityVersion { get { return "2018.4.0f1"; } }
+		public static string identifier { get { return Environment.GetEnvironmentVariable("GAME_IDENTIFIER") ?? "com.game.client"; } }
+		public static string productName { get { return "Game"; } }
+		public static string companyName { get { return "Game"; } }
+		public static int targetFrameRate { get; set; } = -1;
+		public static bool runInBackground { get; set; }
+		public static ThreadPriority backgroundLoadingPriority { get; set; }
+
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				string lang = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+				switch (lang)
+				{
+					case "zh": return SystemLanguage.Chinese;
+					case "en": return SystemLanguage.English;
+					case "ja": return SystemLanguage.Japanese;
+					case "ko": return SystemLanguage.Korean;
+					case "fr": return SystemLanguage.French;
+					case "de": return SystemLanguage.German;
+					case "es": return SystemLanguage.Spanish;
+					case "it": return SystemLanguage.Italian;
+					case "pt": return SystemLanguage.Portuguese;
+					case "ru": return SystemLanguage.Russian;
+					case "tr": return SystemLanguage.Turkish;
+					case "pl": return SystemLanguage.Polish;
+					default: return SystemLanguage.English;
+				}
+			}
+		}
+
+		// Loopback counts as a network: the game's server stand-in runs on this machine.
+		public static NetworkReachability internetReachability
+		{
+			get
+			{
+				try
+				{
+					foreach (System.Net.NetworkInformation.NetworkInterface ni in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+					{
+						if (ni.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up) return NetworkReachability.ReachableViaLocalAreaNetwork;
+					}
+				}
+				catch (Exception)
+				{
+				}
+				return NetworkReachability.NotReachable;
+			}
+		}
+
+		public static void OpenURL(string url)
+		{
+			Console.WriteLine("OpenURL: " + url);
+		}
+
+		public static void Quit()
+		{
+			EngineLoop.RequestQuit();
+		}
+
+		public static void Quit(int exitCode)
+		{
+			Environment.ExitCode = exitCode;
+			EngineLoop.RequestQuit();
+		}
+
+		[ThreadStatic] static bool sInLog;
+
+		internal static void RaiseLog(string condition, string stackTrace, LogType type)
+		{
+			if (sInLog) return;
+			sInLog = true;
+			try
+			{
+				RaiseLogHandlers(condition, stackTrace, type);
+			}
+			finally
+			{
+				sInLog = false;
+			}
+		}
+
+		static void RaiseLogHandlers(string condition, string stackTrace, LogType type)
+		{
+			LogCallback cb = logMessageReceived;
+			if (cb != null) cb(condition, stackTrace, type);
+			cb = logMessageReceivedThreaded;
+			if (cb != null) cb(condition, stackTrace, type);
+		}
+
+		internal static void RaiseQuitting()
+		{
+			if (quitting != null) quitting();
+		}
+	}
+
+	public enum ThreadPriority
+	{
+		Low = 0,
+		BelowNormal = 1,
+		Normal = 2,
+		High = 4
+	}
+}

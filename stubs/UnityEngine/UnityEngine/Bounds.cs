@@ -1,0 +1,50 @@
+// Stand-in of the Unity engine: Bounds (axis-aligned box).
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Bounds
+	{
+		Vector3 m_Center;
+		Vector3 m_Extents;
+
+		public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
+
+		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
+		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
+		public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
+		public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
+
+		public void SetMinMax(Vector3 min, Vector3 max)
+		{
+			m_Extents = (max - min) * 0.5f;
+			m_Center = min + m_Extents;
+		}
+
+		public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
+
+		public void Encapsulate(Bounds bounds)
+		{
+			Encapsulate(bounds.center - bounds.extents);
+			Encapsulate(bounds.center + bounds.extents);
+		}
+
+		public void Expand(float amount) { m_Extents += new Vector3(amount, amount, amount) * 0.5f; }
+
+		public bool Contains(Vector3 point)
+		{
+			Vector3 a = min, b = max;
+			return point.x >= a.x && point.x <= b.x && point.y >= a.y && point.y <= b.y && point.z >= a.z && point.z <= b.z;
+		}
+
+		public bool Intersects(Bounds bounds)
+		{
+			Vector3 a = min, b = max, c = bounds.min, d = bounds.max;
+			return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
+		}
+
+		public override string ToString() { return string.Format("Center: {0}, Extents: {1}", m_Center, m_Extents); }
+	}
+}

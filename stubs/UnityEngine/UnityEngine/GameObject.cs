@@ -1,0 +1,429 @@
+// Stand-in of the Unity engine: GameObject (components, activation, lookup, placeholder prefabs).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> mComponents = new List<Component>();
+		internal Transform mTransform;
+		internal bool mActiveSelf = true;
+		internal bool mDontDestroy;
+		internal bool mIsAsset;
+		string mTag = "Untagged";
+
+		public GameObject() : this("New Game Object") { }
+
+		public GameObject(string name) : this(name, false, false) { }
+
+		public GameObject(string name, params Type[] components) : this(name, false, false)
+		{
+			foreach (Type t in components) AddComponent(t);
+		}
+
+		internal GameObject(string name, bool rect, bool asset)
+		{
+			this.name = name;
+			mIsAsset = asset;
+			mTransform = rect ? new RectTransform() : new Transform();
+			mTransform.mGameObject = this;
+			mComponents.Add(mTransform);
+			if (!asset) EngineLoop.RegisterRoot(this);
+		}
+
+		// A blank stand-in for a prefab the repo lacks: its children and components appear when asked for.
+		internal static GameObject CreatePlaceholder(string name)
+		{
+			GameObject go = new GameObject(name, true, true);
+			go.mPlaceholder = true;
+			return go;
+		}
+
+		public Transform transform { get { return mTransform; } }
+		public GameObject gameObject { get { return this; } }
+		public int layer { get; set; }
+		public string tag { get { return mTag; } set { mTag = value; } }
+		public bool activeSelf { get { return mActiveSelf; } }
+		public bool isStatic { get; set; }
+
+		public bool activeInHierarchy
+		{
+			get
+			{
+				if (!mActiveSelf) return false;
+				Transform p = mTransform.mParent;
+				return (object)p == null ? !mIsAsset : p.gameObject.activeInHierarchy;
+			}
+		}
+
+		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
+
+		internal bool InScene { get { return !mTransform.root.gameObject.mIsAsset; } }
+
+		public bool CompareTag(string tag) { return mTag == tag; }
+
+		public void SetActive(bool value)
+		{
+			if (mActiveSelf == value) return;
+			bool was = activeInHierarchy;
+			mActiveSelf = value;
+			bool now = activeInHierarchy;
+			if (was != now) HierarchyActiveChanged(now);
+		}
+
+		internal void HierarchyActiveChanged(bool now)
+		{
+			foreach (Component c in mComponents.ToArray())
+			{
+				Behaviour b = c as Behaviour;
+				if ((object)b != null && b.IsLive) b.OnHierarchyActive(now);
+			}
+			foreach (Transform child in mTransform.mChildren.ToArray())
+			{
+				if (child.gameObject.mActiveSelf && child.IsLive) child.gameObject.HierarchyActiveChanged(now);
+			}
+		}
+
+		// Awake and OnEnable for everything active under this object (after Instantiate).
+		internal void WakeHierarchy()
+		{
+			if (activeInHierarchy) HierarchyActiveChanged(true);
+		}
+
+		// ---- components ----
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type componentType)
+		{
+			if (typeof(Transform).IsAssignableFrom(componentType))
+			{
+				if (componentType == typeof(RectTransform) && !(mTransform is RectTransform))
+				{
+					ReplaceTransform(new RectTransform());
+				}
+				return mTransform;
+			}
+			Component c = (Component)Activator.CreateInstance(componentType, true);
+			AttachComponent(c);
+			foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				RequireComponent rc = (RequireComponent)a;
+				foreach (Type t in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+				{
+					if (t != null && (object)GetComponentNoCreate(t) == null) AddComponent(t);
+				}
+			}
+			Behaviour b = c as Behaviour;
+			if ((object)b != null && activeInHierarchy) b.OnHierarchyActive(true);
+			return c;
+		}
+
+		internal void AttachComponent(Component c)
+		{
+			c.mGameObject = this;
+			c.name = name;
+			mComponents.Add(c);
+		}
+
+		void ReplaceTransform(Transform t)
+		{
+			Transform old = mTransform;
+			t.mGameObject = this;
+			t.CopyFrom(old);
+			int idx = mComponents.IndexOf(old);
+			mComponents[idx] = t;
+			mTransform = t;
+			Transform p = old.mParent;
+			if ((object)p != null)
+			{
+				int i = p.mChildren.IndexOf(old);
+				p.mChildren[i] = t;
+			}
+			foreach (Transform child in t.mChildren) child.mParent = t;
+			old.mDestroyed = true;
+		}
+
+		internal Component GetComponentNoCreate(Type type)
+		{
+			foreach (Component c in mComponents)
+			{
+				if (c.IsLive && type.IsInstanceOfType(c)) return c;
+			}
+			return null;
+		}
+
+		public T GetComponent<T>()
+		{
+			return (T)(object)GetComponent(typeof(T));
+		}
+
+		public Component GetComponent(Type type)
+		{
+			Component c = GetComponentNoCreate(type);
+			if ((object)c == null && mPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters)
+			{
+				c = AddComponent(type);
+			}
+			return c;
+		}
+
+		public Component GetComponent(string type)
+		{
+			foreach (Component c in mComponents)
+			{
+				if (c.IsLive && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
+			}
+			return null;
+		}
+
+		public bool TryGetComponent<T>(out T component)
+		{
+			component = (T)(object)GetComponentNoCreate(typeof(T));
+			return component != null;
+		}
+
+		public T[] GetComponents<T>()
+		{
+			List<T> list = new List<T>();
+			GetComponents(list);
+			return list.ToArray();
+		}
+
+		public void GetComponents<T>(List<T> results)
+		{
+			results.Clear();
+			foreach (Component c in mComponents)
+			{
+				if (c.IsLive && c is T) results.Add((T)(object)c);
+			}
+		}
+
+		public Component[] GetComponents(Type type)
+		{
+			List<Component> list = new List<Component>();
+			foreach (Component c in mComponents)
+			{
+				if (c.IsLive && type.IsInstanceOfType(c)) list.Add(c);
+			}
+			return list.ToArray();
+		}
+
+		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+
+		public T GetComponentInChildren<T>(bool includeInactive)
+		{
+			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+		}
+
+		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+
+		public Component GetComponentInChildren(Type type, bool includeInactive)
+		{
+			Component c = SearchInChildren(type, includeInactive);
+			if ((object)c == null && mPlaceholder) c = GetComponent(type);
+			return c;
+		}
+
+		Component SearchInChildren(Type type, bool includeInactive)
+		{
+			if (!includeInactive && !mActiveSelf) return null;
+			Component c = GetComponentNoCreate(type);
+			if ((object)c != null) return c;
+			foreach (Transform child in mTransform.mChildren)
+			{
+				if (!child.IsLive) continue;
+				c = child.gameObject.SearchInChildren(type, includeInactive);
+				if ((object)c != null) return c;
+			}
+			return null;
+		}
+
+		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			List<T> list = new List<T>();
+			GetComponentsInChildren(includeInactive, list);
+			return list.ToArray();
+		}
+
+		public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
+
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+		{
+			results.Clear();
+			CollectInChildren(includeInactive, results);
+		}
+
+		void CollectInChildren<T>(bool includeInactive, List<T> results)
+		{
+			if (!includeInactive && !mActiveSelf) return;
+			foreach (Component c in mComponents)
+			{
+				if (c.IsLive && c is T) results.Add((T)(object)c);
+			}
+			foreach (Transform child in mTransform.mChildren.ToArray())
+			{
+				if (child.IsLive) child.gameObject.CollectInChildren(includeInactive, results);
+			}
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			return (T)(object)GetComponentInParent(typeof(T));
+		}
+
+		public Component GetComponentInParent(Type type)
+		{
+			for (Transform t = mTransform; (object)t != null; t = t.mParent)
+			{
+				Component c = t.gameObject.GetComponentNoCreate(type);
+				if ((object)c != null) return c;
+			}
+			return null;
+		}
+
+		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
+
+		public T[] GetComponentsInParent<T>(bool includeInactive)
+		{
+			List<T> list = new List<T>();
+			for (Transform t = mTransform; (object)t != null; t = t.mParent)
+			{
+				if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
+				foreach (Component c in t.gameObject.mComponents)
+				{
+					if (c.IsLive && c is T) list.Add((T)(object)c);
+				}
+			}
+			return list.ToArray();
+		}
+
+		// ---- messages ----
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			bool received = false;
+			foreach (Component c in mComponents.ToArray())
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if ((object)mb == null || !mb.IsLive) continue;
+				if (EngineLoop.SendTo(mb, methodName, value)) received = true;
+			}
+			if (!received && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+
+		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			foreach (GameObject go in EngineLoop.Subtree(this))
+			{
+				if (go.activeInHierarchy) go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+
+		// ---- lookup ----
+		public static GameObject Find(string name)
+		{
+			return EngineLoop.FindActive(name);
+		}
+
+		public static GameObject FindWithTag(string tag)
+		{
+			foreach (GameObject go in EngineLoop.AllGameObjects())
+			{
+				if (go.activeInHierarchy && go.mTag == tag) return go;
+			}
+			return null;
+		}
+
+		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
+
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			List<GameObject> list = new List<GameObject>();
+			foreach (GameObject go in EngineLoop.AllGameObjects())
+			{
+				if (go.activeInHierarchy && go.mTag == tag) list.Add(go);
+			}
+			return list.ToArray();
+		}
+
+		public static GameObject CreatePrimitive(PrimitiveType type)
+		{
+			GameObject go = new GameObject(type.ToString());
+			go.AddComponent<MeshFilter>().mesh = new Mesh();
+			go.AddComponent<MeshRenderer>();
+			switch (type)
+			{
+				case PrimitiveType.Sphere: go.AddComponent<SphereCollider>(); break;
+				case PrimitiveType.Capsule: go.AddComponent<CapsuleCollider>(); break;
+				case PrimitiveType.Plane:
+				case PrimitiveType.Quad: go.AddComponent<MeshCollider>(); break;
+				default: go.AddComponent<BoxCollider>(); break;
+			}
+			return go;
+		}
+
+		internal override void OnDestroyNow()
+		{
+			base.OnDestroyNow();
+			foreach (Component c in mComponents) c.mDestroyed = true;
+		}
+
+		// Copies this object and everything under it; map takes each original object to its copy.
+		internal GameObject CloneHierarchy(Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
+		{
+			GameObject copy = new GameObject(name, mTransform is RectTransform, true);
+			copy.mPlaceholder = mPlaceholder;
+			copy.mActiveSelf = mActiveSelf;
+			copy.layer = layer;
+			copy.mTag = mTag;
+			copy.mTransform.CopyLocal(mTransform);
+			map[this] = copy;
+			map[mTransform] = copy.mTransform;
+			foreach (Component c in mComponents)
+			{
+				if (c is Transform || !c.IsLive) continue;
+				Component nc = (Component)Activator.CreateInstance(c.GetType(), true);
+				copy.AttachComponent(nc);
+				Behaviour b = c as Behaviour;
+				if ((object)b != null) ((Behaviour)nc).mEnabled = b.mEnabled;
+				map[c] = nc;
+				pairs.Add(new KeyValuePair<Component, Component>(c, nc));
+			}
+			foreach (Transform child in mTransform.mChildren)
+			{
+				if (!child.IsLive) continue;
+				GameObject cc = child.gameObject.CloneHierarchy(map, pairs);
+				cc.mIsAsset = false;
+				cc.mTransform.mParent = copy.mTransform;
+				copy.mTransform.mChildren.Add(cc.mTransform);
+			}
+			return copy;
+		}
+	}
+
+	public enum SendMessageOptions
+	{
+		RequireReceiver = 0,
+		DontRequireReceiver = 1
+	}
+
+	public enum PrimitiveType
+	{
+		Sphere = 0,
+		Capsule = 1,
+		Cylinder = 2,
+		Cube = 3,
+		Plane = 4,
+		Quad = 5
+	}
+}
