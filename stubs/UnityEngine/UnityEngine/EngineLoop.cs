@@ -636,10 +636,12 @@ namespace UnityEngine
 				CallAll(list, "LateUpdate");
 				ProcessDestroys();
 				list = ActiveBehaviours();
+				GUI.BeginFrame();
 				foreach (MonoBehaviour mb in list)
 				{
 					if (mb.mStarted && mb.isActiveAndEnabled && HasMessage(mb, "OnGUI")) CallMessage(mb, "OnGUI");
 				}
+				GUI.EndFrame();
 				StepCoroutines(true);
 				ProcessDestroys();
 				foreach (AsyncOperation op in sSceneOperations.ToArray())
@@ -749,6 +751,11 @@ namespace UnityEngine
 			{
 				case "click":
 				{
+					if (rest.StartsWith(GuiRoot + "/"))
+					{
+						GUI.sPendingClicks.Add(rest.Substring(GuiRoot.Length + 1));
+						return;
+					}
 					GameObject go = FindByPath(rest);
 					if ((object)go == null)
 					{
@@ -818,9 +825,17 @@ namespace UnityEngine
 			{
 				if (root.activeInHierarchy) DumpObject(root, 0, sb);
 			}
+			if (GUI.sLastFrame.Count > 0)
+			{
+				sb.Append(GuiRoot).Append('\n');
+				foreach (string control in GUI.sLastFrame) sb.Append("  ").Append(control).Append('\n');
+			}
 			writer.Write(sb.ToString());
 			writer.Flush();
 		}
+
+		// The immediate-mode controls of the last OnGUI pass, as `dump` lists them; `click OnGUI/LABEL` presses one.
+		const string GuiRoot = "OnGUI";
 
 		static void DumpObject(GameObject go, int depth, StringBuilder sb)
 		{
