@@ -1,0 +1,6 @@
+namespace DRALEBEX
+{
+    public class FixedValuePool : XPool<FixedValue>
+    {
+    }
+}

@@ -1,0 +1,15 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// A boxed int that pools can reuse, as events and shared status carry it.
+    /// </summary>
+    public class IntValue
+    {
+        public int value;
+
+        public static explicit operator int(IntValue v)
+        {
+            return v.value;
+        }
+    }
+}

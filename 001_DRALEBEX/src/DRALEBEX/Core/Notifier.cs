@@ -1,0 +1,99 @@
+using System.Collections.Generic;
+
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Named events for the views and logic: handlers registered under a name are called in
+    /// order of registration. A handler removed while its event is being dispatched is skipped
+    /// from then on; one added meanwhile waits for the next dispatch.
+    /// </summary>
+    public class Notifier
+    {
+        public delegate void Eventhandler(ref EventArguments e);
+
+        readonly Dictionary<string, List<Eventhandler>> mHandlers = new Dictionary<string, List<Eventhandler>>();
+        readonly IntValuePool mIntPool = new IntValuePool();
+        int mDepth;
+
+        public void Regist(string type, Eventhandler handler)
+        {
+            List<Eventhandler> list;
+            if (!mHandlers.TryGetValue(type, out list))
+            {
+                list = new List<Eventhandler>();
+                mHandlers.Add(type, list);
+            }
+            if (!list.Contains(handler))
+            {
+                list.Add(handler);
+            }
+        }
+
+        public void Remove(string type, Eventhandler handler)
+        {
+            List<Eventhandler> list;
+            if (mHandlers.TryGetValue(type, out list))
+            {
+                int i = list.IndexOf(handler);
+                if (i >= 0)
+                {
+                    list[i] = null;
+                }
+            }
+        }
+
+        public void DispatchCmd(string type)
+        {
+            DispatchCmd(type, null);
+        }
+
+        public void DispatchCmd(string type, object param)
+        {
+            List<Eventhandler> list;
+            if (!mHandlers.TryGetValue(type, out list))
+            {
+                return;
+            }
+            EventArguments e = new EventArguments();
+            e.type = type;
+            e.param = param;
+            mDepth++;
+            for (int i = 0, n = list.Count; i < n; i++)
+            {
+                Eventhandler h = list[i];
+                if (h != null)
+                {
+                    h(ref e);
+                }
+            }
+            mDepth--;
+            if (mDepth == 0)
+            {
+                list.RemoveAll(IsNull);
+            }
+        }
+
+        /// <summary>
+        /// Carries the two ints as an int[] { a, b }.
+        /// </summary>
+        public void DispatchCmd(string type, int a, int b)
+        {
+            DispatchCmd(type, new int[] { a, b });
+        }
+
+        /// <summary>
+        /// Carries v as a pooled IntValue, taken back once the handlers have run.
+        /// </summary>
+        public void DispatchCmdInt(string type, int v)
+        {
+            IntValue iv = mIntPool.GetNode(v);
+            DispatchCmd(type, iv);
+            mIntPool.Put(iv);
+        }
+
+        static bool IsNull(Eventhandler h)
+        {
+            return h == null;
+        }
+    }
+}
