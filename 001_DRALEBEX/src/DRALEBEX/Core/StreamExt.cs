@@ -1,0 +1,37 @@
+using System.IO;
+
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Binary form of the vectors: Vec3 as three raw LFixed (x, y, z), the ground-plane form as
+    /// x and z only.
+    /// </summary>
+    public static class StreamExt
+    {
+        public static void WriteVec3(this BinaryWriter Out, ref Vec3 v)
+        {
+            Out.Write(v.x.L);
+            Out.Write(v.y.L);
+            Out.Write(v.z.L);
+        }
+
+        public static void ReadVec3(this BinaryReader In, ref Vec3 v)
+        {
+            v.x.L = In.ReadInt64();
+            v.y.L = In.ReadInt64();
+            v.z.L = In.ReadInt64();
+        }
+
+        public static void WriteVecXZ(BinaryWriter Out, ref Vec3 v)
+        {
+            Out.Write(v.x.L);
+            Out.Write(v.z.L);
+        }
+
+        public static void ReadVecXZ(BinaryReader In, ref Vec3 v)
+        {
+            v.x.L = In.ReadInt64();
+            v.z.L = In.ReadInt64();
+        }
+    }
+}
