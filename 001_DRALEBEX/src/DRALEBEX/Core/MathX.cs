@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace DRALEBEX
 {
@@ -42,6 +43,25 @@ namespace DRALEBEX
         public static LFixed Lerp(LFixed a, LFixed b, LFixed t)
         {
             return a + (b - a) * t;
+        }
+
+        /// <summary>
+        /// result = a + (b - a) * t, t not clamped; result may be a or b itself.
+        /// </summary>
+        public static void Lerp(ref Vector3 result, ref Vector3 a, ref Vector3 b, float t)
+        {
+            result.x = a.x + (b.x - a.x) * t;
+            result.y = a.y + (b.y - a.y) * t;
+            result.z = a.z + (b.z - a.z) * t;
+        }
+
+        /// <summary>
+        /// Lerp of x and z only; result keeps its own y.
+        /// </summary>
+        public static void LerpXZ(ref Vector3 result, ref Vector3 a, ref Vector3 b, float t)
+        {
+            result.x = a.x + (b.x - a.x) * t;
+            result.z = a.z + (b.z - a.z) * t;
         }
     }
 }

@@ -57,6 +57,7 @@ namespace DRALEBEX
             EventArguments e = new EventArguments();
             e.type = type;
             e.param = param;
+            e.notifier = this;
             mDepth++;
             for (int i = 0, n = list.Count; i < n; i++)
             {

@@ -32,6 +32,19 @@ namespace DRALEBEX
 
         public static readonly Rot identity = new Rot(0);
 
+        public static explicit operator UnityEngine.Quaternion(Rot r)
+        {
+            return UnityEngine.Quaternion.Euler(0f, (float)r.Angle, 0f);
+        }
+
+        /// <summary>
+        /// Keeps only the turn about the vertical axis.
+        /// </summary>
+        public static explicit operator Rot(UnityEngine.Quaternion q)
+        {
+            return new Rot(Fix.ToFix(q.eulerAngles.y));
+        }
+
         /// <summary>
         /// Turns v by the angle about the y axis: forward becomes (sin, 0, cos).
         /// </summary>

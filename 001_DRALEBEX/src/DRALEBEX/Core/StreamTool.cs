@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using UnityEngine;
 
 namespace DRALEBEX
 {
@@ -98,6 +99,22 @@ namespace DRALEBEX
         public void WriteVector3(ref Vec3 v)
         {
             Out.WriteVec3(ref v);
+        }
+
+        public void ReadVector3(ref Vector3 v)
+        {
+            In.ReadVector3(ref v);
+        }
+
+        /// <summary>
+        /// Four floats: r, g, b, a.
+        /// </summary>
+        public void ReadColor(ref Color c)
+        {
+            c.r = In.ReadSingle();
+            c.g = In.ReadSingle();
+            c.b = In.ReadSingle();
+            c.a = In.ReadSingle();
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ namespace DRALEBEX
 {
     /// <summary>
     /// Fixed-point position or direction of the kernel: three LFixed, 24 bytes, laid out like the
-    /// engine's Vector3 (y is up, x to the right, z forward). Distance, FastDot, FastCrossY and the
+    /// engine's Vector3, to and from which it converts (y is up, x to the right, z forward). Distance, FastDot, FastCrossY and the
     /// *WithoutY members work in the ground (xz) plane.
     /// </summary>
     [Serializable]
@@ -238,6 +238,16 @@ namespace DRALEBEX
         public override int GetHashCode()
         {
             return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+        }
+
+        public static implicit operator UnityEngine.Vector3(Vec3 v)
+        {
+            return new UnityEngine.Vector3((float)v.x, (float)v.y, (float)v.z);
+        }
+
+        public static implicit operator Vec3(UnityEngine.Vector3 v)
+        {
+            return new Vec3(Fix.ToFix(v.x), Fix.ToFix(v.y), Fix.ToFix(v.z));
         }
 
         public override string ToString()
