@@ -4,6 +4,9 @@ using System.Reflection;
 using TBL;
 using DRALEBEX;
 
+namespace TBL
+{
+
 /// <summary>
 /// Developer check: Start loads every game table synchronously, then Log writes each float field
 /// above 100000000 to a file under Application.dataPath.
@@ -485,4 +488,5 @@ TableManager.Instance.ReadTable_Sync(X_UIPanelLoader);
 		}
 	}
 
+}
 }

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using proto;
-using TBLDataMgr;
 
 namespace DRALEBEX
 {
@@ -156,7 +155,7 @@ namespace DRALEBEX
             mFourStarPos.Add(new Vector3(53,198));
 
             // This is the premium-currency price of a rename, read once at init.
-            CostCoupon = TBLDataMgr.E_ConstantValue.GetIntValue(85);
+            CostCoupon = E_ConstantValue.GetIntValue(85);
 
             // The rename popup is a sibling of this page under the same parent, not a child of
             // RootObj.
