@@ -1,0 +1,79 @@
+using System.IO;
+using System.Text;
+using DRALEBEX;
+using Xunit;
+
+namespace Tests
+{
+	// The tables are static and the files sit in the one persistent folder, so these run one at a time.
+	[Collection("Tables")]
+	public class TableTests
+	{
+		static string WriteTable(TBL.X_Mail.Data.Values row)
+		{
+			new TBL.X_Mail.Loader().Init();
+			TBL.X_Mail.Data.Add(row);
+			Directory.CreateDirectory(DirTool.PersistantPath);
+			string path = DirTool.PersistantPath + "/X_Mail.bytes";
+			using (FileStream stream = new FileStream(path, FileMode.Create))
+			{
+				TBL.X_Mail.Data.WriteFile(stream);
+			}
+			Encryption.EncodeFile(path);
+			new TBL.X_Mail.Loader().Init();
+			return path;
+		}
+
+		static TBL.X_Mail.Data.Values Mail()
+		{
+			TBL.X_Mail.Data.Values row = new TBL.X_Mail.Data.Values();
+			row.id = 7;
+			row.title = 900123;
+			row.begin_time_dt = "2026-01-01 00:00:00";
+			row.attach_item_id[0] = 9000;
+			row.attach_item_cnt[0] = 250;
+			return row;
+		}
+
+		[Fact]
+		public void TableWrittenAndEncodedIsReadBackByTableManager()
+		{
+			WriteTable(Mail());
+
+			TableManager.Instance.ReadTable_Sync(new TBL.X_Mail.Loader());
+
+			Assert.Single(TBL.X_Mail.Data.list);
+			TBL.X_Mail.Data.Values back = TBL.X_Mail.Data.map[7];
+			Assert.Equal(900123, back.title);
+			Assert.Equal("2026-01-01 00:00:00", back.begin_time_dt);
+			Assert.Equal(9000, back.attach_item_id[0]);
+			Assert.Equal(250, back.attach_item_cnt[0]);
+		}
+
+		[Fact]
+		public void TableWithBadChecksumIsLeftEmpty()
+		{
+			string path = WriteTable(Mail());
+			byte[] bytes = File.ReadAllBytes(path);
+			bytes[3] ^= 0x5A;
+			File.WriteAllBytes(path, bytes);
+
+			TableManager.Instance.ReadTable_Sync(new TBL.X_Mail.Loader());
+
+			Assert.Empty(TBL.X_Mail.Data.list);
+		}
+
+		[Fact]
+		public void TextLoaderGivesTextById()
+		{
+			Directory.CreateDirectory(DirTool.PersistantPath);
+			string path = DirTool.PersistantPath + "/TESTLANG.bytes";
+			File.WriteAllBytes(path, Encoding.UTF8.GetBytes("12x0=0xPlay\n13x0=0xTwo linesx0n0xof text\n"));
+			Encryption.EncodeFile(path);
+
+			Assert.Equal("Play", X_TextLoader.GetText("TESTLANG", 12));
+			Assert.Equal("Two lines\nof text", X_TextLoader.GetText("TESTLANG", 13));
+			Assert.Equal(string.Empty, X_TextLoader.GetText("TESTLANG", 14));
+		}
+	}
+}
