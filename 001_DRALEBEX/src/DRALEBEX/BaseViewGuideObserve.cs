@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using TBL;
 using System;
+using X_NewGuide = TBL.X_NewGuide;
 
 namespace DRALEBEX
 {

@@ -5,6 +5,7 @@ using TBLDataContracts.Model;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using X_BattlePassLevelUpReward = TBL.X_BattlePassLevelUpReward;
 
 namespace DRALEBEX
 {

@@ -4,6 +4,8 @@ using TBL;
 using System;
 using proto;
 using ProtoBuf;
+using X_Card = TBL.X_Card;
+using X_NoviceReward = TBL.X_NoviceReward;
 
 namespace DRALEBEX
 {

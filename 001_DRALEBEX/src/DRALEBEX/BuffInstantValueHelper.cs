@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using PBMessage;
 using TBL;
 using UnityEngine;
+using X_Buff = TBL.X_Buff;
+using X_PromotionProperty = TBL.X_PromotionProperty;
 
 namespace DRALEBEX
 {

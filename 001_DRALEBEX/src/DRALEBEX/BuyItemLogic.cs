@@ -3,6 +3,11 @@ using TBL;
 using dataconfig;
 using proto;
 using ProtoBuf;
+using X_Card = TBL.X_Card;
+using X_Hero = TBL.X_Hero;
+using X_Item = TBL.X_Item;
+using X_Package = TBL.X_Package;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,7 @@
 using TBL;
 using UnityEngine;
 using DG.Tweening;
+using X_NewGuide = TBL.X_NewGuide;
 
 namespace DRALEBEX
 {

@@ -5,6 +5,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
+using X_BattlePassChallenge = TBL.X_BattlePassChallenge;
+using X_BattlePassChallengeReward = TBL.X_BattlePassChallengeReward;
 
 namespace DRALEBEX
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using TBL;
+using X_Buff = TBL.X_Buff;
 
 namespace DRALEBEX
 {

@@ -6,6 +6,14 @@ using System.Linq;
 using TBL;
 using dataconfig;
 using StateEnum;
+using X_Activity = TBL.X_Activity;
+using X_Card = TBL.X_Card;
+using X_Hero = TBL.X_Hero;
+using X_Item = TBL.X_Item;
+using X_MysteryMall = TBL.X_MysteryMall;
+using X_PlayerHead = TBL.X_PlayerHead;
+using X_RaffleGroup = TBL.X_RaffleGroup;
+using X_RuneV3_Hero = TBL.X_RuneV3_Hero;
 
 namespace DRALEBEX
 {

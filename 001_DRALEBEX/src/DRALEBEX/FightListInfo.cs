@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using proto;
 using TBL;
+using X_Hero = TBL.X_Hero;
 
 namespace DRALEBEX
 {

@@ -6,6 +6,7 @@ namespace DRALEBEX
     using UnityEngine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;
+    using X_GameMode = TBL.X_GameMode;
 
     /// <summary>
     /// One lobby slot that shows whichever game mode is currently rotated into its slot index, with

@@ -3,6 +3,7 @@ using System;
 using UnityEngine.UI;
 using ProtoBuf;
 using TBL;
+using X_NewGuide = TBL.X_NewGuide;
 
 namespace DRALEBEX
 {

@@ -9,6 +9,7 @@ using proto;
 using ProtoBuf;
 using PBMsgID;
 using P31.Loader;
+using X_GameMode = TBL.X_GameMode;
 
 
 namespace DRALEBEX

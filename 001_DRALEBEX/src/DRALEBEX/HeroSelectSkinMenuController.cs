@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using TBL;
 using UnityEngine;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using TBL;
 using System;
 using dataconfig;
+using X_Promotion = TBL.X_Promotion;
+using X_PromotionProperty = TBL.X_PromotionProperty;
 
 namespace DRALEBEX
 {

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using TBL;
+using X_Card = TBL.X_Card;
+using X_CardEffect = TBL.X_CardEffect;
 
 namespace DRALEBEX
 {

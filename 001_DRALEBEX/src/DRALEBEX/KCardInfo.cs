@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using TBL;
+using X_CardEffect = TBL.X_CardEffect;
 
 namespace DRALEBEX
 {

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using TBL;
+using X_Buff = TBL.X_Buff;
+using X_CardEffect = TBL.X_CardEffect;
 
 namespace DRALEBEX
 {

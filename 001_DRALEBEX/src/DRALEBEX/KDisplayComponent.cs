@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using TBL;
 using UnityEngine;
+using X_SkillResConfig = TBL.X_SkillResConfig;
 
 namespace DRALEBEX
 {

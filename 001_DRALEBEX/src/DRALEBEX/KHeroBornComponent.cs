@@ -1,4 +1,6 @@
 using TBL;
+using X_Buff = TBL.X_Buff;
+using X_Mode = TBL.X_Mode;
 
 namespace DRALEBEX
 {

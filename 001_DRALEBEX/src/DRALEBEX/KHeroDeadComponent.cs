@@ -1,5 +1,6 @@
 using System;
 using TBL;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,7 @@
 using PBMessage;
 using UnityEngine;
 using TBL;
+using X_SkillResConfig = TBL.X_SkillResConfig;
 
 namespace DRALEBEX
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Skill_TBL;
 using TBL;
 using UnityEngine;
+using X_SkillResConfig = TBL.X_SkillResConfig;
 namespace DRALEBEX
 {
 /// <summary>

@@ -1,5 +1,6 @@
 using TBL;
 using UnityEngine;
+using X_Buff = TBL.X_Buff;
 namespace DRALEBEX
 {
 /// <summary>

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using proto;
 using TBL;
+using X_RuneV3_Hero = TBL.X_RuneV3_Hero;
+using X_RuneV3_Occupation = TBL.X_RuneV3_Occupation;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using proto;
 using TBL;
+using X_Hero = TBL.X_Hero;
+using X_Mode = TBL.X_Mode;
+using X_Skin = TBL.X_Skin;
 namespace DRALEBEX
 {
 	/// <summary>

@@ -4,6 +4,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using TBL;
+using X_CarmaAnimation = TBL.X_CarmaAnimation;
 
 namespace DRALEBEX
 {

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using TBL;
+using X_Hero = TBL.X_Hero;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -8,6 +8,12 @@ using Random = UnityEngine.Random;
 using proto;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
+using X_BattlePass = TBL.X_BattlePass;
+using X_Hero = TBL.X_Hero;
+using X_Item = TBL.X_Item;
+using X_Package = TBL.X_Package;
+using X_Recharge = TBL.X_Recharge;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -9,6 +9,9 @@ using TBL;
 using System.Linq;
 using dataconfig;
 using proto;
+using X_Item = TBL.X_Item;
+using X_Mission = TBL.X_Mission;
+using X_Rank = TBL.X_Rank;
 
 namespace DRALEBEX
 {

@@ -7,6 +7,8 @@ using proto;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using TBL;
+using X_BatchUse = TBL.X_BatchUse;
+using X_Item = TBL.X_Item;
 
 namespace DRALEBEX
 {

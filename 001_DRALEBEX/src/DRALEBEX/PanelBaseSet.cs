@@ -5,6 +5,7 @@ namespace DRALEBEX
     using UnityEngine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;
+    using X_Language = TBL.X_Language;
 
     /// <summary>
     /// 基础设置

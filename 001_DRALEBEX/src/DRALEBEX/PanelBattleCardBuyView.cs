@@ -7,6 +7,10 @@ using Random = UnityEngine.Random;
 using proto;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
+using X_BattlePass = TBL.X_BattlePass;
+using X_Item = TBL.X_Item;
+using X_Package = TBL.X_Package;
+using X_Recharge = TBL.X_Recharge;
 
 namespace DRALEBEX
 {

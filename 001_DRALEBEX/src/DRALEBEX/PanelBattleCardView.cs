@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TBL;
 using dataconfig;
+using X_BattlePass = TBL.X_BattlePass;
 
 namespace DRALEBEX
 {

@@ -7,6 +7,8 @@ namespace DRALEBEX
     using UnityEngine;
     using UnityEngine.Events;
     using UnityEngine.UI;
+    using X_Hero = TBL.X_Hero;
+    using X_KillNote = TBL.X_KillNote;
 
     public class PanelBattleViewCasualties : IDisposable
     {

@@ -3,6 +3,8 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using dataconfig;
 using TBL;
+using X_Hero = TBL.X_Hero;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -3,6 +3,9 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using TBL;
+using X_Card = TBL.X_Card;
+using X_Hero = TBL.X_Hero;
+using X_Item = TBL.X_Item;
 
 namespace DRALEBEX
 {

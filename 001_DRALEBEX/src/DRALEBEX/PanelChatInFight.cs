@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using proto;
 using TBL;
+using X_News = TBL.X_News;
 
 namespace DRALEBEX
 {

@@ -8,6 +8,9 @@ using proto;
 using P31;
 using TBL;
 using DRALEBEX;
+using X_DailyMission = TBL.X_DailyMission;
+using X_Item = TBL.X_Item;
+using X_Rank = TBL.X_Rank;
 
 namespace DRALEBEX
 {

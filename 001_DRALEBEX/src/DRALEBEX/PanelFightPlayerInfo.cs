@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using proto;
 using TBL;
+using X_Level = TBL.X_Level;
 
 namespace DRALEBEX
 {

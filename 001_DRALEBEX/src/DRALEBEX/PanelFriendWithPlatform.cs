@@ -7,6 +7,7 @@ using UnityEngine.EventSystems;
 using DG.Tweening;
 using TBL;
 using proto;
+using X_Rank = TBL.X_Rank;
 
 
 namespace DRALEBEX

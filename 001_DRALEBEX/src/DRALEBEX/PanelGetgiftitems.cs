@@ -4,6 +4,9 @@ using Protocol;
 using TBL;
 
 using UnityEngine;
+using X_Card = TBL.X_Card;
+using X_Hero = TBL.X_Hero;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

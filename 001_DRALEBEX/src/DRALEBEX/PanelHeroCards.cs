@@ -4,6 +4,8 @@ using TBL;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using X_Card = TBL.X_Card;
+using X_Hero = TBL.X_Hero;
 
 namespace DRALEBEX
 {

@@ -7,6 +7,8 @@ using UnityEngine.EventSystems;
 using TBL;
 using DG.Tweening;
 using proto;
+using X_Hero = TBL.X_Hero;
+using X_Skill = TBL.X_Skill;
 
 namespace DRALEBEX
 {

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 using proto;
 using TBL;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

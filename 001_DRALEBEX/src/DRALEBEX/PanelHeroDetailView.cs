@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using xc.ugui;
+using X_Hero = TBL.X_Hero;
 
 namespace DRALEBEX
 {

@@ -8,6 +8,8 @@ using TBL;
 using RScript;
 using PBMsg;
 using UG;
+using X_GameMode = TBL.X_GameMode;
+using X_Hero = TBL.X_Hero;
 
 namespace DRALEBEX
 {

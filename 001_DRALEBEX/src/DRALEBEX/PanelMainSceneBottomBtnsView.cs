@@ -4,6 +4,7 @@ using TBL;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using X_NewGuide = TBL.X_NewGuide;
 
 namespace DRALEBEX
 {

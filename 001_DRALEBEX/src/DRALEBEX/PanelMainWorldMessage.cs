@@ -4,6 +4,7 @@ using System;
 using UnityEngine.EventSystems;
 using System.Text.RegularExpressions;
 using TBL;
+using X_Item = TBL.X_Item;
 
 namespace DRALEBEX
 {

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 
 using TBL;
 using UnityEngine.EventSystems;
+using X_GameMode = TBL.X_GameMode;
 
 namespace DRALEBEX
 {

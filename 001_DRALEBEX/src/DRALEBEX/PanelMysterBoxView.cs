@@ -7,6 +7,7 @@ using TBL;
 using dataconfig;
 using UnityEngine.EventSystems;
 using DG.Tweening;
+using X_Item = TBL.X_Item;
 
 namespace DRALEBEX
 {

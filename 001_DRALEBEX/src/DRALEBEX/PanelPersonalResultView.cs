@@ -8,6 +8,7 @@ using DG.Tweening;
 using proto;
 using TBL;
 using UnityEngine.Events;
+using X_Level = TBL.X_Level;
 
 namespace DRALEBEX
 {

@@ -5,6 +5,8 @@ using proto;
 using TBL;
 using UnityEngine;
 using UnityEngine.UI;
+using X_Item = TBL.X_Item;
+using X_PlayerHead = TBL.X_PlayerHead;
 
 namespace DRALEBEX
 {

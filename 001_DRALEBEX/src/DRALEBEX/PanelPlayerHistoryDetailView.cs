@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using TBL;
 using UnityEngine;
 using UnityEngine.UI;
+using X_GameMode = TBL.X_GameMode;
 
 namespace DRALEBEX
 {

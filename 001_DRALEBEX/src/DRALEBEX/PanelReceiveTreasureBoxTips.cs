@@ -5,6 +5,9 @@ namespace DRALEBEX {
   using UnityEngine;
   using UnityEngine.EventSystems;
   using UnityEngine.UI;
+  using X_Card = TBL.X_Card;
+  using X_Item = TBL.X_Item;
+  using X_Rune = TBL.X_Rune;
 
   /// <summary>
   /// Shows the rewards in TreasureBoxDatas.Instance.mItemdataInfo: first in the plain list, then

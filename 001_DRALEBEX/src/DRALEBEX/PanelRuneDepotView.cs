@@ -5,6 +5,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TBL;
 using proto;
+using X_Item = TBL.X_Item;
+using X_Rune = TBL.X_Rune;
 
 namespace DRALEBEX 
 {

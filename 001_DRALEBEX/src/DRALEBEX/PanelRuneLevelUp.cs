@@ -8,6 +8,7 @@ using StateEnum;
 using UnityEngine.UI;
 using TableUtils;
 using DataCenter;
+using X_RuneV3LevelUp = TBL.X_RuneV3LevelUp;
 
 namespace DRALEBEX
 {

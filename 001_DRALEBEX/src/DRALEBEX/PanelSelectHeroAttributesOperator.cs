@@ -7,6 +7,7 @@ using DG.Tweening;
 using UnityEngine.EventSystems;
 using proto;
 using dataconfig;
+using X_Card = TBL.X_Card;
 
 namespace DRALEBEX
 {

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TBL;
+using X_Hero = TBL.X_Hero;
 
 namespace DRALEBEX
 {

@@ -6,6 +6,8 @@ using UnityEngine.UI;
 using System.Timers;
 using TBL;
 using StateEnum;
+using X_PromotionProperty = TBL.X_PromotionProperty;
+using X_Skill = TBL.X_Skill;
 
 namespace DRALEBEX
 {

@@ -5,6 +5,8 @@ using TBL;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using X_FreeHero = TBL.X_FreeHero;
+using X_Item = TBL.X_Item;
 
 namespace DRALEBEX
 {

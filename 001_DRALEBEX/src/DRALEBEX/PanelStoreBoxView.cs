@@ -9,6 +9,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
+using X_Item = TBL.X_Item;
 
 namespace DRALEBEX
 {

@@ -5,6 +5,10 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TBL;
 using proto;
+using X_Item = TBL.X_Item;
+using X_RaffleGroup = TBL.X_RaffleGroup;
+using X_RaffleItem = TBL.X_RaffleItem;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -5,6 +5,8 @@ using System;
 using TDShow;
 using TBL;
 using dataconfig;
+using X_Hero = TBL.X_Hero;
+using X_Skin = TBL.X_Skin;
 
 // 商店之英雄显示
 namespace DRALEBEX

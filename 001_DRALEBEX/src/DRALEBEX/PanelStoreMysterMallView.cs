@@ -6,6 +6,10 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using X_Item = TBL.X_Item;
+using X_MysteryMall = TBL.X_MysteryMall;
+using X_MysteryMallRefresh = TBL.X_MysteryMallRefresh;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -7,6 +7,9 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using X_Item = TBL.X_Item;
+using X_MallQuotaReset = TBL.X_MallQuotaReset;
+using X_PeriodMallItem = TBL.X_PeriodMallItem;
 
 namespace DRALEBEX
 {

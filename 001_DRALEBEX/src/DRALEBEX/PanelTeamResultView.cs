@@ -13,6 +13,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 using MNet;
+using X_GameMode = TBL.X_GameMode;
 namespace DRALEBEX
 {
     //对局结束结算界面！

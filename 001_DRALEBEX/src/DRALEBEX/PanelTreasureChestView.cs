@@ -4,6 +4,7 @@ using dataconfig;
 using TBL;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using X_Item = TBL.X_Item;
 
 namespace DRALEBEX
 {

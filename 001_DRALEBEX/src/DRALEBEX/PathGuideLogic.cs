@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using TBL;
+using X_Mode = TBL.X_Mode;
 
 namespace DRALEBEX
 {

@@ -2,6 +2,7 @@ using System;
 using TBL;
 using UnityEngine;
 using UnityEngine.UI;
+using X_Promotion = TBL.X_Promotion;
 
 namespace DRALEBEX
 {

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using TBL;
+using X_Battle_Param = TBL.X_Battle_Param;
+using X_Exp = TBL.X_Exp;
 
 namespace DRALEBEX
 {

@@ -8,6 +8,7 @@ namespace DRALEBEX
 	using UnityEngine.SceneManagement;
 	using TBL;
 	using System.IO;
+	using X_GameMode = TBL.X_GameMode;
 
 
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using TBL;
 using UnityEngine;
+using X_GameMode = TBL.X_GameMode;
 
 namespace DRALEBEX
 {

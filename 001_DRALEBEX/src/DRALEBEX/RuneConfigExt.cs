@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using TBL.X_RuneV3_Occupation;
 using TBL;
 using Values = TBL.X_RuneV3_Occupation.Data.Values;
+using X_Hero = TBL.X_Hero;
+using X_RuneV3_Hero = TBL.X_RuneV3_Hero;
 
 namespace DRALEBEX
 {

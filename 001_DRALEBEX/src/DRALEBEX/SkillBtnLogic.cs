@@ -6,6 +6,7 @@ namespace DRALEBEX
     using UnityEngine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;
+    using X_Skill = TBL.X_Skill;
 
     public class SkillBtnLogic : MonoBehaviour, IDragHandler, IPointerDownHandler, IPointerUpHandler, IDisposable
     {

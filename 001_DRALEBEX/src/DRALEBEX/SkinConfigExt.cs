@@ -1,5 +1,6 @@
 using TBL;
 using System.Collections.Generic;
+using X_Skin = TBL.X_Skin;
 namespace DRALEBEX
 {
     /// <summary>

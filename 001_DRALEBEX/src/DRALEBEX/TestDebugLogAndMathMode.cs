@@ -5,6 +5,7 @@ using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using TBL;
 using System;
+using X_Mode = TBL.X_Mode;
 
 namespace DRALEBEX
 {

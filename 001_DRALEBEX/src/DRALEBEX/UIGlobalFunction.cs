@@ -11,6 +11,29 @@ using UnityEngine.EventSystems;
 using TBL;
 using dataconfig;
 using StateEnum;
+using X_Activity = TBL.X_Activity;
+using X_Buff = TBL.X_Buff;
+using X_Card = TBL.X_Card;
+using X_ConstantValue = TBL.X_ConstantValue;
+using X_FunctionBlock = TBL.X_FunctionBlock;
+using X_FunctionOpen = TBL.X_FunctionOpen;
+using X_GameMode = TBL.X_GameMode;
+using X_Hero = TBL.X_Hero;
+using X_Item = TBL.X_Item;
+using X_Mode = TBL.X_Mode;
+using X_MysteryBox = TBL.X_MysteryBox;
+using X_Package = TBL.X_Package;
+using X_Rank = TBL.X_Rank;
+using X_Recharge = TBL.X_Recharge;
+using X_RoleName = TBL.X_RoleName;
+using X_Rune = TBL.X_Rune;
+using X_RuneSlot = TBL.X_RuneSlot;
+using X_RuneV3LevelUp = TBL.X_RuneV3LevelUp;
+using X_RuneV3_Hero = TBL.X_RuneV3_Hero;
+using X_RuneV3_Occupation = TBL.X_RuneV3_Occupation;
+using X_Skill = TBL.X_Skill;
+using X_SkillDescription = TBL.X_SkillDescription;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using TBL;
 using UnityEngine;
+using X_SkillResConfig = TBL.X_SkillResConfig;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {

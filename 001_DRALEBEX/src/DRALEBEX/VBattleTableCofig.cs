@@ -1,4 +1,9 @@
 using TBL;
+using X_Buff = TBL.X_Buff;
+using X_CarmaAnimation = TBL.X_CarmaAnimation;
+using X_EntityType = TBL.X_EntityType;
+using X_Power = TBL.X_Power;
+using X_SkillResConfig = TBL.X_SkillResConfig;
 
 namespace DRALEBEX
 {

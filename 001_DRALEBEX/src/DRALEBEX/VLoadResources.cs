@@ -6,6 +6,20 @@ namespace DRALEBEX
     using System.Collections.Generic;
     using TBL;
     using UnityEngine;
+    using X_AIParameter = TBL.X_AIParameter;
+    using X_Audio = TBL.X_Audio;
+    using X_AudioResConfig = TBL.X_AudioResConfig;
+    using X_Buff = TBL.X_Buff;
+    using X_CarmaAnimation = TBL.X_CarmaAnimation;
+    using X_Effect = TBL.X_Effect;
+    using X_EntityType = TBL.X_EntityType;
+    using X_Hero = TBL.X_Hero;
+    using X_HeroResExt = TBL.X_HeroResExt;
+    using X_Power = TBL.X_Power;
+    using X_PreloadRes = TBL.X_PreloadRes;
+    using X_Skill = TBL.X_Skill;
+    using X_SkillResConfig = TBL.X_SkillResConfig;
+    using X_Skin = TBL.X_Skin;
 
     public class VLoadResources : VGameSceneComponent
     {

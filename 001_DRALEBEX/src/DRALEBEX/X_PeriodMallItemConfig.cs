@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using TBL.X_PeriodMallItem;
 using TBL;
 using TBL.X_MallQuotaReset;
+using X_MallQuotaReset = TBL.X_MallQuotaReset;
+using X_PeriodMallItem = TBL.X_PeriodMallItem;
 
 namespace DRALEBEX
 {

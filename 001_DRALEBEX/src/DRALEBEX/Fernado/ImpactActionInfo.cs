@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using PBGameData;
 using TBL;
 using UnityEngine;
+using X_Buff = TBL.X_Buff;
+using X_CardEffect = TBL.X_CardEffect;
 
 
 /// <summary>
