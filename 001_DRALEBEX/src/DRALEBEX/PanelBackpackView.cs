@@ -419,10 +419,10 @@ namespace DRALEBEX
             for (int i = 0; i < list.Count; i++)
             {
                 // An item is new if it was obtained less than 86400 seconds, one day, before the
-                // current server time. Example: time 1000 and server time 87399 give 86399, which
+                // current server time. Example: get_time 1000 and server time 87399 give 86399, which
                 // is new; server time 87400 gives exactly 86400, which is not. Both values must be
                 // in seconds on the server clock.
-                bool isNewItem = (DataManager.Instance.GlobalData.CurServerTime - list[i].time < (1 * 24 * 60 * 60));
+                bool isNewItem = (DataManager.Instance.GlobalData.CurServerTime - list[i].get_time < (1 * 24 * 60 * 60));
                 if (isNewItem)
                 {
                     mListItems.Add(list[i]);

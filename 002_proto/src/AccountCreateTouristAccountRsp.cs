@@ -1,0 +1,31 @@
+namespace proto {
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"AccountCreateTouristAccountRsp")]
+  public partial class AccountCreateTouristAccountRsp : global::ProtoBuf.IExtensible {
+    public AccountCreateTouristAccountRsp() {}
+    
+    private Ret _ret = null;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"ret", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public Ret ret {
+      get { return _ret; }
+      set { _ret = value; }
+    }
+    private string _account = "";
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"account", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string account {
+      get { return _account; }
+      set { _account = value; }
+    }
+    private ulong _uid = default(ulong);
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"uid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(ulong))]
+    public ulong uid {
+      get { return _uid; }
+      set { _uid = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,17 @@
+namespace proto {
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"ClientCriticalLog")]
+  public partial class ClientCriticalLog : global::ProtoBuf.IExtensible {
+    public ClientCriticalLog() {}
+    
+    private string _msg = "";
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"msg", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string msg {
+      get { return _msg; }
+      set { _msg = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,17 @@
+namespace proto {
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SetCurActionRsp")]
+  public partial class SetCurActionRsp : global::ProtoBuf.IExtensible {
+    public SetCurActionRsp() {}
+    
+    private Ret _ret = null;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"ret", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public Ret ret {
+      get { return _ret; }
+      set { _ret = value; }
+    }
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}
