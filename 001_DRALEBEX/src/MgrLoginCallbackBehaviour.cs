@@ -35,7 +35,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
                 string userId = sArray[1];
                 string idToken = sArray[2];
                 string email = sArray[3];
-                SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.EAT_GOOGLE, Id, idToken);
+                SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.AT_ANDROID_GOOGLE_PLAY, Id, idToken);
             }
             else
             {
@@ -53,7 +53,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
         {
             TouristLoginImpl.IsInvokeSdk = true;       //都已经走到失败了 把它置为true
             LoginTimeoutMgr.Ins.CancelAction();     // 登陆超时机制
-            SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.EAT_TOURIST).StartBattleGuide();
+            SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.AT_TOURIST).StartBattleGuide();
         }
     }
     public void LogoutGoogleSuccess(string result)
@@ -71,7 +71,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
             string displayName = sArray[0];
             string Id = sArray[1];
             string idToken = sArray[2];
-            SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.EAT_HUAWEI, Id, idToken);
+            SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.AT_HUAWEI, Id, idToken);
         }
         else
         {
@@ -102,7 +102,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
             string Id = sArray[0];
             string userId = sArray[1];
             string idToken = sArray[2];
-            SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.EAT_FACEBOOK, userId, idToken);
+            SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.AT_FACEBOOK, userId, idToken);
         }
         else
         {
@@ -138,7 +138,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
                 gameInfo.public_key_url = sArray[3];
                 gameInfo.player_id = sArray[4];
                 gameInfo.app_bundle_id = sArray[5];
-                SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.EAT_GAMECENTER, gameInfo.player_id, null, gameInfo);
+                SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.AT_IOS_GAME_CENTER, gameInfo.player_id, null, gameInfo);
             }
         }
     }
@@ -150,7 +150,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
         {
             TouristLoginImpl.IsInvokeSdk = true;       //都已经走到失败了 把它置为true
             LoginTimeoutMgr.Ins.CancelAction();     // 登陆超时机制
-            SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.EAT_TOURIST).StartBattleGuide();
+            SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.AT_TOURIST).StartBattleGuide();
         }
     }
     public void IOSSaveImageSucess(string success)

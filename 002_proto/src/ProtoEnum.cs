@@ -99,7 +99,31 @@ namespace proto
         E_ITEM_TYPE_RUNE_V3_TOKEN = 29,
 
         [ProtoEnum(Name = @"E_ITEM_TYPE_DOUBLE_SILVER_KEY", Value = 30)]
-        E_ITEM_TYPE_DOUBLE_SILVER_KEY = 30
+        E_ITEM_TYPE_DOUBLE_SILVER_KEY = 30,
+        [ProtoEnum(Name = @"EIT_TYPE_SCORE", Value = 31)]
+        EIT_TYPE_SCORE = 31,
+        [ProtoEnum(Name = @"EIT_TYPE_ENERGY", Value = 32)]
+        EIT_TYPE_ENERGY = 32,
+        [ProtoEnum(Name = @"EIT_TYPE_HONOR", Value = 33)]
+        EIT_TYPE_HONOR = 33,
+        [ProtoEnum(Name = @"EIT_TYPE_SCORE_EXCHANGE_ITEM", Value = 34)]
+        EIT_TYPE_SCORE_EXCHANGE_ITEM = 34,
+        [ProtoEnum(Name = @"EIT_TYPE_GPOD_TOKEN", Value = 35)]
+        EIT_TYPE_GPOD_TOKEN = 35,
+        [ProtoEnum(Name = @"EIT_TYPE_CARD_TIME", Value = 36)]
+        EIT_TYPE_CARD_TIME = 36,
+        [ProtoEnum(Name = @"Letter", Value = 37)]
+        Letter = 37,
+        [ProtoEnum(Name = @"PetEgg", Value = 38)]
+        PetEgg = 38,
+        [ProtoEnum(Name = @"HeroEgg", Value = 39)]
+        HeroEgg = 39,
+        [ProtoEnum(Name = @"EquipEgg", Value = 40)]
+        EquipEgg = 40,
+        [ProtoEnum(Name = @"Pet", Value = 41)]
+        Pet = 41,
+        [ProtoEnum(Name = @"Hunt", Value = 42)]
+        Hunt = 42,
     }
 
     /// <summary>
@@ -261,7 +285,9 @@ namespace proto
         OS_IOS = 1,
 
         [ProtoEnum(Name = @"OS_ANDROID", Value = 2)]
-        OS_ANDROID = 2
+        OS_ANDROID = 2,
+        [ProtoEnum(Name = @"MACOSXEDITOR", Value = 3)]
+        MACOSXEDITOR = 3,
     }
 
     /// <summary>

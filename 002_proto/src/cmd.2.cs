@@ -295,7 +295,15 @@ namespace proto
         [global::ProtoBuf.ProtoEnum(Name = @"AT_HUAWEI", Value = 6)]
         AT_HUAWEI = 6,
         [global::ProtoBuf.ProtoEnum(Name = @"AT_STEAM", Value = 7)]
-        AT_STEAM = 7
+        AT_STEAM = 7,
+        [global::ProtoBuf.ProtoEnum(Name = @"ACCOUNT_TEST", Value = 8)]
+        ACCOUNT_TEST = 8,
+        [global::ProtoBuf.ProtoEnum(Name = @"DEBUG", Value = 9)]
+        DEBUG = 9,
+        [global::ProtoBuf.ProtoEnum(Name = @"IP", Value = 10)]
+        IP = 10,
+        [global::ProtoBuf.ProtoEnum(Name = @"WECHAT", Value = 11)]
+        WECHAT = 11,
     }
 
     /// <summary>
@@ -475,7 +483,13 @@ namespace proto
         [global::ProtoBuf.ProtoEnum(Name = @"E_GAME_REWARD_BATTLE_BUFF_ADD", Value = 12)]
         E_GAME_REWARD_BATTLE_BUFF_ADD = 12,
         [global::ProtoBuf.ProtoEnum(Name = @"E_GAME_REWARD_BATTLE_BUFF_TEAM_ADD", Value = 13)]
-        E_GAME_REWARD_BATTLE_BUFF_TEAM_ADD = 13
+        E_GAME_REWARD_BATTLE_BUFF_TEAM_ADD = 13,
+        [global::ProtoBuf.ProtoEnum(Name = @"EGRR_KILL_POINT", Value = 14)]
+        EGRR_KILL_POINT = 14,
+        [global::ProtoBuf.ProtoEnum(Name = @"GAME_REWARD_BATTLE_TYPE_EXP", Value = 15)]
+        GAME_REWARD_BATTLE_TYPE_EXP = 15,
+        [global::ProtoBuf.ProtoEnum(Name = @"GAME_REWARD_BATTLE_TYPE_RANK_BATTLE", Value = 16)]
+        GAME_REWARD_BATTLE_TYPE_RANK_BATTLE = 16,
     }
 
     /// <summary>
@@ -489,7 +503,9 @@ namespace proto
         E_ROLE_TYPE_NORMAL = 0,
 
         [global::ProtoBuf.ProtoEnum(Name = @"E_ROLE_TYPE_KING", Value = 1)]
-        E_ROLE_TYPE_KING = 1
+        E_ROLE_TYPE_KING = 1,
+        [global::ProtoBuf.ProtoEnum(Name = @"KGR_Monster", Value = 2)]
+        KGR_Monster = 2,
     }
 
     /// <summary>

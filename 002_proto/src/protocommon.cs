@@ -158,7 +158,13 @@ namespace proto
             [global::ProtoBuf.ProtoEnum(Name = @"E_USER_ACTION_MATCHING", Value = 3)]
             E_USER_ACTION_MATCHING = 3,
             [global::ProtoBuf.ProtoEnum(Name = @"E_USER_ACTION_PREPARE", Value = 4)]
-            E_USER_ACTION_PREPARE = 4
+            E_USER_ACTION_PREPARE = 4,
+            [global::ProtoBuf.ProtoEnum(Name = @"GameEndEnter", Value = 5)]
+            GameEndEnter = 5,
+            [global::ProtoBuf.ProtoEnum(Name = @"CrossMatchingWaitting", Value = 6)]
+            CrossMatchingWaitting = 6,
+            [global::ProtoBuf.ProtoEnum(Name = @"EUA_CONSOLE_BATTLED", Value = 7)]
+            EUA_CONSOLE_BATTLED = 7,
         }
 
 

@@ -17,7 +17,7 @@ public class AccountMgr : SimpleSingleton<AccountMgr>
 
     public EAccountType GetLoginType()
     {
-        return (EAccountType)PlayerPrefs.GetInt(LOGIN_TYPE_KEY, (int)EAccountType.UNDEF);
+        return (EAccountType)PlayerPrefs.GetInt(LOGIN_TYPE_KEY, (int)EAccountType.AT_UNDEFINED);
     }
 
     public void SaveZenlefen(string username, string password)
@@ -67,7 +67,7 @@ public class AccountMgr : SimpleSingleton<AccountMgr>
     {
         if (loginType == EAccountType.DEBUG || loginType == EAccountType.IP)
         {
-            loginType = EAccountType.TOURIST;
+            loginType = EAccountType.AT_TOURIST;
         }
         PlayerPrefs.SetInt(LOGIN_TYPE_KEY, (int)loginType);
     }

@@ -76,7 +76,7 @@ namespace DRALEBEX
             DataPlayerInfo dp = SimpleSingleton<DataManager>.Instance.PlayerInfo;
             if (dp != null && dp.RoleInfo != null)
             {
-                proto.PbActivity actInfo = dp.RoleInfo.activity_info;
+                proto.PbRoleActivityInfo actInfo = dp.RoleInfo.activity_info;
                 // A missing activity block returns before the pages and challenges are built, so
                 // LevelUpRewardDataList can stay null.
                 if (actInfo == null) { return; }
@@ -95,7 +95,7 @@ namespace DRALEBEX
             DataPlayerInfo dp = SimpleSingleton<DataManager>.Instance.PlayerInfo;
             if (dp != null && dp.RoleInfo != null)
             {
-                proto.PbActivity actInfo = dp.RoleInfo.activity_info;
+                proto.PbRoleActivityInfo actInfo = dp.RoleInfo.activity_info;
                 if (actInfo == null) { return; }
                 BcData = actInfo.battle_card;
                 PayData = dp.RoleInfo.pay_info;

@@ -137,7 +137,7 @@ namespace DRALEBEX
             bInBattleScene = false;
 			UpdateShadowShaderParameter (false);
 			SimpleSingleton<MAudioManager>.Instance.DoDestroy();
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.UserActionNone);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
             PanelEvents.notifier.DispatchCmd("NOTIFY_RELOAD_MAIL", null);
             // In reconnect mode the battle server reconnect is started from the hall scene.
             if(GameLogic.Instance.mReconnector.ReconnectMode)
@@ -149,14 +149,14 @@ namespace DRALEBEX
             // battle scene was entered.
             switch (data.PreGameStateBeforeGototMainScene)
             {
-                case EUserAction.UserActionNone:
+                case EUserAction.E_USER_ACTION_MAIN_PANEL:
                     PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_MAIN_OPEN);
                     SimpleSingleton<MainViewTipsLogic>.Instance.ExcuteNextStep();
                     break;
-                case EUserAction.MatchingWaiting:
+                case EUserAction.E_USER_ACTION_MATCHING:
                     OpenMainSceneView();
                     break;
-                case EUserAction.SelectHeroGameWaiting:
+                case EUserAction.E_USER_ACTION_PREPARE:
                     PanelEvents.notifier.DispatchCmd(PanelEvents.PANLE_OPEN_SELECT_HERO, true);
                     break;
                 case EUserAction.GameEndEnter:

@@ -81,7 +81,7 @@ namespace DRALEBEX
         private bool ClickEvent(GameObject target, PointerEventData eventData)
         {
             // Apple accounts are not linked from here; a tip panel is shown instead.
-            if (mTargetType == EAccountType.ACCOUNT_TYPE_APPLE)
+            if (mTargetType == EAccountType.AT_IOS_GAME_CENTER)
             {
                 PanelTipsWithBtn.TipParams p = new PanelTipsWithBtn.TipParams();
                 p.PanelType = 0;

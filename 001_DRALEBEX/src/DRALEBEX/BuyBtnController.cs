@@ -130,7 +130,7 @@ namespace DRALEBEX
                      //上装
                      proto.HeroUseSkinReq req = new proto.HeroUseSkinReq();
                      req.skin_id = (uint)skinId;
-                     NetworkManagerSend.Instance.SendCmd((uint)proto.CMD.HERO_USE_SKIN_REQ, (uint)proto.CMD.HERO_USE_SKIN_RSP, req);
+                     NetworkManagerSend.Instance.SendCmd((uint)proto.CMD.MainSvrCmd.MAIN_HERO_USE_SKIN_REQ, (uint)proto.CMD.MainSvrCmd.MAIN_HERO_USE_SKIN_RSP, req);
                  }
              }
              else

@@ -171,7 +171,7 @@ namespace DRALEBEX
 
         void SendReadFriendOfflineMsgCmd(ulong friendUid)
         {
-            uint unReadMsgCnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.CHAT_PRIVATE, friendUid);
+            uint unReadMsgCnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.E_CHAT_TYPE_FRIEND, friendUid);
             if (unReadMsgCnt > 0)
             {
                 proto.ChatReadOfflineMsgReq req = new proto.ChatReadOfflineMsgReq();
@@ -183,7 +183,7 @@ namespace DRALEBEX
         void ShowSelectedMsgPanel()
         {
             mScrollControlV.RemoveAllItems();
-            uint unReadMsgCnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.CHAT_PRIVATE, 0);
+            uint unReadMsgCnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.E_CHAT_TYPE_FRIEND, 0);
             if (mSelectId == 0 && unReadMsgCnt > 0)
             {
                 ulong selectFriendUID = 0;
@@ -224,7 +224,7 @@ namespace DRALEBEX
                 if (mFrinedItem2Uid.ContainsKey(itemObj))
                 {
                     friendUID = mFrinedItem2Uid[itemObj];
-                    uint unReadMsgCnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.CHAT_PRIVATE, friendUID);
+                    uint unReadMsgCnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.E_CHAT_TYPE_FRIEND, friendUID);
                     if (unReadMsgCnt > 0)
                     {
                         return itemObj;
@@ -367,7 +367,7 @@ namespace DRALEBEX
                 {
                     continue;
                 }
-                uint unReadMsgCnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.CHAT_PRIVATE, info.uid);
+                uint unReadMsgCnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.E_CHAT_TYPE_FRIEND, info.uid);
                 unReadMsgCnt = unReadMsgCnt > 99 ? (uint)99 : unReadMsgCnt;
                 if (unReadMsgCnt == 0)
                 {
@@ -393,7 +393,7 @@ namespace DRALEBEX
             for (int i = 0, imax = mFriendsList.Count; i < imax; i++)
             {
                 var info = mFriendsList[i];
-                uint tchatcnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.CHAT_PRIVATE, info.uid);
+                uint tchatcnt = ChatModel.Instance.GetUnReadMsgCnt(proto.EChatType.E_CHAT_TYPE_FRIEND, info.uid);
                 unReadMsgCnt = unReadMsgCnt + tchatcnt;
             }
             return unReadMsgCnt;
@@ -503,7 +503,7 @@ namespace DRALEBEX
 
             if (SelectId != 0)
             {
-                ChatModel.Instance.ClearUnReadMsgCnt(proto.EChatType.CHAT_PRIVATE, SelectId);
+                ChatModel.Instance.ClearUnReadMsgCnt(proto.EChatType.E_CHAT_TYPE_FRIEND, SelectId);
                 var info = ChatModel.Instance.GetFriendInfoByUid(SelectId);
                 var heroinfo = HeroClickMsgInfo.Get();
                 heroinfo.msgInfo = info;

@@ -397,9 +397,9 @@ namespace DRALEBEX
                 // either kind. Every other state accepts them.
                 switch ((EUserAction)SimpleSingleton<DataManager>.Instance.GlobalData.CurGameState)
                 {
-                    case proto.EUserAction.EUA_GROUPED:
-                    case proto.EUserAction.EUA_MATCHING:
-                    case proto.EUserAction.EUA_BATTLED:
+                    case proto.EUserAction.E_USER_ACTION_TEAM_MATCH:
+                    case proto.EUserAction.E_USER_ACTION_MATCHING:
+                    case proto.EUserAction.E_USER_ACTION_BATTLE:
                     case proto.EUserAction.EUA_CONSOLE_BATTLED:
                         return false;
 

@@ -56,7 +56,7 @@ namespace DRALEBEX
             GlobalData.CurSceneModeType = mode;
             GlobalData.SetMapName(GameConfig.GetMapName(mode));
             CreateHeroData(heroDatas, myTeamCount, enemyCoount);
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.PVE);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_BATTLE);
             // During battle guide, or when not in network mode, the scene is loaded with the
             // progress view; otherwise the plain load is used.
             if (SimpleSingleton<GuideManager>.Instance.IsInBattleGuide || !VMConfig.NetworkMode)

@@ -13,7 +13,7 @@ namespace DRALEBEX
 
         public override EAccountType GetLoginType()
         {
-            return EAccountType.AT_GOOGLE;
+            return EAccountType.AT_ANDROID_GOOGLE_PLAY;
         }
 
         public override void SdkLoginValid()

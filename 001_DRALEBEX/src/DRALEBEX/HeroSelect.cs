@@ -710,7 +710,7 @@ namespace DRALEBEX
         private bool OnSelectHero(GameObject obj, PointerEventData data)
 		{
             // No selection once the match is ready to leave.
-            if(SimpleSingleton<DataManager>.Instance.mFightListInfo.mGameStatus == EGameStatus.GAME_STATUS_READY_TO_LEAVE)
+            if(SimpleSingleton<DataManager>.Instance.mFightListInfo.mGameStatus == EGameStatus.E_GAME_STATUS_LOADING)
             {
                 return false;
             }
@@ -1286,17 +1286,17 @@ namespace DRALEBEX
             {
                 mKingMark[i].SetActive2(false);
                 ESelectKingType select = (ESelectKingType)mMyTeamHeroList[i].mBattleGameoRole.select_king_flag;
-                if (select == ESelectKingType.SELECT_KING_TYPE_INVALID)
+                if (select == ESelectKingType.E_SELECT_KING_NONE)
                 {
                     mKingYes[i].SetActive2(false);
                     mKingNo[i].SetActive2(false);
                 }
-                else if (select == ESelectKingType.SELECT_KING_TYPE_TRUE)
+                else if (select == ESelectKingType.E_SELECT_KING_SELECTD)
                 {
                     mKingYes[i].SetActive2(true);
                     mKingNo[i].SetActive2(false);
                 }
-                else if (select == ESelectKingType.SELECT_KING_TYPE_FALSE)
+                else if (select == ESelectKingType.E_SELECT_KING_GIVEUP)
                 {
                     mKingYes[i].SetActive2(false);
                     mKingNo[i].SetActive2(true);
@@ -1317,7 +1317,7 @@ namespace DRALEBEX
                 mKingNo[i].SetActive2(false);
                 PbFullGameRole roleInfo = mMyTeamHeroList[i].mGameRole;
                 EGameRoleType mRoleType = (EGameRoleType)roleInfo.match_role.role_type;
-                if (mRoleType == EGameRoleType.GAME_ROLE_TYPE_KING)
+                if (mRoleType == EGameRoleType.E_ROLE_TYPE_KING)
                 {
                     // Only the first king found is returned, but every king slot gets its mark
                     // shown.

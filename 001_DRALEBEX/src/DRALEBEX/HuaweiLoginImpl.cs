@@ -22,7 +22,7 @@ namespace DRALEBEX
 
         public override EAccountType GetLoginType()
         {
-            return EAccountType.TT_HUAWEI_ACCOUNT;
+            return EAccountType.AT_HUAWEI;
         }
 
         public override void SdkLoginValid()
@@ -130,14 +130,14 @@ namespace DRALEBEX
                 param.BtnRightCallBack = () =>
                 {
                     // Falls back to validating as a tourist instead of switching.
-                    SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.TT_TOURIST_ACCOUNT).SdkLoginValid();
+                    SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.AT_TOURIST).SdkLoginValid();
                 };
                 UIPanelManager.ShowTipsWithTwoBtn(param);
             }
             else
             {
                 //游客绑定hauwei
-                SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.TT_TOURIST_ACCOUNT).BindAccount(GetLoginType(), Account, Token, Extra);
+                SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.AT_TOURIST).BindAccount(GetLoginType(), Account, Token, Extra);
             }
         }
     }

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public override EAccountType GetLoginType()
         {
-            return EAccountType.TT_GAME_CENTER;
+            return EAccountType.AT_IOS_GAME_CENTER;
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace DRALEBEX
                 {
                     // A tourist session is bound to Game Center first and the reload waits for
                     // that result. Any other session reloads straight away.
-                    if (login.GetLoginType() == EAccountType.TT_TOURIST_ACCOUNT)
+                    if (login.GetLoginType() == EAccountType.AT_TOURIST)
                     {
                         IsRelogin = true;
                         BindAccount(login.GetLoginType(), login.Account, login.Token, login.Extra);

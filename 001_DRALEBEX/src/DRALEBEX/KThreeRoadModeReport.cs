@@ -24,17 +24,17 @@ namespace DRALEBEX
         public void Report(List<GameStatItem> list)
         {
             // Stat slots are team IDs plus one, so team IDs start at zero.
-            list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_A_PICKED_POWER_PACK_COUNT, mTeamAData.powerPackPickedCount, TeamDef.ATTACK_TEAM_ID + 1));
-            list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_B_PICKED_POWER_PACK_COUNT, mTeamBData.powerPackPickedCount, TeamDef.DEFEND_TEAM_ID + 1));
+            list.Add(KBattleReport.GetItemData(RoundStatItemId.ENERGY_PICK_UP_BY_TEAM_A, mTeamAData.powerPackPickedCount, TeamDef.ATTACK_TEAM_ID + 1));
+            list.Add(KBattleReport.GetItemData(RoundStatItemId.ENERGY_PICK_UP_BY_TEAM_B, mTeamBData.powerPackPickedCount, TeamDef.DEFEND_TEAM_ID + 1));
 
-            list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_A_MAIN_TOWER_DESTROY_TIME, mTeamAData.mainTowerDestroyTime, TeamDef.ATTACK_TEAM_ID + 1));
-            list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_B_MAIN_TOWER_DESTROY_TIME, mTeamBData.mainTowerDestroyTime, TeamDef.DEFEND_TEAM_ID + 1));
+            list.Add(KBattleReport.GetItemData(RoundStatItemId.TEAM_A_UNDER_TOWER_WAS_BROKEN_USED_TIME, mTeamAData.mainTowerDestroyTime, TeamDef.ATTACK_TEAM_ID + 1));
+            list.Add(KBattleReport.GetItemData(RoundStatItemId.TEAM_B_UNDER_TOWER_WAS_BROKEN_USED_TIME, mTeamBData.mainTowerDestroyTime, TeamDef.DEFEND_TEAM_ID + 1));
 
-            list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_A_SUB_TOWER_DESTROY_TIME, mTeamAData.subTowerDestroyTime, TeamDef.ATTACK_TEAM_ID + 1));
-            list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_B_SUB_TOWER_DESTROY_TIME, mTeamBData.subTowerDestroyTime, TeamDef.DEFEND_TEAM_ID + 1));
+            list.Add(KBattleReport.GetItemData(RoundStatItemId.TEAM_A_UP_TOWER_WAS_BROKEN_USED_TIME, mTeamAData.subTowerDestroyTime, TeamDef.ATTACK_TEAM_ID + 1));
+            list.Add(KBattleReport.GetItemData(RoundStatItemId.TEAM_B_UP_TOWER_WAS_BROKEN_USED_TIME, mTeamBData.subTowerDestroyTime, TeamDef.DEFEND_TEAM_ID + 1));
 
-            list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_A_REMAIN_TOWER_COUNT, mTeamAData.remainTowerCount, TeamDef.ATTACK_TEAM_ID + 1));
-            list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_B_REMAIN_TOWER_COUNT, mTeamBData.remainTowerCount, TeamDef.DEFEND_TEAM_ID + 1));
+            list.Add(KBattleReport.GetItemData(RoundStatItemId.TEAM_A_REMAINING_TOWERS_NUM, mTeamAData.remainTowerCount, TeamDef.ATTACK_TEAM_ID + 1));
+            list.Add(KBattleReport.GetItemData(RoundStatItemId.TEAM_B_REMAINING_TOWERS_NUM, mTeamBData.remainTowerCount, TeamDef.DEFEND_TEAM_ID + 1));
 
             // 双方塔的剩余血量
             for (int i = 0, count = mTeamAData.towerDataList.Count; i < count; ++i)
@@ -47,7 +47,7 @@ namespace DRALEBEX
                     // Accumulated damage divided by base total HP; the int cast truncates toward
                     // zero.
                     int result = (int)((data.value) / total);
-                    list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_A_TOWER_REMAIN_HP_PERCENT, result, (uint)(i)));
+                    list.Add(KBattleReport.GetItemData(RoundStatItemId.TEAM_A_LOSS_OF_BLOOD_PROPORTION, result, (uint)(i)));
                 }
             }
             for (int i = 0, count = mTeamBData.towerDataList.Count; i < count; ++i)
@@ -57,7 +57,7 @@ namespace DRALEBEX
                 if (total.L > 0)
                 {
                     int result = (int)((data.value) / total);
-                    list.Add(KBattleReport.GetItemData(RoundStatItemId.RSI_TEAM_B_TOWER_REMAIN_HP_PERCENT, result, (uint)(i)));
+                    list.Add(KBattleReport.GetItemData(RoundStatItemId.TEAM_B_LOSS_OF_BLOOD_PROPORTION, result, (uint)(i)));
                 }
             }
         }

@@ -196,7 +196,7 @@ namespace DRALEBEX
                 proto.AccountKey key = accounts[i];
                 proto.EAccountType type = (EAccountType)key.account_type;
                 //过滤游客账户
-                if (type != EAccountType.TT_TOURIST_ACCOUNT)
+                if (type != EAccountType.AT_TOURIST)
                 {
                     mBindPlatforms.Add((int)type, new Platform(UID, key.account_id, type));
                 }
@@ -333,7 +333,7 @@ namespace DRALEBEX
 
             AuthAccount src_auth_account = new AuthAccount();
             //gamecenter
-            if (GetLoginType() == EAccountType.TT_GAME_CENTER)
+            if (GetLoginType() == EAccountType.AT_IOS_GAME_CENTER)
             {
                 // Extra must be a GameCenterInfo when this login is Game Center.
                 GameCenterInfo info = Extra as GameCenterInfo;
@@ -351,7 +351,7 @@ namespace DRALEBEX
             else
             {
                 src_auth_account.account_type = (uint)GetLoginType();
-                if (GetLoginType() == EAccountType.TT_TOURIST_ACCOUNT)
+                if (GetLoginType() == EAccountType.AT_TOURIST)
                 {
                     src_auth_account.account = SimpleSingleton<AccountMgr>.Instance.GetTouristAccount();
                 }
@@ -364,7 +364,7 @@ namespace DRALEBEX
 
             AuthAccount dst_auth_account = new AuthAccount();
             //gamecenter
-            if (dstType == EAccountType.TT_GAME_CENTER)
+            if (dstType == EAccountType.AT_IOS_GAME_CENTER)
             {
                 GameCenterInfo info = extra as GameCenterInfo;
                 dst_auth_account.account = info.player_id;
@@ -381,7 +381,7 @@ namespace DRALEBEX
             else
             {
                 dst_auth_account.account_type = (uint)dstType;
-                if (dstType == EAccountType.TT_TOURIST_ACCOUNT)
+                if (dstType == EAccountType.AT_TOURIST)
                 {
                     dst_auth_account.account = SimpleSingleton<AccountMgr>.Instance.GetTouristAccount();
                 }

@@ -49,13 +49,13 @@ namespace DRALEBEX
 		public LoginMgr()
 		{
 			mLogins = new Dictionary<EAccountType, ILogin>();
-			mLogins.Add (EAccountType.ACCOUNT_UGUID, new TouristLoginImpl ());
-			mLogins.Add (EAccountType.ACCOUNT_GOOGLE, new GoogleLoginImpl());
-			mLogins.Add (EAccountType.ACCOUNT_IOS, new IOSLoginImpl());
-			mLogins.Add (EAccountType.ACCOUNT_FACEBOOK, new FacebookLoginImpl ());
-			mLogins.Add (EAccountType.ACCOUNT_ZENLEFEN, new ZenlefenLoginImpl ());
-			mLogins.Add (EAccountType.ACCOUNT_HUAWEI, new HuaweiLoginImpl ());
-			mLogins.Add (EAccountType.ACCOUNT_STEAM, new SteamLoginImpl ());
+			mLogins.Add (EAccountType.AT_TOURIST, new TouristLoginImpl ());
+			mLogins.Add (EAccountType.AT_ANDROID_GOOGLE_PLAY, new GoogleLoginImpl());
+			mLogins.Add (EAccountType.AT_IOS_GAME_CENTER, new IOSLoginImpl());
+			mLogins.Add (EAccountType.AT_FACEBOOK, new FacebookLoginImpl ());
+			mLogins.Add (EAccountType.AT_ZENLEFEN, new ZenlefenLoginImpl ());
+			mLogins.Add (EAccountType.AT_HUAWEI, new HuaweiLoginImpl ());
+			mLogins.Add (EAccountType.AT_STEAM, new SteamLoginImpl ());
 
 			mIsTrigger = true;
 			NotRspBindResult = false;
@@ -125,7 +125,7 @@ namespace DRALEBEX
 				EAccountType type = AccountMgr.Instance.GetLoginType ();
 				// Test, iOS and Google accounts are skipped here. IsTrigger is checked last so
 				// that the lock is only consumed when a login is actually attempted.
-				if (type != EAccountType.ACCOUNT_TEST && type != EAccountType.ACCOUNT_IOS && type != EAccountType.ACCOUNT_GOOGLE && IsTrigger)
+				if (type != EAccountType.ACCOUNT_TEST && type != EAccountType.AT_IOS_GAME_CENTER && type != EAccountType.AT_ANDROID_GOOGLE_PLAY && IsTrigger)
 				{
 					SdkLoginValid (type);
 				}
@@ -271,7 +271,7 @@ namespace DRALEBEX
 		public void ReqTouristAccountBindPlatforms()
 		{
 			AuthAccount auth = new AuthAccount ();
-			auth.account_type = (uint)EAccountType.ACCOUNT_UGUID;
+			auth.account_type = (uint)EAccountType.AT_TOURIST;
 			auth.account = AccountMgr.Instance.GetTouristAccount ();
 
 			AccountGetMyAccountsReq req = new AccountGetMyAccountsReq ();
@@ -284,7 +284,7 @@ namespace DRALEBEX
 		public void ReqSteamAccountBindPlatforms()
 		{
 			AuthAccount auth = new AuthAccount ();
-			auth.account_type = (uint)EAccountType.ACCOUNT_STEAM;
+			auth.account_type = (uint)EAccountType.AT_STEAM;
 
 			AccountGetMyAccountsReq req = new AccountGetMyAccountsReq ();
 			req.auth_account = auth;
@@ -402,7 +402,7 @@ namespace DRALEBEX
 				{
 					#region 返回创建渠道ok或者glogin
 
-					ILogin login = GetLoginByType (EAccountType.ACCOUNT_UGUID);
+					ILogin login = GetLoginByType (EAccountType.AT_TOURIST);
 					if (login != null) 
 					{
 						login.CurrentStatus = CStatus.NONE;

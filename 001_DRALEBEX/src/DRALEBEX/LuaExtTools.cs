@@ -147,7 +147,7 @@ namespace DRALEBEX
 				case EItemType.EquipEgg:
 				case EItemType.Pet:
 				case EItemType.Hunt:
-				case EItemType.Hero:
+				case EItemType.E_ITEM_TYPE_HERO:
 					par.FrameSprite = UIGlobalFunction.Instance.GetSpriteByItemQuality(1);
 					break;
 				default:break;

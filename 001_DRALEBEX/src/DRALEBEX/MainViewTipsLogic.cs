@@ -132,7 +132,7 @@ namespace DRALEBEX
 				content = ((int)Compensation.content).GetStringById ();
 				switch(Compensation.type)
 				{
-					case (uint)msg.GetCompensationType.CIRCUS_COMPENSATION:
+					case (uint)ClientPushGetCompensation.CompensationType.CIRCUS_COMPENSATION:
 						string rankName = string.Empty;
 						TBL.X_RankV2.Data.Values info;
 						// For this type, argv_list[0] is a X_RankV2 key and argv_list[1] a X_Rank

@@ -169,7 +169,7 @@ namespace DRALEBEX
             // true, the same as a handled click.
             if (UIPanelManager.bInLoginState)
                 return true;
-            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.EAccountTypeTouristExt);
+            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.AT_TOURIST);
             return true;
         }
 
@@ -177,7 +177,7 @@ namespace DRALEBEX
         {
             if (UIPanelManager.bInLoginState)
                 return true;
-            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.EAccountTypeFacebook);
+            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.AT_FACEBOOK);
             return true;
         }
 
@@ -185,7 +185,7 @@ namespace DRALEBEX
         {
             if (UIPanelManager.bInLoginState)
                 return true;
-            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.EAccountTypeHuawei);
+            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.AT_HUAWEI);
             return true;
         }
 
@@ -193,7 +193,7 @@ namespace DRALEBEX
         {
             if (UIPanelManager.bInLoginState)
                 return true;
-            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.EAccountTypeSteam);
+            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.AT_STEAM);
             return true;
         }
 
@@ -201,7 +201,7 @@ namespace DRALEBEX
         {
             if (UIPanelManager.bInLoginState)
                 return true;
-            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.EAccountTypeHIREZS);
+            SimpleSingleton<LoginMgr>.Instance.Login(EAccountType.AT_ZENLEFEN);
             return true;
         }
 

@@ -268,12 +268,12 @@ namespace DRALEBEX
             if (IsStartedMission(item.id, ref index))
             {
                 PbRoleMission mission = missionInfo.achievement_list[index];
-                if (mission.state == (uint)MissionStat.MissionStat_RedeemedReward)
+                if (mission.state == (uint)PbRoleMission.State.MissionStat_RedeemedReward)
                 {
                     //已领取
                     order = 4;
                 }
-                else if (mission.state == (uint)MissionStat.MissionStat_Accomplished)
+                else if (mission.state == (uint)PbRoleMission.State.MissionStat_Accomplished)
                 {
                     //已完成
                     order = 1;
@@ -340,7 +340,7 @@ namespace DRALEBEX
             {
                 if (preMission != null)
                 {
-                    isUnlocked = (preMission.state == (uint)MissionStat.MissionStat_RedeemedReward);
+                    isUnlocked = (preMission.state == (uint)PbRoleMission.State.MissionStat_RedeemedReward);
                 }
                 else
                 {
@@ -362,7 +362,7 @@ namespace DRALEBEX
             // Only claimed tasks can be hidden here. The whole mission table is scanned for any
             // row whose FrontId is this task. A claimed task at the end of its chain stays
             // visible.
-            if (curMission != null && curMission.state == (uint)MissionStat.MissionStat_RedeemedReward)
+            if (curMission != null && curMission.state == (uint)PbRoleMission.State.MissionStat_RedeemedReward)
             {
                 for (int i = 0; i < X_Mission.Data.list.Count; i++)
                 {
@@ -763,7 +763,7 @@ namespace DRALEBEX
             {
                 string progress = mission.progress + "/" + eventData.max_progress;
                 desc.ProgressNote.SetText(progress);
-                if (mission.state == (uint)MissionStat.MissionStat_Running)
+                if (mission.state == (uint)PbRoleMission.State.MissionStat_Running)
                 {
                     //进度中
                     desc.BtnOk.SetActive2(false);
@@ -775,7 +775,7 @@ namespace DRALEBEX
                     desc.Slider.gameObject.SetActive2(true);
                     desc.Slider.value = distance;
                 }
-                else if (mission.state == (uint)MissionStat.MissionStat_Accomplished)
+                else if (mission.state == (uint)PbRoleMission.State.MissionStat_Accomplished)
                 {
                     //已完成
                     if (null != desc.ItemStateController)
@@ -791,7 +791,7 @@ namespace DRALEBEX
                     //完成按钮光效
                     SimpleSingleton<UIEffectManager>.Instance.CreateEffect(eUIEffectType.BtnLiuguangEffect, desc.BtnOk.transform, new Vector3(13f, 2f, 0f), new Vector3(34f, 10f, 1));
                 }
-                else if (mission.state == (uint)MissionStat.MissionStat_RedeemedReward)
+                else if (mission.state == (uint)PbRoleMission.State.MissionStat_RedeemedReward)
                 {
                     //已领取 
                     desc.FinishedNote.SetTextById(60004);
@@ -966,7 +966,7 @@ namespace DRALEBEX
             for (int i = 0; i < missionInfo.achievement_list.Count; i++)
             {
                 PbRoleMission mission = missionInfo.achievement_list[i];
-                if (mission.state == (uint)MissionStat.MissionStat_Accomplished)
+                if (mission.state == (uint)PbRoleMission.State.MissionStat_Accomplished)
                 {
                     for (int j = 0; j < allAchievementEvents.Count; j++)
                     {

@@ -680,11 +680,11 @@ namespace DRALEBEX
                 mIconLoader.AddLoadIcon(curUIDescInfo.Icon, curDataId, default(Color));
                 switch ((EItemType)cur.features_type)
                 {
-                    case EItemType.Hero:
+                    case EItemType.E_ITEM_TYPE_HERO:
                         curUIDescInfo.labrl.gameObject.SetActive2(true);
                         curUIDescInfo.labrl.sprite = UIGlobalFunction.Instance.GetSpriteBackPack("bag_icon_hero");
                         break;
-                    case EItemType.HeroSkin:
+                    case EItemType.E_ITEM_TYPE_SKIN:
                         curUIDescInfo.labrl.gameObject.SetActive2(true);
                         curUIDescInfo.labrl.sprite = UIGlobalFunction.Instance.GetSpriteBackPack("bag_icon_skin");
                         break;

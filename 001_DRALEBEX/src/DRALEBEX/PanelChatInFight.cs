@@ -32,7 +32,7 @@ namespace DRALEBEX
         /// -1 means no list chosen yet, so the first ChangeListByType call always builds a list.
         /// </summary>
         private int mCurList = -1;
-        private EChatType mCurTalkType = EChatType.CT_INFIGHT;
+        private EChatType mCurTalkType = EChatType.E_CHAT_TYPE_GAME_ALL_MSG;
         private UGUIScrollRectControl mShowMsgScrControl;
         private MultplyItem mMsgItemScrollControl;
         /// <summary>
@@ -270,7 +270,7 @@ namespace DRALEBEX
             if (mMsgItem2MsgDataDic.ContainsKey(obj))
             {
                 MsgData msgData = mMsgItem2MsgDataDic[obj];
-                SimpleSingleton<ChatModel>.Instance.ReqSendMsgInFight((uint)EChatType.CT_INFIGHT_HELP, msgData.MsgId, null, msgData.IsAll);
+                SimpleSingleton<ChatModel>.Instance.ReqSendMsgInFight((uint)EChatType.E_CHAT_TYPE_GAME_FAST, msgData.MsgId, null, msgData.IsAll);
                 return true;
             }
             return false;
@@ -321,14 +321,14 @@ namespace DRALEBEX
         /// </summary>
         private bool OnChangeTalkType(GameObject obj, PointerEventData data)
         {
-            if (this.mCurTalkType == EChatType.CT_INFIGHT)
+            if (this.mCurTalkType == EChatType.E_CHAT_TYPE_GAME_ALL_MSG)
             {
-                this.mCurTalkType = EChatType.CT_INFIGHT_TEAM;
+                this.mCurTalkType = EChatType.E_CHAT_TYPE_GAME_TEAM_MSG;
                 this.mTextTalkType.text = ExtensionMethods.GetStringById(3026);
             }
             else
             {
-                this.mCurTalkType = EChatType.CT_INFIGHT;
+                this.mCurTalkType = EChatType.E_CHAT_TYPE_GAME_ALL_MSG;
                 this.mTextTalkType.text = ExtensionMethods.GetStringById(3025);
             }
             return true;

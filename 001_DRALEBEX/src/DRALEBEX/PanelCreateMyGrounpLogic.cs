@@ -272,7 +272,7 @@ namespace DRALEBEX
             PanelEvents.notifier.DispatchCmd("PANEL_MAIN_OPEN", null);
             // Leaving a team resets the user state to none, like a successful cancel, reset or
             // quit.
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.EN_USER_ACTION_NONE);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
 
             if (mView != null && mView.IsOpen())
             {
@@ -346,7 +346,7 @@ namespace DRALEBEX
             if (cRsp.ret.ret == 0)
             {
                 ClearTeamRecord();
-                SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.EN_USER_ACTION_NONE);
+                SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
 
             }
             else
@@ -368,7 +368,7 @@ namespace DRALEBEX
             if (rRsp.ret.ret == 0)
             {
                 ClearTeamRecord();
-                SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.EN_USER_ACTION_NONE);
+                SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
 
             }
         }
@@ -384,7 +384,7 @@ namespace DRALEBEX
             if (qRsp.ret.ret == 0)
             {
                 ClearTeamRecord();
-                SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.EN_USER_ACTION_NONE);
+                SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
 
             }
         }

@@ -597,7 +597,7 @@ namespace DRALEBEX
             // 页面状态切换
             DataGlobal globalData = SimpleSingleton<DataManager>.Instance.GlobalData;
             globalData.CurLoginScenePanelID = ECurLoginSceneState.CREATE_GROUNP_VIEW;//设置当前状态
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(proto.EUserAction.ULA_ROOM);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(proto.EUserAction.E_USER_ACTION_TEAM_MATCH);
 
             isRankGameMode = SimpleSingleton<GlobalFunction>.Instance.IsInRankMode(globalData.GameMode);
             mDicItem2UID.Clear();
@@ -696,7 +696,7 @@ namespace DRALEBEX
             DataGlobal dataGlobal = SimpleSingleton<DataManager>.Instance.GlobalData;
             dataGlobal.MyTeamMembers.Clear();
             dataGlobal.TeamerMaxCount = 0;
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(proto.EUserAction.ULA_NULL);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(proto.EUserAction.E_USER_ACTION_MAIN_PANEL);
             isjiesuan = false;
         }
 

@@ -200,7 +200,7 @@ namespace DRALEBEX
             //玩家金币数量
             PlayGlodRewardAnimation();
 
-            ClientGameFinalReport.RewardItem rewardItem = GetRewardByReason(rewardItems, EGameRewardReason.EGRR_FINAL_VICTORY);
+            ClientGameFinalReport.RewardItem rewardItem = GetRewardByReason(rewardItems, EGameRewardReason.E_GAME_REWARD_REASON_WIN);
 
             if (rewardItem != null)
             {
@@ -236,7 +236,7 @@ namespace DRALEBEX
                 baseValue = baseValue + reawd.value;
             }
 
-            rewardItem = GetRewardByReason(expRewardItems, EGameRewardReason.EGRR_FINAL_VICTORY);
+            rewardItem = GetRewardByReason(expRewardItems, EGameRewardReason.E_GAME_REWARD_REASON_WIN);
             if (rewardItem != null)
             {
                 mTextExp1.text = rewardItem.value.ToString();

@@ -104,7 +104,7 @@ namespace DRALEBEX
                 if (rsp.is_del_friend)
                 {
                     UIPanelManager.ShowTipsWithText(ExtensionMethods.GetStringById(377));
-                    ChatModel.Instance.ClearUnReadMsgCnt(EChatType.CHAT_TYPE_PRIVATE, rsp.friend_uid);
+                    ChatModel.Instance.ClearUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, rsp.friend_uid);
                     PanelEvents.notifier.DispatchCmd("SHOW_RED_POINTER", null);
                     ReacquireSocailInfo();
                 }
@@ -348,7 +348,7 @@ namespace DRALEBEX
                         string stringName = string.Format(ExtensionMethods.GetStringById(412), infoUid.name);
                         UIPanelManager.ShowTipsWithText(stringName);
                     }
-                    ChatModel.Instance.ClearUnReadMsgCnt(EChatType.CHAT_TYPE_PRIVATE, newFriendUid);
+                    ChatModel.Instance.ClearUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, newFriendUid);
                     PanelEvents.notifier.DispatchCmd("SHOW_RED_POINTER", null);
                 }
 

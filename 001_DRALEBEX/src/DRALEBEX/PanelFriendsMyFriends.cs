@@ -319,7 +319,7 @@ namespace DRALEBEX
                 for (int i = 0, iCount = friendsList.Count; i < iCount; i++)
                 {
                     PbRoleIconInfo temp = friendsList[i];
-                    uint unReadCnt = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.PRIVATE, temp.uid);
+                    uint unReadCnt = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, temp.uid);
                     haveUnReadChat |= (unReadCnt > 0);
                 }
             }
@@ -392,7 +392,7 @@ namespace DRALEBEX
             desc.Level.SetText(temp.level);
             desc.Name.SetText(UIGlobalFunction.Instance.GetEffectiveStr(desc.Name, temp.name));
             SetRankData(desc, temp);
-            uint unReadCnt = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.PRIVATE, temp.uid);
+            uint unReadCnt = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, temp.uid);
             desc.BtnChatRedPointer.SetActive2(unReadCnt > 0);
             // The online and offline branches each set the offline mark, the last-online label,
             // the icon grey state and the button state. Both branches must keep setting all four,

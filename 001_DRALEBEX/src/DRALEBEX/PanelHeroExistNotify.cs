@@ -78,14 +78,14 @@ namespace DRALEBEX
 			string tipStr = "              ";
 			switch ((proto.EItemType)type) 
 			{
-				case proto.EItemType.EItemType_Hero:
+				case proto.EItemType.E_ITEM_TYPE_HERO:
 					string addexperience = 30218.GetStringById(new string[]{mCount.ToString()});
                     tipStr += addexperience;
                     break;
-				case proto.EItemType.EItemType_Skin:
+				case proto.EItemType.E_ITEM_TYPE_SKIN:
                     tipStr += 30207.GetStringById();
                     break;
-				case proto.EItemType.EItemType_Card:
+				case proto.EItemType.E_ITEM_TYPE_CARD:
                     tipStr += 30215.GetStringById();
                     break;
 				default:

@@ -102,7 +102,7 @@ namespace DRALEBEX
             UGUIClickHandler.Get(mBtnBuy).onPointerClick += OnClickSureInSkinPop;
             UGUIClickHandler.Get(mUseSkinCloseBtn).RemoveAllHandler(true);
             UGUIClickHandler.Get(mUseSkinCloseBtn).onPointerClick += OnClickCloseSkinPop;
-            BridgeZone.Instance.Regist((int)CMD.INVENTORY_USE_RSP, OnUseSkinTryCard);
+            BridgeZone.Instance.Regist((int)CMD.MainSvrCmd.INVENTORY_USE_RSP, OnUseSkinTryCard);
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace DRALEBEX
                 req.consume_item_count = mNowPrice;
                 req.consume_item_id = (uint)mNowBuyType;
                 req.item_id = (uint)mNowItemId;
-                NetworkManagerSend.Instance.SendCmd((int)CMD.MALL_BUY_REQ, (int)CMD.MALL_BUY_RSP, req);
+                NetworkManagerSend.Instance.SendCmd((int)CMD.MainSvrCmd.MALL_BUY_REQ, (int)CMD.MainSvrCmd.MALL_BUY_RSP, req);
             }
             else
             {
@@ -191,7 +191,7 @@ namespace DRALEBEX
                 proto.InventoryUseReq req = new InventoryUseReq();
                 req.item_id = (UInt32)mNowTarilId;
                 req.item_count = 1;
-                NetworkManagerSend.Instance.SendCmd((int)CMD.INVENTORY_USE_REQ, (int)CMD.INVENTORY_USE_RSP, req);
+                NetworkManagerSend.Instance.SendCmd((int)CMD.MainSvrCmd.INVENTORY_USE_REQ, (int)CMD.MainSvrCmd.INVENTORY_USE_RSP, req);
             }
         }
         public void OnShow(int heroId)
@@ -510,13 +510,13 @@ namespace DRALEBEX
                 {
                     GameSelectSkin selectSkin = new GameSelectSkin();
                     selectSkin.skin_id = (UInt32)id;
-                    NetworkManagerMatch.Instance.SendCmd((int)CMD.GAME_SELECT_SKIN, selectSkin);
+                    NetworkManagerMatch.Instance.SendCmd((int)CMD_GAME.CmdGameControl.GAME_SELECT_SKIN, selectSkin);
                 }
                 else
                 {
                     HeroUseSkinReq selectSkin = new HeroUseSkinReq();
                     selectSkin.skin_id = (UInt32)id;
-                    NetworkManagerSend.Instance.SendCmd((int)CMD.HERO_USE_SKIN_REQ, (int)CMD.HERO_USE_SKIN_RSP, selectSkin);
+                    NetworkManagerSend.Instance.SendCmd((int)CMD.MainSvrCmd.MAIN_HERO_USE_SKIN_REQ, (int)CMD.MainSvrCmd.MAIN_HERO_USE_SKIN_RSP, selectSkin);
                 }
                 // mNowSkinId changes right away, without waiting for a reply, so both the list and
                 // the model already show the new skin.
@@ -738,7 +738,7 @@ namespace DRALEBEX
 
         private void RemoveEvents()
         {
-            BridgeZone.Instance.Remove((int)CMD.INVENTORY_USE_RSP, OnUseSkinTryCard);
+            BridgeZone.Instance.Remove((int)CMD.MainSvrCmd.INVENTORY_USE_RSP, OnUseSkinTryCard);
         }
     }
 }

@@ -61,7 +61,7 @@ namespace DRALEBEX
             mView = UIPanelManager.ShowPanel("PanelMainView", param);
             mView.mLogic = this;
 
-            GlobalFunction.Instance.SetGameCurState(EUserAction.NULL);
+            GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
 
             if (!dg.IsPlayMainViewBgMusic)
             {
@@ -366,7 +366,7 @@ namespace DRALEBEX
             //开启定时请求匹配状态更新器
 			SetUpdate_CheckMatchingState(true);
 
-            GlobalFunction.Instance.SetGameCurState(EUserAction.MATCHING);
+            GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MATCHING);
 
             if (mView == null || mView.IsOpen() == false)
             {
@@ -417,7 +417,7 @@ namespace DRALEBEX
         private void OnTeamLeaderQuitNotify(IExtensible rsp)
         {
             GlobalFunction.Instance.ClearMatchData();
-            GlobalFunction.Instance.SetGameCurState(EUserAction.NULL);
+            GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
             if (mView != null)
             {
                 (mView as PanelMainView).OnTeamLeaderQuitNotify();
@@ -849,7 +849,7 @@ namespace DRALEBEX
                 GlobalFunction.Instance.ClearMatchData();
                 UIPanelManager.HidePanelByNameFromStack("PanelMatchingView");
                 SetUpdate_CheckMatchingState(false);
-                GlobalFunction.Instance.SetGameCurState(EUserAction.NULL);
+                GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
                 if (mView == null || mView.IsOpen() == false)
                 {
                     UIPanelManager.HideAllPanelInCanvas();

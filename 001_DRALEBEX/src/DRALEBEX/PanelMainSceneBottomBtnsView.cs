@@ -747,7 +747,7 @@ namespace DRALEBEX
 
         public void SetSocailInfoRedPoint()
         {
-            uint msgCount = ChatModel.Instance.GetUnReadMsgCnt(EChatType.CHAT_EC_GUILD, 0);
+            uint msgCount = ChatModel.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_GROUP, 0);
             var haveInvitation = DataManager.Instance.PlayerInfo.HaveInvitation();
             // The friend dot shows for any unread guild chat message or any pending invitation.
             var showReddot = msgCount > 0 || haveInvitation;

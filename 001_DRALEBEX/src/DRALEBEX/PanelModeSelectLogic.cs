@@ -19,7 +19,7 @@ namespace DRALEBEX
         {
             // The game state is set before the view is shown, on every Active, including reopening
             // through the open event.
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.EUA_CHOOSE_GAME);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
             mView = UIPanelManager.ShowPanel("PanelModeSelectView", null);
             mView.mLogic = this;
         }

@@ -146,7 +146,7 @@ namespace DRALEBEX
 
             // The user state is set when the panel opens; the summary at the top of the class
             // notes that this value is what closes the mode select transition.
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(proto.EUserAction.USER_PLAY_ENDHTTIS);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(proto.EUserAction.E_USER_ACTION_MAIN_PANEL);
             dg.CurLoginScenePanelID = ECurLoginSceneState.MODE_MATCH_VIEW;
         }
 

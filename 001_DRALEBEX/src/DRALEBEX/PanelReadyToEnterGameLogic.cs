@@ -40,7 +40,7 @@ namespace DRALEBEX
                 UIPanelManager.HidePanelByNameFromStack("PanelLevelUpNote", true);
             }
 
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.EUA_GAME_READY);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_PREPARE);
             mView = UIPanelManager.ShowPanelByTopCanvas("PanelReadyToEnterGameView", null);
             mView.mLogic = this;
             // Each new ready check starts out not all-ready, so a timeout can restart matching
@@ -139,7 +139,7 @@ namespace DRALEBEX
             FightListInfo FLInfo = SimpleSingleton<DataManager>.Instance.mFightListInfo;
             // The server time and the select-hero status are stored before the panel changes.
             FLInfo.mLastTimeStamp = (uint)pRsp.now_time;
-            FLInfo.mGameStatus = EGameStatus.EGS_SELECT_HERO;
+            FLInfo.mGameStatus = EGameStatus.E_GAME_STATUS_SELECT_HERO;
 
             if (mView != null && mView.IsOpen())
             {

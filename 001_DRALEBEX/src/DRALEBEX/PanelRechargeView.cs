@@ -384,7 +384,7 @@ namespace DRALEBEX
             ILogin login = LoginMgr.Instance.CurrentLogin;
             if (login != null)
             {
-                if (login.GetLoginType() == EAccountType.DEVICE)
+                if (login.GetLoginType() == EAccountType.AT_TOURIST)
                 {
                     Platform platform = null;
 

@@ -43,7 +43,7 @@ namespace DRALEBEX
             mView.mLogic = this;
 
             // 设置当前游戏所处的阶段——选人阶段
-            GlobalFunction.Instance.SetGameCurState(EUserAction.SelectHero);
+            GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_PREPARE);
 
             // Runs after the view is shown, because it casts mView to PanelSelectHeroView and does
             // nothing if that cast fails.
@@ -128,15 +128,15 @@ namespace DRALEBEX
                     view.InitKingSelect(true);
                     // Only PreView or an ongoing leader vote keeps the vote phase; any other
                     // status means the vote is over and hero picking continues.
-                    if (mFightListInfo.mGameStatus == EGameStatus.PreView || mFightListInfo.mGameStatus == EGameStatus.KingSelectHero)
+                    if (mFightListInfo.mGameStatus == EGameStatus.E_GAME_STATUS_PREPARE || mFightListInfo.mGameStatus == EGameStatus.E_GAME_STATUS_SELECT_KING)
                     {
-                        mFightListInfo.mGameStatus = EGameStatus.KingSelectHero;
+                        mFightListInfo.mGameStatus = EGameStatus.E_GAME_STATUS_SELECT_KING;
                         view.SetCdTime(GameConfig.GAME_SELECT_KING_TIME - deltaTime);
                         view.UpdateKingStatus();
                     }
                     else
                     {
-                        mFightListInfo.mGameStatus = EGameStatus.Selecting;
+                        mFightListInfo.mGameStatus = EGameStatus.E_GAME_STATUS_SELECT_HERO;
                         // The extra second here offsets the one added to deltaTime; for example,
                         // with deltaTime 6 the countdown is GAME_SELECT_HERO_CD - 5.
                         view.SetCdTime(GameConfig.GAME_SELECT_HERO_CD - deltaTime + 1);
@@ -145,7 +145,7 @@ namespace DRALEBEX
                 }
                 else
                 {
-                    mFightListInfo.mGameStatus = EGameStatus.Selecting;
+                    mFightListInfo.mGameStatus = EGameStatus.E_GAME_STATUS_SELECT_HERO;
                     view.SetCdTime(GameConfig.GAME_SELECT_HERO_CD - deltaTime + 1);
                     view.InitKingSelect(false);
                 }
@@ -201,7 +201,7 @@ namespace DRALEBEX
             {
                 selectSid2.match_role.role_type = intResult;
             }
-            mFightListInfo.mGameStatus = EGameStatus.Selecting;
+            mFightListInfo.mGameStatus = EGameStatus.E_GAME_STATUS_SELECT_HERO;
 
             PanelSelectHeroView view = mView as PanelSelectHeroView;
             if (view != null)

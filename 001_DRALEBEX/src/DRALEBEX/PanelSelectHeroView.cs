@@ -763,7 +763,7 @@ namespace DRALEBEX
 			{
 				var fli = SimpleSingleton<DataManager>.Instance.mFightListInfo;
 				var status = fli.mGameStatus;
-				if (status == proto.EGameStatus.EGS_SelectKingTime)
+				if (status == proto.EGameStatus.E_GAME_STATUS_SELECT_KING)
 				{
 					// During the leader-pick stage the countdown runs to zero. One more second
 					// after it reaches zero moves the client to the confirm stage and restarts the
@@ -797,7 +797,7 @@ namespace DRALEBEX
 						// The status is changed on the client here without waiting for a server
 						// message, so the next tick falls into the branch below that handles hero
 						// pick.
-						fli.mGameStatus = proto.EGameStatus.EGS_Confirm;
+						fli.mGameStatus = proto.EGameStatus.E_GAME_STATUS_SELECT_HERO;
 						SetCdTime(GameConfig.GAME_SELECT_HERO_CD);
 					}
 				}
@@ -1016,7 +1016,7 @@ namespace DRALEBEX
 					{
 						var self = item.mBattleGameoRole.select_king_flag;
 						var selfType = (ESelectKingType)(int)self;
-						if (selfType == ESelectKingType.ESKT_None)
+						if (selfType == ESelectKingType.E_SELECT_KING_NONE)
 						{
 							mKingSelectController.ShowWaiting(false);
 						}

@@ -27,11 +27,11 @@ namespace DRALEBEX
         {
             base.Init();
             mMatchServersDropDown = new PanelBaseSetMatchServers(mPanel);
-            mFacebook = new BindItem(EAccountType.FACEBOOK, mPanel.FindChildObj("Binds/FacebookList"));
-            mZenlefen = new BindItem(EAccountType.ZENLEFEN, mPanel.FindChildObj("Binds/ZenlefenList"));
-            mGameCenter = new BindItem(EAccountType.GAMECENTER, mPanel.FindChildObj("Binds/GameCenterList"));
-            mGooglePlay = new BindItem(EAccountType.GOOGLEPLAY, mPanel.FindChildObj("Binds/GooglePlayList"));
-            mHuawei = new BindItem(EAccountType.HUAWEI, mPanel.FindChildObj("Binds/HuaweiList"));
+            mFacebook = new BindItem(EAccountType.AT_FACEBOOK, mPanel.FindChildObj("Binds/FacebookList"));
+            mZenlefen = new BindItem(EAccountType.AT_ZENLEFEN, mPanel.FindChildObj("Binds/ZenlefenList"));
+            mGameCenter = new BindItem(EAccountType.AT_IOS_GAME_CENTER, mPanel.FindChildObj("Binds/GameCenterList"));
+            mGooglePlay = new BindItem(EAccountType.AT_ANDROID_GOOGLE_PLAY, mPanel.FindChildObj("Binds/GooglePlayList"));
+            mHuawei = new BindItem(EAccountType.AT_HUAWEI, mPanel.FindChildObj("Binds/HuaweiList"));
 
             // The numbers passed to Init differ per row and are handed to BindItem as given; keep
             // each one paired with its own row.
@@ -102,19 +102,19 @@ namespace DRALEBEX
             EAccountType type = (EAccountType)ea.param;
             switch (type)
             {
-                case EAccountType.ZENLEFEN:
+                case EAccountType.AT_ZENLEFEN:
                     mZenlefen.CheckBindState();
                     break;
-                case EAccountType.GAMECENTER:
+                case EAccountType.AT_IOS_GAME_CENTER:
                     mGameCenter.CheckBindState();
                     break;
-                case EAccountType.GOOGLEPLAY:
+                case EAccountType.AT_ANDROID_GOOGLE_PLAY:
                     mGooglePlay.CheckBindState();
                     break;
-                case EAccountType.FACEBOOK:
+                case EAccountType.AT_FACEBOOK:
                     mFacebook.CheckBindState();
                     break;
-                case EAccountType.HUAWEI:
+                case EAccountType.AT_HUAWEI:
                     mHuawei.CheckBindState();
                     break;
             }

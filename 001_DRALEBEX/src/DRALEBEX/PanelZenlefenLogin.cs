@@ -172,7 +172,7 @@ namespace DRALEBEX {
 
       // The token and the held username and password are handed to LoginMgr before the fields are
       // cleared.
-      SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.T_FALCON, null, result.webToken
+      SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(EAccountType.AT_ZENLEFEN, null, result.webToken
           , new object[] {mVUsername, mVPassword});
 
       mVUsername = null;

@@ -187,7 +187,7 @@ namespace DRALEBEX
 				return;
 			}
 
-			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.ReconnectGame);
+			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_BATTLE);
 			ReconnectMode = true;
 			//开始重连
 			VMConfig.NetworkMode = true;
@@ -337,7 +337,7 @@ namespace DRALEBEX
 			if (!VMConfig.NetworkMode && sceneName == 2)
 			{
 				//表面上是单机状态，其实是在血战里
-				InBattle((uint)EGameStatus.GameRunning);
+				InBattle((uint)EGameStatus.E_GAME_STATUS_GAMING);
 				return;
 			}
 
@@ -363,7 +363,7 @@ namespace DRALEBEX
 			{
 				GameMarker.Instance.AddLogInfo("CheckInitInfo  = " + mInitInfo.game_status);
 			}
-			if (mInitInfo == null || mInitInfo.game_status == (int)EGameStatus.Finish || mInitInfo.game_status == (int)EGameStatus.None)
+			if (mInitInfo == null || mInitInfo.game_status == (int)EGameStatus.E_GAME_STATUS_END || mInitInfo.game_status == (int)EGameStatus.E_GAME_STATUS_NOT_EXIST)
 			{
 				GotoMainScene();
 				return;
@@ -396,13 +396,13 @@ namespace DRALEBEX
 		private void InBattle(uint status)
 		{
 			EGameStatus gameStatus = (EGameStatus)status;
-			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.InGame);
+			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_BATTLE);
 			switch (gameStatus)
 			{
 				// Scene loading can take several seconds, so a load-finish event may already be
 				// gone. If resources finished loading, the notify is sent again here so the server
 				// does not wait forever.
-				case EGameStatus.GameLoading:
+				case EGameStatus.E_GAME_STATUS_LOADING:
 					//正在重连中，loadscene可能需要好几秒，loadfinish事件一直无法被emmit,loadPorress
 					ReconnectMode = false;
 					if (mResourceLoadFinish)
@@ -411,9 +411,9 @@ namespace DRALEBEX
 						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)NetDefine.ClientToGame.GameNotifyLoadFinish, notify);
 					}
 					break;
-				case EGameStatus.GameRunning:
+				case EGameStatus.E_GAME_STATUS_GAMING:
 					break;
-				case EGameStatus.Finish:
+				case EGameStatus.E_GAME_STATUS_END:
 					GotoMainScene();
 					break;
 				default:
@@ -436,26 +436,26 @@ namespace DRALEBEX
 
 			switch (staus)
 			{
-				case EGameStatus.Arranged:
+				case EGameStatus.E_GAME_STATUS_PREPARE:
 					ReconnectMode = false;
 					LoadPreparePanel(initInfo);
 					break;
-				case EGameStatus.Select:
+				case EGameStatus.E_GAME_STATUS_SELECT_KING:
 					ReconnectMode = false;
 					LoadSelectPanel(initInfo, staus);
 					break;
-				case EGameStatus.BeforeArrange:
-				case EGameStatus.CanSelect:
+				case EGameStatus.E_GAME_STATUS_SELECT_HERO:
+				case EGameStatus.E_GAME_STATUS_SELECT_CARD:
 					ReconnectMode = false;
 					LoadSelectPanel(initInfo, staus);
 					break;
-				case EGameStatus.GameLoading:
+				case EGameStatus.E_GAME_STATUS_LOADING:
 					ReconnectMode = false;
 					LoadBattleScene(initInfo.role_list);
 					break;
 				// ReconnectMode is left on for a running game; it is cleared later when the
 				// waiting panel closes or the game begins.
-				case EGameStatus.GameRunning:
+				case EGameStatus.E_GAME_STATUS_GAMING:
 					LoadBattleScene(initInfo.role_list);
 					break;
 				default:
@@ -525,10 +525,10 @@ namespace DRALEBEX
 				return;
 			var ri = SimpleSingleton<DataManager>.Instance.GlobalData;
 			uint sceneName = ri.CurGameState;
-			if (sceneName == (uint)EGameStatus.Arranged)
+			if (sceneName == (uint)EGameStatus.E_GAME_STATUS_PREPARE)
 				return;
 			//断网重连，直接到准备进入游戏界面，英雄选择注释：返回英雄选择状态，无时限，不显示倒计时，点击 EnterGame 按钮后，开始ingame 倒计时
-			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.ReconnectGame);
+			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_BATTLE);
 			SimpleSingleton<DataManager>.Instance.GlobalData.MatchSuccessTime = initInfo.enter_status_time;
 			PanelReadyToEnterGameView panel = UIPanelManager.GetPanel(PanelDefine.PanelReadyToEnterGameView) as PanelReadyToEnterGameView;
 			if (panel == null || !panel.IsOpen())
@@ -569,15 +569,15 @@ namespace DRALEBEX
 				cdTime = 0;
 			}
 			int remainTime = 0;
-			if (status == EGameStatus.CanSelect)
+			if (status == EGameStatus.E_GAME_STATUS_SELECT_CARD)
 			{
 				remainTime = E_ConstantValue.GetIntValue((uint)ConstantId.GAME_STATUS_BEFORE_PICK_TIME) - cdTime;
 			}
-			else if (status == EGameStatus.BeforeArrange)
+			else if (status == EGameStatus.E_GAME_STATUS_SELECT_HERO)
 			{
 				remainTime = GameConfig.GAME_SELECT_HERO_CD - cdTime;
 			}
-			else if (status == EGameStatus.Select)
+			else if (status == EGameStatus.E_GAME_STATUS_SELECT_KING)
 			{
 				remainTime = GameConfig.GAME_SELECT_KING_TIME - cdTime;
 			}
@@ -866,11 +866,11 @@ namespace DRALEBEX
 				// ignored.
 				switch ((EGameStatus)rsp.game_status)
 				{
-					case EGameStatus.None:
+					case EGameStatus.E_GAME_STATUS_NOT_EXIST:
 						GotoMainScene();
 						break;
-					case EGameStatus.GameLoading:
-					case EGameStatus.GameRunning:
+					case EGameStatus.E_GAME_STATUS_LOADING:
+					case EGameStatus.E_GAME_STATUS_GAMING:
 						BeginGame();
 						break;
 				}

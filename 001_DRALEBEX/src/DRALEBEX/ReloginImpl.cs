@@ -69,7 +69,7 @@ namespace DRALEBEX
                     // Tells LoginMgr not to handle the result of the tourist bind sent next.
                     SimpleSingleton<LoginMgr>.Instance.NotRspBindResult = true;
                     //再创建游客账户
-                    BindAccount(EAccountType.TT_TOURIST_ACCOUNT, SimpleSingleton<AccountMgr>.Instance.GetTouristAccount(), null, null);
+                    BindAccount(EAccountType.AT_TOURIST, SimpleSingleton<AccountMgr>.Instance.GetTouristAccount(), null, null);
                 }
                 else
                 {

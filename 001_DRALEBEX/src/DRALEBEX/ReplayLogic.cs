@@ -156,7 +156,7 @@ public class ReplayLogic: IDisposable
         }
         // This sid is later stamped on the GameEnd command in OnFrameUpdate.
         GameConfig.PVE_PLAYER_SID = DataManager.Instance.mFightListInfo.mMyRoleInfo.match_role.sid;
-        GlobalFunction.Instance.SetGameCurState(proto.EUserAction.GAMEING);
+        GlobalFunction.Instance.SetGameCurState(proto.EUserAction.E_USER_ACTION_BATTLE);
         DataManager.Instance.GlobalData.CurSceneName = 2;
         GlobalFunction.Instance.LoadScene(DataManager.Instance.GlobalData.MapName, true);
     }

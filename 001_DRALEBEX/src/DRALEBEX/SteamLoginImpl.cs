@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public override EAccountType GetLoginType()
         {
-            return EAccountType.TT_STEAM_ACCOUNT;
+            return EAccountType.AT_STEAM;
         }
 
         /// <summary>

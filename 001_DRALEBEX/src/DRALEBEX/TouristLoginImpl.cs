@@ -25,20 +25,20 @@ namespace DRALEBEX
 
         public override proto.EAccountType GetLoginType()
         {
-            return proto.EAccountType.TT_TOURIST_ACCOUNT;
+            return proto.EAccountType.AT_TOURIST;
         }
 
         public override void SdkLoginValid()
         {
             CurrentStatus = CStatus.VALID;
             // Passes no credentials; Valid reads the tourist account from local storage instead.
-            SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(proto.EAccountType.TT_TOURIST_ACCOUNT, null, null, null);
+            SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(proto.EAccountType.AT_TOURIST, null, null, null);
         }
 
         public override void SdkLoginBind()
         {
             CurrentStatus = CStatus.BIND;
-            SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(proto.EAccountType.TT_TOURIST_ACCOUNT, null, null, null);
+            SimpleSingleton<LoginMgr>.Instance.ValidOrBindAccount(proto.EAccountType.AT_TOURIST, null, null, null);
         }
 
         public override void Valid(string account, string token, object extra)
@@ -115,7 +115,7 @@ namespace DRALEBEX
             //重构成不管是手动绑定还是游戏抬头自动引导, 由CurrentLoginAccountBindPlatforms决定是否弹抬头
             if (false == IsInvokeSdk)
             {
-                SimpleSingleton<LoginMgr>.Instance.SdkLoginValid(proto.EAccountType.TT_YK_ACCOUNT);
+                SimpleSingleton<LoginMgr>.Instance.SdkLoginValid(proto.EAccountType.AT_TOURIST);
             }
             else
             {
@@ -133,7 +133,7 @@ namespace DRALEBEX
         {
             // If the waiting panel times out or closes, the battle guide starts instead.
             UIPanelManager.ShowWaitingPanel(6, HidePanel, false, 20f, 57, 6010, 0);
-            SimpleSingleton<LoginMgr>.Instance.SdkLoginValid(proto.EAccountType.TT_YK_ACCOUNT);
+            SimpleSingleton<LoginMgr>.Instance.SdkLoginValid(proto.EAccountType.AT_TOURIST);
         }
 
         private void HidePanel()

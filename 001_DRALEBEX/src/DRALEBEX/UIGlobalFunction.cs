@@ -1134,7 +1134,7 @@ namespace DRALEBEX
 			{
 				param.ContentStr = tipsParam.ContentStr;
 				X_Card.Data.Values card;
-				if (item.features_type == (int)EItemType.EIT_TYPE_CARD
+				if (item.features_type == (int)EItemType.E_ITEM_TYPE_CARD
 				    && X_Card.Data.map.TryGetValue(id, out card))
 				{
 					// For card items, the formatted card description replaces any content string
@@ -1330,7 +1330,7 @@ namespace DRALEBEX
 							if (X_Item.Data.map.TryGetValue(rewardId, out itemValuse))
 							{
 								newItem.ItemIcon = itemValuse.icon;
-								newItem.isChest = itemValuse.type == (int)EItemType.EIT_TYPE_CHEST ? true : false;
+								newItem.isChest = itemValuse.type == (int)EItemType.E_ITEM_TYPE_CHEST ? true : false;
 								newItem.DescNoteId = itemValuse.description;
 							}
 							// Items are appended to the caller's list, so registering the same
@@ -1567,10 +1567,10 @@ namespace DRALEBEX
 					if (X_Item.Data.map.TryGetValue(itemId, out value))
 					{
 						//如果是英雄卡或者是皮肤卡
-						if (value.features_type == (int)EItemType.EIT_TYPE_HERO_CARD
-						    || value.features_type == (int)EItemType.EIT_TYPE_SKIN_CARD
-						    || value.features_type == (int)EItemType.EIT_TYPE_CARD_HERO_TRIAL
-						    || value.features_type == (int)EItemType.EIT_TYPE_SKIN_CARD_TRIAL)
+						if (value.features_type == (int)EItemType.E_ITEM_TYPE_HERO
+						    || value.features_type == (int)EItemType.E_ITEM_TYPE_SKIN
+						    || value.features_type == (int)EItemType.E_ITEM_TYPE_TRAIL_HERO
+						    || value.features_type == (int)EItemType.E_ITEM_TYPE_TRAIL_SKIN)
 						{
 							return UseHeroOrSkin(itemId, value, cnt);
 						}
@@ -1631,11 +1631,11 @@ namespace DRALEBEX
 		private bool UseHeroOrSkin(int itemId, X_Item.Data.Values ItemData, int cnt)
 		{
 			int HeroId = 0;
-			if (ItemData.features_type == (int)EItemType.EIT_TYPE_HERO_CARD)
+			if (ItemData.features_type == (int)EItemType.E_ITEM_TYPE_HERO)
 			{//使用英雄卡
 				HeroId = ItemData.features_cnt[0];
 			}
-			else if (ItemData.features_type == (int)EItemType.EIT_TYPE_SKIN_CARD)
+			else if (ItemData.features_type == (int)EItemType.E_ITEM_TYPE_SKIN)
 			{//使用皮肤卡
 				int skinId = ItemData.features_cnt[0];
 				X_Skin.Data.Values item;
@@ -1644,7 +1644,7 @@ namespace DRALEBEX
 					HeroId = item.heroId;
 				}
 			}
-			else if (ItemData.features_type == (int)EItemType.EIT_TYPE_SKIN_CARD_TRIAL)
+			else if (ItemData.features_type == (int)EItemType.E_ITEM_TYPE_TRAIL_SKIN)
 			{
 				X_Skin.Data.Values item;
 				if (X_Skin.Data.map.TryGetValue(ItemData.id, out item))
@@ -1652,7 +1652,7 @@ namespace DRALEBEX
 					HeroId = item.heroId;
 				}
 			}
-			else if(ItemData.features_type== (int)EItemType.EIT_TYPE_CARD_HERO_TRIAL)
+			else if(ItemData.features_type== (int)EItemType.E_ITEM_TYPE_TRAIL_HERO)
             {
 				HeroId = ItemData.id;
 			}
@@ -1663,7 +1663,7 @@ namespace DRALEBEX
 			{
 				return false;
 			}
-			if (ItemData.features_type == (int)EItemType.EIT_TYPE_HERO_CARD)
+			if (ItemData.features_type == (int)EItemType.E_ITEM_TYPE_HERO)
             {
 				if (mPlayerInfo.IsHeroGet((uint)HeroId))
 				{
@@ -1688,7 +1688,7 @@ namespace DRALEBEX
 					ShowTrailHeroTip(HeroId, itemId);
 				}
 			}
-			else if (ItemData.features_type == (int)EItemType.EIT_TYPE_SKIN_CARD)
+			else if (ItemData.features_type == (int)EItemType.E_ITEM_TYPE_SKIN)
 			{
 				if (!CanUseTrialSkinCard((uint)HeroId))
 				{
@@ -1789,7 +1789,7 @@ namespace DRALEBEX
 
 			// Three gates must all be open: the hero itself, the hero card target and the timed
 			// card item. Each failure shows the same tip text.
-			IntXY targetData = new IntXY((int)EItemType.EIT_TYPE_HERO_CARD, heroId);
+			IntXY targetData = new IntXY((int)EItemType.E_ITEM_TYPE_HERO, heroId);
 			if (!FuncOpenUtils.IsOpen(targetData))
 			{
 				string str = 100001.GetStringById();
@@ -2902,7 +2902,7 @@ namespace DRALEBEX
 				X_Item.Data.Values item = itemList[i];
 				// Rune fragments are found by features_cnt[0] as the occupation and
 				// features_cnt[1] as the colour.
-				if (item.features_type == (int)EItemType.EIT_TYPE_RUNE_FRAGMENT && item.features_cnt[0] == occupationType && item.features_cnt[1] == color)
+				if (item.features_type == (int)EItemType.E_ITEM_TYPE_CHIP && item.features_cnt[0] == occupationType && item.features_cnt[1] == color)
 				{
 				    return item.name;
 				}
@@ -2922,7 +2922,7 @@ namespace DRALEBEX
             for (int i = 0, length = itemList.Count; i < length; i++)
             {
                 X_Item.Data.Values item = itemList[i];
-                if (item.features_type == (int)EItemType.EIT_TYPE_RUNE_FRAGMENT && item.features_cnt[0] == (int)occupationType && item.features_cnt[1] == color)
+                if (item.features_type == (int)EItemType.E_ITEM_TYPE_CHIP && item.features_cnt[0] == (int)occupationType && item.features_cnt[1] == color)
                 {
                     return item.id;
                 }
@@ -2951,26 +2951,26 @@ namespace DRALEBEX
                 string icon = item.icon;
                 switch ((EItemType)item.features_type)
                 {
-                    case EItemType.EIT_TYPE_RUNE:
+                    case EItemType.E_ITEM_TYPE_RUNE:
                         X_Rune.Data.Values rune = null;
                         if (X_Rune.Data.map.TryGetValue(itemId, out rune))
                         {
                             return Instance.GetRuneSpriteByIconId(rune.icon+"");
                         }
                         return null;
-                    case EItemType.EIT_TYPE_HERO_CARD:
-                    case EItemType.EIT_TYPE_SKIN_CARD:
-                    case EItemType.EIT_TYPE_SKIN_CARD_TRIAL:
-                    case EItemType.EIT_TYPE_CARD_HERO_TRIAL:
+                    case EItemType.E_ITEM_TYPE_HERO:
+                    case EItemType.E_ITEM_TYPE_SKIN:
+                    case EItemType.E_ITEM_TYPE_TRAIL_SKIN:
+                    case EItemType.E_ITEM_TYPE_TRAIL_HERO:
                         return Instance.GetHeroHeadIcon(item.icon);
-                    case EItemType.EIT_TYPE_CARD:
+                    case EItemType.E_ITEM_TYPE_CARD:
                         return Instance.GetCardIconByName(item.icon);
-                    case EItemType.EIT_TYPE_PLAYER_ICON:
+                    case EItemType.E_ITEM_TYPE_IMAGE:
                         return Instance.GetPlayerHeadIcon(item.icon);
                     case EItemType.EIT_TYPE_SCORE:
-                    case EItemType.EIT_TYPE_CHEST:
-                    case EItemType.EIT_TYPE_COPPER: //铜币
-                    case EItemType.EIT_TYPE_DIAMOND: //钻石
+                    case EItemType.E_ITEM_TYPE_CHEST:
+                    case EItemType.E_ITEM_TYPE_GOLD: //铜币
+                    case EItemType.E_ITEM_TYPE_DIAMOND: //钻石
                     case EItemType.EIT_TYPE_ENERGY: //体力
                     case EItemType.EIT_TYPE_HONOR: //荣誉
                     case EItemType.EIT_TYPE_SCORE_EXCHANGE_ITEM: //可兑换道具
@@ -3098,9 +3098,9 @@ namespace DRALEBEX
             string resPath = string.Empty;
             switch (id)
             {
-                case (int)EAccountType.DEFAULT:
+                case (int)EAccountType.AT_UNDEFINED:
                     break;
-                case (int)EAccountType.STEAM:
+                case (int)EAccountType.AT_STEAM:
                     resPath = UIPanelPrefabPathConfig.UI_PLATFORM_ICON + "Login";
                     resSprite = GetSpriteByName(resPath, "login_icon_Steam");
                     break;
@@ -3586,7 +3586,7 @@ namespace DRALEBEX
 
 			// The props-bag type also counts as having items when the mystery shop is open, even
 			// with an empty config list.
-			bool BestShopIsOpen = type == (int)EItemType.EIT_TYPE_PROPS_BAG && FuncOpenUtils.IsOpen(E_BlockFuncion.MYSTERY_SHOP);
+			bool BestShopIsOpen = type == (int)EItemType.E_ITEM_TYPE_BOX && FuncOpenUtils.IsOpen(E_BlockFuncion.MYSTERY_SHOP);
 			if (configlist != null && configlist.Count > 0)
 			{
 				return true;
@@ -3664,7 +3664,7 @@ namespace DRALEBEX
 					X_Item.Data.Values itemConfig;
 					if (X_Item.Data.map.TryGetValue(package.item_id[i], out itemConfig))
 					{
-						if (itemConfig.features_type == (int)EItemType.EIT_TYPE_SKIN_CARD_TRIAL)
+						if (itemConfig.features_type == (int)EItemType.E_ITEM_TYPE_TRAIL_SKIN)
 						{
 							X_Skin.Data.Values skinConfig = Instance.GetSkinInfoById(itemConfig.id);
 							uint heroId = skinConfig != null ? (uint)skinConfig.heroId : 0;
@@ -3683,7 +3683,7 @@ namespace DRALEBEX
 								haveTargetHero = false;
 							}
 						}
-						else if (itemConfig.features_type == (int)EItemType.EIT_TYPE_CARD_HERO_TRIAL)
+						else if (itemConfig.features_type == (int)EItemType.E_ITEM_TYPE_TRAIL_HERO)
 						{
 							if (mPlayerInfo.IsHeroGet((uint)itemConfig.id))
 							{
