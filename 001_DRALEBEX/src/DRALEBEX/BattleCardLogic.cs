@@ -54,10 +54,10 @@ namespace DRALEBEX
             
             E_PurchaseEvent.sNotifier.Regist("UI_PurchaseSucceed", OnPunchaseSuccssed);
 
-            SimpleSingleton<BridgeZone>.Instance.Regist((int)proto.command.BUY_BATTLE_CARD_LEVEL_RSP, OnMsgBattleLevelBack);
-            SimpleSingleton<BridgeZone>.Instance.Regist((int)proto.command.GET_BATTLE_CARD_REWARDS_RSP, OnMsgBattleCardRewardsBack);
-            SimpleSingleton<BridgeZone>.Instance.Regist((int)proto.command.CLIENT_PUSH_BATTLE_CARD_LEVEL_NOTIFY, OnOpenCombatCardExp2);
-            SimpleSingleton<BridgeZone>.Instance.Regist((int)proto.command.BATTLE_CARD_DISCOUNT_PURCHASE_RSP, OnBattleCardDiscountPurchaseRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((int)E_NetZoneCmd.MAIN_BUY_BATTLE_CARD_LEVEL_RSP, OnMsgBattleLevelBack);
+            SimpleSingleton<BridgeZone>.Instance.Regist((int)E_NetZoneCmd.MAIN_GET_BATTLE_CARD_REWARDS_RSP, OnMsgBattleCardRewardsBack);
+            SimpleSingleton<BridgeZone>.Instance.Regist((int)E_NetZoneCmd.CLIENT_PUSH_BATTLE_CARD_LEVEL_NOTIFY, OnOpenCombatCardExp2);
+            SimpleSingleton<BridgeZone>.Instance.Regist((int)E_NetZoneCmd.MAIN_BATTLE_CARD_DISCOUNT_PURCHASE_RSP, OnBattleCardDiscountPurchaseRsp);
         }
 
         private void RemoveEevents()
@@ -77,10 +77,10 @@ namespace DRALEBEX
 
             E_PurchaseEvent.sNotifier.Remove("UI_PurchaseSucceed", OnPunchaseSuccssed);
 
-            SimpleSingleton<BridgeZone>.Instance.Remove((int)proto.command.BUY_BATTLE_CARD_LEVEL_RSP, OnMsgBattleLevelBack);
-            SimpleSingleton<BridgeZone>.Instance.Remove((int)proto.command.GET_BATTLE_CARD_REWARDS_RSP, OnMsgBattleCardRewardsBack);
-            SimpleSingleton<BridgeZone>.Instance.Remove((int)proto.command.CLIENT_PUSH_BATTLE_CARD_LEVEL_NOTIFY, OnOpenCombatCardExp2);
-            SimpleSingleton<BridgeZone>.Instance.Remove((int)proto.command.BATTLE_CARD_DISCOUNT_PURCHASE_RSP, OnBattleCardDiscountPurchaseRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove((int)E_NetZoneCmd.MAIN_BUY_BATTLE_CARD_LEVEL_RSP, OnMsgBattleLevelBack);
+            SimpleSingleton<BridgeZone>.Instance.Remove((int)E_NetZoneCmd.MAIN_GET_BATTLE_CARD_REWARDS_RSP, OnMsgBattleCardRewardsBack);
+            SimpleSingleton<BridgeZone>.Instance.Remove((int)E_NetZoneCmd.CLIENT_PUSH_BATTLE_CARD_LEVEL_NOTIFY, OnOpenCombatCardExp2);
+            SimpleSingleton<BridgeZone>.Instance.Remove((int)E_NetZoneCmd.MAIN_BATTLE_CARD_DISCOUNT_PURCHASE_RSP, OnBattleCardDiscountPurchaseRsp);
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace DRALEBEX
                             var req = new proto.InventoryUseReq();
                             req.item_id = (uint)itemId;
                             req.item_count = 1;
-                            SimpleSingleton<NetworkManager>.Instance.SendCmd((ushort)proto.command.INVENTORY_USE_REQ, req);                            
+                            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, req);                            
                         }
                         break;
                     }
@@ -191,7 +191,7 @@ namespace DRALEBEX
         {
             proto.BuyBattleCardLevelRsp rsp = rspt as proto.BuyBattleCardLevelRsp;
             // rsp is not null-checked; a response of another type would throw here.
-            if (rsp.ret.ret != (int)proto.ERROR_CODE.SUCCESS)
+            if (rsp.ret.ret != (int)RET.Ret.SUCCESS)
             {
                 UIPanelManager.ShowTipsWithoutBtnForCanvas2(ExtensionMethods.GetErrorNoteStringById(rsp.ret), true);
                 return;
@@ -204,7 +204,7 @@ namespace DRALEBEX
         private void OnMsgBattleCardRewardsBack(IExtensible rspt)
         {
             proto.GetBattleCardRewardsRsp rsp = rspt as proto.GetBattleCardRewardsRsp;
-            if (rsp.ret.ret != (int)proto.ERROR_CODE.SUCCESS)
+            if (rsp.ret.ret != (int)RET.Ret.SUCCESS)
             {
                 UIPanelManager.ShowTipsWithoutBtnForCanvas2(ExtensionMethods.GetErrorNoteStringById(rsp.ret), true);
                 return;
@@ -367,7 +367,7 @@ namespace DRALEBEX
                         MainUseEffectReq _req = new MainUseEffectReq();
                         _req.effect_id = (int)val.key;
                         _req.oper_type = 0;
-                        SimpleSingleton<NetworkManager>.Instance.SendCmd((ushort)proto.command.MAIN_USE_EFFECT_REQ, _req);
+                        SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_USE_EFFECT_REQ, _req);
 
                         CheckNextRewardView();
                     };
@@ -407,7 +407,7 @@ namespace DRALEBEX
             // The result is read before ret is checked, but it is indexed only on success.
             proto.BattleCardDiscountPurchaseRsp rsp = rspt as proto.BattleCardDiscountPurchaseRsp;
             List<proto.PbItem> lst = rsp.real_get_items;
-            if (rsp.ret.ret != (int)proto.ERROR_CODE.SUCCESS)
+            if (rsp.ret.ret != (int)RET.Ret.SUCCESS)
             {
                 UIPanelManager.ShowTipsWithoutBtnForCanvas2(ExtensionMethods.GetErrorNoteStringById(rsp.ret), true);
                 return;

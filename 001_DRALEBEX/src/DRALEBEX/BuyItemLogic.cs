@@ -34,8 +34,8 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             PanelEvents.notifier.Regist("PANEL_BUY_ITEM_OPEN", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)proto.CmdBridge.MALL_BUY, OnBuyItemRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)CmdMode.kInventoryUseRsp, OnUseGiftRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseGiftRsp);
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace DRALEBEX
                     InventoryUseReq req = new InventoryUseReq();
                     req.item_id = (uint)itemInfo.id;
                     req.item_count = (int)Rsp.item_count;
-                    NetworkManagerSend.Instance.SendCmd((uint)proto.CmdMode.kInventoryUseReq, (uint)proto.CmdMode.kInventoryUseRsp, req);
+                    NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, req);
                 }
             }         
         }
@@ -267,7 +267,7 @@ namespace DRALEBEX
                     InventoryUseReq req = new InventoryUseReq();
                     req.item_id = (uint)itemInfo.id;
                     req.item_count = (int)Rsp.item_count;
-                    NetworkManagerSend.Instance.SendCmd((uint)proto.CmdMode.kInventoryUseReq, (uint)proto.CmdMode.kInventoryUseRsp, req); 
+                    NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, req); 
                 }
             }
         }
@@ -295,7 +295,7 @@ namespace DRALEBEX
                     MainUseEffectReq req = new MainUseEffectReq();
                     req.effect_id = (int)itemId;
                     req.oper_type = 0;
-                    SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)CmdMode.kMainUseEffectReq, req);
+                    SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_USE_EFFECT_REQ, req);
                 };
             }
         }
@@ -464,8 +464,8 @@ namespace DRALEBEX
 
             if (SimpleSingleton<BridgeZone>.Instance != null)
             {
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)proto.CmdBridge.MALL_BUY, OnBuyItemRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)CmdMode.kInventoryUseRsp, OnUseGiftRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseGiftRsp);
             }
         }
     }

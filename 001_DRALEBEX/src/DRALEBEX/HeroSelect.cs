@@ -840,7 +840,7 @@ namespace DRALEBEX
                 }
                 selectHeroReq.hero_id = playerId;
                 selectHeroReq.card_id = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetGettedOnCardByHeroId(playerId);
-                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)PBMsgID.ECSMsgIDMOBA.ECS_MsgSelectHero, selectHeroReq);
+                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_SELECT_HERO_V2, selectHeroReq);
             }
             else
             {
@@ -1889,7 +1889,7 @@ namespace DRALEBEX
 				proto.InventoryUseReq reqParam = new proto.InventoryUseReq();
 				reqParam.item_id = (uint)mNowHeroTarilId;
 				reqParam.item_count = 1;
-				NetworkManagerSend.Instance.SendCmd((uint)PBMsgID.ECSMsgIDConfig.ECS_MsgInventoryUse, (uint)PBMsgID.ECSMsgIDConfig.ECS_MsgInventoryUse_VALUE, reqParam); 
+				NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, reqParam); 
 			}
 		}
 

@@ -111,7 +111,7 @@ namespace DRALEBEX
         }
 
         public FrameBuffer mFrameBuffer = new FrameBuffer();
-        const ushort ON_RECV_FRAMES_DATA_FROM_TCP = (ushort)ProtocolEnum.ON_RECV_FRAMES_DATA_FROM_TCP;
+        const ushort ON_RECV_FRAMES_DATA_FROM_TCP = (ushort)E_NetMatchCmd.GAME_NOTIFY_SYNC_FRAME;
 
         proto.GameGetFrame mGetFrameDataReq = new proto.GameGetFrame();
 
@@ -278,8 +278,8 @@ namespace DRALEBEX
         void AddGameNotifyHandler()
         {
             BridgeMatch net = VMConfig.MatchNetBridge;
-            net.RemoveKernal((ushort)ProtocolEnum.ON_RECV_FRAMES_DATA_FROM_TCP, OnRecvTcpFramesInfo);
-            net.RegistKernal((ushort)ProtocolEnum.ON_RECV_FRAMES_DATA_FROM_TCP, OnRecvTcpFramesInfo);
+            net.RemoveKernal((ushort)E_NetMatchCmd.GAME_NOTIFY_SYNC_FRAME, OnRecvTcpFramesInfo);
+            net.RegistKernal((ushort)E_NetMatchCmd.GAME_NOTIFY_SYNC_FRAME, OnRecvTcpFramesInfo);
         }
 
         void OnSceneReady(ref EventArguments e)
@@ -355,7 +355,7 @@ namespace DRALEBEX
             BridgeMatch net = VMConfig.MatchNetBridge;
             if (net != null)
             {
-                net.RemoveKernal((ushort)ProtocolEnum.ON_RECV_FRAMES_DATA_FROM_TCP, OnRecvTcpFramesInfo);
+                net.RemoveKernal((ushort)E_NetMatchCmd.GAME_NOTIFY_SYNC_FRAME, OnRecvTcpFramesInfo);
             }
         }
 
@@ -865,7 +865,7 @@ namespace DRALEBEX
                 mStream.Clear();
                 cmd.Encode(mStream.Out);
                 VMConfig.DelayStatistics.Send(cmd.RealStartFrame);
-                net.SendCmd((int)ProtocolEnum.CMD_REQUEST_LOST_FRAMES, mStream);
+                net.SendCmd((int)E_NetMatchCmd.GET_LOST_FRAME, mStream);
                 cmd.Clear();
             }
         }
@@ -1171,7 +1171,7 @@ namespace DRALEBEX
                         poolSkillCtrl.Put(commandC4);
                     }
                     break;
-                case (int)ProtocolEnum.CMD_LEVEL_UP:
+                case (int)E_NetMatchCmd.LEVEL_UP:
                     {
                         XPool<CmdLevelUp> poolLevelUp = mTempDataPool.CmdLevelUp_Pool;
                         CmdLevelUp commandC2000 = poolLevelUp.Get();
@@ -1190,7 +1190,7 @@ namespace DRALEBEX
                         poolReload.Put(commandC3000);
                         break;
                     }
-                case (int)ProtocolEnum.CMD_CHANGE_LOCKTYPE:
+                case (int)E_NetMatchCmd.CHANGE_LOCK_TYPE:
                     {
                         XPool<CmdChangeLockType> changeLockTypePool = mTempDataPool.CmdChangeLockType_Pool;
                         CmdChangeLockType commandChangeLockType = changeLockTypePool.Get();
@@ -1199,7 +1199,7 @@ namespace DRALEBEX
                         changeLockTypePool.Put(commandChangeLockType);
                         break;
                     }
-                case (int)ProtocolEnum.CMD_ROTATE:
+                case (int)E_NetMatchCmd.REQ_ROTATE:
                     {
                         XPool<CmdRotate> Pool = mTempDataPool.CmdRotate_Pool;
                         CmdRotate command = Pool.Get();

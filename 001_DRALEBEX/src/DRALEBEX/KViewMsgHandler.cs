@@ -138,7 +138,7 @@ namespace DRALEBEX
         {
             if (VMConfig.NetworkMode)
             {
-                SendCmd((ushort)PBMsgID.HeroMove,data.move);
+                SendCmd((ushort)E_NetMatchCmd.REQ_MOVE,data.move);
                 // The sequence goes up once for each command sent. Local mode leaves it alone.
                 FrameInfo.IncSeq();
             }
@@ -152,7 +152,7 @@ namespace DRALEBEX
         {
             if (VMConfig.NetworkMode)
             {
-                SendCmd((ushort)PBMsgID.HeroRotate, data.rotate);
+                SendCmd((ushort)E_NetMatchCmd.REQ_ROTATE, data.rotate);
                 FrameInfo.IncSeq();
             }
             else
@@ -165,7 +165,7 @@ namespace DRALEBEX
             if (VMConfig.NetworkMode)
             {
                 // A stop goes out under the same message id as a move; only the payload differs.
-                SendCmd((ushort)PBMsgID.HeroMove,data.cmd);
+                SendCmd((ushort)E_NetMatchCmd.REQ_MOVE,data.cmd);
                 FrameInfo.IncSeq();
             }
             else
@@ -178,7 +178,7 @@ namespace DRALEBEX
         {
             if (VMConfig.NetworkMode)
             {
-                SendCmd((ushort)PBMsgID.HeroSkillCtrl,data.cmd);
+                SendCmd((ushort)E_NetMatchCmd.SEND_SKILL_CTRL,data.cmd);
                 FrameInfo.IncSeq();
             }
             else
@@ -193,7 +193,7 @@ namespace DRALEBEX
         {
             if (VMConfig.NetworkMode)
             {
-                SendCmd((ushort)PBMsgID.HeroLevelUp, data.cmd);
+                SendCmd((ushort)E_NetMatchCmd.LEVEL_UP, data.cmd);
                 FrameInfo.IncSeq();
             }
             else
@@ -206,7 +206,7 @@ namespace DRALEBEX
         {
             if (VMConfig.NetworkMode)
             {
-                SendCmd((ushort)PBMsgID.HeroReload, data.cmd);
+                SendCmd((ushort)E_NetMatchCmd.REQ_RELOAD, data.cmd);
                 FrameInfo.IncSeq();
             }
             else
@@ -219,7 +219,7 @@ namespace DRALEBEX
         {
             if (VMConfig.NetworkMode)
             {
-                SendCmd((ushort)PBMsgID.HeroChangeLockType, data.cmd);
+                SendCmd((ushort)E_NetMatchCmd.CHANGE_LOCK_TYPE, data.cmd);
                 FrameInfo.IncSeq();
             }
             else

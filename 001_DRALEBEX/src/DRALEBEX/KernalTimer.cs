@@ -118,7 +118,7 @@ namespace DRALEBEX
 
 					GameErrorReport netErr = new GameErrorReport();
 					netErr.msg = VMConfig.KernalError;
-					NetworkManagerMatch.Instance.SendCmd(ProtoOpCode.CMD_GAME_ERROR_REPORT,netErr);
+					NetworkManagerMatch.Instance.SendCmd(E_NetMatchCmd.GAME_ERROR,netErr);
 
 					var evt = KernalCache.Instance.EventPipeToView;
 					evt.AddCmd(ViewCmd.CrushAndFinish, null);

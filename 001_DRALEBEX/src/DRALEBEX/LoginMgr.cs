@@ -263,7 +263,7 @@ namespace DRALEBEX
 		public void ReqCurrentLoginAccountBindPlatforms()
 		{
 			GetMyAccountsReq req = new GetMyAccountsReq ();
-			NetworkManager.Instance.SendCmd((int)SID.CMD_AUTH_GET_BIND_ACCOUNTS, req);
+			NetworkManager.Instance.SendCmd((int)E_NetZoneCmd.GET_MY_ACCOUNTS_REQ, req);
 		}
 		/// <summary>
 		/// 获取游客账户绑定平台，必须提前校验游客账户，默认请求
@@ -276,7 +276,7 @@ namespace DRALEBEX
 
 			AccountGetMyAccountsReq req = new AccountGetMyAccountsReq ();
 			req.auth_account = auth;
-			NetworkManager.Instance.SendCmd((int)SID.CMD_ACCOUNT_GET_BIND_ACCOUNT_REQ, req);
+			NetworkManager.Instance.SendCmd((int)E_NetZoneCmd.ACCOUNT_GET_MY_ACCOUNTS_REQ, req);
 		}
 		/// <summary>
 		/// Steam账号登陆，获取绑定平台账号
@@ -288,7 +288,7 @@ namespace DRALEBEX
 
 			AccountGetMyAccountsReq req = new AccountGetMyAccountsReq ();
 			req.auth_account = auth;
-			NetworkManager.Instance.SendCmd((int)SID.CMD_ACCOUNT_GET_BIND_ACCOUNT_REQ, req);
+			NetworkManager.Instance.SendCmd((int)E_NetZoneCmd.ACCOUNT_GET_MY_ACCOUNTS_REQ, req);
 		}
 		/// <summary>
 		/// 当前渠道账户登陆成功
@@ -355,7 +355,7 @@ namespace DRALEBEX
 		private void RegNetEvent()
 		{
 			//通知登陆登陆服服务器成功
-			BridgeZone.Instance.Regist ((int)SID.CMD_SYS_LOGIN_RSP, delegate (proto.IExtensible msg)
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.MAIN_LOGIN_RSP, delegate (ProtoBuf.IExtensible msg)
 			{
 				LoginRsp rsp = msg as LoginRsp;
 				// Cached requests are flushed and the heartbeat started only on a successful
@@ -372,7 +372,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 指定账户账户校正，返回uid 其他渠道登录/tour caucus
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_USER_UID_BY_ACCOUNT_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_GET_UID_BY_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				UIPanelManager.HideWaitingPanel ();
 
@@ -395,7 +395,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 创建游客账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_CREATE_TOURIST_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_CREATE_TOURIST_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				AccountCreateTouristAccountRsp msg = rsp as AccountCreateTouristAccountRsp;
 				if (msg.ret.ret == 0)
@@ -416,7 +416,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 创建其他账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_CREATE_UID_BY_ACCOUNT_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_CREATE_UID_BY_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				AccountCreateUidByAccountRsp msg = rsp as AccountCreateUidByAccountRsp;
 				if (msg.ret.ret == 0)
@@ -437,7 +437,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 绑定指定账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_COPY_ACCOUNT_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_COPY_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				// NotRspBindResult swallows exactly one bind response, then resets itself, so the
 				// next response is handled normally.
@@ -495,7 +495,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 获取当前渠道平台绑定账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_AUTH_GET_BIND_ACCOUNTS_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.GET_MY_ACCOUNTS_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				GetMyAccountsRsp msg = rsp as GetMyAccountsRsp;
 				if (msg.ret.ret == 0) 
@@ -509,7 +509,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 使用新游客账户替换旧游客账户 返回新游客账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_CREATE_TOURIST_BY_OTHER_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_CREATE_TOURIST_ACCOUNT_BY_OTHER_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				UIPanelManager.HideWaitingPanel();
 
@@ -525,7 +525,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 获取游客账户绑定平台
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_GET_BIND_ACCOUNT_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_GET_MY_ACCOUNTS_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				AccountGetMyAccountsRsp msg = rsp as AccountGetMyAccountsRsp;
 				if (msg.ret.ret == 0) 

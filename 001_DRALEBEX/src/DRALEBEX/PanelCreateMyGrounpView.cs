@@ -571,7 +571,7 @@ namespace DRALEBEX
             req.friend_uid = uid;
             req.game_mode = mode;
             req.team_max_cnt = (uint)SimpleSingleton<DataManager>.Instance.GlobalData.TeamerMaxCount;
-            NetworkManagerSend.Instance.SendCmd((int)ProtoMinID.ID_TeamMatchInviteReq, (int)ProtoMinID.ID_TeamMatchInviteRsp, req);
+            NetworkManagerSend.Instance.SendCmd((int)E_NetZoneCmd.TEAM_MATCH_INVITE_REQ, (int)E_NetZoneCmd.TEAM_MATCH_INVITE_RSP, req);
         }
 
 
@@ -641,7 +641,7 @@ namespace DRALEBEX
                 if (req.uid_list.Count > 0)
                 {
                     req.is_account_friend = true;
-                    SimpleSingleton<NetworkManager>.Instance.SendCmd((int)ProtoMinID.ID_AccountIconMGetReq, req);
+                    SimpleSingleton<NetworkManager>.Instance.SendCmd((int)E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
                 }
             }
             // Returning false keeps this handler registered. It is removed only in OnHide or
@@ -680,18 +680,18 @@ namespace DRALEBEX
                 if (SimpleSingleton<DataManager>.Instance.GlobalData.MyTeamMembers.Count > 1)
                 {
                     TeamMatchCancelReq req = new TeamMatchCancelReq();
-                    SimpleSingleton<NetworkManager>.Instance.SendCmd((int)ProtoMinID.ID_TeamMatchCancelReq, req);
+                    SimpleSingleton<NetworkManager>.Instance.SendCmd((int)E_NetZoneCmd.TEAM_MATCH_CANCEL_REQ, req);
                 }
                 else
                 {
                     TeamMatchResetReq req = new TeamMatchResetReq();
-                    SimpleSingleton<NetworkManager>.Instance.SendCmd((int)ProtoMinID.ID_TeamMatchResetReq, req);
+                    SimpleSingleton<NetworkManager>.Instance.SendCmd((int)E_NetZoneCmd.TEAM_MATCH_RESET_REQ, req);
                 }
             }
             else
             {
                 TeamMatchQuitReq req = new TeamMatchQuitReq();
-                SimpleSingleton<NetworkManager>.Instance.SendCmd((int)ProtoMinID.ID_TeamMatchQuitReq, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd((int)E_NetZoneCmd.TEAM_MATCH_QUIT_REQ, req);
             }
             DataGlobal dataGlobal = SimpleSingleton<DataManager>.Instance.GlobalData;
             dataGlobal.MyTeamMembers.Clear();
@@ -914,7 +914,7 @@ namespace DRALEBEX
                         InfoRoleIconInfoMGetReq req = new InfoRoleIconInfoMGetReq();
                         req.is_account_friend = true;
                         req.uid_list.Add(uid);
-                        SimpleSingleton<NetworkManager>.Instance.SendCmd((int)ProtoMinID.ID_AccountIconMGetReq, req);
+                        SimpleSingleton<NetworkManager>.Instance.SendCmd((int)E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
                     }
                     // Each other member overwrites isjiesuan and the disable overlay, so only the
                     // last member processed decides the state. Line 840 then resets the overlay to
@@ -967,7 +967,7 @@ namespace DRALEBEX
 
             TeamMatchKickoutReq req = new TeamMatchKickoutReq();
             req.kickout_uid = mDicItem2UID[obj];
-            NetworkManagerSend.Instance.SendCmd((int)ProtoMinID.ID_TeamMatchKickoutReq, (int)ProtoMinID.ID_TeamMatchKickoutRsp, req);
+            NetworkManagerSend.Instance.SendCmd((int)E_NetZoneCmd.TEAM_MATCH_KICKOUT_REQ, (int)E_NetZoneCmd.TEAM_MATCH_KICKOUT_RSP, req);
             return true;
         }
 
@@ -978,7 +978,7 @@ namespace DRALEBEX
         void UpdateRightView()
         {
             GetSocialInfoReq req = new GetSocialInfoReq();
-            NetworkManagerSend.Instance.SendCmd((int)ProtoMinID.ID_GetSocialInfoReq, (int)ProtoMinID.ID_GetSocialInfoRsp, req);
+            NetworkManagerSend.Instance.SendCmd((int)E_NetZoneCmd.GET_SOCIAL_INFO_REQ, (int)E_NetZoneCmd.GET_SOCIAL_INFO_RSP, req);
             GlobalLogic.gTimer.AddUpdateHandler(UpdateInvitaFriendCD);
         }
 

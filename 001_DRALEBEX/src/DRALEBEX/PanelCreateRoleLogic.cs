@@ -32,8 +32,8 @@ namespace DRALEBEX
 
             PanelEvents.notifier.Regist("PANEL_CREATE_ROLE_OPEN", Open);
 
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)CommandId.EN_SET_NAME_RSP, OnSetPlayerNameRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)CommandId.EN_QUERY_NAME_DUPLICATION_RSP, OnQueryNameRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.SET_NAME_RSP, OnSetPlayerNameRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.QUERY_NAME_DUPLICATION_RSP, OnQueryNameRsp);
 
         }
 
@@ -42,8 +42,8 @@ namespace DRALEBEX
 
             PanelEvents.notifier.Remove("PANEL_CREATE_ROLE_OPEN", Open);
 
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)CommandId.EN_SET_NAME_RSP, OnSetPlayerNameRsp);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)CommandId.EN_QUERY_NAME_DUPLICATION_RSP, OnQueryNameRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.SET_NAME_RSP, OnSetPlayerNameRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.QUERY_NAME_DUPLICATION_RSP, OnQueryNameRsp);
 
         }
 

@@ -30,10 +30,10 @@ namespace DRALEBEX
             PanelEvents.notifier.Regist("PANEL_HERO_DETAILINFO_OPEN", OnOpen);
 
 
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)CommandId.EN_HERO_LEVEL_UP_RSP, OnLevelUpCardRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)CommandId.EN_HERO_USE_HERO_RSP, OnUseCardRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_CARD_LEVEL_UP_RSP, OnLevelUpCardRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_CARD_USE_CARD_RSP, OnUseCardRsp);
 
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)CommandId.EN_HERO_USE_SKIN_RSP, OnUseSKinRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, OnUseSKinRsp);
 
 
             PanelEvents.notifier.Regist("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
@@ -115,10 +115,10 @@ namespace DRALEBEX
             }
             if (SimpleSingleton<BridgeZone>.HasInstance())
             {
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)CommandId.EN_HERO_LEVEL_UP_RSP, OnLevelUpCardRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)CommandId.EN_HERO_USE_HERO_RSP, OnUseCardRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_CARD_LEVEL_UP_RSP, OnLevelUpCardRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_CARD_USE_CARD_RSP, OnUseCardRsp);
 
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)CommandId.EN_HERO_USE_SKIN_RSP, OnUseSKinRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, OnUseSKinRsp);
             }
         }
     }

@@ -34,7 +34,7 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             PanelEvents.notifier.Regist("PANEL_OPEN_OPERATION_VIEW", Open);
-            SimpleSingleton<BridgeZone>.Instance.Regist((int)PID.PID_CS_GET_TIPS_URL_LIST, OnGetOperationTipsData);
+            SimpleSingleton<BridgeZone>.Instance.Regist((int)E_NetZoneCmd.MAIN_CLIENT_GET_TIPS_URL_LIST_RSP, OnGetOperationTipsData);
             PanelEvents.notifier.Regist("LOAD_OPERATION_TEXTURE_SUCCESS", UpdateSprite);
         }
 
@@ -261,7 +261,7 @@ namespace DRALEBEX
             var bridgeZone = SimpleSingleton<BridgeZone>.Instance;
             if (bridgeZone != null)
             {
-                bridgeZone.Remove((int)PID.PID_CS_GET_TIPS_URL_LIST, OnGetOperationTipsData);
+                bridgeZone.Remove((int)E_NetZoneCmd.MAIN_CLIENT_GET_TIPS_URL_LIST_RSP, OnGetOperationTipsData);
             }
             RemoveAllDownImgCoroutine();
 

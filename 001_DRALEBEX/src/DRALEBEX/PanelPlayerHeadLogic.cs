@@ -28,15 +28,15 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             PanelEvents.notifier.Regist("PANEL_OPEN_CHANGEHEAD", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Regist((int) PID.PID_CS_TOUCH, OnTouchRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((int) PID.PID_CS_SET_IMG, OnChangeHead);
+            SimpleSingleton<BridgeZone>.Instance.Regist((int) E_NetZoneCmd.MAIN_TOUCH_RSP, OnTouchRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((int) E_NetZoneCmd.SET_IMAGE_RSP, OnChangeHead);
         }
 
         public void RemoveEvent()
         {
             PanelEvents.notifier.Remove("PANEL_OPEN_CHANGEHEAD", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Remove((int) PID.PID_CS_TOUCH, OnTouchRsp);
-            SimpleSingleton<BridgeZone>.Instance.Remove((int)PID.PID_CS_SET_IMG, OnChangeHead);
+            SimpleSingleton<BridgeZone>.Instance.Remove((int) E_NetZoneCmd.MAIN_TOUCH_RSP, OnTouchRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove((int)E_NetZoneCmd.SET_IMAGE_RSP, OnChangeHead);
         }
 
 

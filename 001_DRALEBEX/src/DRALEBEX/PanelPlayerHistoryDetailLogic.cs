@@ -45,12 +45,12 @@ namespace DRALEBEX
 
         public override void InitEvent()
         {
-            SimpleSingleton<BridgeZone>.Instance.Regist((int)PID.PID_CS_GET_GAME_RECORD_BY_UNIVERSAL_ID, OnGetHistoryDetailInfo);
+            SimpleSingleton<BridgeZone>.Instance.Regist((int)E_NetZoneCmd.GET_GAME_RECORD_BY_UNIVERSAL_ID_RSP, OnGetHistoryDetailInfo);
         }
 
         private void RemoveEvent()
         {
-            SimpleSingleton<BridgeZone>.Instance.Remove((int)PID.PID_CS_GET_GAME_RECORD_BY_UNIVERSAL_ID, OnGetHistoryDetailInfo);
+            SimpleSingleton<BridgeZone>.Instance.Remove((int)E_NetZoneCmd.GET_GAME_RECORD_BY_UNIVERSAL_ID_RSP, OnGetHistoryDetailInfo);
         }
 
         public override void OnDestroy()

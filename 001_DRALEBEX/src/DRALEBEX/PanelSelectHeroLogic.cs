@@ -58,19 +58,19 @@ namespace DRALEBEX
             n.Add("PANEL_SELECT_HERO_SHOW_CHAT_MSG", OnRecvChatMsg);
 
             var b = mES.GetBridge(SimpleSingleton<BridgeMatch>.Instance);
-            b.Add((uint)CMD_MIRROR.CMD_SELECT_NEW_HERO_NOTI, OnRecNewHeroID);
-            b.Add((uint)CMD_MIRROR.CMD_SELECT_CARD_NOTI, OnCard);
-            b.Add((uint)CMD_MIRROR.CMD_GAME_SELECT_HERO_CONFIRM, OnSelectHeroOver);
-            b.Add((uint)CMD_MIRROR.CMD_GAME_SELECT_HERO_UN_CONFIRM, OnSelectHeroCancel);
-            b.Add((uint)CMD_MIRROR.CMD_DS_LOAD_GAME_NOTIFY, OnBeginLoadNextScene);
-            b.Add((uint)CMD_MIRROR.CMD_START_SECOND_STAGE, StartSecondStage);
-            b.Add((uint)CMD_MIRROR.CMD_NOTIFY_CARD_SELECTED, OnNotifyCardSelected);
-            b.Add((uint)CMD_MIRROR.CMD_SELECT_KING_USER_REQ, OnSelectKingRes);
-            b.Add((uint)CMD_MIRROR.CMD_SELECT_KING_NOTI, OnKingResultRes);
+            b.Add((uint)E_NetMatchCmd.GAME_SELECT_HERO_V2, OnRecNewHeroID);
+            b.Add((uint)E_NetMatchCmd.GAME_SELECT_CARD_V2, OnCard);
+            b.Add((uint)E_NetMatchCmd.GAME_SELECT_HERO_CONFIRM_V2, OnSelectHeroOver);
+            b.Add((uint)E_NetMatchCmd.GAME_SELECT_HERO_UNCONFIRM_V2, OnSelectHeroCancel);
+            b.Add((uint)E_NetMatchCmd.GAME_NOTIFY_LOAD_BEGIN, OnBeginLoadNextScene);
+            b.Add((uint)E_NetMatchCmd.GAME_NOTIFY_HERO_SELECTED_V2, StartSecondStage);
+            b.Add((uint)E_NetMatchCmd.GAME_NOTIFY_CARD_SELECTED_V2, OnNotifyCardSelected);
+            b.Add((uint)E_NetMatchCmd.GAME_SELECT_KING, OnSelectKingRes);
+            b.Add((uint)E_NetMatchCmd.GAME_FINAL_KING, OnKingResultRes);
 
             PanelEventSystem.BZRecord portal_bridge = mES.GetBridge(SimpleSingleton<BridgeZone>.Instance);
-            portal_bridge.Add((uint)CMD_MIRROR.CMD_INVENTORY_USE_REQ, OnUseTarilRsp);
-            portal_bridge.Add((uint)CMD_MIRROR.CMD_MALL_BUY_V2_RSP, OnBuyItemRsp);
+            portal_bridge.Add((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseTarilRsp);
+            portal_bridge.Add((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
             PanelEvents.notifier.Regist("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
         }
 
@@ -82,19 +82,19 @@ namespace DRALEBEX
             n.Remove("PANEL_SELECT_HERO_SHOW_CHAT_MSG", OnRecvChatMsg);
 
             var b = mES.GetBridge(SimpleSingleton<BridgeMatch>.Instance);
-            b.Remove((uint)CMD_MIRROR.CMD_SELECT_NEW_HERO_NOTI, OnRecNewHeroID);
-            b.Remove((uint)CMD_MIRROR.CMD_SELECT_CARD_NOTI, OnCard);
-            b.Remove((uint)CMD_MIRROR.CMD_GAME_SELECT_HERO_UN_CONFIRM, OnSelectHeroCancel);
-            b.Remove((uint)CMD_MIRROR.CMD_GAME_SELECT_HERO_CONFIRM, OnSelectHeroOver);
-            b.Remove((uint)CMD_MIRROR.CMD_DS_LOAD_GAME_NOTIFY, OnBeginLoadNextScene);
-            b.Remove((uint)CMD_MIRROR.CMD_NOTIFY_CARD_SELECTED, OnNotifyCardSelected);
-            b.Remove((uint)CMD_MIRROR.CMD_START_SECOND_STAGE, StartSecondStage);
-            b.Remove((uint)CMD_MIRROR.CMD_SELECT_KING_USER_REQ, OnSelectKingRes);
-            b.Remove((uint)CMD_MIRROR.CMD_SELECT_KING_NOTI, OnKingResultRes);
+            b.Remove((uint)E_NetMatchCmd.GAME_SELECT_HERO_V2, OnRecNewHeroID);
+            b.Remove((uint)E_NetMatchCmd.GAME_SELECT_CARD_V2, OnCard);
+            b.Remove((uint)E_NetMatchCmd.GAME_SELECT_HERO_UNCONFIRM_V2, OnSelectHeroCancel);
+            b.Remove((uint)E_NetMatchCmd.GAME_SELECT_HERO_CONFIRM_V2, OnSelectHeroOver);
+            b.Remove((uint)E_NetMatchCmd.GAME_NOTIFY_LOAD_BEGIN, OnBeginLoadNextScene);
+            b.Remove((uint)E_NetMatchCmd.GAME_NOTIFY_CARD_SELECTED_V2, OnNotifyCardSelected);
+            b.Remove((uint)E_NetMatchCmd.GAME_NOTIFY_HERO_SELECTED_V2, StartSecondStage);
+            b.Remove((uint)E_NetMatchCmd.GAME_SELECT_KING, OnSelectKingRes);
+            b.Remove((uint)E_NetMatchCmd.GAME_FINAL_KING, OnKingResultRes);
 
             PanelEventSystem.BZRecord portal_bridge = mES.GetBridge(SimpleSingleton<BridgeZone>.Instance);
-            portal_bridge.Remove((uint)CMD_MIRROR.CMD_INVENTORY_USE_REQ, OnUseTarilRsp);
-            portal_bridge.Remove((uint)CMD_MIRROR.CMD_MALL_BUY_V2_RSP, OnBuyItemRsp);
+            portal_bridge.Remove((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseTarilRsp);
+            portal_bridge.Remove((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
             PanelEvents.notifier.Remove("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
         }
 
@@ -232,13 +232,13 @@ namespace DRALEBEX
                     {
                         GameSelectSkin skinChangeMsg = new GameSelectSkin();
                         skinChangeMsg.skin_id = (uint)itemConfig.itemid;
-                        SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((uint)CMD_MIRROR.CMD_SELECT_SKIN_TEMP_REQ, skinChangeMsg);
+                        SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((uint)E_NetMatchCmd.GAME_SELECT_SKIN, skinChangeMsg);
                     }
                     else
                     {
                         HeroUseSkinReq msg = new HeroUseSkinReq();
                         msg.skin_id = (uint)itemConfig.itemid;
-                        NetworkManagerSend.Instance.SendCmd((uint)CMD_MIRROR.CMD_HERO_USE_SKIN_REQ, (uint)CMD_MIRROR.CMD_HERO_USE_SKIN_RESULT, msg);
+                        NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_REQ, (uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, msg);
                     }
                 }
             }
@@ -510,7 +510,7 @@ namespace DRALEBEX
             req.begin_rank = 1;
             req.end_rank = E_ConstantValue.GetIntValue(E_ConstID.RankList);
             req.need_self_rank = true;
-            NetworkManagerSend.Instance.SendCmd((uint)CMD_MIRROR.POKEMON_CMD_GET_RANK_INFO_REQ, (uint)CMD_MIRROR.POKEMON_CMD_GET_RANK_INFO_RSP, req);
+            NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.GET_RANK_INFO_REQ, (uint)E_NetZoneCmd.GET_RANK_INFO_RSP, req);
         }
 
         private void OnNotifyCardSelected(IExtensible rspt) //通知可以发送选择英雄消息

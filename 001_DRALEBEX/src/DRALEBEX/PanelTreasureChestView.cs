@@ -373,7 +373,7 @@ namespace DRALEBEX
                 pto.consume_item_count = mallData.initialbuy_cnt[0];
             }
             pto.consume_item_id = (uint)consumeId;
-            NetworkManager.Instance.SendCmd((uint)proto.CODE.MALL_BUY_REQ, pto);
+            NetworkManager.Instance.SendCmd((uint)E_NetZoneCmd.MALL_BUY_REQ, pto);
         }
 
         /// <summary>

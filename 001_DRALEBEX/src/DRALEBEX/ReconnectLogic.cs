@@ -70,15 +70,15 @@ namespace DRALEBEX
 
 		private void InitEvent()
 		{
-			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)NetDefine.GameToClient.GameStatusCheck, OnGetGameStatus);
-			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)NetDefine.GameToClient.GameStatusKingRsp, OnGetKingStatus);
+			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)E_NetMatchCmd.GAME_STATUS_CHECK_RSP, OnGetGameStatus);
+			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)E_NetMatchCmd.GAME_STATUS_KING_RSP, OnGetKingStatus);
 			E_NetMsg.sPipe.Regist(NetMsgType.DISCONNECTED_ZONE, OnZoneConnectionStop);
 			E_NetMsg.sPipe.Regist(NetMsgType.DISCONNECTED_MATCH, OnConnectedMatchServerFail);
 			E_NetMsg.sPipe.Regist(NetMsgType.CONNECTED_ZONE, OnConnectedServer);
 			E_NetMsg.sPipe.Regist(NetMsgType.CONNECT_FAILED_ZONE, OnConnectedFail);
 			E_NetMsg.sPipe.Regist(NetMsgType.RECONNECT_BATTLE_SERVER, ReconnectToBattleServer);
 			E_NetMsg.sPipe.Regist(NetMsgType.CONNECTED_MATCH, OnConnectedToMatchServer);
-			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)NetDefine.GameToClient.GameGetInitInfoRsp, OnGetInitInfo);
+			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)E_NetMatchCmd.GAME_NOTIFY_SYNC_INIT_INFO, OnGetInitInfo);
 			PanelEvents.notifier.Regist(GlobalLogic.LOAD_GAME_RESOURCE_OVER, ResourceLoadFinish);
 			E_AppEvent.sNotifier.Regist(AppEvent.BACKGROUND_TO_FRONT_OVERTIME, BackToFrontOverTime);
 		}
@@ -408,7 +408,7 @@ namespace DRALEBEX
 					if (mResourceLoadFinish)
 					{
 						GameNotifyLoadFinish notify = new GameNotifyLoadFinish();
-						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)NetDefine.ClientToGame.GameNotifyLoadFinish, notify);
+						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_LOAD_FINISH, notify);
 					}
 					break;
 				case EGameStatus.E_GAME_STATUS_GAMING:
@@ -706,7 +706,7 @@ namespace DRALEBEX
 			req.secret_num = cg.secret_num;
 			NetworkManagerMatch mgr = NetworkManagerMatch.Instance;
 			mgr.GetHead().sid = (short)cg.sid;
-			mgr.SendCmd((ushort)NetDefine.ClientToGame.GameGetInitInfoReq, req);
+			mgr.SendCmd((ushort)E_NetMatchCmd.GAME_GET_INIT_INFO, req);
 		}
 
 		private void OnConnectedServer(ref PipeMsg msg)
@@ -822,7 +822,7 @@ namespace DRALEBEX
 		{
 			SimpleSingleton<DataManager>.Instance.mFightListInfo.mWaitForKingStatus = true;
 			GameStatusKingReq req = new GameStatusKingReq();
-			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)NetDefine.ClientToGame.GameStatusKingReq, req);
+			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_STATUS_KING_REQ, req);
 		}
 
 		private void OnGetKingStatus(IExtensible rsp)
@@ -854,7 +854,7 @@ namespace DRALEBEX
 		public void GetGameStatus()
 		{
 			GameStatusCheckReq req = new GameStatusCheckReq();
-			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)NetDefine.ClientToGame.GameStatusCheckReq, req);
+			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_STATUS_CHECK_REQ, req);
 		}
 
 		private void OnGetGameStatus(IExtensible rspt)

@@ -191,7 +191,7 @@ namespace DRALEBEX
             var move_cmd_pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdMove_Pool;
             var move_cmd = move_cmd_pool.Get();
 
-            move_cmd.MsgType = (int)proto.PbMessageId.c2g_move;
+            move_cmd.MsgType = (int)E_NetMatchCmd.REQ_MOVE;
 			move_cmd.HeroId = player.Uid;
 
 			move_cmd.RotationY = valueOfAngle;
@@ -225,7 +225,7 @@ namespace DRALEBEX
             var move_cmd_pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdStop_Pool;
             var move_cmd = move_cmd_pool.Get();
 			
-			move_cmd.MsgType = (int)proto.PbMessageId.c2g_stop;
+			move_cmd.MsgType = (int)E_NetMatchCmd.REQ_STOP;
 			move_cmd.HeroId = SimpleSingleton<VMCache>.Instance.GetPlayer().Uid;
             this.SendKernalMsgComponent.AddStopCmd(move_cmd);
             move_cmd_pool.Put(move_cmd);		
@@ -242,7 +242,7 @@ namespace DRALEBEX
             var pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdSkillCtrl_Pool;
             var cmdSkillCtrl = pool.Get();
 
-            cmdSkillCtrl.MsgType = (int)proto.PbMessageId.c2g_skill_ctrl;
+            cmdSkillCtrl.MsgType = (int)E_NetMatchCmd.SEND_SKILL_CTRL;
             cmdSkillCtrl.Caster = SimpleSingleton<VMCache>.Instance.GetPlayer().Uid;
             cmdSkillCtrl.Angle = param.Angle;
             cmdSkillCtrl.CtrlState = param.CtrlState;
@@ -264,7 +264,7 @@ namespace DRALEBEX
             }
             var pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdReload_Pool;
             var cmdReload = pool.Get();
-            cmdReload.MsgType = (int)proto.PbMessageId.c2g_reload;
+            cmdReload.MsgType = (int)E_NetMatchCmd.REQ_RELOAD;
             cmdReload.HeroId = SimpleSingleton<VMCache>.Instance.GetPlayer().Uid;
             SendKernalMsgComponent.AddReLoadCmd(cmdReload);
             pool.Put(cmdReload);
@@ -277,7 +277,7 @@ namespace DRALEBEX
             }
             var pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdLevelUp_Pool;
             var cmdLevelUp = pool.Get();
-            cmdLevelUp.MsgType = (int)proto.PbMessageId.c2g_level_up;
+            cmdLevelUp.MsgType = (int)E_NetMatchCmd.LEVEL_UP;
             cmdLevelUp.HeroIndex = SimpleSingleton<VMCache>.Instance.GetPlayer().Uid;
             // Both values are cut to a byte, so values above 255 wrap.
             cmdLevelUp.Selection = (byte)selection;
@@ -294,7 +294,7 @@ namespace DRALEBEX
             }
             var pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdChangeLockType_Pool;
             var cmdChangeLockType = pool.Get();
-            cmdChangeLockType.MsgType = (int)proto.PbMessageId.c2g_change_lock_type;
+            cmdChangeLockType.MsgType = (int)E_NetMatchCmd.CHANGE_LOCK_TYPE;
             cmdChangeLockType.HeroEntityID = SimpleSingleton<VMCache>.Instance.GetPlayer().Uid;
             cmdChangeLockType.LockType = lockType;
             SendKernalMsgComponent.AddChangeLockTypeCmd(cmdChangeLockType);
