@@ -71,15 +71,15 @@ namespace DRALEBEX
 
 		private void InitEvent()
 		{
-			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)NetDefine.GameToClient.GameStatusCheck, OnGetGameStatus);
-			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)NetDefine.GameToClient.GameStatusKingRsp, OnGetKingStatus);
+			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)E_NetMatchCmd.GAME_STATUS_CHECK_RSP, OnGetGameStatus);
+			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)E_NetMatchCmd.GAME_STATUS_KING_RSP, OnGetKingStatus);
 			E_NetMsg.sPipe.Regist(NetMsgType.DISCONNECTED_ZONE, OnZoneConnectionStop);
 			E_NetMsg.sPipe.Regist(NetMsgType.DISCONNECTED_MATCH, OnConnectedMatchServerFail);
 			E_NetMsg.sPipe.Regist(NetMsgType.CONNECTED_ZONE, OnConnectedServer);
 			E_NetMsg.sPipe.Regist(NetMsgType.CONNECT_FAILED_ZONE, OnConnectedFail);
 			E_NetMsg.sPipe.Regist(NetMsgType.RECONNECT_BATTLE_SERVER, ReconnectToBattleServer);
 			E_NetMsg.sPipe.Regist(NetMsgType.CONNECTED_MATCH, OnConnectedToMatchServer);
-			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)NetDefine.GameToClient.GameGetInitInfoRsp, OnGetInitInfo);
+			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)E_NetMatchCmd.GAME_NOTIFY_SYNC_INIT_INFO, OnGetInitInfo);
 			PanelEvents.notifier.Regist(GlobalLogic.LOAD_GAME_RESOURCE_OVER, ResourceLoadFinish);
 			E_AppEvent.sNotifier.Regist(AppEvent.BACKGROUND_TO_FRONT_OVERTIME, BackToFrontOverTime);
 		}
@@ -188,7 +188,7 @@ namespace DRALEBEX
 				return;
 			}
 
-			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.ReconnectGame);
+			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_BATTLE);
 			ReconnectMode = true;
 			//开始重连
 			VMConfig.NetworkMode = true;
@@ -338,7 +338,7 @@ namespace DRALEBEX
 			if (!VMConfig.NetworkMode && sceneName == 2)
 			{
 				//表面上是单机状态，其实是在血战里
-				InBattle((uint)EGameStatus.GameRunning);
+				InBattle((uint)EGameStatus.E_GAME_STATUS_GAMING);
 				return;
 			}
 
@@ -364,7 +364,7 @@ namespace DRALEBEX
 			{
 				GameMarker.Instance.AddLogInfo("CheckInitInfo  = " + mInitInfo.game_status);
 			}
-			if (mInitInfo == null || mInitInfo.game_status == (int)EGameStatus.Finish || mInitInfo.game_status == (int)EGameStatus.None)
+			if (mInitInfo == null || mInitInfo.game_status == (int)EGameStatus.E_GAME_STATUS_END || mInitInfo.game_status == (int)EGameStatus.E_GAME_STATUS_NOT_EXIST)
 			{
 				GotoMainScene();
 				return;
@@ -397,24 +397,24 @@ namespace DRALEBEX
 		private void InBattle(uint status)
 		{
 			EGameStatus gameStatus = (EGameStatus)status;
-			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.InGame);
+			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_BATTLE);
 			switch (gameStatus)
 			{
 				// Scene loading can take several seconds, so a load-finish event may already be
 				// gone. If resources finished loading, the notify is sent again here so the server
 				// does not wait forever.
-				case EGameStatus.GameLoading:
+				case EGameStatus.E_GAME_STATUS_LOADING:
 					//正在重连中，loadscene可能需要好几秒，loadfinish事件一直无法被emmit,loadPorress
 					ReconnectMode = false;
 					if (mResourceLoadFinish)
 					{
 						GameNotifyLoadFinish notify = new GameNotifyLoadFinish();
-						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)NetDefine.ClientToGame.GameNotifyLoadFinish, notify);
+						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_LOAD_FINISH, notify);
 					}
 					break;
-				case EGameStatus.GameRunning:
+				case EGameStatus.E_GAME_STATUS_GAMING:
 					break;
-				case EGameStatus.Finish:
+				case EGameStatus.E_GAME_STATUS_END:
 					GotoMainScene();
 					break;
 				default:
@@ -437,26 +437,26 @@ namespace DRALEBEX
 
 			switch (staus)
 			{
-				case EGameStatus.Arranged:
+				case EGameStatus.E_GAME_STATUS_PREPARE:
 					ReconnectMode = false;
 					LoadPreparePanel(initInfo);
 					break;
-				case EGameStatus.Select:
+				case EGameStatus.E_GAME_STATUS_SELECT_KING:
 					ReconnectMode = false;
 					LoadSelectPanel(initInfo, staus);
 					break;
-				case EGameStatus.BeforeArrange:
-				case EGameStatus.CanSelect:
+				case EGameStatus.E_GAME_STATUS_SELECT_HERO:
+				case EGameStatus.E_GAME_STATUS_SELECT_CARD:
 					ReconnectMode = false;
 					LoadSelectPanel(initInfo, staus);
 					break;
-				case EGameStatus.GameLoading:
+				case EGameStatus.E_GAME_STATUS_LOADING:
 					ReconnectMode = false;
 					LoadBattleScene(initInfo.role_list);
 					break;
 				// ReconnectMode is left on for a running game; it is cleared later when the
 				// waiting panel closes or the game begins.
-				case EGameStatus.GameRunning:
+				case EGameStatus.E_GAME_STATUS_GAMING:
 					LoadBattleScene(initInfo.role_list);
 					break;
 				default:
@@ -526,10 +526,10 @@ namespace DRALEBEX
 				return;
 			var ri = SimpleSingleton<DataManager>.Instance.GlobalData;
 			uint sceneName = ri.CurGameState;
-			if (sceneName == (uint)EGameStatus.Arranged)
+			if (sceneName == (uint)EGameStatus.E_GAME_STATUS_PREPARE)
 				return;
 			//断网重连，直接到准备进入游戏界面，英雄选择注释：返回英雄选择状态，无时限，不显示倒计时，点击 EnterGame 按钮后，开始ingame 倒计时
-			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.ReconnectGame);
+			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_BATTLE);
 			SimpleSingleton<DataManager>.Instance.GlobalData.MatchSuccessTime = initInfo.enter_status_time;
 			PanelReadyToEnterGameView panel = UIPanelManager.GetPanel(PanelDefine.PanelReadyToEnterGameView) as PanelReadyToEnterGameView;
 			if (panel == null || !panel.IsOpen())
@@ -570,15 +570,15 @@ namespace DRALEBEX
 				cdTime = 0;
 			}
 			int remainTime = 0;
-			if (status == EGameStatus.CanSelect)
+			if (status == EGameStatus.E_GAME_STATUS_SELECT_CARD)
 			{
 				remainTime = E_ConstantValue.GetIntValue((uint)ConstantId.GAME_STATUS_BEFORE_PICK_TIME) - cdTime;
 			}
-			else if (status == EGameStatus.BeforeArrange)
+			else if (status == EGameStatus.E_GAME_STATUS_SELECT_HERO)
 			{
 				remainTime = GameConfig.GAME_SELECT_HERO_CD - cdTime;
 			}
-			else if (status == EGameStatus.Select)
+			else if (status == EGameStatus.E_GAME_STATUS_SELECT_KING)
 			{
 				remainTime = GameConfig.GAME_SELECT_KING_TIME - cdTime;
 			}
@@ -707,7 +707,7 @@ namespace DRALEBEX
 			req.secret_num = cg.secret_num;
 			NetworkManagerMatch mgr = NetworkManagerMatch.Instance;
 			mgr.GetHead().sid = (short)cg.sid;
-			mgr.SendCmd((ushort)NetDefine.ClientToGame.GameGetInitInfoReq, req);
+			mgr.SendCmd((ushort)E_NetMatchCmd.GAME_GET_INIT_INFO, req);
 		}
 
 		private void OnConnectedServer(ref PipeMsg msg)
@@ -823,7 +823,7 @@ namespace DRALEBEX
 		{
 			SimpleSingleton<DataManager>.Instance.mFightListInfo.mWaitForKingStatus = true;
 			GameStatusKingReq req = new GameStatusKingReq();
-			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)NetDefine.ClientToGame.GameStatusKingReq, req);
+			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_STATUS_KING_REQ, req);
 		}
 
 		private void OnGetKingStatus(IExtensible rsp)
@@ -855,7 +855,7 @@ namespace DRALEBEX
 		public void GetGameStatus()
 		{
 			GameStatusCheckReq req = new GameStatusCheckReq();
-			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)NetDefine.ClientToGame.GameStatusCheckReq, req);
+			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_STATUS_CHECK_REQ, req);
 		}
 
 		private void OnGetGameStatus(IExtensible rspt)
@@ -867,11 +867,11 @@ namespace DRALEBEX
 				// ignored.
 				switch ((EGameStatus)rsp.game_status)
 				{
-					case EGameStatus.None:
+					case EGameStatus.E_GAME_STATUS_NOT_EXIST:
 						GotoMainScene();
 						break;
-					case EGameStatus.GameLoading:
-					case EGameStatus.GameRunning:
+					case EGameStatus.E_GAME_STATUS_LOADING:
+					case EGameStatus.E_GAME_STATUS_GAMING:
 						BeginGame();
 						break;
 				}
