@@ -97,8 +97,10 @@ namespace UnityEngine
 		internal float mProgress;
 		internal bool mDone;
 
-		public bool isDone { get { return mDone; } }
-		public float progress { get { return mDone ? 1f : mProgress; } }
+		internal virtual bool Done { get { return mDone; } }
+
+		public bool isDone { get { return Done; } }
+		public float progress { get { return Done ? 1f : mProgress; } }
 		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 
