@@ -1,4 +1,5 @@
 // Stand-in of the Unity engine's UI event system (UnityEngine.EventSystems): sends an event to the handler components of an object or of its nearest parent that has one.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -53,12 +54,20 @@ namespace UnityEngine.EventSystems
 			foreach (T handler in handlers)
 			{
 				// A handler destroyed by an earlier one in this pass is skipped.
-				Object unityObject = handler as Object;
+				UnityEngine.Object unityObject = handler as UnityEngine.Object;
 				if (unityObject == null)
 				{
 					continue;
 				}
-				functor(handler, eventData);
+				try
+				{
+					functor(handler, eventData);
+				}
+				catch (Exception e)
+				{
+					// The engine logs a failing handler and goes on with the others.
+					Debug.LogException(e);
+				}
 			}
 			return handlers.Count > 0;
 		}
