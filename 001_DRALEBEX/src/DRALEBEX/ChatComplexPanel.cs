@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EventSystems;
+using UnityEngine.EventSystems;
 using EventUtils;
 using GameCmd;
 using proto;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using proto;
 using EventUtils;
-using EventSystems;
+using UnityEngine.EventSystems;
 
 namespace DRALEBEX
 {
