@@ -147,7 +147,7 @@ namespace DRALEBEX
             DataGlobal data = SimpleSingleton<DataManager>.Instance.GlobalData;
             // The panel opened in the hall depends on the state the player was in before the
             // battle scene was entered.
-            switch (data.PreGameStateBeforeGototMainScene)
+            switch ((EUserAction)data.PreGameStateBeforeGototMainScene)
             {
                 case EUserAction.E_USER_ACTION_MAIN_PANEL:
                     PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_MAIN_OPEN);
@@ -245,7 +245,7 @@ namespace DRALEBEX
             {
                 // The card experience tip is scheduled 2 units later, only with a season set, the
                 // level below its cap, and not when entering from game end.
-                if (data.PreGameStateBeforeGototMainScene != EUserAction.GameEndEnter 
+                if ((EUserAction)data.PreGameStateBeforeGototMainScene != EUserAction.GameEndEnter 
                     && mModel.Seasonid!=0 
 					&& mModel.Level < mModel.LevelMax)
                     GlobalLogic.gTimer.SetTimeout (BattleCardExperience, 2);

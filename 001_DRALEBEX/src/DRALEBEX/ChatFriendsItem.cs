@@ -72,7 +72,7 @@ namespace DRALEBEX
             int stateId = 0;
             if (friendInfo.is_online)
             {
-                if (friendInfo.cur_action == (uint)ENUM_PLAYER_CUR_ACTION.CUR_ACTION_IN_ROOM)
+                if (friendInfo.cur_action == (uint)proto.EUserAction.E_USER_ACTION_TEAM_MATCH)
                 {
                     colorStr = mColorInGame;
                     stateId = 143;

@@ -251,7 +251,7 @@ namespace DRALEBEX
             {
                 mOnLineState.color = mColorOnlineNote;
 
-                if (mCurPlayerInfo.cur_action == (uint)ENUM_PLAYER_CUR_ACTION.CUR_ACTION_IN_ROOM)
+                if (mCurPlayerInfo.cur_action == (uint)proto.EUserAction.E_USER_ACTION_TEAM_MATCH)
                 {
                     mOnLineState.SetText(ExtensionMethods.GetStringById(163));
                 }
