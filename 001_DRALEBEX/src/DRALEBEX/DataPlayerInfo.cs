@@ -1262,7 +1262,7 @@ namespace DRALEBEX
                 {
                     // Items with no config row, or with config type EAT_NULL, are kept out of the
                     // backpack view.
-                    if (itemConfig.type != (int)dataconfig.E_ARRICLE_TYPE.EAT_NULL)
+                    if (itemConfig.type != (int)dataconfig.E_ArticleType.EAT_NULL)
                     {
                         items.Add(item);
                     }
