@@ -16,9 +16,10 @@ namespace DRALEBEX
         private static readonly client.serializer sSerializer = new client.serializer();
 
         /// <summary>
-        /// A later registration of the same id replaces the earlier one.
+        /// A later registration of the same id replaces the earlier one. With no id the type goes
+        /// under 0, the id NetCmdDefine gives the messages that have none.
         /// </summary>
-        public static void Regist<T>(uint cmd) where T : IExtensible
+        public static void Regist<T>(uint cmd = 0) where T : IExtensible
         {
             sTypes[cmd] = typeof(T);
         }
