@@ -1,0 +1,102 @@
+// The host's table of scenes: what the engine would build from each scene file, the objects and the scripts each holds.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using UnityEngine.EventSystems;
+
+namespace Host
+{
+	public static class Scenes
+	{
+		// The scene the engine opens first.
+		public const string First = "SplashScene";
+
+		// The test scenes of the game: each is an object holding its script, started by its scene name.
+		static readonly string[] sTestScenes =
+		{
+			"Test", "TestCase", "TestCase20", "TestCase21", "TestCase22", "TestCase23", "TestCase24", "TestRim", "TestUI",
+			"TestEntityMove", "DRALEBEX.TestMoveCamera", "TBL.TestToFix", "TestMT", "TestCaseFor", "DRALEBEX.TestCaseStreamTool",
+			"TestCaseEncode", "DRALEBEX.TestCaseUI", "DRALEBEX.TestDebugLogAndMathMode", "PageDemo", "ZmLuaTest001",
+		};
+
+		// The battle maps the scene table (X_Scene.MapName) names.
+		static readonly string[] sMaps = { "scene_training", "scene_payload" };
+
+		public static void RegisterAll()
+		{
+			EngineLoop.RegisterScene("SplashScene", () =>
+			{
+				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+				Add(new GameObject("SplashScene"), "DRALEBEX.SplashScene");
+			});
+			EngineLoop.RegisterScene("InitScene", () =>
+			{
+				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+				GameObject game = new GameObject("GameLogic");
+				Add(game, "DRALEBEX.GameMarker");
+				Add(game, "SetObjNotDestory");
+				Add(game, "DRALEBEX.GameLogic");
+				Add(new GameObject("InitScene"), "DRALEBEX.InitScene");
+				Add(new GameObject("MgrLoginCallbackBehaviour"), "MgrLoginCallbackBehaviour");
+				GameObject events = new GameObject("EventSystem");
+				events.AddComponent<EventSystem>();
+				Object.DontDestroyOnLoad(events);
+			});
+			// The login scene: the login panel's opener and the backdrops of the main screen.
+			EngineLoop.RegisterScene("Login", () =>
+			{
+				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+				Add(new GameObject("LoginPanelEngine"), "DRALEBEX.LoginPanelEngine");
+				GameObject bg = new GameObject("SceneBg");
+				List<GameObject> backdrops = new List<GameObject>();
+				for (int i = 0; i < 5; i++)
+				{
+					GameObject b = new GameObject("Scene" + i);
+					b.transform.SetParent(bg.transform, false);
+					b.SetActive(false);
+					backdrops.Add(b);
+				}
+				Component change = Add(bg, "ChangeScene");
+				if (change != null) change.GetType().GetField("Scenes").SetValue(change, backdrops.ToArray());
+			});
+			EngineLoop.RegisterScene("Account", () =>
+			{
+				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+			});
+			foreach (string map in sMaps)
+			{
+				EngineLoop.RegisterScene(map, () =>
+				{
+					Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+					new GameObject(map);
+				});
+			}
+			foreach (string script in sTestScenes)
+			{
+				string name = script.Substring(script.LastIndexOf('.') + 1);
+				EngineLoop.RegisterScene(name, () =>
+				{
+					Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+					Add(new GameObject(name), script);
+				});
+			}
+		}
+
+		// The game's scripts, as the engine compiles them.
+		static readonly Assembly sGame = Assembly.Load("Assembly-CSharp");
+
+		// Adds the script of that full name; a script that isn't in the build is reported the way the engine does.
+		static Component Add(GameObject go, string typeName)
+		{
+			Type t = typeof(Camera).Assembly.GetType(typeName) ?? sGame.GetType(typeName);
+			if (t == null)
+			{
+				Debug.LogWarning("The referenced script (" + typeName + ") on this Behaviour (Game Object '" + go.name + "') is missing!");
+				return null;
+			}
+			return go.AddComponent(t);
+		}
+	}
+}
