@@ -634,6 +634,7 @@ namespace UnityEngine
 				RunInvokes();
 				StepCoroutines(false);
 				CallAll(list, "LateUpdate");
+				Canvas.ForceUpdateCanvases();
 				ProcessDestroys();
 				list = ActiveBehaviours();
 				GUI.BeginFrame();

@@ -30,10 +30,10 @@ namespace UnityEngine
 
 		internal RectTransform() { }
 
-		public Vector2 anchorMin { get { return mAnchorMin; } set { mAnchorMin = value; } }
-		public Vector2 anchorMax { get { return mAnchorMax; } set { mAnchorMax = value; } }
+		public Vector2 anchorMin { get { return mAnchorMin; } set { Vector2 old = Size(ParentRect); mAnchorMin = value; DimensionsChanged(old); } }
+		public Vector2 anchorMax { get { return mAnchorMax; } set { Vector2 old = Size(ParentRect); mAnchorMax = value; DimensionsChanged(old); } }
 		public Vector2 anchoredPosition { get { return mAnchoredPosition; } set { mAnchoredPosition = value; } }
-		public Vector2 sizeDelta { get { return mSizeDelta; } set { mSizeDelta = value; } }
+		public Vector2 sizeDelta { get { return mSizeDelta; } set { Vector2 old = Size(ParentRect); mSizeDelta = value; DimensionsChanged(old); } }
 		public Vector2 pivot { get { return mPivot; } set { mPivot = value; } }
 
 		public Vector3 anchoredPosition3D
@@ -50,6 +50,20 @@ namespace UnityEngine
 				RectTransform p = mParent as RectTransform;
 				if ((object)p != null) return p.rect;
 				return new Rect(-Screen.width * 0.5f, -Screen.height * 0.5f, Screen.width, Screen.height);
+			}
+		}
+
+		// The engine tells the scripts on this object and below it (whose rects follow it) when its size changes.
+		void DimensionsChanged(Vector2 oldSize)
+		{
+			if ((object)mGameObject == null || Size(ParentRect) == oldSize) return;
+			foreach (GameObject g in EngineLoop.Subtree(gameObject))
+			{
+				foreach (Component c in g.mComponents.ToArray())
+				{
+					MonoBehaviour mb = c as MonoBehaviour;
+					if ((object)mb != null && mb.mAwoken && mb.isActiveAndEnabled) EngineLoop.CallMessage(mb, "OnRectTransformDimensionsChange");
+				}
 			}
 		}
 
@@ -91,7 +105,7 @@ namespace UnityEngine
 			set
 			{
 				Vector2 offset = value - (mAnchoredPosition - Vector2.Scale(mSizeDelta, mPivot));
-				mSizeDelta -= offset;
+				sizeDelta -= offset;
 				mAnchoredPosition += Vector2.Scale(offset, Vector2.one - mPivot);
 			}
 		}
@@ -102,7 +116,7 @@ namespace UnityEngine
 			set
 			{
 				Vector2 offset = value - (mAnchoredPosition + Vector2.Scale(mSizeDelta, Vector2.one - mPivot));
-				mSizeDelta += offset;
+				sizeDelta += offset;
 				mAnchoredPosition += Vector2.Scale(offset, mPivot);
 			}
 		}
@@ -112,7 +126,7 @@ namespace UnityEngine
 			int i = (int)axis;
 			Vector2 s = mSizeDelta;
 			s[i] = size - ParentRect.size[i] * (mAnchorMax[i] - mAnchorMin[i]);
-			mSizeDelta = s;
+			sizeDelta = s;
 		}
 
 		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
@@ -122,7 +136,7 @@ namespace UnityEngine
 			float anchor = end ? 1f : 0f;
 			Vector2 v = mAnchorMin; v[axis] = anchor; mAnchorMin = v;
 			v = mAnchorMax; v[axis] = anchor; mAnchorMax = v;
-			v = mSizeDelta; v[axis] = size; mSizeDelta = v;
+			v = mSizeDelta; v[axis] = size; sizeDelta = v;
 			v = mAnchoredPosition;
 			v[axis] = end ? -inset - size * (1f - mPivot[axis]) : inset + size * mPivot[axis];
 			mAnchoredPosition = v;
