@@ -49,13 +49,13 @@ namespace DRALEBEX
 		public LoginMgr()
 		{
 			mLogins = new Dictionary<EAccountType, ILogin>();
-			mLogins.Add (EAccountType.ACCOUNT_UGUID, new TouristLoginImpl ());
-			mLogins.Add (EAccountType.ACCOUNT_GOOGLE, new GoogleLoginImpl());
-			mLogins.Add (EAccountType.ACCOUNT_IOS, new IOSLoginImpl());
-			mLogins.Add (EAccountType.ACCOUNT_FACEBOOK, new FacebookLoginImpl ());
-			mLogins.Add (EAccountType.ACCOUNT_ZENLEFEN, new ZenlefenLoginImpl ());
-			mLogins.Add (EAccountType.ACCOUNT_HUAWEI, new HuaweiLoginImpl ());
-			mLogins.Add (EAccountType.ACCOUNT_STEAM, new SteamLoginImpl ());
+			mLogins.Add (EAccountType.AT_TOURIST, new TouristLoginImpl ());
+			mLogins.Add (EAccountType.AT_ANDROID_GOOGLE_PLAY, new GoogleLoginImpl());
+			mLogins.Add (EAccountType.AT_IOS_GAME_CENTER, new IOSLoginImpl());
+			mLogins.Add (EAccountType.AT_FACEBOOK, new FacebookLoginImpl ());
+			mLogins.Add (EAccountType.AT_ZENLEFEN, new ZenlefenLoginImpl ());
+			mLogins.Add (EAccountType.AT_HUAWEI, new HuaweiLoginImpl ());
+			mLogins.Add (EAccountType.AT_STEAM, new SteamLoginImpl ());
 
 			mIsTrigger = true;
 			NotRspBindResult = false;
@@ -125,7 +125,7 @@ namespace DRALEBEX
 				EAccountType type = AccountMgr.Instance.GetLoginType ();
 				// Test, iOS and Google accounts are skipped here. IsTrigger is checked last so
 				// that the lock is only consumed when a login is actually attempted.
-				if (type != EAccountType.ACCOUNT_TEST && type != EAccountType.ACCOUNT_IOS && type != EAccountType.ACCOUNT_GOOGLE && IsTrigger)
+				if (type != EAccountType.ACCOUNT_TEST && type != EAccountType.AT_IOS_GAME_CENTER && type != EAccountType.AT_ANDROID_GOOGLE_PLAY && IsTrigger)
 				{
 					SdkLoginValid (type);
 				}
@@ -263,7 +263,7 @@ namespace DRALEBEX
 		public void ReqCurrentLoginAccountBindPlatforms()
 		{
 			GetMyAccountsReq req = new GetMyAccountsReq ();
-			NetworkManager.Instance.SendCmd((int)SID.CMD_AUTH_GET_BIND_ACCOUNTS, req);
+			NetworkManager.Instance.SendCmd((int)E_NetZoneCmd.GET_MY_ACCOUNTS_REQ, req);
 		}
 		/// <summary>
 		/// 获取游客账户绑定平台，必须提前校验游客账户，默认请求
@@ -271,12 +271,12 @@ namespace DRALEBEX
 		public void ReqTouristAccountBindPlatforms()
 		{
 			AuthAccount auth = new AuthAccount ();
-			auth.account_type = (uint)EAccountType.ACCOUNT_UGUID;
+			auth.account_type = (uint)EAccountType.AT_TOURIST;
 			auth.account = AccountMgr.Instance.GetTouristAccount ();
 
 			AccountGetMyAccountsReq req = new AccountGetMyAccountsReq ();
 			req.auth_account = auth;
-			NetworkManager.Instance.SendCmd((int)SID.CMD_ACCOUNT_GET_BIND_ACCOUNT_REQ, req);
+			NetworkManager.Instance.SendCmd((int)E_NetZoneCmd.ACCOUNT_GET_MY_ACCOUNTS_REQ, req);
 		}
 		/// <summary>
 		/// Steam账号登陆，获取绑定平台账号
@@ -284,11 +284,11 @@ namespace DRALEBEX
 		public void ReqSteamAccountBindPlatforms()
 		{
 			AuthAccount auth = new AuthAccount ();
-			auth.account_type = (uint)EAccountType.ACCOUNT_STEAM;
+			auth.account_type = (uint)EAccountType.AT_STEAM;
 
 			AccountGetMyAccountsReq req = new AccountGetMyAccountsReq ();
 			req.auth_account = auth;
-			NetworkManager.Instance.SendCmd((int)SID.CMD_ACCOUNT_GET_BIND_ACCOUNT_REQ, req);
+			NetworkManager.Instance.SendCmd((int)E_NetZoneCmd.ACCOUNT_GET_MY_ACCOUNTS_REQ, req);
 		}
 		/// <summary>
 		/// 当前渠道账户登陆成功
@@ -355,7 +355,7 @@ namespace DRALEBEX
 		private void RegNetEvent()
 		{
 			//通知登陆登陆服服务器成功
-			BridgeZone.Instance.Regist ((int)SID.CMD_SYS_LOGIN_RSP, delegate (proto.IExtensible msg)
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.MAIN_LOGIN_RSP, delegate (ProtoBuf.IExtensible msg)
 			{
 				LoginRsp rsp = msg as LoginRsp;
 				// Cached requests are flushed and the heartbeat started only on a successful
@@ -372,7 +372,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 指定账户账户校正，返回uid 其他渠道登录/tour caucus
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_USER_UID_BY_ACCOUNT_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_GET_UID_BY_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				UIPanelManager.HideWaitingPanel ();
 
@@ -395,14 +395,14 @@ namespace DRALEBEX
 			/// <summary>
 			/// 创建游客账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_CREATE_TOURIST_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_CREATE_TOURIST_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				AccountCreateTouristAccountRsp msg = rsp as AccountCreateTouristAccountRsp;
 				if (msg.ret.ret == 0)
 				{
 					#region 返回创建渠道ok或者glogin
 
-					ILogin login = GetLoginByType (EAccountType.ACCOUNT_UGUID);
+					ILogin login = GetLoginByType (EAccountType.AT_TOURIST);
 					if (login != null) 
 					{
 						login.CurrentStatus = CStatus.NONE;
@@ -416,7 +416,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 创建其他账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_CREATE_UID_BY_ACCOUNT_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_CREATE_UID_BY_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				AccountCreateUidByAccountRsp msg = rsp as AccountCreateUidByAccountRsp;
 				if (msg.ret.ret == 0)
@@ -437,7 +437,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 绑定指定账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_COPY_ACCOUNT_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_COPY_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				// NotRspBindResult swallows exactly one bind response, then resets itself, so the
 				// next response is handled normally.
@@ -495,7 +495,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 获取当前渠道平台绑定账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_AUTH_GET_BIND_ACCOUNTS_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.GET_MY_ACCOUNTS_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				GetMyAccountsRsp msg = rsp as GetMyAccountsRsp;
 				if (msg.ret.ret == 0) 
@@ -509,7 +509,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 使用新游客账户替换旧游客账户 返回新游客账户
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_CREATE_TOURIST_BY_OTHER_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_CREATE_TOURIST_ACCOUNT_BY_OTHER_ACCOUNT_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				UIPanelManager.HideWaitingPanel();
 
@@ -525,7 +525,7 @@ namespace DRALEBEX
 			/// <summary>
 			/// 获取游客账户绑定平台
 			/// </summary>
-			BridgeZone.Instance.Regist ((int)SID.CMD_ACCOUNT_GET_BIND_ACCOUNT_RSP, delegate (proto.IExtensible rsp) 
+			BridgeZone.Instance.Regist ((int)E_NetZoneCmd.ACCOUNT_GET_MY_ACCOUNTS_RSP, delegate (ProtoBuf.IExtensible rsp) 
 			{
 				AccountGetMyAccountsRsp msg = rsp as AccountGetMyAccountsRsp;
 				if (msg.ret.ret == 0) 
