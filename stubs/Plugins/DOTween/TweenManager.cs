@@ -49,6 +49,12 @@ namespace DG.Tweening
 				Tween t = tweens[i];
 				if (t.mKilled || t.mOwner != null)
 					continue;
+				if (t.mTarget is UnityEngine.Object && (UnityEngine.Object)t.mTarget == null)
+				{
+					// The object it moves was destroyed.
+					t.Kill(false);
+					continue;
+				}
 				bool done;
 				try
 				{
