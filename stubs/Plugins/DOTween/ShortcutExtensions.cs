@@ -1,6 +1,7 @@
 // Stand-in for DOTween's DG.Tweening.ShortcutExtensions: tweens of a Transform's scale, position and rotation and of a graphic's alpha, made from the object they move.
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace DG.Tweening
 {
@@ -150,6 +151,23 @@ namespace DG.Tweening
 			});
 			t.mEase = Ease.Linear;
 			return t;
+		}
+
+		/// <summary>
+		/// Fades the graphic's colour alpha to value.
+		/// </summary>
+		public static Tweener DOFade(this Graphic target, float value, float duration)
+		{
+			return Play(target, duration, () =>
+			{
+				float from = target.color.a;
+				return p =>
+				{
+					Color c = target.color;
+					c.a = Mathf.LerpUnclamped(from, value, p);
+					target.color = c;
+				};
+			});
 		}
 
 		/// <summary>
