@@ -397,7 +397,7 @@ namespace DRALEBEX
 					{
 						continue;
 					}
-					shieldTotalValue += buff.mBuffValue;
+					shieldTotalValue += (int)buff.mBuffValue;
 				}
 			}
 			KTalentList talentList = Parent.AllTalents;
@@ -535,7 +535,7 @@ namespace DRALEBEX
 					}
 					// Each threshold buff's value is a percentage of the original hit.
 					var instantHurt = originHurt * (instantHurtBuff.mBuffValue / LFixed._100);
-					totalInstantHurtValue += instantHurt;
+					totalInstantHurtValue += (int)instantHurt;
 				}
 				ThreeValue threeValue = KernalCache.Instance.PoolManager.KThreeValuePool.Get();
 				threeValue.b.L = entityModel.ID;

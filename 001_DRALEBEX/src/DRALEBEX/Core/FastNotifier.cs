@@ -10,6 +10,7 @@ namespace DRALEBEX
     {
         readonly Dictionary<string, List<IObserver>> mObservers = new Dictionary<string, List<IObserver>>();
         readonly IntValuePool mIntPool = new IntValuePool();
+        readonly FixedValuePool mFixedPool = new FixedValuePool();
         int mDepth;
 
         public void Regist(string type, IObserver observer)
@@ -62,6 +63,17 @@ namespace DRALEBEX
             IntValue iv = mIntPool.GetNode(v);
             Dispatch(type, iv);
             mIntPool.Put(iv);
+        }
+
+        /// <summary>
+        /// Carries v as a pooled FixedValue, taken back once the observers have run.
+        /// </summary>
+        public void DispatchCmdFixed(string type, LFixed v)
+        {
+            FixedValue fv = mFixedPool.Get();
+            fv.value = v;
+            Dispatch(type, fv);
+            mFixedPool.Put(fv);
         }
 
         public void Clear()

@@ -14,6 +14,11 @@ namespace DRALEBEX
             return new LFixed { L = (long)v << 14 };
         }
 
+        public static LFixed ToFix(this long v)
+        {
+            return new LFixed { L = v << 14 };
+        }
+
         public static LFixed ToFix(this float v)
         {
             return new LFixed { L = (long)((double)v * 16384.0) };

@@ -7,7 +7,7 @@ namespace DRALEBEX
     {
         public int value;
 
-        public static explicit operator int(IntValue v)
+        public static implicit operator int(IntValue v)
         {
             return v.value;
         }

@@ -17,6 +17,14 @@ namespace DRALEBEX
         }
 
         /// <summary>
+        /// True for the empty pair (0, 0) that a failed look-up hands back.
+        /// </summary>
+        public bool Invalued
+        {
+            get { return x == 0 && y == 0; }
+        }
+
+        /// <summary>
         /// Compares pairs by value for dictionaries keyed by IntXY.
         /// </summary>
         public class Cmp : IEqualityComparer<IntXY>

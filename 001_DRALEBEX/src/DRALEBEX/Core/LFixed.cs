@@ -189,6 +189,11 @@ namespace DRALEBEX
             return new LFixed { L = (long)v << FRACTION_BITS };
         }
 
+        public static implicit operator LFixed(long v)
+        {
+            return new LFixed { L = v << FRACTION_BITS };
+        }
+
         public static explicit operator int(LFixed v)
         {
             return (int)(v.L / ONE);
@@ -202,6 +207,11 @@ namespace DRALEBEX
         public static implicit operator double(LFixed v)
         {
             return (double)v.L / ONE;
+        }
+
+        public static LFixed operator +(LFixed a)
+        {
+            return a;
         }
 
         public static LFixed operator -(LFixed a)

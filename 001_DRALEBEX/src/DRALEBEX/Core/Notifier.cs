@@ -92,6 +92,52 @@ namespace DRALEBEX
             mIntPool.Put(iv);
         }
 
+        /// <summary>
+        /// Carries v boxed.
+        /// </summary>
+        public void DispatchCmdLong(string type, long v)
+        {
+            DispatchCmd(type, v);
+        }
+
+        /// <summary>
+        /// Carries v as a FloatValue.
+        /// </summary>
+        public void DispatchCmdFloat(string type, float v)
+        {
+            FloatValue fv = new FloatValue();
+            fv.value = v;
+            DispatchCmd(type, fv);
+        }
+
+        /// <summary>
+        /// Takes every handler off the event.
+        /// </summary>
+        public void RemoveAll(string type)
+        {
+            List<Eventhandler> list;
+            if (mHandlers.TryGetValue(type, out list))
+            {
+                for (int i = 0; i < list.Count; i++)
+                {
+                    list[i] = null;
+                }
+                if (mDepth == 0)
+                {
+                    list.Clear();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Names the battle's notifier, whose listeners belong to one match; it returns the
+        /// notifier itself for the field's initialiser.
+        /// </summary>
+        public Notifier CleanWhenOutOfMatch()
+        {
+            return this;
+        }
+
         static bool IsNull(Eventhandler h)
         {
             return h == null;

@@ -32,7 +32,7 @@ namespace DRALEBEX
 
         public static readonly Rot identity = new Rot(0);
 
-        public static explicit operator UnityEngine.Quaternion(Rot r)
+        public static implicit operator UnityEngine.Quaternion(Rot r)
         {
             return UnityEngine.Quaternion.Euler(0f, (float)r.Angle, 0f);
         }
@@ -40,9 +40,25 @@ namespace DRALEBEX
         /// <summary>
         /// Keeps only the turn about the vertical axis.
         /// </summary>
-        public static explicit operator Rot(UnityEngine.Quaternion q)
+        public static implicit operator Rot(UnityEngine.Quaternion q)
         {
             return new Rot(Fix.ToFix(q.eulerAngles.y));
+        }
+
+        /// <summary>
+        /// The turn back: a * a.Inverse() is identity.
+        /// </summary>
+        public Rot Inverse()
+        {
+            return new Rot(-Angle);
+        }
+
+        /// <summary>
+        /// The two turns one after the other.
+        /// </summary>
+        public static Rot operator *(Rot a, Rot b)
+        {
+            return new Rot(a.Angle + b.Angle);
         }
 
         /// <summary>

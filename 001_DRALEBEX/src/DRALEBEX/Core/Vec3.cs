@@ -250,6 +250,14 @@ namespace DRALEBEX
             return new Vec3(Fix.ToFix(v.x), Fix.ToFix(v.y), Fix.ToFix(v.z));
         }
 
+        /// <summary>
+        /// The exact bits, for comparing clients' logs.
+        /// </summary>
+        public string DebugInfo()
+        {
+            return "(" + x.L + "," + y.L + "," + z.L + ")";
+        }
+
         public override string ToString()
         {
             return "(" + x + ", " + y + ", " + z + ")";

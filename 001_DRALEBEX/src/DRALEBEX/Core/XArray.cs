@@ -6,7 +6,7 @@ namespace DRALEBEX
     /// A list that callers may change while walking it: AddDelay and RemoveDelay only note the
     /// change, and Flush applies the noted changes in the order they were made.
     /// </summary>
-    public class XArray<T> : List<T>
+    public class XArray<T> : XList<T>
     {
         readonly List<T> mPending = new List<T>();
         readonly List<bool> mPendingAdd = new List<bool>();

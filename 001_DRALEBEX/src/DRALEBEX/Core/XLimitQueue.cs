@@ -57,6 +57,14 @@ namespace DRALEBEX
             }
         }
 
+        public T Peek()
+        {
+            lock (mQueue)
+            {
+                return mQueue.Peek();
+            }
+        }
+
         public void Dispose()
         {
             lock (mQueue)

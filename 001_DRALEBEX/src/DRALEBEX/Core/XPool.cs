@@ -5,12 +5,13 @@ namespace DRALEBEX
 {
     /// <summary>
     /// Reuses objects of T: Get hands back a put-away one or makes a new one with mCreator (or
-    /// T's parameterless constructor); Put calls mPutHandler on the object and keeps it.
+    /// T's parameterless constructor) and calls mGetHandler on it; Put calls mPutHandler on the object and keeps it.
     /// </summary>
     public class XPool<T> : IPool, IDisposable where T : class
     {
         public Func<T> mCreator;
         public Action<T> mPutHandler;
+        public Action<T> mGetHandler;
 
         readonly Stack<T> mItems = new Stack<T>();
         bool mRemoveWhenAutoCleanup;
@@ -31,11 +32,12 @@ namespace DRALEBEX
 
         public T Get()
         {
-            if (mItems.Count > 0)
+            T item = mItems.Count > 0 ? mItems.Pop() : Create();
+            if (mGetHandler != null)
             {
-                return mItems.Pop();
+                mGetHandler(item);
             }
-            return Create();
+            return item;
         }
 
         public void Put(T item)
@@ -90,6 +92,7 @@ namespace DRALEBEX
             mItems.Clear();
             mCreator = null;
             mPutHandler = null;
+            mGetHandler = null;
         }
 
         T Create()
