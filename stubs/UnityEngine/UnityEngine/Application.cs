@@ -147,14 +147,25 @@ namespace UnityEngine
 		}
 
 		[ThreadStatic] static bool sInLog;
+		static readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<string, string, LogType>> sOtherThreadLogs = new System.Collections.Concurrent.ConcurrentQueue<Tuple<string, string, LogType>>();
 
+		// logMessageReceived hears the main thread's logs at once and other threads' logs at the next frame,
+		// as the engine does; logMessageReceivedThreaded hears every log at once.
 		internal static void RaiseLog(string condition, string stackTrace, LogType type)
 		{
 			if (sInLog) return;
 			sInLog = true;
 			try
 			{
-				RaiseLogHandlers(condition, stackTrace, type);
+				LogCallback cb = logMessageReceivedThreaded;
+				if (cb != null) cb(condition, stackTrace, type);
+				if (!EngineLoop.OnMainThread)
+				{
+					sOtherThreadLogs.Enqueue(Tuple.Create(condition, stackTrace, type));
+					return;
+				}
+				cb = logMessageReceived;
+				if (cb != null) cb(condition, stackTrace, type);
 			}
 			finally
 			{
@@ -162,12 +173,14 @@ namespace UnityEngine
 			}
 		}
 
-		static void RaiseLogHandlers(string condition, string stackTrace, LogType type)
+		internal static void DeliverOtherThreadLogs()
 		{
-			LogCallback cb = logMessageReceived;
-			if (cb != null) cb(condition, stackTrace, type);
-			cb = logMessageReceivedThreaded;
-			if (cb != null) cb(condition, stackTrace, type);
+			Tuple<string, string, LogType> log;
+			while (sOtherThreadLogs.TryDequeue(out log))
+			{
+				LogCallback cb = logMessageReceived;
+				if (cb != null) cb(log.Item1, log.Item2, log.Item3);
+			}
 		}
 
 		internal static void RaiseQuitting()

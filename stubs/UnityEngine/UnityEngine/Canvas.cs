@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	[RequireComponent(typeof(RectTransform))]
 	public sealed class Canvas : Behaviour
 	{
 		public delegate void WillRenderCanvases();
@@ -46,6 +47,19 @@ namespace UnityEngine
 		}
 
 		public Rect pixelRect { get { return new Rect(0f, 0f, Screen.width, Screen.height); } }
+
+		// A root canvas drawn on the screen covers the screen: the engine drives its size and place.
+		internal override void OnHierarchyActive(bool active)
+		{
+			if (!active || renderMode == RenderMode.WorldSpace || !isRootCanvas) return;
+			RectTransform rt = transform as RectTransform;
+			if ((object)rt == null) return;
+			rt.anchorMin = new Vector2(0.5f, 0.5f);
+			rt.anchorMax = new Vector2(0.5f, 0.5f);
+			rt.pivot = new Vector2(0.5f, 0.5f);
+			rt.sizeDelta = new Vector2(Screen.width / scaleFactor, Screen.height / scaleFactor);
+			rt.anchoredPosition = Vector2.zero;
+		}
 
 		public static void ForceUpdateCanvases()
 		{

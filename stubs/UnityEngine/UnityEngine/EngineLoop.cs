@@ -41,9 +41,23 @@ namespace UnityEngine
 		static int sWaitFrames;
 		static float sFixedAccumulator;
 
+		static int sMainThread = -1;
+
+		// The thread that runs the loop (the first to hand it scenes or frames).
+		internal static bool OnMainThread
+		{
+			get { return sMainThread < 0 || sMainThread == Environment.CurrentManagedThreadId; }
+		}
+
+		static void ClaimMainThread()
+		{
+			if (sMainThread < 0) sMainThread = Environment.CurrentManagedThreadId;
+		}
+
 		// ---- scenes ----
 		public static void RegisterScene(string name, Action build)
 		{
+			ClaimMainThread();
 			sScenes[name] = build;
 		}
 
@@ -611,7 +625,9 @@ namespace UnityEngine
 		// Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, destroy, OnGUI, end of frame.
 		public static void Step()
 		{
+			ClaimMainThread();
 			FindHandlers();
+			Application.DeliverOtherThreadLogs();
 			sInFrame = true;
 			try
 			{

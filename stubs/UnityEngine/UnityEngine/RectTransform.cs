@@ -49,6 +49,7 @@ namespace UnityEngine
 			{
 				RectTransform p = mParent as RectTransform;
 				if ((object)p != null) return p.rect;
+				if ((object)mParent != null) return new Rect(0f, 0f, 0f, 0f);
 				return new Rect(-Screen.width * 0.5f, -Screen.height * 0.5f, Screen.width, Screen.height);
 			}
 		}
