@@ -258,14 +258,19 @@ namespace UnityEngine
 			return fields;
 		}
 
+		// The engine copies through its serializer, so a script that listens to it hears both ends.
 		static void CopySerialized(Component src, Component dst, Dictionary<Object, Object> map)
 		{
+			ISerializationCallbackReceiver before = src as ISerializationCallbackReceiver;
+			if (before != null) before.OnBeforeSerialize();
 			foreach (FieldInfo f in CopiedFields(src.GetType()))
 			{
 				object v = f.GetValue(src);
 				object nv;
 				if (CopyValue(v, f.FieldType, map, 0, out nv)) f.SetValue(dst, nv);
 			}
+			ISerializationCallbackReceiver after = dst as ISerializationCallbackReceiver;
+			if (after != null) after.OnAfterDeserialize();
 		}
 
 		// Copies one serialized value, pointing references into the copied hierarchy at their copies;

@@ -144,7 +144,6 @@ namespace UnityEngine
 					GameObject child = new GameObject(part, true, true);
 					child.mPlaceholder = true;
 					child.transform.SetParent(cur, false);
-					if (cur.gameObject.activeInHierarchy) child.WakeHierarchy();
 					next = child.transform;
 				}
 				cur = next;
