@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using TBL.X_News.Data;
+using static TBL.X_News.Data;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,6 @@
 using System;
 using DRALEBEX;
-using TBL.X_Skill.Data;
+using static TBL.X_Skill.Data;
 
 namespace DRALEBEX
 {

@@ -1,5 +1,5 @@
 using DRALEBEX;
-using TBL.X_Skill.Data;
+using static TBL.X_Skill.Data;
 
 namespace DRALEBEX
 {

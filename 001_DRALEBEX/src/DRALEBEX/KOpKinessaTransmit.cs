@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using PB;
 using DRALEBEX;
-using TBL.X_Skill.Data;
+using static TBL.X_Skill.Data;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TBL.X_PromotionProperty.Data;
+using static TBL.X_PromotionProperty.Data;
 
 namespace DRALEBEX
 {

@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using proto;
-using TBLX_RankWarHistory = TBL.X_RankWarHistory.Data;
 
 namespace DRALEBEX
 {

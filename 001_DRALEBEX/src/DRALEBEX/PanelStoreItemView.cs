@@ -4,7 +4,7 @@ using DRALEBEX;
 using System;
 using dataconfig;
 using UnityEngine.EventSystems;
-using TBL.X_Item.Data;
+using static TBL.X_Item.Data;
 using UnityEngine.UI;
 
 namespace DRALEBEX

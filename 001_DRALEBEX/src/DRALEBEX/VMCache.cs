@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using PBGame;
 using proto;
 using TBLX = TBL.X_Skill;
-using TBL.X_SkillRes;
 using UnityEngine;
-using TBL.X_Property_Info;
 using TBL.X_SkillResConfig;
-using TBLSummon = TBL.X_SummonSkill;
-using TBL.X_Res_Config;
 
 namespace DRALEBEX
 {
