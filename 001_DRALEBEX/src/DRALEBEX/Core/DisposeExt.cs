@@ -5,7 +5,8 @@ namespace DRALEBEX
 {
     /// <summary>
     /// o = o.TryDispose(): disposes o if it can be and hands back null for the field. The
-    /// collection forms dispose each element first and empty the collection.
+    /// collection forms dispose each element instead and leave the collection as it is, since
+    /// it may be shared (a table's list, say).
     /// </summary>
     public static class DisposeExt
     {
@@ -19,41 +20,34 @@ namespace DRALEBEX
             return null;
         }
 
-        public static List<T> TryDispose<T>(this List<T> list) where T : class
+        public static List<T> TryDispose<T>(this List<T> list)
         {
             if (list != null)
             {
                 for (int i = 0; i < list.Count; i++)
                 {
-                    list[i].TryDispose();
+                    IDisposable d = list[i] as IDisposable;
+                    if (d != null)
+                    {
+                        d.Dispose();
+                    }
                 }
-                list.Clear();
             }
             return null;
         }
 
-        public static Dictionary<K, V> TryDispose<K, V>(this Dictionary<K, V> map) where V : class
+        public static XDictionary<K, V> TryDispose<K, V>(this XDictionary<K, V> map)
         {
             if (map != null)
             {
-                foreach (var kv in map)
+                foreach (KeyValuePair<K, V> kv in map)
                 {
-                    kv.Value.TryDispose();
+                    IDisposable d = kv.Value as IDisposable;
+                    if (d != null)
+                    {
+                        d.Dispose();
+                    }
                 }
-                map.Clear();
-            }
-            return null;
-        }
-
-        public static XDictionary<K, V> TryDispose<K, V>(this XDictionary<K, V> map) where V : class
-        {
-            if (map != null)
-            {
-                foreach (var kv in map)
-                {
-                    kv.Value.TryDispose();
-                }
-                map.Clear();
             }
             return null;
         }
