@@ -164,11 +164,25 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			Component c = GetComponentNoCreate(type);
-			if ((object)c == null && mPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters)
+			if ((object)c == null && mPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && AskedByGame())
 			{
 				c = AddComponent(type);
 			}
 			return c;
+		}
+
+		// True when the game's code (not the engine's own) asks: only the game's views bind to what they ask for.
+		static bool AskedByGame()
+		{
+			System.Diagnostics.StackTrace trace = new System.Diagnostics.StackTrace(1, false);
+			for (int i = 0; i < trace.FrameCount; i++)
+			{
+				System.Reflection.MethodBase m = trace.GetFrame(i).GetMethod();
+				Type t = m == null ? null : m.DeclaringType;
+				if (t == null || t == typeof(GameObject) || t == typeof(Component)) continue;
+				return t.Assembly != typeof(GameObject).Assembly;
+			}
+			return true;
 		}
 
 		public Component GetComponent(string type)
