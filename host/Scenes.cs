@@ -21,8 +21,11 @@ namespace Host
 			"TestCaseEncode", "DRALEBEX.TestCaseUI", "DRALEBEX.TestDebugLogAndMathMode", "PageDemo", "ZmLuaTest001",
 		};
 
-		// The battle maps the scene table (X_Scene.MapName) names.
-		static readonly string[] sMaps = { "scene_training", "scene_payload" };
+		// The battle maps: those GameConfig.GetMapName gives and those the scene table (X_Scene.MapName) names.
+		static readonly string[] sMaps =
+		{
+			"Map01", "Map02", "Map03", "Map04", "Map05", "Map06", "Map07", "Map08", "Map09", "Map10", "scene_training", "scene_payload",
+		};
 
 		public static void RegisterAll()
 		{
@@ -44,11 +47,16 @@ namespace Host
 				events.AddComponent<EventSystem>();
 				Object.DontDestroyOnLoad(events);
 			});
-			// The login scene: the login panel's opener and the backdrops of the main screen.
+			// The login scene: the login panel's opener.
 			EngineLoop.RegisterScene("Login", () =>
 			{
 				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
 				Add(new GameObject("LoginPanelEngine"), "DRALEBEX.LoginPanelEngine");
+			});
+			// The main screen (GlobalFunction.MAIN_SCENE_NAME): the backdrops ChangeScene switches between.
+			EngineLoop.RegisterScene("Main", () =>
+			{
+				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
 				GameObject bg = new GameObject("SceneBg");
 				List<GameObject> backdrops = new List<GameObject>();
 				for (int i = 0; i < 5; i++)

@@ -77,7 +77,7 @@ namespace DRALEBEX
 		// 当前网络状态
 		private float mUpdateNetTimer = GameConfig.UPDATE_NET_STATE_INTERVAL_TIME;
 
-		private static UIGlobalFunction _Instance = new UIGlobalFunction();
+		private static UIGlobalFunction _Instance = new GlobalFunction();
 
 		/// <summary>
 		/// Starts at -10, a value a battery fraction cannot have, so the first UpdateBattery call
@@ -4735,7 +4735,7 @@ namespace DRALEBEX
 			mCurNeticon = mCurNeticon.TryDispose();
 			// A fresh instance replaces the static one. Any caller still holding the old reference
 			// keeps the disposed object, whose player info has been cleared.
-			_Instance = new UIGlobalFunction();
+			_Instance = new GlobalFunction();
 		}
         #endregion
         /// <summary>
