@@ -121,6 +121,16 @@ namespace DRALEBEX
 	public class EditorInfo
 	{
 		/// <summary>
+		/// 参数的编辑分类：策划、程序、美术
+		/// </summary>
+		public enum EditIndex
+		{
+			designer,
+			coder,
+			artist,
+		}
+
+		/// <summary>
 		/// 技能的ID
 		/// </summary>
 		public int mSkillID;

@@ -373,14 +373,14 @@ namespace DRALEBEX
                         {
                             continue;
                         }
-                        if (mLastCheckEntity.EntityType == (byte)EntityTypeEnum.ET_SUMMON)
+                        if (mLastCheckEntity.EntityType == (byte)E_KernalEntityType.SUMMON)
                         {
                             if (!Model.HitSummon)
                             {
                                 continue;
                             }
                         }
-                        else if(mLastCheckEntity.EntityType != (byte)EntityTypeEnum.ET_HERO)
+                        else if(mLastCheckEntity.EntityType != (byte)E_KernalEntityType.HERO)
                         {
                             continue;
                         }
@@ -398,14 +398,14 @@ namespace DRALEBEX
                         {
                             continue;
                         }
-                        if (mLastCheckEntity.EntityType == (byte)EntityTypeEnum.ET_SUMMON)
+                        if (mLastCheckEntity.EntityType == (byte)E_KernalEntityType.SUMMON)
                         {
                             if (!Model.HitSummon)
                             {
                                 continue;
                             }
                         }
-                        else if (mLastCheckEntity.EntityType != (byte)EntityTypeEnum.ET_HERO)
+                        else if (mLastCheckEntity.EntityType != (byte)E_KernalEntityType.HERO)
                         {
                             continue;
                         }

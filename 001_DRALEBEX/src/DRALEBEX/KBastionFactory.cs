@@ -17,7 +17,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			var fpe = new KernalEntity();
-			fpe.SetEntityType(E_EntityType.E_Type_Bastion);
+			fpe.SetEntityType(E_KernalEntityType.BASTION);
 			var kem = fpe.CreateModel();
 			kem.CreateConfigData();
 			kem.CreateAngleInfo();

@@ -17,7 +17,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			KernalEntity ser = new KernalEntity();
-			ser.SetEntityType(E_EntityType.E_Type_Boss);
+			ser.SetEntityType(E_KernalEntityType.BOSS);
 			var kem = ser.CreateModel();
 			kem.CreateConfigData();
 			kem.CreateAngleInfo();

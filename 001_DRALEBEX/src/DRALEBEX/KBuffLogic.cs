@@ -247,7 +247,7 @@ namespace DRALEBEX
                         if (target.Entity == null)
                             continue;
                         var _entity = target.Entity;
-                        if (_entity.EntityType != KEntityType.HERO)
+                        if (_entity.EntityType != E_KernalEntityType.HERO)
                             continue;
                         //英雄死掉则不加buff
                         if (_entity.Model.HP.IsDead)

@@ -196,8 +196,8 @@ namespace DRALEBEX
 
                         switch (e.EntityType)
                         {
-                            case E_EntityType.E_HERO://Hero
-                            case E_EntityType.E_BOSS:
+                            case E_KernalEntityType.HERO://Hero
+                            case E_KernalEntityType.BOSS:
                                 {
                                     var move = e.KMove;
                                     if (move != null && move.GetObstacleLevel() == KPhys.ObstacleLevel.SUNKEN)
@@ -394,7 +394,7 @@ namespace DRALEBEX
                 // Only living heroes count toward the car's attacker or defender totals. Dead
                 // heroes and other entity types are skipped and keep any talent buff they already
                 // have.
-                if (target == null || target.Model == null || !target.Model.ResurgenceInfo.IsAlive || target.EntityType != E_EntityType.E_HERO)
+                if (target == null || target.Model == null || !target.Model.ResurgenceInfo.IsAlive || target.EntityType != E_KernalEntityType.HERO)
                 {
                     continue;
                 }
@@ -1048,7 +1048,7 @@ namespace DRALEBEX
                         if (e != null && e.Model != null)
                         {
                             KernalEntityModel m = e.Model;
-                            if (e.EntityType == E_EntityType.E_HERO && !m.HP.IsDead && m.TeamID == mGEM.TeamID)
+                            if (e.EntityType == E_KernalEntityType.HERO && !m.HP.IsDead && m.TeamID == mGEM.TeamID)
                             {
                                 if (mIsActive)
                                 {

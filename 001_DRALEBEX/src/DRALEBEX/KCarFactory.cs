@@ -14,7 +14,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			KernalEntity kpos = new KernalEntity();
-			kpos.SetEntityType(E_EntityType.E_Type_Car);
+			kpos.SetEntityType(E_KernalEntityType.CAR);
 			var kem = kpos.CreateModel();
 			kem.CreateConfigData();
 			kem.CreateCarData();

@@ -415,7 +415,7 @@ namespace DRALEBEX
             KernalEntityModel casterModel = null;
             if (skillCaster != null)
             {
-                if (skillCaster.EntityType == KEntityType.KET_HERO)
+                if (skillCaster.EntityType == E_KernalEntityType.HERO)
                 {
                     casterModel = skillCaster.ParentEntity.Lock().Model;
                 }
@@ -625,7 +625,7 @@ namespace DRALEBEX
             // Hero casters are resolved to their parent entity for card lookup, but sInfo still
             // goes to the new buff.
             KernalEntity caster = sInfo.Entity;
-            if (caster.EntityType == KEntityType.KET_HERO)
+            if (caster.EntityType == E_KernalEntityType.HERO)
             {
                 caster = caster.ParentEntity.Lock();
             }
@@ -665,7 +665,7 @@ namespace DRALEBEX
             }
 
             KernalEntity caster = sInfo.Entity;
-            if (caster.EntityType == KEntityType.KET_HERO)
+            if (caster.EntityType == E_KernalEntityType.HERO)
             {
                 caster = caster.ParentEntity.Lock();
             }

@@ -86,7 +86,7 @@ namespace DRALEBEX
         {
             // Only monsters drop stones. Every carried stone is respawned at the death position,
             // and the count is then zeroed so a repeated message cannot drop them twice.
-            if(entity.EntityType == KEntityType.KEntityType_Monster)
+            if(entity.EntityType == E_KernalEntityType.PAWN)
             {
                 var entityModel = entity.Model;
                 if(entityModel != null)

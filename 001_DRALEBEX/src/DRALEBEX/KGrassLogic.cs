@@ -285,7 +285,7 @@ namespace DRALEBEX
                         //if the entity is monster and monster's parent teammate is trigger enable 
                         else
                         {
-                            if (_entity.EntityType == KEntityType.MONSTER)
+                            if (_entity.EntityType == E_KernalEntityType.PAWN)
                             {
                                 var parentEntity = (KernalEntity)_entity.ParentEntity;
                                 if (parentEntity != null)

@@ -17,7 +17,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			KernalEntity hfpe = new KernalEntity();
-			hfpe.SetEntityType(E_EntityType.E_Type_Hero);
+			hfpe.SetEntityType(E_KernalEntityType.HERO);
 			var kem = hfpe.CreateModel();
 			kem.CreateAngleInfo();
 			kem.CreateDpsInfo();

@@ -155,16 +155,16 @@ namespace DRALEBEX
                 KHeroSkillRecord skillRecord = SkillList[skillID];
                 if(skillRecord != null)
                 {
-                    if(defenderEntity.EntityType == E_EntityType.E_Entity_Supply)
+                    if(defenderEntity.EntityType == E_KernalEntityType.SUPPLY)
                     {
                         skillRecord.HitSupplyTotal += hitValue;
                     }
-                    else if (defenderEntity.EntityType == E_EntityType.E_Entity_Bastion)
+                    else if (defenderEntity.EntityType == E_KernalEntityType.BASTION)
 					{
 						skillRecord.HitBastionTotal += hitValue;
 					}
                     //只有英雄和大野猪
-                    else if (defenderEntity.EntityType == E_EntityType.E_Entity_Boss || defenderEntity.EntityType == E_EntityType.E_Entity_Hero)
+                    else if (defenderEntity.EntityType == E_KernalEntityType.BOSS || defenderEntity.EntityType == E_KernalEntityType.HERO)
                     {
                         skillRecord.HitCount = skillRecord.HitCount + 1;
                         skillRecord.HitHeroTotal += hitValue;

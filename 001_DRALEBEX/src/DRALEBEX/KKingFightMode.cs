@@ -96,7 +96,7 @@ namespace DRALEBEX
         public void OnMessage(ref EventArgumentsF e)
         {
             var deadEnt = e.param as KernalEntity;
-            if (deadEnt != null && deadEnt.EntityType == (int)E_EntityType.E_ENTITY_HERO)
+            if (deadEnt != null && deadEnt.EntityType == (int)E_KernalEntityType.HERO)
             {
                 DoRecoverKingHp(mKingA.Model, deadEnt.Model);
                 DoRecoverKingHp(mKingB.Model, deadEnt.Model);

@@ -107,7 +107,7 @@ namespace DRALEBEX
       // Timing 1 fires only for a living entity of type Bastion; anything else, including a dead
       // tower, fires timing 2.
       if (enemyTarget != null && enemyTarget.Model != null && enemyTarget.Model.HP.IsDead == false
-            && enemyTarget.EntityType == (int)E_EntityType.Bastion)
+            && enemyTarget.EntityType == (int)E_KernalEntityType.BASTION)
       {
         mEnterDesc = enemyTarget;//寻找轰炸目标
         targetPos = mEnterDesc.Transform.position;

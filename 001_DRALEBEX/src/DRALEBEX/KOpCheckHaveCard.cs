@@ -68,7 +68,7 @@ namespace DRALEBEX
                 KernalEntityModel model = null;
                 
                 // A placeholder entity is checked through its parent, the entity that created it.
-                if (mTarget.EntityType == (int)E_EntityType.E_PLACEHOLDER)//如果是攻击检测体，则视为发起攻击的entity上检测
+                if (mTarget.EntityType == (int)E_KernalEntityType.SKILL)//如果是攻击检测体，则视为发起攻击的entity上检测
                 {
                     KernalEntity targetEntity = mTarget;
                     if (targetEntity != null)

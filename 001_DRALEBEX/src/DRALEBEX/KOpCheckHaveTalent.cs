@@ -33,7 +33,7 @@ namespace DRALEBEX
             base.Start(parent);
             TargetEntity = SkillInfo.Entity;
             // A placeholder is checked through its parent hero.
-            if (TargetEntity.EntityType == (int)E_EntityType.E_PLACEHOLDER)//如果是法术，则视为发动法术的Hero上检测
+            if (TargetEntity.EntityType == (int)E_KernalEntityType.SKILL)//如果是法术，则视为发动法术的Hero上检测
             {
                 TargetEntity = TargetEntity.GetParentEntity();
             }

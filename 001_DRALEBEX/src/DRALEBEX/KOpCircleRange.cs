@@ -210,7 +210,7 @@ namespace DRALEBEX
 						// When a shield counts as a target, the shield's owner is excluded along
 						// with the shield, so hitting through the shield does not also hit the
 						// owner.
-						if (target.EntityType == (int)KHeroEntityTypeEnum.KET_SHIELD && Model.ShieldAsTarget)
+						if (target.EntityType == (int)E_KernalEntityType.SHIELD && Model.ShieldAsTarget)
 						{
 							KernalEntity mo = target.ParentEntity.Lock();
 							if (mo != null)
@@ -431,7 +431,7 @@ namespace DRALEBEX
 						}
 						// A shield is skipped when its owner is excluded, matching the owner
 						// exclusion added in InitParam.
-						if (descEntity.EntityType == (int)KHeroEntityTypeEnum.KET_SHIELD && Model.ShieldAsTarget)
+						if (descEntity.EntityType == (int)E_KernalEntityType.SHIELD && Model.ShieldAsTarget)
 						{
 							KernalEntity mod = descEntity.ParentEntity.Lock();
 							if (mod != null)
@@ -450,19 +450,19 @@ namespace DRALEBEX
 
 						if (descEntity != null && descEntity.CanBeAttacked)
 						{
-							if (descEntity.EntityType == (int)KHeroEntityTypeEnum.KET_BOSS && Model.IgnoreBoss)
+							if (descEntity.EntityType == (int)E_KernalEntityType.BOSS && Model.IgnoreBoss)
 							{
 								continue;
 							}
-							if (descEntity.EntityType == (int)KHeroEntityTypeEnum.KET_GUARD && Model.IgnoreBastion)
+							if (descEntity.EntityType == (int)E_KernalEntityType.BASTION && Model.IgnoreBastion)
 							{
 								continue;
 							}
-							if (descEntity.EntityType == (int)KHeroEntityTypeEnum.KET_SUPPLYASSIST && Model.IgnoreSupply)
+							if (descEntity.EntityType == (int)E_KernalEntityType.SUPPLY && Model.IgnoreSupply)
 							{
 								continue;
 							}
-							if (descEntity.EntityType != (int)KHeroEntityTypeEnum.KET_HERO && Model.OnlyHero)
+							if (descEntity.EntityType != (int)E_KernalEntityType.HERO && Model.OnlyHero)
 							{
 								continue;
 							}
@@ -482,11 +482,11 @@ namespace DRALEBEX
 							// Our own shields, including those on our summons, raise the up-hero
 							// event, but they are not added to the results unless the friendly
 							// branch below also accepts them.
-							if (descEntity.EntityType == (int)(KHeroEntityTypeEnum.KET_SHIELD)
+							if (descEntity.EntityType == (int)(E_KernalEntityType.SHIELD)
 								&& descEntity.Model.TeamID == SkillInfo.Parent.TeamID)
 							{
 								KernalEntity shieldParent = descEntity.GetParentEntity();
-								if (shieldParent.EntityType == (int)(KHeroEntityTypeEnum.KET_MINE))
+								if (shieldParent.EntityType == (int)(E_KernalEntityType.BOMB))
 								{
 									shieldParent = shieldParent.GetParentEntity();
 								}
@@ -502,7 +502,7 @@ namespace DRALEBEX
 							// to the results and sets nearestDesc.
 							if (Model.HitFriendHero && descEntity.Model.TeamID == SkillInfo.Parent.TeamID)
 							{
-								if (!Model.HitFriendSummon && descEntity.EntityType == (int)KHeroEntityTypeEnum.KET_MINE)
+								if (!Model.HitFriendSummon && descEntity.EntityType == (int)E_KernalEntityType.BOMB)
 								{
 									continue;
 								}
@@ -521,7 +521,7 @@ namespace DRALEBEX
 								{
 									EventTiming((int)EventTimingTypeEnum.ETT_DETECTION_TO_PARENT);
 								}
-								if (descEntity.EntityType == (int)(KHeroEntityTypeEnum.KET_SHIELD))
+								if (descEntity.EntityType == (int)(E_KernalEntityType.SHIELD))
 								{
 									EventTiming((int)EventTimingTypeEnum.ETT_HIT_SHIELD);
 								}
@@ -542,7 +542,7 @@ namespace DRALEBEX
 								nearestDesc = descEntity;
 								descInfoList.Add(descEntity);
 								EventTiming((int)EventTimingTypeEnum.ETT_DETECTION_TO_ENEMY);
-								if (descEntity.EntityType == (int)(KHeroEntityTypeEnum.KET_SHIELD))
+								if (descEntity.EntityType == (int)(E_KernalEntityType.SHIELD))
 								{
 									EventTiming((int)EventTimingTypeEnum.ETT_HIT_SHIELD);
 								}
@@ -550,7 +550,7 @@ namespace DRALEBEX
 								{
 									EventTiming((int)EventTimingTypeEnum.ETT_HIT_NOT_SHIELD);
 								}
-								if (descEntity.EntityType == (int)(KHeroEntityTypeEnum.KET_MINE))
+								if (descEntity.EntityType == (int)(E_KernalEntityType.BOMB))
 								{
 									EventTiming((int)EventTimingTypeEnum.ETT_TARGET_SUMMONS_ENEMY);
 								}

@@ -135,7 +135,7 @@ namespace DRALEBEX
 				// overwrites has.
 				foreach (int id in Model.CardIds)
 				{
-					if (mCasterModel.Entity.EntityType == (int)KHeroEntityTypeEnum.KET_MINE)
+					if (mCasterModel.Entity.EntityType == (int)E_KernalEntityType.BOMB)
 					{
 						has = !mCasterModel.Entity.GetParentEntity().Model.CardInfo.CheckHasCardByCardID(id);
 					}
@@ -531,7 +531,7 @@ namespace DRALEBEX
 			if (Model.TalentID != 0)
 			{
 				// A summon is checked against the talents of its owner.
-				if (mCasterModel.Entity.EntityType == (int)KHeroEntityTypeEnum.KET_MINE)
+				if (mCasterModel.Entity.EntityType == (int)E_KernalEntityType.BOMB)
 				{
 					return mCasterModel.Entity.GetParentEntity().Model.AllTalents.HasTalentID(Model.TalentID);
 				}

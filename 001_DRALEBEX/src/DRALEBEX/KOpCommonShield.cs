@@ -82,7 +82,7 @@ namespace DRALEBEX
             // entity when a summon is set to use its parent's power.
             if (Model.ShieldPowerID > 0)
             {
-                if (Model.SummonUseParentPower && SkillInfo.Entity.EntityType == KEntityType.Summon)
+                if (Model.SummonUseParentPower && SkillInfo.Entity.EntityType == E_KernalEntityType.SUMMON)
                 {
                     mPowerInfo = SkillInfo.Entity.GetParentEntity().Model.SkillStatusInfo.GetPowerInfo(Model.ShieldPowerID);
                 }
@@ -181,7 +181,7 @@ namespace DRALEBEX
                         int valueType = configAddValue[0];
                         KHpInfo parentHpInfo;
                         // A summon's shield scales off its parent entity's HP.
-                        if (SkillInfo.Parent.Entity.EntityType == KEntityType.Summon)
+                        if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SUMMON)
                         {
                             parentHpInfo = SkillInfo.Parent.Entity.GetParentEntity().Model.HP;
                         }
@@ -783,8 +783,8 @@ namespace DRALEBEX
                             {
                                 // An obstacle shield breaks at once when a player, minion or tower
                                 // overlaps it.
-                                if (entity.EntityType == KEntityType.Player ||
-                                    entity.EntityType == KEntityType.Minion || entity.EntityType == KEntityType.Tower)
+                                if (entity.EntityType == E_KernalEntityType.HERO ||
+                                    entity.EntityType == E_KernalEntityType.PAWN || entity.EntityType == E_KernalEntityType.BASTION)
                                 {
                                     mShieldEffect.Model.HP.SetCurrent(0);
                                 }

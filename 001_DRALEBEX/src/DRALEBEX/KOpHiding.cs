@@ -198,7 +198,7 @@ namespace DRALEBEX
                         if (target != null && target.Model != null)
                         {
                             KernalEntityModel TargetModel = target.Model;
-                            if (target.EntityType != (int)E_EntityType.ENTITY_SUMMON)
+                            if (target.EntityType != (int)E_KernalEntityType.SUMMON)
                             {
                                 continue;
                             }

@@ -94,7 +94,7 @@ namespace DRALEBEX
                     // temps2 is never filled in this method, so these checks never skip anything.
                     if (temps2.Contains(entity))
                         continue;
-                    if (entity.EntityType == (int)E_EntityType.ENTITY_SHIELD && Model.ShieldAsTarget)
+                    if (entity.EntityType == (int)E_KernalEntityType.SHIELD && Model.ShieldAsTarget)
                     {
                         var tempPE = entity.ParentEntity.Lock(); //避免缓存指针
                         if (tempPE != null)
@@ -107,11 +107,11 @@ namespace DRALEBEX
                     if (entity != null && entity.CanBeAttacked)
                     {
                         //检测单位类型
-                        if (entity.EntityType == (int)E_EntityType.ENTITY_BOSS && Model.IgnoreBoss)
+                        if (entity.EntityType == (int)E_KernalEntityType.BOSS && Model.IgnoreBoss)
                             continue;
-                        if (entity.EntityType == (int)E_EntityType.ENTITY_TOWER && Model.IgnoreBastion)
+                        if (entity.EntityType == (int)E_KernalEntityType.BASTION && Model.IgnoreBastion)
                             continue;
-                        if (entity.EntityType != (int)E_EntityType.ENTITY_HERO && Model.OnlyHero)
+                        if (entity.EntityType != (int)E_KernalEntityType.HERO && Model.OnlyHero)
                             continue;
                         if (!entity.IsActiveEntity && Model.OnlyActive)
                             continue;
@@ -124,7 +124,7 @@ namespace DRALEBEX
                         temps.Add(entity);
                         if (Model.HitFriendHero && entity.Model.TeamID == SkillInfo.Parent.TeamID)
                         {
-                            if (!Model.HitFriendSummon && entity.EntityType == (int)E_EntityType.ENTITY_SUMMON)
+                            if (!Model.HitFriendSummon && entity.EntityType == (int)E_KernalEntityType.SUMMON)
                             {
                                 continue;
                             }
@@ -138,7 +138,7 @@ namespace DRALEBEX
                                 EventTiming((int)E_Execute.Hit_Self);
                             }
 
-                            if (entity.EntityType == (int)E_EntityType.ENTITY_SHIELD)
+                            if (entity.EntityType == (int)E_KernalEntityType.SHIELD)
                             {
                                 EventTiming((int)E_Execute.Hit_Shield);
                             }
@@ -151,7 +151,7 @@ namespace DRALEBEX
 
                         if (Model.HitEnemyHero && entity.Model.TeamID != SkillInfo.Parent.TeamID)
                         {
-                            if (entity.EntityType == (int)E_EntityType.ENTITY_SHIELD)
+                            if (entity.EntityType == (int)E_KernalEntityType.SHIELD)
                             {
                                 EventTiming((int)E_Execute.Hit_Shield);
                             }
@@ -159,7 +159,7 @@ namespace DRALEBEX
                             {
                                 EventTiming((int)E_Execute.Hit_Hero);
                             }
-                            if (entity.EntityType == (int)E_EntityType.ENTITY_SUMMON)
+                            if (entity.EntityType == (int)E_KernalEntityType.SUMMON)
                             {
                                 EventTiming((int)E_Execute.Hit_Summon);
                             }

@@ -421,7 +421,7 @@ public class KOpLightBeam : KBaseAction
                         temp_EntityList.Add(entityId);
                         if (entity.Model.TeamID == SkillInfo.Parent.TeamID)
                         {
-                            if (entity.EntityType == E_InteractionType.Shield)
+                            if (entity.EntityType == E_KernalEntityType.SHIELD)
                             {
                                 break;
                             }
@@ -431,14 +431,14 @@ public class KOpLightBeam : KBaseAction
                                 {
                                     break;
                                 }
-                                if (entity.EntityType == E_InteractionType.Boss)
+                                if (entity.EntityType == E_KernalEntityType.BOSS)
                                 {
                                     if (!Model.LightBeamHitBoss)
                                     {
                                         break;
                                     }
                                 }
-                                else if (entity.EntityType == E_InteractionType.Bastion)
+                                else if (entity.EntityType == E_KernalEntityType.BASTION)
                                 {
                                     if (!Model.LightBeamHitBastion)
                                     {
@@ -456,21 +456,21 @@ public class KOpLightBeam : KBaseAction
                         {
                             if (Model.LightBeamHitEnemy)
                             {
-                                if (entity.EntityType == E_InteractionType.Boss)
+                                if (entity.EntityType == E_KernalEntityType.BOSS)
                                 {
                                     if (!Model.LightBeamHitBoss)
                                     {
                                         break;
                                     }
                                 }
-                                else if (entity.EntityType == E_InteractionType.Bastion)
+                                else if (entity.EntityType == E_KernalEntityType.BASTION)
                                 {
                                     if (!Model.LightBeamHitBastion)
                                     {
                                         break;
                                     }
                                 }
-                                if (entity.EntityType != E_InteractionType.Shield)
+                                if (entity.EntityType != E_KernalEntityType.SHIELD)
                                 {
                                     if (!mFirstHitHero)
                                     {
@@ -483,7 +483,7 @@ public class KOpLightBeam : KBaseAction
                                 HitEntityHandle(1, hitPos, entity);
                                 // Shields and heroes block unless their penetrate flag is set;
                                 // bosses, bastions and other types never stop the beam.
-                                if (entity.EntityType == E_InteractionType.Shield)
+                                if (entity.EntityType == E_KernalEntityType.SHIELD)
                                 {
                                     if (!Model.IsPenetrateShield)
                                     {
@@ -491,7 +491,7 @@ public class KOpLightBeam : KBaseAction
                                         return true;
                                     }
                                 }
-                                else if (entity.EntityType == E_InteractionType.Hero)
+                                else if (entity.EntityType == E_KernalEntityType.HERO)
                                 {
                                     if (!Model.IsPenetrateHero)
                                     {
@@ -532,11 +532,11 @@ public class KOpLightBeam : KBaseAction
     {
         hitPos.y = mLightStartPos.y;
         this.attack_targetDesc = desc;
-        if (desc.EntityType == E_InteractionType.Shield && !Model.IsPenetrateShield)
+        if (desc.EntityType == E_KernalEntityType.SHIELD && !Model.IsPenetrateShield)
         {
             CalLightBeamSize(ref mLightSize, this.mLightStartPos, hitPos);
         }
-        if (desc.EntityType == E_InteractionType.Hero && !Model.IsPenetrateHero)
+        if (desc.EntityType == E_KernalEntityType.HERO && !Model.IsPenetrateHero)
         {
             CalLightBeamSize(ref mLightSize, this.mLightStartPos, hitPos);
         }

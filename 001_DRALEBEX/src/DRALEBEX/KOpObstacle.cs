@@ -114,7 +114,7 @@ namespace DRALEBEX
             if (Model.IsDivisional)
             {
                 KernalEntity kernal = SkillInfo.Entity;
-                if (kernal.EntityType == E_EntityType.E_E_BOSSSKILLENTITY)
+                if (kernal.EntityType == E_KernalEntityType.SKILL)
                 {
                     tag = kernal.ParentEntity.Lock().Model.Camp;
                 }

@@ -555,14 +555,14 @@ namespace DRALEBEX
                                         {
                                             continue;
                                         }
-                                        if (entity.EntityType == E_EntityType.E_E_SHIELDENTITY && Model.IsCrossShield)
+                                        if (entity.EntityType == E_KernalEntityType.SHIELD && Model.IsCrossShield)
                                         {
                                             continue;
                                         }
                                     }
                                     if (Model.IsReboundWhenHitHero)
                                     {
-                                        if (entity.EntityType == E_EntityType.E_E_CARRR)
+                                        if (entity.EntityType == E_KernalEntityType.CAR)
                                         {
                                             DoRebound(c, hitPoint);
                                             if (Model.IsQuickGounded)

@@ -372,31 +372,31 @@ namespace DRALEBEX
                                 {
                                     continue;
                                 }
-                                if (entity.EntityType == (int)E_EntityType.E_Hero && !Model.CheckHero)
+                                if (entity.EntityType == (int)E_KernalEntityType.HERO && !Model.CheckHero)
                                 {
                                     continue;
                                 }
-                                if (entity.EntityType == (int)E_EntityType.E_Shield && !Model.CheckShield)
+                                if (entity.EntityType == (int)E_KernalEntityType.SHIELD && !Model.CheckShield)
                                 {
                                     continue;
                                 }
-                                if (entity.EntityType == (int)E_EntityType.E_Boss && !Model.CheckBoss)
+                                if (entity.EntityType == (int)E_KernalEntityType.BOSS && !Model.CheckBoss)
                                 {
                                     continue;
                                 }
-                                if (entity.EntityType == (int)E_EntityType.E_Bastion && !Model.CheckBastion)
+                                if (entity.EntityType == (int)E_KernalEntityType.BASTION && !Model.CheckBastion)
                                 {
                                     continue;
                                 }
-                                if (entity.EntityType == (int)E_EntityType.E_Supply && !Model.CheckSupply)
+                                if (entity.EntityType == (int)E_KernalEntityType.SUPPLY && !Model.CheckSupply)
                                 {
                                     continue;
                                 }
-                                if (entity.EntityType == (int)E_EntityType.E_Pawn && !Model.CheckPawn)
+                                if (entity.EntityType == (int)E_KernalEntityType.PAWN && !Model.CheckPawn)
                                 {
                                     continue;
                                 }
-                                if (entity.EntityType == (int)E_EntityType.E_Summon && !Model.CheckSummon)
+                                if (entity.EntityType == (int)E_KernalEntityType.SUMMON && !Model.CheckSummon)
                                 {
                                     continue;
                                 }

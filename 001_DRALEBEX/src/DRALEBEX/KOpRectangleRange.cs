@@ -109,7 +109,7 @@ namespace DRALEBEX
                         ExceptDescList.Add(tdk);
                         // When shields count as targets, excluding a shield also excludes the
                         // bastion that owns it.
-                        if (tdk.EntityType == E_EntityType.E_BASTION_SHIELD && Model.ShieldAsTarget)
+                        if (tdk.EntityType == E_KernalEntityType.SHIELD && Model.ShieldAsTarget)
                         {
                             KernalEntity bastion = tdk.ParentEntity.Lock();
                             if (bastion != null)
@@ -254,7 +254,7 @@ namespace DRALEBEX
                             {
                                 break;
                             }
-                            if (dest.EntityType == E_EntityType.E_BASTION_SHIELD && Model.ShieldAsTarget)
+                            if (dest.EntityType == E_KernalEntityType.SHIELD && Model.ShieldAsTarget)
                             {
                                 KernalEntity tempDesc6 = dest.ParentEntity.Lock();
                                 if (tempDesc6 != null && ExceptDescList.Contains(tempDesc6))
@@ -267,15 +267,15 @@ namespace DRALEBEX
                             // Contains or EntityType before it gets here.
                             if (dest != null && dest.CanBeAttacked)
                             {
-                                if (dest.EntityType == E_EntityType.E_BOSS && Model.IgnoreBoss)
+                                if (dest.EntityType == E_KernalEntityType.BOSS && Model.IgnoreBoss)
                                 {
                                     break;
                                 }
-                                if (dest.EntityType == E_EntityType.E_BASTION && Model.IgnoreBastion)
+                                if (dest.EntityType == E_KernalEntityType.BASTION && Model.IgnoreBastion)
                                 {
                                     break;
                                 }
-                                if (dest.EntityType != E_EntityType.E_HERO && Model.OnlyHero)
+                                if (dest.EntityType != E_KernalEntityType.HERO && Model.OnlyHero)
                                 {
                                     break;
                                 }
@@ -294,7 +294,7 @@ namespace DRALEBEX
                                 {
                                     if (dest.Model.TeamID == this.SkillInfo.Parent.TeamID)
                                     {
-                                        if (!Model.HitFriendSummon && dest.EntityType == E_EntityType.E_SUMMON)
+                                        if (!Model.HitFriendSummon && dest.EntityType == E_KernalEntityType.SUMMON)
                                         {
                                             break;
                                         }
@@ -317,7 +317,7 @@ namespace DRALEBEX
                                         {
                                             EventTiming(11);
                                         }
-                                        if (dest.EntityType == E_EntityType.E_BASTION_SHIELD)
+                                        if (dest.EntityType == E_KernalEntityType.SHIELD)
                                         {
                                             this.EventTiming(5);
                                         }
@@ -336,7 +336,7 @@ namespace DRALEBEX
                                         // Event 2 is an enemy hit; 7 and 8 split summons from
                                         // other entities.
                                         this.EventTiming(2);
-                                        if (dest.EntityType == E_EntityType.E_BASTION_SHIELD)
+                                        if (dest.EntityType == E_KernalEntityType.SHIELD)
                                         {
                                             this.EventTiming(5);
                                         }
@@ -344,7 +344,7 @@ namespace DRALEBEX
                                         {
                                             this.EventTiming(6);
                                         }
-                                        if (dest.EntityType == E_EntityType.E_SUMMON)
+                                        if (dest.EntityType == E_KernalEntityType.SUMMON)
                                         {
                                             this.EventTiming(7);
                                         }

@@ -35,7 +35,7 @@ namespace DRALEBEX
             // instead.
             if (Model.GetHost)
             {
-                if (SkillInfo.Parent.Entity.EntityType == E_EntityType.E_SUMMON)
+                if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SUMMON)
                 {
                     mCasterModel = SkillInfo.Parent.Entity.GetParentEntity().Model;
                 }

@@ -118,7 +118,7 @@ namespace DRALEBEX
             }
 
             //需要重置所有的血量
-            if (Defender.EntityType != E_EntityType.E_BOSS)
+            if (Defender.EntityType != E_KernalEntityType.BOSS)
             {
                 Defender.Model.HP.ResetValue();
             }

@@ -138,7 +138,7 @@ namespace DRALEBEX
             int i32_AttackerId = 0;
             if (SkillInfo != null && SkillInfo.Parent != null)
             {
-                if (SkillInfo.Parent.Entity.EntityType == E_EntityType.E_SUMMON)
+                if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SUMMON)
                 {
                     i32_AttackerId = SkillInfo.Parent.Entity.GetParentEntity().Model.ID;
                 }

@@ -157,16 +157,16 @@ namespace DRALEBEX
                     // would accept KET_GOD.
                     switch (heroDesc.EntityType)
                     {
-                        case KEntityType.KET_HERO:
+                        case E_KernalEntityType.HERO:
                             target = mTargetList.mHeroList;
                             break;
-                        case KEntityType.KET_SUMMON:
+                        case E_KernalEntityType.SUMMON:
                             target = mTargetList.mSummonList;
                             break;
-                        case KEntityType.KET_BOSS:
+                        case E_KernalEntityType.BOSS:
                             target = mTargetList.mBossList;
                             break;
-                        case KEntityType.KET_BASTION:
+                        case E_KernalEntityType.BASTION:
                             target = mTargetList.mBastionList;
                             break;
                         default:
@@ -239,11 +239,11 @@ namespace DRALEBEX
 
                 switch (it.EntityType)
                 {
-                    case KEntityType.KET_BOSS:
-                    case KEntityType.KET_BASTION:
-                    case KEntityType.KET_SUMMON:
+                    case E_KernalEntityType.BOSS:
+                    case E_KernalEntityType.BASTION:
+                    case E_KernalEntityType.SUMMON:
                     case KEntityType.KET_GOD:
-                    case KEntityType.KET_HERO:
+                    case E_KernalEntityType.HERO:
                         break;
 
                     default:

@@ -276,7 +276,7 @@ namespace DRALEBEX
 
                         if (Model.HitEnemyHero && !sameTeam)
                         {
-                            if (Model.OnlyHitBastion && p.EntityType != KEntityType.KET_BASTION)
+                            if (Model.OnlyHitBastion && p.EntityType != E_KernalEntityType.BASTION)
                             {
                                 continue;
                             }

@@ -406,7 +406,7 @@ namespace DRALEBEX
                             if(entity.IsActiveEntity && entity.Model.TeamID != SkillInfo.Parent.TeamID)
                             {
                                 TempVec3 = hitPos;
-                                if (entity.EntityType == (int)KE_EntityType.KE_KING_MINE_2)
+                                if (entity.EntityType == (int)E_KernalEntityType.BOMB)
                                 {
                                     Bomb();
                                 }

@@ -41,7 +41,7 @@ namespace DRALEBEX
                     //召唤物不能被停止技能
                     switch (mTarget.EntityType)
                     {
-                        case (int)KE_EntityType.KE_SUMMON:
+                        case (int)E_KernalEntityType.SUMMON:
                         case (int)KE_EntityType.KE_SUMMON_SELECTCITY: { return; }
                     }
                     KernalEntityModel eModel = mTarget.Model;

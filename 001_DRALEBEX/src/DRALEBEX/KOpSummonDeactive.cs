@@ -30,7 +30,7 @@ namespace DRALEBEX
             KernalEntity self = SkillInfo.Entity;
             // Only a KE_KING_MINE removes itself from its parent's summon list. Every other entity
             // type just finishes.
-            if (self.EntityType == (int)KE_EntityType.KE_KING_MINE)
+            if (self.EntityType == (int)E_KernalEntityType.BOMB)
             {
                 EventTiming((int)KE_EventTiming.EET_Status1,KActionRoot.Current);
                 if (!self.ParentEntity.Lock().Model.SummonInfo.RemoveSummon(self,false,false))

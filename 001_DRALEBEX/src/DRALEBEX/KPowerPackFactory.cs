@@ -13,7 +13,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			var fpe = new KernalEntity();
-			fpe.SetEntityType(E_EntityType.E_Type_PowerPack);
+			fpe.SetEntityType(E_KernalEntityType.POWERPACK);
 			var kem = fpe.CreateModel();
 			// This ID is set once at creation; Make assigns another on every call.
 			kem.SetID(KernalCache.Instance.IDGenerator.Get());

@@ -15,7 +15,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			var kpos = new KernalEntity();
-			kpos.SetEntityType(E_EntityType.E_Type_PowerPoint);
+			kpos.SetEntityType(E_KernalEntityType.POWERPOINT);
 			var kem = kpos.CreateModel();
 			kem.CreateConfigData();
 			kem.CreateHp();

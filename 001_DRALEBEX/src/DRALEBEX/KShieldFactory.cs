@@ -14,7 +14,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			KernalEntity ser = new KernalEntity();
-			ser.SetEntityType(E_EntityType.E_Type_Shield);
+			ser.SetEntityType(E_KernalEntityType.SHIELD);
 			var kem = ser.CreateModel();
 			kem.CreateShieldHp();
 			kem.CreateBuffData();

@@ -13,7 +13,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			KernalEntity hsfpe = new KernalEntity();
-			hsfpe.SetEntityType(E_EntityType.E_Type_Skill);
+			hsfpe.SetEntityType(E_KernalEntityType.SKILL);
 			hsfpe.CreateTransform();
 			hsfpe.CreateDisplayComponent();
 			hsfpe.CreateAttachData();

@@ -49,7 +49,7 @@ namespace DRALEBEX
             LFixed movePow = Fix.ToFix(val) / xy.x * xy.y;
             KernalEntity evtowner = mParent.mParent.Parent.Entity;
             //机甲特殊处理
-            if (evtowner.EntityType == (int)KEntityType.Mech)
+            if (evtowner.EntityType == (int)E_KernalEntityType.CAR)
             {
                 evtowner = evtowner.GetParentEntity();
                 if (!evtowner.Model.HP.FeignDead)
@@ -78,7 +78,7 @@ namespace DRALEBEX
             LFixed movePow = Fix.ToFix(val) / xy.x * xy.y;
             KernalEntity evtowner = mParent.mParent.Parent.Entity;
             //机甲特殊处理
-            if (evtowner.EntityType == (int)KEntityType.Mech)
+            if (evtowner.EntityType == (int)E_KernalEntityType.CAR)
             {
                 evtowner = evtowner.GetParentEntity();
                 if (!evtowner.Model.HP.FeignDead)
@@ -107,7 +107,7 @@ namespace DRALEBEX
             LFixed movePow = Fix.ToFix(val) / xy.x * xy.y;
             KernalEntity evtowner = mParent.mParent.Parent.Entity;
             //机甲特殊处理
-            if (evtowner.EntityType == (int)KEntityType.Mech)
+            if (evtowner.EntityType == (int)E_KernalEntityType.CAR)
             {
                 evtowner = evtowner.GetParentEntity();
                 if (!evtowner.Model.HP.FeignDead)
@@ -138,7 +138,7 @@ namespace DRALEBEX
             KernalEntity evtowner = mParent.mParent.Parent.Entity;
 
             //机甲特殊处理
-            if (evtowner.EntityType == (int)KEntityType.Mech)
+            if (evtowner.EntityType == (int)E_KernalEntityType.CAR)
             {
                 evtowner = evtowner.GetParentEntity();
                 if (!evtowner.Model.HP.FeignDead)

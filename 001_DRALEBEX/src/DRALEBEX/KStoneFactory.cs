@@ -13,7 +13,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			var kpos = new KernalEntity();
-			kpos.SetEntityType(E_EntityType.E_Type_Stone);
+			kpos.SetEntityType(E_KernalEntityType.STONE);
 			var kem = kpos.CreateModel();
 			kem.CreateConfigData();
 			kem.CreateTriggerInfo();

@@ -360,7 +360,7 @@ namespace DRALEBEX
         {
             TBL.X_Hero.Data.Values R = TBL.X_Hero.Data.map[configID];
             KernalEntity se = new KernalEntity();
-            se.SetEntityType((int)FoD.EntityEnums.KE_EntityType.KE_ET_SUMMON);
+            se.SetEntityType((int)E_KernalEntityType.SUMMON);
             se.SetUseGrassCheck(true);
             se.CreateTransform();
             se.CreateDisplayComponent();

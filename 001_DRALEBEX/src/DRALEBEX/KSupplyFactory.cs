@@ -15,7 +15,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			var kpos = new KernalEntity();
-			kpos.SetEntityType(E_EntityType.E_Type_Supply);
+			kpos.SetEntityType(E_KernalEntityType.SUPPLY);
 			var kem = kpos.CreateModel();
 			kem.CreateConfigData();
 			kem.CreateHp();

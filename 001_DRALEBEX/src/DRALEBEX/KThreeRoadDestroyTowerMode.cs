@@ -335,7 +335,7 @@ namespace DRALEBEX
                 // Entity death event; only bastion deaths are handled.
                 case "1":
                     KernalEntity deadEntity = e.param as KernalEntity;
-                    if (deadEntity != null && deadEntity.EntityType == E_ENTITY_TYPE.BASTION)
+                    if (deadEntity != null && deadEntity.EntityType == E_KernalEntityType.BASTION)
                     {
                         OnTowerBeDestroyed(deadEntity);
                     }
@@ -366,9 +366,9 @@ namespace DRALEBEX
                 // buff also receive it.
                 case "23":
                     KernalEntity summon = e.param as KernalEntity;
-                    if (summon == null || summon.EntityType != E_ENTITY_TYPE.SUMMON)
+                    if (summon == null || summon.EntityType != E_KernalEntityType.SUMMON)
                     {
-                        XDebug.singleton.AddErrorLog("$KThreeRoadDestroyTowerMode::OnMessage() summon.EntityType != E_ENTITY_TYPE.SUMMON");
+                        XDebug.singleton.AddErrorLog("$KThreeRoadDestroyTowerMode::OnMessage() summon.EntityType != E_KernalEntityType.SUMMON");
                         return;
                     }
                     summon.Model.AllBuffs.AddBuffWithoutSkillInfo(3000054, null);

@@ -200,7 +200,7 @@ namespace DRALEBEX
             tree.SetVarible(KBehavior_Variable_Keys.masterID, entity).Hard = true;
             // For a summon, the parent entity is published as well; the parent reference is locked
             // and the result is stored even if it is null.
-            if (entity.EntityType == (int)KECommon.KEntityType.KET_SUMMON)
+            if (entity.EntityType == (int)E_KernalEntityType.SUMMON)
             {
                 var KEntityParent = entity.ParentEntity.Lock();
                 tree.SetVarible(KBehavior_Variable_Keys.parentMasterID, KEntityParent).Hard = true;
@@ -259,8 +259,8 @@ namespace DRALEBEX
 
             // AI ranges are set only for heroes and summons that have a row in the AI parameter
             // table keyed by hero config id; otherwise these variables stay unset.
-            if (entity.EntityType == (int) KECommon.KEntityType.KET_HERO ||
-                entity.EntityType == (int) KECommon.KEntityType.KET_SUMMON)
+            if (entity.EntityType == (int) E_KernalEntityType.HERO ||
+                entity.EntityType == (int) E_KernalEntityType.SUMMON)
             {
                 var heroID = entity.Model.ConfigData.HeroConfig.id;
                 if (TBL.X_AIParameter.Data.map.ContainsKey(heroID))

@@ -38,7 +38,7 @@ namespace DRALEBEX
                 for (int i = 0, len = entitydic.Count; i < len; i++)
                 {
                     var viewEntity = entitydic[i].Value;
-                    if (viewEntity != null && viewEntity.EntityType == E_EntityType.E_Entity_Hero)
+                    if (viewEntity != null && viewEntity.EntityType == E_KernalEntityType.HERO)
                     {
                         if (viewEntity.Model.IsMyTeamate())
                         {

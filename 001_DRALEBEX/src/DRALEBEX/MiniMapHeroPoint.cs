@@ -138,7 +138,7 @@ namespace DRALEBEX
             {
                 var one = entitydic[i].Value;
                 // one is dereferenced here before the null check below.
-                if (one.EntityType == E_EntityType.E_Entity_Monster)
+                if (one.EntityType == E_KernalEntityType.PAWN)
                 {
                     continue;
                 }

@@ -118,7 +118,7 @@ namespace DRALEBEX
                     var viewEntity = entitydic[i].Value;
                     if ( viewEntity != null
                         && viewEntity.Model != null
-                        && viewEntity.Model.EntityType == E_EntityType.E_Entity_Hero
+                        && viewEntity.Model.EntityType == E_KernalEntityType.HERO
                         && viewEntity.Model.IsMyTeamate())
                     {
                         MyTeamList.Add(viewEntity);

@@ -6,7 +6,7 @@ namespace DRALEBEX
     /// 播放动作
     /// </summary>
     [Serializable]
-    public class PlayActionActionInfo : NewAction.EditorInfoNew
+    public class PlayActionActionInfo : EditorInfoNew
     {
         /// <summary>
         /// Defaults every field a saved step may leave out; ActionTime starts at LFixed.minus,
@@ -14,7 +14,7 @@ namespace DRALEBEX
         /// </summary>
         public PlayActionActionInfo() : base()
         {
-            mId = NewAction.E_ActionType.PlayAction;
+            mId = E_ActionType.PlayAction;
             ActionName = string.Empty;
             ActionTime = LFixed.minus;
             NoCallEnd = false;
@@ -28,31 +28,31 @@ namespace DRALEBEX
         /// </summary>
         public const int T_Start = 2;
 
-        [ActionAttribute("需要播放的动作", "artist", "ActionName", NewAction.E_EditType.ANIMATION, null)]
+        [ActionAttribute("需要播放的动作", "artist", "ActionName", E_EditType.ANIMATION, null)]
         public string ActionName { get; set; }
 
-        [ActionAttribute("动作时长(不填为默认时长)", "designer", "ActionTime", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("动作时长(不填为默认时长)", "designer", "ActionTime", E_EditType.INPUT, null)]
         public LFixed ActionTime { get; set; }
 
-        [ActionAttribute("动作优先级", "coder", "Priority", NewAction.E_EditType.ENUM, null)]
+        [ActionAttribute("动作优先级", "coder", "Priority", E_EditType.ENUM, null)]
         public E_ActionPriority Priority { get; set; }
 
-        [ActionAttribute("是否播下半身动作", "designer", "PlayDown", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否播下半身动作", "designer", "PlayDown", E_EditType.INPUT, null)]
         public bool PlayDown { get; set; }
 
-        [ActionAttribute("死亡时不播此动作", "designer", "NoPlayOnDead", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("死亡时不播此动作", "designer", "NoPlayOnDead", E_EditType.INPUT, null)]
         public bool NoPlayOnDead { get; set; }
 
-        [ActionAttribute("是否不需要刻意结束", "designer", "NoCallEnd", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否不需要刻意结束", "designer", "NoCallEnd", E_EditType.INPUT, null)]
         public bool NoCallEnd { get; set; }
 
-        [ActionAttribute("移动时停止动作", "designer", "StopOnMove", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("移动时停止动作", "designer", "StopOnMove", E_EditType.INPUT, null)]
         public bool StopOnMove { get; set; }
 
-        [ActionAttribute("是否这个原子生命周期内将Firing设置为true", "designer", "SetFiringStatus", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否这个原子生命周期内将Firing设置为true", "designer", "SetFiringStatus", E_EditType.INPUT, null)]
         public bool SetFiringStatus { get; set; }
 
-        [ActionAttribute("是否触发Start时机", "designer", "NeedStartTiming", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否触发Start时机", "designer", "NeedStartTiming", E_EditType.INPUT, null)]
         public bool NeedStartTiming { get; set; }
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace DRALEBEX
     /// 播放动作
     /// </summary>
     [Serializable]
-    public class PlayActionInstantActionInfo : NewAction.EditorInfoNew
+    public class PlayActionInstantActionInfo : EditorInfoNew
     {
         /// <summary>
         /// Whole-body playback at default priority is what a new step gets until the editor changes
@@ -14,18 +14,18 @@ namespace DRALEBEX
         /// </summary>
         public PlayActionInstantActionInfo() : base()
         {
-            mId = NewAction.E_ActionType.PlayActionInstant;
+            mId = E_ActionType.PlayActionInstant;
             Priority = E_ActionPriority.Default;
             playType = PlayType.WholeBody;
         }
 
-        [ActionAttribute("需要播放的动作", "artist", "ActionName", NewAction.E_EditType.ANIMATION, null)]
+        [ActionAttribute("需要播放的动作", "artist", "ActionName", E_EditType.ANIMATION, null)]
         public string ActionName { get; set; }
 
-        [ActionAttribute("动作优先级", "coder", "Priority", NewAction.E_EditType.ENUM, null)]
+        [ActionAttribute("动作优先级", "coder", "Priority", E_EditType.ENUM, null)]
         public E_ActionPriority Priority { get; set; }
 
-        [ActionAttribute("播放类型", "artist", "playType", NewAction.E_EditType.ENUM, null)]
+        [ActionAttribute("播放类型", "artist", "playType", E_EditType.ENUM, null)]
         public PlayType playType { get; set; }
 
         /// <summary>

@@ -6,21 +6,21 @@ namespace DRALEBEX
     /// 即时复数行为
     /// </summary>
     [Serializable]
-    public class PluralInstantActionInfo : NewAction.EditorInfoNew
+    public class PluralInstantActionInfo : EditorInfoNew
     {
         /// <summary>
         /// ChildCount starts at the int default of zero.
         /// </summary>
         public PluralInstantActionInfo() : base()
         {
-            mId = NewAction.E_ActionType.PluralInstantAction;
+            mId = E_ActionType.PluralInstantAction;
         }
 
         /// <summary>
         /// Per the help text below, opportunity 1 creates one follow-on step, repeated this many
         /// times.
         /// </summary>
-        [ActionAttribute("后置原子重复次数", "designer", "ChildCount", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("后置原子重复次数", "designer", "ChildCount", E_EditType.INPUT, null)]
         public int ChildCount { get; set; }
 
         // 时机

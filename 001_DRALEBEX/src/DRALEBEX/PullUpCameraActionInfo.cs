@@ -6,7 +6,7 @@ namespace DRALEBEX
     /// 拉高摄像机
     /// </summary>
     [Serializable]
-    public class PullUpCameraActionInfo : NewAction.EditorInfoNew
+    public class PullUpCameraActionInfo : EditorInfoNew
     {
         /// <summary>
         /// Zero speed and zero height are the defaults, so a fresh step does not move the camera
@@ -14,19 +14,19 @@ namespace DRALEBEX
         /// </summary>
         public PullUpCameraActionInfo() : base()
         {
-            mId = NewAction.E_ActionType.PullUpCamera;
+            mId = E_ActionType.PullUpCamera;
             PullUpSpeed = LFixed.zero;
             TotalHeight = LFixed.zero;
             IsUp = true;
         }
 
-        [ActionAttribute("拉高摄像机速度", "coder", "PullUpSpeed", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("拉高摄像机速度", "coder", "PullUpSpeed", E_EditType.INPUT, null)]
         public LFixed PullUpSpeed { get; set; }
 
-        [ActionAttribute("总高度", "coder", "TotalHeight", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("总高度", "coder", "TotalHeight", E_EditType.INPUT, null)]
         public LFixed TotalHeight { get; set; }
 
-        [ActionAttribute("上升true,下降false", "coder", "IsUp", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("上升true,下降false", "coder", "IsUp", E_EditType.INPUT, null)]
         public bool IsUp { get; set; }
 
         /// <summary>

@@ -6,14 +6,14 @@ namespace DRALEBEX
     /// 随机选择一个或多个目标
     /// </summary>
     [Serializable]
-    public class RandomChooseActionInfo : NewAction.EditorInfoNew
+    public class RandomChooseActionInfo : EditorInfoNew
     {
         /// <summary>
         /// One target is chosen by default; TargetList starts empty rather than null.
         /// </summary>
         public RandomChooseActionInfo() : base()
         {
-            mId = NewAction.E_ActionType.RandomChoose;
+            mId = E_ActionType.RandomChoose;
             TargetList = string.Empty;
             ChooseCount = 1;
             TalentChange = false;
@@ -22,13 +22,13 @@ namespace DRALEBEX
         /// <summary>
         /// Holds a List&lt;DescInfo&gt; reference written as text, entered by hand in the editor.
         /// </summary>
-        [ActionAttribute("目标列表List<DescInfo>", "coder", "TargetList", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("目标列表List<DescInfo>", "coder", "TargetList", E_EditType.INPUT, null)]
         public string TargetList { get; set; }
 
-        [ActionAttribute("要选出的目标数量", "designer", "ChooseCount", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("要选出的目标数量", "designer", "ChooseCount", E_EditType.INPUT, null)]
         public int ChooseCount { get; set; }
 
-        [ActionAttribute("检测是否受天赋影响", "designer", "TalentChange", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("检测是否受天赋影响", "designer", "TalentChange", E_EditType.INPUT, null)]
         public bool TalentChange { get; set; }
 
         //时机 

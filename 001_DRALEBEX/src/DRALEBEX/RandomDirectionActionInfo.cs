@@ -6,7 +6,7 @@ namespace DRALEBEX
     /// 随机方向(详见Action的Memo)
     /// </summary>
     [Serializable]
-    public class RandomDirectionActionInfo : NewAction.EditorInfoNew
+    public class RandomDirectionActionInfo : EditorInfoNew
     {
         /// <summary>
         /// Neither start direction is set here; per the help text, only one of StartVec and
@@ -15,20 +15,20 @@ namespace DRALEBEX
         public RandomDirectionActionInfo()
         : base()
         {
-            mId = NewAction.E_ActionType.RandomDirection;
+            mId = E_ActionType.RandomDirection;
         }
 
-        [ActionAttribute("原始方向(V2 逻辑)", "coder", "StartVec", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("原始方向(V2 逻辑)", "coder", "StartVec", E_EditType.INPUT, null)]
         public string StartVec { get; set; }
 
-        [ActionAttribute("原始方向(Rot 逻辑)", "coder", "StartRot", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("原始方向(Rot 逻辑)", "coder", "StartRot", E_EditType.INPUT, null)]
         public string StartRot { get; set; }
 
         /// <summary>
         /// Whole degrees either side of the start direction; for example, 15 gives a spread of 30
         /// degrees.
         /// </summary>
-        [ActionAttribute("浮动范围±(单位度)", "coder", "Range", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("浮动范围±(单位度)", "coder", "Range", E_EditType.INPUT, null)]
         public int Range { get; set; }
 
         public override string[] opportunityExplain

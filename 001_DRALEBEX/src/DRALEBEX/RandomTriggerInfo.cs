@@ -6,14 +6,14 @@ namespace DRALEBEX
     /// 随机触发器
     /// </summary>
     [Serializable]
-    public class RandomTriggerInfo : NewAction.EditorInfoNew
+    public class RandomTriggerInfo : EditorInfoNew
     {
         /// <summary>
         /// Defaults to 100 percent, so a new trigger always takes the success branch until lowered.
         /// </summary>
         public RandomTriggerInfo() : base()
         {
-            mId = NewAction.E_ActionType.RandomTrigger;
+            mId = E_ActionType.RandomTrigger;
             RandomValue = 100;
         }
 
@@ -21,7 +21,7 @@ namespace DRALEBEX
         /// A percentage; for example, 30 means opportunity 1 fires on about three tries in ten and
         /// opportunity 2 otherwise.
         /// </summary>
-        [ActionAttribute("随机概率(百分比）", "designer", "RandomValue", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("随机概率(百分比）", "designer", "RandomValue", E_EditType.INPUT, null)]
         public int RandomValue { get; set; }
 
         //时机 

@@ -7,14 +7,14 @@ using System.Collections.Generic;
 namespace DRALEBEX
 {
     [Serializable]
-    public class RangleCheckerExtActionInfo : NewAction.EditorInfoNew
+    public class RangleCheckerExtActionInfo : EditorInfoNew
     {
         /// <summary>
         /// Same defaults as the circle checker, plus the supply-point and obstacle flags, all off.
         /// </summary>
         public RangleCheckerExtActionInfo() : base()
         {
-            mId = NewAction.E_ActionType.RangleCheckerExt;
+            mId = E_ActionType.RangleCheckerExt;
             this.Range = LFixed.zero;
             CheckHero = true;
             CheckSummon = false;
@@ -40,16 +40,16 @@ namespace DRALEBEX
             JustCheckObstacleAndGrass = false;
         }
 
-        [ActionAttribute("检测范围", "designer", "Range", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("检测范围", "designer", "Range", E_EditType.INPUT, null)]
         public LFixed Range { get; set; }
 
         /// <summary>
         /// When on, the skill's range is used for the check instead of Range.
         /// </summary>
-        [ActionAttribute("是否使用技能射程作为检测范围", "designer", "IsUseSkillRange", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否使用技能射程作为检测范围", "designer", "IsUseSkillRange", E_EditType.INPUT, null)]
         public bool IsUseSkillRange { get; set; }
 
-        [ActionAttribute("检测范围卡牌效果", "designer", "RangeCardEffect", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("检测范围卡牌效果", "designer", "RangeCardEffect", E_EditType.INPUT, null)]
         public string RangeCardEffect { get; set; }
 
         /// <summary>
@@ -57,65 +57,65 @@ namespace DRALEBEX
         /// </summary>
         public List<int> RangeCardIDList { get; set; }
 
-        [ActionAttribute("是否排除队友", "designer", "IsExcludeTeammate", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否排除队友", "designer", "IsExcludeTeammate", E_EditType.INPUT, null)]
         public bool IsExcludeTeammate { get; set; }
 
-        [ActionAttribute("是否排除敌人", "designer", "IsExcludeEnemy", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否排除敌人", "designer", "IsExcludeEnemy", E_EditType.INPUT, null)]
         public bool IsExcludeEnemy { get; set; }
 
-        [ActionAttribute("是否排除施放者", "designer", "IsExcludeCaster", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否排除施放者", "designer", "IsExcludeCaster", E_EditType.INPUT, null)]
         public bool IsExcludeCaster { get; set; }
 
-        [ActionAttribute("是否检测英雄", "designer", "CheckHero", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否检测英雄", "designer", "CheckHero", E_EditType.INPUT, null)]
         public bool CheckHero { get; set; }
 
-        [ActionAttribute("是否检测召唤物", "designer", "CheckSummon", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否检测召唤物", "designer", "CheckSummon", E_EditType.INPUT, null)]
         public bool CheckSummon { get; set; }
 
-        [ActionAttribute("是否检测小兵", "designer", "CheckPawn", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否检测小兵", "designer", "CheckPawn", E_EditType.INPUT, null)]
         public bool CheckPawn { get; set; }
 
-        [ActionAttribute("是否检测Boss", "designer", "CheckBoss", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否检测Boss", "designer", "CheckBoss", E_EditType.INPUT, null)]
         public bool CheckBoss { get; set; }
 
-        [ActionAttribute("是否检测炮塔", "designer", "CheckBastion", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否检测炮塔", "designer", "CheckBastion", E_EditType.INPUT, null)]
         public bool CheckBastion { get; set; }
 
-        [ActionAttribute("是否检测补给点", "designer", "CheckSupply", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否检测补给点", "designer", "CheckSupply", E_EditType.INPUT, null)]
         public bool CheckSupply { get; set; }
 
-        [ActionAttribute("是否检测盾牌", "designer", "CheckShield", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否检测盾牌", "designer", "CheckShield", E_EditType.INPUT, null)]
         public bool CheckShield { get; set; }
 
-        [ActionAttribute("是否检测只对施法者起效", "designer", "IsOnlyCheckCaster", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否检测只对施法者起效", "designer", "IsOnlyCheckCaster", E_EditType.INPUT, null)]
         public bool IsOnlyCheckCaster { get; set; }
 
-        [ActionAttribute("是否每帧更新原点位置", "designer", "NeedFrameUpdateOrigin", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否每帧更新原点位置", "designer", "NeedFrameUpdateOrigin", E_EditType.INPUT, null)]
         public bool NeedFrameUpdateOrigin { get; set; }
 
-        [ActionAttribute("检测总时长", "designer", "CheckTime", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("检测总时长", "designer", "CheckTime", E_EditType.INPUT, null)]
         public LFixed CheckTime { get; set; }
 
-        [ActionAttribute("施法者死亡是否结束原子", "designer", "CasterDeadFinished", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("施法者死亡是否结束原子", "designer", "CasterDeadFinished", E_EditType.INPUT, null)]
         public bool CasterDeadFinished { get; set; }
 
-        [ActionAttribute("两次检测间隔时间", "designer", "IntervalCheckerTime", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("两次检测间隔时间", "designer", "IntervalCheckerTime", E_EditType.INPUT, null)]
         public LFixed IntervalCheckerTime { get; set; }
 
-        [ActionAttribute("是否不过滤已检测目标", "designer", "DontFilterCheckedTarget", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否不过滤已检测目标", "designer", "DontFilterCheckedTarget", E_EditType.INPUT, null)]
         public bool DontFilterCheckedTarget { get; set; }
 
-        [ActionAttribute("检测总时长是否受天赋影响", "designer", "TalentChange", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("检测总时长是否受天赋影响", "designer", "TalentChange", E_EditType.INPUT, null)]
         public bool TalentChange { get; set; }
 
-        [ActionAttribute("是否只用来检测障碍物", "designer", "JustCheckObstacle", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否只用来检测障碍物", "designer", "JustCheckObstacle", E_EditType.INPUT, null)]
         public bool JustCheckObstacle { get; set; }
 
         /// <summary>
         /// Must not be on together with JustCheckObstacle; opportunities 6 and 7 belong to that
         /// flag, 8 and 9 to this one.
         /// </summary>
-        [ActionAttribute("是否只用来检测障碍物和草丛(和上面那个互斥)", "designer", "JustCheckObstacleAndGrass", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否只用来检测障碍物和草丛(和上面那个互斥)", "designer", "JustCheckObstacleAndGrass", E_EditType.INPUT, null)]
         public bool JustCheckObstacleAndGrass { get; set; }
 
         public override string[] opportunityExplain

@@ -4,7 +4,7 @@ using System;
 namespace DRALEBEX
 {
     [Serializable]
-    public class RecoverOffArmorActionInfo : NewAction.EditorInfoNew
+    public class RecoverOffArmorActionInfo : EditorInfoNew
     {
         /// <summary>
         /// Zero per second and buff id 0 are the defaults, so a new step changes no armour until
@@ -12,22 +12,22 @@ namespace DRALEBEX
         /// </summary>
         public RecoverOffArmorActionInfo() : base()
         {
-            mId = NewAction.E_ActionType.RecoverOffArmor;
+            mId = E_ActionType.RecoverOffArmor;
             ValuaPerSecond = LFixed.zero;
             BuffId = 0;
             BuffTarget = string.Empty;
         }
 
-        [ActionAttribute("buff目标(Desc 逻辑)", "coder", "BuffTarget", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("buff目标(Desc 逻辑)", "coder", "BuffTarget", E_EditType.INPUT, null)]
         public string BuffTarget { get; set; }
 
-        [ActionAttribute("需要改变的护甲buffId", "coder", "BuffId", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("需要改变的护甲buffId", "coder", "BuffId", E_EditType.INPUT, null)]
         public int BuffId { get; set; }
 
         /// <summary>
         /// Armour taken off each second; for example, 5 over 3 seconds removes 15.
         /// </summary>
-        [ActionAttribute("每秒扣护甲值", "designer", "ValuaPerSecond", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("每秒扣护甲值", "designer", "ValuaPerSecond", E_EditType.INPUT, null)]
         public LFixed ValuaPerSecond { get; set; }
 
         public override string[] opportunityExplain

@@ -7,14 +7,14 @@ namespace DRALEBEX
     /// 矩形范围检测Action
     /// </summary>
     [Serializable]
-    public class RectangleRangeInfo : NewAction.EditorInfoNew
+    public class RectangleRangeInfo : EditorInfoNew
     {
         /// <summary>
         /// Starts as a 1 by 1 rectangle with no offset, and hits only enemy heroes by default.
         /// </summary>
         public RectangleRangeInfo() : base()
         {
-            mId = NewAction.E_ActionType.Rectangle;
+            mId = E_ActionType.Rectangle;
             RectCenter = string.Empty;
             RectRotation = string.Empty;
             Except = string.Empty;
@@ -33,89 +33,89 @@ namespace DRALEBEX
             OffHeight = LFixed.zero;
         }
 
-        [ActionAttribute("圆心(V3 逻辑)", "coder", "RectCenter", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("圆心(V3 逻辑)", "coder", "RectCenter", E_EditType.INPUT, null)]
         public string RectCenter { get; set; }
 
-        [ActionAttribute("旋转(Rot)", "coder", "RectRotation", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("旋转(Rot)", "coder", "RectRotation", E_EditType.INPUT, null)]
         public string RectRotation { get; set; }
 
         /// <summary>
         /// Several target references joined by '|'.
         /// </summary>
-        [ActionAttribute("排除目标(Array[Desc 逻辑], '|'分割)", "coder", "Except", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("排除目标(Array[Desc 逻辑], '|'分割)", "coder", "Except", E_EditType.INPUT, null)]
         public string Except { get; set; }
 
-        [ActionAttribute("特效显示", "designer", "Effect", NewAction.E_EditType.EFFECT, null)]
+        [ActionAttribute("特效显示", "designer", "Effect", E_EditType.EFFECT, null)]
         public string Effect { get; set; }
 
-        [ActionAttribute("特效高度类型", "coder", "EffectHightType", NewAction.E_EditType.ENUM, null)]
+        [ActionAttribute("特效高度类型", "coder", "EffectHightType", E_EditType.ENUM, null)]
         public E_CirleRange_HightType EffectHightType { get; set; }
 
-        [ActionAttribute("地面特效", "designer", "FloorEffect", NewAction.E_EditType.EFFECT, null)]
+        [ActionAttribute("地面特效", "designer", "FloorEffect", E_EditType.EFFECT, null)]
         public string FloorEffect { get; set; }
 
         /// <summary>
         /// On by default, so the size comes from the effect's collider unless this is turned off.
         /// </summary>
-        [ActionAttribute("是否使用特效的Collider计算半径", "designer", "UseEffectCollider", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否使用特效的Collider计算半径", "designer", "UseEffectCollider", E_EditType.INPUT, null)]
         public bool UseEffectCollider { get; set; }
 
         /// <summary>
         /// The type chosen here decides how RectHeight is read, as with RectWidthType for
         /// RectWidth.
         /// </summary>
-        [ActionAttribute("矩形长边 取值类型", "designer", "RectHeightType", NewAction.E_EditType.ENUM, null)]
+        [ActionAttribute("矩形长边 取值类型", "designer", "RectHeightType", E_EditType.ENUM, null)]
         public E_Skill_Range RectHeightType { get; set; }
 
-        [ActionAttribute("离中心点偏移长", "designer", "OffHeight", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("离中心点偏移长", "designer", "OffHeight", E_EditType.INPUT, null)]
         public LFixed OffHeight { get; set; }
 
-        [ActionAttribute("离中心点偏移宽", "designer", "OffWidth", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("离中心点偏移宽", "designer", "OffWidth", E_EditType.INPUT, null)]
         public LFixed OffWidth { get; set; }
 
-        [ActionAttribute("矩形长", "designer", "RectHeight", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("矩形长", "designer", "RectHeight", E_EditType.INPUT, null)]
         public LFixed RectHeight { get; set; }
 
-        [ActionAttribute("矩形宽边 取值类型", "designer", "RectWidthType", NewAction.E_EditType.ENUM, null)]
+        [ActionAttribute("矩形宽边 取值类型", "designer", "RectWidthType", E_EditType.ENUM, null)]
         public E_Skill_Range RectWidthType { get; set; }
 
-        [ActionAttribute("矩形宽", "designer", "RectWidth", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("矩形宽", "designer", "RectWidth", E_EditType.INPUT, null)]
         public LFixed RectWidth { get; set; }
 
-        [ActionAttribute("检测延时", "designer", "DetectionDelay", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("检测延时", "designer", "DetectionDelay", E_EditType.INPUT, null)]
         public LFixed DetectionDelay { get; set; }
 
-        [ActionAttribute("是否会击中友方英雄", "designer", "HitFriendHero", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否会击中友方英雄", "designer", "HitFriendHero", E_EditType.INPUT, null)]
         public bool HitFriendHero { get; set; }
 
-        [ActionAttribute("是否会击中友方召唤物", "designer", "HitFriendSummon", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否会击中友方召唤物", "designer", "HitFriendSummon", E_EditType.INPUT, null)]
         public bool HitFriendSummon { get; set; }
 
-        [ActionAttribute("是否会击中敌方英雄", "designer", "HitEnemyHero", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否会击中敌方英雄", "designer", "HitEnemyHero", E_EditType.INPUT, null)]
         public bool HitEnemyHero { get; set; }
 
-        [ActionAttribute("是否忽略Boss类型", "designer", "IgnoreBoss", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否忽略Boss类型", "designer", "IgnoreBoss", E_EditType.INPUT, null)]
         public bool IgnoreBoss { get; set; }
 
-        [ActionAttribute("是否忽略炮塔类型", "designer", "IgnoreBastion", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否忽略炮塔类型", "designer", "IgnoreBastion", E_EditType.INPUT, null)]
         public bool IgnoreBastion { get; set; }
 
-        [ActionAttribute("是否只检测英雄单位", "designer", "OnlyHero", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否只检测英雄单位", "designer", "OnlyHero", E_EditType.INPUT, null)]
         public bool OnlyHero { get; set; }
 
-        [ActionAttribute("是否穿盾", "designer", "PierceSheld", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否穿盾", "designer", "PierceSheld", E_EditType.INPUT, null)]
         public bool PierceSheld { get; set; }
 
-        [ActionAttribute("是否会检测到盾牌", "designer", "CheckSheld", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否会检测到盾牌", "designer", "CheckSheld", E_EditType.INPUT, null)]
         public bool CheckSheld { get; set; }
 
-        [ActionAttribute("是否判断可见性", "designer", "DetectionCanSee", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否判断可见性", "designer", "DetectionCanSee", E_EditType.INPUT, null)]
         public bool DetectionCanSee { get; set; }
 
-        [ActionAttribute("是否只选中ActiveEntity", "designer", "OnlyActive", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("是否只选中ActiveEntity", "designer", "OnlyActive", E_EditType.INPUT, null)]
         public bool OnlyActive { get; set; }
 
-        [ActionAttribute("ExceptDescList是否把护盾视作目标", "designer", "ShieldAsTarget", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("ExceptDescList是否把护盾视作目标", "designer", "ShieldAsTarget", E_EditType.INPUT, null)]
         public bool ShieldAsTarget { get; set; }
 
         public override string[] opportunityExplain

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace DRALEBEX
 {
     [Serializable]
-    public class ReduceCDActionInfo : NewAction.EditorInfoNew
+    public class ReduceCDActionInfo : EditorInfoNew
     {
         /// <summary>
         /// SkillID 0 and zero reduce time are the defaults, so a new step cuts no cooldown until
@@ -14,7 +14,7 @@ namespace DRALEBEX
         public ReduceCDActionInfo()
         : base()
         {
-            mId = NewAction.E_ActionType.ReduceCD;
+            mId = E_ActionType.ReduceCD;
             CardEffect = string.Empty;
             CardEffectIDL = new List<int>();
             ReduceTime = LFixed.zero;
@@ -22,21 +22,21 @@ namespace DRALEBEX
             GetHost = false;
         }
 
-        [ActionAttribute("将要被减少CD的技能", "designer", "SkillID", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("将要被减少CD的技能", "designer", "SkillID", E_EditType.INPUT, null)]
         public int SkillID { get; set; }
 
-        [ActionAttribute("卡牌效果", "designer", "CardEffect", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("卡牌效果", "designer", "CardEffect", E_EditType.INPUT, null)]
         public string CardEffect { get; set; }
 
         public List<int> CardEffectIDL { get; set; }
 
-        [ActionAttribute("减少CD值", "designer", "ReduceTime", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("减少CD值", "designer", "ReduceTime", E_EditType.INPUT, null)]
         public LFixed ReduceTime { get; set; }
 
         /// <summary>
         /// If the caster is a summon, this chooses whether its owner's cooldown is cut instead.
         /// </summary>
-        [ActionAttribute("如果是召唤物是否要取主人作为减cd目标", "designer", "GetHost", NewAction.E_EditType.INPUT, null)]
+        [ActionAttribute("如果是召唤物是否要取主人作为减cd目标", "designer", "GetHost", E_EditType.INPUT, null)]
         public bool GetHost { get; set; }
 
 

@@ -23,14 +23,30 @@ namespace DRALEBEX
         /// <param name="fieldName">属性名称（该功能代码赋值用）</param>
         /// <param name="editType">编辑器类型</param>
         /// <param name="context">附加参数（枚举类型则赋值对应类，Clip参数则赋值assetbundle结尾的路径）</param>
-        public ActionAttribute(string label, string desc, string fieldName, E_EditType editType = E_EditType.INPUT,
+        public ActionAttribute(string label, string desc, string fieldName, E_EditType EditType = E_EditType.INPUT,
            object context = null)
         {
             this.Label = label;
             this.Desc = desc;
             this.FieldName = fieldName;
-            this.EditType = editType;
+            this.EditType = EditType;
             this.VO = context;
+        }
+
+        public ActionAttribute(string label, string desc)
+            : this(label, desc, null)
+        {
+        }
+
+        public ActionAttribute(string label, string desc, E_EditType editType)
+            : this(label, desc, null, editType)
+        {
+        }
+
+        /// <param name="index">编辑分类（设计/程序/美术），作为描述</param>
+        public ActionAttribute(string label, EditorInfo.EditIndex index)
+            : this(label, index.ToString(), null)
+        {
         }
 
         /// <summary>
@@ -51,6 +67,15 @@ namespace DRALEBEX
         /// 编辑框类型
         /// </summary>
         public E_EditType EditType { get; set; }
+
+        /// <summary>
+        /// 编辑框类型（同EditType）
+        /// </summary>
+        public E_EditType mEditType
+        {
+            get { return EditType; }
+            set { EditType = value; }
+        }
         /// <summary>
         /// 关联参数，该参数用来判断，特例情况（例如编辑器选择枚举类型，那么该字段就是对应的枚举类型）
         /// 再例如当编辑框是CLIP类型，那么就把AssetBundle的路径存入该参数

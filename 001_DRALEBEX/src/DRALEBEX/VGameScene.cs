@@ -457,7 +457,7 @@ namespace DRALEBEX
                     switch (ve.EntityType)
                     {
                         case (int)E_EntityType.E_ENTITY_BOT:  // bt bot
-                        case (int)E_EntityType.E_ENTITY_HERO: // 人物
+                        case (int)E_KernalEntityType.HERO: // 人物
                             {
                                 ve.UpdateActive = false;
                                 ve.SetVComponentsEnabled(false);

@@ -142,7 +142,7 @@ namespace DRALEBEX
                 {
                     if (entity.Model.TeamId == teamId)
                         continue;
-                    if (entity.EntityType == (int)E_EntityType.Bastion)
+                    if (entity.EntityType == (int)E_KernalEntityType.BASTION)
                         continue;
                 }
                 else if (targetType == 6)
@@ -153,19 +153,19 @@ namespace DRALEBEX
                     if (entity.Model.TeamId == teamId)
                         continue;
 
-                    if (entity.EntityType == (int)E_EntityType.Trap)
+                    if (entity.EntityType == (int)E_KernalEntityType.BOMB)
                         continue;
 
-                    if (entity.EntityType == (int)E_EntityType.Bastion)
+                    if (entity.EntityType == (int)E_KernalEntityType.BASTION)
                         continue;
 
-                    if (entity.EntityType == (int)E_EntityType.Boss)
+                    if (entity.EntityType == (int)E_KernalEntityType.BOSS)
                         continue;
 
                 }
                 else if(targetType == 7)
                 {
-                    if (entity.EntityType != (int)E_EntityType.Summoner)
+                    if (entity.EntityType != (int)E_KernalEntityType.SUMMON)
                         continue;
 
                     if (entity.Uid == self.Uid)
@@ -178,7 +178,7 @@ namespace DRALEBEX
 
                     if(targetType == 5)
                     {
-                        if (entity.EntityType != (int)E_EntityType.Summoner)
+                        if (entity.EntityType != (int)E_KernalEntityType.SUMMON)
                             continue;
 
                         if (entity.Uid == self.Uid)
@@ -188,10 +188,10 @@ namespace DRALEBEX
 
                     switch (entity.EntityType)
                     {
-                        case (int)E_EntityType.Npc:
-                        case (int)E_EntityType.Boss:
-                        case (int)E_EntityType.Trap:
-                        case (int)E_EntityType.Bastion:
+                        case (int)E_KernalEntityType.PAWN:
+                        case (int)E_KernalEntityType.BOSS:
+                        case (int)E_KernalEntityType.BOMB:
+                        case (int)E_KernalEntityType.BASTION:
                             continue;
                     }
                 }
@@ -199,10 +199,10 @@ namespace DRALEBEX
                 // Whatever the target type, only these entity types can become candidates.
                 switch (entity.EntityType)
                 {
-                    case (int)E_EntityType.Monster:
-                    case (int)E_EntityType.Boss:
-                    case (int)E_EntityType.Summoner:
-                    case (int)E_EntityType.Bastion:
+                    case (int)E_KernalEntityType.PAWN:
+                    case (int)E_KernalEntityType.BOSS:
+                    case (int)E_KernalEntityType.SUMMON:
+                    case (int)E_KernalEntityType.BASTION:
                         break;
                     default:
                         continue;
@@ -241,7 +241,7 @@ namespace DRALEBEX
                     }
                     switch (entity.EntityType)
                     {
-                        case (int)E_EntityType.Summoner:
+                        case (int)E_KernalEntityType.SUMMON:
                             if (entity.Model.UiInfo.Lockable)
                             {
                                 mListHero.Append(entity, distance, entity.Model.UiInfo.CurHp);
@@ -251,14 +251,14 @@ namespace DRALEBEX
                                 mListUnlockable.Append(entity, distance, entity.Model.UiInfo.CurHp);
                             }
                             break;
-                        case (int)E_EntityType.Monster:
+                        case (int)E_KernalEntityType.PAWN:
                             mListSummon.Append(entity, distance, entity.Model.UiInfo.CurHp);
                             break;
-                        case (int)E_EntityType.Boss:
+                        case (int)E_KernalEntityType.BOSS:
                             mListBoss.Append(entity, distance, entity.Model.UiInfo.CurHp);
                             break;
-                        case (int)E_EntityType.Trap:
-                        case (int)E_EntityType.Bastion:
+                        case (int)E_KernalEntityType.BOMB:
+                        case (int)E_KernalEntityType.BASTION:
                             mListBastion.Append(entity, distance, entity.Model.UiInfo.CurHp);
                             break;
                         default:
@@ -267,7 +267,7 @@ namespace DRALEBEX
                 }
                 else if (distance <= maxVisionDistance)
                 {
-                    if (entity.EntityType == (int)E_EntityType.Summoner && entity.Model.UiInfo.Lockable)
+                    if (entity.EntityType == (int)E_KernalEntityType.SUMMON && entity.Model.UiInfo.Lockable)
                     {
                         if (ViewEntityExtends.CanSee(self, entity, true))
                         {
