@@ -14,7 +14,7 @@ namespace DRALEBEX
 		public KBastionHitLogic()
         {
 			// The cooldown length comes from the FightingBattery float constant.
-			LFixed cdTime = E_ConstantValue.GetFloatLFixedValue(E_ValueFloatConst.ValueFloatConst_FightingBattery);
+			LFixed cdTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.BASTION_HIT_TIPS_GAP);
 			mCD = KernalCache.Instance.CDTool.CreateCD(cdTime, true);
 		}
 

@@ -971,9 +971,9 @@ namespace DRALEBEX
         }
         private void InitData()
         {
-            checkFrame = E_ConstantValue.GetIntValue(E_ConstantKey.CollectDecCheckFrame);
-            mCheckRange = E_ConstantValue.GetFloatLFixedValue(E_ConstantKey.BigCollectRange);
-            mHpBuffID = E_ConstantValue.GetIntValue(E_ConstantKey.SupplyAddHpBuffID);
+            checkFrame = E_ConstantValue.GetIntValue(E_ConstantValue.HP_BUFF_CHECK_FRAME);
+            mCheckRange = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.HP_BUFF_RADIUS);
+            mHpBuffID = E_ConstantValue.GetIntValue(E_ConstantValue.SUPPLY_HP_BUFF);
 
             TBL.X_Buff.Data.Values data;
             TBL.X_Buff.Data.map.TryGetValue(mHpBuffID, out data);
@@ -995,7 +995,7 @@ namespace DRALEBEX
             {
                 mSkillStyle = (int)E_SkillStyle.SS_Some;
             }
-            mResetTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantKey.BigCollectColdTime);
+            mResetTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.HP_BUFF_RESET_TIME);
             mElaspeTime = LFixed.zero;
             mIsActive = true;
         }

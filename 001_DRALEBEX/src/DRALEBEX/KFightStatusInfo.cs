@@ -12,8 +12,8 @@ namespace DRALEBEX
 
         public KFightStatusInfo()
         {
-            mFightingContinueTime1 = E_ConstantValue.GetFloatLFixedValue(E_ConstID.ENTITY_ENTER_COMBAT_TIME1);
-            mFightingContinueTime2 = E_ConstantValue.GetFloatLFixedValue(E_ConstID.ENTITY_ENTER_COMBAT_TIME2);
+            mFightingContinueTime1 = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.FIGHTING_TIME1);
+            mFightingContinueTime2 = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.FIGHTING_TIME2);
         }
 
         public bool IsInitiativeFighting

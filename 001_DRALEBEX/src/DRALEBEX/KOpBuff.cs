@@ -834,23 +834,23 @@ public class KOpBuff : KBaseAction {
             SetTimeout(mOnTimeOut, during);
         }
 
-        byte bindPointId = KAttachPoint.BODY_2;
+        byte bindPointId = AttachPointConvertor.BODY_2;
         switch (mBuffInfo.effect_point) {
-        case "FIRE":     bindPointId = KAttachPoint.FIRE; break;
-        case "HEAD":     bindPointId = KAttachPoint.ATTACHMENT; break;
-        case "BODY_1":   bindPointId = KAttachPoint.BODY; break;
-        case "BODY_2":   bindPointId = KAttachPoint.BODY_2; break;
-        case "BODY_3":   bindPointId = KAttachPoint.BODY_3; break;
-        case "BODY_4":   bindPointId = KAttachPoint.BODY_4; break;
-        case "BODY_5":   bindPointId = KAttachPoint.BODY_5; break;
-        case "BODY_6":   bindPointId = KAttachPoint.BODY_6; break;
-        case "BODY_7":   bindPointId = KAttachPoint.BODY_7; break;
-        case "DYNAMIC_0":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_0; break;
-        case "DYNAMIC_1":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_1; break;
-        case "DYNAMIC_2":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_2; break;
-        case "DYNAMIC_3":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_3; break;
-        case "DYNAMIC_4":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_4; break;
-        case "DYNAMIC_5":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_5; break;
+        case "FIRE":     bindPointId = AttachPointConvertor.FIRE; break;
+        case "HEAD":     bindPointId = AttachPointConvertor.HEAD; break;
+        case "BODY_1":   bindPointId = AttachPointConvertor.BODY_1; break;
+        case "BODY_2":   bindPointId = AttachPointConvertor.BODY_2; break;
+        case "BODY_3":   bindPointId = AttachPointConvertor.BODY_3; break;
+        case "BODY_4":   bindPointId = AttachPointConvertor.BODY_4; break;
+        case "BODY_5":   bindPointId = AttachPointConvertor.BODY_5; break;
+        case "BODY_6":   bindPointId = AttachPointConvertor.BODY_6; break;
+        case "BODY_7":   bindPointId = AttachPointConvertor.BODY_7; break;
+        case "DYNAMIC_0":bindPointId = AttachPointConvertor.DYNAMIC_0; break;
+        case "DYNAMIC_1":bindPointId = AttachPointConvertor.DYNAMIC_1; break;
+        case "DYNAMIC_2":bindPointId = AttachPointConvertor.DYNAMIC_2; break;
+        case "DYNAMIC_3":bindPointId = AttachPointConvertor.DYNAMIC_3; break;
+        case "DYNAMIC_4":bindPointId = AttachPointConvertor.DYNAMIC_4; break;
+        case "DYNAMIC_5":bindPointId = AttachPointConvertor.DYNAMIC_5; break;
         } //switch
         mEffect.AttachTo(DefenderInfo, LFixed.zero, LFixed.zero, LFixed.zero, bindPointId, KLockMode.LockFollow, true);
     }

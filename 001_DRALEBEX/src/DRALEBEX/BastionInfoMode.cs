@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KVBastionInfo.
+    /// </summary>
+    public enum BastionInfoMode
+    {
+        Max = 0,
+    }
+}

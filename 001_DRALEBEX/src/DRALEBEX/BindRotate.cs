@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KPowerPointDeadComponent.
+    /// </summary>
+    public enum BindRotate
+    {
+        BindOrg = 0,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KVBossInfo.
+    /// </summary>
+    public enum BossInfoMode
+    {
+        Max = 0,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KOpDrag.
+    /// </summary>
+    public enum CharType
+    {
+        DESTGROUND = 0,
+    }
+}

@@ -1,0 +1,12 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KOpCommonBulletCount.
+    /// </summary>
+    public enum CommonBulletMargazine
+    {
+        LESS = 1,
+        EQUAL = 2,
+        GREATER = 3,
+    }
+}

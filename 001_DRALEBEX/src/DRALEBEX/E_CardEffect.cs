@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KConfigData.
+    /// </summary>
+    public enum E_CardEffect
+    {
+        SteadInControllerBuff = 0,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KOpCtrlActionParam.
+    /// </summary>
+    public enum E_CtrlType
+    {
+        Vec3 = 0,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KBastionHitLogic.
+    /// </summary>
+    public static class E_EventType
+    {
+        public const int E_Event_Bastion_FightingBattery = 0;
+    }
+}

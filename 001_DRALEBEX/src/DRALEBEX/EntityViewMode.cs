@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KVBastionHitData.
+    /// </summary>
+    public enum EntityViewMode
+    {
+        BastionHit = 0,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KVAngleInfo.
+    /// </summary>
+    public enum HeroAngleInfoMode
+    {
+        Max = 0,
+    }
+}

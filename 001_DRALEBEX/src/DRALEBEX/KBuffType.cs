@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by HeroUiInfo.
+    /// </summary>
+    public enum KBuffType
+    {
+        NOT_LOCKED = 0,
+    }
+}

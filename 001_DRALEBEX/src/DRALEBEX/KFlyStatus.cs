@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KOpCommonDisplacement.
+    /// </summary>
+    public static class KFlyStatus
+    {
+        public const int TO_FLY = 0;
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KBattleUnit.
+    /// </summary>
+    public enum KLockEnemyType
+    {
+        CLOSEST = 0,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KSkillPowerLogic.
+    /// </summary>
+    public enum KOpMode
+    {
+        Percent = 0,
+    }
+}

@@ -1,0 +1,13 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KSkillPowerInfo, KSkillPowerLogic.
+    /// </summary>
+    public enum KOpType
+    {
+        IncrMaxPower = 0,
+        PowerBaseAddcastingsMore = 1,
+        RecoveryspeedMore = 2,
+        UpEnerySpeed = 3,
+    }
+}

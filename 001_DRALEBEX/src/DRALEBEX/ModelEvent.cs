@@ -1,0 +1,12 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KDisplayComponent.
+    /// </summary>
+    public enum ModelEvent
+    {
+        ePlayEffectAnim = 0,
+        ePlayFlashbangEffect = 1,
+        eTransCtrl = 2,
+    }
+}

@@ -1,0 +1,12 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KDisplayComponent.
+    /// </summary>
+    public enum NumberType
+    {
+        Crit = 0,
+        Attack = 1,
+        KingHpRecover = 2,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KActionRoot.
+    /// </summary>
+    public enum OperationDef
+    {
+        OT_ADD_BUFF = 0,
+    }
+}

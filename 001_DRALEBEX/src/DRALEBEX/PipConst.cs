@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KOpPipChangeView, KOpRandomBullet, KOpRandomChoose ....
+    /// </summary>
+    public enum PipConst
+    {
+        ReturnID = 0,
+    }
+}

@@ -1,0 +1,10 @@
+namespace DRALEBEX
+{
+    /// <summary>
+    /// Used by KernalTimer.
+    /// </summary>
+    public static class ViewCmd
+    {
+        public const int CrushAndFinish = 0;
+    }
+}
