@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Config;
-using KECommon;
 using PBMessage;
 using DRALEBEX.Generic;
-using AnimationOrTween;
 
 namespace DRALEBEX
 {

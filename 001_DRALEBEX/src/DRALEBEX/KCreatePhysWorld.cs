@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public override int Type
         {
-            get { return (int)E_CS_TYPE.CS_CREATE_PHYSWORLD; }
+            get { return (int)E_KGameSceneComponentType.KCreatePhysWorld; }
         }
 
         public override void Dispose()

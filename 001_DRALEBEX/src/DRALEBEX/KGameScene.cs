@@ -179,7 +179,7 @@ namespace DRALEBEX
 		public KBattleReport mBattleReport{
 			get{
 				if(_mBattleReport == null){
-					_mBattleReport = Get((int)E_CS_TYPE.CS_BATTLEREPORT) as KBattleReport;
+					_mBattleReport = Get((int)E_KGameSceneComponentType.KBattleReport) as KBattleReport;
 				}
 				return _mBattleReport;
 			}

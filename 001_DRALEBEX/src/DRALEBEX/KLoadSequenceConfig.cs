@@ -149,7 +149,7 @@ namespace DRALEBEX
 
         public override int Type
         {
-            get { return (int)E_CS_TYPE.CS_LOAD_SEQUENCE; }
+            get { return (int)E_KGameSceneComponentType.KLoadSequenceConfig; }
         }
     }
 }

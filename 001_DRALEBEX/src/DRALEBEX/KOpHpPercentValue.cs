@@ -1,7 +1,4 @@
-using KSerialization;
-using LCEditor;
 using UnityEngine;
-using XLibrary;
 
 namespace DRALEBEX
 {

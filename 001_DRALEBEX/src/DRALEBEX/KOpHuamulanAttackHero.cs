@@ -1,8 +1,5 @@
-using KSerialization;
-using LCEditor;
 using System.Collections.Generic;
 using UnityEngine;
-using XLibrary;
 
 namespace DRALEBEX
 {

@@ -1,9 +1,6 @@
-using KSerialization;
-using LCEditor;
 using System;
 using System.Linq;
 using UnityEngine;
-using XLibrary;
 
 namespace DRALEBEX
 {

@@ -16,7 +16,7 @@ namespace DRALEBEX
         {
             get
             {
-                return (int)GameSceneComponentType.KPromotion;
+                return (int)E_KGameSceneComponentType.KPromotion;
             }
         }
 
