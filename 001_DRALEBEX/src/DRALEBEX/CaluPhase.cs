@@ -1,7 +1,7 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KOpCommonCaluculateHit.
+    /// 计算原子的时机和参数ID，与CommonCaluculateHitActionInfo的说明一致
     /// </summary>
     public enum CaluPhase
     {

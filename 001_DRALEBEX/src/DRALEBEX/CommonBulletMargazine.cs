@@ -1,7 +1,7 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KOpCommonBulletCount.
+    /// 子弹数与阈值比较的时机ID
     /// </summary>
     public enum CommonBulletMargazine
     {

@@ -1,7 +1,7 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KOpCheckIsStrengthPower, KOpCheckMoving, KOpCheckNumberInRange ....
+    /// 检测原子的时机ID：1成功，2失败，3进行中
     /// </summary>
     public enum E_ActionStatus
     {

@@ -5,15 +5,15 @@ namespace DRALEBEX
     /// </summary>
     public static class E_CMD
     {
-        public const int GET_HURT = 0;
-        public const int GET_BULLET_HURT = 1;
-        public const int Buff_ChangeValue = 2;
-        public const int IS_CRITICLE = 3;
-        public const int OTHER_HERO_SUFFER_HURT = 4;
-        public const int GET_HURT_ADD_UP = 5;
-        public const int OVER_CURE = 6;
-        public const int BUFF_OVERLYINGCOUNT_MAX = 7;
-        public const int DEFENSE_DAMAGE = 8;
-        public const int AMORE_POSUI = 9;
+        public const string GET_HURT = "GET_HURT";
+        public const string GET_BULLET_HURT = "GET_BULLET_HURT";
+        public const string Buff_ChangeValue = "Buff_ChangeValue";
+        public const string IS_CRITICLE = "IS_CRITICLE";
+        public const string OTHER_HERO_SUFFER_HURT = "OTHER_HERO_SUFFER_HURT";
+        public const string GET_HURT_ADD_UP = "GET_HURT_ADD_UP";
+        public const string OVER_CURE = "OVER_CURE";
+        public const string BUFF_OVERLYINGCOUNT_MAX = "BUFF_OVERLYINGCOUNT_MAX";
+        public const string DEFENSE_DAMAGE = "DEFENSE_DAMAGE";
+        public const string AMORE_POSUI = "AMORE_POSUI";
     }
 }

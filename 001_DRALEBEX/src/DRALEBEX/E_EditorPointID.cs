@@ -1,12 +1,12 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KOpFindHp, KOpFindNearest, KOpFindTarget ....
+    /// 查找原子的时机ID：1找到，2未找到，3结束
     /// </summary>
     public enum E_EditorPointID
     {
-        NotFind = 1,
-        Start = 2,
+        Start = 1,
+        NotFind = 2,
         End = 3,
     }
 }

@@ -1,27 +1,27 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KOpCommonBullet.
+    /// 子弹的时机ID，与CommonBulletInfo的说明一致
     /// </summary>
     public enum E_EventTiming
     {
-        BULLET_ENTER = 1,
-        BULLETSTOP = 2,
-        MISSHITTARGET = 3,
-        PLAYER_ORDER = 4,
-        BULLET_STOPDELAY = 5,
-        HITWALL = 6,
-        HITFRIEND = 7,
-        BULLETCHECKREFLECT = 8,
-        REACHTARGET = 9,
-        BULLETMOVEEND = 10,
-        SELFLANDMINEMEET = 11,
-        HITFRIENDTARGET = 12,
-        HITANY = 13,
-        HITTARGETHERO = 14,
-        HITENEMYONLY = 15,
-        HITTARGET = 16,
-        HITBLOCK = 17,
-        HITEDGE = 18,
+        BULLETMOVEEND = 1,
+        HITFRIENDTARGET = 2,
+        HITTARGET = 3,
+        HITBLOCK = 4,
+        HITEDGE = 5,
+        REACHTARGET = 6,
+        HITANY = 7,
+        HITTARGETHERO = 8,
+        PLAYER_ORDER = 9,
+        BULLET_STOPDELAY = 10,
+        MISSHITTARGET = 11,
+        BULLET_ENTER = 12,
+        HITWALL = 14,
+        HITFRIEND = 15,
+        SELFLANDMINEMEET = 16,
+        BULLETSTOP = 17,
+        BULLETCHECKREFLECT = 18,
+        HITENEMYONLY = 19,
     }
 }

@@ -1,29 +1,29 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KOpHiding, KOpHpPercentValue, KOpHuamulanAttackHero ....
+    /// 时机和参数ID，各原子的ActionInfo说明中的编号（Start=1；KOpJudgeSkillStage的100为没有匹配buff）
     /// </summary>
     public enum E_Execute
     {
-        Hit_Self = 1,
-        Hit_Shield = 2,
-        Hit_Hero = 3,
-        Hit_Summon = 4,
-        Hit_Monster = 5,
-        Hit_Team = 6,
-        Hit_Enemy = 7,
-        ReturnNearest = 8,
-        ReturnValue = 9,
-        HaveBuff = 10,
-        Start = 11,
-        Exit = 12,
-        Hit = 13,
-        SSubProcedure6 = 14,
-        JumpOverInstantPoint = 15,
-        GetJumpHeight = 16,
-        SSubProcedure2 = 17,
-        SSubProcedure3 = 18,
-        SSubProcedure4 = 19,
-        PercentReturn = 20,
+        Start = 1,
+        Exit = 2,
+        Hit = 1,
+        HaveBuff = 2,
+        PercentReturn = 2,
+        Hit_Team = 1,
+        Hit_Enemy = 2,
+        ReturnNearest = 1,
+        ReturnValue = 2,
+        Hit_Self = 3,
+        Hit_Shield = 4,
+        Hit_Hero = 5,
+        Hit_Summon = 6,
+        Hit_Monster = 7,
+        SSubProcedure2 = 2,
+        SSubProcedure3 = 3,
+        SSubProcedure4 = 4,
+        SSubProcedure6 = 100,
+        JumpOverInstantPoint = 2,
+        GetJumpHeight = 3,
     }
 }

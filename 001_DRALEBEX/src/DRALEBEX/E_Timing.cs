@@ -1,21 +1,21 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KOpRangleChecker, KOpRangleCheckerExt, KOpRecoverOffArmor.
+    /// 范围检测的时机ID，与RangleChecker(Ext)ActionInfo、RecoverOffArmorActionInfo的说明一致
     /// </summary>
     public enum E_Timing
     {
-        OnSelfFindFirstTarget = 1,
-        OnSelfNotFindTarget = 2,
+        OnSelfIn = 1,
+        OnSelfOut = 2,
         OnSelfAtomFinish = 3,
-        OnCheckerEnd = 4,
-        OnCheckeObAndGrass = 5,
+        OnSelfFindFirstTarget = 4,
+        OnSelfNotFindTarget = 5,
+        OnCheckerEnd = 1,
+        OnSelfFindTarget = 2,
         OnCheckeOb = 6,
         OnNOCheckeOb = 7,
-        OnNOCheckeObAndGrass = 8,
-        OnSelfFindTarget = 9,
-        OnBuffEnd = 10,
-        OnSelfOut = 11,
-        OnSelfIn = 12,
+        OnCheckeObAndGrass = 8,
+        OnNOCheckeObAndGrass = 9,
+        OnBuffEnd = 1,
     }
 }

@@ -58,7 +58,7 @@ namespace DRALEBEX
             CasterEntity = SkillInfo.Entity;
 
             //注册消息机制
-            CasterEntity.KNotifier.Regist(KMessageID.EntityClear, this);
+            CasterEntity.KNotifier.Regist(E_EntityEvent.ENTITY_DISAPPEARED, this);
 
             sumTime = LFixed.zero;
             AdhereTarget = null;
@@ -219,7 +219,7 @@ namespace DRALEBEX
         {
             switch (e.type)
             {
-                case KMessageID.EntityClear:
+                case E_EntityEvent.ENTITY_DISAPPEARED:
                     // Once the caster is cleared, the next update finishes without exploding.
                     RemoveCasterEntity();
                     break;
@@ -234,7 +234,7 @@ namespace DRALEBEX
             {
                 // Unregisters the listener that Start added, so a reused instance does not receive
                 // the message twice.
-                CasterEntity.KNotifier.Remove(KMessageID.EntityClear, this);
+                CasterEntity.KNotifier.Remove(E_EntityEvent.ENTITY_DISAPPEARED, this);
                 CasterEntity = null;
             }
         }

@@ -88,28 +88,28 @@ namespace DRALEBEX
             KernalEntity p = self.ParentEntity.Lock();
             if(isAdd)
             {
-                self.KNotifier.Regist(KOpBaseEntrance.EventType.EET_DEAD, this);
+                self.KNotifier.Regist(E_EntityEvent.ENTITY_DEAD, this);
                 self.KNotifier.Regist(KOpBaseEntrance.EventType.EET_RealDead, this);
                 // Master deaths are listened to only when IsRemoveOnMaster is set. Unregistering
                 // always covers both entities.
                 if (Model.IsRemoveOnMaster)
                 {
-                    p.KNotifier.Regist(KOpBaseEntrance.EventType.EET_DEAD, this);
+                    p.KNotifier.Regist(E_EntityEvent.ENTITY_DEAD, this);
                     p.KNotifier.Regist(KOpBaseEntrance.EventType.EET_RealDead, this);
                 }
             }
             else
             {
-                self.KNotifier.Remove(KOpBaseEntrance.EventType.EET_DEAD, this);
+                self.KNotifier.Remove(E_EntityEvent.ENTITY_DEAD, this);
                 self.KNotifier.Remove(KOpBaseEntrance.EventType.EET_RealDead, this);
-                p.KNotifier.Remove(KOpBaseEntrance.EventType.EET_DEAD, this);
+                p.KNotifier.Remove(E_EntityEvent.ENTITY_DEAD, this);
                 p.KNotifier.Remove(KOpBaseEntrance.EventType.EET_RealDead, this);
             }
         }
         public override void OnMessage(ref EventArgumentsF e)
         {
             base.OnMessage(ref e);
-            if (e.type == KOpBaseEntrance.EventType.EET_DEAD)
+            if (e.type == E_EntityEvent.ENTITY_DEAD)
             {
                 EventTiming((int)KE_EventTiming.EET_EnterStick);
             }

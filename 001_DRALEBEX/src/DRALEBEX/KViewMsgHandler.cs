@@ -310,7 +310,7 @@ namespace DRALEBEX
             if (scene != null)
             {
                 // Guide enemies can only be made once the hero-creation procedure is on the scene.
-                var procedure = scene.Get(KProcedure.E_Type.CreateHeroEntities) as KCreateHeroEntities;
+                var procedure = scene.Get(E_KGameSceneComponentType.KCreateHeroEntities) as KCreateHeroEntities;
                 if (procedure != null)
                 {
                     procedure.CreateGuideEnemy(data.Position);

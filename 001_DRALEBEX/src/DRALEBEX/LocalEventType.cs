@@ -5,10 +5,10 @@ namespace DRALEBEX
     /// </summary>
     public static class LocalEventType
     {
-        public const int local_get_hurt = 0;
-        public const int local_stop_action = 1;
-        public const int local_real_dead = 2;
-        public const int local_chaos_talent_01_dispath = 3;
-        public const int local_chaos_talent_02_dispath = 4;
+        public const string local_get_hurt = "local_get_hurt";
+        public const string local_stop_action = "local_stop_action";
+        public const string local_real_dead = "local_real_dead";
+        public const string local_chaos_talent_01_dispath = "local_chaos_talent_01_dispath";
+        public const string local_chaos_talent_02_dispath = "local_chaos_talent_02_dispath";
     }
 }
