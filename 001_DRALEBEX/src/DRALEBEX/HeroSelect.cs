@@ -9,6 +9,7 @@ using proto;
 using ProtoBuf;
 using PBMsgID;
 using P31.Loader;
+using X_GameMode = TBL.X_GameMode;
 
 
 namespace DRALEBEX
@@ -710,7 +711,7 @@ namespace DRALEBEX
         private bool OnSelectHero(GameObject obj, PointerEventData data)
 		{
             // No selection once the match is ready to leave.
-            if(SimpleSingleton<DataManager>.Instance.mFightListInfo.mGameStatus == EGameStatus.GAME_STATUS_READY_TO_LEAVE)
+            if(SimpleSingleton<DataManager>.Instance.mFightListInfo.mGameStatus == EGameStatus.E_GAME_STATUS_LOADING)
             {
                 return false;
             }
@@ -840,7 +841,7 @@ namespace DRALEBEX
                 }
                 selectHeroReq.hero_id = playerId;
                 selectHeroReq.card_id = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetGettedOnCardByHeroId(playerId);
-                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)PBMsgID.ECSMsgIDMOBA.ECS_MsgSelectHero, selectHeroReq);
+                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_SELECT_HERO_V2, selectHeroReq);
             }
             else
             {
@@ -1286,17 +1287,17 @@ namespace DRALEBEX
             {
                 mKingMark[i].SetActive2(false);
                 ESelectKingType select = (ESelectKingType)mMyTeamHeroList[i].mBattleGameoRole.select_king_flag;
-                if (select == ESelectKingType.SELECT_KING_TYPE_INVALID)
+                if (select == ESelectKingType.E_SELECT_KING_NONE)
                 {
                     mKingYes[i].SetActive2(false);
                     mKingNo[i].SetActive2(false);
                 }
-                else if (select == ESelectKingType.SELECT_KING_TYPE_TRUE)
+                else if (select == ESelectKingType.E_SELECT_KING_SELECTD)
                 {
                     mKingYes[i].SetActive2(true);
                     mKingNo[i].SetActive2(false);
                 }
-                else if (select == ESelectKingType.SELECT_KING_TYPE_FALSE)
+                else if (select == ESelectKingType.E_SELECT_KING_GIVEUP)
                 {
                     mKingYes[i].SetActive2(false);
                     mKingNo[i].SetActive2(true);
@@ -1317,7 +1318,7 @@ namespace DRALEBEX
                 mKingNo[i].SetActive2(false);
                 PbFullGameRole roleInfo = mMyTeamHeroList[i].mGameRole;
                 EGameRoleType mRoleType = (EGameRoleType)roleInfo.match_role.role_type;
-                if (mRoleType == EGameRoleType.GAME_ROLE_TYPE_KING)
+                if (mRoleType == EGameRoleType.E_ROLE_TYPE_KING)
                 {
                     // Only the first king found is returned, but every king slot gets its mark
                     // shown.
@@ -1889,7 +1890,7 @@ namespace DRALEBEX
 				proto.InventoryUseReq reqParam = new proto.InventoryUseReq();
 				reqParam.item_id = (uint)mNowHeroTarilId;
 				reqParam.item_count = 1;
-				NetworkManagerSend.Instance.SendCmd((uint)PBMsgID.ECSMsgIDConfig.ECS_MsgInventoryUse, (uint)PBMsgID.ECSMsgIDConfig.ECS_MsgInventoryUse_VALUE, reqParam); 
+				NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, reqParam); 
 			}
 		}
 

@@ -7,6 +7,7 @@ using UnityEngine.EventSystems;
 using DG.Tweening;
 using TBL;
 using proto;
+using X_Rank = TBL.X_Rank;
 
 
 namespace DRALEBEX
@@ -218,7 +219,7 @@ namespace DRALEBEX
             }
             SetRankData(friendItemUI, friendData);
             //红点
-            uint msgCount = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt((EChatType)EChatType.EChatPtoP, friendData.uid);
+            uint msgCount = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt((EChatType)EChatType.E_CHAT_TYPE_FRIEND, friendData.uid);
             friendItemUI.BtnChatRedPointer.SetActive2((0 != msgCount));
             // PRESSED is the default state for every item. Only the offline branch below switches
             // it to NORMAL.
