@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using Framework;
 using UnityEngine;
-using Tools.Utils;
 using TBL;
 using System.Linq;
 using System.Reflection;

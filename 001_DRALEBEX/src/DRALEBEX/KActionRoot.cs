@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PBMessage;
 using DRALEBEX.Generic;
 
 namespace DRALEBEX

@@ -3,16 +3,6 @@ namespace DRALEBEX
     /*
      * 攻击方式：播放攻击状态动画,直到动作完成,播放上次的循环动作
      */
-    public interface IKAnimImpl
-    {
-        void SetDesc(KernalEntity desc);
-        void PlayUpAct(string act);
-        void PlayLowAct(string act);
-
-        void AutoIdleUp();
-        void AutoIdleLow();
-    }
-
     /// <summary>
     /// Holds the chosen upper and lower action names. In auto mode a half follows MoveState;
     /// otherwise it plays whatever the decision layer pushes.

@@ -1,7 +1,5 @@
-using PD.SDK;
 using System;
 using System.Collections.Generic;
-using TBLDATA;
 
 namespace DRALEBEX
 {

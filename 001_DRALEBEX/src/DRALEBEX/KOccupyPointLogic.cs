@@ -1,4 +1,3 @@
-using PBMixMessage;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using KResource;
 
 namespace DRALEBEX
 {

@@ -1,9 +1,5 @@
 namespace DRALEBEX
 {
-  public class BastionBombInfo : ISerializable
-  {
-    public E_BastionBombEntity LockTargetType;
-  }
 
   //格斗-玩家-爆弹射手-BombKing：火炮支援-寻找轰炸目标！
   public class KOpBastionBomb : KBaseAction

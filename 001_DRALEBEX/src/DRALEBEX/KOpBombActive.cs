@@ -1,7 +1,4 @@
 namespace DRALEBEX {
-  public class BombActiveInfo : ISerializable {
-    public int ActiveSkillId = -1;
-  }
   //炸弹爆炸(炸弹王 卡牌粘性)
   public class KOpBombActive : KInstantAction {
 

@@ -1,7 +1,4 @@
 namespace DRALEBEX {
-  public class BombExitHidingInfo : ISerializable {
-    public string LockTarget;
-  }
 
   //炸弹脱隐(炸弹王 卡牌粘性)
   public class KOpBombExitHiding : KInstantAction {

@@ -1,10 +1,5 @@
 namespace DRALEBEX
 {
-  public class BombKingPassivenessActionInfo : ISerializable
-  {
-    public string BuffID;
-    public string SignBuffID;
-  }
   //爆炸王被动 棋子全部携带爆炸王正面或反面卡牌且玩家存活时添加Buff
   public class KOpBombKingPassiveness : KBaseAction
   {

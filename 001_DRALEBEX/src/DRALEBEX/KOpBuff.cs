@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PD.SDK;
 using System;
 
 namespace DRALEBEX {

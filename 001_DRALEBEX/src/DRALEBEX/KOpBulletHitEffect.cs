@@ -1,5 +1,3 @@
-using DralebexSchema;
-using TABLE;
 namespace DRALEBEX
 {
     /// <summary>

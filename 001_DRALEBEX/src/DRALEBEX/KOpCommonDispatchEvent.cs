@@ -1,4 +1,3 @@
-using CaldeRex;
 using UnityEngine;
 
 namespace DRALEBEX

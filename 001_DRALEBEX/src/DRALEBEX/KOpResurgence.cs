@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PBCommon;
 using System;
 
 namespace DRALEBEX

@@ -1,6 +1,3 @@
-using DRALEBEX.Utl;
-using LibCSForCS;
-using DRALEBEX.Data;
 using System;
 using UnityEngine;
 using System.Collections.Generic;
