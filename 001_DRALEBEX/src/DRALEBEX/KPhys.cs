@@ -470,7 +470,7 @@ namespace DRALEBEX
         {
             Vec3 dir = to - from;
             dir.y = LFixed.zero;
-            LFixed dist = dir.magnitude;
+            LFixed dist = dir.fastMagnitude;
             if (step.L <= 0L)
             {
                 step = PhysConfig.CELL_SIZE / 10;
