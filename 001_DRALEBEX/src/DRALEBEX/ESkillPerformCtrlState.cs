@@ -1,16 +1,16 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KSkCancel, KSkContinueShoot, KSkPointDownShoot ....
+    /// 技能按钮的操作状态（CmdSkillCtrl.CtrlState）：0按下，1抬起，2移动
     /// </summary>
     public enum ESkillPerformCtrlState
     {
-        UP = 1,
         DOWN = 0,
-        CANCEL = 3,
-        NONE = 4,
+        UP = 1,
         UPDATE = 2,
-        PRESS = 5,
-        SECONDARY_ON = 6,
+        CANCEL = 3,
+        PRESS = 4,
+        SECONDARY_ON = 5,
+        NONE = 6,
     }
 }

@@ -237,7 +237,7 @@ namespace DRALEBEX
                 KCircleInfo circle = defender.Model.TriggerInfo.mHitCircleInfo;
                 if (circle != null)
                 {
-                    if (circle.Tag == E_TagI.NULL)
+                    if (circle.Tag == E_TagI.UNTAGGED)
                     {
                         circle.SetTag(E_TagI.ENTITY);
                     }

@@ -58,6 +58,10 @@ namespace DRALEBEX
         public int TeamBDeadCount;
         public LFixed GameTime;
         public LFixed OccupyTime;
+        /// <summary>
+        /// 三路推塔模式的统计
+        /// </summary>
+        public KThreeRoadModeReport mThreeRoadModeReport = new KThreeRoadModeReport();
 
         private Dictionary<int, HeroRecord> mHeroes = new Dictionary<int, HeroRecord>();
         private TeamRecord[] mTeams = new TeamRecord[] { new TeamRecord(), new TeamRecord() };

@@ -56,13 +56,13 @@ namespace DRALEBEX
         {
             visionRange = LFixed.zero;
 
-            if (Entity.EntityType == EntityType.TOWER)
+            if (Entity.EntityType == E_KernalEntityType.BASTION)
             {
                 IsStatic = true;
                 HasFowVision = true;
                 visionRange = this.Normal_Vision_Range;
             }
-            else if (Entity.EntityType == EntityType.USER)
+            else if (Entity.EntityType == E_KernalEntityType.HERO)
             {
                 HasFowVision = true;
                 visionRange = this.Normal_Vision_Range;

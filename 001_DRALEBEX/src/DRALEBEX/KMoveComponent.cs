@@ -101,7 +101,7 @@ namespace DRALEBEX
             mHitCircleInfo.mLogicTransform.localScale = Vec3.one;
             mHitCircleInfo.SetEntity(Entity);
             mHitCircleInfo.SetTransform(mEntityTransform);
-            if (mHitCircleInfo.Tag == E_TagI.NONE)
+            if (mHitCircleInfo.Tag == E_TagI.UNTAGGED)
             {
                 mHitCircleInfo.SetTag(E_TagI.ENTITY);
             }

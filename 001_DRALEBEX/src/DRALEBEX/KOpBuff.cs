@@ -226,7 +226,7 @@ public class KOpBuff : KBaseAction {
         }
 
         if (mTarget != null && SkillInfo != null && mBuffInfo != null && mBuffInfo.show_hurt_effect == 1) {
-            if (mTarget.EntityType == EntityType.Hero) {
+            if (mTarget.EntityType == E_KernalEntityType.HERO) {
                 mTarget.KDisplay.PlayHurtEffect(SkillInfo.CasterID);
             }
         }
@@ -463,7 +463,7 @@ public class KOpBuff : KBaseAction {
                     LFixed baseValue = LFixed.zero;
 
                     KHpInfo hpInfo;
-                    if (SkillInfo.Parent.Entity.EntityType == EntityType.Card) {
+                    if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SKILL) {
                         hpInfo = SkillInfo.Parent.Entity.GetParentEntity().Model.HP;
                     } else {
                         hpInfo = SkillInfo.Parent.HP;
@@ -553,7 +553,7 @@ public class KOpBuff : KBaseAction {
     /// can land on.
     /// </summary>
     private bool IsFilterBuff() {
-        if (mTarget.EntityType == EntityType.Hero &&
+        if (mTarget.EntityType == E_KernalEntityType.HERO &&
             EffectType == E_EffectType.BT_DeBuff) {
             KernalEntityModel targetModel = mTarget.Model;
             KEntityStateInfo entityStateInfo = targetModel.EntityStateInfo;
@@ -595,11 +595,10 @@ public class KOpBuff : KBaseAction {
             }
         } else {
             switch (targetType) {
-            case EntityType.Summon:
-            case EntityType.Tower:
+            case E_KernalEntityType.SUMMON:
+            case E_KernalEntityType.BASTION:
             case EntityType.Base:
-            case EntityType.Bastion:
-            case EntityType.Shield:
+            case E_KernalEntityType.SHIELD:
                 switch (mBuffInfo.buff_type) {
                 case (int)E_BuffType.Surrozyte:
                 case (int)E_BuffType.IncreaseHighestDamage:
@@ -617,7 +616,7 @@ public class KOpBuff : KBaseAction {
                 default:
                     return true;
                 }
-            case EntityType.Monster:
+            case E_KernalEntityType.PAWN:
                 return false;
             }
         }
@@ -643,7 +642,7 @@ public class KOpBuff : KBaseAction {
             return;
         }
         if (E_BuffType.NEGATIVE_LIST.Contains(BuffType)) {
-            if (SkillInfo.Entity.EntityType == EntityType.Card) {
+            if (SkillInfo.Entity.EntityType == E_KernalEntityType.SKILL) {
                 KernalEntity parentEntity = SkillInfo.Entity;
                 KernalEntity cardOwner = parentEntity.ParentEntity.Lock();
                 if (cardOwner != null) {
@@ -665,7 +664,7 @@ public class KOpBuff : KBaseAction {
             if (defendModel.AllBuffs != null) {
                 defendModel.AllBuffs.CheckAndRemoveBornSpeedBuff();
             }
-            if (DefenderInfo.EntityType == EntityType.Hero) {
+            if (DefenderInfo.EntityType == E_KernalEntityType.HERO) {
                 defendModel.AllBuffs.CheckAndRemoveBornSpeedBuff();
             }
         }
@@ -751,7 +750,7 @@ public class KOpBuff : KBaseAction {
             return;
         }
         KernalEntity updateAttackEntity = SkillInfo.Entity;
-        if (updateAttackEntity.EntityType == EntityType.Card) {
+        if (updateAttackEntity.EntityType == E_KernalEntityType.SKILL) {
             KernalEntity parentEntity = updateAttackEntity.GetParentEntity();
             if (parentEntity != null) {
                 updateAttackEntity = parentEntity;
@@ -896,7 +895,7 @@ public class KOpBuff : KBaseAction {
         if (SkillInfo != null && SkillInfo.Parent != null) {
             KernalEntityModel realCastModel = SkillInfo.Parent;
             KernalEntity argumentsEntity = realCastModel.Entity;
-            if (argumentsEntity.EntityType == EntityType.Card) {
+            if (argumentsEntity.EntityType == E_KernalEntityType.SKILL) {
                 realCastModel = argumentsEntity.ParentEntity.Lock().Model;
             }
             if (realCastModel != null) {    //BUFF施法者有治疗BUFF
@@ -1077,7 +1076,7 @@ public class KOpBuff : KBaseAction {
         case (int)E_BuffType.OutDamageCrazy:
         case (int)E_BuffType.ExplodeDamage: {
                 // Shield targets never start the dead action from here.
-                if (mTarget.EntityType == EntityType.Shield) {
+                if (mTarget.EntityType == E_KernalEntityType.SHIELD) {
                     return;
                 }
                 if (isHurtDeadHero && targetModel.HP.IsRealDead) {
@@ -1220,7 +1219,7 @@ public class KOpBuff : KBaseAction {
         }
         // Level and rune multipliers are read from the card's owner model once the base damage has
         // been computed from the card.
-        if (parentGm.Entity.EntityType == EntityType.Card && parentGm.Entity.ParentEntity != null && parentGm.Entity.ParentEntity.Lock() != null) {
+        if (parentGm.Entity.EntityType == E_KernalEntityType.SKILL && parentGm.Entity.ParentEntity != null && parentGm.Entity.ParentEntity.Lock() != null) {
             parentGm = parentGm.Entity.ParentEntity.Lock().Model;
         }
         if (parentGm != null) {
@@ -1311,7 +1310,7 @@ public class KOpBuff : KBaseAction {
 
         // Distance is measured from the card's owner, so a card attack counts from the hero's
         // position.
-        if (attackEntity.EntityType == EntityType.Card) {
+        if (attackEntity.EntityType == E_KernalEntityType.SKILL) {
             attackEntity = attackEntity.GetParentEntity();
         }
 
@@ -1395,7 +1394,7 @@ public class KOpBuff : KBaseAction {
 
                 if (skillInfo != null) {
                     KernalEntityModel realAttackModel = skillInfo.Parent;
-                    if (realAttackModel.Entity.EntityType == EntityType.Card) {
+                    if (realAttackModel.Entity.EntityType == E_KernalEntityType.SKILL) {
                         realAttackModel = skillInfo.Parent.Entity.ParentEntity.Lock().Model;
                     }
 
@@ -1443,7 +1442,7 @@ public class KOpBuff : KBaseAction {
                 }
             }
             if (targetModel.OffensiveData != null) {
-                if (skillInfo.Entity.EntityType == EntityType.Card) {
+                if (skillInfo.Entity.EntityType == E_KernalEntityType.SKILL) {
                     KernalEntity cardOwner = skillInfo.Entity.ParentEntity.Lock();
                     targetModel.OffensiveData.Attack(cardOwner.Model.ID);
                 } else {
@@ -1452,7 +1451,7 @@ public class KOpBuff : KBaseAction {
             }
         }
 
-        if (skillInfo != null && mTarget.EntityType != EntityType.Shield) {
+        if (skillInfo != null && mTarget.EntityType != E_KernalEntityType.SHIELD) {
             // The hurt pool and the flat extras are skipped for shield targets. Damage that ends
             // up at zero or below returns here, so no report, lifesteal or event is sent for it.
             value = targetModel.AllBuffs.CalculateHurtValue(value, skillInfo.SkillID,this);    //受击伤害池
@@ -1467,7 +1466,7 @@ public class KOpBuff : KBaseAction {
         CalculateTalentsDamage(ref value);
 
         // 伤害传递到盾牌
-        if (skillInfo != null && skillInfo.Parent.ID != DefenderInfo.Model.ID && mTarget.EntityType == EntityType.Shield) {
+        if (skillInfo != null && skillInfo.Parent.ID != DefenderInfo.Model.ID && mTarget.EntityType == E_KernalEntityType.SHIELD) {
             KernalEntity shieldOwner = mTarget.GetParentEntity();
             
             // Shield damage goes through the hurt pool here, on top of the normal path, and is
@@ -1481,7 +1480,7 @@ public class KOpBuff : KBaseAction {
         // 统计军神头盔积累的伤害
         if (mBuffInfo != null && skillInfo != null) {
             KernalEntity atkEntity = skillInfo.Entity;
-            if (atkEntity.EntityType == EntityType.Card) {
+            if (atkEntity.EntityType == E_KernalEntityType.SKILL) {
                 atkEntity = skillInfo.Parent.Entity.ParentEntity.Lock();
             }
             if (atkEntity != null && atkEntity.KNotifier != null && mBuffInfo.atk_type == (int)E_SkillGroupTye.NORMAL) {
@@ -1493,15 +1492,14 @@ public class KOpBuff : KBaseAction {
         // 技能造成了伤害，触发的事件
         if (DefenderInfo != null) {
             switch (DefenderInfo.EntityType) {
-            case EntityType.Tower:
-            case EntityType.Bastion:
+            case E_KernalEntityType.BASTION:
                 if (DefenderInfo.KBastionHit != null) {
                     DefenderInfo.KBastionHit.ExecuteHurt();   //造成伤害
                 }
                 KGameScene scene = KGameScene.Current;
                 if (scene != null) {
                     KBattleReport report = scene.mBattleReport;
-                    if(report != null && DefenderInfo.EntityType == EntityType.Bastion) {
+                    if(report != null && DefenderInfo.EntityType == E_KernalEntityType.BASTION) {
                         report.BastionHurt(DefenderInfo.Model.TeamID, skillInfo.Parent.Entity, value);
                     }
                 }              
@@ -1542,7 +1540,7 @@ public class KOpBuff : KBaseAction {
 
         int casterId = 0;
         if (skillInfo != null && skillInfo.Parent != null) {
-            if (skillInfo.Parent.Entity.EntityType == EntityType.Card) {
+            if (skillInfo.Parent.Entity.EntityType == E_KernalEntityType.SKILL) {
                 casterId = skillInfo.Parent.Entity.GetParentEntity().Model.ID;
             } else {
                 casterId = skillInfo.CasterID;
@@ -1594,7 +1592,7 @@ public class KOpBuff : KBaseAction {
             PowerOnHit(atkValue);
         }
         if (skillInfo.Entity != null) {
-            if (skillInfo.Entity.EntityType == EntityType.Card) {
+            if (skillInfo.Entity.EntityType == E_KernalEntityType.SKILL) {
                 KernalEntityModel ce = skillInfo.Entity.ParentEntity.Lock().Model;
                 targetModel.OffensiveData.Attack(ce.ID);
             } else {
@@ -1602,7 +1600,7 @@ public class KOpBuff : KBaseAction {
             }
         }
         // 伤害传递到盾牌
-        if (SkillInfo.Parent.ID != DefenderInfo.Model.ID && mTarget.EntityType == EntityType.Shield) {
+        if (SkillInfo.Parent.ID != DefenderInfo.Model.ID && mTarget.EntityType == E_KernalEntityType.SHIELD) {
             KernalEntity shieldOwner = mTarget.GetParentEntity();
             if (shieldOwner != null) {
                 ShieldCardAddHP(atkValue, mTarget, shieldOwner.Model);    // 盾牌被打加血
@@ -1612,7 +1610,7 @@ public class KOpBuff : KBaseAction {
         // 统计军神头盔积累的伤害
         if (mBuffInfo != null && SkillInfo != null) {
             KernalEntity atkEntity = skillInfo.Entity;
-            if (atkEntity.EntityType == EntityType.Card) {
+            if (atkEntity.EntityType == E_KernalEntityType.SKILL) {
                 atkEntity = skillInfo.Parent.Entity.ParentEntity.Lock();
             }
             if (atkEntity != null && mBuffInfo.atk_type == (int)E_SkillGroupTye.NORMAL) {
@@ -1635,7 +1633,7 @@ public class KOpBuff : KBaseAction {
         int sustainDamage = targetModel.HP.Substract(atkValue, mainFinalShield);
         int casterId = 0;
         if (SkillInfo != null && SkillInfo.Parent != null) {
-            if (SkillInfo.Parent.Entity.EntityType == EntityType.Card) {
+            if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SKILL) {
                 casterId = SkillInfo.Parent.Entity.GetParentEntity().Model.ID;
             } else {
                 casterId = SkillInfo.CasterID;
@@ -1670,7 +1668,7 @@ public class KOpBuff : KBaseAction {
     public int GetAttackId() {
         int casterId = 0;
         if (SkillInfo != null && SkillInfo.Parent != null) {
-            if (SkillInfo.Parent.Entity.EntityType == EntityType.Card) {
+            if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SKILL) {
                 casterId = SkillInfo.Parent.Entity.GetParentEntity().Model.ID;
             } else {
                 casterId = SkillInfo.CasterID;
@@ -1692,12 +1690,12 @@ public class KOpBuff : KBaseAction {
         if (SkillInfo != null && SkillInfo.Parent != null) {
             KernalEntityModel skillOwnerGm = SkillInfo.Parent;
             KernalEntityModel realCastGm;
-            if (skillOwnerGm.Entity.EntityType == EntityType.Card) {
+            if (skillOwnerGm.Entity.EntityType == E_KernalEntityType.SKILL) {
                 realCastGm = skillOwnerGm.Entity.ParentEntity.Lock().Model;
             } else {
                 realCastGm = skillOwnerGm;
             }
-            if (realCastGm.SkillStatusInfo != null && realCastGm.SkillStatusInfo.mPowerList.Count > 0 && realCastGm.ID != DefenderInfo.Model.ID && DefenderInfo.EntityType == EntityType.Hero) {
+            if (realCastGm.SkillStatusInfo != null && realCastGm.SkillStatusInfo.mPowerList.Count > 0 && realCastGm.ID != DefenderInfo.Model.ID && DefenderInfo.EntityType == E_KernalEntityType.HERO) {
                 realCastGm.SkillStatusInfo.mPowerList[0].OnHurt(skillOwnerGm, SkillInfo.SkillID, trueValue);
             }
         }
@@ -1843,14 +1841,14 @@ public class KOpBuff : KBaseAction {
                         //针对队友施加的伤害
                         if (buff.mBuffInfo.apply_type == (int)E_AmpDamageType.Teammate) {
                             KernalEntity buffCastEntity = buff.SkillInfo.Entity;
-                            if (buffCastEntity.EntityType == EntityType.Card) {
+                            if (buffCastEntity.EntityType == E_KernalEntityType.SKILL) {
                                 KernalEntity buffCardOwner = buffCastEntity.GetParentEntity();
                                 if (buffCardOwner != null) {
                                     buffCastEntity = buffCardOwner;
                                 }
                             }
                             KernalEntity curSkillEntity = SkillInfo.Entity;
-                            if (curSkillEntity.EntityType == EntityType.Card) {
+                            if (curSkillEntity.EntityType == E_KernalEntityType.SKILL) {
                                 KernalEntity curSkillEntityCardOwner = curSkillEntity.GetParentEntity();
                                 if (curSkillEntityCardOwner != null) {
                                     curSkillEntity = curSkillEntityCardOwner;
@@ -1920,7 +1918,7 @@ public class KOpBuff : KBaseAction {
         if (SkillInfo == null || SkillInfo.Parent == null) {
             return;
         }
-        if (mTarget.EntityType != EntityType.Hero && mTarget.EntityType != EntityType.Card && mTarget.EntityType != EntityType.Summon) { //BOSS进度条禁止回血
+        if (mTarget.EntityType != E_KernalEntityType.HERO && mTarget.EntityType != E_KernalEntityType.SKILL && mTarget.EntityType != E_KernalEntityType.SUMMON) { //BOSS进度条禁止回血
             return;
         }
         KernalEntityModel parentModel = SkillInfo.Parent;
@@ -2009,7 +2007,7 @@ public class KOpBuff : KBaseAction {
 
             if (SkillInfo != null) {
                 KernalEntityModel realAttackModel = SkillInfo.Parent;
-                if (realAttackModel.Entity.EntityType == EntityType.Card) {
+                if (realAttackModel.Entity.EntityType == E_KernalEntityType.SKILL) {
                     realAttackModel = SkillInfo.Parent.Entity.ParentEntity.Lock().Model;
                 }
 
@@ -2052,9 +2050,9 @@ public class KOpBuff : KBaseAction {
             KernalEntityModel fromEntity = SkillInfo.Parent;
             KCureInfo cureInfo = curModel.CureInfo;
             if (cureInfo != null && fromEntity != null && fromEntity.ID != curModel.ID) {
-                if(fromEntity.Entity.EntityType == EntityType.Hero) {
+                if(fromEntity.Entity.EntityType == E_KernalEntityType.HERO) {
                     cureInfo.Cure(fromEntity.Entity);
-                } else if (fromEntity.Entity.EntityType == EntityType.Card) {
+                } else if (fromEntity.Entity.EntityType == E_KernalEntityType.SKILL) {
                     KernalEntity atkCardOwner = fromEntity.Entity.ParentEntity.Lock();
                     cureInfo.Cure(atkCardOwner);
                 }
@@ -2067,7 +2065,7 @@ public class KOpBuff : KBaseAction {
     /// the buff ends, though for the card only through its summon removal.
     /// </summary>
     private void MakeDeadAction(KernalEntity deadEntity) {
-        if (deadEntity.EntityType == EntityType.Card) {
+        if (deadEntity.EntityType == E_KernalEntityType.SKILL) {
             KernalEntity parent = deadEntity.GetParentEntity();
             if (parent != null) {
                 parent.Model.SummonInfo.RemoveSummon(deadEntity, true, true);
@@ -2192,7 +2190,7 @@ public class KOpBuff : KBaseAction {
             // above MaxOverlyingCount, not only once when it is reached.
             if (BuffType == (int)E_BuffType.OverlyingCount && mBuffInfo != null && MaxOverlyingCount > 0 && OverLyingCount >= MaxOverlyingCount) {
                 KernalEntity curSkillEntity = SkillInfo.Parent.Entity;
-                if (curSkillEntity.EntityType == EntityType.Card) {
+                if (curSkillEntity.EntityType == E_KernalEntityType.SKILL) {
                     curSkillEntity = curSkillEntity.GetParentEntity();
                 }
                 if (curSkillEntity != null) {
@@ -2317,7 +2315,7 @@ public class KOpBuff : KBaseAction {
         if (mTarget == null) {
             return;
         }
-        if (mTarget.EntityType == EntityType.Shield) {
+        if (mTarget.EntityType == E_KernalEntityType.SHIELD) {
             return;
         }
         if (DefenderInfo != null && DefenderInfo.Model != null && DefenderInfo.Model.ConfigData != null 
@@ -2342,7 +2340,7 @@ public class KOpBuff : KBaseAction {
     }
 
     private void StopAnimtor() {
-        if (mTarget.EntityType == EntityType.Card) {
+        if (mTarget.EntityType == E_KernalEntityType.SKILL) {
             return;
         }
         if (mTarget.KAnim != null) {
@@ -2354,7 +2352,7 @@ public class KOpBuff : KBaseAction {
     }
 
     private void PlayIdleAction() {
-        if (mTarget.EntityType == EntityType.Card) {
+        if (mTarget.EntityType == E_KernalEntityType.SKILL) {
             return;
         }
         if (mTarget.KAnim != null) {

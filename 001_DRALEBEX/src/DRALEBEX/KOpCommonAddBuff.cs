@@ -144,7 +144,7 @@ namespace DRALEBEX
             EventTiming(1);
 
             // 属性添加完成后，执行受击反馈特效
-            if (mTargetInfo != null && mTargetInfo.EntityType == (int)EntityType.MONSTER)
+            if (mTargetInfo != null && mTargetInfo.EntityType == (int)E_KernalEntityType.PAWN)
                 EventTiming(2);
         }
 
@@ -161,7 +161,7 @@ namespace DRALEBEX
             {
                 // For an AVATOR_SKILL entity the cards belong to its parent entity, so the
                 // parent's model is used.
-                if (e.EntityType == (int)EntityType.AVATOR_SKILL)
+                if (e.EntityType == (int)E_KernalEntityType.SKILL)
                 {
                     var parentEntity = e.GetParentEntity();
                     model = parentEntity.Model;
@@ -286,7 +286,7 @@ namespace DRALEBEX
         void TalentAddBuff(KBaseAction parent)
         {
             var owner = SkillInfo.Entity;
-            if (owner.EntityType == (int)EntityType.AVATOR_SKILL)
+            if (owner.EntityType == (int)E_KernalEntityType.SKILL)
             {
                 owner = owner.GetParentEntity();
             }

@@ -210,7 +210,7 @@ namespace DRALEBEX
         {
             KernalEntityModel model = null;
             // For an AVATOR_SKILL entity the cards are read from the parent entity's model.
-            if (SkillInfo.Entity.EntityType == (byte)EntityType.AVATOR_SKILL)
+            if (SkillInfo.Entity.EntityType == (byte)E_KernalEntityType.SKILL)
             {
                 model = SkillInfo.Entity.ParentEntity.Lock().Model;
             }
@@ -270,8 +270,8 @@ namespace DRALEBEX
             switch (mTarget.EntityType)
             {
                 case (int)EntityType.BARRICADE:
-                case (int)EntityType.DEFENDER:
-                case (int)EntityType.TREASURE_MONSTER:
+                case (int)E_KernalEntityType.BASTION:
+                case (int)E_KernalEntityType.PAWN:
                     {
                         ret = true;
                         break;

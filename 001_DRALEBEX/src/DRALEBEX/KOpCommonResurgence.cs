@@ -57,7 +57,7 @@ namespace DRALEBEX
             if (mTarget.Model.HP.IsDead)
             {
                 KCircleInfo colliderInfo = mTarget.Model.TriggerInfo.mHitCircleInfo;
-                if (colliderInfo.Tag == E_TagI.NULL)
+                if (colliderInfo.Tag == E_TagI.UNTAGGED)
                 {
                     // An untagged collider is given the entity tag so it takes hits again.
                     colliderInfo.SetTag(E_TagI.ENTITY);

@@ -582,7 +582,7 @@ namespace DRALEBEX
                     {
                         circle.SetTag(E_TagI.WALL);
                     }
-                    else if (circle.Tag == E_TagI.NONE)
+                    else if (circle.Tag == E_TagI.UNTAGGED)
                     {
                         circle.SetTag(E_TagI.ENTITY);
                     }

@@ -98,7 +98,7 @@ namespace DRALEBEX
                         continue;
                     }
 
-                    if (entity.EntityType != EntityType.EntityType_Hero)
+                    if (entity.EntityType != E_KernalEntityType.HERO)
                         continue;
 
                     var pos = entity.Transform.position;

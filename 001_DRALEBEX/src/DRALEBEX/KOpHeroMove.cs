@@ -91,9 +91,9 @@ namespace DRALEBEX
 
             switch (mEntity.EntityType)
             {
-                case EntityType.EntityType_Corgi:
-                case EntityType.EntityType_MonsterBoss:
-                case EntityType.EntityType_EliteMonster:
+                case E_KernalEntityType.SUMMON:
+                case E_KernalEntityType.BOSS:
+                case E_KernalEntityType.PAWN:
                     return true;
             }
 
@@ -471,7 +471,7 @@ namespace DRALEBEX
                                 if (!desc.IsActiveEntity)
                                     continue;
 
-                                if (Model.OnlyCollisionHero && desc.EntityType != EntityType.EntityType_Hero)
+                                if (Model.OnlyCollisionHero && desc.EntityType != E_KernalEntityType.HERO)
                                     continue;
 
                                 if (desc != null && desc.CanBeAttacked)

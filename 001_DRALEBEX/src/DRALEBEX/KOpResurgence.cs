@@ -106,7 +106,7 @@ namespace DRALEBEX
                     Defender.KMove.AngleInfo.SetMoving(false);
                     // A hit circle with no tag would be skipped by target checks like the ENTITY
                     // case in rectangle detection.
-                    if (hitCircle.Tag == E_TagI.NONE)
+                    if (hitCircle.Tag == E_TagI.UNTAGGED)
                     {
                         hitCircle.SetTag(E_TagI.ENTITY);
                     }

@@ -112,13 +112,19 @@ namespace DRALEBEX
                 return L;
             }
 
-            public void Release()
+            /// <summary>
+            /// 清空结果；putBack为false时不放回池中（例如不再使用的拷贝）
+            /// </summary>
+            public void Release(bool putBack = true)
             {
                 if (mInPool)
                     return;
                 Clear();
-                mInPool = true;
-                KernalCache.Instance.ContentListPool.Put(this);
+                if (putBack)
+                {
+                    mInPool = true;
+                    KernalCache.Instance.ContentListPool.Put(this);
+                }
             }
 
             /// <summary>
@@ -143,6 +149,14 @@ namespace DRALEBEX
                     }
                 }
                 return n;
+            }
+
+            /// <summary>
+            /// 按单位的障碍穿越等级计算阻挡个数
+            /// </summary>
+            public int BarrierCount(KernalEntityModel model, ObstacleLevel level)
+            {
+                return CalBarrierCount(model, level >= ObstacleLevel.Hill, level >= ObstacleLevel.Fence);
             }
 
             /// <summary>

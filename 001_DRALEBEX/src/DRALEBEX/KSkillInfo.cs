@@ -332,7 +332,7 @@ namespace DRALEBEX
         {
             KGameScene scene = KGameScene.Current;
             // Partner entities are left out of the battle report.
-            if (scene != null && scene.mBattleReport != null && model.Entity != null && model.Entity.EntityType != EntityType.Partner)
+            if (scene != null && scene.mBattleReport != null && model.Entity != null && model.Entity.EntityType != E_KernalEntityType.SUMMON)
             {
                 scene.mBattleReport.UseSkill(model.ID, SkillID);
             }
@@ -452,7 +452,7 @@ namespace DRALEBEX
 
             get
             {
-                if(Parent.Entity.EntityType == EntityType.Partner)
+                if(Parent.Entity.EntityType == E_KernalEntityType.SUMMON)
                 {
                     // A partner reports its owner's skin. Only the last two digits are used, e.g.
                     // 1203 gives 3.

@@ -146,7 +146,7 @@ namespace DRALEBEX
                         {
                             // An untagged circle gets the entity tag so collision treats it as a
                             // unit.
-                            if (ci.Tag == E_TagI.NONE)
+                            if (ci.Tag == E_TagI.UNTAGGED)
                             {
                                 ci.SetTag(E_TagI.ENTITY);
                             }

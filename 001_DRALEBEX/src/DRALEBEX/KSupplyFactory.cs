@@ -51,7 +51,7 @@ namespace DRALEBEX
 			kci.SetEntity(entity);
 			kci.SetTransform(entity.Transform);
 			// A tag already on the pooled circle is kept; only NONE becomes ENTITY.
-			if (kci.Tag == E_TagI.NONE)
+			if (kci.Tag == E_TagI.UNTAGGED)
 			{
 				kci.SetTag(E_TagI.ENTITY);
 			}

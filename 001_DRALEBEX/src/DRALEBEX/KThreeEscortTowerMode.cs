@@ -362,7 +362,7 @@ namespace DRALEBEX
             {
                 // An untagged hit circle gets the ENTITY tag so physics queries can treat it as an
                 // entity.
-                if ((int)hitCircle.Tag == (int)E_TagI.None)
+                if ((int)hitCircle.Tag == (int)E_TagI.UNTAGGED)
                 {
                     hitCircle.SetTag(E_TagI.ENTITY);
                 }

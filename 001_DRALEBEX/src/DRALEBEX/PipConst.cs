@@ -1,10 +1,15 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KOpPipChangeView, KOpRandomBullet, KOpRandomChoose ....
+    /// 原子返回参数的ID
     /// </summary>
-    public enum PipConst
+    public static class PipConst
     {
-        ReturnID = 0,
+        public enum ReturnID
+        {
+            ID1 = 1,
+            ID2 = 2,
+            ID3 = 3,
+        }
     }
 }

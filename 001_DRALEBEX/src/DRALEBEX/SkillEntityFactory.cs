@@ -25,7 +25,7 @@ namespace DRALEBEX
             entity.SetFactory(this);
             entity.mReleased = false;
             entity.UpdateActive = false;
-            entity.SetEntityType(EntityType.EntityType_Skill);
+            entity.SetEntityType(E_KernalEntityType.SKILL);
             entity.CreateParticleCtrl();
             entity.CreateVTransCtrl();
             entity.CreateAudioCtrl();

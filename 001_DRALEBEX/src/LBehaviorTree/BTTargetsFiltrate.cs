@@ -114,13 +114,13 @@ namespace LBehaviorTree
                 }
 
                 // Summon
-                if (this.UseSummon && this.IsSummon ^ (entity.EntityType == EntityType.EntityType_Pet))
+                if (this.UseSummon && this.IsSummon ^ (entity.EntityType == E_KernalEntityType.SUMMON))
                 {
                     continue;
                 }
 
                 // Boss= Monster
-                if (this.UseBoss && this.IsBoss ^ (entity.EntityType == EntityType.EntityType_Monster))
+                if (this.UseBoss && this.IsBoss ^ (entity.EntityType == E_KernalEntityType.PAWN))
                 {
                     continue;
                 }
