@@ -1,11 +1,11 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by AshBaoLieJiaNongPao, AshDongLiBaoDan, AshGongChengHuDun ....
+    /// 技能按钮的界面类型（KSkillInfo.mUIType），与eSkillUiType、SkillUiType、SkillStatusUIType的值不重叠
     /// </summary>
     public static class SKILL_UI
     {
-        public const int CONTINUE_SHOOT_WITH_CANCEL_WITHOUT_BUTTON = 0;
-        public const int CONTINUE_SHOOT_WITH_CANCEL = 1;
+        public const int CONTINUE_SHOOT_WITH_CANCEL = 5;
+        public const int CONTINUE_SHOOT_WITH_CANCEL_WITHOUT_BUTTON = 6;
     }
 }

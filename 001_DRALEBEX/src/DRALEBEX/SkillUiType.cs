@@ -1,11 +1,11 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by MaeveDaoShan, MaeveFeiPu, MaeveJiuMingLingMao ....
+    /// 技能按钮的界面类型（KSkillInfo.mUIType），与eSkillUiType、SKILL_UI、SkillStatusUIType的值不重叠
     /// </summary>
     public enum SkillUiType
     {
-        UiFreeShoot = 0,
-        UiSkPanelAndDrag = 1,
+        UiFreeShoot = 3,
+        UiSkPanelAndDrag = 4,
     }
 }
