@@ -11,6 +11,27 @@ namespace DRALEBEX
 {
 	public class KBaseAction : IObserver
     {
+        /// <summary>
+        /// 通用时机ID，各原子ActionInfo说明中的编号（同一编号在不同原子中含义不同）
+        /// </summary>
+        public enum TriggerEvent
+        {
+            Completed = 1,
+            Result_Yes = 1,
+            FiringComplete = 2,
+            OnAbsorbHit = 2,
+            Result_No = 2,
+            StartOnShield = 3,
+            ConsumePowerFail = 3,
+            OnFriendCheck = 4,
+            OnEnemyCheck = 5,
+            OnBearDamage = 6,
+            OnNormalDamageThreshold = 7,
+            OnTalentDamageDamageThreshold = 8,
+            OnCongratulateDamageThreshold = 9,
+            OnFriendEnemyCheck = 10,
+        }
+
         #region flag
 
         #region buff状态

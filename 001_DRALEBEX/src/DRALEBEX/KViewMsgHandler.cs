@@ -51,66 +51,66 @@ namespace DRALEBEX
                 // Types that no case lists are skipped without notice.
                 switch (data.type)
                 {
-                    case (byte)ViewToKernalData.E_DataType.MoveCmd:
+                    case (byte)ViewToKernalData.VK_DataType.MoveCmd:
                         // The as-casts yield null if a record's class does not match its type
                         // byte, and each handler then fails on null.
                         HandleMove(data as ViewToKernalData.MoveCmdData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.StopCmd:
+                    case (byte)ViewToKernalData.VK_DataType.StopCmd:
                         HandleStopMove(data as ViewToKernalData.StopCmdData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.SkillCtrl:
+                    case (byte)ViewToKernalData.VK_DataType.SkillCtrlCmd:
                         HandleSkillCtrl(data as ViewToKernalData.SkillCtrlCmdData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.Reload:
+                    case (byte)ViewToKernalData.VK_DataType.ReloadCmd:
                         HandleReload(data as ViewToKernalData.ReloadCmdData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.LevelUp:
+                    case (byte)ViewToKernalData.VK_DataType.LevelUpCmd:
                         HandleLevelUp(data as ViewToKernalData.LevelUpCmdData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.ChangeLockType:
+                    case (byte)ViewToKernalData.VK_DataType.ChangeLockTypeCmd:
                         HandleChangeLockType(data as ViewToKernalData.ChangeLockTypeCmdData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.Rotate:
+                    case (byte)ViewToKernalData.VK_DataType.RotateCmd:
                         HandleRotate(data as ViewToKernalData.RotateCmdData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.AddOrRemoveBuff:
+                    case (byte)ViewToKernalData.VK_DataType.AddOrRemoveBuffType:
                         HandleAddOrRemoveBuff(data as ViewToKernalData.AddOrRemoveBuffData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.AddTalentExp:
+                    case (byte)ViewToKernalData.VK_DataType.AddTalentExp:
                         HandleAddTalentExp(data as ViewToKernalData.AddTalentExpData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.ResetTalent:
+                    case (byte)ViewToKernalData.VK_DataType.ResetTalent:
                         HandleResetTalent(data as ViewToKernalData.ResetTalentData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.SetOccupySpeed:
+                    case (byte)ViewToKernalData.VK_DataType.SetOccupySpeed:
                         HandleSetOccupySpeed(data as ViewToKernalData.SetOccupySpeedData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.SetTalentExpPause:
+                    case (byte)ViewToKernalData.VK_DataType.SetTalentExpPause:
                         HandleSetTalentExpPause(data as ViewToKernalData.SetTalentExpPauseData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.ForceStopOtherSkill:
+                    case (byte)ViewToKernalData.VK_DataType.ForceStopTargetSkill:
                         HandleForceStopTargetSkill(data as ViewToKernalData.ForceStopTargetSkillData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.RemovePassiveAction:
+                    case (byte)ViewToKernalData.VK_DataType.RemovePassiveAction:
                         HandleRemovePassiveAction(data as ViewToKernalData.RemovePassiveActionData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.ResetSkillUsingState:
+                    case (byte)ViewToKernalData.VK_DataType.ResetSkillUsingState:
                         HandleResetSkillUsingState(data as ViewToKernalData.ResetSkillUsingStateData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.SetFramePause:
+                    case (byte)ViewToKernalData.VK_DataType.SetFramePause:
                         HandleSetFramePaused(data as ViewToKernalData.SetFramePauseData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.StopTargetAI:
+                    case (byte)ViewToKernalData.VK_DataType.StopTargetAI:
                         HandleStopTargetAI(data as ViewToKernalData.StopTargetAIData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.CreateGuideEnemy:
+                    case (byte)ViewToKernalData.VK_DataType.CreateGuideEnemy:
                         HandleCreateGuideEnemy(data as ViewToKernalData.CreateGuideEnemyData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.OpenOrCloseDynamicGate:
+                    case (byte)ViewToKernalData.VK_DataType.OpenOrCloseDynamicGate:
                         HandleOpenOrCloseDynamicGate(data as ViewToKernalData.OpenOrCloseDynamicGateData);
                         break;
-                    case (byte)ViewToKernalData.E_DataType.SetCarSpeed:
+                    case (byte)ViewToKernalData.VK_DataType.SetCarSpeed:
                         HandleSetCarSpeed(data as ViewToKernalData.SetCarSpeedData);
                         break;
                     
