@@ -89,21 +89,21 @@ namespace DRALEBEX
             if(isAdd)
             {
                 self.KNotifier.Regist(E_EntityEvent.ENTITY_DEAD, this);
-                self.KNotifier.Regist(KOpBaseEntrance.EventType.EET_RealDead, this);
+                self.KNotifier.Regist(LocalEventType.local_real_dead, this);
                 // Master deaths are listened to only when IsRemoveOnMaster is set. Unregistering
                 // always covers both entities.
                 if (Model.IsRemoveOnMaster)
                 {
                     p.KNotifier.Regist(E_EntityEvent.ENTITY_DEAD, this);
-                    p.KNotifier.Regist(KOpBaseEntrance.EventType.EET_RealDead, this);
+                    p.KNotifier.Regist(LocalEventType.local_real_dead, this);
                 }
             }
             else
             {
                 self.KNotifier.Remove(E_EntityEvent.ENTITY_DEAD, this);
-                self.KNotifier.Remove(KOpBaseEntrance.EventType.EET_RealDead, this);
+                self.KNotifier.Remove(LocalEventType.local_real_dead, this);
                 p.KNotifier.Remove(E_EntityEvent.ENTITY_DEAD, this);
-                p.KNotifier.Remove(KOpBaseEntrance.EventType.EET_RealDead, this);
+                p.KNotifier.Remove(LocalEventType.local_real_dead, this);
             }
         }
         public override void OnMessage(ref EventArgumentsF e)

@@ -11,6 +11,20 @@ namespace DRALEBEX
     /// </summary>
     public class SkillTriggerList
     {
+        /// <summary>
+        /// 操作状态（CmdSkillCtrl.CtrlState）
+        /// </summary>
+        public const byte TRIGGER_POINT = (byte)ESkillPerformCtrlState.DOWN;
+        public const byte TRIGGER_RELEASE_UP_POINT = (byte)ESkillPerformCtrlState.UP;
+        public const byte TRIGGER_CONTINUOUS = (byte)ESkillPerformCtrlState.UPDATE;
+        public const byte TRIGGER_CANCEL = (byte)ESkillPerformCtrlState.CANCEL;
+        /// <summary>
+        /// 被启用/停用的原子（ASkillCtrlType），与eT相同
+        /// </summary>
+        public const int STATE_FIRE_UI = (int)eT.TrueCondition;
+        public const int STATE_SETTING_DIR = (int)eT.Tag_Skill_Dir_Update;
+        public const int STATE_FIRING = (int)eT.Tag_Skill_ComShoot;
+        public const int STATE_CANCELING = (int)eT.Tag_Skill_Cancel;
 
         public class Record
         {
