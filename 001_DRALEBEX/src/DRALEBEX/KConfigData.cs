@@ -494,7 +494,7 @@ namespace DRALEBEX
             LFixed Dps = mBaseVal - Current;
             KBuffData buffData = Parent.AllBuffs;
 
-            XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType((int)E_BuffType.AttackAction);//攻速提升
+            XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType((int)E_BuffType.INCREASE_DPS);//攻速提升
             if (highDpsBuff != null && highDpsBuff.Count > 0)//可以在x2上下浮动
             {
                 for (int i = 0; i < highDpsBuff.Count; i++)
@@ -505,7 +505,7 @@ namespace DRALEBEX
                     Dps += Fix.ToFix(buff.mBuffValue) / LFixed._1000;
                 }
             }
-            XFragmentList<KOpBuff> lowDpsBuff = buffData.GetBuffByType((int)E_BuffType.Slowness);//减速
+            XFragmentList<KOpBuff> lowDpsBuff = buffData.GetBuffByType((int)E_BuffType.DECREASE_SPEED);//减速
             if (lowDpsBuff != null && lowDpsBuff.Count > 0)//只能1x的上下浮动
             {
                 for (int i = 0; i < lowDpsBuff.Count; i++)
@@ -524,7 +524,7 @@ namespace DRALEBEX
             LFixed dps = Current;
             KBuffData buffData = Parent.AllBuffs;
 
-            XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType((int)E_BuffType.AttackAction);//攻速提升
+            XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType((int)E_BuffType.INCREASE_DPS);//攻速提升
             if (highDpsBuff != null && highDpsBuff.Count > 0)//可以在x2上下浮动
             {
                 for (int i = 0; i < highDpsBuff.Count; i++)
@@ -536,7 +536,7 @@ namespace DRALEBEX
             }
 
             LFixed mul = LFixed.one;
-            XFragmentList<KOpBuff> lowDpsBuff = buffData.GetBuffByType((int)E_BuffType.Slowness);//减速
+            XFragmentList<KOpBuff> lowDpsBuff = buffData.GetBuffByType((int)E_BuffType.DECREASE_SPEED);//减速
             if (lowDpsBuff != null && lowDpsBuff.Count > 0)//只能1x的上下浮动
             {
                 for (int i = 0; i < lowDpsBuff.Count; i++)
@@ -599,7 +599,7 @@ namespace DRALEBEX
                     {
                         return false;
                     }
-                    if (Parent.AllBuffs.HasBuffType(E_BuffType.Dizzy))
+                    if (Parent.AllBuffs.HasBuffType(E_BuffType.DIZZ))
                     {
                         return false;
                     }
@@ -607,11 +607,11 @@ namespace DRALEBEX
                     {
                         return false;
                     }
-                    if (Parent.AllBuffs.HasBuffType(E_BuffType.BlowFly))
+                    if (Parent.AllBuffs.HasBuffType(E_BuffType.BLOW_FLY_BUFF))
                     {
                         return false;
                     }
-                    if (Parent.AllBuffs.HasBuffType(E_BuffType.BlowDrag))
+                    if (Parent.AllBuffs.HasBuffType(E_BuffType.BLOW_DRAG_BUFF))
                     {
                         return false;
                     }
@@ -624,7 +624,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.Dizzy);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.DIZZ);
             }
         }
 
@@ -632,7 +632,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.BlowFly);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.BLOW_FLY_BUFF);
             }
         }
 
@@ -640,7 +640,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.BlowDrag);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.BLOW_DRAG_BUFF);
             }
         }
 
@@ -648,7 +648,7 @@ namespace DRALEBEX
         {
             get
             {
-                return !Parent.AllBuffs.HasBuffType(E_BuffType.CantAttack);
+                return !Parent.AllBuffs.HasBuffType(E_BuffType.CANNOT_ATTACK);
             }
         }
 
@@ -656,7 +656,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.Invincible);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.INVINCIBLE);
             }
         }
 
@@ -664,7 +664,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.InvincibleHit);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.INVINCIBLE_HIT);
             }
         }
 
@@ -672,7 +672,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.CtrlResistance);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.CTRL_RESISTANCE);
             }
         }
 
@@ -683,7 +683,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.Immune);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.IMMUNE);
             }
         }
 
@@ -741,7 +741,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.Dizzy);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.DIZZ);
             }
         }
 
@@ -750,7 +750,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.Fear);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.FEAR);
             }
         }
 
@@ -759,7 +759,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.HasBuffType(E_BuffType.Escape);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.ESCAPE);
             }
         }
 
@@ -768,7 +768,7 @@ namespace DRALEBEX
         {
             get
             {
-                return Parent.AllBuffs.GetFirstBuffByType(E_BuffType.Escape, false);
+                return Parent.AllBuffs.GetFirstBuffByType(E_BuffType.ESCAPE, false);
             }
         }
 
@@ -778,7 +778,7 @@ namespace DRALEBEX
             get
             {
                 //烟雾弹将导致当前 不可被攻击,自己现在是通过技能接行动将自己设置为真的不可被选中
-                return Parent.AllBuffs.HasBuffType(E_BuffType.Stealth) || Parent.AllBuffs.HasBuffType(E_BuffType.StealthIngore);
+                return Parent.AllBuffs.HasBuffType(E_BuffType.HIDING) || Parent.AllBuffs.HasBuffType(E_BuffType.StealthIngore);
             }
         }
 

@@ -191,7 +191,7 @@ public class KOpBuff : KBaseAction {
     private LFixed mAcceleratedSpeed;
 
     private void HandleCliffKill() {
-        if (BuffType == (int)E_BuffType.CliffDamage && mTarget != null) {
+        if (BuffType == (int)E_BuffType.CLIFF_KILL && mTarget != null) {
             mTarget.Model.HP.SetCurrent(LFixed.zero);
             TargetDead = true;
             PowerOnKill();
@@ -283,7 +283,7 @@ public class KOpBuff : KBaseAction {
             mAMPDamageTimes = 0;
         }
 
-        if (BuffType == (int)E_BuffType.AddRandCriticle) {
+        if (BuffType == (int)E_BuffType.ADD_CRITICLE_RAND) {
             if (StringExt.Filled(mBuffInfo.buff_param)) {
                 if (int.TryParse(mBuffInfo.buff_param, out mMaxAddCriticleRandTimes)) {
                     mMaxAddCriticleRandTimes = mMaxAddCriticleRandTimes == 0 ? 1 : mMaxAddCriticleRandTimes;
@@ -321,7 +321,7 @@ public class KOpBuff : KBaseAction {
             mTarget.Model.CriticleInfo.AddPow(increasedCriticalMultiplier);
         }
 
-        if (BuffType == (int)E_BuffType.SpeedIncrease) {
+        if (BuffType == (int)E_BuffType.INCREASE_SPEED) {
             if (StringExt.Filled(mBuffInfo.buff_param)) {
                 mAcceleratedSpeed = LFixed.Parse(mBuffInfo.buff_param);
             } else {
@@ -357,11 +357,11 @@ public class KOpBuff : KBaseAction {
             mTarget.KNotifier.DispatchCmd(E_CMD.GET_HURT);
         }
         // A Damage buff with zero duration is treated as a single bullet hit.
-        if (mTarget.KNotifier != null && BuffType == (int)E_BuffType.Damage && mBuffDuring == 0) {
+        if (mTarget.KNotifier != null && BuffType == (int)E_BuffType.DEMAGE && mBuffDuring == 0) {
             mTarget.KNotifier.DispatchCmd(E_CMD.GET_BULLET_HURT);
         }
 
-        if (BuffType == (int)E_BuffType.DirectKill && mTarget != null) {
+        if (BuffType == (int)E_BuffType.DEATH_IMMEDIATELY && mTarget != null) {
             // An elected king survives DirectKill unless the apply type is InstantKill.
             if (!mTarget.Model.IsElectedKing || mBuffInfo.apply_type == (int)E_BuffApplyType.InstantKill) {
                 mTarget.Model.HP.SetCurrent(LFixed.zero);
@@ -512,7 +512,7 @@ public class KOpBuff : KBaseAction {
 
         //根据BUFF类型去移除技能
         switch (BuffType) {
-        case (int)E_BuffType.BanSkill:
+        case (int)E_BuffType.LOCK_SKILL:
         case (int)E_BuffType.BanSkillToIdl:
         case (int)E_BuffType.BanSkillCrazy:
         case (int)E_BuffType.BanSkillFear:
@@ -541,7 +541,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.BanSkillStyle:
+        case (int)E_BuffType.LOCK_SKILL_STYLE:
             DisabledSkillStyle();
             break;
         }
@@ -607,11 +607,11 @@ public class KOpBuff : KBaseAction {
                 case (int)E_BuffType.Binding:
                 case (int)E_BuffType.TargetNoAction:
                 case (int)E_BuffType.Sacrifice:
-                case (int)E_BuffType.Damage:
+                case (int)E_BuffType.DEMAGE:
                 case (int)E_BuffType.OutDamagePerSecond:
                 case (int)E_BuffType.AbsorbHPCure:
                 case (int)E_BuffType.SkillAmpDamageValueByCaster:
-                case (int)E_BuffType.AddMaxHpRatioBuff:
+                case (int)E_BuffType.INCREASE_HP_UPPER:
                     return false;
                 default:
                     return true;
@@ -684,7 +684,7 @@ public class KOpBuff : KBaseAction {
         if (DefenderInfo == null || DefenderInfo.Model == null) {
             return;
         }
-        if (BuffType != (int)E_BuffType.AddMaxHpRatioBuff) {
+        if (BuffType != (int)E_BuffType.INCREASE_HP_UPPER) {
             return;
         }
         KHpInfo hpInfo = DefenderInfo.Model.HP;
@@ -899,8 +899,8 @@ public class KOpBuff : KBaseAction {
                 realCastModel = argumentsEntity.ParentEntity.Lock().Model;
             }
             if (realCastModel != null) {    //BUFF施法者有治疗BUFF
-                if (realCastModel.AllBuffs.HasBuffType((int)E_BuffType.AddCureValueRatio)) {
-                    KPropertyValue pr = realCastModel.AllBuffs.GetPropertyValueByType((int)E_BuffType.AddCureValueRatio);
+                if (realCastModel.AllBuffs.HasBuffType((int)E_BuffType.ADD_CURE_EFFECT)) {
+                    KPropertyValue pr = realCastModel.AllBuffs.GetPropertyValueByType((int)E_BuffType.ADD_CURE_EFFECT);
                     pr.SetBaseValue(Fix.ToFix(val));
                     val = pr.Result;
                     KPropertyValue.Release(ref pr);
@@ -969,7 +969,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.Damage:     //伤害
+        case (int)E_BuffType.DEMAGE:     //伤害
         case (int)E_BuffType.DamagePerSecond: {   //伤血 每秒固定伤害（单体）
                 if (targetModel == null || targetModel.HP == null) {
                     return;
@@ -1003,7 +1003,7 @@ public class KOpBuff : KBaseAction {
                 }                
                 break;
             }
-        case (int)E_BuffType.Cure: {    //治疗
+        case (int)E_BuffType.CURE: {    //治疗
                 if (!targetModel.HP.IsDead) {
                     PowerOnCure(MathX.Abs(value));
 
@@ -1027,7 +1027,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.BaseHpCure: {   //基础生命值百分比治疗
+        case (int)E_BuffType.CURE_BY_CONSTANT_PERCENTAGES: {   //基础生命值百分比治疗
                 if (!targetModel.HP.IsDead) {
                     // value is a percent of base total HP. 10 with 2000 HP gives 200.
                     value = (int)(targetModel.HP.GetBaseTotal() * value / LFixed._100);
@@ -1051,13 +1051,13 @@ public class KOpBuff : KBaseAction {
                 ExecuteAddPower();
                 break;
             }
-        case (int)E_BuffType.AddMaxHpRatioBuff: //增加生命值上限
+        case (int)E_BuffType.INCREASE_HP_UPPER: //增加生命值上限
             ExecuteIncreaseHpUpper(true); break;
         case (int)E_BuffType.ExtraEffectBuff: { //额外同时效果BUFF
                 NormalAddBuff();
                 break;
             }
-        case (int)E_BuffType.FeignDeathOfWeak: {//伪死
+        case (int)E_BuffType.FEIGN_DEATH: {//伪死
                 if (targetModel.HP != null) {
                     targetModel.HP.SetFeignDead(true);
                 } 
@@ -1071,7 +1071,7 @@ public class KOpBuff : KBaseAction {
 
         //根据结果类型进行结果判定  BUFF造成的伤害和治疗测试
         switch (buffType) {
-        case (int)E_BuffType.Damage:
+        case (int)E_BuffType.DEMAGE:
         case (int)E_BuffType.Sacrifice:
         case (int)E_BuffType.OutDamageCrazy:
         case (int)E_BuffType.ExplodeDamage: {
@@ -1178,7 +1178,7 @@ public class KOpBuff : KBaseAction {
             // Each AddRandCriticle buff that matches the skill spends one use and adds its value
             // to the crit roll. Uses are spent even when the crit roll fails or the buff's
             // criticle flag is off.
-            atkModel.AllBuffs.GetBuffsByType((int)E_BuffType.AddRandCriticle, buffs);
+            atkModel.AllBuffs.GetBuffsByType((int)E_BuffType.ADD_CRITICLE_RAND, buffs);
             for (int i = 0, count = buffs.Count; i < count; ++i) {
                 KOpBuff test = buffs[i];
                 if (test.CheckImpactSkill(SkillInfo.SkillID) && test.CanAddCriticleRand() ) {
@@ -1523,8 +1523,8 @@ public class KOpBuff : KBaseAction {
             value = (int)(value*(LFixed.one - buffPercent/LFixed._10000));
         }
         // SelfDamageAMP is also in ten-thousandths: 1500 means 100 becomes 115.
-        if (targetModel != null && targetModel.AllBuffs.HasBuffType((int)E_BuffType.SelfDamageAMP)) {
-            LFixed addPercent = targetModel.AllBuffs.GetValueByType((int)E_BuffType.SelfDamageAMP);
+        if (targetModel != null && targetModel.AllBuffs.HasBuffType((int)E_BuffType.ADD_SELF_HURT)) {
+            LFixed addPercent = targetModel.AllBuffs.GetValueByType((int)E_BuffType.ADD_SELF_HURT);
             value = (int)(value*(LFixed.one+addPercent/LFixed._10000));
         }
         // Substract returns the HP actually lost. That amount, not the computed damage, drives
@@ -1723,7 +1723,7 @@ public class KOpBuff : KBaseAction {
         // buff_param, when filled, lists the skill ids that trigger the bonus. Values add up as
         // percents of base total HP: 5 with 2000 HP adds 100.
         if (SkillInfo != null && mTarget != null && mTarget.Model != null) {
-            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.FinalHurtMaxHpPercent);
+            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.EXTRA_MAX_HP_PERCENT_HURT);
             var splitM = KernalCache.Instance.SplitManager;
             if (buffs != null && buffs.Count > 0) {
                 int perVal = 0;
@@ -1782,7 +1782,7 @@ public class KOpBuff : KBaseAction {
     private LFixed ExtraCurrentHpPercentHurt() {
         // Same as the max-HP version but against current HP: 10 at 800 HP adds 80.
         if (SkillInfo != null && mTarget != null && mTarget.Model != null) {
-            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.FinalHurtCurHpPercent);
+            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.EXTRA_CURRENT_HP_PERCENT_HURT);
             var splitM = KernalCache.Instance.SplitManager;
             if (buffs != null && buffs.Count > 0) {
                 LFixed perVal = LFixed.zero;
@@ -2100,7 +2100,7 @@ public class KOpBuff : KBaseAction {
             DefenderInfo.KCmdQueue.SubLock();
         }
         if (mListBelong != null && mBuffInfo != null) {
-            if ((mBuffInfo.buff_type == (int)E_BuffType.Slowdown) ||
+            if ((mBuffInfo.buff_type == (int)E_BuffType.DECREASE_SPEED) ||
                 (mBuffInfo.buff_type == (int)E_BuffType.Binding)) {
                 mListBelong.Remove(this);
             }
@@ -2183,7 +2183,7 @@ public class KOpBuff : KBaseAction {
         }
         if (mNeedContinueUpdate) {
             mElapsedTime += deltaTime;
-            if (BuffType == (int)E_BuffType.SpeedIncrease && mAcceleratedSpeed != LFixed.zero) {
+            if (BuffType == (int)E_BuffType.INCREASE_SPEED && mAcceleratedSpeed != LFixed.zero) {
                 SetBuffValue(mBuffValue + mAcceleratedSpeed * deltaTime);
             }
             // The max-stack event fires on every update frame while the stack count stays at or
@@ -2398,11 +2398,11 @@ public class KOpBuff : KBaseAction {
                 mTarget.Model.CriticleInfo.RemovePow(increasedCriticalMultiplier);
             }
             break;
-        case (int)E_BuffType.AddMaxHpRatioBuff:  //增加生命值上限
+        case (int)E_BuffType.INCREASE_HP_UPPER:  //增加生命值上限
             ExecuteIncreaseHpUpper(false); break;
-        case (int)E_BuffType.FeignDeathOfWeak: {  //伪死
+        case (int)E_BuffType.FEIGN_DEATH: {  //伪死
                 if (mTarget != null && mTarget.Model != null && mTarget.Model.HP != null) {
-                    mTarget.Model.HP.SetFeignDead(mTarget.Model.AllBuffs.HasBuffType((int)E_BuffType.FeignDeathOfWeak));
+                    mTarget.Model.HP.SetFeignDead(mTarget.Model.AllBuffs.HasBuffType((int)E_BuffType.FEIGN_DEATH));
                 }
                 break;
             }
