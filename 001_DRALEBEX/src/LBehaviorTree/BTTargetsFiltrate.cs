@@ -114,19 +114,19 @@ namespace LBehaviorTree
                 }
 
                 // Summon
-                if (this.UseSummon && this.IsSummon ^ (entity.EntityType == E_KernalEntityType.SUMMON))
+                if (this.UseSummon && this.IsSummon ^ (entity.EntityType == DRALEBEX.E_KernalEntityType.SUMMON))
                 {
                     continue;
                 }
 
                 // Boss= Monster
-                if (this.UseBoss && this.IsBoss ^ (entity.EntityType == E_KernalEntityType.PAWN))
+                if (this.UseBoss && this.IsBoss ^ (entity.EntityType == DRALEBEX.E_KernalEntityType.PAWN))
                 {
                     continue;
                 }
 
                 // Tower
-                if (this.UseTower && this.IsTower ^ (entity.EntityType == EntityType.EntityType_Building))
+                if (this.UseTower && this.IsTower ^ (entity.EntityType == DRALEBEX.E_KernalEntityType.BASTION))
                 {
                     continue;
                 }
@@ -137,7 +137,7 @@ namespace LBehaviorTree
                     // monster is the same reference as entity, so the null test does not depend on
                     // the type check above.
                     var monster = entity;
-                    if (this.IsSupply ^ (entity.EntityType == EntityType.EntityType_Material))
+                    if (this.IsSupply ^ (entity.EntityType == DRALEBEX.E_KernalEntityType.SUPPLY))
                     {
                         continue;
                     }
