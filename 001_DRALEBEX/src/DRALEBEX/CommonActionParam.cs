@@ -114,6 +114,18 @@ namespace DRALEBEX
         {
             return new CommonActionParam() { param = r };
         }
+        public static CommonActionParam INIT_I(int i)
+        {
+            return i;
+        }
+        public static CommonActionParam INIT_F(LFixed f)
+        {
+            return f;
+        }
+        public static CommonActionParam INIT_V3(Vec3 v)
+        {
+            return v;
+        }
     }
 
     /// <summary>
