@@ -96,7 +96,7 @@ namespace DRALEBEX
             }
             mAudioId = audioOpSkin.AudioId;
 
-            if (audioActionInfo.AudioType == E_AudioType.SkillSound)
+            if (audioActionInfo.AudioType == E_AudioType.Skill)
             {
                 if (mAttacker != null)
                 {
@@ -126,7 +126,7 @@ namespace DRALEBEX
             // Sound is only stopped on a forced stop when IsAutoStop is set.
             if (audioActionInfo.IsAutoStop)
             {
-                if (audioActionInfo.AudioType == E_AudioType.SkillSound)
+                if (audioActionInfo.AudioType == E_AudioType.Skill)
                 {
                     if (mAttacker != null)
                     {
