@@ -6,16 +6,12 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<int, float> mFloats = new Dictionary<int, float>();
-		readonly Dictionary<int, int> mInts = new Dictionary<int, int>();
-		readonly Dictionary<int, bool> mBools = new Dictionary<int, bool>();
 		int mStateHash;
 		float mStateTime;
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public AnimatorCullingMode cullingMode { get; set; }
 		public float speed { get; set; } = 1f;
-		public bool applyRootMotion { get; set; }
-		public bool isInitialized { get { return (object)runtimeAnimatorController != null; } }
 
 		public static int StringToHash(string name)
 		{
@@ -44,12 +40,8 @@ namespace UnityEngine
 		public void CrossFade(string stateName, float normalizedTransitionDuration) { Play(stateName); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) { Play(stateName, layer); }
 		public void CrossFade(string stateName, float normalizedTransitionDuration, int layer, float normalizedTimeOffset) { Play(stateName, layer, normalizedTimeOffset); }
-		public void CrossFade(int stateHashName, float normalizedTransitionDuration) { Play(stateHashName); }
-		public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer) { Play(stateHashName, layer); }
 		public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration) { Play(stateName); }
 		public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer) { Play(stateName, layer); }
-		public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer, float fixedTimeOffset) { Play(stateName, layer); }
-		public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration) { Play(stateHashName); }
 
 		// Advances the state's time (a state lasts one second in the stand-in: there are no clips).
 		public void Update(float deltaTime) { mStateTime += deltaTime * speed; }
@@ -61,19 +53,6 @@ namespace UnityEngine
 
 		public void SetFloat(string name, float value) { mFloats[StringToHash(name)] = value; }
 		public void SetFloat(int id, float value) { mFloats[id] = value; }
-		public float GetFloat(string name) { float v; return mFloats.TryGetValue(StringToHash(name), out v) ? v : 0f; }
-		public float GetFloat(int id) { float v; return mFloats.TryGetValue(id, out v) ? v : 0f; }
-		public void SetInteger(string name, int value) { mInts[StringToHash(name)] = value; }
-		public void SetInteger(int id, int value) { mInts[id] = value; }
-		public int GetInteger(string name) { int v; return mInts.TryGetValue(StringToHash(name), out v) ? v : 0; }
-		public void SetBool(string name, bool value) { mBools[StringToHash(name)] = value; }
-		public void SetBool(int id, bool value) { mBools[id] = value; }
-		public bool GetBool(string name) { bool v; return mBools.TryGetValue(StringToHash(name), out v) && v; }
-		public void SetTrigger(string name) { mBools[StringToHash(name)] = true; }
-		public void SetTrigger(int id) { mBools[id] = true; }
-		public void ResetTrigger(string name) { mBools[StringToHash(name)] = false; }
-		public void ResetTrigger(int id) { mBools[id] = false; }
-		public void Rebind() { mStateTime = 0f; }
 	}
 
 	public struct AnimatorStateInfo
@@ -88,12 +67,7 @@ namespace UnityEngine
 		}
 
 		public int fullPathHash { get { return mHash; } }
-		public int shortNameHash { get { return mHash; } }
-		public int nameHash { get { return mHash; } }
 		public float normalizedTime { get { return mTime; } }
-		public float length { get { return 1f; } }
-		public bool loop { get { return false; } }
-		public bool IsName(string name) { return Animator.StringToHash(name) == mHash; }
 	}
 
 	public sealed class ParticleSystem : Component
@@ -103,42 +77,28 @@ namespace UnityEngine
 
 		public int maxParticles { get; set; } = 1000;
 		public float startLifetime { get; set; } = 5f;
-		public float startSpeed { get; set; } = 5f;
-		public float startSize { get; set; } = 1f;
-		public Color startColor { get; set; } = Color.white;
-		public float duration { get; set; } = 5f;
-		public bool loop { get; set; } = true;
-		public float playbackSpeed { get; set; } = 1f;
-		public bool playOnAwake { get; set; } = true;
-		public float time { get { return mPlaying ? Time.time - mStartedAt : 0f; } }
-		public bool isPlaying { get { return mPlaying && IsAlive(); } }
+		// A blank system (the art is not here) runs once: five seconds of emitting, then its particles' life.
+		float duration = 5f;
+		bool loop = false;
+		bool isPlaying { get { return mPlaying && IsAlive(); } }
 		public bool isStopped { get { return !isPlaying; } }
-		public bool isPaused { get; private set; }
-		public int particleCount { get { return 0; } }
 
 		public void Play() { Play(true); }
 
 		public void Play(bool withChildren)
 		{
 			mPlaying = true;
-			isPaused = false;
 			mStartedAt = Time.time;
 			if (withChildren) foreach (ParticleSystem ps in Children()) ps.Play(false);
 		}
 
 		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { Stop(withChildren, ParticleSystemStopBehavior.StopEmitting); }
 
-		public void Stop(bool withChildren, ParticleSystemStopBehavior stopBehavior)
+		public void Stop(bool withChildren)
 		{
 			mPlaying = false;
-			if (withChildren) foreach (ParticleSystem ps in Children()) ps.Stop(false, stopBehavior);
+			if (withChildren) foreach (ParticleSystem ps in Children()) ps.Stop(false);
 		}
-
-		public void Pause() { isPaused = true; }
-		public void Clear() { }
-		public void Clear(bool withChildren) { }
-		public void Simulate(float t) { }
 
 		// Alive while it plays: a looping system always, else until its duration and the last particle's life have passed.
 		public bool IsAlive() { return IsAlive(true); }
@@ -164,9 +124,6 @@ namespace UnityEngine
 	public sealed class Light : Behaviour
 	{
 		public LightType type { get; set; } = LightType.Point;
-		public Color color { get; set; } = Color.white;
-		public float intensity { get; set; } = 1f;
-		public float range { get; set; } = 10f;
 		public int cullingMask { get; set; } = -1;
 
 		public static Light[] GetLights(LightType type, int layer)
@@ -190,26 +147,10 @@ namespace UnityEngine
 		bool mPlaying;
 		float mStartedAt;
 
-		public AudioClip clip { get; set; }
-		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public float spatialBlend { get; set; }
 		public float minDistance { get; set; } = 1f;
 		public float maxDistance { get; set; } = 500f;
-		public int priority { get; set; } = 128;
-
-		public bool isPlaying
-		{
-			get
-			{
-				if (!mPlaying || (object)clip == null) return false;
-				if (loop) return true;
-				return Time.time - mStartedAt < clip.length;
-			}
-		}
 
 		public float time
 		{
@@ -218,18 +159,10 @@ namespace UnityEngine
 		}
 
 		public void Play() { mPlaying = true; mStartedAt = Time.time; }
-		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { mPlaying = true; mStartedAt = Time.time + delay; }
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		public void Stop() { mPlaying = false; }
-		public void Pause() { mPlaying = false; }
-		public void UnPause() { mPlaying = true; }
 	}
 
 	public sealed class AudioListener : Behaviour
 	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
 	}
 }

@@ -9,9 +9,6 @@ namespace UnityEngine
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
 		public static event LogCallback logMessageReceived;
-		public static event LogCallback logMessageReceivedThreaded;
-		public static event Action quitting;
-		public static event Action<bool> focusChanged;
 
 		static string sRoot;
 		static string sPersistent;
@@ -63,29 +60,10 @@ namespace UnityEngine
 			}
 		}
 
-		public static string temporaryCachePath
-		{
-			get
-			{
-				string p = Path.Combine(persistentDataPath, "cache");
-				Directory.CreateDirectory(p);
-				return p.Replace('\\', '/');
-			}
-		}
-
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isFocused { get { return true; } }
-		public static string version { get { return Environment.GetEnvironmentVariable("GAME_VERSION") ?? "1.0.0"; } }
-		public static string unityVersion { get { return "2018.4.0f1"; } }
-		public static string identifier { get { return Environment.GetEnvironmentVariable("GAME_IDENTIFIER") ?? "com.game.client"; } }
-		public static string productName { get { return "Game"; } }
-		public static string companyName { get { return "Game"; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
-		public static ThreadPriority backgroundLoadingPriority { get; set; }
 
 		public static SystemLanguage systemLanguage
 		{
@@ -140,31 +118,23 @@ namespace UnityEngine
 			EngineLoop.RequestQuit();
 		}
 
-		public static void Quit(int exitCode)
-		{
-			Environment.ExitCode = exitCode;
-			EngineLoop.RequestQuit();
-		}
-
 		[ThreadStatic] static bool sInLog;
 		static readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<string, string, LogType>> sOtherThreadLogs = new System.Collections.Concurrent.ConcurrentQueue<Tuple<string, string, LogType>>();
 
 		// logMessageReceived hears the main thread's logs at once and other threads' logs at the next frame,
-		// as the engine does; logMessageReceivedThreaded hears every log at once.
+		// as the engine does.
 		internal static void RaiseLog(string condition, string stackTrace, LogType type)
 		{
 			if (sInLog) return;
 			sInLog = true;
 			try
 			{
-				LogCallback cb = logMessageReceivedThreaded;
-				if (cb != null) cb(condition, stackTrace, type);
 				if (!EngineLoop.OnMainThread)
 				{
 					sOtherThreadLogs.Enqueue(Tuple.Create(condition, stackTrace, type));
 					return;
 				}
-				cb = logMessageReceived;
+				LogCallback cb = logMessageReceived;
 				if (cb != null) cb(condition, stackTrace, type);
 			}
 			finally
@@ -182,18 +152,5 @@ namespace UnityEngine
 				if (cb != null) cb(log.Item1, log.Item2, log.Item3);
 			}
 		}
-
-		internal static void RaiseQuitting()
-		{
-			if (quitting != null) quitting();
-		}
-	}
-
-	public enum ThreadPriority
-	{
-		Low = 0,
-		BelowNormal = 1,
-		Normal = 2,
-		High = 4
 	}
 }

@@ -25,26 +25,6 @@ namespace UnityEngine
 
 		public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
 
-		public void Encapsulate(Bounds bounds)
-		{
-			Encapsulate(bounds.center - bounds.extents);
-			Encapsulate(bounds.center + bounds.extents);
-		}
-
-		public void Expand(float amount) { m_Extents += new Vector3(amount, amount, amount) * 0.5f; }
-
-		public bool Contains(Vector3 point)
-		{
-			Vector3 a = min, b = max;
-			return point.x >= a.x && point.x <= b.x && point.y >= a.y && point.y <= b.y && point.z >= a.z && point.z <= b.z;
-		}
-
-		public bool Intersects(Bounds bounds)
-		{
-			Vector3 a = min, b = max, c = bounds.min, d = bounds.max;
-			return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
-		}
-
 		public override string ToString() { return string.Format("Center: {0}, Extents: {1}", m_Center, m_Extents); }
 	}
 }

@@ -28,7 +28,7 @@ namespace UnityEngine
 			{
 				foreach (Camera c in allCameras)
 				{
-					if (c.gameObject.CompareTag("MainCamera")) return c;
+					if (c.gameObject.tag == "MainCamera") return c;
 				}
 				return null;
 			}

@@ -39,7 +39,6 @@ namespace UnityEngine
 		static bool sInFrame;
 		static bool sQuit;
 		static int sWaitFrames;
-		static float sFixedAccumulator;
 
 		static int sMainThread = -1;
 
@@ -253,10 +252,10 @@ namespace UnityEngine
 		// ---- messages ----
 		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> sMethods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 
-		// The message method of that name with no parameter (or one, when oneArg), looked up once per type.
-		static MethodInfo FindMessage(Type type, string name, bool oneArg)
+		// The message method of that name with no parameter, looked up once per type.
+		static MethodInfo FindMessage(Type type, string name)
 		{
-			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, oneArg ? name + "/1" : name);
+			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(type, name);
 			MethodInfo found;
 			if (sMethods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
@@ -264,9 +263,7 @@ namespace UnityEngine
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (m.Name != name || m.IsAbstract || m.ContainsGenericParameters) continue;
-					int n = m.GetParameters().Length;
-					if (n == 0 && !oneArg) { found = m; break; }
-					if (n == 1 && oneArg) { found = m; break; }
+					if (m.GetParameters().Length == 0) { found = m; break; }
 				}
 			}
 			sMethods[key] = found;
@@ -275,7 +272,7 @@ namespace UnityEngine
 
 		internal static bool HasMessage(MonoBehaviour mb, string name)
 		{
-			return FindMessage(mb.GetType(), name, false) != null;
+			return FindMessage(mb.GetType(), name) != null;
 		}
 
 		static object Invoke(MethodInfo m, MonoBehaviour mb, object[] args)
@@ -298,42 +295,18 @@ namespace UnityEngine
 		// Calls a message such as Awake or Update; one that returns IEnumerator runs as a coroutine.
 		internal static void CallMessage(MonoBehaviour mb, string name)
 		{
-			MethodInfo m = FindMessage(mb.GetType(), name, false);
+			MethodInfo m = FindMessage(mb.GetType(), name);
 			if (m == null) return;
 			object r = Invoke(m, mb, null);
 			IEnumerator routine = r as IEnumerator;
 			if (routine != null && mb.IsLive) StartCoroutine(mb, routine, name);
 		}
 
-		// SendMessage: a method with no parameter or with one; true when there was one.
-		internal static bool SendTo(MonoBehaviour mb, string name, object value)
+		internal static IEnumerator InvokeForEnumerator(MonoBehaviour mb, string name)
 		{
-			MethodInfo m = FindMessage(mb.GetType(), name, true);
-			object[] args;
-			if (m != null)
-			{
-				args = new object[] { value };
-			}
-			else
-			{
-				m = FindMessage(mb.GetType(), name, false);
-				args = null;
-			}
-			if (m == null) return false;
-			object r = Invoke(m, mb, args);
-			IEnumerator routine = r as IEnumerator;
-			if (routine != null && mb.IsLive) StartCoroutine(mb, routine, name);
-			return true;
-		}
-
-		internal static IEnumerator InvokeForEnumerator(MonoBehaviour mb, string name, object value)
-		{
-			MethodInfo m = value != null ? FindMessage(mb.GetType(), name, true) : null;
-			object[] args = null;
-			if (m != null) args = new object[] { value };
-			else m = FindMessage(mb.GetType(), name, false);
+			MethodInfo m = FindMessage(mb.GetType(), name);
 			if (m == null) return null;
-			return m.Invoke(mb, args) as IEnumerator;
+			return m.Invoke(mb, null) as IEnumerator;
 		}
 
 		// ---- coroutines ----
@@ -498,7 +471,7 @@ namespace UnityEngine
 				if (Time.time < e.at) continue;
 				if (e.repeat > 0f) e.at += e.repeat;
 				else e.cancelled = true;
-				MethodInfo m = FindMessage(e.owner.GetType(), e.method, false);
+				MethodInfo m = FindMessage(e.owner.GetType(), e.method);
 				if (m == null)
 				{
 					Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
@@ -622,7 +595,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, destroy, OnGUI, end of frame.
+		// Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, destroy, OnGUI, end of frame.
 		public static void Step()
 		{
 			ClaimMainThread();
@@ -639,12 +612,6 @@ namespace UnityEngine
 					if (mb.mStarted || !mb.isActiveAndEnabled) continue;
 					mb.mStarted = true;
 					CallMessage(mb, "Start");
-				}
-				sFixedAccumulator += Time.deltaTime;
-				while (sFixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
-				{
-					sFixedAccumulator -= Time.fixedDeltaTime;
-					CallAll(list, "FixedUpdate");
 				}
 				CallAll(list, "Update");
 				RunInvokes();
@@ -731,7 +698,6 @@ namespace UnityEngine
 		{
 			sQuit = true;
 			foreach (MonoBehaviour mb in ActiveBehaviours()) CallMessage(mb, "OnApplicationQuit");
-			Application.RaiseQuitting();
 		}
 
 		// ---- the player's commands ----

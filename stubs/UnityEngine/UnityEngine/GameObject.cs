@@ -45,7 +45,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public string tag { get { return mTag; } set { mTag = value; } }
 		public bool activeSelf { get { return mActiveSelf; } }
-		public bool isStatic { get; set; }
 
 		public bool activeInHierarchy
 		{
@@ -60,8 +59,6 @@ namespace UnityEngine
 		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
 
 		internal bool InScene { get { return !mTransform.root.gameObject.mIsAsset; } }
-
-		public bool CompareTag(string tag) { return mTag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -185,21 +182,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in mComponents)
-			{
-				if (c.IsLive && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-			}
-			return null;
-		}
-
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = (T)(object)GetComponentNoCreate(typeof(T));
-			return component != null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
@@ -214,16 +196,6 @@ namespace UnityEngine
 			{
 				if (c.IsLive && c is T) results.Add((T)(object)c);
 			}
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in mComponents)
-			{
-				if (c.IsLive && type.IsInstanceOfType(c)) list.Add(c);
-			}
-			return list.ToArray();
 		}
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -301,73 +273,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = mTransform; (object)t != null; t = t.mParent)
-			{
-				if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-				foreach (Component c in t.gameObject.mComponents)
-				{
-					if (c.IsLive && c is T) list.Add((T)(object)c);
-				}
-			}
-			return list.ToArray();
-		}
-
-		// ---- messages ----
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (Component c in mComponents.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if ((object)mb == null || !mb.IsLive) continue;
-				if (EngineLoop.SendTo(mb, methodName, value)) received = true;
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject go in EngineLoop.Subtree(this))
-			{
-				if (go.activeInHierarchy) go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-			}
-		}
-
 		// ---- lookup ----
 		public static GameObject Find(string name)
 		{
 			return EngineLoop.FindActive(name);
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in EngineLoop.AllGameObjects())
-			{
-				if (go.activeInHierarchy && go.mTag == tag) return go;
-			}
-			return null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.AllGameObjects())
-			{
-				if (go.activeInHierarchy && go.mTag == tag) list.Add(go);
-			}
-			return list.ToArray();
 		}
 
 		public static GameObject CreatePrimitive(PrimitiveType type)
@@ -423,12 +332,6 @@ namespace UnityEngine
 			}
 			return copy;
 		}
-	}
-
-	public enum SendMessageOptions
-	{
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
 	}
 
 	public enum PrimitiveType

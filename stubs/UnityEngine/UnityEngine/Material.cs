@@ -34,16 +34,8 @@ namespace UnityEngine
 			set { mRenderQueue = value; }
 		}
 
-		public string[] shaderKeywords
-		{
-			get { return new List<string>(mKeywords).ToArray(); }
-			set { mKeywords.Clear(); if (value != null) foreach (string k in value) mKeywords.Add(k); }
-		}
-
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
 		public void EnableKeyword(string keyword) { mKeywords.Add(keyword); }
 		public void DisableKeyword(string keyword) { mKeywords.Remove(keyword); }
@@ -60,34 +52,15 @@ namespace UnityEngine
 
 		public void SetFloat(string name, float value) { mValues[Shader.PropertyToID(name)] = value; }
 		public void SetFloat(int nameID, float value) { mValues[nameID] = value; }
-		public float GetFloat(string name) { return Get(Shader.PropertyToID(name), 0f); }
-		public float GetFloat(int nameID) { return Get(nameID, 0f); }
 		public void SetInt(string name, int value) { mValues[Shader.PropertyToID(name)] = (float)value; }
 		public void SetInt(int nameID, int value) { mValues[nameID] = (float)value; }
-		public int GetInt(string name) { return (int)GetFloat(name); }
 		public void SetColor(string name, Color value) { mValues[Shader.PropertyToID(name)] = value; }
 		public void SetColor(int nameID, Color value) { mValues[nameID] = value; }
 		public Color GetColor(string name) { return Get(Shader.PropertyToID(name), Color.white); }
 		public Color GetColor(int nameID) { return Get(nameID, Color.white); }
-		public void SetVector(string name, Vector4 value) { mValues[Shader.PropertyToID(name)] = value; }
-		public void SetVector(int nameID, Vector4 value) { mValues[nameID] = value; }
-		public Vector4 GetVector(string name) { return Get(Shader.PropertyToID(name), Vector4.zero); }
-		public Vector4 GetVector(int nameID) { return Get(nameID, Vector4.zero); }
 		public void SetTexture(string name, Texture value) { mValues[Shader.PropertyToID(name)] = value; }
 		public void SetTexture(int nameID, Texture value) { mValues[nameID] = value; }
 		public Texture GetTexture(string name) { return Get<Texture>(Shader.PropertyToID(name), null); }
-		public Texture GetTexture(int nameID) { return Get<Texture>(nameID, null); }
-		public void SetTextureOffset(string name, Vector2 value) { mValues[Shader.PropertyToID(name + "_ST_Offset")] = value; }
-		public Vector2 GetTextureOffset(string name) { return Get(Shader.PropertyToID(name + "_ST_Offset"), Vector2.zero); }
-		public void SetTextureScale(string name, Vector2 value) { mValues[Shader.PropertyToID(name + "_ST_Scale")] = value; }
-		public Vector2 GetTextureScale(string name) { return Get(Shader.PropertyToID(name + "_ST_Scale"), Vector2.one); }
-		public void SetFloatArray(string name, float[] values) { mValues[Shader.PropertyToID(name)] = values; }
-		public void SetVectorArray(string name, Vector4[] values) { mValues[Shader.PropertyToID(name)] = values; }
-
-		public void CopyPropertiesFromMaterial(Material mat)
-		{
-			foreach (KeyValuePair<int, object> kv in mat.mValues) mValues[kv.Key] = kv.Value;
-		}
 	}
 
 	public sealed class Shader : Object
@@ -100,8 +73,6 @@ namespace UnityEngine
 		Shader() { }
 
 		public static int globalMaximumLOD { get; set; } = int.MaxValue;
-		public int maximumLOD { get; set; } = int.MaxValue;
-		public bool isSupported { get { return true; } }
 
 		// Shaders live in the engine's build; any name gives one (the stand-in draws nothing).
 		public static Shader Find(string name)
@@ -132,43 +103,19 @@ namespace UnityEngine
 
 		public static void EnableKeyword(string keyword) { sKeywords.Add(keyword); }
 		public static void DisableKeyword(string keyword) { sKeywords.Remove(keyword); }
-		public static bool IsKeywordEnabled(string keyword) { return sKeywords.Contains(keyword); }
 		public static void SetGlobalVector(string name, Vector4 value) { sGlobals[PropertyToID(name)] = value; }
 		public static void SetGlobalVector(int nameID, Vector4 value) { sGlobals[nameID] = value; }
 		public static void SetGlobalColor(string name, Color value) { sGlobals[PropertyToID(name)] = value; }
 		public static void SetGlobalColor(int nameID, Color value) { sGlobals[nameID] = value; }
-		public static void SetGlobalFloat(string name, float value) { sGlobals[PropertyToID(name)] = value; }
-		public static void SetGlobalFloat(int nameID, float value) { sGlobals[nameID] = value; }
-		public static void SetGlobalTexture(string name, Texture value) { sGlobals[PropertyToID(name)] = value; }
-		public static void SetGlobalMatrix(string name, object value) { sGlobals[PropertyToID(name)] = value; }
 	}
 
 	public sealed class MaterialPropertyBlock
 	{
 		internal readonly Dictionary<int, object> mValues = new Dictionary<int, object>();
 
-		public bool isEmpty { get { return mValues.Count == 0; } }
-
-		public void Clear() { mValues.Clear(); }
 		public void SetFloat(string name, float value) { mValues[Shader.PropertyToID(name)] = value; }
 		public void SetFloat(int nameID, float value) { mValues[nameID] = value; }
 		public void SetColor(string name, Color value) { mValues[Shader.PropertyToID(name)] = value; }
 		public void SetColor(int nameID, Color value) { mValues[nameID] = value; }
-		public void SetVector(string name, Vector4 value) { mValues[Shader.PropertyToID(name)] = value; }
-		public void SetVector(int nameID, Vector4 value) { mValues[nameID] = value; }
-		public void SetTexture(string name, Texture value) { mValues[Shader.PropertyToID(name)] = value; }
-		public void SetTexture(int nameID, Texture value) { mValues[nameID] = value; }
-
-		public float GetFloat(string name)
-		{
-			object v;
-			return mValues.TryGetValue(Shader.PropertyToID(name), out v) && v is float ? (float)v : 0f;
-		}
-
-		public Color GetColor(string name)
-		{
-			object v;
-			return mValues.TryGetValue(Shader.PropertyToID(name), out v) && v is Color ? (Color)v : Color.clear;
-		}
 	}
 }

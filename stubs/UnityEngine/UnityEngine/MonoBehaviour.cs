@@ -63,12 +63,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			IEnumerator routine = EngineLoop.InvokeForEnumerator(this, methodName, value);
+			IEnumerator routine = EngineLoop.InvokeForEnumerator(this, methodName);
 			if (routine == null)
 			{
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");

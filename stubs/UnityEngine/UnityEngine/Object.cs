@@ -26,8 +26,6 @@ namespace UnityEngine
 			set { mName = value ?? ""; }
 		}
 
-		public HideFlags hideFlags { get; set; }
-
 		public int GetInstanceID() { return mInstanceId; }
 
 		public override int GetHashCode() { return mInstanceId; }
@@ -101,18 +99,6 @@ namespace UnityEngine
 		{
 			foreach (Object o in EnumerateLive(type)) return o;
 			return null;
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> list = new List<T>();
-			foreach (Object o in EnumerateLive(typeof(T))) list.Add((T)o);
-			return list.ToArray();
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return new List<Object>(EnumerateLive(type)).ToArray();
 		}
 
 		static IEnumerable<Object> EnumerateLive(Type type)
@@ -342,19 +328,5 @@ namespace UnityEngine
 			result = obj;
 			return true;
 		}
-	}
-
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 }

@@ -15,10 +15,6 @@ namespace UnityEngine
 		public Rect(Vector2 position, Vector2 size) { m_XMin = position.x; m_YMin = position.y; m_Width = size.x; m_Height = size.y; }
 		public Rect(Rect source) { m_XMin = source.m_XMin; m_YMin = source.m_YMin; m_Width = source.m_Width; m_Height = source.m_Height; }
 
-		public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
-		public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) { return new Rect(xmin, ymin, xmax - xmin, ymax - ymin); }
-
 		public void Set(float x, float y, float width, float height) { m_XMin = x; m_YMin = y; m_Width = width; m_Height = height; }
 
 		public float x { get { return m_XMin; } set { m_XMin = value; } }
@@ -48,11 +44,6 @@ namespace UnityEngine
 		}
 
 		public bool Contains(Vector3 point) { return Contains(new Vector2(point.x, point.y)); }
-
-		public bool Overlaps(Rect other)
-		{
-			return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-		}
 
 		public static bool operator ==(Rect lhs, Rect rhs) { return lhs.Equals(rhs); }
 		public static bool operator !=(Rect lhs, Rect rhs) { return !lhs.Equals(rhs); }

@@ -10,15 +10,10 @@ namespace UnityEngine
 		bool mEnabled = true;
 
 		public bool enabled { get { return mEnabled; } set { mEnabled = value; } }
-		public bool isVisible { get { return mEnabled && gameObject.activeInHierarchy; } }
 		public int sortingOrder { get; set; }
 		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 		public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
 		public bool receiveShadows { get; set; } = true;
-		public int lightmapIndex { get; set; } = -1;
-
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public Material sharedMaterial
 		{
@@ -69,13 +64,6 @@ namespace UnityEngine
 		}
 
 		public void SetPropertyBlock(MaterialPropertyBlock properties) { mBlock = properties; }
-
-		public void GetPropertyBlock(MaterialPropertyBlock dest)
-		{
-			dest.Clear();
-			if (mBlock == null) return;
-			foreach (System.Collections.Generic.KeyValuePair<int, object> kv in mBlock.mValues) dest.mValues[kv.Key] = kv.Value;
-		}
 	}
 
 	public class MeshRenderer : Renderer
@@ -86,44 +74,12 @@ namespace UnityEngine
 	{
 		public Mesh sharedMesh { get; set; }
 		public Bounds localBounds { get; set; }
-		public Transform rootBone { get; set; }
-		public Transform[] bones { get; set; } = new Transform[0];
 	}
 
 	public class TrailRenderer : Renderer
 	{
-		public float time { get; set; } = 5f;
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
-		public bool emitting { get; set; } = true;
 
 		public void Clear() { }
-	}
-
-	public class LineRenderer : Renderer
-	{
-		Vector3[] mPositions = new Vector3[0];
-
-		public int positionCount
-		{
-			get { return mPositions.Length; }
-			set { System.Array.Resize(ref mPositions, value); }
-		}
-
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
-		public bool useWorldSpace { get; set; } = true;
-
-		public void SetPosition(int index, Vector3 position) { mPositions[index] = position; }
-		public Vector3 GetPosition(int index) { return mPositions[index]; }
-	}
-
-	public class SpriteRenderer : Renderer
-	{
-		public Sprite sprite { get; set; }
-		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
 
 	public sealed class MeshFilter : Component

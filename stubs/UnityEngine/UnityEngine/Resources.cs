@@ -46,7 +46,7 @@ namespace UnityEngine
 				string file = FindFile(basePath, sImageExtensions);
 				if (file != null)
 				{
-					Texture2D tex = new Texture2D(2, 2);
+					Texture2D tex = new Texture2D(2, 2, TextureFormat.RGBA32, false);
 					tex.LoadImage(File.ReadAllBytes(file));
 					tex.name = name;
 					if (type != typeof(Sprite)) return tex;
@@ -74,7 +74,7 @@ namespace UnityEngine
 			Object o;
 			if (type == typeof(Object) || type == typeof(GameObject)) return GameObject.CreatePlaceholder(name);
 			if (type == typeof(Sprite)) return Sprite.CreatePlaceholder(name);
-			if (type == typeof(Texture) || type == typeof(Texture2D)) o = new Texture2D(4, 4);
+			if (type == typeof(Texture) || type == typeof(Texture2D)) o = new Texture2D(4, 4, TextureFormat.RGBA32, false);
 			else if (type == typeof(Material)) o = new Material(Shader.Find("Standard"));
 			else if (type == typeof(Shader)) o = Shader.Find(name);
 			else if (type == typeof(Font)) o = new Font(name);

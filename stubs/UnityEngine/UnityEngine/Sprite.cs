@@ -32,7 +32,7 @@ namespace UnityEngine
 		// A blank sprite for art the repo lacks.
 		internal static Sprite CreatePlaceholder(string name)
 		{
-			Texture2D tex = new Texture2D(4, 4);
+			Texture2D tex = new Texture2D(4, 4, TextureFormat.RGBA32, false);
 			tex.name = name;
 			Sprite s = Create(tex, new Rect(0f, 0f, 4f, 4f), new Vector2(0.5f, 0.5f));
 			s.name = name;

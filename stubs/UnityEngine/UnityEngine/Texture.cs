@@ -12,11 +12,6 @@ namespace UnityEngine
 
 		public virtual int width { get { return mWidth; } set { mWidth = value; } }
 		public virtual int height { get { return mHeight; } set { mHeight = value; } }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
-		public int anisoLevel { get; set; } = 1;
-		public float mipMapBias { get; set; }
-		public Vector2 texelSize { get { return new Vector2(mWidth == 0 ? 0f : 1f / mWidth, mHeight == 0 ? 0f : 1f / mHeight); } }
 	}
 
 	public sealed class Texture2D : Texture
@@ -25,15 +20,11 @@ namespace UnityEngine
 		byte[] mEncoded;
 		bool mEncodedIsPng;
 
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
 		{
 			format = textureFormat;
 			Resize(width, height);
 		}
-
-		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) : this(width, height, textureFormat, mipChain) { }
 
 		public TextureFormat format { get; private set; }
 
@@ -48,7 +39,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				Texture2D t = new Texture2D(4, 4);
+				Texture2D t = new Texture2D(4, 4, TextureFormat.RGBA32, false);
 				Color32[] p = t.GetPixels32();
 				for (int i = 0; i < p.Length; i++) p[i] = new Color32(255, 255, 255, 255);
 				t.SetPixels32(p);
@@ -56,23 +47,15 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Resize(int width, int height)
+		internal void Resize(int width, int height)
 		{
 			mWidth = Math.Max(0, width);
 			mHeight = Math.Max(0, height);
 			mPixels = new Color32[mWidth * mHeight];
 			mEncoded = null;
-			return true;
 		}
 
 		public Color32[] GetPixels32() { return (Color32[])mPixels.Clone(); }
-
-		public Color[] GetPixels()
-		{
-			Color[] c = new Color[mPixels.Length];
-			for (int i = 0; i < c.Length; i++) c[i] = mPixels[i];
-			return c;
-		}
 
 		public void SetPixels32(Color32[] colors)
 		{
@@ -86,14 +69,6 @@ namespace UnityEngine
 			mEncoded = null;
 		}
 
-		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-		{
-			for (int j = 0; j < blockHeight; j++)
-			{
-				for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-			}
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			if (x < 0 || y < 0 || x >= mWidth || y >= mHeight) return;
@@ -101,18 +76,8 @@ namespace UnityEngine
 			mEncoded = null;
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			if (mWidth == 0 || mHeight == 0) return Color.clear;
-			x = Mathf.Clamp(x, 0, mWidth - 1);
-			y = Mathf.Clamp(y, 0, mHeight - 1);
-			return mPixels[y * mWidth + x];
-		}
-
 		// Reads from the screen: the stand-in draws nothing, so the screen is black.
-		public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
-
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+		public void ReadPixels(Rect source, int destX, int destY)
 		{
 			for (int y = 0; y < (int)source.height; y++)
 			{
@@ -121,13 +86,9 @@ namespace UnityEngine
 		}
 
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
-		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
 		// Keeps the image file and reads its size from the PNG or JPEG header.
-		public bool LoadImage(byte[] data) { return LoadImage(data, false); }
-
-		public bool LoadImage(byte[] data, bool markNonReadable)
+		internal bool LoadImage(byte[] data)
 		{
 			int w, h;
 			bool png;
@@ -177,9 +138,7 @@ namespace UnityEngine
 		}
 
 		// The stand-in has no JPEG encoder: an image loaded from a JPEG file comes back as it was, else as PNG.
-		public byte[] EncodeToJPG() { return EncodeToJPG(75); }
-
-		public byte[] EncodeToJPG(int quality)
+		public byte[] EncodeToJPG()
 		{
 			if (mEncoded != null && !mEncodedIsPng) return (byte[])mEncoded.Clone();
 			return Png.Encode(mPixels, mWidth, mHeight);
@@ -273,26 +232,7 @@ namespace UnityEngine
 			this.format = format;
 		}
 
-		public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) : this(width, height, depth, format) { }
-
-		public static RenderTexture active { get; set; }
 		public int depth { get; set; }
 		public RenderTextureFormat format { get; set; }
-		public int antiAliasing { get; set; } = 1;
-		public bool IsCreated() { return mCreated; }
-
-		bool mCreated;
-
-		public bool Create()
-		{
-			mCreated = true;
-			return true;
-		}
-
-		public void Release() { mCreated = false; }
-
-		public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-		public static RenderTexture GetTemporary(int width, int height, int depthBuffer) { return new RenderTexture(width, height, depthBuffer); }
-		public static void ReleaseTemporary(RenderTexture temp) { }
 	}
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		internal Transform() { }
 
-		public bool hasChanged { get; set; }
-
 		public Transform parent
 		{
 			get { return mParent; }
@@ -87,20 +85,6 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
-		public void DetachChildren()
-		{
-			foreach (Transform c in mChildren.ToArray()) c.SetParent(null, true);
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; (object)t != null; t = t.mParent)
-			{
-				if ((object)t == (object)p) return true;
-			}
-			return false;
-		}
-
 		public int GetSiblingIndex()
 		{
 			return (object)mParent == null ? EngineLoop.RootIndex(gameObject) : mParent.mChildren.IndexOf(this);
@@ -160,19 +144,19 @@ namespace UnityEngine
 		public Vector3 localPosition
 		{
 			get { return GetLocalPosition(); }
-			set { SetLocalPosition(value); hasChanged = true; }
+			set { SetLocalPosition(value); }
 		}
 
 		public Quaternion localRotation
 		{
 			get { return mLocalRotation; }
-			set { mLocalRotation = value; hasChanged = true; }
+			set { mLocalRotation = value; }
 		}
 
 		public Vector3 localScale
 		{
 			get { return mLocalScale; }
-			set { mLocalScale = value; hasChanged = true; }
+			set { mLocalScale = value; }
 		}
 
 		public Vector3 localEulerAngles
@@ -211,18 +195,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-			set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-		}
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 v = mLocalRotation * Vector3.Scale(mLocalScale, p) + localPosition;
@@ -239,30 +211,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-		public Vector3 TransformVector(Vector3 v)
-		{
-			return TransformPoint(v) - TransformPoint(Vector3.zero);
-		}
-
-		public Vector3 InverseTransformVector(Vector3 v)
-		{
-			return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
-		}
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			if (relativeTo == Space.World) position += translation;
-			else position += TransformDirection(translation);
-		}
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 
 		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 
@@ -283,13 +231,6 @@ namespace UnityEngine
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
 			if (relativeTo == Space.Self) localRotation = mLocalRotation * q;
 			else rotation = q * rotation;
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }

@@ -169,7 +169,7 @@ namespace UnityEngine
 				Require();
 				if ((object)mTexture == null)
 				{
-					mTexture = new Texture2D(2, 2);
+					mTexture = new Texture2D(2, 2, TextureFormat.RGBA32, false);
 					mTexture.LoadImage(mBytes);
 					mTexture.name = Path.GetFileNameWithoutExtension(mUrl);
 				}
