@@ -11,7 +11,6 @@ namespace UnityEngine.Networking
 	public class UnityWebRequest : IDisposable
 	{
 		readonly Dictionary<string, string> mHeaders = new Dictionary<string, string>();
-		byte[] mBody;
 		volatile bool mDone;
 
 		public UnityWebRequest(string url, string method)
@@ -22,22 +21,6 @@ namespace UnityEngine.Networking
 		}
 
 		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET"); }
-
-		public static UnityWebRequest Post(string uri, string postData)
-		{
-			UnityWebRequest r = new UnityWebRequest(uri, "POST");
-			r.mBody = Encoding.UTF8.GetBytes(postData ?? "");
-			r.SetRequestHeader("Content-Type", "application/x-www-form-urlencoded");
-			return r;
-		}
-
-		public static UnityWebRequest Post(string uri, WWWForm form)
-		{
-			UnityWebRequest r = new UnityWebRequest(uri, "POST");
-			r.mBody = form.data;
-			r.SetRequestHeader("Content-Type", "application/x-www-form-urlencoded");
-			return r;
-		}
 
 		public string url { get; set; }
 		public string method { get; set; }
@@ -70,7 +53,6 @@ namespace UnityEngine.Networking
 					else
 					{
 						HttpRequestMessage req = new HttpRequestMessage(new HttpMethod(method), url);
-						if (mBody != null) req.Content = new ByteArrayContent(mBody);
 						foreach (KeyValuePair<string, string> h in mHeaders)
 						{
 							if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null)

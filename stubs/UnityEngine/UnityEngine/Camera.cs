@@ -6,8 +6,7 @@ namespace UnityEngine
 	public sealed class Camera : Behaviour
 	{
 		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
+		const float nearClipPlane = 0.3f;
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public float depth { get; set; }
@@ -18,7 +17,6 @@ namespace UnityEngine
 		public RenderingPath renderingPath { get; set; } = RenderingPath.UsePlayerSettings;
 		public DepthTextureMode depthTextureMode { get; set; }
 		public bool allowHDR { get; set; }
-		public bool allowMSAA { get; set; }
 		public bool useOcclusionCulling { get; set; } = true;
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
@@ -34,9 +32,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera current { get { return null; } }
-
-		public static Camera[] allCameras
+		static Camera[] allCameras
 		{
 			get
 			{
@@ -56,7 +52,7 @@ namespace UnityEngine
 
 		public int pixelWidth { get { return (object)targetTexture != null ? targetTexture.width : (int)(Screen.width * rect.width); } }
 		public int pixelHeight { get { return (object)targetTexture != null ? targetTexture.height : (int)(Screen.height * rect.height); } }
-		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight); } }
+		Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, pixelWidth, pixelHeight); } }
 
 		float mAspect = -1f;
 
@@ -65,8 +61,6 @@ namespace UnityEngine
 			get { return mAspect > 0f ? mAspect : (pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight); }
 			set { mAspect = value; }
 		}
-
-		public void ResetAspect() { mAspect = -1f; }
 
 		public void Render() { }
 
@@ -77,7 +71,7 @@ namespace UnityEngine
 			return new Vector2(h * aspect, h);
 		}
 
-		public Vector3 WorldToViewportPoint(Vector3 position)
+		Vector3 WorldToViewportPoint(Vector3 position)
 		{
 			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
 			Vector3 v = local;
@@ -94,23 +88,17 @@ namespace UnityEngine
 			return new Vector3(pr.x + vp.x * pr.width, pr.y + vp.y * pr.height, vp.z);
 		}
 
-		public Vector3 ViewportToWorldPoint(Vector3 position)
+		Vector3 ViewportToWorldPoint(Vector3 position)
 		{
 			Vector2 ext = HalfExtents(orthographic ? 1f : position.z);
 			Vector3 local = new Vector3((position.x - 0.5f) * 2f * ext.x, (position.y - 0.5f) * 2f * ext.y, position.z);
 			return transform.position + transform.rotation * local;
 		}
 
-		public Vector3 ScreenToViewportPoint(Vector3 position)
+		Vector3 ScreenToViewportPoint(Vector3 position)
 		{
 			Rect pr = pixelRect;
 			return new Vector3(pr.width == 0f ? 0f : (position.x - pr.x) / pr.width, pr.height == 0f ? 0f : (position.y - pr.y) / pr.height, position.z);
-		}
-
-		public Vector3 ViewportToScreenPoint(Vector3 position)
-		{
-			Rect pr = pixelRect;
-			return new Vector3(pr.x + position.x * pr.width, pr.y + position.y * pr.height, position.z);
 		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
@@ -118,7 +106,7 @@ namespace UnityEngine
 			return ViewportToWorldPoint(ScreenToViewportPoint(position));
 		}
 
-		public Ray ViewportPointToRay(Vector3 position)
+		Ray ViewportPointToRay(Vector3 position)
 		{
 			if (orthographic)
 			{

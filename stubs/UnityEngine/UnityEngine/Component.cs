@@ -22,17 +22,12 @@ namespace UnityEngine
 		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
 
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
 		public void GetComponents<T>(List<T> results) { mGameObject.GetComponents(results); }
 		public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return mGameObject.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type) { return mGameObject.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void GetComponentsInChildren<T>(List<T> results) { mGameObject.GetComponentsInChildren(results); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { mGameObject.GetComponentsInChildren(includeInactive, results); }
 		public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
-		public Component GetComponentInParent(Type type) { return mGameObject.GetComponentInParent(type); }
 	}
 }

@@ -95,7 +95,6 @@ namespace UnityEngine
 				if (!root.mDontDestroy) DestroyNow(root);
 			}
 			sActiveScene = name;
-			Time.sLevelLoadTime = Time.time;
 			build();
 			SceneManagement.SceneManager.RaiseLoaded(name);
 		}
@@ -449,15 +448,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			foreach (InvokeEntry e in sInvokes)
-			{
-				if (!e.cancelled && (object)e.owner == owner && (method == null || e.method == method)) return true;
-			}
-			return false;
-		}
-
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry e in sInvokes.ToArray())
@@ -595,7 +585,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, destroy, OnGUI, end of frame.
+		// Runs one frame: Start, Update, Invoke, coroutines, LateUpdate, destroy, canvases, OnGUI, end of frame.
 		public static void Step()
 		{
 			ClaimMainThread();
@@ -618,6 +608,7 @@ namespace UnityEngine
 				StepCoroutines(false);
 				CallAll(list, "LateUpdate");
 				ProcessDestroys();
+				Canvas.RaiseWillRender();
 				list = ActiveBehaviours();
 				GUI.BeginFrame();
 				foreach (MonoBehaviour mb in list)

@@ -246,18 +246,6 @@ namespace UnityEngine
 		BoldAndItalic = 3
 	}
 
-	public enum HorizontalWrapMode
-	{
-		Wrap = 0,
-		Overflow = 1
-	}
-
-	public enum VerticalWrapMode
-	{
-		Truncate = 0,
-		Overflow = 1
-	}
-
 	public enum TextureFormat
 	{
 		Alpha8 = 1,
@@ -297,28 +285,6 @@ namespace UnityEngine
 		RFloat = 14,
 		RHalf = 15,
 		R8 = 16
-	}
-
-	public enum RenderTextureReadWrite
-	{
-		Default = 0,
-		Linear = 1,
-		sRGB = 2
-	}
-
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
-	public enum TextureWrapMode
-	{
-		Repeat = 0,
-		Clamp = 1,
-		Mirror = 2,
-		MirrorOnce = 3
 	}
 
 	public enum CursorLockMode
@@ -390,75 +356,5 @@ namespace UnityEngine
 		Depth = 1,
 		DepthNormals = 2,
 		MotionVectors = 4
-	}
-
-	public enum RenderMode
-	{
-		ScreenSpaceOverlay = 0,
-		ScreenSpaceCamera = 1,
-		WorldSpace = 2
-	}
-
-	[System.Flags]
-	public enum AdditionalCanvasShaderChannels
-	{
-		None = 0,
-		TexCoord1 = 1,
-		TexCoord2 = 2,
-		TexCoord3 = 4,
-		Normal = 8,
-		Tangent = 16
-	}
-
-	public enum DeviceType
-	{
-		Unknown = 0,
-		Handheld = 1,
-		Console = 2,
-		Desktop = 3
-	}
-
-	public enum TouchPhase
-	{
-		Began = 0,
-		Moved = 1,
-		Stationary = 2,
-		Ended = 3,
-		Canceled = 4
-	}
-
-	public enum ForceMode
-	{
-		Force = 0,
-		Acceleration = 5,
-		Impulse = 1,
-		VelocityChange = 2
-	}
-
-	public enum QueryTriggerInteraction
-	{
-		UseGlobal = 0,
-		Ignore = 1,
-		Collide = 2
-	}
-
-	public enum AudioRolloffMode
-	{
-		Logarithmic = 0,
-		Linear = 1,
-		Custom = 2
-	}
-
-	public enum ParticleSystemStopBehavior
-	{
-		StopEmittingAndClear = 0,
-		StopEmitting = 1
-	}
-
-	public enum AnisotropicFiltering
-	{
-		Disable = 0,
-		Enable = 1,
-		ForceEnable = 2
 	}
 }

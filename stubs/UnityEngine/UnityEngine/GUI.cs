@@ -11,10 +11,6 @@ namespace UnityEngine
 		internal static readonly HashSet<string> sPendingClicks = new HashSet<string>();
 
 		public static Color color { get; set; } = Color.white;
-		public static Color backgroundColor { get; set; } = Color.white;
-		public static Color contentColor { get; set; } = Color.white;
-		public static bool enabled { get; set; } = true;
-		public static int depth { get; set; }
 
 		internal static void BeginFrame()
 		{
@@ -30,7 +26,7 @@ namespace UnityEngine
 		internal static bool Press(string text)
 		{
 			sDrawn.Add("Button \"" + text + "\"");
-			return enabled && sPendingClicks.Remove(text ?? "");
+			return sPendingClicks.Remove(text ?? "");
 		}
 
 		internal static void Show(string kind, string text)
@@ -39,19 +35,12 @@ namespace UnityEngine
 		}
 
 		public static bool Button(Rect position, string text) { return Press(text); }
-		public static bool Button(Rect position, Texture image) { return Press(image == null ? "" : image.name); }
 		public static void Label(Rect position, string text) { Show("Label", text); }
-		public static void Box(Rect position, string text) { Show("Box", text); }
 
 		public static string TextField(Rect position, string text)
 		{
 			Show("TextField", text);
 			return text;
-		}
-
-		public static bool Toggle(Rect position, bool value, string text)
-		{
-			return Press(text) ? !value : value;
 		}
 	}
 
@@ -59,23 +48,9 @@ namespace UnityEngine
 	{
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Press(text); }
 		public static void Label(string text, params GUILayoutOption[] options) { GUI.Show("Label", text); }
-		public static void Box(string text, params GUILayoutOption[] options) { GUI.Show("Box", text); }
-
-		public static string TextField(string text, params GUILayoutOption[] options)
-		{
-			GUI.Show("TextField", text);
-			return text;
-		}
 
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
 		public static void EndScrollView() { }
-		public static void BeginHorizontal(params GUILayoutOption[] options) { }
-		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-		public static void EndVertical() { }
-		public static void Space(float pixels) { }
-		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 	}
 
 	public sealed class GUILayoutOption
@@ -85,13 +60,10 @@ namespace UnityEngine
 	public static class GL
 	{
 		public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { }
-		public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor, float depth) { }
 	}
 
 	public static class Graphics
 	{
-		public static void Blit(Texture source, RenderTexture dest) { }
-		public static void Blit(Texture source, RenderTexture dest, Material mat) { }
 		public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
 	}
 }

@@ -56,8 +56,6 @@ namespace UnityEngine
 			}
 		}
 
-		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
-
 		internal bool InScene { get { return !mTransform.root.gameObject.mIsAsset; } }
 
 		public void SetActive(bool value)
@@ -158,7 +156,7 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			Component c = GetComponentNoCreate(type);
 			if ((object)c == null && mPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && AskedByGame())
@@ -205,9 +203,7 @@ namespace UnityEngine
 			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
 		}
 
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
+		internal Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			Component c = SearchInChildren(type, includeInactive);
 			if ((object)c == null && mPlaceholder) c = GetComponent(type);
@@ -233,16 +229,8 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> list = new List<T>();
-			GetComponentsInChildren(includeInactive, list);
+			CollectInChildren(includeInactive, list);
 			return list.ToArray();
-		}
-
-		public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
-
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-		{
-			results.Clear();
-			CollectInChildren(includeInactive, results);
 		}
 
 		void CollectInChildren<T>(bool includeInactive, List<T> results)
@@ -263,7 +251,7 @@ namespace UnityEngine
 			return (T)(object)GetComponentInParent(typeof(T));
 		}
 
-		public Component GetComponentInParent(Type type)
+		internal Component GetComponentInParent(Type type)
 		{
 			for (Transform t = mTransform; (object)t != null; t = t.mParent)
 			{
@@ -284,14 +272,8 @@ namespace UnityEngine
 			GameObject go = new GameObject(type.ToString());
 			go.AddComponent<MeshFilter>().mesh = new Mesh();
 			go.AddComponent<MeshRenderer>();
-			switch (type)
-			{
-				case PrimitiveType.Sphere: go.AddComponent<SphereCollider>(); break;
-				case PrimitiveType.Capsule: go.AddComponent<CapsuleCollider>(); break;
-				case PrimitiveType.Plane:
-				case PrimitiveType.Quad: go.AddComponent<MeshCollider>(); break;
-				default: go.AddComponent<BoxCollider>(); break;
-			}
+			if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
+			else go.AddComponent<MeshCollider>();
 			return go;
 		}
 

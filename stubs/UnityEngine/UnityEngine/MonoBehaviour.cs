@@ -9,8 +9,6 @@ namespace UnityEngine
 		internal bool mStarted;
 		internal bool mEnableCalled;
 
-		public bool useGUILayout { get; set; } = true;
-
 		// Awake once, then OnEnable/OnDisable as the object goes active or inactive.
 		internal override void OnHierarchyActive(bool active)
 		{
@@ -111,21 +109,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			EngineLoop.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return EngineLoop.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return EngineLoop.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

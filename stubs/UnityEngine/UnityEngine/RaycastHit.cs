@@ -3,10 +3,8 @@ namespace UnityEngine
 {
 	public struct RaycastHit
 	{
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
-		public Collider collider { get; set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public Vector3 point { get; internal set; }
+		internal float distance;
+		internal Collider collider;
 	}
 }

@@ -5,22 +5,6 @@ namespace UnityEngine
 	{
 		public delegate void ReapplyDrivenProperties(RectTransform driven);
 
-		public static event ReapplyDrivenProperties reapplyDrivenProperties;
-
-		public enum Edge
-		{
-			Left = 0,
-			Right = 1,
-			Top = 2,
-			Bottom = 3
-		}
-
-		public enum Axis
-		{
-			Horizontal = 0,
-			Vertical = 1
-		}
-
 		Vector2 mAnchorMin = new Vector2(0.5f, 0.5f);
 		Vector2 mAnchorMax = new Vector2(0.5f, 0.5f);
 		Vector2 mAnchoredPosition = Vector2.zero;
@@ -42,7 +26,8 @@ namespace UnityEngine
 			set { mAnchoredPosition = new Vector2(value.x, value.y); mZ = value.z; }
 		}
 
-		// The parent's rect, or the screen for a root.
+		// The parent's rect, or for a root the screen in pixels from its lower left corner (so a root canvas sits at
+		// the screen's centre and world units on it are pixels, as on the engine's overlay canvas).
 		Rect ParentRect
 		{
 			get
@@ -50,7 +35,7 @@ namespace UnityEngine
 				RectTransform p = mParent as RectTransform;
 				if ((object)p != null) return p.rect;
 				if ((object)mParent != null) return new Rect(0f, 0f, 0f, 0f);
-				return new Rect(-Screen.width * 0.5f, -Screen.height * 0.5f, Screen.width, Screen.height);
+				return new Rect(0f, 0f, Screen.width, Screen.height);
 			}
 		}
 
@@ -106,47 +91,6 @@ namespace UnityEngine
 				mSizeDelta += offset;
 				mAnchoredPosition += Vector2.Scale(offset, mPivot);
 			}
-		}
-
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			int i = (int)axis;
-			Vector2 s = mSizeDelta;
-			s[i] = size - ParentRect.size[i] * (mAnchorMax[i] - mAnchorMin[i]);
-			mSizeDelta = s;
-		}
-
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int axis = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
-			bool end = edge == Edge.Top || edge == Edge.Right;
-			float anchor = end ? 1f : 0f;
-			Vector2 v = mAnchorMin; v[axis] = anchor; mAnchorMin = v;
-			v = mAnchorMax; v[axis] = anchor; mAnchorMax = v;
-			v = mSizeDelta; v[axis] = size; mSizeDelta = v;
-			v = mAnchoredPosition;
-			v[axis] = end ? -inset - size * (1f - mPivot[axis]) : inset + size * mPivot[axis];
-			mAnchoredPosition = v;
-		}
-
-		public void GetLocalCorners(Vector3[] fourCornersArray)
-		{
-			Rect r = rect;
-			fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
-			fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
-			fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
-			fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
-		}
-
-		public void GetWorldCorners(Vector3[] fourCornersArray)
-		{
-			GetLocalCorners(fourCornersArray);
-			for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
-		}
-
-		public void ForceUpdateRectTransforms()
-		{
-			if (reapplyDrivenProperties != null) reapplyDrivenProperties(this);
 		}
 
 		internal override void CopyLayout(Transform other)

@@ -17,7 +17,7 @@ namespace UnityEngine
 
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-		public static Object Load(string path, Type systemTypeInstance)
+		static Object Load(string path, Type systemTypeInstance)
 		{
 			if (path == null) return null;
 			string key = systemTypeInstance.FullName + ":" + path;
@@ -89,38 +89,11 @@ namespace UnityEngine
 			return o;
 		}
 
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-
-		public static ResourceRequest LoadAsync(string path, Type type)
-		{
-			ResourceRequest r = new ResourceRequest();
-			r.mAsset = Load(path, type);
-			r.Finish();
-			return r;
-		}
-
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			AsyncOperation op = new AsyncOperation();
 			op.Finish();
 			return op;
 		}
-
-		public static void UnloadAsset(Object assetToUnload)
-		{
-			foreach (KeyValuePair<string, Object> kv in new List<KeyValuePair<string, Object>>(sCache))
-			{
-				if ((object)kv.Value == assetToUnload) sCache.Remove(kv.Key);
-			}
-		}
-	}
-
-	public class ResourceRequest : AsyncOperation
-	{
-		internal Object mAsset;
-
-		public Object asset { get { return mAsset; } }
 	}
 }

@@ -26,8 +26,6 @@ namespace UnityEngine
 
 		public static int width { get { Init(); return sWidth; } }
 		public static int height { get { Init(); return sHeight; } }
-		public static float dpi { get { return 320f; } }
-		public static bool fullScreen { get; set; } = true;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static bool autorotateToPortrait { get; set; }
 		public static bool autorotateToPortraitUpsideDown { get; set; }
@@ -35,19 +33,17 @@ namespace UnityEngine
 		public static bool autorotateToLandscapeRight { get; set; } = true;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
-		public static Resolution currentResolution
+		// The one resolution of the stand-in's screen.
+		public static Resolution[] resolutions
 		{
 			get
 			{
 				Resolution r = new Resolution();
 				r.width = width;
 				r.height = height;
-				r.refreshRate = 60;
-				return r;
+				return new Resolution[] { r };
 			}
 		}
-
-		public static Resolution[] resolutions { get { return new Resolution[] { currentResolution }; } }
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
@@ -57,19 +53,13 @@ namespace UnityEngine
 				sWidth = width;
 				sHeight = height;
 			}
-			fullScreen = fullscreen;
 		}
-
-		public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate) { SetResolution(width, height, fullscreen); }
 	}
 
 	public struct Resolution
 	{
 		public int width { get; set; }
 		public int height { get; set; }
-		public int refreshRate { get; set; }
-
-		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
 	}
 
 	public static class SleepTimeout

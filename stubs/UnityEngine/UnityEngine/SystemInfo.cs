@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		static string sDeviceId;
 
-		public const string unsupportedIdentifier = "n/a";
-
 		// A device id kept in the persistent folder, made once.
 		public static string deviceUniqueIdentifier
 		{
@@ -29,19 +27,13 @@ namespace UnityEngine
 
 		public static string deviceName { get { return Environment.MachineName; } }
 		public static string deviceModel { get { return "Stand-in " + System.Runtime.InteropServices.RuntimeInformation.OSArchitecture; } }
-		public static DeviceType deviceType { get { return DeviceType.Handheld; } }
 		public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
 		public static int processorCount { get { return Environment.ProcessorCount; } }
 		public static string processorType { get { return System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture.ToString(); } }
 		public static int processorFrequency { get { return 0; } }
 		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
 		public static string graphicsDeviceName { get { return "None"; } }
-		public static int graphicsMemorySize { get { return 0; } }
 		public static bool graphicsMultiThreaded { get { return false; } }
 		public static bool supportsStencil { get { return true; } }
-		public static int graphicsShaderLevel { get { return 30; } }
-
-		public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
-		public static bool SupportsTextureFormat(TextureFormat format) { return true; }
 	}
 }

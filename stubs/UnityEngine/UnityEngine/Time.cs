@@ -7,18 +7,12 @@ namespace UnityEngine
 	{
 		static readonly Stopwatch sClock = Stopwatch.StartNew();
 		static float sTimeScale = 1f;
-		internal static float sLevelLoadTime;
 
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; private set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return time; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
-		public static float timeSinceLevelLoad { get { return time - sLevelLoadTime; } }
 		public static float realtimeSinceStartup { get { return (float)sClock.Elapsed.TotalSeconds; } }
 
 		public static float timeScale

@@ -184,7 +184,7 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return (object)mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); }
 		}
@@ -212,25 +212,9 @@ namespace UnityEngine
 
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
+		public void Rotate(Vector3 eulers)
 		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRotation = mLocalRotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) localRotation = mLocalRotation * q;
-			else rotation = q * rotation;
+			localRotation = mLocalRotation * Quaternion.Euler(eulers);
 		}
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
@@ -262,11 +246,5 @@ namespace UnityEngine
 			mChildren.AddRange(old.mChildren);
 			name = old.name;
 		}
-	}
-
-	public enum Space
-	{
-		World = 0,
-		Self = 1
 	}
 }

@@ -18,29 +18,22 @@ namespace UnityEngine
 		volatile bool mDone;
 		byte[] mBytes = new byte[0];
 		string mError;
-		Dictionary<string, string> mResponseHeaders = new Dictionary<string, string>();
 		long mExpected;
 		long mReceived;
 		Texture2D mTexture;
 		AssetBundle mBundle;
 		Action<byte[]> mOnBytes;
 
-		public WWW(string url) : this(url, null, null) { }
+		public WWW(string url) : this(url, null) { }
 
-		public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data, form == null ? null : form.headers) { }
-
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, headers, null) { }
-
-		WWW(string url, byte[] postData, Dictionary<string, string> headers, Action<byte[]> onBytes)
+		WWW(string url, Action<byte[]> onBytes)
 		{
 			mUrl = url;
 			mOnBytes = onBytes;
-			Task.Run(() => Fetch(postData, headers));
+			Task.Run(() => Fetch());
 		}
 
-		async Task Fetch(byte[] postData, Dictionary<string, string> headers)
+		async Task Fetch()
 		{
 			try
 			{
@@ -53,26 +46,9 @@ namespace UnityEngine
 				}
 				else
 				{
-					HttpRequestMessage req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, mUrl);
-					if (postData != null) req.Content = new ByteArrayContent(postData);
-					if (headers != null)
-					{
-						foreach (KeyValuePair<string, string> h in headers)
-						{
-							if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value) && req.Content != null)
-							{
-								req.Content.Headers.Remove(h.Key);
-								req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-							}
-						}
-					}
+					HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Get, mUrl);
 					using (HttpResponseMessage resp = await sHttp.SendAsync(req, HttpCompletionOption.ResponseHeadersRead, mCancel.Token))
 					{
-						Dictionary<string, string> rh = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-						rh["STATUS"] = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
-						foreach (KeyValuePair<string, IEnumerable<string>> h in resp.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-						foreach (KeyValuePair<string, IEnumerable<string>> h in resp.Content.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-						mResponseHeaders = rh;
 						mExpected = resp.Content.Headers.ContentLength ?? -1;
 						MemoryStream ms = new MemoryStream();
 						using (Stream s = await resp.Content.ReadAsStreamAsync(mCancel.Token))
@@ -119,13 +95,9 @@ namespace UnityEngine
 			return url;
 		}
 
-		public string url { get { return mUrl; } }
 		public bool isDone { get { return mDone; } }
 		public override bool keepWaiting { get { return !mDone; } }
 		public string error { get { return mDone ? mError : null; } }
-		public int bytesDownloaded { get { return (int)Interlocked.Read(ref mReceived); } }
-		public ulong uploadProgress { get { return mDone ? 1UL : 0UL; } }
-		public Dictionary<string, string> responseHeaders { get { return mResponseHeaders; } }
 
 		public float progress
 		{
@@ -193,54 +165,15 @@ namespace UnityEngine
 		}
 
 		// Downloads once: a copy is kept in the cache folder under the bundle's name and hash (see Caching).
-		public static WWW LoadFromCacheOrDownload(string url, Hash128 hash) { return LoadFromCacheOrDownload(url, hash, 0); }
-
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return LoadFromCacheOrDownload(url, Hash128.Parse(version.ToString("x32")), 0); }
-
-		public static WWW LoadFromCacheOrDownload(string url, Hash128 hash, uint crc)
+		public static WWW LoadFromCacheOrDownload(string url, Hash128 hash)
 		{
 			string cached = Caching.PathFor(url, hash);
 			if (File.Exists(cached)) return new WWW("file://" + cached);
-			return new WWW(url, null, null, bytes =>
+			return new WWW(url, bytes =>
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(cached));
 				File.WriteAllBytes(cached, bytes);
 			});
-		}
-
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? ""); }
-	}
-
-	public class WWWForm
-	{
-		readonly List<KeyValuePair<string, string>> mFields = new List<KeyValuePair<string, string>>();
-
-		public void AddField(string fieldName, string value) { mFields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-
-		public Dictionary<string, string> headers
-		{
-			get
-			{
-				Dictionary<string, string> h = new Dictionary<string, string>();
-				h["Content-Type"] = "application/x-www-form-urlencoded";
-				return h;
-			}
-		}
-
-		public byte[] data
-		{
-			get
-			{
-				StringBuilder sb = new StringBuilder();
-				foreach (KeyValuePair<string, string> kv in mFields)
-				{
-					if (sb.Length > 0) sb.Append('&');
-					sb.Append(Uri.EscapeDataString(kv.Key)).Append('=').Append(Uri.EscapeDataString(kv.Value));
-				}
-				return Encoding.UTF8.GetBytes(sb.ToString());
-			}
 		}
 	}
 

@@ -43,10 +43,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -56,39 +52,6 @@ namespace UnityEngine
 		public bool MoveNext() { return keepWaiting; }
 
 		public virtual void Reset() { }
-	}
-
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		readonly float mUntil;
-
-		public WaitForSecondsRealtime(float time)
-		{
-			waitTime = time;
-			mUntil = Time.realtimeSinceStartup + time;
-		}
-
-		public float waitTime { get; set; }
-
-		public override bool keepWaiting { get { return Time.realtimeSinceStartup < mUntil; } }
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-
-		public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-
-		public override bool keepWaiting { get { return !m_Predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> m_Predicate;
-
-		public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-
-		public override bool keepWaiting { get { return m_Predicate(); } }
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -101,16 +64,12 @@ namespace UnityEngine
 
 		public bool isDone { get { return Done; } }
 		public float progress { get { return Done ? 1f : mProgress; } }
-		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
-
-		public event Action<AsyncOperation> completed;
 
 		internal void Finish()
 		{
 			mProgress = 1f;
 			mDone = true;
-			if (completed != null) completed(this);
 		}
 	}
 }
