@@ -301,6 +301,16 @@ namespace UnityEngine
 			if (routine != null && mb.IsLive) StartCoroutine(mb, routine, name);
 		}
 
+		// A message to the awake scripts of an object (the engine's notices about its transform).
+		internal static void SendToAwake(GameObject go, string name)
+		{
+			foreach (Component c in go.mComponents.ToArray())
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if ((object)mb != null && mb.mAwoken && mb.IsLive) CallMessage(mb, name);
+			}
+		}
+
 		internal static IEnumerator InvokeForEnumerator(MonoBehaviour mb, string name)
 		{
 			MethodInfo m = FindMessage(mb.GetType(), name);

@@ -217,7 +217,7 @@ namespace UnityEngine
 		}
 
 		// The fields the engine copies on Instantiate: a script's public and [SerializeField] fields; the engine's
-		// own components keep all their state but their event listeners.
+		// own components keep all their state but their event listeners and what they mark [NonSerialized].
 		static FieldInfo[] CopiedFields(Type t)
 		{
 			FieldInfo[] fields;
@@ -233,7 +233,8 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					if (engine && IsUnityEvent(f.FieldType)) continue;
-					if (!engine && (f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
+					if (f.IsNotSerialized) continue;
+					if (!engine && !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
 					list.Add(f);
 				}
 			}

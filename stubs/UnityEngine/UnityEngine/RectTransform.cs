@@ -14,11 +14,49 @@ namespace UnityEngine
 
 		internal RectTransform() { }
 
-		public Vector2 anchorMin { get { return mAnchorMin; } set { mAnchorMin = value; } }
-		public Vector2 anchorMax { get { return mAnchorMax; } set { mAnchorMax = value; } }
+		public Vector2 anchorMin
+		{
+			get { return mAnchorMin; }
+			set { Vector2 before = rect.size; mAnchorMin = value; SizeMayHaveChanged(before); }
+		}
+
+		public Vector2 anchorMax
+		{
+			get { return mAnchorMax; }
+			set { Vector2 before = rect.size; mAnchorMax = value; SizeMayHaveChanged(before); }
+		}
+
+		public Vector2 sizeDelta
+		{
+			get { return mSizeDelta; }
+			set { Vector2 before = rect.size; mSizeDelta = value; SizeMayHaveChanged(before); }
+		}
+
 		public Vector2 anchoredPosition { get { return mAnchoredPosition; } set { mAnchoredPosition = value; } }
-		public Vector2 sizeDelta { get { return mSizeDelta; } set { mSizeDelta = value; } }
 		public Vector2 pivot { get { return mPivot; } set { mPivot = value; } }
+
+		void SizeMayHaveChanged(Vector2 before)
+		{
+			if (rect.size != before) DimensionsChanged();
+		}
+
+		// OnRectTransformDimensionsChange to the scripts here, and to the children whose size follows this one's.
+		void DimensionsChanged()
+		{
+			if ((object)mGameObject == null || !mGameObject.activeInHierarchy) return;
+			EngineLoop.SendToAwake(mGameObject, "OnRectTransformDimensionsChange");
+			foreach (Transform child in mChildren.ToArray())
+			{
+				RectTransform rt = child as RectTransform;
+				if ((object)rt != null && rt.mAnchorMin != rt.mAnchorMax) rt.DimensionsChanged();
+			}
+		}
+
+		internal override void OnParentChanged()
+		{
+			base.OnParentChanged();
+			DimensionsChanged();
+		}
 
 		public Vector3 anchoredPosition3D
 		{
@@ -76,9 +114,11 @@ namespace UnityEngine
 			get { return mAnchoredPosition - Vector2.Scale(mSizeDelta, mPivot); }
 			set
 			{
+				Vector2 before = rect.size;
 				Vector2 offset = value - (mAnchoredPosition - Vector2.Scale(mSizeDelta, mPivot));
 				mSizeDelta -= offset;
 				mAnchoredPosition += Vector2.Scale(offset, Vector2.one - mPivot);
+				SizeMayHaveChanged(before);
 			}
 		}
 
@@ -87,9 +127,11 @@ namespace UnityEngine
 			get { return mAnchoredPosition + Vector2.Scale(mSizeDelta, Vector2.one - mPivot); }
 			set
 			{
+				Vector2 before = rect.size;
 				Vector2 offset = value - (mAnchoredPosition + Vector2.Scale(mSizeDelta, Vector2.one - mPivot));
 				mSizeDelta += offset;
 				mAnchoredPosition += Vector2.Scale(offset, mPivot);
+				SizeMayHaveChanged(before);
 			}
 		}
 

@@ -81,7 +81,12 @@ namespace UnityEngine
 			if (wasActive != nowActive) gameObject.HierarchyActiveChanged(nowActive);
 		}
 
-		internal virtual void OnParentChanged() { }
+		// OnTransformParentChanged to the scripts of the moved object and of everything under it.
+		internal virtual void OnParentChanged()
+		{
+			if ((object)mGameObject == null || !mGameObject.activeInHierarchy) return;
+			foreach (GameObject go in EngineLoop.Subtree(mGameObject)) EngineLoop.SendToAwake(go, "OnTransformParentChanged");
+		}
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
