@@ -9,7 +9,31 @@ namespace DRALEBEX
     /// </summary>
     public class ListEnumerator<T> : IEnumerator<T>
     {
-        public static readonly XPool<ListEnumerator<T>> sPool = new XPool<ListEnumerator<T>>();
+        /// <summary>
+        /// The enumerators put back, shared by every thread that walks an XList of T.
+        /// </summary>
+        public class Pool
+        {
+            readonly Stack<ListEnumerator<T>> mItems = new Stack<ListEnumerator<T>>();
+
+            public ListEnumerator<T> Get()
+            {
+                lock (mItems)
+                {
+                    return mItems.Count > 0 ? mItems.Pop() : new ListEnumerator<T>();
+                }
+            }
+
+            public void Put(ListEnumerator<T> item)
+            {
+                lock (mItems)
+                {
+                    mItems.Push(item);
+                }
+            }
+        }
+
+        public static readonly Pool sPool = new Pool();
 
         List<T> mList;
         int mIndex = -1;

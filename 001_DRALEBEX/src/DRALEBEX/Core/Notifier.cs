@@ -12,7 +12,6 @@ namespace DRALEBEX
         public delegate void Eventhandler(ref EventArguments e);
 
         readonly Dictionary<string, List<Eventhandler>> mHandlers = new Dictionary<string, List<Eventhandler>>();
-        readonly IntValuePool mIntPool = new IntValuePool();
         int mDepth;
 
         public void Regist(string type, Eventhandler handler)
@@ -83,13 +82,13 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Carries v as a pooled IntValue, taken back once the handlers have run.
+        /// Carries v as an IntValue.
         /// </summary>
         public void DispatchCmdInt(string type, int v)
         {
-            IntValue iv = mIntPool.GetNode(v);
+            IntValue iv = new IntValue();
+            iv.value = v;
             DispatchCmd(type, iv);
-            mIntPool.Put(iv);
         }
 
         /// <summary>

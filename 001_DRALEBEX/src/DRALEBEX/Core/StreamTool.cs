@@ -156,10 +156,10 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// The whole file, or null when it is not there. The allocator, when given, supplies the
-        /// array.
+        /// The whole file, or null when it is not there. allocate, when given, supplies the array
+        /// for the file's length.
         /// </summary>
-        public static byte[] OpenRead(string path, IAllocator allocator = null)
+        public static byte[] OpenRead(string path, Func<int, byte[]> allocate = null)
         {
             if (!File.Exists(path))
             {
@@ -168,7 +168,7 @@ namespace DRALEBEX
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 int len = (int)fs.Length;
-                byte[] data = allocator != null ? allocator.Allocate(len) : new byte[len];
+                byte[] data = allocate != null ? allocate(len) : new byte[len];
                 int read = 0;
                 while (read < len)
                 {
