@@ -41,9 +41,23 @@ namespace UnityEngine
 		static int sWaitFrames;
 		static float sFixedAccumulator;
 
+		static int sMainThread = -1;
+
+		// The thread that runs the loop (the first to hand it scenes or frames).
+		internal static bool OnMainThread
+		{
+			get { return sMainThread < 0 || sMainThread == Environment.CurrentManagedThreadId; }
+		}
+
+		static void ClaimMainThread()
+		{
+			if (sMainThread < 0) sMainThread = Environment.CurrentManagedThreadId;
+		}
+
 		// ---- scenes ----
 		public static void RegisterScene(string name, Action build)
 		{
+			ClaimMainThread();
 			sScenes[name] = build;
 		}
 
@@ -611,7 +625,9 @@ namespace UnityEngine
 		// Runs one frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, destroy, OnGUI, end of frame.
 		public static void Step()
 		{
+			ClaimMainThread();
 			FindHandlers();
+			Application.DeliverOtherThreadLogs();
 			sInFrame = true;
 			try
 			{
@@ -636,10 +652,12 @@ namespace UnityEngine
 				CallAll(list, "LateUpdate");
 				ProcessDestroys();
 				list = ActiveBehaviours();
+				GUI.BeginFrame();
 				foreach (MonoBehaviour mb in list)
 				{
 					if (mb.mStarted && mb.isActiveAndEnabled && HasMessage(mb, "OnGUI")) CallMessage(mb, "OnGUI");
 				}
+				GUI.EndFrame();
 				StepCoroutines(true);
 				ProcessDestroys();
 				foreach (AsyncOperation op in sSceneOperations.ToArray())
@@ -749,6 +767,11 @@ namespace UnityEngine
 			{
 				case "click":
 				{
+					if (rest.StartsWith(GuiRoot + "/"))
+					{
+						GUI.sPendingClicks.Add(rest.Substring(GuiRoot.Length + 1));
+						return;
+					}
 					GameObject go = FindByPath(rest);
 					if ((object)go == null)
 					{
@@ -818,9 +841,17 @@ namespace UnityEngine
 			{
 				if (root.activeInHierarchy) DumpObject(root, 0, sb);
 			}
+			if (GUI.sLastFrame.Count > 0)
+			{
+				sb.Append(GuiRoot).Append('\n');
+				foreach (string control in GUI.sLastFrame) sb.Append("  ").Append(control).Append('\n');
+			}
 			writer.Write(sb.ToString());
 			writer.Flush();
 		}
+
+		// The immediate-mode controls of the last OnGUI pass, as `dump` lists them; `click OnGUI/LABEL` presses one.
+		const string GuiRoot = "OnGUI";
 
 		static void DumpObject(GameObject go, int depth, StringBuilder sb)
 		{
