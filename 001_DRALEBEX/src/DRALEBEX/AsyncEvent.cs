@@ -162,7 +162,7 @@ namespace DRALEBEX
                 for (int k = 0; k < fl.Count; k++)
                 {
                     var fn = fl[k];
-                    if (fl == null)
+                    if (fn == null)
                         continue;
                     st.Position = position;// 数据指针回到数据头
                     fn(eventType, st.In);    // 通知数据到达

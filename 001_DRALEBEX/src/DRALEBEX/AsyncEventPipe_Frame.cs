@@ -96,7 +96,7 @@ namespace DRALEBEX
                 for (int j=0;j<Cache.Count;j++)
                 {
                     var p = Cache[j];
-                    if (null != Cache)
+                    if (null != p)
                     {
                         m.Position = index;
                         p(type, m.In);
