@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PD.SDK;
 using System;
 
 namespace DRALEBEX {
@@ -192,7 +191,7 @@ public class KOpBuff : KBaseAction {
     private LFixed mAcceleratedSpeed;
 
     private void HandleCliffKill() {
-        if (BuffType == (int)E_BuffType.CliffDamage && mTarget != null) {
+        if (BuffType == (int)E_BuffType.CLIFF_KILL && mTarget != null) {
             mTarget.Model.HP.SetCurrent(LFixed.zero);
             TargetDead = true;
             PowerOnKill();
@@ -227,7 +226,7 @@ public class KOpBuff : KBaseAction {
         }
 
         if (mTarget != null && SkillInfo != null && mBuffInfo != null && mBuffInfo.show_hurt_effect == 1) {
-            if (mTarget.EntityType == EntityType.Hero) {
+            if (mTarget.EntityType == E_KernalEntityType.HERO) {
                 mTarget.KDisplay.PlayHurtEffect(SkillInfo.CasterID);
             }
         }
@@ -284,7 +283,7 @@ public class KOpBuff : KBaseAction {
             mAMPDamageTimes = 0;
         }
 
-        if (BuffType == (int)E_BuffType.AddRandCriticle) {
+        if (BuffType == (int)E_BuffType.ADD_CRITICLE_RAND) {
             if (StringExt.Filled(mBuffInfo.buff_param)) {
                 if (int.TryParse(mBuffInfo.buff_param, out mMaxAddCriticleRandTimes)) {
                     mMaxAddCriticleRandTimes = mMaxAddCriticleRandTimes == 0 ? 1 : mMaxAddCriticleRandTimes;
@@ -322,7 +321,7 @@ public class KOpBuff : KBaseAction {
             mTarget.Model.CriticleInfo.AddPow(increasedCriticalMultiplier);
         }
 
-        if (BuffType == (int)E_BuffType.SpeedIncrease) {
+        if (BuffType == (int)E_BuffType.INCREASE_SPEED) {
             if (StringExt.Filled(mBuffInfo.buff_param)) {
                 mAcceleratedSpeed = LFixed.Parse(mBuffInfo.buff_param);
             } else {
@@ -358,11 +357,11 @@ public class KOpBuff : KBaseAction {
             mTarget.KNotifier.DispatchCmd(E_CMD.GET_HURT);
         }
         // A Damage buff with zero duration is treated as a single bullet hit.
-        if (mTarget.KNotifier != null && BuffType == (int)E_BuffType.Damage && mBuffDuring == 0) {
+        if (mTarget.KNotifier != null && BuffType == (int)E_BuffType.DEMAGE && mBuffDuring == 0) {
             mTarget.KNotifier.DispatchCmd(E_CMD.GET_BULLET_HURT);
         }
 
-        if (BuffType == (int)E_BuffType.DirectKill && mTarget != null) {
+        if (BuffType == (int)E_BuffType.DEATH_IMMEDIATELY && mTarget != null) {
             // An elected king survives DirectKill unless the apply type is InstantKill.
             if (!mTarget.Model.IsElectedKing || mBuffInfo.apply_type == (int)E_BuffApplyType.InstantKill) {
                 mTarget.Model.HP.SetCurrent(LFixed.zero);
@@ -464,7 +463,7 @@ public class KOpBuff : KBaseAction {
                     LFixed baseValue = LFixed.zero;
 
                     KHpInfo hpInfo;
-                    if (SkillInfo.Parent.Entity.EntityType == EntityType.Card) {
+                    if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SKILL) {
                         hpInfo = SkillInfo.Parent.Entity.GetParentEntity().Model.HP;
                     } else {
                         hpInfo = SkillInfo.Parent.HP;
@@ -513,7 +512,7 @@ public class KOpBuff : KBaseAction {
 
         //根据BUFF类型去移除技能
         switch (BuffType) {
-        case (int)E_BuffType.BanSkill:
+        case (int)E_BuffType.LOCK_SKILL:
         case (int)E_BuffType.BanSkillToIdl:
         case (int)E_BuffType.BanSkillCrazy:
         case (int)E_BuffType.BanSkillFear:
@@ -542,7 +541,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.BanSkillStyle:
+        case (int)E_BuffType.LOCK_SKILL_STYLE:
             DisabledSkillStyle();
             break;
         }
@@ -554,7 +553,7 @@ public class KOpBuff : KBaseAction {
     /// can land on.
     /// </summary>
     private bool IsFilterBuff() {
-        if (mTarget.EntityType == EntityType.Hero &&
+        if (mTarget.EntityType == E_KernalEntityType.HERO &&
             EffectType == E_EffectType.BT_DeBuff) {
             KernalEntityModel targetModel = mTarget.Model;
             KEntityStateInfo entityStateInfo = targetModel.EntityStateInfo;
@@ -596,11 +595,10 @@ public class KOpBuff : KBaseAction {
             }
         } else {
             switch (targetType) {
-            case EntityType.Summon:
-            case EntityType.Tower:
+            case E_KernalEntityType.SUMMON:
+            case E_KernalEntityType.BASTION:
             case EntityType.Base:
-            case EntityType.Bastion:
-            case EntityType.Shield:
+            case E_KernalEntityType.SHIELD:
                 switch (mBuffInfo.buff_type) {
                 case (int)E_BuffType.Surrozyte:
                 case (int)E_BuffType.IncreaseHighestDamage:
@@ -609,16 +607,16 @@ public class KOpBuff : KBaseAction {
                 case (int)E_BuffType.Binding:
                 case (int)E_BuffType.TargetNoAction:
                 case (int)E_BuffType.Sacrifice:
-                case (int)E_BuffType.Damage:
+                case (int)E_BuffType.DEMAGE:
                 case (int)E_BuffType.OutDamagePerSecond:
                 case (int)E_BuffType.AbsorbHPCure:
                 case (int)E_BuffType.SkillAmpDamageValueByCaster:
-                case (int)E_BuffType.AddMaxHpRatioBuff:
+                case (int)E_BuffType.INCREASE_HP_UPPER:
                     return false;
                 default:
                     return true;
                 }
-            case EntityType.Monster:
+            case E_KernalEntityType.PAWN:
                 return false;
             }
         }
@@ -644,7 +642,7 @@ public class KOpBuff : KBaseAction {
             return;
         }
         if (E_BuffType.NEGATIVE_LIST.Contains(BuffType)) {
-            if (SkillInfo.Entity.EntityType == EntityType.Card) {
+            if (SkillInfo.Entity.EntityType == E_KernalEntityType.SKILL) {
                 KernalEntity parentEntity = SkillInfo.Entity;
                 KernalEntity cardOwner = parentEntity.ParentEntity.Lock();
                 if (cardOwner != null) {
@@ -666,7 +664,7 @@ public class KOpBuff : KBaseAction {
             if (defendModel.AllBuffs != null) {
                 defendModel.AllBuffs.CheckAndRemoveBornSpeedBuff();
             }
-            if (DefenderInfo.EntityType == EntityType.Hero) {
+            if (DefenderInfo.EntityType == E_KernalEntityType.HERO) {
                 defendModel.AllBuffs.CheckAndRemoveBornSpeedBuff();
             }
         }
@@ -686,7 +684,7 @@ public class KOpBuff : KBaseAction {
         if (DefenderInfo == null || DefenderInfo.Model == null) {
             return;
         }
-        if (BuffType != (int)E_BuffType.AddMaxHpRatioBuff) {
+        if (BuffType != (int)E_BuffType.INCREASE_HP_UPPER) {
             return;
         }
         KHpInfo hpInfo = DefenderInfo.Model.HP;
@@ -752,7 +750,7 @@ public class KOpBuff : KBaseAction {
             return;
         }
         KernalEntity updateAttackEntity = SkillInfo.Entity;
-        if (updateAttackEntity.EntityType == EntityType.Card) {
+        if (updateAttackEntity.EntityType == E_KernalEntityType.SKILL) {
             KernalEntity parentEntity = updateAttackEntity.GetParentEntity();
             if (parentEntity != null) {
                 updateAttackEntity = parentEntity;
@@ -834,23 +832,23 @@ public class KOpBuff : KBaseAction {
             SetTimeout(mOnTimeOut, during);
         }
 
-        byte bindPointId = KAttachPoint.BODY_2;
+        byte bindPointId = AttachPointConvertor.BODY_2;
         switch (mBuffInfo.effect_point) {
-        case "FIRE":     bindPointId = KAttachPoint.FIRE; break;
-        case "HEAD":     bindPointId = KAttachPoint.ATTACHMENT; break;
-        case "BODY_1":   bindPointId = KAttachPoint.BODY; break;
-        case "BODY_2":   bindPointId = KAttachPoint.BODY_2; break;
-        case "BODY_3":   bindPointId = KAttachPoint.BODY_3; break;
-        case "BODY_4":   bindPointId = KAttachPoint.BODY_4; break;
-        case "BODY_5":   bindPointId = KAttachPoint.BODY_5; break;
-        case "BODY_6":   bindPointId = KAttachPoint.BODY_6; break;
-        case "BODY_7":   bindPointId = KAttachPoint.BODY_7; break;
-        case "DYNAMIC_0":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_0; break;
-        case "DYNAMIC_1":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_1; break;
-        case "DYNAMIC_2":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_2; break;
-        case "DYNAMIC_3":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_3; break;
-        case "DYNAMIC_4":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_4; break;
-        case "DYNAMIC_5":bindPointId = KAttachPoint.ATTACK_BUFF_POINT_5; break;
+        case "FIRE":     bindPointId = AttachPointConvertor.FIRE; break;
+        case "HEAD":     bindPointId = AttachPointConvertor.HEAD; break;
+        case "BODY_1":   bindPointId = AttachPointConvertor.BODY_1; break;
+        case "BODY_2":   bindPointId = AttachPointConvertor.BODY_2; break;
+        case "BODY_3":   bindPointId = AttachPointConvertor.BODY_3; break;
+        case "BODY_4":   bindPointId = AttachPointConvertor.BODY_4; break;
+        case "BODY_5":   bindPointId = AttachPointConvertor.BODY_5; break;
+        case "BODY_6":   bindPointId = AttachPointConvertor.BODY_6; break;
+        case "BODY_7":   bindPointId = AttachPointConvertor.BODY_7; break;
+        case "DYNAMIC_0":bindPointId = AttachPointConvertor.DYNAMIC_0; break;
+        case "DYNAMIC_1":bindPointId = AttachPointConvertor.DYNAMIC_1; break;
+        case "DYNAMIC_2":bindPointId = AttachPointConvertor.DYNAMIC_2; break;
+        case "DYNAMIC_3":bindPointId = AttachPointConvertor.DYNAMIC_3; break;
+        case "DYNAMIC_4":bindPointId = AttachPointConvertor.DYNAMIC_4; break;
+        case "DYNAMIC_5":bindPointId = AttachPointConvertor.DYNAMIC_5; break;
         } //switch
         mEffect.AttachTo(DefenderInfo, LFixed.zero, LFixed.zero, LFixed.zero, bindPointId, KLockMode.LockFollow, true);
     }
@@ -897,12 +895,12 @@ public class KOpBuff : KBaseAction {
         if (SkillInfo != null && SkillInfo.Parent != null) {
             KernalEntityModel realCastModel = SkillInfo.Parent;
             KernalEntity argumentsEntity = realCastModel.Entity;
-            if (argumentsEntity.EntityType == EntityType.Card) {
+            if (argumentsEntity.EntityType == E_KernalEntityType.SKILL) {
                 realCastModel = argumentsEntity.ParentEntity.Lock().Model;
             }
             if (realCastModel != null) {    //BUFF施法者有治疗BUFF
-                if (realCastModel.AllBuffs.HasBuffType((int)E_BuffType.AddCureValueRatio)) {
-                    KPropertyValue pr = realCastModel.AllBuffs.GetPropertyValueByType((int)E_BuffType.AddCureValueRatio);
+                if (realCastModel.AllBuffs.HasBuffType((int)E_BuffType.ADD_CURE_EFFECT)) {
+                    KPropertyValue pr = realCastModel.AllBuffs.GetPropertyValueByType((int)E_BuffType.ADD_CURE_EFFECT);
                     pr.SetBaseValue(Fix.ToFix(val));
                     val = pr.Result;
                     KPropertyValue.Release(ref pr);
@@ -971,7 +969,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.Damage:     //伤害
+        case (int)E_BuffType.DEMAGE:     //伤害
         case (int)E_BuffType.DamagePerSecond: {   //伤血 每秒固定伤害（单体）
                 if (targetModel == null || targetModel.HP == null) {
                     return;
@@ -1005,7 +1003,7 @@ public class KOpBuff : KBaseAction {
                 }                
                 break;
             }
-        case (int)E_BuffType.Cure: {    //治疗
+        case (int)E_BuffType.CURE: {    //治疗
                 if (!targetModel.HP.IsDead) {
                     PowerOnCure(MathX.Abs(value));
 
@@ -1029,7 +1027,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.BaseHpCure: {   //基础生命值百分比治疗
+        case (int)E_BuffType.CURE_BY_CONSTANT_PERCENTAGES: {   //基础生命值百分比治疗
                 if (!targetModel.HP.IsDead) {
                     // value is a percent of base total HP. 10 with 2000 HP gives 200.
                     value = (int)(targetModel.HP.GetBaseTotal() * value / LFixed._100);
@@ -1053,13 +1051,13 @@ public class KOpBuff : KBaseAction {
                 ExecuteAddPower();
                 break;
             }
-        case (int)E_BuffType.AddMaxHpRatioBuff: //增加生命值上限
+        case (int)E_BuffType.INCREASE_HP_UPPER: //增加生命值上限
             ExecuteIncreaseHpUpper(true); break;
         case (int)E_BuffType.ExtraEffectBuff: { //额外同时效果BUFF
                 NormalAddBuff();
                 break;
             }
-        case (int)E_BuffType.FeignDeathOfWeak: {//伪死
+        case (int)E_BuffType.FEIGN_DEATH: {//伪死
                 if (targetModel.HP != null) {
                     targetModel.HP.SetFeignDead(true);
                 } 
@@ -1073,12 +1071,12 @@ public class KOpBuff : KBaseAction {
 
         //根据结果类型进行结果判定  BUFF造成的伤害和治疗测试
         switch (buffType) {
-        case (int)E_BuffType.Damage:
+        case (int)E_BuffType.DEMAGE:
         case (int)E_BuffType.Sacrifice:
         case (int)E_BuffType.OutDamageCrazy:
         case (int)E_BuffType.ExplodeDamage: {
                 // Shield targets never start the dead action from here.
-                if (mTarget.EntityType == EntityType.Shield) {
+                if (mTarget.EntityType == E_KernalEntityType.SHIELD) {
                     return;
                 }
                 if (isHurtDeadHero && targetModel.HP.IsRealDead) {
@@ -1180,7 +1178,7 @@ public class KOpBuff : KBaseAction {
             // Each AddRandCriticle buff that matches the skill spends one use and adds its value
             // to the crit roll. Uses are spent even when the crit roll fails or the buff's
             // criticle flag is off.
-            atkModel.AllBuffs.GetBuffsByType((int)E_BuffType.AddRandCriticle, buffs);
+            atkModel.AllBuffs.GetBuffsByType((int)E_BuffType.ADD_CRITICLE_RAND, buffs);
             for (int i = 0, count = buffs.Count; i < count; ++i) {
                 KOpBuff test = buffs[i];
                 if (test.CheckImpactSkill(SkillInfo.SkillID) && test.CanAddCriticleRand() ) {
@@ -1221,7 +1219,7 @@ public class KOpBuff : KBaseAction {
         }
         // Level and rune multipliers are read from the card's owner model once the base damage has
         // been computed from the card.
-        if (parentGm.Entity.EntityType == EntityType.Card && parentGm.Entity.ParentEntity != null && parentGm.Entity.ParentEntity.Lock() != null) {
+        if (parentGm.Entity.EntityType == E_KernalEntityType.SKILL && parentGm.Entity.ParentEntity != null && parentGm.Entity.ParentEntity.Lock() != null) {
             parentGm = parentGm.Entity.ParentEntity.Lock().Model;
         }
         if (parentGm != null) {
@@ -1312,7 +1310,7 @@ public class KOpBuff : KBaseAction {
 
         // Distance is measured from the card's owner, so a card attack counts from the hero's
         // position.
-        if (attackEntity.EntityType == EntityType.Card) {
+        if (attackEntity.EntityType == E_KernalEntityType.SKILL) {
             attackEntity = attackEntity.GetParentEntity();
         }
 
@@ -1396,7 +1394,7 @@ public class KOpBuff : KBaseAction {
 
                 if (skillInfo != null) {
                     KernalEntityModel realAttackModel = skillInfo.Parent;
-                    if (realAttackModel.Entity.EntityType == EntityType.Card) {
+                    if (realAttackModel.Entity.EntityType == E_KernalEntityType.SKILL) {
                         realAttackModel = skillInfo.Parent.Entity.ParentEntity.Lock().Model;
                     }
 
@@ -1444,7 +1442,7 @@ public class KOpBuff : KBaseAction {
                 }
             }
             if (targetModel.OffensiveData != null) {
-                if (skillInfo.Entity.EntityType == EntityType.Card) {
+                if (skillInfo.Entity.EntityType == E_KernalEntityType.SKILL) {
                     KernalEntity cardOwner = skillInfo.Entity.ParentEntity.Lock();
                     targetModel.OffensiveData.Attack(cardOwner.Model.ID);
                 } else {
@@ -1453,7 +1451,7 @@ public class KOpBuff : KBaseAction {
             }
         }
 
-        if (skillInfo != null && mTarget.EntityType != EntityType.Shield) {
+        if (skillInfo != null && mTarget.EntityType != E_KernalEntityType.SHIELD) {
             // The hurt pool and the flat extras are skipped for shield targets. Damage that ends
             // up at zero or below returns here, so no report, lifesteal or event is sent for it.
             value = targetModel.AllBuffs.CalculateHurtValue(value, skillInfo.SkillID,this);    //受击伤害池
@@ -1468,7 +1466,7 @@ public class KOpBuff : KBaseAction {
         CalculateTalentsDamage(ref value);
 
         // 伤害传递到盾牌
-        if (skillInfo != null && skillInfo.Parent.ID != DefenderInfo.Model.ID && mTarget.EntityType == EntityType.Shield) {
+        if (skillInfo != null && skillInfo.Parent.ID != DefenderInfo.Model.ID && mTarget.EntityType == E_KernalEntityType.SHIELD) {
             KernalEntity shieldOwner = mTarget.GetParentEntity();
             
             // Shield damage goes through the hurt pool here, on top of the normal path, and is
@@ -1482,7 +1480,7 @@ public class KOpBuff : KBaseAction {
         // 统计军神头盔积累的伤害
         if (mBuffInfo != null && skillInfo != null) {
             KernalEntity atkEntity = skillInfo.Entity;
-            if (atkEntity.EntityType == EntityType.Card) {
+            if (atkEntity.EntityType == E_KernalEntityType.SKILL) {
                 atkEntity = skillInfo.Parent.Entity.ParentEntity.Lock();
             }
             if (atkEntity != null && atkEntity.KNotifier != null && mBuffInfo.atk_type == (int)E_SkillGroupTye.NORMAL) {
@@ -1494,15 +1492,14 @@ public class KOpBuff : KBaseAction {
         // 技能造成了伤害，触发的事件
         if (DefenderInfo != null) {
             switch (DefenderInfo.EntityType) {
-            case EntityType.Tower:
-            case EntityType.Bastion:
+            case E_KernalEntityType.BASTION:
                 if (DefenderInfo.KBastionHit != null) {
                     DefenderInfo.KBastionHit.ExecuteHurt();   //造成伤害
                 }
                 KGameScene scene = KGameScene.Current;
                 if (scene != null) {
                     KBattleReport report = scene.mBattleReport;
-                    if(report != null && DefenderInfo.EntityType == EntityType.Bastion) {
+                    if(report != null && DefenderInfo.EntityType == E_KernalEntityType.BASTION) {
                         report.BastionHurt(DefenderInfo.Model.TeamID, skillInfo.Parent.Entity, value);
                     }
                 }              
@@ -1526,8 +1523,8 @@ public class KOpBuff : KBaseAction {
             value = (int)(value*(LFixed.one - buffPercent/LFixed._10000));
         }
         // SelfDamageAMP is also in ten-thousandths: 1500 means 100 becomes 115.
-        if (targetModel != null && targetModel.AllBuffs.HasBuffType((int)E_BuffType.SelfDamageAMP)) {
-            LFixed addPercent = targetModel.AllBuffs.GetValueByType((int)E_BuffType.SelfDamageAMP);
+        if (targetModel != null && targetModel.AllBuffs.HasBuffType((int)E_BuffType.ADD_SELF_HURT)) {
+            LFixed addPercent = targetModel.AllBuffs.GetValueByType((int)E_BuffType.ADD_SELF_HURT);
             value = (int)(value*(LFixed.one+addPercent/LFixed._10000));
         }
         // Substract returns the HP actually lost. That amount, not the computed damage, drives
@@ -1543,7 +1540,7 @@ public class KOpBuff : KBaseAction {
 
         int casterId = 0;
         if (skillInfo != null && skillInfo.Parent != null) {
-            if (skillInfo.Parent.Entity.EntityType == EntityType.Card) {
+            if (skillInfo.Parent.Entity.EntityType == E_KernalEntityType.SKILL) {
                 casterId = skillInfo.Parent.Entity.GetParentEntity().Model.ID;
             } else {
                 casterId = skillInfo.CasterID;
@@ -1595,7 +1592,7 @@ public class KOpBuff : KBaseAction {
             PowerOnHit(atkValue);
         }
         if (skillInfo.Entity != null) {
-            if (skillInfo.Entity.EntityType == EntityType.Card) {
+            if (skillInfo.Entity.EntityType == E_KernalEntityType.SKILL) {
                 KernalEntityModel ce = skillInfo.Entity.ParentEntity.Lock().Model;
                 targetModel.OffensiveData.Attack(ce.ID);
             } else {
@@ -1603,7 +1600,7 @@ public class KOpBuff : KBaseAction {
             }
         }
         // 伤害传递到盾牌
-        if (SkillInfo.Parent.ID != DefenderInfo.Model.ID && mTarget.EntityType == EntityType.Shield) {
+        if (SkillInfo.Parent.ID != DefenderInfo.Model.ID && mTarget.EntityType == E_KernalEntityType.SHIELD) {
             KernalEntity shieldOwner = mTarget.GetParentEntity();
             if (shieldOwner != null) {
                 ShieldCardAddHP(atkValue, mTarget, shieldOwner.Model);    // 盾牌被打加血
@@ -1613,7 +1610,7 @@ public class KOpBuff : KBaseAction {
         // 统计军神头盔积累的伤害
         if (mBuffInfo != null && SkillInfo != null) {
             KernalEntity atkEntity = skillInfo.Entity;
-            if (atkEntity.EntityType == EntityType.Card) {
+            if (atkEntity.EntityType == E_KernalEntityType.SKILL) {
                 atkEntity = skillInfo.Parent.Entity.ParentEntity.Lock();
             }
             if (atkEntity != null && mBuffInfo.atk_type == (int)E_SkillGroupTye.NORMAL) {
@@ -1636,7 +1633,7 @@ public class KOpBuff : KBaseAction {
         int sustainDamage = targetModel.HP.Substract(atkValue, mainFinalShield);
         int casterId = 0;
         if (SkillInfo != null && SkillInfo.Parent != null) {
-            if (SkillInfo.Parent.Entity.EntityType == EntityType.Card) {
+            if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SKILL) {
                 casterId = SkillInfo.Parent.Entity.GetParentEntity().Model.ID;
             } else {
                 casterId = SkillInfo.CasterID;
@@ -1671,7 +1668,7 @@ public class KOpBuff : KBaseAction {
     public int GetAttackId() {
         int casterId = 0;
         if (SkillInfo != null && SkillInfo.Parent != null) {
-            if (SkillInfo.Parent.Entity.EntityType == EntityType.Card) {
+            if (SkillInfo.Parent.Entity.EntityType == E_KernalEntityType.SKILL) {
                 casterId = SkillInfo.Parent.Entity.GetParentEntity().Model.ID;
             } else {
                 casterId = SkillInfo.CasterID;
@@ -1693,12 +1690,12 @@ public class KOpBuff : KBaseAction {
         if (SkillInfo != null && SkillInfo.Parent != null) {
             KernalEntityModel skillOwnerGm = SkillInfo.Parent;
             KernalEntityModel realCastGm;
-            if (skillOwnerGm.Entity.EntityType == EntityType.Card) {
+            if (skillOwnerGm.Entity.EntityType == E_KernalEntityType.SKILL) {
                 realCastGm = skillOwnerGm.Entity.ParentEntity.Lock().Model;
             } else {
                 realCastGm = skillOwnerGm;
             }
-            if (realCastGm.SkillStatusInfo != null && realCastGm.SkillStatusInfo.mPowerList.Count > 0 && realCastGm.ID != DefenderInfo.Model.ID && DefenderInfo.EntityType == EntityType.Hero) {
+            if (realCastGm.SkillStatusInfo != null && realCastGm.SkillStatusInfo.mPowerList.Count > 0 && realCastGm.ID != DefenderInfo.Model.ID && DefenderInfo.EntityType == E_KernalEntityType.HERO) {
                 realCastGm.SkillStatusInfo.mPowerList[0].OnHurt(skillOwnerGm, SkillInfo.SkillID, trueValue);
             }
         }
@@ -1726,7 +1723,7 @@ public class KOpBuff : KBaseAction {
         // buff_param, when filled, lists the skill ids that trigger the bonus. Values add up as
         // percents of base total HP: 5 with 2000 HP adds 100.
         if (SkillInfo != null && mTarget != null && mTarget.Model != null) {
-            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.FinalHurtMaxHpPercent);
+            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.EXTRA_MAX_HP_PERCENT_HURT);
             var splitM = KernalCache.Instance.SplitManager;
             if (buffs != null && buffs.Count > 0) {
                 int perVal = 0;
@@ -1785,7 +1782,7 @@ public class KOpBuff : KBaseAction {
     private LFixed ExtraCurrentHpPercentHurt() {
         // Same as the max-HP version but against current HP: 10 at 800 HP adds 80.
         if (SkillInfo != null && mTarget != null && mTarget.Model != null) {
-            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.FinalHurtCurHpPercent);
+            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.EXTRA_CURRENT_HP_PERCENT_HURT);
             var splitM = KernalCache.Instance.SplitManager;
             if (buffs != null && buffs.Count > 0) {
                 LFixed perVal = LFixed.zero;
@@ -1844,14 +1841,14 @@ public class KOpBuff : KBaseAction {
                         //针对队友施加的伤害
                         if (buff.mBuffInfo.apply_type == (int)E_AmpDamageType.Teammate) {
                             KernalEntity buffCastEntity = buff.SkillInfo.Entity;
-                            if (buffCastEntity.EntityType == EntityType.Card) {
+                            if (buffCastEntity.EntityType == E_KernalEntityType.SKILL) {
                                 KernalEntity buffCardOwner = buffCastEntity.GetParentEntity();
                                 if (buffCardOwner != null) {
                                     buffCastEntity = buffCardOwner;
                                 }
                             }
                             KernalEntity curSkillEntity = SkillInfo.Entity;
-                            if (curSkillEntity.EntityType == EntityType.Card) {
+                            if (curSkillEntity.EntityType == E_KernalEntityType.SKILL) {
                                 KernalEntity curSkillEntityCardOwner = curSkillEntity.GetParentEntity();
                                 if (curSkillEntityCardOwner != null) {
                                     curSkillEntity = curSkillEntityCardOwner;
@@ -1921,7 +1918,7 @@ public class KOpBuff : KBaseAction {
         if (SkillInfo == null || SkillInfo.Parent == null) {
             return;
         }
-        if (mTarget.EntityType != EntityType.Hero && mTarget.EntityType != EntityType.Card && mTarget.EntityType != EntityType.Summon) { //BOSS进度条禁止回血
+        if (mTarget.EntityType != E_KernalEntityType.HERO && mTarget.EntityType != E_KernalEntityType.SKILL && mTarget.EntityType != E_KernalEntityType.SUMMON) { //BOSS进度条禁止回血
             return;
         }
         KernalEntityModel parentModel = SkillInfo.Parent;
@@ -2010,7 +2007,7 @@ public class KOpBuff : KBaseAction {
 
             if (SkillInfo != null) {
                 KernalEntityModel realAttackModel = SkillInfo.Parent;
-                if (realAttackModel.Entity.EntityType == EntityType.Card) {
+                if (realAttackModel.Entity.EntityType == E_KernalEntityType.SKILL) {
                     realAttackModel = SkillInfo.Parent.Entity.ParentEntity.Lock().Model;
                 }
 
@@ -2053,9 +2050,9 @@ public class KOpBuff : KBaseAction {
             KernalEntityModel fromEntity = SkillInfo.Parent;
             KCureInfo cureInfo = curModel.CureInfo;
             if (cureInfo != null && fromEntity != null && fromEntity.ID != curModel.ID) {
-                if(fromEntity.Entity.EntityType == EntityType.Hero) {
+                if(fromEntity.Entity.EntityType == E_KernalEntityType.HERO) {
                     cureInfo.Cure(fromEntity.Entity);
-                } else if (fromEntity.Entity.EntityType == EntityType.Card) {
+                } else if (fromEntity.Entity.EntityType == E_KernalEntityType.SKILL) {
                     KernalEntity atkCardOwner = fromEntity.Entity.ParentEntity.Lock();
                     cureInfo.Cure(atkCardOwner);
                 }
@@ -2068,7 +2065,7 @@ public class KOpBuff : KBaseAction {
     /// the buff ends, though for the card only through its summon removal.
     /// </summary>
     private void MakeDeadAction(KernalEntity deadEntity) {
-        if (deadEntity.EntityType == EntityType.Card) {
+        if (deadEntity.EntityType == E_KernalEntityType.SKILL) {
             KernalEntity parent = deadEntity.GetParentEntity();
             if (parent != null) {
                 parent.Model.SummonInfo.RemoveSummon(deadEntity, true, true);
@@ -2103,7 +2100,7 @@ public class KOpBuff : KBaseAction {
             DefenderInfo.KCmdQueue.SubLock();
         }
         if (mListBelong != null && mBuffInfo != null) {
-            if ((mBuffInfo.buff_type == (int)E_BuffType.Slowdown) ||
+            if ((mBuffInfo.buff_type == (int)E_BuffType.DECREASE_SPEED) ||
                 (mBuffInfo.buff_type == (int)E_BuffType.Binding)) {
                 mListBelong.Remove(this);
             }
@@ -2186,14 +2183,14 @@ public class KOpBuff : KBaseAction {
         }
         if (mNeedContinueUpdate) {
             mElapsedTime += deltaTime;
-            if (BuffType == (int)E_BuffType.SpeedIncrease && mAcceleratedSpeed != LFixed.zero) {
+            if (BuffType == (int)E_BuffType.INCREASE_SPEED && mAcceleratedSpeed != LFixed.zero) {
                 SetBuffValue(mBuffValue + mAcceleratedSpeed * deltaTime);
             }
             // The max-stack event fires on every update frame while the stack count stays at or
             // above MaxOverlyingCount, not only once when it is reached.
             if (BuffType == (int)E_BuffType.OverlyingCount && mBuffInfo != null && MaxOverlyingCount > 0 && OverLyingCount >= MaxOverlyingCount) {
                 KernalEntity curSkillEntity = SkillInfo.Parent.Entity;
-                if (curSkillEntity.EntityType == EntityType.Card) {
+                if (curSkillEntity.EntityType == E_KernalEntityType.SKILL) {
                     curSkillEntity = curSkillEntity.GetParentEntity();
                 }
                 if (curSkillEntity != null) {
@@ -2318,7 +2315,7 @@ public class KOpBuff : KBaseAction {
         if (mTarget == null) {
             return;
         }
-        if (mTarget.EntityType == EntityType.Shield) {
+        if (mTarget.EntityType == E_KernalEntityType.SHIELD) {
             return;
         }
         if (DefenderInfo != null && DefenderInfo.Model != null && DefenderInfo.Model.ConfigData != null 
@@ -2343,7 +2340,7 @@ public class KOpBuff : KBaseAction {
     }
 
     private void StopAnimtor() {
-        if (mTarget.EntityType == EntityType.Card) {
+        if (mTarget.EntityType == E_KernalEntityType.SKILL) {
             return;
         }
         if (mTarget.KAnim != null) {
@@ -2355,7 +2352,7 @@ public class KOpBuff : KBaseAction {
     }
 
     private void PlayIdleAction() {
-        if (mTarget.EntityType == EntityType.Card) {
+        if (mTarget.EntityType == E_KernalEntityType.SKILL) {
             return;
         }
         if (mTarget.KAnim != null) {
@@ -2401,11 +2398,11 @@ public class KOpBuff : KBaseAction {
                 mTarget.Model.CriticleInfo.RemovePow(increasedCriticalMultiplier);
             }
             break;
-        case (int)E_BuffType.AddMaxHpRatioBuff:  //增加生命值上限
+        case (int)E_BuffType.INCREASE_HP_UPPER:  //增加生命值上限
             ExecuteIncreaseHpUpper(false); break;
-        case (int)E_BuffType.FeignDeathOfWeak: {  //伪死
+        case (int)E_BuffType.FEIGN_DEATH: {  //伪死
                 if (mTarget != null && mTarget.Model != null && mTarget.Model.HP != null) {
-                    mTarget.Model.HP.SetFeignDead(mTarget.Model.AllBuffs.HasBuffType((int)E_BuffType.FeignDeathOfWeak));
+                    mTarget.Model.HP.SetFeignDead(mTarget.Model.AllBuffs.HasBuffType((int)E_BuffType.FEIGN_DEATH));
                 }
                 break;
             }
