@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using TBLogic = TM.TBLogic;
 
 namespace DRALEBEX
 {
@@ -97,7 +96,7 @@ namespace DRALEBEX
             // Hides the shared item effect so only this joystick effect is shown.
             NewGuideTopView.Instance.mItemEffect.SetActive(false);
 
-            TBLogic.ResLoader rl = SimpleSingleton<ResManager>.Instance.Load(EFFECT_PATH);
+            ResLoader rl = SimpleSingleton<ResManager>.Instance.Load(EFFECT_PATH);
             mEffectObj = UnityEngine.Object.Instantiate(rl.mMainAsset) as GameObject;
             mEffectObj.transform.SetParent(targetItem.transform);
             mEffectObj.transform.localScale = UnityEngine.Vector3.one;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TBLogic = TM.TBLogic;
 using DG.Tweening;
 
 namespace DRALEBEX

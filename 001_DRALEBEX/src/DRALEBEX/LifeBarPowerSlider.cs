@@ -224,7 +224,7 @@ namespace DRALEBEX
                 if (skillInfo == null || skillInfo.PowerCost == 0)
                 {
                     sendReloadButtletMsg = false;
-                    UIPanelManager.HidePanelByName(PanelConfig.ReLoadBulletView);
+                    UIPanelManager.HidePanelByName(UI_PANEL_NAME.RELOAD_BULLET_VIEW);
                     return;
                 }
 
@@ -392,7 +392,7 @@ namespace DRALEBEX
                     sendReloadButtletMsg = true;
                     if (mReloadBullte == null || !mReloadBullte.IsOpen())
                     {
-                        mReloadBullte = UIPanelManager.ShowPanel(PanelConfig.ReLoadBulletView) as ReLoadBulletView;
+                        mReloadBullte = UIPanelManager.ShowPanel(UI_PANEL_NAME.RELOAD_BULLET_VIEW) as ReLoadBulletView;
                     }
 
                     mReloadBullte.StartReLoad(mPlayer, skillInfo.SkillID);
@@ -402,7 +402,7 @@ namespace DRALEBEX
             else
             {
                 sendReloadButtletMsg = false;
-                UIPanelManager.HidePanelByName(PanelConfig.ReLoadBulletView);
+                UIPanelManager.HidePanelByName(UI_PANEL_NAME.RELOAD_BULLET_VIEW);
             }
         }
 
@@ -411,7 +411,7 @@ namespace DRALEBEX
             if (mReloadBullte != null)
             {
                 sendReloadButtletMsg = false;
-                UIPanelManager.HidePanelByName(PanelConfig.ReLoadBulletView);
+                UIPanelManager.HidePanelByName(UI_PANEL_NAME.RELOAD_BULLET_VIEW);
             }
         }
 

@@ -264,7 +264,7 @@ namespace DRALEBEX
 			mCurIndex++;
 			if (mTipsAction != null && mTipsAction.Count > mCurIndex)
 			{
-				BasePanel mView = UIPanelManager.GetPanel(E_PanelConfig.PanelMainView);
+				BasePanel mView = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_MAIN_VIEW);
 				// mCurIndex has already advanced, so when the main view is closed this step is
 				// skipped rather than retried.
 				if (mView != null && mView.IsOpen())

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using TBLogic = TM.TBLogic;
 
 namespace DRALEBEX
 {
@@ -183,7 +182,7 @@ namespace DRALEBEX
             // is loaded.
             if (go == null)
             {
-                TBLogic.ResLoader rl = SimpleSingleton<ResManager>.Instance.Load(RES_PATH);
+                ResLoader rl = SimpleSingleton<ResManager>.Instance.Load(RES_PATH);
                 go = UnityEngine.Object.Instantiate(rl.mMainAsset) as GameObject;
             }
             go.SetActive2(true);

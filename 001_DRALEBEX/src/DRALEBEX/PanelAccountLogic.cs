@@ -15,7 +15,7 @@ namespace DRALEBEX
 		public override void Active()
 		{
 			// Shows the login panel and binds it to this logic.
-			mView = UIPanelManager.ShowPanel(E_PanelConfig.PanelAccountView, null);
+			mView = UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_ACCOUNT_VIEW, null);
 			mView.mLogic = this;
 
 			//清空arena非首次进入本赛季时弹出组队界面

@@ -111,7 +111,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)ClientPanelEnum.PANEL_ACHIEVEMENT;
+            return (int)EPanelType.PANEL_ACHIEVEMENT;
         }
 
         public PanelAchievementView()
@@ -828,7 +828,7 @@ namespace DRALEBEX
                 // page has not been re-sorted since the row was bound.
                 X_Mission.Data.Values desc = curPageEvent[mDicEventBtnObjToRewardId[obj].listIndex];
                 Func<bool> overDelegate = null;
-                if (desc.EventPanelId == (int)ClientPanelEnum.PANEL_MALL_RECHARGE)
+                if (desc.EventPanelId == (int)EPanelType.PANEL_MALL_RECHARGE)
                 {
                     // For the recharge mall target, IsRuneGuideOver is passed to OpenPanelByID as
                     // a Func<bool> check.

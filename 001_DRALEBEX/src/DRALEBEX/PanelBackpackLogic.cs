@@ -27,7 +27,7 @@ namespace DRALEBEX
 
         public override void Active()
         {
-            mView = UIPanelManager.ShowPanel(E_PanelConfig.PanelBackpackView, null);
+            mView = UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_BACKPACK_VIEW, null);
             mView.mLogic = this;
         }
 
@@ -63,7 +63,7 @@ namespace DRALEBEX
 		
 		private void OnUseRsp(ProtoBuf.IExtensible rspt)
 		{
-			BasePanel m_view = UIPanelManager.GetPanel(E_PanelConfig.PanelBuyItemView);
+			BasePanel m_view = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_BUY_ITEM_VIEW);
 			if (null != m_view && m_view.IsOpen())
 			{
 				// The buy-item panel is closed before the result is handled, whether the use

@@ -29,7 +29,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)ePanelID.PanelBattleSceneTopView;
+            return (int)EPanelType.PanelBattleSceneTopView;
         }
 
         public override void Init()

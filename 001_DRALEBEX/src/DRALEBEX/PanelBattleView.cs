@@ -167,7 +167,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)(UIPanelEnum.PANEL_GAME_BATTLE);
+            return (int)(EPanelType.PANEL_GAME_BATTLE);
         }
 
         /// <summary>
@@ -512,7 +512,7 @@ namespace DRALEBEX
                 OpenOrCloseDescPanel();
                 flag = true;
             }
-            else if ((int)(UIPanelEnum.PANEL_SYSTEM_SETTING) == firstPanelId)
+            else if ((int)(EPanelType.PANEL_SYSTEM_SETTING) == firstPanelId)
             {
                 OpenOrCloseSettingPanel();
                 flag = true;

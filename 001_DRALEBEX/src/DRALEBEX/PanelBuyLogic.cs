@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public override void Active()
         {
-			mView = UIPanelManager.ShowPanelByCanvas2(E_PanelConfig.Panel_Buy_View, new object[] {mParam[0], mParam[1]});
+			mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_BUY_VIEW, new object[] {mParam[0], mParam[1]});
             mView.mLogic = this;
         }
 

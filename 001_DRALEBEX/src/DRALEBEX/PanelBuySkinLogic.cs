@@ -30,7 +30,7 @@ namespace DRALEBEX
         public override void Active()
         {
 			// The same buy panel as hero purchase, driven by the two ints from the open event.
-			mView = UIPanelManager.ShowPanelByCanvas2(E_PanelConfig.Panel_Buy_View, new object[] {mParam[0], mParam[1]});
+			mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_BUY_VIEW, new object[] {mParam[0], mParam[1]});
             mView.mLogic = this;
         }
 

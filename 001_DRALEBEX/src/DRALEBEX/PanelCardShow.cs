@@ -186,7 +186,7 @@ namespace DRALEBEX
 
 		public override int GetPanelID()
 		{
-			return (int)(EPanelID.PANEL_CARDSHOW);
+			return (int)(EPanelType.PANEL_CARDSHOW);
 		}
 
         bool mDisposed;

@@ -150,7 +150,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)EPanelID.PanelCreateGrounp;
+            return (int)EPanelType.PanelCreateGrounp;
         }
 
         public override void Init()

@@ -122,7 +122,7 @@ namespace DRALEBEX
 
 		public override int GetPanelID()
 		{
-			return (int)PanelsID.PanelFriendsView;
+			return (int)EPanelType.PanelFriendsView;
 		}
 
 		public override void Init()

@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public override void Active()
         {
-            mView = UIPanelManager.ShowPanelByCanvas2(Data.PanelName.PanelSceneTop);
+            mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_BATTLE_SCENE_TOP_VIEW);
             mView.mLogic = this;
         }
 

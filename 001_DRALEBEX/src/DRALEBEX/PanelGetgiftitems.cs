@@ -241,7 +241,7 @@ namespace DRALEBEX
                 return;
             }
 
-            if (mPanel.GetPanelID() == (int)EPanelID.PANEL_HEROSHOW || mPanel.GetPanelID() == (int)EPanelID.PANEL_CARDSHOW)
+            if (mPanel.GetPanelID() == (int)EPanelType.PANEL_HEROSHOW || mPanel.GetPanelID() == (int)EPanelType.PANEL_CARDSHOW)
             {
                 if (null != opCloseHeroShowHandler)
                 {

@@ -105,7 +105,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)PanelManager.EPanelDef.PanelHeroDetail;
+            return (int)EPanelType.PanelHeroDetail;
         }
 
         public override void Init()
@@ -205,7 +205,7 @@ namespace DRALEBEX
             mHeroIntroduction.HidePanel();
             // The rune page is a separate panel, so this panel hides itself after asking for it to
             // open.
-            PanelEvents.notifier.DispatchCmdInt("PANEL_RUNE_OPEN", (int)PanelManager.EPanelDef.PanelRune);
+            PanelEvents.notifier.DispatchCmdInt("PANEL_RUNE_OPEN", (int)EPanelType.PanelRune);
             HidePanel(true);
             return true;
         }
@@ -296,7 +296,7 @@ namespace DRALEBEX
             {
                 OpenTopViewParam param = new OpenTopViewParam();
                 param.panelTitleTextId = 81;
-                param.panelId = (int) PanelManager.EPanelDef.PanelHeroDetail;
+                param.panelId = (int) EPanelType.PanelHeroDetail;
                 mTopView.OnShow(param);
             }
 
@@ -510,7 +510,7 @@ namespace DRALEBEX
         private bool OnRuneClick(GameObject obj, PointerEventData data)
         {
             return UIGlobalFunction.Instance.OpenModelByCheckCondition(
-                   PanelManager.EPanelDef.PanelHeroRuneSkill,
+                   (int)EPanelType.PanelHeroRuneSkill,
                    HideHeroDetailView,                   
                    null,
                    SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID);

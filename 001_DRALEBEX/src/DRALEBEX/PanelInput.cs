@@ -110,7 +110,7 @@ namespace DRALEBEX
 
             // With the CN language a typed space becomes 0xA0, a no-break space, so it still
             // counts as one character.
-            if (addedChar.Equals(' ') && ExtensionMethods.sLan == ELanguage.CN)//中文输入空字符 会变成英文的字符造成不好的显示效果，这里替换一下
+            if (addedChar.Equals(' ') && ExtensionMethods.sLan == ExtensionMethods.E_LAN.CNH)//中文输入空字符 会变成英文的字符造成不好的显示效果，这里替换一下
             {
                 return (char)0xA0;
             }

@@ -52,7 +52,7 @@ namespace DRALEBEX
         }
         public override int GetPanelID()
         {
-            return (int)EUIPanel.PanelInviteNotifyView;
+            return (int)EPanelType.PanelInviteNotifyView;
         }
 
         public override void Init()

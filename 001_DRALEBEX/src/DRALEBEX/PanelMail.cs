@@ -26,7 +26,7 @@ namespace DRALEBEX
             // The top bar is given this panel as its parent, with the largest sibling index, so it
             // draws above the mail content.
             AffiliatedPanelParam p = new AffiliatedPanelParam();
-            p.ModelId = (int)ModuleID.Item;
+            p.ModelId = (int)EPanelType.Item;
             p.PanelName = nameof(PanelTopView);
             var Params = UIPanelManager.
                 GetTopViewParam(4000, 14);
@@ -38,7 +38,7 @@ namespace DRALEBEX
             this.AddAffiliatedPanel(p);
 
             AffiliatedPanelParam p1 = new AffiliatedPanelParam();
-            p1.ModelId = (int)ModuleID.MainCity;
+            p1.ModelId = (int)EPanelType.MainCity;
             p1.PanelName = nameof(PanelMainSceneBottomBtnsView);
             p1.IntParam = (int)PanelMainSceneBottomBtnsView.PanelType.Mail;
             this.AddAffiliatedPanel(p1);
@@ -254,7 +254,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)PanelID.Mail;
+            return (int)EPanelType.Mail;
         }
 
         public override void Update()

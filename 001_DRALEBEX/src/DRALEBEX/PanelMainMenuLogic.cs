@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public override void Active()
         {
-            mView = UIPanelManager.ShowPanelByCanvas2(Data.PanelName.PanelMainMenuView);
+            mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_MAIN_MENU_VIEW);
             mView.mLogic = this;
         }
 

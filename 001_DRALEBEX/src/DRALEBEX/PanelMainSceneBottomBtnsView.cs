@@ -316,7 +316,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)PanelIdEnum.MainSceneBottomBtnsView;
+            return (int)EPanelType.MainSceneBottomBtnsView;
         }
 
         public void UpdateView(int btnIndex)

@@ -55,7 +55,7 @@ namespace DRALEBEX
         /// <returns></returns>
         public override int GetPanelID()
         {
-            return (int)EUIPanel.PanelMatchingView;
+            return (int)EPanelType.PanelMatchingView;
         }
 
         protected override void SetUISenderOrder()

@@ -261,7 +261,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)(LoadingUIEnum.OperationTipView);
+            return (int)(EPanelType.OperationTipView);
         }
 
 

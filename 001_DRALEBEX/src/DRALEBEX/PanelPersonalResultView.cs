@@ -227,13 +227,13 @@ namespace DRALEBEX
         bool OnClickNext(GameObject obj, PointerEventData data)
         {
             HidePanel(true);
-            UIPanelManager.ShowPanelByCanvas2(eUIID.PanelTeamResultView);
+            UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_TEAM_RESULT_VIEW);
             // The rating prompt opens on top of the team result panel only when RateAppMgr allows
             // it.
             bool isshow = RateAppMgr.Ins.Check();
             if (isshow)
             {
-                UIPanelManager.ShowPanelByCanvas2(eUIID.PanelTipsEstimate);
+                UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_ESTIMATE_TIP);
             }
             return true;
         }

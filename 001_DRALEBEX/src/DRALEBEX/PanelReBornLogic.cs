@@ -21,11 +21,11 @@ namespace DRALEBEX
             // The Steam UI mode uses the second canvas; other modes use the default panel path.
             if (InputHelper.GetCurrentUIMode() == PlatFormUI.eSteamUI)
             {
-                mView = UIPanelManager.ShowPanelByCanvas2(Data.PanelName.PanelReBornView);
+                mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_REBORN_VIEW);
             }
             else
             {
-                mView = UIPanelManager.ShowPanel(Data.PanelName.PanelReBornView);
+                mView = UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_REBORN_VIEW);
             }
             mView.mLogic = this;
         }

@@ -108,7 +108,7 @@ namespace DRALEBEX
 
 		public override int GetPanelID()
 		{
-			return (int)EPanelDef.SelectHero;
+			return (int)EPanelType.SelectHero;
 		}
 
 		public override void Init()

@@ -25,7 +25,7 @@ namespace DRALEBEX
             }
             else
             {
-                mView = UIPanelManager.ShowPanel(Data.PanelName.PanelSkillBtns);
+                mView = UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_SKILL_BTNS_VIEW);
             }
             
             mView.mLogic = this;

@@ -22,7 +22,7 @@ namespace DRALEBEX
             // The request goes through as the only open argument and may be null if the event
             // carried another type.
             var objects = new object[] {msg};
-            mView = UIPanelManager.ShowPanelByCanvas2(Data.PanelName.PanelSKillDescInBattleView, objects);
+            mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_SKILL_DESC_IN_BATTLE_VIEW, objects);
             mView.mLogic = this;
         }
 

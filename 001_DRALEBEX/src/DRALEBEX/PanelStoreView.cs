@@ -75,7 +75,7 @@ namespace DRALEBEX
             // The top bar is attached as an affiliated panel; int.MaxValue sibling keeps it drawn
             // above this panel's own children.
             var topViewParam = UIPanelManager.GetTopViewParam(    //传入显示的top栏参数
-                (int)ETopType.Shop, (int)EPanelId.PanelStoreView, 0, 0, null);
+                (int)ETopType.Shop, (int)EPanelType.PanelStoreView, 0, 0, null);
             topViewParam.parentPanel = this;
             topViewParam.localUISibling = int.MaxValue;
             param.Params = topViewParam;
@@ -245,7 +245,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)EPanelId.PanelStoreView;
+            return (int)EPanelType.PanelStoreView;
         }
 
         public override void Init()

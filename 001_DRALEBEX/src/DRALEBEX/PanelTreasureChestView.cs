@@ -26,7 +26,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)PANELID.TREASURE_CHEST;
+            return (int)EPanelType.TREASURE_CHEST;
         }
 
         private GameObject box1Icon, box2Icon, box3Icon;

@@ -82,7 +82,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int) PanelIdEnum.PanelTrialHeroShow;
+            return (int) EPanelType.PanelTrialHeroShow;
         }
 
         public override void Init()

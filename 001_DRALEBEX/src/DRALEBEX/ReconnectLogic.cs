@@ -494,7 +494,7 @@ namespace DRALEBEX
 					gInfo.CurLoginScenePanelID = ECurLoginSceneState.MAIN_VIEW;
 					gInfo.CurGameID = 0;
 					SimpleSingleton<GlobalFunction>.Instance.GotoMainScene(2, true, true);
-					PanelLoadBattleView panel = UIPanelManager.GetPanel(PanelDefine.PanelLoadBattleView) as PanelLoadBattleView;
+					PanelLoadBattleView panel = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_LOAD_BATTLE_VIEW) as PanelLoadBattleView;
 					if (panel != null)
 					{
 						if (panel.IsOpen())
@@ -506,11 +506,11 @@ namespace DRALEBEX
 					if (SimpleSingleton<DataManager>.Instance.GlobalData.IsTeamMode())
 					{
 						UIPanelManager.HideAllPanel(false);
-						PanelEvents.notifier.DispatchCmd(PanelDefine.PanelCreateGrounpOpen);
+						PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_CREATE_GROUNP_OPEN);
 					}
-					else if (UIPanelManager.IsOpen(PanelDefine.PanelCreateMyGrounpView))
+					else if (UIPanelManager.IsOpen(UI_PANEL_NAME.PANEL_CREATE_MY_GROUNP_VIEW))
 					{
-						UIPanelManager.ShowPanel(PanelDefine.PanelMainView);
+						UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_MAIN_VIEW);
 					}
 					SimpleSingleton<MainViewTipsLogic>.Instance.ExcuteNextStep();
 					break;
@@ -530,13 +530,13 @@ namespace DRALEBEX
 			//断网重连，直接到准备进入游戏界面，英雄选择注释：返回英雄选择状态，无时限，不显示倒计时，点击 EnterGame 按钮后，开始ingame 倒计时
 			SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.ReconnectGame);
 			SimpleSingleton<DataManager>.Instance.GlobalData.MatchSuccessTime = initInfo.enter_status_time;
-			PanelReadyToEnterGameView panel = UIPanelManager.GetPanel(PanelDefine.PanelReadyToEnterGameView) as PanelReadyToEnterGameView;
+			PanelReadyToEnterGameView panel = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_READY_TO_ENTER_GAME_VIEW) as PanelReadyToEnterGameView;
 			if (panel == null || !panel.IsOpen())
 			{
-				PanelEvents.notifier.DispatchCmd(PanelDefine.PanelOpenReadyEnterGame);
+				PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_OPEN_READY_ENTER_GAME);
 			}
 			// The panel is looked up again because the dispatch above may have just created it.
-			panel = UIPanelManager.GetPanel(PanelDefine.PanelReadyToEnterGameView) as PanelReadyToEnterGameView;
+			panel = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_READY_TO_ENTER_GAME_VIEW) as PanelReadyToEnterGameView;
 			for (int i = 0; i < initInfo.role_list.Count; i++)
 			{
 				var packet = initInfo.role_list[i].battle_game_role;
@@ -557,7 +557,7 @@ namespace DRALEBEX
 			DataGlobal gInfo = SimpleSingleton<DataManager>.Instance.GlobalData;
 			gInfo.IsInMatching = true;
 			VMConfig.NetworkMode = true;
-			PanelEvents.notifier.DispatchCmd(PanelDefine.PanelOpenSelectHero, false);
+			PanelEvents.notifier.DispatchCmd(PanelEvents.PANLE_OPEN_SELECT_HERO, false);
 			GameLogic.Instance.mUILogic.mHeroSelect.SetLastSelectHero();
 			DateTime time = TimeUtil.GetTime(initInfo.enter_status_time);
 			// Seconds already spent in this status, plus 1, never below 0. The remaining time is
@@ -754,7 +754,7 @@ namespace DRALEBEX
 		{
 			mReconnectCount++;
 			var note = ExtensionMethods.GetStringById(6001, new string[] { mReconnectCount.ToString(), RECONNECT_MAX_COUNT.ToString() });
-			PanelWaitingView panel = UIPanelManager.GetPanel(PanelDefine.PanelWaitingView) as PanelWaitingView;
+			PanelWaitingView panel = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_WAITING_VIEW) as PanelWaitingView;
 			if (panel != null)
 			{
 				panel.ReSetNote(note);

@@ -602,7 +602,7 @@ namespace DRALEBEX
 
                 switch (panelId)
                 {
-                    case PanelIdEnum.ExploreCrit:
+                    case (int)EPanelType.ExploreCrit:
                         {
                             mHeroDebristObj.SetActive(false);
                             // Only param.param == 1 shows the currency row and essence. Any other
@@ -613,7 +613,7 @@ namespace DRALEBEX
                             mBtnEssence.SetActive2(isShowCurrency);
                             break;
                         }
-                    case PanelIdEnum.TreasureKey:
+                    case (int)EPanelType.TreasureKey:
                         {
                             mHeroDebristObj.SetActive(false);
                             mCurrencyObj.SetActive2(false);
@@ -624,38 +624,38 @@ namespace DRALEBEX
                         }
                         break;
                     //主城
-                    case PanelIdEnum.MainCity:
+                    case (int)EPanelType.MainCity:
                         {
                             mBtnSetting.SetActive2(false);
                         }
                         break;
-                    case PanelIdEnum.MainMenu:
+                    case (int)EPanelType.MainMenu:
                         {
                             ShowMainPanelTopView();
                         }
                         break;
-                    case PanelIdEnum.CommonFightView:
+                    case (int)EPanelType.CommonFightView:
                         {
                             mBtnHelp.SetActive2(false);
                             mBtnRecharge.SetActive2(false);
                             mCurrencyObj.SetActive2(false);
                         }
                         break;
-                    case PanelIdEnum.FightSelect:
+                    case (int)EPanelType.FightSelect:
                         {
                             mBtnRecharge.SetActive2(false);
                         }
                         break;
-                    case PanelIdEnum.ManualRank:
+                    case (int)EPanelType.ManualRank:
                         {
                         }
                         break;
-                    case PanelIdEnum.PVPSelectFriend:
+                    case (int)EPanelType.PVPSelectFriend:
                         {
                             ShowNetAndBattery();
                         }
                         break;
-                    case PanelIdEnum.RedemptionCodes:
+                    case (int)EPanelType.RedemptionCodes:
                         {
                             mBtnSetting.SetActive2(false);
 
@@ -667,17 +667,17 @@ namespace DRALEBEX
                             }
                         }
                         break;
-                    case PanelIdEnum.EventArena:
+                    case (int)EPanelType.EventArena:
                         {
                             ShowNothing();
                         }
                         break;
-                    case PanelIdEnum.EmailView:
+                    case (int)EPanelType.EmailView:
                     {
                         mHeroDebristObj.SetActive2(true);
                     }
                     break;
-                    case PanelIdEnum.RuneSectionView:
+                    case (int)EPanelType.RuneSectionView:
                     {
                         mHeroDebristObj.SetActive2(true);
                         // Moves the row to x -290 for this screen only. ResetView puts it back at
@@ -685,7 +685,7 @@ namespace DRALEBEX
                         mCurrencyObj.transform.SetAnchoridPositionX(-290);
                     }
                     break;
-                    case PanelIdEnum.MYSTERYSHOPN:
+                    case (int)EPanelType.MYSTERYSHOPN:
                     {
                         mHeroDebristObj.SetActive2(false);
                         mCurrencyObj.SetActive2(false);

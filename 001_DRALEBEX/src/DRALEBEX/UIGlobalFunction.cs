@@ -1003,7 +1003,7 @@ namespace DRALEBEX
 			// In Simplified Chinese the limit is halved, for example 20 becomes 10. This keeps the
 			// count roughly in line with the byte-based length check above, where a CJK char takes
 			// more bytes.
-			return (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? maxCharCount / 2: maxCharCount ;
+			return (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? maxCharCount / 2: maxCharCount ;
 		}
 
 		/// <summary>
@@ -3118,7 +3118,7 @@ namespace DRALEBEX
         public int GetNameMaxLengthLimit()
         {
             int maxLengthLimit = 0;
-            if ((int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE)
+            if ((int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH)
             {//汉字最大长度是4个字
                 maxLengthLimit = GameConfig.MAX_LENGTH_CHAR_NAME;
             }
@@ -4278,7 +4278,7 @@ namespace DRALEBEX
 		public string GetIndexByLanguageType(int index)
 		{
 			string str = string.Empty;
-            if ((int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE)
+            if ((int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH)
 			{
 				// In Simplified Chinese an index past the end of the number array gives an empty
 				// string.
@@ -4320,22 +4320,22 @@ namespace DRALEBEX
 			{
 				if (isManName)
 				{
-					resName_1 = (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? pValues.man_name_1_CNH : pValues.man_name_1_EN;
+					resName_1 = (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? pValues.man_name_1_CNH : pValues.man_name_1_EN;
 				}
 				else
 				{
-					resName_1 = (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? pValues.female_name_1_CNH : pValues.female_name_1_EN;
+					resName_1 = (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? pValues.female_name_1_CNH : pValues.female_name_1_EN;
 				}
 
 				if (X_RoleName.Data.map.TryGetValue(random2, out pValues))
 				{
 					if (isManName)
 					{
-						resName_2 = (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? pValues.man_name_2_CNH : pValues.man_name_2_EN;
+						resName_2 = (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? pValues.man_name_2_CNH : pValues.man_name_2_EN;
 					}
 					else
 					{
-						resName_2 = (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? pValues.female_name_2_CNH : pValues.female_name_2_EN;
+						resName_2 = (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? pValues.female_name_2_CNH : pValues.female_name_2_EN;
 					}
 					// A name is returned only when both table rows exist; otherwise the result is
 					// an empty string.

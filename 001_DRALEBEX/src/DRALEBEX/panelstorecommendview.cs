@@ -340,7 +340,7 @@ namespace DRALEBEX
 				if(config.itemtype == 1) //英雄
 				{
 					//判断是否解锁 并设置置灰
-					if(!GlobalFunction.Instance.IsUnBlocked(eUIID.HERO_PANEL,config.itemid)){
+					if(!GlobalFunction.Instance.IsUnBlocked((int)EPanelType.HERO_PANEL,config.itemid)){
 						GrayUtils.SetObjAndChildsGrayForMask(trans.gameObject, true);
 					}else{
 						GrayUtils.SetObjAndChildsGrayForMask(trans.gameObject, false);
@@ -360,7 +360,7 @@ namespace DRALEBEX
 					TBL.X_Skin.Data.Values itemInfo = tempInstance.GetSkinInfoById(config.itemid);
 					int heroId = itemInfo!=null?itemInfo.heroId:0;
 					//判断是否解锁 并设置置灰
-					if(!GlobalFunction.Instance.IsUnBlocked(eUIID.HERO_PANEL,heroId)){
+					if(!GlobalFunction.Instance.IsUnBlocked((int)EPanelType.HERO_PANEL,heroId)){
 						GrayUtils.SetObjAndChildsGrayForMask(trans.gameObject, true);
 					}else{
 						GrayUtils.SetObjAndChildsGrayForMask(trans.gameObject, false);
@@ -537,7 +537,7 @@ namespace DRALEBEX
 			if (TBL.X_Skin.Data.map.TryGetValue(itemId, out tmpInfo)){
 				heroId = tmpInfo.heroId;
 			}
-			if(!GlobalFunction.Instance.IsUnBlocked(eUIID.HERO_PANEL,heroId)){
+			if(!GlobalFunction.Instance.IsUnBlocked((int)EPanelType.HERO_PANEL,heroId)){
 				string tips = 100001.GetStringById();
 				UIPanelManager.ShowTipsWithText(tips);
 				return false;
@@ -589,7 +589,7 @@ namespace DRALEBEX
 			if (TBL.X_Skin.Data.map.TryGetValue(itemId, out tmpInfo)){
 				heroId = tmpInfo.heroId;
 			}
-			if(!GlobalFunction.Instance.IsUnBlocked(eUIID.HERO_PANEL,heroId)){
+			if(!GlobalFunction.Instance.IsUnBlocked((int)EPanelType.HERO_PANEL,heroId)){
 				string tips = 100001.GetStringById();
 				UIPanelManager.ShowTipsWithText(tips);
 				return false;

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace DRALEBEX
+{
+	/// <summary>
+	/// One loaded resource: its main asset, the request of an asynchronous load, and the owners
+	/// that keep it loaded.
+	/// </summary>
+	public class ResLoader
+	{
+		public string mPath;
+		public Object mMainAsset;
+		public ResourceRequest mResourceRequest;
+
+		/// <summary>
+		/// When set, Purge leaves the resource loaded.
+		/// </summary>
+		public bool mDontDispose;
+		private List<object> mOwners = new List<object>();
+		private Object[] mAll;
+
+		public ResLoader(string path)
+		{
+			mPath = path;
+		}
+
+		/// <summary>
+		/// Every asset at the path (the sprites of an atlas).
+		/// </summary>
+		public Object[] LoadAll()
+		{
+			if (mAll == null)
+			{
+				mAll = Resources.LoadAll(mPath);
+				if ((mAll == null || mAll.Length == 0) && mMainAsset != null)
+				{
+					mAll = new Object[] { mMainAsset };
+				}
+			}
+			return mAll;
+		}
+
+		public void Retain(object owner)
+		{
+			if (owner != null && !mOwners.Contains(owner))
+			{
+				mOwners.Add(owner);
+			}
+		}
+
+		public void Release(object owner)
+		{
+			mOwners.Remove(owner);
+		}
+
+		public bool IsRetained
+		{
+			get { return mOwners.Count > 0; }
+		}
+
+		public void DisposeFalse()
+		{
+			mDontDispose = true;
+		}
+
+		public void Unload()
+		{
+			mMainAsset = null;
+			mAll = null;
+			mResourceRequest = null;
+			mOwners.Clear();
+		}
+	}
+}
