@@ -165,6 +165,14 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
+		/// The component T of the child at path under parent.
+		/// </summary>
+		public T GetChildUIScript<T>(string path, GameObject parent) where T : Component
+		{
+			return parent.GetChildUIScript<T>(path);
+		}
+
+		/// <summary>
 		/// A panel that opens and closes together with this one (the top bar, the bottom buttons).
 		/// </summary>
 		public void AddAffiliatedPanel(AffiliatedPanelParam param)
@@ -183,7 +191,17 @@ namespace DRALEBEX
 			for (int i = 0; i < mAffiliatedPanels.Count; i++)
 			{
 				AffiliatedPanelParam p = mAffiliatedPanels[i];
-				object[] args = p.IntParam != int.MinValue ? new object[] { p.Params, p.IntParam } : new object[] { p.Params };
+				object[] args;
+				if (p.IntParam != int.MinValue)
+				{
+					IntValue v = new IntValue();
+					v.value = p.IntParam;
+					args = new object[] { v };
+				}
+				else
+				{
+					args = new object[] { p.Params };
+				}
 				BasePanel panel = UIPanelManager.ShowPanelInParent(p.PanelName, m_go.transform.parent, false, args);
 				OpenTopViewParam top = p.Params as OpenTopViewParam;
 				if (panel != null && panel.m_tran != null && top != null && top.localUISibling == int.MaxValue)

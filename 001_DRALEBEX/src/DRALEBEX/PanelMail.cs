@@ -40,7 +40,7 @@ namespace DRALEBEX
             AffiliatedPanelParam p1 = new AffiliatedPanelParam();
             p1.ModelId = (int)EPanelType.MainCity;
             p1.PanelName = nameof(PanelMainSceneBottomBtnsView);
-            p1.IntParam = (int)PanelMainSceneBottomBtnsView.PanelType.Mail;
+            p1.IntParam = (int)PanelMainViewBottomBtnEnum.ButtomBtn_Mail;
             this.AddAffiliatedPanel(p1);
         }
 

@@ -690,7 +690,9 @@ namespace DRALEBEX
 			Init();
 			sLoadLogic.ProgressText = text;
 			sLoadLogic.UseUnpackTextSprite = useUnpackSprite;
-			sLoadLogic.Active();
+			IntValue panelType = new IntValue();
+			panelType.value = (int)type;
+			PanelEvents.notifier.DispatchCmd("PANEL_LOAD_BATTLE_OPEN", panelType);
 		}
 
 		public static void HideLoadProgressPanel()
