@@ -508,14 +508,14 @@ namespace DRALEBEX
 			return ShowPanelByTopCanvas("PanelTipsWithText", text) as PanelTipsSingleText;
 		}
 
-		public static BasePanel ShowTipsWithoutBtnForCanvas2(string text, bool closeWithTime = true, bool withIcon = false, uint leftTime = 0)
+		public static PanelTipsMultiText ShowTipsWithoutBtnForCanvas2(string text, bool closeWithTime = true, bool withIcon = false, uint leftTime = 0)
 		{
-			return ShowPanelByCanvas2("PanelTipsWithoutBtn", text, closeWithTime, withIcon, leftTime);
+			return ShowPanelByCanvas2("PanelTipsWithoutBtn", text, closeWithTime, withIcon, leftTime) as PanelTipsMultiText;
 		}
 
-		public static BasePanel ShowTipsWithoutBtnInTopCanvas(string text, bool closeWithTime = true)
+		public static PanelTipsMultiText ShowTipsWithoutBtnInTopCanvas(string text, bool closeWithTime = true)
 		{
-			return ShowPanelByTopCanvas("PanelTipsWithoutBtn", text, closeWithTime);
+			return ShowPanelByTopCanvas("PanelTipsWithoutBtn", text, closeWithTime) as PanelTipsMultiText;
 		}
 
 		public static PanelTipsWithBtn ShowTipsWithBtn(PanelTipsWithBtn.TipParams param)
@@ -524,16 +524,15 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// A note with an OK button, and a cancel button when cancelText is given.
+		/// A note with a title and one button.
 		/// </summary>
-		public static PanelTipsWithBtn ShowTipsWithBtn(string content, string okText = null, string cancelText = null)
+		public static PanelTipsWithBtn ShowTipsWithBtn(string content, string title = null, string btnText = null)
 		{
 			PanelTipsWithBtn.TipParams param = new PanelTipsWithBtn.TipParams();
 			param.PanelType = 0;
 			param.NoteContent = content;
-			param.BtnTips = okText;
-			param.BtnCancelTips = cancelText;
-			param.ShowCancelBtn = cancelText != null;
+			param.Title = title;
+			param.BtnTips = btnText;
 			return ShowTipsWithBtn(param);
 		}
 
