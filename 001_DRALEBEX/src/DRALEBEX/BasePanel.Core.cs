@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace DRALEBEX
 {
@@ -159,17 +160,64 @@ namespace DRALEBEX
 			return m_tran == null ? null : m_tran.Find(path);
 		}
 
-		public T GetChildUIScript<T>(string path) where T : Component
+		/// <summary>
+		/// The component T of the child at path; null when there is no such child or T is not a
+		/// component type.
+		/// </summary>
+		public T GetChildUIScript<T>(string path) where T : class
 		{
-			return m_go.GetChildUIScript<T>(path);
+			return GetChildUIScript<T>(path, m_go);
 		}
 
 		/// <summary>
 		/// The component T of the child at path under parent.
 		/// </summary>
-		public T GetChildUIScript<T>(string path, GameObject parent) where T : Component
+		public T GetChildUIScript<T>(string path, GameObject parent) where T : class
 		{
-			return parent.GetChildUIScript<T>(path);
+			GameObject child = parent.FindChildObj(path);
+			if (child == null || !typeof(Component).IsAssignableFrom(typeof(T)))
+			{
+				return null;
+			}
+			return child.GetComponent(typeof(T)) as T;
+		}
+
+		/// <summary>
+		/// The panel's root transform, as a component's transform.
+		/// </summary>
+		public Transform transform
+		{
+			get { return m_tran; }
+		}
+
+		/// <summary>
+		/// The textures the panel's images show, so they can be kept when unused assets are
+		/// unloaded.
+		/// </summary>
+		public List<Texture> GetAllTexturesUsedInPanel()
+		{
+			List<Texture> textures = new List<Texture>();
+			if (m_go == null)
+			{
+				return textures;
+			}
+			Image[] images = m_go.GetComponentsInChildren<Image>(true);
+			for (int i = 0; i < images.Length; i++)
+			{
+				if (images[i].sprite != null && images[i].sprite.texture != null && !textures.Contains(images[i].sprite.texture))
+				{
+					textures.Add(images[i].sprite.texture);
+				}
+			}
+			RawImage[] raws = m_go.GetComponentsInChildren<RawImage>(true);
+			for (int i = 0; i < raws.Length; i++)
+			{
+				if (raws[i].texture != null && !textures.Contains(raws[i].texture))
+				{
+					textures.Add(raws[i].texture);
+				}
+			}
+			return textures;
 		}
 
 		/// <summary>

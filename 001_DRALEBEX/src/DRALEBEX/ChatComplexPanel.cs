@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using EventSystems;
-using EventUtils;
+using UnityEngine.EventSystems;
 using GameCmd;
 using proto;
 

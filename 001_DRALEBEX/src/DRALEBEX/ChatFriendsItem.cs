@@ -1,8 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using EventUtils;
-using EventSystems;
+using UnityEngine.EventSystems;
 using proto;
 
 namespace DRALEBEX

@@ -76,12 +76,22 @@ namespace DRALEBEX
 			return GetStringById((int)ret);
 		}
 
+		public static string GetErrorNoteStringById(this proto.Ret ret)
+		{
+			return ret == null ? string.Empty : GetStringById(ret.ret);
+		}
+
 		public static void SetText(this Text text, string str)
 		{
 			if (text != null)
 			{
 				text.text = str;
 			}
+		}
+
+		public static void SetText<T>(this Text text, T value)
+		{
+			text.SetText(value == null ? string.Empty : value.ToString());
 		}
 
 		public static void SetText(this InputField input, string str)
@@ -333,20 +343,27 @@ namespace DRALEBEX
 			t.anchoredPosition = new Vector2(t.anchoredPosition.x, y);
 		}
 
+		/// <summary>
+		/// Tweens the anchored x to x: the local position moves by the same amount, as anchors
+		/// and pivot stay put.
+		/// </summary>
 		public static Tweener DoMoveAnchoridPosX(this Transform t, float x, float duration)
 		{
-			return (t as RectTransform).DOAnchorPosX(x, duration);
+			float delta = x - t.GetAnchoridPosition().x;
+			return t.DOLocalMoveX(t.localPosition.x + delta, duration);
 		}
 
 		public static Tweener DoMoveAnchoridPosY(this Transform t, float y, float duration)
 		{
-			return (t as RectTransform).DOAnchorPosY(y, duration);
+			float delta = y - t.GetAnchoridPosition().y;
+			return t.DOLocalMoveY(t.localPosition.y + delta, duration);
 		}
 
 		public static Tweener DoMoveAnchoridPos(this RectTransform t, Vector2 from, Vector2 to, float duration)
 		{
 			t.anchoredPosition = from;
-			return t.DOAnchorPos(to, duration);
+			Vector3 delta = new Vector3(to.x - from.x, to.y - from.y, 0f);
+			return t.DOLocalMove(t.localPosition + delta, duration);
 		}
 
 		public static Tweener DoMovePos(this Transform t, Vector3 from, Vector3 to, float duration)
@@ -360,7 +377,8 @@ namespace DRALEBEX
 			Vector3 p = t.position;
 			p.x = from;
 			t.position = p;
-			return t.DOMoveX(to, duration);
+			p.x = to;
+			return t.DOMove(p, duration);
 		}
 
 		public static Tweener DoMovePosY(this Transform t, float from, float to, float duration)
@@ -368,7 +386,8 @@ namespace DRALEBEX
 			Vector3 p = t.position;
 			p.y = from;
 			t.position = p;
-			return t.DOMoveY(to, duration);
+			p.y = to;
+			return t.DOMove(p, duration);
 		}
 		#endregion
 

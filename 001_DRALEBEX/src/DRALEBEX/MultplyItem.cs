@@ -8,7 +8,7 @@ namespace DRALEBEX
 	/// Repeats the container's first child (its template) as many times as asked and hands each
 	/// copy with its index to a callback; copies beyond the count are hidden, not destroyed.
 	/// </summary>
-	public class MultplyItem : MonoBehaviour
+	public class MultplyItem : MonoBehaviour, System.IDisposable
 	{
 		private const string TEMPLATE_NAME = "Item";
 
@@ -24,7 +24,7 @@ namespace DRALEBEX
 		/// <summary>
 		/// Sets the count and the callback, then runs the callback on every shown copy.
 		/// </summary>
-		public void SetAndExeOnInit(int count, UnityAction<Transform, int> onInit)
+		public void SetAndExeOnInit(int count, UnityAction<Transform, int> onInit = null)
 		{
 			mOnInit = onInit;
 			SetAndExe(count);
@@ -59,6 +59,16 @@ namespace DRALEBEX
 
 		protected virtual void OnItemsChanged()
 		{
+		}
+
+		/// <summary>
+		/// Drops the callback and forgets the copies.
+		/// </summary>
+		public void Dispose()
+		{
+			mOnInit = null;
+			mItems.Clear();
+			mCount = 0;
 		}
 
 		protected Transform GetTemplate()

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using proto;
-using EventUtils;
-using EventSystems;
+using UnityEngine.EventSystems;
 
 namespace DRALEBEX
 {

@@ -26,17 +26,24 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Every asset at the path (the sprites of an atlas).
+		/// The assets at the path: the main asset and the path's sprite (an atlas's sprites are
+		/// found among them by name).
 		/// </summary>
 		public Object[] LoadAll()
 		{
 			if (mAll == null)
 			{
-				mAll = Resources.LoadAll(mPath);
-				if ((mAll == null || mAll.Length == 0) && mMainAsset != null)
+				List<Object> all = new List<Object>();
+				if (mMainAsset != null)
 				{
-					mAll = new Object[] { mMainAsset };
+					all.Add(mMainAsset);
 				}
+				Sprite sprite = Resources.Load<Sprite>(mPath);
+				if (sprite != null && sprite != mMainAsset)
+				{
+					all.Add(sprite);
+				}
+				mAll = all.ToArray();
 			}
 			return mAll;
 		}

@@ -108,9 +108,30 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Takes the effects of that type (every effect when None) away from under parent.
+		/// Hides the effects of that type (every effect when None) under parent; a later
+		/// CreateEffect with isResetPark shows them again.
 		/// </summary>
 		public void StopEffect(Transform parent, eUIEffectType type = eUIEffectType.None)
+		{
+			for (int i = mEffects.Count - 1; i >= 0; i--)
+			{
+				Transform effect = mEffects[i].Value;
+				if (effect == null)
+				{
+					mEffects.RemoveAt(i);
+					continue;
+				}
+				if ((type == eUIEffectType.None || mEffects[i].Key == type) && effect.parent == parent)
+				{
+					effect.gameObject.SetActive2(false);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Destroys the effects of that type (every effect when None) under parent.
+		/// </summary>
+		public void RemoveEffect(Transform parent, eUIEffectType type = eUIEffectType.None)
 		{
 			for (int i = mEffects.Count - 1; i >= 0; i--)
 			{

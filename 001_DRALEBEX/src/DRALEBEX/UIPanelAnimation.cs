@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace DRALEBEX
 {
@@ -46,30 +47,21 @@ namespace DRALEBEX
 				}
 				if (p.TRANSPOSITION)
 				{
-					RectTransform rt = p.Obj as RectTransform;
-					if (rt != null)
-					{
-						rt.DOKill();
-						rt.anchoredPosition = p.TransStartPos;
-						rt.DOAnchorPos(p.TransEndPos, p.TransCostTime).SetDelay(p.TransDelayTime);
-					}
-					else
-					{
-						p.Obj.DOKill();
-						p.Obj.localPosition = p.TransStartPos;
-						p.Obj.DOLocalMove(p.TransEndPos, p.TransCostTime).SetDelay(p.TransDelayTime);
-					}
+					p.Obj.DOKill();
+					p.Obj.SetAnchoridPosition(p.TransStartPos);
+					Vector3 delta = p.TransEndPos - p.TransStartPos;
+					p.Obj.DOLocalMove(p.Obj.localPosition + delta, p.TransCostTime).SetDelay(p.TransDelayTime);
 				}
 				if (p.ALPHA)
 				{
-					CanvasGroup group = p.Obj.GetComponent<CanvasGroup>();
-					if (group == null)
+					Graphic[] graphics = p.Obj.GetComponentsInChildren<Graphic>();
+					for (int j = 0; j < graphics.Length; j++)
 					{
-						group = p.Obj.gameObject.AddComponent<CanvasGroup>();
+						Color c = graphics[j].color;
+						c.a = p.StartAlpha;
+						graphics[j].color = c;
+						graphics[j].DOFade(p.EndAlpha, p.AlphaCostTime).SetDelay(p.AlphaDelayTime);
 					}
-					group.DOKill();
-					group.alpha = p.StartAlpha;
-					group.DOFade(p.EndAlpha, p.AlphaCostTime).SetDelay(p.AlphaDelayTime);
 				}
 			}
 		}
@@ -98,11 +90,13 @@ namespace DRALEBEX
 				}
 				if (p.ALPHA)
 				{
-					CanvasGroup group = p.Obj.GetComponent<CanvasGroup>();
-					if (group != null)
+					Graphic[] graphics = p.Obj.GetComponentsInChildren<Graphic>();
+					for (int j = 0; j < graphics.Length; j++)
 					{
-						group.DOKill();
-						group.alpha = p.EndAlpha;
+						graphics[j].DOKill();
+						Color c = graphics[j].color;
+						c.a = p.EndAlpha;
+						graphics[j].color = c;
 					}
 				}
 			}

@@ -617,5 +617,19 @@ namespace DRALEBEX
         /// </summary>
         [Description("UI/Common/Prefab/Tx_prefab/king_mode_death_red")]
         KingModeDeathRed = 219,
+
+        // Effects the screens name whose prefab path is not known: they have no Description, so
+        // nothing loads for them.
+        BoxGold = 220,
+        BoxSilver = 221,
+        BoxDrawItemEffect01 = 222,
+        BoxDrawItemEffect02 = 223,
+        RuneOpenEffextLegend = 224,
+        KingModeEnd1 = 225,
+        KingModeEnd2 = 226,
+        KingModeEnd3 = 227,
+        Images_Rune_LvUp = 228,
+        Images_Rune_SuperLvUp = 229,
+        CompetitiveDevition1 = 230,
     }
 }
