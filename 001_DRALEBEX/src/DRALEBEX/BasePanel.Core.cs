@@ -16,6 +16,7 @@ namespace DRALEBEX
 		public object[] m_params;
 		public BasePanelLogic mLogic;
 		public EPanelType panelType = EPanelType.Content;
+		public IconLoader mIconLoader = new IconLoader();
 
 		protected string mPanelPrefabPath;
 		protected string mPanelName;
@@ -70,6 +71,7 @@ namespace DRALEBEX
 			}
 			mIsDisposed = true;
 			mAffiliatedPanels.Clear();
+			mIconLoader = mIconLoader.TryDispose();
 			mLogic = null;
 			m_params = null;
 		}

@@ -5,7 +5,7 @@ using System;
 using System.Linq;
 using TBL;
 using dataconfig;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 
 namespace DRALEBEX
 {

@@ -81,6 +81,11 @@ namespace DRALEBEX
 			return ret == null ? string.Empty : GetStringById(ret.ret);
 		}
 
+		public static bool IsNullOrEmpty(string str)
+		{
+			return string.IsNullOrEmpty(str);
+		}
+
 		public static void SetText(this Text text, string str)
 		{
 			if (text != null)
@@ -195,6 +200,11 @@ namespace DRALEBEX
 				c = go.AddComponent<T>();
 			}
 			return c;
+		}
+
+		public static T AddMissingComponent<T>(GameObject go) where T : Component
+		{
+			return go.AddOrGetComponent<T>();
 		}
 
 		public static void DestroyComponent<T>(this GameObject go) where T : Component

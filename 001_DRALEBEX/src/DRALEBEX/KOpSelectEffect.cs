@@ -92,12 +92,12 @@ namespace DRALEBEX
                 dieAsyncPlayEffectOp.ForceFinised();
             }
 
-            if (ExtendFuncHelper.IsNullOrEmpty(res))
+            if (ExtensionMethods.IsNullOrEmpty(res))
             {
                 EventTiming(2, null);
                 return;
             }
-            var resFile = ExtendFuncHelper.IsNullOrEmpty(res) ? "Empty_Skill_Res" : res;
+            var resFile = ExtensionMethods.IsNullOrEmpty(res) ? "Empty_Skill_Res" : res;
             this.mEffect = KCache.Factory.CreateSkillEntity(resFile, SkillInfo.GetCasterSkinID, SkillInfo.Entity.Model.TeamID, SkillInfo.Entity);
             if (followShowTarget != null)
             {

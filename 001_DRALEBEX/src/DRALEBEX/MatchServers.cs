@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 
 namespace DRALEBEX {
     public class MatchServers : SimpleSingleton<MatchServers>

@@ -427,7 +427,7 @@ namespace DRALEBEX
             // 相机震动
             if (null != mCameraShakeInfo && null == mCameraShakeCtrl && null != Camera.main)
             {
-                mCameraShakeCtrl = ExtendFuncHelper.AddMissingComponent<ModeShowCameraShakeCtrl>(Camera.main.gameObject);
+                mCameraShakeCtrl = ExtensionMethods.AddMissingComponent<ModeShowCameraShakeCtrl>(Camera.main.gameObject);
             }
             
             switch (animationType)

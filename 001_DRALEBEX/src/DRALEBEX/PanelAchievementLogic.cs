@@ -2,7 +2,7 @@ namespace DRALEBEX
 {
     using ProtoBuf;
     using proto;
-    using StateEnum;
+    using static DRALEBEX.StateEnum;
     using System;
 
     /// <summary>

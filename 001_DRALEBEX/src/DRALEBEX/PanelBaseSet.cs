@@ -211,7 +211,7 @@ namespace DRALEBEX
             Text textVersion = this.mPanel.FindChildObj("BaseScrollView/ScroContains/BGImage1/Text 8").GetComponent<Text>();
             // The server name and build time are added to the version text only when a login
             // server name is set.
-            bool isServerNameValid = !ExtendFuncHelper.IsNullOrEmpty(GameConfig.LoginServerName);
+            bool isServerNameValid = !ExtensionMethods.IsNullOrEmpty(GameConfig.LoginServerName);
             if (isServerNameValid) {
                 textVersion.SetTextById(210, VersionInfo.AppVersion,
                     VersionInfo.FullResVersion + " ServerName: " + GameConfig.LoginServerName + "\nBuildTime: " + GameConfig.mAppBuildTime);

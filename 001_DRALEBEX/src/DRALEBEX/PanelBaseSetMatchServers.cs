@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;

@@ -280,7 +280,7 @@ namespace DRALEBEX
             // On iPhone X layouts the right-side group moves left by the configured notch offset.
             if (GameConfig.IsIphonex)
             {
-                RectTransform mBottomRect = ExtendFuncHelper.GetRectTransform(FindChildObj("Right"));
+                RectTransform mBottomRect = ExtensionMethods.GetRectTransform(FindChildObj("Right"));
                 mBottomRect.SetAnchoredPosX(mBottomRect.anchoredPosition.x - GameConfig.IphonexOffsetX);
             }
 
@@ -630,7 +630,7 @@ namespace DRALEBEX
                         {
                             // The occupy button is hidden in this mode, so the car button takes
                             // its X position to fill the gap.
-                            mCarIconBtn.transform.SetAnchoridPositionX(ExtendFuncHelper.GetRectTransform(mOcupyIconBtn).anchoredPosition.x);
+                            mCarIconBtn.transform.SetAnchoridPositionX(ExtensionMethods.GetRectTransform(mOcupyIconBtn).anchoredPosition.x);
                             mOcupyIconBtn.gameObject.SetActive2(false);
                         }
                         break;
@@ -1144,7 +1144,7 @@ namespace DRALEBEX
                 else
                     mCarIconBtn.SetActive2(true);
 
-                mCarIconBtn.transform.SetAnchoridPositionX(ExtendFuncHelper.GetRectTransform(mOcupyIconBtn).anchoredPosition.x);
+                mCarIconBtn.transform.SetAnchoridPositionX(ExtensionMethods.GetRectTransform(mOcupyIconBtn).anchoredPosition.x);
                 mOcupyIconBtn.SetActive2(false);
             }
         }

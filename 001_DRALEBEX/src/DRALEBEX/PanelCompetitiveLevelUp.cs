@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using proto;
 using DG.Tweening;
 using System.Linq;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 using proto;
 using EventHelper;
 using ProtoBuf;

@@ -206,7 +206,7 @@ namespace DRALEBEX
         {
             // With an empty box no request is sent, and the placeholder hint is shown as a tip
             // instead.
-            if (!ExtendFuncHelper.IsNullOrEmpty(this.mAccurateSearchInput.text))
+            if (!ExtensionMethods.IsNullOrEmpty(this.mAccurateSearchInput.text))
             {
                 SearchRoleReq req = new SearchRoleReq {
                     search_string = this.mAccurateSearchInput.text

@@ -68,7 +68,7 @@ using proto;
             // On iPhone X the whole skin view is shifted left by the configured offset.
             if (GameConfig.IsIphonex)
             {
-                RectTransform skinViewRT = ExtendFuncHelper.GetRectTransform(mParentView.FindChildObj("SkinView"));
+                RectTransform skinViewRT = ExtensionMethods.GetRectTransform(mParentView.FindChildObj("SkinView"));
                 skinViewRT.SetAnchoredPosX(skinViewRT.anchoredPosition.x - GameConfig.IphonexOffsetX);
             }
             InitComponentText();

@@ -3,7 +3,7 @@ namespace DRALEBEX
     using ProtoBuf;
     using proto;
     using Prime31;
-    using StateEnum;
+    using static DRALEBEX.StateEnum;
     using System;
     using System.Collections.Generic;
 

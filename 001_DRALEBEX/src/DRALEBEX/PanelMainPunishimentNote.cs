@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;
 using proto;

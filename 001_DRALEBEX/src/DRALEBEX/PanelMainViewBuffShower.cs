@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using proto;
 using System;
 using UnityEngine.EventSystems;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 using TBL;
 
 namespace DRALEBEX

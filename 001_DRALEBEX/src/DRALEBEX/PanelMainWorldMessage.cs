@@ -97,7 +97,7 @@ namespace DRALEBEX
                     mCurMarqueeMessage = curNote.message;
                     // Tabs and line breaks are removed so the message scrolls as a single line.
                     mCurMarqueeMessage = Regex.Replace(mCurMarqueeMessage, @"[\t\n\r]", string.Empty, RegexOptions.Compiled);
-                    if (!ExtendFuncHelper.IsNullOrEmpty(mCurMarqueeMessage))
+                    if (!ExtensionMethods.IsNullOrEmpty(mCurMarqueeMessage))
                     {
                         // Type 3 is an item message, laid out as player name plus item icon and
                         // name instead of plain text.

@@ -85,12 +85,12 @@ namespace DRALEBEX
                 miniMapBgRectTransform.offsetMax = new Vector2(miniMapBgRectTransform.offsetMax.x + GameConfig.IphonexOffsetX, miniMapBgRectTransform.offsetMax.y);
                 miniMapBgRectTransform.offsetMin = new Vector2(miniMapBgRectTransform.offsetMin.x + GameConfig.IphonexOffsetX, miniMapBgRectTransform.offsetMin.y);
 
-                RectTransform headAreaRectTransform = ExtendFuncHelper.GetRectTransform(FindChildObj("HeadArea"));
+                RectTransform headAreaRectTransform = ExtensionMethods.GetRectTransform(FindChildObj("HeadArea"));
                 headAreaRectTransform.SetAnchoredPosX(headAreaRectTransform.anchoredPosition.x + GameConfig.IphonexOffsetX);
 
                 if (BigMapBtn != null)
                 {
-                    RectTransform bigBmapBtnRectTransform = ExtendFuncHelper.GetRectTransform(BigMapBtn);
+                    RectTransform bigBmapBtnRectTransform = ExtensionMethods.GetRectTransform(BigMapBtn);
                     bigBmapBtnRectTransform.SetAnchoredPosX(bigBmapBtnRectTransform.anchoredPosition.x + GameConfig.IphonexOffsetX);
                 }
             }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using proto;
 using TBL;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 using UnityEngine.UI;
 using TableUtils;
 using DataCenter;
@@ -99,7 +99,7 @@ namespace DRALEBEX
             // Shifts the back button sideways by the device offset on iPhone X-type screens.
             if (GameConfig.IsIphonex)
             {
-                RectTransform tmpR = ExtendFuncHelper.GetRectTransform(closeBtn);
+                RectTransform tmpR = ExtensionMethods.GetRectTransform(closeBtn);
                 closeBtn.transform.SetAnchoridPositionX(tmpR.anchoredPosition.x + GameConfig.IphonexOffsetX);
             }
 

@@ -711,7 +711,7 @@ namespace DRALEBEX
             });
             // The selection highlight is moved onto the chosen card with the fixed offsets 0, 375
             // and -6.
-            ExtendFuncHelper.SetLocation(mSelectTag.transform, obj.transform, 0, 375, -6);
+            ExtensionMethods.SetLocation(mSelectTag.transform, obj.transform, 0, 375, -6);
             mSelectTag.SetActive2(true);
 
             //显示选中特效

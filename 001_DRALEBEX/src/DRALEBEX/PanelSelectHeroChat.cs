@@ -80,7 +80,7 @@ namespace DRALEBEX
 			// the screen edge.
 			if (GameConfig.IsIphonex)
 			{
-				RectTransform grid = ExtendFuncHelper.GetRectTransform(mChatBar);
+				RectTransform grid = ExtensionMethods.GetRectTransform(mChatBar);
 				grid.SetAnchoredPosX(grid.anchoredPosition.x + (float)GameConfig.IphonexOffsetX);
 			}
 		}

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Timers;
 using TBL;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 
 namespace DRALEBEX
 {

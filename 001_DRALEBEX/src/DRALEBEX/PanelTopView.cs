@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 
 namespace DRALEBEX
 {

@@ -22,7 +22,7 @@ namespace DRALEBEX
 			PCSkillSender pcs = SkillSenderBase.Current as PCSkillSender;
 			// Shows the frame around the bullet button and moves the button under the sender so it
 			// can be highlighted.
-			ExtendFuncHelper.Find2(pcs.transform.parent, "RawImage_Bg").gameObject.SetActive2(true);//将子弹外面的框   显示出来
+			ExtensionMethods.Find2(pcs.transform.parent, "RawImage_Bg").gameObject.SetActive2(true);//将子弹外面的框   显示出来
 			pcs.mBtnSkillBullet.transform.SetParent(pcs.transform);
 			GuideTopViewForSteam.Instance.ShowGuide(mConfig, pcs.mBtnSkillBullet.gameObject);
 			PanelEvents.notifier.Regist("POINTERUP_BULLET_KEY", OnpointBulletKey);

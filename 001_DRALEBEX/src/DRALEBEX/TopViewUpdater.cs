@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using proto;
 using dataconfig;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 
 namespace DRALEBEX
 {

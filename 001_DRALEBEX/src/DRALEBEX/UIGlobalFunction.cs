@@ -10,7 +10,7 @@ using proto;
 using UnityEngine.EventSystems;
 using TBL;
 using dataconfig;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 
 namespace DRALEBEX
 {
@@ -1495,7 +1495,7 @@ namespace DRALEBEX
             }
             // If the type matches none of the cases, spriteName stays empty and GetSpriteByName
             // returns null.
-            if(!ExtendFuncHelper.IsNullOrEmpty (spriteName))
+            if(!ExtensionMethods.IsNullOrEmpty (spriteName))
             {
                 // Ranks 0 to 2 get the suffixes 1 to 3, so rank 0 becomes "kills1". Every later
                 // rank shares suffix 4.
