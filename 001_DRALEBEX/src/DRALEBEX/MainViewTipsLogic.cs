@@ -75,7 +75,7 @@ namespace DRALEBEX
 			var data = DataManager.Instance.OperationTipData;
 			if (data != null && data.IsOperationTipActive ())
 			{
-				PanelEvents.notifier.DispatchCmd (E_UIPanelEvent.PANEL_OPEN_OPERATION_VIEW,null);
+				PanelEvents.notifier.DispatchCmd (PanelEvents.PANEL_OPEN_OPERATION_VIEW,null);
 			} else
 			{
 				ExcuteNextStep();

@@ -104,7 +104,7 @@ namespace DRALEBEX
                 // Cancel also runs ResetParam, so the button state is wiped before the note is
                 // shown.
                 Cancel(skillInfo.SkillIndex);
-                PanelEvents.notifier.DispatchCmdInt(PanelCmdEnum.SHOW_NOTE_IN_BATTLE, TextForMesType.MES_KEEP_HOLD); //! 技能加点保持
+                PanelEvents.notifier.DispatchCmdInt(PanelEvents.SHOW_NOTE_IN_BATTLE, TextForMesType.MES_KEEP_HOLD); //! 技能加点保持
             }
         }
 

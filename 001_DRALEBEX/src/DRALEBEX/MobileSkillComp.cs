@@ -245,7 +245,7 @@ namespace DRALEBEX
                     // Disabled skills get no note.
                     if (skillInfo.SkillEnabled) //!不是禁用的提示
                     {
-                        PanelEvents.notifier.DispatchCmdInt(PanelCmdEnum.SHOW_NOTE_IN_BATTLE, TextForMesType.MES_NO_TARGET);
+                        PanelEvents.notifier.DispatchCmdInt(PanelEvents.SHOW_NOTE_IN_BATTLE, TextForMesType.MES_NO_TARGET);
                     }
                 }
             }
@@ -264,11 +264,11 @@ namespace DRALEBEX
 
                 if (imFreeLook)
                 {
-                    PanelEvents.notifier.DispatchCmdInt(PanelCmdEnum.SHOW_NOTE_IN_BATTLE, TextForMesType.MES_CD_TIME);//转向技能cd中的提示
+                    PanelEvents.notifier.DispatchCmdInt(PanelEvents.SHOW_NOTE_IN_BATTLE, TextForMesType.MES_CD_TIME);//转向技能cd中的提示
                 }
                 else
                 {
-                    PanelEvents.notifier.DispatchCmdInt(PanelCmdEnum.SHOW_NOTE_IN_BATTLE, TextForMesType.MES_KEEP_HOLD);//释放技能需要保持按下状态
+                    PanelEvents.notifier.DispatchCmdInt(PanelEvents.SHOW_NOTE_IN_BATTLE, TextForMesType.MES_KEEP_HOLD);//释放技能需要保持按下状态
                 }
             }
             #endregion

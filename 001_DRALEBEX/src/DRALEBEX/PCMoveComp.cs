@@ -158,7 +158,7 @@ namespace DRALEBEX
                     mInputCollection.MoveHandler.Move(tempAngle);
                     // Starts the stop budget again, so up to two stops follow a release.
                     StopMoveTimes = 0;
-                    PanelEvents.notifier.DispatchCmd(PanelCmdEnum.MOVE_DIRECTION_KEY, null);
+                    PanelEvents.notifier.DispatchCmd(PanelEvents.MOVE_DIRECTION_KEY, null);
                 }
             }
             else

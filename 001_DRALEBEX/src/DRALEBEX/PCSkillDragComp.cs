@@ -67,7 +67,7 @@ namespace DRALEBEX
             else
             {
                 //! 技能CDing
-                PanelEvents.notifier.DispatchCmdInt(PanelCmdEnum.SHOW_NOTE_IN_BATTLE,TextForMesType.MES_CD_TIME);
+                PanelEvents.notifier.DispatchCmdInt(PanelEvents.SHOW_NOTE_IN_BATTLE,TextForMesType.MES_CD_TIME);
             }
         }
 

@@ -29,7 +29,7 @@ namespace DRALEBEX
 			if(mOnOpen == null)
 			{
 				mOnOpen = OnOpen;
-				PanelEvents.notifier.Regist(E_UIPanelEvent.PANEL_OPEN_LOGIN,mOnOpen);
+				PanelEvents.notifier.Regist(PanelEvents.PANEL_OPEN_ACCOUNT_VIEW,mOnOpen);
 			}			
 		}
 
@@ -37,7 +37,7 @@ namespace DRALEBEX
 		{
 			if(mOnOpen != null)
 			{
-				PanelEvents.notifier.Remove(E_UIPanelEvent.PANEL_OPEN_LOGIN,mOnOpen);
+				PanelEvents.notifier.Remove(PanelEvents.PANEL_OPEN_ACCOUNT_VIEW,mOnOpen);
 				mOnOpen = null;
 			}
 		}

@@ -35,16 +35,16 @@ namespace DRALEBEX
         {
 			SimpleSingleton<BridgeZone>.Instance.Regist(131123u, OnSaleRsp);
 			SimpleSingleton<BridgeZone>.Instance.Regist(131121u, OnUseRsp);
-            PanelEvents.notifier.Regist(E_UIPanelEvent.PANEL_BACKPACK_OPEN, OnOpen);
-            PanelEvents.notifier.Regist(E_UIPanelEvent.UPDATE_PLAYER_INFO, UpdateBackPack);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_BACKPACK_OPEN, OnOpen);
+            PanelEvents.notifier.Regist(PanelEvents.UPDATE_PLAYER_INFO, UpdateBackPack);
         }
 		
 		public void RemoveEvent()
 		{
 			SimpleSingleton<BridgeZone>.Instance.Remove(131123u, OnSaleRsp);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131121u, OnUseRsp);
-			PanelEvents.notifier.Remove(E_UIPanelEvent.PANEL_BACKPACK_OPEN, OnOpen);
-			PanelEvents.notifier.Remove(E_UIPanelEvent.UPDATE_PLAYER_INFO, UpdateBackPack);
+			PanelEvents.notifier.Remove(PanelEvents.PANEL_BACKPACK_OPEN, OnOpen);
+			PanelEvents.notifier.Remove(PanelEvents.UPDATE_PLAYER_INFO, UpdateBackPack);
 		}
 		
 		private void OnSaleRsp(ProtoBuf.IExtensible rspt)

@@ -25,7 +25,7 @@ namespace DRALEBEX
 
         public override void InitEvent()
         {
-            PanelEvents.notifier.Regist(E_UIPanelEvent.PANEL_BUY_HERO_OPEN, OnOpen);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_BUY_HERO_OPEN, OnOpen);
 			// PanelBuySkinLogic also registers these same two commands; both handlers run.
 			SimpleSingleton<BridgeZone>.Instance.Regist(131091u, OnBuyHeroRsp);
 			SimpleSingleton<BridgeZone>.Instance.Regist(131125u, OnBuyItemRsp);
@@ -33,7 +33,7 @@ namespace DRALEBEX
 
         public void RemoveEvent()
         {
-            PanelEvents.notifier.Remove(E_UIPanelEvent.PANEL_BUY_HERO_OPEN, OnOpen);
+            PanelEvents.notifier.Remove(PanelEvents.PANEL_BUY_HERO_OPEN, OnOpen);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131091u, OnBuyHeroRsp);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131125u, OnBuyItemRsp);
         }

@@ -36,7 +36,7 @@ namespace DRALEBEX
 
         public override void InitEvent()
         {
-            PanelEvents.notifier.Regist(E_UIPanelEvent.PANEL_BUY_SKIN_OPEN, OnOpen);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_BUY_SKIN_OPEN, OnOpen);
 			SimpleSingleton<BridgeZone>.Instance.Regist(131091u, OnBuyHeroRsp);
 			SimpleSingleton<BridgeZone>.Instance.Regist(131125u, OnBuyItemRsp);
         }
@@ -46,7 +46,7 @@ namespace DRALEBEX
 		/// </summary>
         public void RemoveEvent()
         {
-            PanelEvents.notifier.Remove(E_UIPanelEvent.PANEL_BUY_SKIN_OPEN, OnOpen);
+            PanelEvents.notifier.Remove(PanelEvents.PANEL_BUY_SKIN_OPEN, OnOpen);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131091u, OnBuyHeroRsp);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131125u, OnBuyItemRsp);
         }
