@@ -137,7 +137,7 @@ namespace DRALEBEX
             bInBattleScene = false;
 			UpdateShadowShaderParameter (false);
 			SimpleSingleton<MAudioManager>.Instance.DoDestroy();
-            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.UserActionNone);
+            SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
             PanelEvents.notifier.DispatchCmd("NOTIFY_RELOAD_MAIL", null);
             // In reconnect mode the battle server reconnect is started from the hall scene.
             if(GameLogic.Instance.mReconnector.ReconnectMode)
@@ -147,16 +147,16 @@ namespace DRALEBEX
             DataGlobal data = SimpleSingleton<DataManager>.Instance.GlobalData;
             // The panel opened in the hall depends on the state the player was in before the
             // battle scene was entered.
-            switch (data.PreGameStateBeforeGototMainScene)
+            switch ((EUserAction)data.PreGameStateBeforeGototMainScene)
             {
-                case EUserAction.UserActionNone:
+                case EUserAction.E_USER_ACTION_MAIN_PANEL:
                     PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_MAIN_OPEN);
                     SimpleSingleton<MainViewTipsLogic>.Instance.ExcuteNextStep();
                     break;
-                case EUserAction.MatchingWaiting:
+                case EUserAction.E_USER_ACTION_MATCHING:
                     OpenMainSceneView();
                     break;
-                case EUserAction.SelectHeroGameWaiting:
+                case EUserAction.E_USER_ACTION_PREPARE:
                     PanelEvents.notifier.DispatchCmd(PanelEvents.PANLE_OPEN_SELECT_HERO, true);
                     break;
                 case EUserAction.GameEndEnter:
@@ -245,7 +245,7 @@ namespace DRALEBEX
             {
                 // The card experience tip is scheduled 2 units later, only with a season set, the
                 // level below its cap, and not when entering from game end.
-                if (data.PreGameStateBeforeGototMainScene != EUserAction.GameEndEnter 
+                if ((EUserAction)data.PreGameStateBeforeGototMainScene != EUserAction.GameEndEnter 
                     && mModel.Seasonid!=0 
 					&& mModel.Level < mModel.LevelMax)
                     GlobalLogic.gTimer.SetTimeout (BattleCardExperience, 2);

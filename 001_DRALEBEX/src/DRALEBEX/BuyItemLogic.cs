@@ -3,6 +3,11 @@ using TBL;
 using dataconfig;
 using proto;
 using ProtoBuf;
+using X_Card = TBL.X_Card;
+using X_Hero = TBL.X_Hero;
+using X_Item = TBL.X_Item;
+using X_Package = TBL.X_Package;
+using X_Skin = TBL.X_Skin;
 
 namespace DRALEBEX
 {
@@ -34,8 +39,8 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             PanelEvents.notifier.Regist("PANEL_BUY_ITEM_OPEN", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)proto.CmdBridge.MALL_BUY, OnBuyItemRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)CmdMode.kInventoryUseRsp, OnUseGiftRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseGiftRsp);
         }
 
         /// <summary>
@@ -243,7 +248,7 @@ namespace DRALEBEX
                     InventoryUseReq req = new InventoryUseReq();
                     req.item_id = (uint)itemInfo.id;
                     req.item_count = (int)Rsp.item_count;
-                    NetworkManagerSend.Instance.SendCmd((uint)proto.CmdMode.kInventoryUseReq, (uint)proto.CmdMode.kInventoryUseRsp, req);
+                    NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, req);
                 }
             }         
         }
@@ -267,7 +272,7 @@ namespace DRALEBEX
                     InventoryUseReq req = new InventoryUseReq();
                     req.item_id = (uint)itemInfo.id;
                     req.item_count = (int)Rsp.item_count;
-                    NetworkManagerSend.Instance.SendCmd((uint)proto.CmdMode.kInventoryUseReq, (uint)proto.CmdMode.kInventoryUseRsp, req); 
+                    NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, req); 
                 }
             }
         }
@@ -295,7 +300,7 @@ namespace DRALEBEX
                     MainUseEffectReq req = new MainUseEffectReq();
                     req.effect_id = (int)itemId;
                     req.oper_type = 0;
-                    SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)CmdMode.kMainUseEffectReq, req);
+                    SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_USE_EFFECT_REQ, req);
                 };
             }
         }
@@ -464,8 +469,8 @@ namespace DRALEBEX
 
             if (SimpleSingleton<BridgeZone>.Instance != null)
             {
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)proto.CmdBridge.MALL_BUY, OnBuyItemRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)CmdMode.kInventoryUseRsp, OnUseGiftRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseGiftRsp);
             }
         }
     }

@@ -6,6 +6,14 @@ using System.Linq;
 using TBL;
 using dataconfig;
 using static DRALEBEX.StateEnum;
+using X_Activity = TBL.X_Activity;
+using X_Card = TBL.X_Card;
+using X_Hero = TBL.X_Hero;
+using X_Item = TBL.X_Item;
+using X_MysteryMall = TBL.X_MysteryMall;
+using X_PlayerHead = TBL.X_PlayerHead;
+using X_RaffleGroup = TBL.X_RaffleGroup;
+using X_RuneV3_Hero = TBL.X_RuneV3_Hero;
 
 namespace DRALEBEX
 {
@@ -1262,7 +1270,7 @@ namespace DRALEBEX
                 {
                     // Items with no config row, or with config type EAT_NULL, are kept out of the
                     // backpack view.
-                    if (itemConfig.type != (int)dataconfig.E_ARRICLE_TYPE.EAT_NULL)
+                    if (itemConfig.type != (int)dataconfig.E_ArticleType.EAT_NULL)
                     {
                         items.Add(item);
                     }

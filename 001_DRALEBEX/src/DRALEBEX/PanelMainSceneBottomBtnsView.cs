@@ -4,6 +4,7 @@ using TBL;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using X_NewGuide = TBL.X_NewGuide;
 
 namespace DRALEBEX
 {
@@ -747,7 +748,7 @@ namespace DRALEBEX
 
         public void SetSocailInfoRedPoint()
         {
-            uint msgCount = ChatModel.Instance.GetUnReadMsgCnt(EChatType.CHAT_EC_GUILD, 0);
+            uint msgCount = ChatModel.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_GROUP, 0);
             var haveInvitation = DataManager.Instance.PlayerInfo.HaveInvitation();
             // The friend dot shows for any unread guild chat message or any pending invitation.
             var showReddot = msgCount > 0 || haveInvitation;
