@@ -14,7 +14,6 @@ namespace Tests
 			// The login view shows the typed-address field for the "Input IP" server entry.
 			PlayerPrefs.SetInt("selectserverdropdownidx", GameConfig.ServerList.IndexOf(GameConfig.InputIp));
 			PlayerPrefs.SetString("CurrentAccount", string.Empty);
-			UIPanelManager.Init();
 			UILogicController controller = new UILogicController();
 			controller.Init();
 

@@ -228,7 +228,6 @@ namespace DRALEBEX
 			go.name = panel.GetPanelName();
 			panel.m_go = go;
 			panel.m_tran = go.transform;
-			go.SetActive2(false);
 			return true;
 		}
 		#endregion
