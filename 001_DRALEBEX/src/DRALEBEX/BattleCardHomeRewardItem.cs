@@ -440,7 +440,7 @@ namespace DRALEBEX
 			{
 				PanelTipsWithBtn panel = UIPanelManager.ShowTipsWithBtn(new PanelTipsWithBtn.TipParams
 				{
-					PanelType     = PanelTipsWithBtn.NoteType.ChargeReward,
+					PanelType     = PanelTipsWithBtn.TipWithBtnPanelType.TEXT_NOTE_TYPE,
 					NoteContent   = ExtensionMethods.GetStringById(250114),
 					ShowCancelBtn = true,
 					ShowSureBtn   = true

@@ -121,14 +121,14 @@ namespace DRALEBEX
         private void ShowAccountScene()
         {
             SimpleSingleton<LoginMgr>.Instance.TryRelogin();
-			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_OPEN_LOGIN,null);
-			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_CLOSE_PROGRESS,null);
+			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_OPEN_ACCOUNT_VIEW,null);
+			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_DETORY_PROGRESS_VIEW,null);
         }
 
         private void ShowLoginScene()
         {
-			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_OPEN_LOGIN,null);
-			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_CLOSE_PROGRESS,null);
+			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_OPEN_ACCOUNT_VIEW,null);
+			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_DETORY_PROGRESS_VIEW,null);
       	}
 
         private void ShowMainScene()
@@ -169,7 +169,7 @@ namespace DRALEBEX
                     break;
             }
 
-            PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_CLOSE_PROGRESS);
+            PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_DETORY_PROGRESS_VIEW);
             // Clearing this lets OnGameBegin run again for the next battle.
             AlreadyBegin = false;
             RequestDetector.View.MakeView();
@@ -347,7 +347,7 @@ namespace DRALEBEX
             PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_OPEN_MINIMAP);
             //技能的cd点已经外放 现只做战斗框类型的开启
             PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_GAME_BATTLE_OPEN);
-            PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_CLOSE_PROGRESS);
+            PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_DETORY_PROGRESS_VIEW);
 			// The flag is set after the panels open; any later start notice in the same battle
 			// returns early above.
 			AlreadyBegin = true;

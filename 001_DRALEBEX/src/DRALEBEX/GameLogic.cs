@@ -423,7 +423,7 @@ namespace DRALEBEX
             GetPathMap();
             X_TextLoader.ReinitTextConfig();
             Instance.TableLoadComplete = true;
-            PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_OPEN_LOGIN);
+            PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_OPEN_ACCOUNT_VIEW);
             if (!SdkMgr.Ins.HadPermission())
             {
                 PanelTipsWithBtn.TipParams param = new PanelTipsWithBtn.TipParams();

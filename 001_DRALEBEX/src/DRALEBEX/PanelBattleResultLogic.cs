@@ -134,7 +134,7 @@ namespace DRALEBEX
 
 		private void OpenView()
 		{
-			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_CLOSE_PROGRESS);
+			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_DETORY_PROGRESS_VIEW);
 			UIPanelManager.HideAllPanel(false);
 			// In reconnect mode the panel opens at once; otherwise it opens after the scene's
 			// battle-end effect, or at once when there is no scene.

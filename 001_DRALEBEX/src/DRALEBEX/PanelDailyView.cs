@@ -322,7 +322,7 @@ namespace DRALEBEX
             Int32.TryParse(obj.transform.parent.name.ToString(), out index);
             PanelTipsWithBtn.TipParams param = new PanelTipsWithBtn.TipParams()
             {
-                PanelType = PanelTipsWithBtn.TipsType.SIMPLE_TIPS_AND_TWO_BTN,
+                PanelType = PanelTipsWithBtn.TipWithBtnPanelType.TEXT_NOTE_TYPE,
                 Title = 375.GetStringById(),
                 NoteContent = 61001.GetStringById(),
                 ShowCancelBtn = true,
@@ -480,7 +480,7 @@ namespace DRALEBEX
                 }
                 PanelTipsWithBtn tipsBtn = UIPanelManager.ShowTipsWithBtn(new PanelTipsWithBtn.TipParams()
                 {
-                    PanelType = PanelTipsWithBtn.TipsType.TIPS_AND_ONE_BTN,
+                    PanelType = PanelTipsWithBtn.TipWithBtnPanelType.ITEMS_TYPE,
                     Items = items,
                     BtnTips = btnText,
                     Title = title,

@@ -23,7 +23,7 @@ namespace DRALEBEX
 
         public override void Active()
         {
-            mView = UIPanelManager.ShowPanelByCanvas2(PanelOperationTipView.panelName, null);
+            mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_OPERATION_TIP, null);
             if (mView == null)
             {
                 return;

@@ -124,7 +124,7 @@ namespace DRALEBEX
             else
             {
                 OperationTipModeEnd();
-                UIPanelManager.HidePanelByNameFromStack(PanelOperationTipView.panelName, false);
+                UIPanelManager.HidePanelByNameFromStack(UI_PANEL_NAME.PANEL_OPERATION_TIP, false);
                 //tips播放结束，播放下一个步骤
                 SimpleSingleton<MainViewTipsLogic>.Instance.ExcuteNextStep();
             }
@@ -176,7 +176,7 @@ namespace DRALEBEX
                 opPanelParam.PageId = pageId;
                 opPanelParam.Param = switchParam;//用于跳转标签页或打开指定界面
                 UIPanelManager.OpenPanelByID(panelId, opPanelParam, null);
-                UIPanelManager.HidePanelByNameFromStack(PanelOperationTipView.panelName, true);
+                UIPanelManager.HidePanelByNameFromStack(UI_PANEL_NAME.PANEL_OPERATION_TIP, true);
             }
         }    
 

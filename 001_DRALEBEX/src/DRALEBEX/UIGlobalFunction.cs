@@ -1638,7 +1638,7 @@ namespace DRALEBEX
 		{
 			var panel=UIPanelManager.ShowTipsWithBtn(new PanelTipsWithBtn.TipParams
 			{
-				PanelType=PanelTipsWithBtn.PANEL_WITH_BTN_VIEW_TYPE.CLOSE_AND_CONFIRM,
+				PanelType=PanelTipsWithBtn.TipWithBtnPanelType.TEXT_NOTE_TYPE,
 				NoteContent = note,
 			});
 			panel.BtnCallback=callBack;
@@ -1785,7 +1785,7 @@ namespace DRALEBEX
 		{
 			PanelTipsWithBtn panel = UIPanelManager.ShowTipsWithBtn(new PanelTipsWithBtn.TipParams
 			{
-				PanelType = PanelTipsWithBtn.PANEL_WITH_BTN_VIEW_TYPE.CLOSE_AND_CONFIRM,
+				PanelType = PanelTipsWithBtn.TipWithBtnPanelType.TEXT_NOTE_TYPE,
 				BtnTips = 43.GetStringById(),
 				NoteContent = content,
 			});
