@@ -27,7 +27,7 @@ namespace DRALEBEX
 
         public override void Active()
         {
-            mView = UIPanelManager.ShowPanel(E_PanelConfig.PanelBackpackView, null);
+            mView = UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_BACKPACK_VIEW, null);
             mView.mLogic = this;
         }
 
@@ -35,16 +35,16 @@ namespace DRALEBEX
         {
 			SimpleSingleton<BridgeZone>.Instance.Regist(131123u, OnSaleRsp);
 			SimpleSingleton<BridgeZone>.Instance.Regist(131121u, OnUseRsp);
-            PanelEvents.notifier.Regist(E_UIPanelEvent.PANEL_BACKPACK_OPEN, OnOpen);
-            PanelEvents.notifier.Regist(E_UIPanelEvent.UPDATE_PLAYER_INFO, UpdateBackPack);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_BACKPACK_OPEN, OnOpen);
+            PanelEvents.notifier.Regist(PanelEvents.UPDATE_PLAYER_INFO, UpdateBackPack);
         }
 		
 		public void RemoveEvent()
 		{
 			SimpleSingleton<BridgeZone>.Instance.Remove(131123u, OnSaleRsp);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131121u, OnUseRsp);
-			PanelEvents.notifier.Remove(E_UIPanelEvent.PANEL_BACKPACK_OPEN, OnOpen);
-			PanelEvents.notifier.Remove(E_UIPanelEvent.UPDATE_PLAYER_INFO, UpdateBackPack);
+			PanelEvents.notifier.Remove(PanelEvents.PANEL_BACKPACK_OPEN, OnOpen);
+			PanelEvents.notifier.Remove(PanelEvents.UPDATE_PLAYER_INFO, UpdateBackPack);
 		}
 		
 		private void OnSaleRsp(ProtoBuf.IExtensible rspt)
@@ -63,7 +63,7 @@ namespace DRALEBEX
 		
 		private void OnUseRsp(ProtoBuf.IExtensible rspt)
 		{
-			BasePanel m_view = UIPanelManager.GetPanel(E_PanelConfig.PanelBuyItemView);
+			BasePanel m_view = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_BUY_ITEM_VIEW);
 			if (null != m_view && m_view.IsOpen())
 			{
 				// The buy-item panel is closed before the result is handled, whether the use

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Timers;
 using TBL;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 using X_PromotionProperty = TBL.X_PromotionProperty;
 using X_Skill = TBL.X_Skill;
 
