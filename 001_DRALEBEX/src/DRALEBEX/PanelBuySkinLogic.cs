@@ -30,13 +30,13 @@ namespace DRALEBEX
         public override void Active()
         {
 			// The same buy panel as hero purchase, driven by the two ints from the open event.
-			mView = UIPanelManager.ShowPanelByCanvas2(E_PanelConfig.Panel_Buy_View, new object[] {mParam[0], mParam[1]});
+			mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_BUY_VIEW, new object[] {mParam[0], mParam[1]});
             mView.mLogic = this;
         }
 
         public override void InitEvent()
         {
-            PanelEvents.notifier.Regist(E_UIPanelEvent.PANEL_BUY_SKIN_OPEN, OnOpen);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_BUY_SKIN_OPEN, OnOpen);
 			SimpleSingleton<BridgeZone>.Instance.Regist(131091u, OnBuyHeroRsp);
 			SimpleSingleton<BridgeZone>.Instance.Regist(131125u, OnBuyItemRsp);
         }
@@ -46,7 +46,7 @@ namespace DRALEBEX
 		/// </summary>
         public void RemoveEvent()
         {
-            PanelEvents.notifier.Remove(E_UIPanelEvent.PANEL_BUY_SKIN_OPEN, OnOpen);
+            PanelEvents.notifier.Remove(PanelEvents.PANEL_BUY_SKIN_OPEN, OnOpen);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131091u, OnBuyHeroRsp);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131125u, OnBuyItemRsp);
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using proto;
-using EventUtils;
 using UnityEngine.EventSystems;
 
 namespace DRALEBEX

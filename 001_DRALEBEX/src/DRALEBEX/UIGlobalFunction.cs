@@ -10,7 +10,7 @@ using proto;
 using UnityEngine.EventSystems;
 using TBL;
 using dataconfig;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 using X_Activity = TBL.X_Activity;
 using X_Buff = TBL.X_Buff;
 using X_Card = TBL.X_Card;
@@ -1026,7 +1026,7 @@ namespace DRALEBEX
 			// In Simplified Chinese the limit is halved, for example 20 becomes 10. This keeps the
 			// count roughly in line with the byte-based length check above, where a CJK char takes
 			// more bytes.
-			return (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? maxCharCount / 2: maxCharCount ;
+			return (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? maxCharCount / 2: maxCharCount ;
 		}
 
 		/// <summary>
@@ -1518,7 +1518,7 @@ namespace DRALEBEX
             }
             // If the type matches none of the cases, spriteName stays empty and GetSpriteByName
             // returns null.
-            if(!ExtendFuncHelper.IsNullOrEmpty (spriteName))
+            if(!ExtensionMethods.IsNullOrEmpty (spriteName))
             {
                 // Ranks 0 to 2 get the suffixes 1 to 3, so rank 0 becomes "kills1". Every later
                 // rank shares suffix 4.
@@ -1638,7 +1638,7 @@ namespace DRALEBEX
 		{
 			var panel=UIPanelManager.ShowTipsWithBtn(new PanelTipsWithBtn.TipParams
 			{
-				PanelType=PanelTipsWithBtn.PANEL_WITH_BTN_VIEW_TYPE.CLOSE_AND_CONFIRM,
+				PanelType=PanelTipsWithBtn.TipWithBtnPanelType.TEXT_NOTE_TYPE,
 				NoteContent = note,
 			});
 			panel.BtnCallback=callBack;
@@ -1785,7 +1785,7 @@ namespace DRALEBEX
 		{
 			PanelTipsWithBtn panel = UIPanelManager.ShowTipsWithBtn(new PanelTipsWithBtn.TipParams
 			{
-				PanelType = PanelTipsWithBtn.PANEL_WITH_BTN_VIEW_TYPE.CLOSE_AND_CONFIRM,
+				PanelType = PanelTipsWithBtn.TipWithBtnPanelType.TEXT_NOTE_TYPE,
 				BtnTips = 43.GetStringById(),
 				NoteContent = content,
 			});
@@ -3141,7 +3141,7 @@ namespace DRALEBEX
         public int GetNameMaxLengthLimit()
         {
             int maxLengthLimit = 0;
-            if ((int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE)
+            if ((int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH)
             {//汉字最大长度是4个字
                 maxLengthLimit = GameConfig.MAX_LENGTH_CHAR_NAME;
             }
@@ -4301,7 +4301,7 @@ namespace DRALEBEX
 		public string GetIndexByLanguageType(int index)
 		{
 			string str = string.Empty;
-            if ((int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE)
+            if ((int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH)
 			{
 				// In Simplified Chinese an index past the end of the number array gives an empty
 				// string.
@@ -4343,22 +4343,22 @@ namespace DRALEBEX
 			{
 				if (isManName)
 				{
-					resName_1 = (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? pValues.man_name_1_CNH : pValues.man_name_1_EN;
+					resName_1 = (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? pValues.man_name_1_CNH : pValues.man_name_1_EN;
 				}
 				else
 				{
-					resName_1 = (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? pValues.female_name_1_CNH : pValues.female_name_1_EN;
+					resName_1 = (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? pValues.female_name_1_CNH : pValues.female_name_1_EN;
 				}
 
 				if (X_RoleName.Data.map.TryGetValue(random2, out pValues))
 				{
 					if (isManName)
 					{
-						resName_2 = (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? pValues.man_name_2_CNH : pValues.man_name_2_EN;
+						resName_2 = (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? pValues.man_name_2_CNH : pValues.man_name_2_EN;
 					}
 					else
 					{
-						resName_2 = (int)ExtensionMethods.sLan == (int)ELanguageType.SIMPLECHINESE ? pValues.female_name_2_CNH : pValues.female_name_2_EN;
+						resName_2 = (int)ExtensionMethods.sLan == (int)ExtensionMethods.E_LAN.CNH ? pValues.female_name_2_CNH : pValues.female_name_2_EN;
 					}
 					// A name is returned only when both table rows exist; otherwise the result is
 					// an empty string.

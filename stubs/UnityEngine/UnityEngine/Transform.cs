@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		internal Transform() { }
 
-		public bool hasChanged { get; set; }
-
 		public Transform parent
 		{
 			get { return mParent; }
@@ -83,23 +81,14 @@ namespace UnityEngine
 			if (wasActive != nowActive) gameObject.HierarchyActiveChanged(nowActive);
 		}
 
-		internal virtual void OnParentChanged() { }
+		// OnTransformParentChanged to the scripts of the moved object and of everything under it.
+		internal virtual void OnParentChanged()
+		{
+			if ((object)mGameObject == null || !mGameObject.activeInHierarchy) return;
+			foreach (GameObject go in EngineLoop.Subtree(mGameObject)) EngineLoop.SendToAwake(go, "OnTransformParentChanged");
+		}
 
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in mChildren.ToArray()) c.SetParent(null, true);
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; (object)t != null; t = t.mParent)
-			{
-				if ((object)t == (object)p) return true;
-			}
-			return false;
-		}
 
 		public int GetSiblingIndex()
 		{
@@ -160,19 +149,19 @@ namespace UnityEngine
 		public Vector3 localPosition
 		{
 			get { return GetLocalPosition(); }
-			set { SetLocalPosition(value); hasChanged = true; }
+			set { SetLocalPosition(value); }
 		}
 
 		public Quaternion localRotation
 		{
 			get { return mLocalRotation; }
-			set { mLocalRotation = value; hasChanged = true; }
+			set { mLocalRotation = value; }
 		}
 
 		public Vector3 localScale
 		{
 			get { return mLocalScale; }
-			set { mLocalScale = value; hasChanged = true; }
+			set { mLocalScale = value; }
 		}
 
 		public Vector3 localEulerAngles
@@ -200,7 +189,7 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return (object)mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); }
 		}
@@ -209,18 +198,6 @@ namespace UnityEngine
 		{
 			get { return rotation * Vector3.forward; }
 			set { rotation = Quaternion.LookRotation(value); }
-		}
-
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-			set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
 		}
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -240,56 +217,9 @@ namespace UnityEngine
 
 		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-		public Vector3 TransformVector(Vector3 v)
+		public void Rotate(Vector3 eulers)
 		{
-			return TransformPoint(v) - TransformPoint(Vector3.zero);
-		}
-
-		public Vector3 InverseTransformVector(Vector3 v)
-		{
-			return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
-		}
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			if (relativeTo == Space.World) position += translation;
-			else position += TransformDirection(translation);
-		}
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRotation = mLocalRotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
-
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) localRotation = mLocalRotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
+			localRotation = mLocalRotation * Quaternion.Euler(eulers);
 		}
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
@@ -321,11 +251,5 @@ namespace UnityEngine
 			mChildren.AddRange(old.mChildren);
 			name = old.name;
 		}
-	}
-
-	public enum Space
-	{
-		World = 0,
-		Self = 1
 	}
 }
