@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PBCommon;
 using System;
 
 namespace DRALEBEX
@@ -107,7 +106,7 @@ namespace DRALEBEX
                     Defender.KMove.AngleInfo.SetMoving(false);
                     // A hit circle with no tag would be skipped by target checks like the ENTITY
                     // case in rectangle detection.
-                    if (hitCircle.Tag == E_TagI.NONE)
+                    if (hitCircle.Tag == E_TagI.UNTAGGED)
                     {
                         hitCircle.SetTag(E_TagI.ENTITY);
                     }
@@ -118,7 +117,7 @@ namespace DRALEBEX
             }
 
             //需要重置所有的血量
-            if (Defender.EntityType != E_EntityType.E_BOSS)
+            if (Defender.EntityType != E_KernalEntityType.BOSS)
             {
                 Defender.Model.HP.ResetValue();
             }

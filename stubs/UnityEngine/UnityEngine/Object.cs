@@ -26,8 +26,6 @@ namespace UnityEngine
 			set { mName = value ?? ""; }
 		}
 
-		public HideFlags hideFlags { get; set; }
-
 		public int GetInstanceID() { return mInstanceId; }
 
 		public override int GetHashCode() { return mInstanceId; }
@@ -68,9 +66,7 @@ namespace UnityEngine
 			EngineLoop.ScheduleDestroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+		public static void DestroyImmediate(Object obj)
 		{
 			if ((object)obj == null || obj.mDestroyed) return;
 			EngineLoop.DestroyNow(obj);
@@ -101,18 +97,6 @@ namespace UnityEngine
 		{
 			foreach (Object o in EnumerateLive(type)) return o;
 			return null;
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			List<T> list = new List<T>();
-			foreach (Object o in EnumerateLive(typeof(T))) list.Add((T)o);
-			return list.ToArray();
-		}
-
-		public static Object[] FindObjectsOfType(Type type)
-		{
-			return new List<Object>(EnumerateLive(type)).ToArray();
 		}
 
 		static IEnumerable<Object> EnumerateLive(Type type)
@@ -233,7 +217,7 @@ namespace UnityEngine
 		}
 
 		// The fields the engine copies on Instantiate: a script's public and [SerializeField] fields; the engine's
-		// own components keep all their state but their event listeners.
+		// own components keep all their state but their event listeners and what they mark [NonSerialized].
 		static FieldInfo[] CopiedFields(Type t)
 		{
 			FieldInfo[] fields;
@@ -249,7 +233,8 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsLiteral || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					if (engine && IsUnityEvent(f.FieldType)) continue;
-					if (!engine && (f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)))) continue;
+					if (f.IsNotSerialized) continue;
+					if (!engine && !(f.IsPublic || f.IsDefined(typeof(SerializeField), true))) continue;
 					list.Add(f);
 				}
 			}
@@ -342,19 +327,5 @@ namespace UnityEngine
 			result = obj;
 			return true;
 		}
-	}
-
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 }
