@@ -181,7 +181,7 @@ namespace DRALEBEX
 			{
 				return null;
 			}
-			return child.GetComponent(typeof(T)) as T;
+			return child.GetComponent<T>();
 		}
 
 		/// <summary>

@@ -48,7 +48,8 @@ namespace DRALEBEX
 		{
 			if (r != null && r.material != null)
 			{
-				r.material.SetVector(property, value);
+				// A four-float property: the engine keeps colours and vectors alike.
+				r.material.SetColor(property, new Color(value.x, value.y, value.z, value.w));
 			}
 		}
 
@@ -59,8 +60,8 @@ namespace DRALEBEX
 		{
 			if (r != null && r.material != null)
 			{
-				Vector4 v = r.material.GetVector(property);
-				r.material.SetVector(property, new Vector4(scale.x, scale.y, v.z, v.w));
+				Color v = r.material.GetColor(property);
+				r.material.SetColor(property, new Color(scale.x, scale.y, v.b, v.a));
 			}
 		}
 	}

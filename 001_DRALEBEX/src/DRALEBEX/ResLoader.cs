@@ -11,7 +11,7 @@ namespace DRALEBEX
 	{
 		public string mPath;
 		public Object mMainAsset;
-		public ResourceRequest mResourceRequest;
+		public ResRequest mResourceRequest;
 
 		/// <summary>
 		/// When set, Purge leaves the resource loaded.
@@ -19,6 +19,15 @@ namespace DRALEBEX
 		public bool mDontDispose;
 		private List<object> mOwners = new List<object>();
 		private Object[] mAll;
+
+		/// <summary>
+		/// An asynchronous load: done once asset is there.
+		/// </summary>
+		public class ResRequest
+		{
+			public bool isDone;
+			public Object asset;
+		}
 
 		public ResLoader(string path)
 		{

@@ -49,7 +49,11 @@ namespace DRALEBEX
 			}
 			if (loader.mResourceRequest == null)
 			{
-				loader.mResourceRequest = Resources.LoadAsync(path);
+				// The engine stand-in loads at once, so the request is done when it is made.
+				ResLoader.ResRequest request = new ResLoader.ResRequest();
+				request.asset = Resources.Load(path);
+				request.isDone = true;
+				loader.mResourceRequest = request;
 			}
 			return loader;
 		}

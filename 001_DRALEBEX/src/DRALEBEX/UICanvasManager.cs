@@ -89,12 +89,12 @@ namespace DRALEBEX
 			CameraMyster = GetCamera("CameraMyster", 15f, false);
 			CameraBlack = GetCamera("CameraBlack", 25f, false);
 
-			Canvas = GetCanvas("Canvas", CameraCanvas, 0);
-			Canvas2 = GetCanvas("Canvas2", CameraCanvas2, 100);
-			MysterCanvas = GetCanvas("MysterCanvas", CameraMyster, 50);
-			BlackCanvas = GetCanvas("BlackCanvas", CameraBlack, 150);
-			TopCanvas = GetCanvas("TopCanvas", CameraTopCanvas, 200);
-			GuideCanvas = GetCanvas("GuideCanvas", CameraGuide, 300);
+			Canvas = GetCanvas("Canvas", 0);
+			Canvas2 = GetCanvas("Canvas2", 100);
+			MysterCanvas = GetCanvas("MysterCanvas", 50);
+			BlackCanvas = GetCanvas("BlackCanvas", 150);
+			TopCanvas = GetCanvas("TopCanvas", 200);
+			GuideCanvas = GetCanvas("GuideCanvas", 300);
 
 			Transform light = mRoot.transform.Find("MysterLight");
 			if (light == null)
@@ -125,7 +125,7 @@ namespace DRALEBEX
 			return cam;
 		}
 
-		private GameObject GetCanvas(string name, Camera cam, int order)
+		private GameObject GetCanvas(string name, int order)
 		{
 			Transform t = mRoot.transform.Find(name);
 			if (t != null)
@@ -136,8 +136,6 @@ namespace DRALEBEX
 			go.transform.SetParent(mRoot.transform, false);
 			go.AddComponent<RectTransform>();
 			Canvas canvas = go.AddComponent<Canvas>();
-			canvas.renderMode = RenderMode.ScreenSpaceCamera;
-			canvas.worldCamera = cam;
 			canvas.sortingOrder = order;
 			go.AddComponent<GraphicRaycaster>();
 			return go;
