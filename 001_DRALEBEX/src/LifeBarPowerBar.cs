@@ -68,7 +68,7 @@ public class LifeBarPowerBar : MonoBehaviour,IDisposable
                 // per reload, as the flag latches until reloading ends.
                 if (mReloadBullet == null || !mReloadBullet.IsOpen())
                 {
-                    mReloadBullet = UIPanelManager.ShowPanel(PanelConfig.ReLoadBulletView) as ReLoadBulletView;
+                    mReloadBullet = UIPanelManager.ShowPanel(UI_PANEL_NAME.RELOAD_BULLET_VIEW) as ReLoadBulletView;
                 }
 
                 mReloadBullet.StartReLoad(mPlayer, skillInfo.SkillID);
@@ -78,7 +78,7 @@ public class LifeBarPowerBar : MonoBehaviour,IDisposable
         else
         {
             mSendReloadBulletMsg = false;
-            UIPanelManager.HidePanelByName(PanelConfig.ReLoadBulletView);
+            UIPanelManager.HidePanelByName(UI_PANEL_NAME.RELOAD_BULLET_VIEW);
         }
     }
 
@@ -87,7 +87,7 @@ public class LifeBarPowerBar : MonoBehaviour,IDisposable
         if (mReloadBullet != null)
         {
             mSendReloadBulletMsg = false;
-            UIPanelManager.HidePanelByName(PanelConfig.ReLoadBulletView);
+            UIPanelManager.HidePanelByName(UI_PANEL_NAME.RELOAD_BULLET_VIEW);
         }
     }
 
@@ -149,7 +149,7 @@ public class LifeBarPowerBar : MonoBehaviour,IDisposable
         if (skill == null)
         {
             mSendReloadBulletMsg = false;
-            UIPanelManager.HidePanelByName(PanelConfig.ReLoadBulletView);
+            UIPanelManager.HidePanelByName(UI_PANEL_NAME.RELOAD_BULLET_VIEW);
             return;
         }
 

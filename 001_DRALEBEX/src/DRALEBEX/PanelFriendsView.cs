@@ -6,13 +6,8 @@ namespace DRALEBEX
 	using LuaInterface;
 	using System.Collections.Generic;
 	using UnityEngine;
-	using USpeedUI;
-	using USpeedUI.UWidgets;
 	using UnityEngine.EventSystems;
-	using USpeedUI.TooltipEffect;
-	using Deprecated;
 	using UnityEngine.UI;
-	using USpeedUI.UExtensions;
 
 	/// <summary>
 	/// Friends panel. It switches between sub pages keyed by their tab buttons and polls the server
