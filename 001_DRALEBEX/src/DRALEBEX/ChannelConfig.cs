@@ -26,9 +26,15 @@ namespace DRALEBEX
         public static readonly AppChannel HuaWeiChannel = new AppChannel("HuaWei", "HuaWeiServerConfig.xml", "huawei", serverVerUrlChina, serverVerUrlChina, serverVerUrlChina);
         public static readonly AppChannel SteamChannel = new AppChannel("Steam", "SteamServerConfig.xml", "steam", serverVerUrlChina, serverVerUrlChina, serverVerUrlChina);
         /// <summary>
+        /// The server of this machine: set DRALEBEX_SERVER_URL (a base URL ending in /, such as
+        /// http://127.0.0.1:12000/) and the client reads its LiveServerConfig.xml there.
+        /// </summary>
+        private static string serverVerUrlThisMachine = Environment.GetEnvironmentVariable("DRALEBEX_SERVER_URL");
+        public static readonly AppChannel ThisMachineChannel = serverVerUrlThisMachine == null ? null : new AppChannel("ThisMachine", "LiveServerConfig.xml", "live", serverVerUrlThisMachine, serverVerUrlThisMachine, serverVerUrlThisMachine);
+        /// <summary>
         /// This is the channel the client uses unless other code reassigns it.
         /// </summary>
-        public static AppChannel currentClientChannel = LiveChannel;
+        public static AppChannel currentClientChannel = ThisMachineChannel ?? LiveChannel;
     }
 
     public class AppChannel
