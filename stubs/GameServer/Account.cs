@@ -1,0 +1,57 @@
+// Stand-in for the game's server: one player's account and role, kept in memory while the server runs.
+using System.Collections.Generic;
+using proto;
+
+namespace GameServer
+{
+	public class Account
+	{
+		// The client's GameConfig.GOLD_ID and DIAMOND_ID: the currencies, held as items.
+		public const uint GOLD_ID = 9000;
+		public const uint DIAMOND_ID = 9001;
+
+		public ulong Uid;
+		public uint AccountType;
+		public string Name = string.Empty;
+		public bool NameSet;
+		public int Gender;
+		// The session id (sid) that names this player on the match and battle connections.
+		public ushort Sid;
+		public int RankScore = 1000;
+		public readonly Dictionary<uint, int> Items = new Dictionary<uint, int>();
+		public readonly List<uint> Heroes = new List<uint>();
+		public readonly List<PbMail> Mail = new List<PbMail>();
+		public ZoneSession Session;
+		public Match Match;
+
+		public Account(ulong uid)
+		{
+			Uid = uid;
+			Sid = (ushort)(uid % 60000 + 1);
+			Items[GOLD_ID] = 1000;
+			Items[DIAMOND_ID] = 100;
+			PbMail welcome = new PbMail();
+			welcome.id = 1;
+			welcome.title = "Welcome";
+			welcome.content = "Welcome to the game.";
+			Mail.Add(welcome);
+		}
+
+		public int Count(uint itemId)
+		{
+			int n;
+			Items.TryGetValue(itemId, out n);
+			return n;
+		}
+
+		public PbRoleIconInfo Icon()
+		{
+			PbRoleIconInfo icon = new PbRoleIconInfo();
+			icon.uid = Uid;
+			icon.name = Name;
+			icon.gender = Gender;
+			icon.is_online = Session != null;
+			return icon;
+		}
+	}
+}

@@ -1,0 +1,461 @@
+// Stand-in for the game's server: one match. Its players and robots go through prepare, hero selection and loading on the match
+// connection (TCP), then the battle runs as a lockstep relay: every frame_ms the actions each player sent are put into the next frame,
+// which goes to every player over the battle channel (UDP).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Threading;
+using ProtoBuf;
+using proto;
+
+namespace GameServer
+{
+	public class Match
+	{
+		// The steps of a match, as GameGetInitInfoRsp and GameStatusCheckRsp report them.
+		public const uint PREPARE = 1;
+		public const uint SELECT = 2;
+		public const uint LOAD = 3;
+		public const uint BATTLE = 4;
+		public const uint END = 5;
+
+		public const int KCP_MTU = 1400;
+		public const int KCP_RTO = 100;
+		public const uint GAME_MODE = 1;
+
+		readonly Server mServer;
+		public readonly uint GameId;
+		public readonly ulong UniversalId;
+		public readonly uint Secret;
+		public readonly uint BeginTime;
+		public readonly List<Role> Roles = new List<Role>();
+		public uint Status = PREPARE;
+		uint mStatusTime;
+		Timer mTicker;
+		// Frame n is mFrames[n - 1]; each is the frame's body as the client reads it.
+		readonly List<byte[]> mFrames = new List<byte[]>();
+		readonly MemoryStream mPending = new MemoryStream();
+
+		public Match(Server server, uint gameId, List<Account> players)
+		{
+			mServer = server;
+			GameId = gameId;
+			UniversalId = ((ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds() << 16) | gameId;
+			Secret = (uint)new Random().Next(1, int.MaxValue);
+			BeginTime = Now();
+			mStatusTime = BeginTime;
+			foreach (Account a in players)
+			{
+				Role r = new Role();
+				r.Account = a;
+				r.Uid = a.Uid;
+				r.Name = a.Name;
+				r.Sid = a.Sid;
+				a.Match = this;
+				Roles.Add(r);
+			}
+			// Robots fill the seats the players left; they are prepared, chosen and loaded at once.
+			for (int i = Roles.Count; i < Math.Max(server.Settings.MatchSize, Roles.Count); i++)
+			{
+				Role r = new Role();
+				r.Uid = 1000000000UL + gameId * 100 + (ulong)i;
+				r.Name = "Robot" + i;
+				r.Prepared = r.Confirmed = r.Loaded = true;
+				Roles.Add(r);
+			}
+			for (int i = 0; i < Roles.Count; i++)
+				Roles[i].Team = (uint)(i % 2 + 1);
+		}
+
+		public bool Ended
+		{
+			get { return Status == END; }
+		}
+
+		static uint Now()
+		{
+			return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		public ClientGameFindMatchNotify FindMatchNotify()
+		{
+			ClientGameFindMatchNotify n = new ClientGameFindMatchNotify();
+			n.ret = new Ret();
+			n.game_id = GameId;
+			n.game_mode = GAME_MODE;
+			n.game_universal_id = UniversalId;
+			n.ip = "127.0.0.1";
+			n.port = (uint)mServer.MatchPort;
+			n.secret_num = Secret;
+			n.begin_time = BeginTime;
+			n.frame_ms = mServer.Settings.FrameMs;
+			n.ai_takeover_time = 30;
+			n.ai_takeover_count_down = 10;
+			n.ai_takeover_notify_long = 3;
+			n.kcp_mtu = KCP_MTU;
+			n.kcp_rto = KCP_RTO;
+			n.use_reliable_udp = true;
+			n.matching_zone = "local";
+			n.client_vmconfig = string.Empty;
+			foreach (Role r in Roles)
+				n.full_game_role_list.Add(FullRole(r));
+			return n;
+		}
+
+		public void FillCurGame(PbGameCurGame g)
+		{
+			g.ip = "127.0.0.1";
+			g.port = (uint)mServer.MatchPort;
+			g.game_id = GameId;
+			g.game_universal_id = UniversalId;
+			g.secret_num = Secret;
+			g.begin_time = BeginTime;
+			g.frame_ms = mServer.Settings.FrameMs;
+		}
+
+		PbFullGameRole FullRole(Role r)
+		{
+			PbFullGameRole f = new PbFullGameRole();
+			f.match_role = new PbMatchRole();
+			Set(f.match_role, "uid", r.Uid);
+			Set(f.match_role, "name", r.Name);
+			Set(f.match_role, "team_id", r.Team);
+			Set(f.match_role, "is_robot", r.IsRobot);
+			f.game_role = new PbGameRole();
+			f.game_role.uid = r.Uid;
+			return f;
+		}
+
+		// Sets a field the message class may not have yet; a missing field is left out.
+		static void Set(object msg, string name, object value)
+		{
+			System.Reflection.PropertyInfo p = msg.GetType().GetProperty(name);
+			if (p == null || !p.CanWrite)
+				return;
+			try
+			{
+				p.SetValue(msg, Convert.ChangeType(value, p.PropertyType));
+			}
+			catch (Exception)
+			{
+				// A field of another kind than the value is left out too.
+			}
+		}
+
+		PbBattleGameRole BattleRole(Role r)
+		{
+			PbBattleGameRole b = new PbBattleGameRole();
+			b.uid = r.Uid;
+			b.name = r.Name;
+			b.prepared = r.Prepared;
+			b.team_id = r.Team;
+			b.sid = r.Sid;
+			b.hero_id = r.HeroId;
+			b.card_id = r.CardId;
+			b.is_hero_confirmed = r.Confirmed;
+			return b;
+		}
+
+		public Role RoleBySid(ushort sid)
+		{
+			foreach (Role r in Roles)
+			{
+				if (!r.IsRobot && r.Sid == sid)
+					return r;
+			}
+			return null;
+		}
+
+		bool All(Func<Role, bool> test)
+		{
+			foreach (Role r in Roles)
+			{
+				if (!r.IsRobot && !r.Left && !test(r))
+					return false;
+			}
+			return true;
+		}
+
+		void SendTo(Role r, ushort sid, ushort cmd, byte[] body)
+		{
+			if (r.Connection != null && !r.Left)
+				Wire.Send(r.Connection, Wire.MatchFrame(sid, cmd, (ushort)mFrames.Count, body));
+		}
+
+		void Broadcast(ushort cmd, IExtensible msg)
+		{
+			Broadcast(0, cmd, Wire.Encode(msg));
+		}
+
+		void Broadcast(ushort sid, ushort cmd, byte[] body)
+		{
+			foreach (Role r in Roles)
+				SendTo(r, sid, cmd, body);
+		}
+
+		void SetStatus(uint status)
+		{
+			Status = status;
+			mStatusTime = Now();
+		}
+
+		GamePrepareNotify PrepareNotify()
+		{
+			GamePrepareNotify n = new GamePrepareNotify();
+			foreach (Role r in Roles)
+			{
+				GamePrepareNotify.PrepareInfo p = new GamePrepareNotify.PrepareInfo();
+				p.uid = r.Uid;
+				p.prepared = r.Prepared;
+				n.role_prepare_list.Add(p);
+			}
+			return n;
+		}
+
+		/// <summary>
+		/// The player's match connection is up; it hears where the match is.
+		/// </summary>
+		public void Joined(Role r)
+		{
+			if (Status == PREPARE)
+				SendTo(r, 0, 11020, Wire.Encode(PrepareNotify()));
+		}
+
+		/// <summary>
+		/// One message of a player's match connection.
+		/// </summary>
+		public void Handle(Role r, ushort cmd, byte[] body)
+		{
+			switch (cmd)
+			{
+				case 1000:
+					{
+						GameHeartBeat req = Wire.Decode<GameHeartBeat>(body);
+						GameHeartBeat rsp = new GameHeartBeat();
+						rsp.time_ms = req.time_ms;
+						SendTo(r, r.Sid, 1000, Wire.Encode(rsp));
+					}
+					break;
+				case 1020:
+				case 1030:
+					r.Prepared = cmd == 1020;
+					Broadcast(11020, PrepareNotify());
+					if (Status == PREPARE && All(x => x.Prepared))
+					{
+						GamePrepareAllPrepared all = new GamePrepareAllPrepared();
+						all.now_time = Now();
+						Broadcast(11021, all);
+						SetStatus(SELECT);
+					}
+					break;
+				case 1025:
+					{
+						GameSelectHero req = Wire.Decode<GameSelectHero>(body);
+						r.HeroId = req.hero_id;
+						r.CardId = req.card_id;
+						Broadcast(1027, HeroSelected());
+					}
+					break;
+				case 1026:
+				case 11026:
+					r.Confirmed = cmd == 1026;
+					Broadcast(1027, HeroSelected());
+					if (Status == SELECT && All(x => x.Confirmed))
+						BeginLoad();
+					break;
+				case 1028:
+					{
+						GameSelectCardV2 req = Wire.Decode<GameSelectCardV2>(body);
+						r.HeroId = req.hero_id;
+						r.CardId = req.card_id;
+						GameNotifyCardSelectedV2 n = new GameNotifyCardSelectedV2();
+						foreach (Role x in Roles)
+							n.role_list.Add(BattleRole(x));
+						Broadcast(1029, n);
+					}
+					break;
+				// Rune page, king and skin choices, load progress and chat in the match go to every player as they are.
+				case 1024:
+				case 1023:
+				case 1013:
+				case 1003:
+					Broadcast(r.Sid, cmd, body);
+					break;
+				case 3000:
+					Broadcast(r.Sid, 13000, body);
+					break;
+				case 1004:
+					r.Loaded = true;
+					if (Status == LOAD && All(x => x.Loaded))
+					{
+						Broadcast(11004, new GameNotifyGameBegin());
+						SetStatus(BATTLE);
+						mTicker = new Timer(Tick, null, mServer.Settings.FrameMs, mServer.Settings.FrameMs);
+					}
+					break;
+				case 1006:
+					{
+						GameEnd req = Wire.Decode<GameEnd>(body);
+						End(req.round_id, req.win_team);
+					}
+					break;
+				case 1010:
+					End(0, 0);
+					break;
+				case 1008:
+					r.Left = true;
+					if (All(x => false))
+						End(0, 0);
+					break;
+				case 1103:
+					SendTo(r, r.Sid, 11103, Wire.Encode(InitInfo()));
+					break;
+				case 1107:
+					{
+						GameStatusCheckRsp rsp = new GameStatusCheckRsp();
+						rsp.ret = new Ret();
+						rsp.game_status = Status;
+						SendTo(r, r.Sid, 11107, Wire.Encode(rsp));
+					}
+					break;
+				default:
+					Server.Log("match: no answer for command " + cmd);
+					break;
+			}
+		}
+
+		GameNotifyHeroSelected HeroSelected()
+		{
+			GameNotifyHeroSelected n = new GameNotifyHeroSelected();
+			foreach (Role x in Roles)
+				n.role_list.Add(BattleRole(x));
+			return n;
+		}
+
+		/// <summary>
+		/// Every player has chosen: the robots take the first player's hero, and loading begins.
+		/// </summary>
+		void BeginLoad()
+		{
+			Role first = Roles.Find(x => !x.IsRobot);
+			foreach (Role x in Roles)
+			{
+				if (x.IsRobot && first != null)
+				{
+					x.HeroId = first.HeroId;
+					x.CardId = first.CardId;
+				}
+			}
+			GameNotifyLoadBegin n = new GameNotifyLoadBegin();
+			foreach (Role x in Roles)
+				n.role_list.Add(BattleRole(x));
+			Broadcast(11002, n);
+			SetStatus(LOAD);
+		}
+
+		GameGetInitInfoRsp InitInfo()
+		{
+			GameGetInitInfoRsp rsp = new GameGetInitInfoRsp();
+			rsp.ret = new Ret();
+			rsp.game_mode = GAME_MODE;
+			rsp.game_status = Status;
+			rsp.game_universal_id = UniversalId;
+			rsp.enter_status_time = mStatusTime;
+			rsp.kcp_mtu = KCP_MTU;
+			rsp.kcp_rto = KCP_RTO;
+			rsp.use_reliable_udp = true;
+			foreach (Role x in Roles)
+			{
+				GameRecordRole g = new GameRecordRole();
+				g.full_role = FullRole(x);
+				g.battle_game_role = BattleRole(x);
+				rsp.role_list.Add(g);
+			}
+			return rsp;
+		}
+
+		/// <summary>
+		/// The battle is over: every player hears the result, and the players of the winning team
+		/// go up the rank, the others down.
+		/// </summary>
+		void End(uint round, uint winTeam)
+		{
+			if (Status == END)
+				return;
+			Stop();
+			SetStatus(END);
+			GameNotifyGameEnd n = new GameNotifyGameEnd();
+			n.game_id = GameId;
+			n.round_id = round;
+			n.win_team = winTeam;
+			n.is_final = 1;
+			n.real_player_num = (uint)Roles.FindAll(x => !x.IsRobot).Count;
+			Broadcast(11006, n);
+			foreach (Role x in Roles)
+			{
+				if (!x.IsRobot && winTeam != 0)
+					x.Account.RankScore += x.Team == winTeam ? 20 : -20;
+			}
+		}
+
+		public void Stop()
+		{
+			if (mTicker != null)
+			{
+				mTicker.Dispose();
+				mTicker = null;
+			}
+		}
+
+		/// <summary>
+		/// An action a player sent on the battle channel; it goes into the next frame.
+		/// </summary>
+		public void AddAction(byte[] payload, int offset, int count)
+		{
+			if (Status != BATTLE)
+				return;
+			BinaryWriter w = new BinaryWriter(mPending);
+			w.Write(IPAddress.HostToNetworkOrder((short)count));
+			w.Write(payload, offset, count);
+		}
+
+		void Tick(object state)
+		{
+			lock (mServer.Gate)
+			{
+				if (Status != BATTLE)
+					return;
+				mFrames.Add(mPending.ToArray());
+				mPending.SetLength(0);
+				int frame = mFrames.Count;
+				foreach (Role r in Roles)
+				{
+					if (!r.IsRobot && !r.Left)
+						mServer.Udp.SendFrames(r.Sid, Pack(frame, frame));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Frames first to last (those there are) as one pack: a 5-byte head (command, frame count,
+		/// size), then per frame its id and size (16 bits each, big-endian) and its body.
+		/// </summary>
+		public byte[] Pack(int first, int last)
+		{
+			first = Math.Max(first, 1);
+			last = Math.Min(last, mFrames.Count);
+			MemoryStream body = new MemoryStream();
+			BinaryWriter w = new BinaryWriter(body);
+			int n = 0;
+			for (int f = first; f <= last; f++, n++)
+			{
+				byte[] data = mFrames[f - 1];
+				w.Write(IPAddress.HostToNetworkOrder((short)f));
+				w.Write(IPAddress.HostToNetworkOrder((short)data.Length));
+				w.Write(data);
+			}
+			return BattleUdp.PackHead(1, n, body.ToArray());
+		}
+	}
+}

@@ -1,0 +1,220 @@
+// Stand-in for the game's server: owns the listeners and the shared state. Every handler runs under Gate, so the state needs no other lock.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace GameServer
+{
+	public class Server : IDisposable
+	{
+		public readonly object Gate = new object();
+		public readonly Settings Settings;
+		public readonly Accounts Accounts = new Accounts();
+		public readonly List<ZoneSession> Sessions = new List<ZoneSession>();
+		public readonly List<Match> Matches = new List<Match>();
+		public int HttpPort { get; private set; }
+		public int ZonePort { get; private set; }
+		public int MatchPort { get; private set; }
+		public BattleUdp Udp { get; private set; }
+		public string AppVersion = "1.0.0";
+		public string ResVersion = "1.0.0";
+
+		HttpListener mHttp;
+		TcpListener mZone;
+		TcpListener mMatch;
+		volatile bool mStopped;
+		uint mNextGameId = 1;
+
+		public Server(Settings settings)
+		{
+			Settings = settings;
+		}
+
+		public void Start()
+		{
+			ReadVersion();
+			mZone = new TcpListener(IPAddress.Loopback, Settings.ZonePort);
+			mZone.Start();
+			ZonePort = ((IPEndPoint)mZone.LocalEndpoint).Port;
+			mMatch = new TcpListener(IPAddress.Loopback, Settings.MatchPort);
+			mMatch.Start();
+			MatchPort = ((IPEndPoint)mMatch.LocalEndpoint).Port;
+			Udp = new BattleUdp(this, MatchPort + 1);
+			HttpPort = Settings.HttpPort != 0 ? Settings.HttpPort : FreePort();
+			mHttp = new HttpListener();
+			mHttp.Prefixes.Add("http://127.0.0.1:" + HttpPort + "/");
+			mHttp.Start();
+			new Thread(ServeHttp) { IsBackground = true, Name = "http" }.Start();
+			new Thread(AcceptZone) { IsBackground = true, Name = "zone" }.Start();
+			new Thread(AcceptMatch) { IsBackground = true, Name = "match" }.Start();
+		}
+
+		static int FreePort()
+		{
+			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			int port = ((IPEndPoint)l.LocalEndpoint).Port;
+			l.Stop();
+			return port;
+		}
+
+		/// <summary>
+		/// AppVersion and ResVersion of the shipped Assets/StreamingAssets/Version.txt, found from the
+		/// working folder or the program's folder upwards.
+		/// </summary>
+		void ReadVersion()
+		{
+			string path = Settings.VersionFile ?? Find(Directory.GetCurrentDirectory()) ?? Find(AppContext.BaseDirectory);
+			if (path == null)
+				return;
+			foreach (string line in File.ReadAllLines(path))
+			{
+				int colon = line.IndexOf(':');
+				if (colon < 0)
+					continue;
+				string key = line.Substring(0, colon).Trim();
+				string value = line.Substring(colon + 1).Trim();
+				if (key == "AppVersion")
+					AppVersion = value;
+				else if (key == "ResVersion")
+					ResVersion = value;
+			}
+		}
+
+		static string Find(string dir)
+		{
+			for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
+			{
+				string p = Path.Combine(d.FullName, "Assets", "StreamingAssets", "Version.txt");
+				if (File.Exists(p))
+					return p;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The server list (any *ServerConfig.xml): this server, open, at the shipped versions, with
+		/// its zone as the login address.
+		/// </summary>
+		public string ServerList()
+		{
+			return "<ServerConfig>\n"
+				+ "  <Version key=\"official_" + AppVersion + "\" serverState=\"true\" serverLoginURL=\"127.0.0.1:" + ZonePort
+				+ "\" AppVersion=\"" + AppVersion + "\" ResVersion=\"" + ResVersion
+				+ "\" checkCodeVersion=\"false\" IsOpenPermissionRequest=\"false\" AccountSceneIsInLogin=\"true\">\n"
+				+ "    <Region id=\"1\" url=\"127.0.0.1:" + ZonePort + "\"/>\n"
+				+ "  </Version>\n"
+				+ "</ServerConfig>\n";
+		}
+
+		void ServeHttp()
+		{
+			while (!mStopped)
+			{
+				HttpListenerContext ctx;
+				try
+				{
+					ctx = mHttp.GetContext();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				try
+				{
+					string path = ctx.Request.Url.AbsolutePath;
+					byte[] body;
+					if (path.EndsWith("ServerConfig.xml", StringComparison.Ordinal))
+					{
+						body = Encoding.UTF8.GetBytes(ServerList());
+						ctx.Response.ContentType = "text/xml";
+					}
+					else
+					{
+						ctx.Response.StatusCode = 404;
+						body = Encoding.UTF8.GetBytes("not found");
+					}
+					ctx.Response.ContentLength64 = body.Length;
+					ctx.Response.OutputStream.Write(body, 0, body.Length);
+					ctx.Response.Close();
+				}
+				catch (Exception e)
+				{
+					Log("http: " + e.Message);
+				}
+			}
+		}
+
+		void AcceptZone()
+		{
+			while (!mStopped)
+			{
+				TcpClient c;
+				try
+				{
+					c = mZone.AcceptTcpClient();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				c.NoDelay = true;
+				ZoneSession s = new ZoneSession(this, c);
+				lock (Gate)
+				{
+					Sessions.Add(s);
+				}
+				new Thread(s.Run) { IsBackground = true, Name = "zone session" }.Start();
+			}
+		}
+
+		void AcceptMatch()
+		{
+			while (!mStopped)
+			{
+				TcpClient c;
+				try
+				{
+					c = mMatch.AcceptTcpClient();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				c.NoDelay = true;
+				new Thread(() => MatchConnection.Run(this, c)) { IsBackground = true, Name = "match session" }.Start();
+			}
+		}
+
+		public uint NextGameId()
+		{
+			return mNextGameId++;
+		}
+
+		public static void Log(string text)
+		{
+			Console.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + text);
+		}
+
+		public void Dispose()
+		{
+			mStopped = true;
+			try { mHttp.Close(); } catch (Exception) { }
+			try { mZone.Stop(); } catch (Exception) { }
+			try { mMatch.Stop(); } catch (Exception) { }
+			lock (Gate)
+			{
+				foreach (Match m in Matches)
+					m.Stop();
+				foreach (ZoneSession s in Sessions.ToArray())
+					s.Close();
+			}
+			if (Udp != null)
+				Udp.Dispose();
+		}
+	}
+}

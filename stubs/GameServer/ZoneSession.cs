@@ -1,0 +1,465 @@
+// Stand-in for the game's server: one zone (lobby) connection. Each request is answered from the request and the account's state.
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using System.Reflection;
+using ProtoBuf;
+using proto;
+
+namespace GameServer
+{
+	public class ZoneSession
+	{
+		// Error codes of the stand-in's replies.
+		public const int ERR_NO_ACCOUNT = -1;
+		public const int ERR_NAME_TAKEN = -2;
+		public const int ERR_NOT_ENOUGH = -3;
+		public const int ERR_UNPAID = -4;
+		public const int ERR_IN_MATCH = -5;
+
+		readonly Server mServer;
+		readonly TcpClient mClient;
+		readonly NetworkStream mStream;
+		public Account Account;
+
+		public ZoneSession(Server server, TcpClient client)
+		{
+			mServer = server;
+			mClient = client;
+			mStream = client.GetStream();
+		}
+
+		public void Run()
+		{
+			uint cmd;
+			byte[] body;
+			while (Wire.ReadZone(mStream, out cmd, out body))
+			{
+				lock (mServer.Gate)
+				{
+					try
+					{
+						Handle(cmd, body);
+					}
+					catch (Exception e)
+					{
+						Server.Log("zone " + cmd + ": " + e.Message);
+					}
+				}
+			}
+			lock (mServer.Gate)
+			{
+				Close();
+			}
+		}
+
+		public void Send(uint cmd, IExtensible msg)
+		{
+			Wire.Send(mStream, Wire.ZoneFrame(cmd, Wire.Encode(msg)));
+		}
+
+		public void Close()
+		{
+			mServer.Sessions.Remove(this);
+			if (Account != null && Account.Session == this)
+				Account.Session = null;
+			mClient.Close();
+		}
+
+		static Ret Ok()
+		{
+			Ret r = new Ret();
+			r.ret = 0;
+			return r;
+		}
+
+		static Ret Error(int code, string msg)
+		{
+			Ret r = new Ret();
+			r.ret = code;
+			r.msg = msg;
+			return r;
+		}
+
+		static uint Now()
+		{
+			return (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		void Handle(uint cmd, byte[] body)
+		{
+			switch (cmd)
+			{
+				case 0xF0002: CreateTourist(Wire.Decode<AccountCreateTouristAccountReq>(body)); break;
+				case 0xF0004: GetUid(Wire.Decode<AccountGetUidByAccountReq>(body)); break;
+				case 0xF0006: CreateUid(Wire.Decode<AccountCreateUidByAccountReq>(body)); break;
+				case 131072: Login(Wire.Decode<LoginReq>(body)); break;
+				case 131076: HeartBeat(Wire.Decode<HeartBeatReq>(body)); break;
+				case 131388:
+					{
+						ClientGetMallConfListRsp rsp = new ClientGetMallConfListRsp();
+						rsp.ret = Ok();
+						Send(131389, rsp);
+					}
+					break;
+				case 131206:
+					{
+						MysteryBoxGetConfRsp rsp = new MysteryBoxGetConfRsp();
+						rsp.ret = Ok();
+						Send(131207, rsp);
+					}
+					break;
+				case 131434:
+					{
+						ClientGetFlowMode2ConfListRsp rsp = new ClientGetFlowMode2ConfListRsp();
+						rsp.ret = Ok();
+						Send(131435, rsp);
+					}
+					break;
+				case 131346: Rank(Wire.Decode<GetRankInfoReq>(body)); break;
+				case 393220: PingServers(); break;
+				case 196614: MailList(); break;
+				case 196608: ReadMail(Wire.Decode<ReadMailReq>(body)); break;
+				case 131584: Lua(Wire.Decode<proto_lua.LuaReq>(body)); break;
+				case 131362: SetName(Wire.Decode<SetNameReq>(body)); break;
+				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
+				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
+				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
+				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
+				case 131328: MatchRequest(); break;
+				// Payments: nothing is charged here, so every payment answers unpaid.
+				case 131168:
+					{
+						PayRedeemFirstPayRewardRsp rsp = new PayRedeemFirstPayRewardRsp();
+						rsp.ret = Error(ERR_UNPAID, "unpaid");
+						Send(131169, rsp);
+					}
+					break;
+				case 0x100000:
+					{
+						IosPayRsp rsp = new IosPayRsp();
+						rsp.ret = Error(ERR_UNPAID, "unpaid");
+						Send(0x100001, rsp);
+					}
+					break;
+				case 0x100002:
+					{
+						AndroidPayRsp rsp = new AndroidPayRsp();
+						rsp.ret = Error(ERR_UNPAID, "unpaid");
+						Send(0x100003, rsp);
+					}
+					break;
+				case 0x100008:
+					{
+						SteamPayRsp rsp = new SteamPayRsp();
+						rsp.ret = Error(ERR_UNPAID, "unpaid");
+						Send(0x100009, rsp);
+					}
+					break;
+				default:
+					Server.Log("zone: no answer for command " + cmd);
+					break;
+			}
+		}
+
+		void CreateTourist(AccountCreateTouristAccountReq req)
+		{
+			string account = "tourist-" + (string.IsNullOrEmpty(req.device_id) ? Guid.NewGuid().ToString("N") : req.device_id);
+			uint type = (uint)EAccountType.AT_TOURIST;
+			Account a = mServer.Accounts.ByLogin(type, account) ?? mServer.Accounts.Create(type, account);
+			AccountCreateTouristAccountRsp rsp = new AccountCreateTouristAccountRsp();
+			rsp.ret = Ok();
+			rsp.account = account;
+			rsp.uid = a.Uid;
+			Send(0xF0003, rsp);
+		}
+
+		void GetUid(AccountGetUidByAccountReq req)
+		{
+			AuthAccount auth = req.auth_account ?? new AuthAccount();
+			Account a = mServer.Accounts.ByLogin(auth.account_type, auth.account ?? string.Empty);
+			AccountGetUidByAccountRsp rsp = new AccountGetUidByAccountRsp();
+			rsp.ret = Ok();
+			rsp.account = auth.account;
+			rsp.account_type = auth.account_type;
+			rsp.uid = a != null ? a.Uid : 0;
+			Send(0xF0005, rsp);
+		}
+
+		void CreateUid(AccountCreateUidByAccountReq req)
+		{
+			AuthAccount auth = req.auth_account ?? new AuthAccount();
+			string account = auth.account ?? string.Empty;
+			Account a = mServer.Accounts.ByLogin(auth.account_type, account) ?? mServer.Accounts.Create(auth.account_type, account);
+			AccountCreateUidByAccountRsp rsp = new AccountCreateUidByAccountRsp();
+			rsp.ret = Ok();
+			rsp.account = account;
+			rsp.account_type = auth.account_type;
+			rsp.uid = a.Uid;
+			Send(0xF0007, rsp);
+		}
+
+		/// <summary>
+		/// The account is named by its uid (account_id) or by its login account (auth_account).
+		/// </summary>
+		void Login(LoginReq req)
+		{
+			Account a = null;
+			ulong uid;
+			if (ulong.TryParse(req.account_id, out uid))
+				a = mServer.Accounts.ByUid(uid);
+			if (a == null && req.auth_account != null)
+				a = mServer.Accounts.ByLogin(req.auth_account.account_type, req.auth_account.account ?? string.Empty);
+			if (a == null)
+				a = mServer.Accounts.ByLogin(req.account_type, req.account_id ?? string.Empty);
+			LoginRsp rsp = new LoginRsp();
+			if (a == null)
+			{
+				rsp.ret = Error(ERR_NO_ACCOUNT, "no such account");
+				Send(131073, rsp);
+				return;
+			}
+			if (a.Session != null && a.Session != this)
+				a.Session.Account = null;
+			a.Session = this;
+			Account = a;
+			rsp.ret = Ok();
+			rsp.role_info = Role(a);
+			rsp.time_now = Now();
+			rsp.world_name = "local";
+			rsp.app_version = mServer.AppVersion;
+			rsp.current_rank_season = 1;
+			rsp.next_update_rank_season_time = Now() + 7 * 24 * 3600;
+			Send(131073, rsp);
+		}
+
+		PbRoleInfo Role(Account a)
+		{
+			PbRoleInfo role = new PbRoleInfo();
+			role.register_info = new PbRoleRegisterInfo();
+			role.register_info.uid = a.Uid;
+			role.register_info.account_type = a.AccountType;
+			role.desc_info = new PbRoleDescInfo();
+			role.desc_info.name = a.Name;
+			role.desc_info.gender = (uint)a.Gender;
+			role.desc_info.name_already_set = a.NameSet;
+			role.basic_info = new PbRoleBasicInfo();
+			role.basic_info.gold = a.Count(Account.GOLD_ID);
+			role.basic_info.diamond = a.Count(Account.DIAMOND_ID);
+			role.basic_info.level = 1;
+			role.hero_info = new PbRoleHeroInfo();
+			foreach (uint id in a.Heroes)
+			{
+				PbHero h = new PbHero();
+				h.id = id;
+				role.hero_info.hero_list.Add(h);
+			}
+			role.inventory_info = new PbRoleInventoryInfo();
+			foreach (KeyValuePair<uint, int> item in a.Items)
+			{
+				PbItem i = new PbItem();
+				i.id = item.Key;
+				i.count = item.Value;
+				role.inventory_info.item_list.Add(i);
+			}
+			role.game_info = new PbRoleGameInfo();
+			role.game_info.cur_game = new PbGameCurGame();
+			role.game_info.cur_game.sid = a.Sid;
+			// A match still running makes the client reconnect to it.
+			if (a.Match != null && !a.Match.Ended)
+				a.Match.FillCurGame(role.game_info.cur_game);
+			return role;
+		}
+
+		void HeartBeat(HeartBeatReq req)
+		{
+			HeartBeatRsp rsp = new HeartBeatRsp();
+			rsp.time_ms = req.time_ms;
+			rsp.time_now = Now();
+			Send(131077, rsp);
+		}
+
+		void Rank(GetRankInfoReq req)
+		{
+			List<Account> list = mServer.Accounts.ByRank();
+			GetRankInfoRsp rsp = new GetRankInfoRsp();
+			rsp.ret = Ok();
+			int begin = Math.Max(1, req.begin_rank);
+			int end = req.end_rank >= begin ? req.end_rank : begin + 49;
+			for (int r = begin; r <= end && r <= list.Count; r++)
+				rsp.role_list.Add(list[r - 1].Icon());
+			rsp.self_rank = Account != null ? list.IndexOf(Account) + 1 : 0;
+			Send(131347, rsp);
+		}
+
+		void PingServers()
+		{
+			MatchGameGetPingSvrRsp rsp = new MatchGameGetPingSvrRsp();
+			rsp.ret = Ok();
+			MatchGameGetPingSvrRsp.GameZoneInfo zone = new MatchGameGetPingSvrRsp.GameZoneInfo();
+			zone.zone_id = 1;
+			zone.ip = "127.0.0.1";
+			zone.port = (uint)mServer.MatchPort;
+			zone.name = "local";
+			rsp.zone_list.Add(zone);
+			Send(393221, rsp);
+		}
+
+		void MailList()
+		{
+			GetMailListRsp rsp = new GetMailListRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			if (Account != null)
+				rsp.mail_list.AddRange(Account.Mail);
+			Send(196615, rsp);
+		}
+
+		void ReadMail(ReadMailReq req)
+		{
+			ReadMailRsp rsp = new ReadMailRsp();
+			rsp.mail_id = req.mail_id;
+			PbMail mail = Account == null ? null : Account.Mail.Find(m => m.id == req.mail_id);
+			rsp.ret = mail != null ? Ok() : Error(ERR_NO_ACCOUNT, "no such mail");
+			if (mail != null)
+				mail.is_read = true;
+			Send(196609, rsp);
+		}
+
+		/// <summary>
+		/// Lua activities: the reply carries the request's sub-command + 1 and an empty body.
+		/// </summary>
+		void Lua(proto_lua.LuaReq req)
+		{
+			proto_lua.LuaRsp rsp = new proto_lua.LuaRsp();
+			rsp.lua_cmd = req.lua_cmd + 1;
+			rsp.data = new byte[0];
+			Send(131585, rsp);
+		}
+
+		void SetName(SetNameReq req)
+		{
+			SetNameRsp rsp = new SetNameRsp();
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (string.IsNullOrEmpty(req.name) || mServer.Accounts.NameTaken(req.name, Account))
+				rsp.ret = Error(ERR_NAME_TAKEN, "name taken");
+			else
+			{
+				Account.Name = req.name;
+				Account.Gender = req.gender;
+				Account.NameSet = true;
+				rsp.ret = Ok();
+			}
+			Send(131363, rsp);
+		}
+
+		void QueryNames(QueryNameDuplicationReq req)
+		{
+			QueryNameDuplicationRsp rsp = new QueryNameDuplicationRsp();
+			rsp.ret = Ok();
+			foreach (string name in req.names)
+			{
+				rsp.submit_names.Add(name);
+				if (!mServer.Accounts.NameTaken(name, Account))
+					rsp.valid_names.Add(name);
+			}
+			Send(131367, rsp);
+		}
+
+		/// <summary>
+		/// Takes consume_item_count of consume_item_id (a currency or an item) and gives item_count of
+		/// item_id.
+		/// </summary>
+		void MallBuy(MallBuyReq req)
+		{
+			MallBuyRsp rsp = new MallBuyRsp();
+			rsp.mall_conf_id = req.mall_conf_id;
+			rsp.item_id = req.item_id;
+			rsp.item_count = req.item_count;
+			rsp.consume_item_id = req.consume_item_id;
+			rsp.consume_item_count = req.consume_item_count;
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (Account.Count(req.consume_item_id) < req.consume_item_count)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "not enough");
+			else
+			{
+				Account.Items[req.consume_item_id] = Account.Count(req.consume_item_id) - req.consume_item_count;
+				Account.Items[req.item_id] = Account.Count(req.item_id) + (int)Math.Max(1u, req.item_count);
+				rsp.ret = Ok();
+			}
+			Send(131125, rsp);
+		}
+
+		void UseItem(InventoryUseReq req)
+		{
+			InventoryUseRsp rsp = new InventoryUseRsp();
+			rsp.item_id = req.item_id;
+			int count = Math.Max(1, req.item_count);
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (Account.Count(req.item_id) < count)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "not enough");
+			else
+			{
+				Account.Items[req.item_id] = Account.Count(req.item_id) - count;
+				rsp.ret = Ok();
+			}
+			Send(131121, rsp);
+		}
+
+		/// <summary>
+		/// The message goes to every player online (ClientPushChat 12293), the sender included.
+		/// </summary>
+		void Chat(ChatReq req)
+		{
+			ChatRsp rsp = new ChatRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			Send(720897, rsp);
+			if (Account == null)
+				return;
+			ClientPushChat push = new ClientPushChat();
+			push.chat_type = Convert.ToUInt32(Field(req, "chat_type") ?? 0u);
+			push.msg = (string)Field(req, "msg") ?? string.Empty;
+			push.sender = Account.Icon();
+			foreach (ZoneSession s in mServer.Sessions.ToArray())
+			{
+				if (s.Account != null)
+					s.Send(12293, push);
+			}
+		}
+
+		// A request field read by name, so a field the message class lacks reads as null.
+		static object Field(object msg, string name)
+		{
+			PropertyInfo p = msg.GetType().GetProperty(name);
+			return p != null ? p.GetValue(msg) : null;
+		}
+
+		/// <summary>
+		/// Answers GameMatchRsp, then fills a match with this player and robots and sends
+		/// ClientGameFindMatchNotify (12288) with the match's address.
+		/// </summary>
+		void MatchRequest()
+		{
+			GameMatchRsp rsp = new GameMatchRsp();
+			if (Account == null)
+			{
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+				Send(131329, rsp);
+				return;
+			}
+			if (Account.Match != null && !Account.Match.Ended)
+			{
+				rsp.ret = Error(ERR_IN_MATCH, "already in a match");
+				Send(131329, rsp);
+				return;
+			}
+			rsp.ret = Ok();
+			Send(131329, rsp);
+			Match m = new Match(mServer, mServer.NextGameId(), new List<Account> { Account });
+			mServer.Matches.Add(m);
+			Send(12288, m.FindMatchNotify());
+		}
+	}
+}
