@@ -5,7 +5,7 @@ using System;
 using System.Linq;
 using TBL;
 using dataconfig;
-using StateEnum;
+using static DRALEBEX.StateEnum;
 using X_Activity = TBL.X_Activity;
 using X_Card = TBL.X_Card;
 using X_Hero = TBL.X_Hero;

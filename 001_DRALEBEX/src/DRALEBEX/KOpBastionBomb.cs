@@ -1,9 +1,5 @@
 namespace DRALEBEX
 {
-  public class BastionBombInfo : ISerializable
-  {
-    public E_BastionBombEntity LockTargetType;
-  }
 
   //格斗-玩家-爆弹射手-BombKing：火炮支援-寻找轰炸目标！
   public class KOpBastionBomb : KBaseAction
@@ -107,7 +103,7 @@ namespace DRALEBEX
       // Timing 1 fires only for a living entity of type Bastion; anything else, including a dead
       // tower, fires timing 2.
       if (enemyTarget != null && enemyTarget.Model != null && enemyTarget.Model.HP.IsDead == false
-            && enemyTarget.EntityType == (int)E_EntityType.Bastion)
+            && enemyTarget.EntityType == (int)E_KernalEntityType.BASTION)
       {
         mEnterDesc = enemyTarget;//寻找轰炸目标
         targetPos = mEnterDesc.Transform.position;

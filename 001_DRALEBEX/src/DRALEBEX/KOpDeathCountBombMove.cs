@@ -58,7 +58,7 @@ namespace DRALEBEX
             CasterEntity = SkillInfo.Entity;
 
             //注册消息机制
-            CasterEntity.KNotifier.Regist(KMessageID.EntityClear, this);
+            CasterEntity.KNotifier.Regist(E_EntityEvent.ENTITY_DISAPPEARED, this);
 
             sumTime = LFixed.zero;
             AdhereTarget = null;
@@ -118,7 +118,7 @@ namespace DRALEBEX
                         {
                             // SELF means the hero whose model is the model of the skill owner's
                             // parent entity.
-                            if (entity.EntityType == (byte)E_KernalEntityType.Hero && SkillInfo.Parent.Entity.GetParentEntity() != null
+                            if (entity.EntityType == (byte)E_KernalEntityType.HERO && SkillInfo.Parent.Entity.GetParentEntity() != null
                                 && entity.Model == SkillInfo.Parent.Entity.GetParentEntity().Model)
                             {
                                 result = entity;
@@ -128,7 +128,7 @@ namespace DRALEBEX
                         else if (team == FRIEND)
                         {
                             // FRIEND means a same-team hero other than that parent.
-                            if ((entity.Model.TeamID == SkillInfo.Parent.TeamID) && (entity.EntityType == (byte)E_KernalEntityType.Hero)
+                            if ((entity.Model.TeamID == SkillInfo.Parent.TeamID) && (entity.EntityType == (byte)E_KernalEntityType.HERO)
                                 && SkillInfo.Parent.Entity.GetParentEntity() != null && entity.Model != SkillInfo.Parent.Entity.GetParentEntity().Model)
                             {
                                 result = entity;
@@ -138,7 +138,7 @@ namespace DRALEBEX
                         else if (team == ENEMY)
                         {
                             // ENEMY means any hero on another team.
-                            if (entity.Model.TeamID != SkillInfo.Parent.TeamID && entity.EntityType == (byte)E_KernalEntityType.Hero)
+                            if (entity.Model.TeamID != SkillInfo.Parent.TeamID && entity.EntityType == (byte)E_KernalEntityType.HERO)
                             {
                                 result = entity;
                                 break;
@@ -219,7 +219,7 @@ namespace DRALEBEX
         {
             switch (e.type)
             {
-                case KMessageID.EntityClear:
+                case E_EntityEvent.ENTITY_DISAPPEARED:
                     // Once the caster is cleared, the next update finishes without exploding.
                     RemoveCasterEntity();
                     break;
@@ -234,7 +234,7 @@ namespace DRALEBEX
             {
                 // Unregisters the listener that Start added, so a reused instance does not receive
                 // the message twice.
-                CasterEntity.KNotifier.Remove(KMessageID.EntityClear, this);
+                CasterEntity.KNotifier.Remove(E_EntityEvent.ENTITY_DISAPPEARED, this);
                 CasterEntity = null;
             }
         }

@@ -1,8 +1,5 @@
-using KSerialization;
-using LCEditor;
 using System.Collections.Generic;
 using UnityEngine;
-using XLibrary;
 
 namespace DRALEBEX
 {
@@ -198,7 +195,7 @@ namespace DRALEBEX
                         if (target != null && target.Model != null)
                         {
                             KernalEntityModel TargetModel = target.Model;
-                            if (target.EntityType != (int)E_EntityType.ENTITY_SUMMON)
+                            if (target.EntityType != (int)E_KernalEntityType.SUMMON)
                             {
                                 continue;
                             }

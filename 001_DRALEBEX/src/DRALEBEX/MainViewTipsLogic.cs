@@ -75,7 +75,7 @@ namespace DRALEBEX
 			var data = DataManager.Instance.OperationTipData;
 			if (data != null && data.IsOperationTipActive ())
 			{
-				PanelEvents.notifier.DispatchCmd (E_UIPanelEvent.PANEL_OPEN_OPERATION_VIEW,null);
+				PanelEvents.notifier.DispatchCmd (PanelEvents.PANEL_OPEN_OPERATION_VIEW,null);
 			} else
 			{
 				ExcuteNextStep();
@@ -264,7 +264,7 @@ namespace DRALEBEX
 			mCurIndex++;
 			if (mTipsAction != null && mTipsAction.Count > mCurIndex)
 			{
-				BasePanel mView = UIPanelManager.GetPanel(E_PanelConfig.PanelMainView);
+				BasePanel mView = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_MAIN_VIEW);
 				// mCurIndex has already advanced, so when the main view is closed this step is
 				// skipped rather than retried.
 				if (mView != null && mView.IsOpen())

@@ -19,13 +19,13 @@ namespace DRALEBEX
 
         public override void Active()
         {
-			mView = UIPanelManager.ShowPanelByCanvas2(E_PanelConfig.Panel_Buy_View, new object[] {mParam[0], mParam[1]});
+			mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_BUY_VIEW, new object[] {mParam[0], mParam[1]});
             mView.mLogic = this;
         }
 
         public override void InitEvent()
         {
-            PanelEvents.notifier.Regist(E_UIPanelEvent.PANEL_BUY_HERO_OPEN, OnOpen);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_BUY_HERO_OPEN, OnOpen);
 			// PanelBuySkinLogic also registers these same two commands; both handlers run.
 			SimpleSingleton<BridgeZone>.Instance.Regist(131091u, OnBuyHeroRsp);
 			SimpleSingleton<BridgeZone>.Instance.Regist(131125u, OnBuyItemRsp);
@@ -33,7 +33,7 @@ namespace DRALEBEX
 
         public void RemoveEvent()
         {
-            PanelEvents.notifier.Remove(E_UIPanelEvent.PANEL_BUY_HERO_OPEN, OnOpen);
+            PanelEvents.notifier.Remove(PanelEvents.PANEL_BUY_HERO_OPEN, OnOpen);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131091u, OnBuyHeroRsp);
 			SimpleSingleton<BridgeZone>.Instance.Remove(131125u, OnBuyItemRsp);
         }

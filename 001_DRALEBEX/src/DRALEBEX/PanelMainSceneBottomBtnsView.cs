@@ -317,7 +317,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return (int)PanelIdEnum.MainSceneBottomBtnsView;
+            return (int)EPanelType.MainSceneBottomBtnsView;
         }
 
         public void UpdateView(int btnIndex)

@@ -5,22 +5,6 @@ namespace UnityEngine
 	{
 		public delegate void ReapplyDrivenProperties(RectTransform driven);
 
-		public static event ReapplyDrivenProperties reapplyDrivenProperties;
-
-		public enum Edge
-		{
-			Left = 0,
-			Right = 1,
-			Top = 2,
-			Bottom = 3
-		}
-
-		public enum Axis
-		{
-			Horizontal = 0,
-			Vertical = 1
-		}
-
 		Vector2 mAnchorMin = new Vector2(0.5f, 0.5f);
 		Vector2 mAnchorMax = new Vector2(0.5f, 0.5f);
 		Vector2 mAnchoredPosition = Vector2.zero;
@@ -30,11 +14,49 @@ namespace UnityEngine
 
 		internal RectTransform() { }
 
-		public Vector2 anchorMin { get { return mAnchorMin; } set { mAnchorMin = value; } }
-		public Vector2 anchorMax { get { return mAnchorMax; } set { mAnchorMax = value; } }
+		public Vector2 anchorMin
+		{
+			get { return mAnchorMin; }
+			set { Vector2 before = rect.size; mAnchorMin = value; SizeMayHaveChanged(before); }
+		}
+
+		public Vector2 anchorMax
+		{
+			get { return mAnchorMax; }
+			set { Vector2 before = rect.size; mAnchorMax = value; SizeMayHaveChanged(before); }
+		}
+
+		public Vector2 sizeDelta
+		{
+			get { return mSizeDelta; }
+			set { Vector2 before = rect.size; mSizeDelta = value; SizeMayHaveChanged(before); }
+		}
+
 		public Vector2 anchoredPosition { get { return mAnchoredPosition; } set { mAnchoredPosition = value; } }
-		public Vector2 sizeDelta { get { return mSizeDelta; } set { mSizeDelta = value; } }
 		public Vector2 pivot { get { return mPivot; } set { mPivot = value; } }
+
+		void SizeMayHaveChanged(Vector2 before)
+		{
+			if (rect.size != before) DimensionsChanged();
+		}
+
+		// OnRectTransformDimensionsChange to the scripts here, and to the children whose size follows this one's.
+		void DimensionsChanged()
+		{
+			if ((object)mGameObject == null || !mGameObject.activeInHierarchy) return;
+			EngineLoop.SendToAwake(mGameObject, "OnRectTransformDimensionsChange");
+			foreach (Transform child in mChildren.ToArray())
+			{
+				RectTransform rt = child as RectTransform;
+				if ((object)rt != null && rt.mAnchorMin != rt.mAnchorMax) rt.DimensionsChanged();
+			}
+		}
+
+		internal override void OnParentChanged()
+		{
+			base.OnParentChanged();
+			DimensionsChanged();
+		}
 
 		public Vector3 anchoredPosition3D
 		{
@@ -42,14 +64,16 @@ namespace UnityEngine
 			set { mAnchoredPosition = new Vector2(value.x, value.y); mZ = value.z; }
 		}
 
-		// The parent's rect, or the screen for a root.
+		// The parent's rect, or for a root the screen in pixels from its lower left corner (so a root canvas sits at
+		// the screen's centre and world units on it are pixels, as on the engine's overlay canvas).
 		Rect ParentRect
 		{
 			get
 			{
 				RectTransform p = mParent as RectTransform;
 				if ((object)p != null) return p.rect;
-				return new Rect(-Screen.width * 0.5f, -Screen.height * 0.5f, Screen.width, Screen.height);
+				if ((object)mParent != null) return new Rect(0f, 0f, 0f, 0f);
+				return new Rect(0f, 0f, Screen.width, Screen.height);
 			}
 		}
 
@@ -90,9 +114,11 @@ namespace UnityEngine
 			get { return mAnchoredPosition - Vector2.Scale(mSizeDelta, mPivot); }
 			set
 			{
+				Vector2 before = rect.size;
 				Vector2 offset = value - (mAnchoredPosition - Vector2.Scale(mSizeDelta, mPivot));
 				mSizeDelta -= offset;
 				mAnchoredPosition += Vector2.Scale(offset, Vector2.one - mPivot);
+				SizeMayHaveChanged(before);
 			}
 		}
 
@@ -101,51 +127,12 @@ namespace UnityEngine
 			get { return mAnchoredPosition + Vector2.Scale(mSizeDelta, Vector2.one - mPivot); }
 			set
 			{
+				Vector2 before = rect.size;
 				Vector2 offset = value - (mAnchoredPosition + Vector2.Scale(mSizeDelta, Vector2.one - mPivot));
 				mSizeDelta += offset;
 				mAnchoredPosition += Vector2.Scale(offset, mPivot);
+				SizeMayHaveChanged(before);
 			}
-		}
-
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			int i = (int)axis;
-			Vector2 s = mSizeDelta;
-			s[i] = size - ParentRect.size[i] * (mAnchorMax[i] - mAnchorMin[i]);
-			mSizeDelta = s;
-		}
-
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int axis = (edge == Edge.Top || edge == Edge.Bottom) ? 1 : 0;
-			bool end = edge == Edge.Top || edge == Edge.Right;
-			float anchor = end ? 1f : 0f;
-			Vector2 v = mAnchorMin; v[axis] = anchor; mAnchorMin = v;
-			v = mAnchorMax; v[axis] = anchor; mAnchorMax = v;
-			v = mSizeDelta; v[axis] = size; mSizeDelta = v;
-			v = mAnchoredPosition;
-			v[axis] = end ? -inset - size * (1f - mPivot[axis]) : inset + size * mPivot[axis];
-			mAnchoredPosition = v;
-		}
-
-		public void GetLocalCorners(Vector3[] fourCornersArray)
-		{
-			Rect r = rect;
-			fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
-			fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
-			fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
-			fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
-		}
-
-		public void GetWorldCorners(Vector3[] fourCornersArray)
-		{
-			GetLocalCorners(fourCornersArray);
-			for (int i = 0; i < 4; i++) fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
-		}
-
-		public void ForceUpdateRectTransforms()
-		{
-			if (reapplyDrivenProperties != null) reapplyDrivenProperties(this);
 		}
 
 		internal override void CopyLayout(Transform other)
