@@ -122,7 +122,7 @@ namespace GameServer
 				if (size - pos < length)
 					return;
 				if (cmd == PING)
-					Send(conv, PackHead((byte)PING, 0, Slice(data, pos, length)), true);
+					Send(conv, PackHead((byte)PING, 0, Slice(data, pos, length)));
 				else if (cmd == GET_LOST_FRAME && m != null)
 				{
 					for (int i = pos; i + 4 <= pos + length; i += 4)
@@ -130,7 +130,7 @@ namespace GameServer
 						int first = (ushort)IPAddress.NetworkToHostOrder(BitConverter.ToInt16(data, i));
 						int last = (ushort)IPAddress.NetworkToHostOrder(BitConverter.ToInt16(data, i + 2));
 						for (int f = first; f <= last; f += 50)
-							Send(conv, m.Pack(f, Math.Min(last, f + 49)), true);
+							Send(conv, m.Pack(f, Math.Min(last, f + 49)));
 					}
 				}
 				else if (m != null && length > 0)
@@ -151,18 +151,17 @@ namespace GameServer
 		/// </summary>
 		public void SendFrames(ushort sid, byte[] pack)
 		{
-			Send(sid, pack, true);
+			Send(sid, pack);
 		}
 
-		void Send(uint conv, byte[] pack, bool reliable)
+		/// <summary>
+		/// A pack goes as one reliable KCP message.
+		/// </summary>
+		void Send(uint conv, byte[] pack)
 		{
 			Peer p;
-			if (!mPeers.TryGetValue(conv, out p))
-				return;
-			if (reliable)
+			if (mPeers.TryGetValue(conv, out p))
 				p.Kcp.Send(pack, 0, pack.Length);
-			else
-				p.Kcp.SendUnreliable(pack, 0, pack.Length);
 		}
 
 		void Update(object state)
