@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NetWork;
 using proto;
 using ProtoBuf;
 
@@ -27,7 +26,7 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             // The handler stays registered until RemoveEvent runs, which happens in Dispose.
-            SimpleSingleton<NetWork.BridgeZone>.Instance.Regist(131169u, OnReceiveRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(131169u, OnReceiveRsp);
 
             PanelEvents.notifier.Regist("PANEL_FIRST_RECHARGE_OPEN", OnOpen);
             PanelEvents.notifier.Regist("PANEL_FIRST_RECHARGE_CLOSE", OnClose);
@@ -35,7 +34,7 @@ namespace DRALEBEX
 
         public void RemoveEvent()
         {
-            SimpleSingleton<NetWork.BridgeZone>.Instance.Remove(131169u, OnReceiveRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(131169u, OnReceiveRsp);
 
             PanelEvents.notifier.Remove("PANEL_FIRST_RECHARGE_OPEN", OnOpen);
             PanelEvents.notifier.Remove("PANEL_FIRST_RECHARGE_CLOSE", OnClose);
