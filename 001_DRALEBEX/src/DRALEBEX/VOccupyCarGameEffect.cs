@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ResData = ProtoPacket.BaseData;
 using WWW = UnityEngine.WWW;
-using PD = ProtoPacket.MessageDefines;
-using P = ProtoPacket.MessagePacket;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using ResData = ProtoPacket.BaseData;
 using WWW = UnityEngine.WWW;
-using PD = ProtoPacket.MessageDefines;
-using P = ProtoPacket.MessagePacket;
 using Debug = UnityEngine.Debug;
 
 namespace DRALEBEX

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ResData = ProtoPacket.BaseData;
 using WWW = UnityEngine.WWW;
-using PD = ProtoPacket.MessageDefines;
-using P = ProtoPacket.MessagePacket;
 using Debug = UnityEngine.Debug;
-using cd = CodeDefines;
 
 namespace DRALEBEX
 {

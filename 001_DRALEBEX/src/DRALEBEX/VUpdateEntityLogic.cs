@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using P = ProtoPacket.MessagePacket;
 using Debug = UnityEngine.Debug;
 using System.IO;
 
