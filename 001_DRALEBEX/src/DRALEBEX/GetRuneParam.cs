@@ -1,7 +1,6 @@
 namespace DRALEBEX {
   using System.Collections.Generic;
 
-  using CH = ClientHelp;
 
   /// <summary>
   /// Instances come from sPool through Get and go back through Release; fields are not reset on

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TBL;
-using TBLDATA = TBL.DATA;
 using proto;
 using ProtoBuf;
 using PBMsgID;

@@ -8,7 +8,7 @@ namespace DRALEBEX
     /// Ticked from LateUpdate by the InputDriver it creates, so component updates run after
     /// ordinary Update calls.
     /// </summary>
-    public sealed class InputMoudle : IDisposable, fogs.proto.msg.IUpdateItem
+    public sealed class InputMoudle : IDisposable, IUpdateItem
     {
         private InputMoudle()
         {

@@ -4,10 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using PBMessage;
-using PBMessage.VM;
-using PBMessage.VM.Battle;
-using Skill;
 
 
 namespace DRALEBEX
@@ -586,7 +582,7 @@ namespace DRALEBEX
                     {
                         int type = ent.EntityType;
 
-                        if (type == (int)ProtoTable.EntityTable.eType.HERO)
+                        if (type == (int)E_KernalEntityType.HERO)
                         {
                             mHeroList.Add(ent);
                             continue;

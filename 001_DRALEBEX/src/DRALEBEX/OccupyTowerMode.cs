@@ -2,14 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using CaldeRex.X3;
 using DG.Tweening;
-using TBLDataVo;
-using PBMessage.Game;
-using CaldeRex.X3UI;
-using DataCenter;
-using Config;
-using RCGMobileClient;
 #if LOGIC_SERVER || UNITY_EDITOR
 using PBMessage;
 #endif
@@ -274,7 +267,7 @@ namespace DRALEBEX
                     OnCreateBossEnd();
                     return true;
                 }
-                mBossCreateTime -= (float)Config.GameConfig.FTime;
+                mBossCreateTime -= (float)GameConfig.FTime;
                 if (mBossNote != null)
                 {
                     if (!mBossNote.gameObject.activeSelf)
@@ -557,7 +550,7 @@ namespace DRALEBEX
 
         private bool Update(float t)
         {
-            SimpleSingleton<DataManager>.Instance.GlobalData.BattleCostTime += (float)Config.GameConfig.FTime;
+            SimpleSingleton<DataManager>.Instance.GlobalData.BattleCostTime += (float)GameConfig.FTime;
             return false;
         }
 
