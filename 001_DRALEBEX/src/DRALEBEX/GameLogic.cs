@@ -4,7 +4,6 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PBMessage;
 using Pb = global::Proto;
 using ProtoBuf;
 using UnityEngine.SceneManagement;

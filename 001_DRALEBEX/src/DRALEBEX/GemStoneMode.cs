@@ -1,6 +1,5 @@
 using UnityEngine.UI;
 using UnityEngine;
-using PBClient;
 using DG.Tweening;
 
 namespace DRALEBEX

@@ -1,4 +1,3 @@
-using PBConst;
 using UnityEngine;
 
 namespace DRALEBEX

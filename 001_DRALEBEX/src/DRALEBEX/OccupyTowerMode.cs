@@ -11,7 +11,6 @@ using DataCenter;
 using Config;
 using RCGMobileClient;
 #if LOGIC_SERVER || UNITY_EDITOR
-using PBMessage;
 #endif
 
 namespace DRALEBEX

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DRALEBEX.Utils;
 using proto;
 using ProtoBuf;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using proto;
 using ProtoBuf;
-using DRALEBEX.Utils;
 
 namespace DRALEBEX
 {
