@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 #if LOGIC_SERVER || UNITY_EDITOR
-using PBMessage;
 #endif
 
 namespace DRALEBEX
