@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TBL;
-using TBLDataContracts.Model;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Utility;
 
 #if UNITY_EDITOR||GM_ENABLE
 using GM;
@@ -567,7 +566,7 @@ public class DescInfo : MonoBehaviour, IEquatable<DescInfo>, IDisposable
         return this.GetInstanceID() == other.GetInstanceID();
     }
 
-    public static DescInfo InitResView(string resName, GM.ViewEntity entity)
+    public static DescInfo InitResView(string resName, ViewEntity entity)
     {
         try
         {
