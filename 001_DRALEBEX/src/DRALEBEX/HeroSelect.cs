@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using TBL;
 using proto;
 using ProtoBuf;
-using PBMsgID;
 using P31.Loader;
 using X_GameMode = TBL.X_GameMode;
 
