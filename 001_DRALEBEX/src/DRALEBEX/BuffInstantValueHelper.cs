@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using PBMessage;
 using TBL;
 using UnityEngine;
 using X_Buff = TBL.X_Buff;
@@ -351,7 +350,7 @@ namespace DRALEBEX
             if (kernalEntity.Model.AllBuffs != null)
             {
                 var allBuffData = kernalEntity.Model.AllBuffs;
-                var configBuffSpecialReduce = allBuffData.GetBuffByType((int)eSCDEffectType.SpecialReduce);
+                var configBuffSpecialReduce = allBuffData.GetBuffByType(E_BuffType.SPECIFIED_SKILL_INCREASE);
                 if (configBuffSpecialReduce != null)
                 {
                     for (int j = 0; j < configBuffSpecialReduce.Count; ++j)

@@ -1,4 +1,3 @@
-using TBLTool;
 using UnityEngine;
 
 namespace DRALEBEX
@@ -147,7 +146,7 @@ namespace DRALEBEX
             currScene = scene;
             switch (scene)
             {
-                case (int)PvpSceneType.GameBattle:
+                case (int)ECurSceneType.BATTLE:
                     break;
                 default:
                     SetCursor(false);
@@ -160,7 +159,7 @@ namespace DRALEBEX
         /// </summary>
         public static void SetCursor(bool isInBattle)
         {
-            if(isInBattle && currScene!= (int)PvpSceneType.GameBattle)
+            if(isInBattle && currScene!= (int)ECurSceneType.BATTLE)
             {
                 return;
             }
