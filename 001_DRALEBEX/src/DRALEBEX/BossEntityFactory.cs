@@ -11,7 +11,7 @@ namespace DRALEBEX
         public ViewEntity Make()
         {
             ViewEntity viewEntity = this.mImpl.Get();
-            viewEntity.SetEntityType(EntityType.EntityType_Boss);
+            viewEntity.SetEntityType(E_KernalEntityType.BOSS);
             viewEntity.SetFactory(this);
             viewEntity.mReleased = false;
             return viewEntity;

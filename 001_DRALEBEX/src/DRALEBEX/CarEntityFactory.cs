@@ -25,7 +25,7 @@ namespace DRALEBEX
         public ViewEntity Make()
         {
             ViewEntity entity = this.mImpl.Get();
-            entity.SetEntityType(EntityType.EntityType_Car);
+            entity.SetEntityType(E_KernalEntityType.CAR);
             entity.SetFactory(this);
             entity.mReleased = false;
             return entity;

@@ -22,7 +22,7 @@ namespace DRALEBEX
         public ViewEntity Make()
         {
             ViewEntity entity = this.mImpl.Get();
-            entity.SetEntityType(EntityType.EntityType_Castle);
+            entity.SetEntityType(E_KernalEntityType.BASTION);
             entity.SetFactory(this);
             entity.mReleased = false;
 

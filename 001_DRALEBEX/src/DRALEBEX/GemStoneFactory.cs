@@ -25,7 +25,7 @@ namespace DRALEBEX
             entity.SetFactory(this);
             entity.mReleased = false;
             entity.UpdateActive = false;
-            entity.SetEntityType(EntityType.EntityType_GemStone);
+            entity.SetEntityType(E_KernalEntityType.STONE);
             entity.CreateVTransCtrl();
             entity.CreateAudioCtrl();
             return entity;

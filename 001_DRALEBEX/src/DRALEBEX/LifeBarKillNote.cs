@@ -70,7 +70,7 @@ namespace DRALEBEX
         {
             if(mPlayerEntity != null)
             {
-                if (mPlayerEntity.EntityType != (int)EntityType.HERO || uiInfo == null)
+                if (mPlayerEntity.EntityType != E_KernalEntityType.HERO || uiInfo == null)
                 {
                     return;
                 }

@@ -23,7 +23,7 @@ namespace DRALEBEX
         {
             ViewEntity entity = this.mImpl.Get();
             entity.SetFactory(this);
-            entity.SetEntityType(EntityType.EntityType_Hero);
+            entity.SetEntityType(E_KernalEntityType.HERO);
             entity.mReleased = false;
             return entity;
         }

@@ -25,7 +25,7 @@ namespace DRALEBEX
             entity.SetFactory(this);
             entity.mReleased = false;
             entity.UpdateActive = true;
-            entity.SetEntityType(EntityType.EntityType_AutoPowerPack);
+            entity.SetEntityType(E_KernalEntityType.POWERPACK);
             entity.CreateVTransCtrl();
             entity.CreateAudioCtrl();
             return entity;

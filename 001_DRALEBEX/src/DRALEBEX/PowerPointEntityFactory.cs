@@ -18,7 +18,7 @@ namespace DRALEBEX
         public ViewEntity Make()
         {
             ViewEntity entity = this.mImpl.Get();
-            entity.SetEntityType(EntityType.EntityType_PowerPoint);
+            entity.SetEntityType(E_KernalEntityType.POWERPOINT);
             entity.SetFactory(this);
             entity.mReleased = false;
             return entity;

@@ -88,7 +88,7 @@ namespace DRALEBEX
                     KernalEntity entity = heroInfos[i].value;
                     if (entity == null || entity.Model == null)
                         continue;
-                    if (entity.EntityType != (int)EntityType.EntityType_Normal_Hero)
+                    if (entity.EntityType != E_KernalEntityType.HERO)
                         continue;
                     if (entity.Model.ExpInfo == null)
                         continue;

@@ -106,7 +106,7 @@ namespace DRALEBEX
                 // resurgence info. Both come from the same HP dead flag.
                 if (entity.Model.HP.IsDead)
                     continue;
-                if (entity.EntityType != (int)EntityType.EntityType_Normal_Hero)
+                if (entity.EntityType != E_KernalEntityType.HERO)
                     continue;
                 if (mCarAI.CheckEntityInCarExpRange(entity.Transform.position))
                 {

@@ -21,7 +21,7 @@ namespace DRALEBEX
         public ViewEntity Make()
         {
             ViewEntity entity = this.mImpl.Get();
-            entity.SetEntityType(EntityType.EntityType_Monster);
+            entity.SetEntityType(E_KernalEntityType.SUMMON);
             entity.SetFactory(this);
             entity.mReleased = false;
             entity.CreateVAmimCtrl();

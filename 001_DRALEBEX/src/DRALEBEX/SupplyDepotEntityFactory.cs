@@ -18,7 +18,7 @@ namespace DRALEBEX
         public ViewEntity Make()
         {
             ViewEntity entity = this.mImpl.Get();
-            entity.SetEntityType(EntityType.EntityType_SupplyDepot);
+            entity.SetEntityType(E_KernalEntityType.SUPPLY);
             entity.SetFactory(this);
             entity.mReleased = false;
             return entity;

@@ -111,7 +111,7 @@ namespace DRALEBEX
                 for (int i = 0, len = list.Count; i < len; i++)
                 {
                     ViewEntity viewEntity = list[i].Value;
-                    if (viewEntity.EntityType == EntityType.EntityType_Hero && viewEntity.Model.IsMyTeamate())
+                    if (viewEntity.EntityType == E_KernalEntityType.HERO && viewEntity.Model.IsMyTeamate())
                     {
                         viewEntity.UpdateActive = false;
                         viewEntity.mVDetailCtrl.SetEnabled(false);
@@ -136,7 +136,7 @@ namespace DRALEBEX
                 for (int i = 0, len = list.Count; i < len; i++)
                 {
                     ViewEntity viewEntity = list[i].Value;
-                    if (viewEntity.EntityType == EntityType.EntityType_Hero && viewEntity.Model.IsMyTeamate())
+                    if (viewEntity.EntityType == E_KernalEntityType.HERO && viewEntity.Model.IsMyTeamate())
                     {
                         viewEntity.UpdateActive = true;
                         viewEntity.mVDetailCtrl.SetEnabled(true);
