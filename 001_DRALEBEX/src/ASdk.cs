@@ -112,4 +112,12 @@ public class ASdk : ISdk
     public virtual bool HadPermission() { return false; }
 
     public virtual void RateApp(string appid) { }
+
+    public virtual void LoginSteam() { }
+
+	public virtual void AddSchedule (int hourOfDay, int minute, int second, int delaySeconds, string title, string content, int requestCode, string receiverClassName) {}
+
+	public virtual void DelSchedule (int requestCode) {}
+
+	public virtual void DelAllSchedule () {}
 }
