@@ -485,15 +485,9 @@ namespace UnityEngine
 
 		// ---- destroy ----
 		static readonly List<Object> sPendingDestroy = new List<Object>();
-		static readonly List<KeyValuePair<Object, float>> sTimedDestroy = new List<KeyValuePair<Object, float>>();
 
-		internal static void ScheduleDestroy(Object obj, float t)
+		internal static void ScheduleDestroy(Object obj)
 		{
-			if (t > 0f)
-			{
-				sTimedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
-				return;
-			}
 			if (obj.mDestroyPending) return;
 			obj.mDestroyPending = true;
 			sPendingDestroy.Add(obj);
@@ -501,17 +495,6 @@ namespace UnityEngine
 
 		static void ProcessDestroys()
 		{
-			for (int i = sTimedDestroy.Count - 1; i >= 0; i--)
-			{
-				if (Time.time < sTimedDestroy[i].Value) continue;
-				Object o = sTimedDestroy[i].Key;
-				sTimedDestroy.RemoveAt(i);
-				if (!o.mDestroyed && !o.mDestroyPending)
-				{
-					o.mDestroyPending = true;
-					sPendingDestroy.Add(o);
-				}
-			}
 			while (sPendingDestroy.Count > 0)
 			{
 				Object[] batch = sPendingDestroy.ToArray();

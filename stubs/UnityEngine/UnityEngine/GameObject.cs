@@ -56,8 +56,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool InScene { get { return !mTransform.root.gameObject.mIsAsset; } }
-
 		public void SetActive(bool value)
 		{
 			if (mActiveSelf == value) return;
@@ -120,7 +118,6 @@ namespace UnityEngine
 		internal void AttachComponent(Component c)
 		{
 			c.mGameObject = this;
-			c.name = name;
 			mComponents.Add(c);
 		}
 

@@ -58,12 +58,11 @@ namespace UnityEngine
 		public static implicit operator bool(Object exists) { return !CompareBaseObjects(exists, null); }
 
 		// ---- destroy ----
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-		public static void Destroy(Object obj, float t)
+		// The object goes at the end of the frame, as in the engine.
+		public static void Destroy(Object obj)
 		{
 			if ((object)obj == null || obj.mDestroyed) return;
-			EngineLoop.ScheduleDestroy(obj, t);
+			EngineLoop.ScheduleDestroy(obj);
 		}
 
 		public static void DestroyImmediate(Object obj)
@@ -72,8 +71,7 @@ namespace UnityEngine
 			EngineLoop.DestroyNow(obj);
 		}
 
-		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
+		public static void DestroyObject(Object obj) { Destroy(obj); }
 
 		internal virtual void OnDestroyNow()
 		{
@@ -115,55 +113,15 @@ namespace UnityEngine
 		// ---- instantiate ----
 		public static Object Instantiate(Object original)
 		{
-			return CloneObject(original, null, false, null, null);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return CloneObject(original, parent, false, null, null);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return CloneObject(original, parent, instantiateInWorldSpace, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return CloneObject(original, null, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return CloneObject(original, parent, true, position, rotation);
+			return CloneObject(original);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)CloneObject(original, null, false, null, null);
+			return (T)CloneObject(original);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)CloneObject(original, parent, false, null, null);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)CloneObject(original, parent, worldPositionStays, null, null);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)CloneObject(original, null, true, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)CloneObject(original, parent, true, position, rotation);
-		}
-
-		static Object CloneObject(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		static Object CloneObject(Object original)
 		{
 			if ((object)original == null || !original.IsLive)
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -182,10 +140,7 @@ namespace UnityEngine
 			clone.name = srcGo.name + "(Clone)";
 			foreach (KeyValuePair<Component, Component> pair in pairs) CopySerialized(pair.Key, pair.Value, map);
 			clone.mIsAsset = false;
-			if ((object)parent != null) clone.transform.SetParent(parent, worldStays);
-			else EngineLoop.RegisterRoot(clone);
-			if (position.HasValue) clone.transform.position = position.Value;
-			if (rotation.HasValue) clone.transform.rotation = rotation.Value;
+			EngineLoop.RegisterRoot(clone);
 			clone.WakeHierarchy();
 			if ((object)srcComp != null) return map[srcComp];
 			return clone;
