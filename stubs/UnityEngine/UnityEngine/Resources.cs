@@ -82,7 +82,7 @@ namespace UnityEngine
 			else if (type == typeof(AnimationClip)) o = new AnimationClip();
 			else if (type == typeof(RuntimeAnimatorController)) o = new RuntimeAnimatorController();
 			else if (type == typeof(Mesh)) o = new Mesh();
-			else if (typeof(Component).IsAssignableFrom(type)) return GameObject.CreatePlaceholder(name).GetComponent(type);
+			else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return GameObject.CreatePlaceholder(name).AddComponent(type);
 			else return null;
 			o.name = name;
 			o.mPlaceholder = true;
