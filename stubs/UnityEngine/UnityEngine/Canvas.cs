@@ -9,6 +9,8 @@ namespace UnityEngine
 
 		public static event WillRenderCanvases willRenderCanvases;
 
+		public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
+		public Camera worldCamera { get; set; }
 		public float scaleFactor { get; set; } = 1f;
 		public bool overrideSorting { get; set; }
 		public int sortingOrder { get; set; }
@@ -26,7 +28,7 @@ namespace UnityEngine
 		// A root canvas drawn on the screen covers the screen: the engine drives its size and place.
 		internal override void OnHierarchyActive(bool active)
 		{
-			if (!active || !isRootCanvas) return;
+			if (!active || renderMode == RenderMode.WorldSpace || !isRootCanvas) return;
 			RectTransform rt = transform as RectTransform;
 			if ((object)rt == null) return;
 			rt.anchorMin = new Vector2(0.5f, 0.5f);
@@ -49,5 +51,12 @@ namespace UnityEngine
 		public bool interactable { get; set; } = true;
 		public bool ignoreParentGroups { get; set; }
 		public bool blocksRaycasts { get; set; } = true;
+	}
+
+	public enum RenderMode
+	{
+		ScreenSpaceOverlay = 0,
+		ScreenSpaceCamera = 1,
+		WorldSpace = 2
 	}
 }

@@ -116,12 +116,37 @@ namespace UnityEngine
 			return CloneObject(original);
 		}
 
+		public static Object Instantiate(Object original, Transform parent)
+		{
+			return CloneObject(original, parent, false);
+		}
+
+		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
+		{
+			return CloneObject(original, parent, instantiateInWorldSpace);
+		}
+
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)CloneObject(original);
 		}
 
+		public static T Instantiate<T>(T original, Transform parent) where T : Object
+		{
+			return (T)CloneObject(original, parent, false);
+		}
+
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+		{
+			return (T)CloneObject(original, parent, worldPositionStays);
+		}
+
 		static Object CloneObject(Object original)
+		{
+			return CloneObject(original, null, false);
+		}
+
+		static Object CloneObject(Object original, Transform parent, bool worldStays)
 		{
 			if ((object)original == null || !original.IsLive)
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -140,7 +165,8 @@ namespace UnityEngine
 			clone.name = srcGo.name + "(Clone)";
 			foreach (KeyValuePair<Component, Component> pair in pairs) CopySerialized(pair.Key, pair.Value, map);
 			clone.mIsAsset = false;
-			EngineLoop.RegisterRoot(clone);
+			if ((object)parent != null) clone.transform.SetParent(parent, worldStays);
+			else EngineLoop.RegisterRoot(clone);
 			clone.WakeHierarchy();
 			if ((object)srcComp != null) return map[srcComp];
 			return clone;

@@ -89,11 +89,27 @@ namespace UnityEngine
 			return o;
 		}
 
+		// Loads at once; the request is done when it is handed back.
+		public static ResourceRequest LoadAsync(string path)
+		{
+			ResourceRequest r = new ResourceRequest();
+			r.mAsset = Load(path, typeof(Object));
+			r.Finish();
+			return r;
+		}
+
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			AsyncOperation op = new AsyncOperation();
 			op.Finish();
 			return op;
 		}
+	}
+
+	public class ResourceRequest : AsyncOperation
+	{
+		internal Object mAsset;
+
+		public Object asset { get { return mAsset; } }
 	}
 }
