@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
-using Framework;
 using UnityEngine;
-using Tools.Utils;
 using TBL;
 using System.Linq;
 using System.Reflection;
@@ -120,6 +118,16 @@ namespace DRALEBEX
 	[Serializable]
 	public class EditorInfo
 	{
+		/// <summary>
+		/// 参数的编辑分类：策划、程序、美术
+		/// </summary>
+		public enum EditIndex
+		{
+			designer,
+			coder,
+			artist,
+		}
+
 		/// <summary>
 		/// 技能的ID
 		/// </summary>

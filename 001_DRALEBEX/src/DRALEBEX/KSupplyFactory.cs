@@ -15,7 +15,7 @@ namespace DRALEBEX
 		protected override KernalEntity Creator()
 		{
 			var kpos = new KernalEntity();
-			kpos.SetEntityType(E_EntityType.E_Type_Supply);
+			kpos.SetEntityType(E_KernalEntityType.SUPPLY);
 			var kem = kpos.CreateModel();
 			kem.CreateConfigData();
 			kem.CreateHp();
@@ -51,7 +51,7 @@ namespace DRALEBEX
 			kci.SetEntity(entity);
 			kci.SetTransform(entity.Transform);
 			// A tag already on the pooled circle is kept; only NONE becomes ENTITY.
-			if (kci.Tag == E_TagI.NONE)
+			if (kci.Tag == E_TagI.UNTAGGED)
 			{
 				kci.SetTag(E_TagI.ENTITY);
 			}
