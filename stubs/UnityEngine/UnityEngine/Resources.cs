@@ -82,11 +82,20 @@ namespace UnityEngine
 			else if (type == typeof(AnimationClip)) o = new AnimationClip();
 			else if (type == typeof(RuntimeAnimatorController)) o = new RuntimeAnimatorController();
 			else if (type == typeof(Mesh)) o = new Mesh();
-			else if (typeof(Component).IsAssignableFrom(type)) return GameObject.CreatePlaceholder(name).GetComponent(type);
+			else if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return GameObject.CreatePlaceholder(name).AddComponent(type);
 			else return null;
 			o.name = name;
 			o.mPlaceholder = true;
 			return o;
+		}
+
+		// Loads at once; the request is done when it is handed back.
+		public static ResourceRequest LoadAsync(string path)
+		{
+			ResourceRequest r = new ResourceRequest();
+			r.mAsset = Load(path, typeof(Object));
+			r.Finish();
+			return r;
 		}
 
 		public static AsyncOperation UnloadUnusedAssets()
@@ -95,5 +104,12 @@ namespace UnityEngine
 			op.Finish();
 			return op;
 		}
+	}
+
+	public class ResourceRequest : AsyncOperation
+	{
+		internal Object mAsset;
+
+		public Object asset { get { return mAsset; } }
 	}
 }
