@@ -62,7 +62,6 @@ namespace DRALEBEX
         ContentTips = 1,
         Component = 2,
         SubContent = 3,
-        Tips = 1,
 
         // The panel ids (GetPanelID, OpenTopViewParam.panelId, OpenPanelByID) share this enum;
         // ids that screens return as plain numbers are named here with the same numbers.

@@ -53,7 +53,7 @@ namespace DRALEBEX
             if (null == detailParam)
             {
                 detailParam = new PanelTipsWithBtn.TipParams();
-				detailParam.PanelType = (int)(EPanelType.Tips);
+				detailParam.PanelType = PanelTipsWithBtn.TipWithBtnPanelType.ITEMS_TYPE;
                 detailParam.Title = 30216.GetStringById();
             }
             mDetailParam = detailParam;
