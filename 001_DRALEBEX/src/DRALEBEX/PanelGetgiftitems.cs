@@ -274,7 +274,7 @@ namespace DRALEBEX
             {
                 if (LuaPanelOpen)
                 {                                     
-                    LuaEntrance.OpenPanel("SignIn", "PanelSignIn", (int)ePanelType.PANEL_PAGE);
+                    LuaEntrance.OpenPanel("SignIn", "PanelSignIn", (int)EPanelType.Content);
                 }
                 ShowAwardPanel();
                 mListItems.Clear();                			
