@@ -742,13 +742,12 @@ namespace DRALEBEX
 
 		#region lua panels
 		/// <summary>
-		/// Shows a panel built by a Lua script; layer 0 is the main canvas, 1 the second, 2 the
-		/// top one.
+		/// Shows a panel built by a Lua script as a page of the main canvas; layer is the script's
+		/// own page number.
 		/// </summary>
 		public static void OpenLuaPanel(GameObject go, string name, int layer)
 		{
-			Transform parent = layer == 2 ? UICanvasManager.Instance.TopCanvas.transform
-				: layer == 1 ? UICanvasManager.Instance.Canvas2.transform : UICanvasManager.Instance.Canvas.transform;
+			Transform parent = UICanvasManager.Instance.Canvas.transform;
 			BasePanel panel = GetPanel(name);
 			if (panel == null || panel.m_go != go)
 			{
