@@ -742,8 +742,8 @@ namespace DRALEBEX
 
 		#region lua panels
 		/// <summary>
-		/// Shows a panel built by a Lua script as a page of the main canvas; layer is the script's
-		/// own page number.
+		/// Shows a panel built by a Lua script as a page of the main canvas, whatever layer the
+		/// script names.
 		/// </summary>
 		public static void OpenLuaPanel(GameObject go, string name, int layer)
 		{
