@@ -22,6 +22,7 @@ namespace UnityEngine
 		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
 
 		public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return mGameObject.GetComponents<T>(); }
 		public void GetComponents<T>(List<T> results) { mGameObject.GetComponents(results); }
 		public T GetComponentInChildren<T>() { return mGameObject.GetComponentInChildren<T>(); }

@@ -58,6 +58,8 @@ namespace UnityEngine
 		public void SetColor(int nameID, Color value) { mValues[nameID] = value; }
 		public Color GetColor(string name) { return Get(Shader.PropertyToID(name), Color.white); }
 		public Color GetColor(int nameID) { return Get(nameID, Color.white); }
+		public void SetVector(string name, Vector4 value) { mValues[Shader.PropertyToID(name)] = value; }
+		public Vector4 GetVector(string name) { return Get(Shader.PropertyToID(name), Vector4.zero); }
 		public void SetTexture(string name, Texture value) { mValues[Shader.PropertyToID(name)] = value; }
 		public void SetTexture(int nameID, Texture value) { mValues[nameID] = value; }
 		public Texture GetTexture(string name) { return Get<Texture>(Shader.PropertyToID(name), null); }

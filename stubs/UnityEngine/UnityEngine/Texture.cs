@@ -86,6 +86,7 @@ namespace UnityEngine
 		}
 
 		public void Apply() { }
+		public void Apply(bool updateMipmaps) { }
 
 		// Keeps the image file and reads its size from the PNG or JPEG header.
 		internal bool LoadImage(byte[] data)
