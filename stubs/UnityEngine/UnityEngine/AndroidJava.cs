@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		// Answers a call: (method, args) -> result (null for void calls).
 		static readonly Dictionary<string, Func<string, object[], object>> sClasses = new Dictionary<string, Func<string, object[], object>>();
@@ -40,14 +40,8 @@ namespace UnityEngine
 			return (T)Convert.ChangeType(value, typeof(T));
 		}
 
-		public void Call(string methodName, params object[] args) { Dispatch(methodName, args); }
-		public T Call<T>(string methodName, params object[] args) { return As<T>(Dispatch(methodName, args)); }
 		public void CallStatic(string methodName, params object[] args) { Dispatch(methodName, args); }
 		public T CallStatic<T>(string methodName, params object[] args) { return As<T>(Dispatch(methodName, args)); }
-		public T Get<T>(string fieldName) { return As<T>(Dispatch(fieldName, null)); }
-		public T GetStatic<T>(string fieldName) { return As<T>(Dispatch(fieldName, null)); }
-
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
