@@ -43,11 +43,13 @@ namespace DRALEBEX
 			{ 6, "PanelSystemSetting" },
 			{ 11, "PanelFriendsView" },
 			{ 12, "PanelHerosView" },
+			{ 14, "PanelMail" },
 			{ 16, "PanelBackpackView" },
 			{ 20, "PanelDailyView" },
 			{ 21, "PanelAchievementView" },
 			{ 25, "PanelRuneMainView" },
 			{ 26, "PanelCompetitiveView" },
+			{ 27, "PanelLevelUpNote" },
 			{ 58, "PanelLuckyBoxView" },
 			{ 60, "PanelBattleCard" },
 			{ 61, "PanelMysterBoxView" },
@@ -740,13 +742,12 @@ namespace DRALEBEX
 
 		#region lua panels
 		/// <summary>
-		/// Shows a panel built by a Lua script; layer 0 is the main canvas, 1 the second, 2 the
-		/// top one.
+		/// Shows a panel built by a Lua script as a page of the main canvas, whatever layer the
+		/// script names.
 		/// </summary>
 		public static void OpenLuaPanel(GameObject go, string name, int layer)
 		{
-			Transform parent = layer == 2 ? UICanvasManager.Instance.TopCanvas.transform
-				: layer == 1 ? UICanvasManager.Instance.Canvas2.transform : UICanvasManager.Instance.Canvas.transform;
+			Transform parent = UICanvasManager.Instance.Canvas.transform;
 			BasePanel panel = GetPanel(name);
 			if (panel == null || panel.m_go != go)
 			{
