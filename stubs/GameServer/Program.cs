@@ -1,5 +1,5 @@
 // Stand-in for the game's server: starts the server list (HTTP), the zone (TCP), the match (TCP) and the battle frames (UDP, match port + 1), all on 127.0.0.1.
-// Settings: --http N, --zone N, --match N, --robots N (players a match holds), --frame-ms N, --seconds N (stop after N seconds; 0 runs until stopped),
+// Settings: --http N, --zone N, --match N, --match-size N (seats of a match, robots filling those the players leave), --frame-ms N, --seconds N (stop after N seconds; 0 runs until stopped),
 // or the environment variables GAMESERVER_HTTP_PORT, GAMESERVER_ZONE_PORT, GAMESERVER_MATCH_PORT, GAMESERVER_MATCH_SIZE, GAMESERVER_FRAME_MS, GAMESERVER_SECONDS.
 using System;
 using System.IO;

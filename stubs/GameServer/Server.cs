@@ -68,7 +68,7 @@ namespace GameServer
 		/// </summary>
 		void ReadVersion()
 		{
-			string path = Settings.VersionFile ?? Find(Directory.GetCurrentDirectory()) ?? Find(AppContext.BaseDirectory);
+			string path = Find(Directory.GetCurrentDirectory()) ?? Find(AppContext.BaseDirectory);
 			if (path == null)
 				return;
 			foreach (string line in File.ReadAllLines(path))

@@ -12,8 +12,6 @@ namespace GameServer
 		public int MatchSize = 6;
 		public int FrameMs = 66;
 		public int Seconds;
-		// Where the shipped Version.txt is (AppVersion and ResVersion of the server list).
-		public string VersionFile;
 
 		public static Settings Read(string[] args)
 		{
@@ -21,7 +19,7 @@ namespace GameServer
 			s.HttpPort = Get(args, "--http", "GAMESERVER_HTTP_PORT", s.HttpPort);
 			s.ZonePort = Get(args, "--zone", "GAMESERVER_ZONE_PORT", s.ZonePort);
 			s.MatchPort = Get(args, "--match", "GAMESERVER_MATCH_PORT", s.MatchPort);
-			s.MatchSize = Get(args, "--robots", "GAMESERVER_MATCH_SIZE", s.MatchSize);
+			s.MatchSize = Get(args, "--match-size", "GAMESERVER_MATCH_SIZE", s.MatchSize);
 			s.FrameMs = Get(args, "--frame-ms", "GAMESERVER_FRAME_MS", s.FrameMs);
 			s.Seconds = Get(args, "--seconds", "GAMESERVER_SECONDS", s.Seconds);
 			return s;
