@@ -127,6 +127,24 @@ namespace GameServer
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
 				case 131328: MatchRequest(); break;
+				case 393218:
+					{
+						MatchCheckMatchingRsp rsp = new MatchCheckMatchingRsp();
+						rsp.ret = Ok();
+						rsp.is_matching = Account != null && Account.Match != null && !Account.Match.Ended;
+						Send(393219, rsp);
+					}
+					break;
+				case 786432:
+					{
+						// No friends are kept here: the social info is empty.
+						GetSocialInfoRsp rsp = new GetSocialInfoRsp();
+						rsp.ret = Ok();
+						rsp.social_info = new PbRoleSocialInfo();
+						Send(786433, rsp);
+					}
+					break;
+				case 655360: Icons(Wire.Decode<InfoRoleIconInfoMGetReq>(body)); break;
 				// Payments: nothing is charged here, so every payment answers unpaid.
 				case 131168:
 					{
@@ -290,6 +308,20 @@ namespace GameServer
 				rsp.role_list.Add(list[r - 1].Icon());
 			rsp.self_rank = Account != null ? list.IndexOf(Account) + 1 : 0;
 			Send(131347, rsp);
+		}
+
+		void Icons(InfoRoleIconInfoMGetReq req)
+		{
+			InfoRoleIconInfoMGetRsp rsp = new InfoRoleIconInfoMGetRsp();
+			rsp.ret = Ok();
+			rsp.is_account_friend = req.is_account_friend;
+			foreach (ulong uid in req.uid_list)
+			{
+				Account a = mServer.Accounts.ByUid(uid);
+				if (a != null)
+					rsp.role_list.Add(a.Icon());
+			}
+			Send(655361, rsp);
 		}
 
 		void PingServers()
