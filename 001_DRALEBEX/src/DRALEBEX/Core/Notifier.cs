@@ -129,6 +129,15 @@ namespace DRALEBEX
         }
 
         /// <summary>
+        /// A one-time event: its handlers are called once, then taken off.
+        /// </summary>
+        public void DispatchAndRemove(string type, object param)
+        {
+            DispatchCmd(type, param);
+            RemoveAll(type);
+        }
+
+        /// <summary>
         /// Names the battle's notifier, whose listeners belong to one match; it returns the
         /// notifier itself for the field's initialiser.
         /// </summary>
