@@ -4,7 +4,6 @@ using DG.Tweening;
 using ProtoBuf;
 using proto;
 using DRALEBEX;
-using UnityGameFramework;
 
 namespace DRALEBEX
 {

@@ -19,7 +19,7 @@ namespace DRALEBEX
         public static string HMQ_L = "L";
         public static string HMQ_M = "L";
         public static string HMQ_H = "H";
-        public static int HeroModelQuality = (int)ViewQualityType.QUALITY_HIGH;
+        public static int HeroModelQuality = E_DisplayQuality.HIGH;
         // default ==1  cancel true =101
         public static readonly int TRAIN_MODE = 1;
         public static PlatFormMode GamePlatFormMode = PlatFormMode.MobileMode;
@@ -1140,7 +1140,7 @@ namespace DRALEBEX
         /// </summary>
         public static int GetViewQuality()
         {
-            uint id = (uint)SystemSettingEnum.GraphicQuality;
+            uint id = SystemSetLogic.ESystemSetInfoID.VIEW_QUALITY;
             PbSetting _item = SystemSetModel.ins().getSystemSetInfoByID(id);
             if (_item != null)
             {
@@ -1148,7 +1148,7 @@ namespace DRALEBEX
             }
             else
             {
-                return (int)ViewQualityType.QUALITY_HIGH;
+                return E_DisplayQuality.HIGH;
             }
         }
 
