@@ -44,6 +44,25 @@ namespace DRALEBEX
             Debug.Log(msg);
         }
 
+        /// <summary>
+        /// Where a floating battle number is after time seconds: LEFT and RIGHT fly sideways on a
+        /// parabola (up, then falling back), UP rises straight; speedScale scales the whole path.
+        /// </summary>
+        public static Vector3 GetParabolaPos(Vector3 start, float time, BattleNumberText.ENumberTextType type, float speedScale)
+        {
+            const float sideSpeed = 1.5f;
+            const float upSpeed = 4f;
+            const float gravity = 9.8f;
+            float x = 0f;
+            float y = upSpeed * time;
+            if (type == BattleNumberText.ENumberTextType.LEFT || type == BattleNumberText.ENumberTextType.RIGHT)
+            {
+                x = type == BattleNumberText.ENumberTextType.LEFT ? -sideSpeed * time : sideSpeed * time;
+                y -= 0.5f * gravity * time * time;
+            }
+            return start + new Vector3(x, y, 0f) * speedScale;
+        }
+
         public bool IsInLoginOrAccountScene()
         {
             string name = SceneManager.GetActiveScene().name;
