@@ -909,7 +909,7 @@ namespace DRALEBEX
         private void PlayHeroShowActionAudio()
         {
             // Any character voice already playing is stopped first, so voice lines never overlap.
-            SimpleSingleton<MAudioManager>.Instance.StopVoidceByType((int)ENUM_AUDIOTYPE.CHARACTERVOICE);
+            SimpleSingleton<MAudioManager>.Instance.StopVoidceByType(E_MAudioType.UIHUMAN);
             SimpleSingleton<MAudioManager>.Instance.Play(mCurModeShowAudio, GameLogic.Instance.transform);
         }
 

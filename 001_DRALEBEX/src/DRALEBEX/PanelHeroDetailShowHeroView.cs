@@ -198,7 +198,7 @@ namespace DRALEBEX
                 {
                     return;
                 }
-                MAudioManager.Instance.StopVoidceByType((int)EC_MAUDIO_PLAY_TYPE.EMPLAYER_ROLE_VOIDCE_TYPE);
+                MAudioManager.Instance.StopVoidceByType(E_MAudioType.UIHUMAN);
                 MAudioManager.Instance.PlayAudioFilterId(skinConfig.Audio, GameLogic.Instance.transform);
             }
         }
@@ -226,7 +226,7 @@ namespace DRALEBEX
             mCurShowSkinId = 0;
 
             UIGlobalFunction.Instance.DetoryHeroShowMode();
-            MAudioManager.Instance.StopVoidceByType((int)EC_MAUDIO_PLAY_TYPE.EMPLAYER_ROLE_VOIDCE_TYPE);
+            MAudioManager.Instance.StopVoidceByType(E_MAudioType.UIHUMAN);
         }
         #endregion
         public void OnDestroy()

@@ -477,7 +477,7 @@ namespace DRALEBEX
 				TBL.X_Hero.Data.Values info;
 				if (TBL.X_Hero.Data.map.TryGetValue((int)CurSelectedHeroId, out info))
 				{
-					SimpleSingleton<MAudioManager>.Instance.StopVoidceByType(EAudioType.PanelVoice);
+					SimpleSingleton<MAudioManager>.Instance.StopVoidceByType(E_MAudioType.UIHUMAN);
 					int skinId = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetHeroGettedOnSkinIdByHeroId((int) CurSelectedHeroId);
 					var skinData = UIGlobalFunction.Instance.GetSkinInfoById(skinId);
 				    if (skinData == null)
@@ -1059,7 +1059,7 @@ namespace DRALEBEX
 			mRankGameModelNoteObj.SetActive2(false);
 			SelectSkin = false;
 
-			SimpleSingleton<MAudioManager>.Instance.StopVoidceByType(EAudioType.PanelVoice);
+			SimpleSingleton<MAudioManager>.Instance.StopVoidceByType(E_MAudioType.UIHUMAN);
 			if (!VMConfig.NetworkMode)
 			{
 				SimpleSingleton<MAudioManager>.Instance.Play(300053, GameLogic.Instance.transform, null);

@@ -610,7 +610,7 @@ namespace DRALEBEX
 
             UIGlobalFunction.Instance.DetoryHeroShowMode();
 
-            SimpleSingleton<MAudioManager>.Instance.StopVoidceByType((int)eLoadAudioType.UI);
+            SimpleSingleton<MAudioManager>.Instance.StopVoidceByType(E_MAudioType.UIHUMAN);
 
             mTI_CloseCardPanel = mTI_CloseCardPanel.TryDispose();
             mTI_ShowHeroDefaultGettedCard = mTI_ShowHeroDefaultGettedCard.TryDispose();
