@@ -53,7 +53,7 @@ namespace DRALEBEX
             if (null == detailParam)
             {
                 detailParam = new PanelTipsWithBtn.TipParams();
-				detailParam.PanelType = (int)(EPanelType.Tips);
+				detailParam.PanelType = PanelTipsWithBtn.TipWithBtnPanelType.ITEMS_TYPE;
                 detailParam.Title = 30216.GetStringById();
             }
             mDetailParam = detailParam;
@@ -274,7 +274,7 @@ namespace DRALEBEX
             {
                 if (LuaPanelOpen)
                 {                                     
-                    LuaEntrance.OpenPanel("SignIn", "PanelSignIn", (int)ePanelType.PANEL_PAGE);
+                    LuaEntrance.OpenPanel("SignIn", "PanelSignIn", (int)EPanelType.Content);
                 }
                 ShowAwardPanel();
                 mListItems.Clear();                			

@@ -56,8 +56,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool InScene { get { return !mTransform.root.gameObject.mIsAsset; } }
-
 		public void SetActive(bool value)
 		{
 			if (mActiveSelf == value) return;
@@ -120,7 +118,6 @@ namespace UnityEngine
 		internal void AttachComponent(Component c)
 		{
 			c.mGameObject = this;
-			c.name = name;
 			mComponents.Add(c);
 		}
 
@@ -156,7 +153,7 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
-		internal Component GetComponent(Type type)
+		public Component GetComponent(Type type)
 		{
 			Component c = GetComponentNoCreate(type);
 			if ((object)c == null && mPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && AskedByGame())
