@@ -15,8 +15,8 @@ namespace DRALEBEX
         public override void Setup(X_NewGuide.Data.Values data)
         {
             base.Setup(data);
-            moveTime = E_ConstantValue.GetFloatValue((int)E_ConstantValue.Key.CAMERA_PLAYER_MOVE_TIME);
-            headTipsStayTime = E_ConstantValue.GetFloatValue((int)E_ConstantValue.Key.HEAD_TIPS_STAY_TIME);
+            moveTime = E_ConstantValue.GetFloatValue(E_ConstantValue.GUIDE_MOVE_TO_PLAYER_TIME);
+            headTipsStayTime = E_ConstantValue.GetFloatValue(E_ConstantValue.GUIDE_HEAD_TIPS_STAY_TIME);
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace DRALEBEX
         public int MyTeamId = 0;
         private int mCurMode = ECurSceneType.LOGINT_SCENE;
         private int mCurSceneName = ECurSceneType.LOGINT_SCENE;
-        private ECurLoginSceneState mCurLoginSceneState= ECurLoginSceneState.None;
+        private ECurLoginSceneState mCurLoginSceneState= ECurLoginSceneState.NONE;
 
         private bool mIsNeedBattle = false;
 

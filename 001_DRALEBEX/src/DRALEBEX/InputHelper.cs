@@ -51,7 +51,7 @@ namespace DRALEBEX
         /// </summary>
         public static PlatFormUI GetCurrentUIMode()
         {
-            if (mPlatFormUI != PlatFormUI.None)
+            if (mPlatFormUI != PlatFormUI.eNone)
             {
                 return mPlatFormUI;
             }

@@ -53,7 +53,7 @@ namespace DRALEBEX
 			CreatePVPTeam();
 
 			// CreatedHero is sent even when CreatePVPTeam returned early.
-			Scene.Pipe.SendMsg((int)E_GameSceneEvent.CreatedHero);
+			Scene.Pipe.SendMsg((int)VGameScene.E_Msg.HERO_CREATED);
 		}
 
         void CreatePVPTeam()

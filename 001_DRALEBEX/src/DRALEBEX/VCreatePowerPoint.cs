@@ -84,7 +84,7 @@ namespace DRALEBEX
                 tf.gameObject.SetActive(false);
             }
 
-            Scene.Pipe.SendMsg((int)E_GameSceneEvent.CreatedPowerPoint);
+            Scene.Pipe.SendMsg((int)VGameScene.E_Msg.POWER_POINT);
         }
 
         bool mDisposed = false;

@@ -105,7 +105,7 @@ namespace DRALEBEX
             GameConfig.PVE_PLAYER_SID = DataManager.Instance.mFightListInfo.mMyRoleInfo.match_role.sid;
             GlobalFunction.Instance.SetGameCurState(proto.EUserAction.E_USER_ACTION_PREPARE);
 
-            DataManager.Instance.GlobalData.CurSceneName = DataManager.SceneName.SN_Fight;
+            DataManager.Instance.GlobalData.CurSceneName = ECurSceneType.BATTLE;
             GlobalFunction.Instance.LoadScene(DataManager.Instance.GlobalData.MapName, true);
         }
 
