@@ -182,7 +182,7 @@ namespace DRALEBEX
             {
                 if (_ASSISTS_TIME == LFixed.minus)
                 {
-                    _ASSISTS_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue((int)E_Constant.ASSISTS_TIME);
+                    _ASSISTS_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.ASSISTANT_TIME);
                 }
 
                 return _ASSISTS_TIME;
@@ -237,7 +237,7 @@ namespace DRALEBEX
             {
                 if (_MAX_LENGTH_CHAR_NAME == LFixed.minus)
                 {
-                    _MAX_LENGTH_CHAR_NAME = E_ConstantValue.GetIntValue((int)E_Constant.MAX_LENGTH_CHAR_NAME);
+                    _MAX_LENGTH_CHAR_NAME = E_ConstantValue.GetIntValue(E_ConstantValue.MAX_LENGTH_CHAR_NAME);
                 }
 
                 return _MAX_LENGTH_CHAR_NAME;
@@ -528,7 +528,7 @@ namespace DRALEBEX
             {
                 if (_GAME_CARMODE_ADDITIONAL_TIME == LFixed.minus)
                 {
-                    _GAME_CARMODE_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue((int)E_Constant.GAME_CARMODE_ADDITIONAL_TIME);
+                    _GAME_CARMODE_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GAME_CARMODE_ADDITIONAL_TIME);
                 }
 
                 return _GAME_CARMODE_ADDITIONAL_TIME;
@@ -543,7 +543,7 @@ namespace DRALEBEX
             {
                 if (_GAME_OCCUPY_ADDITIONAL_TIME == LFixed.minus)
                 {
-                    _GAME_OCCUPY_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue((int)E_Constant.GAME_OCCUPY_ADDITIONAL_TIME);
+                    _GAME_OCCUPY_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GAME_OCCUPY_ADDITIONAL_TIME);
                 }
 
                 return _GAME_OCCUPY_ADDITIONAL_TIME;
@@ -555,7 +555,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetFloatValue((int)E_Constant.GAME_CARMODE_NOTE_DISTANCE);
+                return E_ConstantValue.GetFloatValue(E_ConstantValue.GAME_CARMODE_NOTE_DISTANCE);
             }
         }
         #endregion
@@ -741,7 +741,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.FIRST_WIN_CD);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.FIRST_WIN_CD);
             }
         }
 
@@ -752,7 +752,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.READY_TO_SELECT_HERO);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.READY_TO_SELECT_HERO);
             }
         }
 
@@ -763,7 +763,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.GAME_SELECT_HERO_CD);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.GAME_SELECT_HERO_CD);
             }
         }
 
@@ -771,7 +771,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.GAME_SELECT_KING_TIME);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.GAME_SELECT_KING_TIME);
             }
         }
 
@@ -782,7 +782,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetFloatValue((int)E_Constant.BATTLE_BEGIN_CD);
+                return E_ConstantValue.GetFloatValue(E_ConstantValue.BATTLE_BEGIN_CD);
             }
         }
 
@@ -801,7 +801,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetFloatValue((int)E_Constant.GET_SOCAIL_INFO_INTERVAL_TIME);
+                return E_ConstantValue.GetFloatValue(E_ConstantValue.GET_SOCAIL_INFO_INTERVAL_TIME);
             }
         }
 
@@ -1161,7 +1161,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.MAX_LENGTH_RUNEPAGE_NAME);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.MAX_LENGTH_RUNEPAGE_NAME);
             }
         }
 
@@ -1169,7 +1169,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.MAX_LENGTH_REJECT_REASION);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.MAX_LENGTH_REJECT_REASION);
             }
         }
 
