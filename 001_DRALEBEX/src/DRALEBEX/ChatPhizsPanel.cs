@@ -3,7 +3,6 @@ using TBL;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Utility;
 
 namespace DRALEBEX
 {

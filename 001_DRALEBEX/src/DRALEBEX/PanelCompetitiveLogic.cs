@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using static DRALEBEX.StateEnum;
 using proto;
-using EventHelper;
 using ProtoBuf;
 
 namespace DRALEBEX

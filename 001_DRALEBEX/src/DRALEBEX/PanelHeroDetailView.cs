@@ -1,10 +1,8 @@
 using TBL;
 using UnityEngine;
-using xc.protocol;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using xc.ugui;
 using X_Hero = TBL.X_Hero;
 
 namespace DRALEBEX

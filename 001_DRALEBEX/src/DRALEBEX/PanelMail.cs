@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Extension;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 

@@ -5,9 +5,6 @@ using DG.Tweening;
 using ProtoBuf;
 using proto;
 using TBL;
-using RScript;
-using PBMsg;
-using UG;
 using X_GameMode = TBL.X_GameMode;
 using X_Hero = TBL.X_Hero;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Buffer;
 using System.Linq.Expressions;
 using ProtoBuf;
 
