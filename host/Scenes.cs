@@ -19,6 +19,8 @@ namespace Host
 			"Test", "TestCase", "TestCase20", "TestCase21", "TestCase22", "TestCase23", "TestCase24", "TestRim", "TestUI",
 			"TestEntityMove", "DRALEBEX.TestMoveCamera", "TBL.TestToFix", "TestMT", "TestCaseFor", "DRALEBEX.TestCaseStreamTool",
 			"TestCaseEncode", "DRALEBEX.TestCaseUI", "DRALEBEX.TestDebugLogAndMathMode", "PageDemo", "ZmLuaTest001",
+			"DRALEBEX.TestCase2", "DRALEBEX.TestCase14", "DRALEBEX.TestCase15", "DRALEBEX.TestCase16", "DRALEBEX.TestCase17",
+			"DRALEBEX.TestCase18", "DRALEBEX.TestCaseLink", "DRALEBEX.TestHelen", "DRALEBEX.TestSummon",
 		};
 
 		// The battle maps: those GameConfig.GetMapName gives and those the scene table (X_Scene.MapName) names.
