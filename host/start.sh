@@ -10,11 +10,17 @@ dotnet build host/Host.csproj -nologo -v q -clp:NoSummary >/dev/null
 SERVER_PID=""
 if [ -f stubs/GameServer/GameServer.csproj ]; then
 	dotnet build stubs/GameServer/GameServer.csproj -nologo -v q -clp:NoSummary >/dev/null
-	dotnet run --no-build --project stubs/GameServer/GameServer.csproj -- "$PORT" > "${TMPDIR:-/tmp}/gameserver.log" 2>&1 &
+	LOG="${TMPDIR:-/tmp}/gameserver.$$.log"
+	dotnet run --no-build --project stubs/GameServer/GameServer.csproj -- --http "$PORT" < /dev/null > "$LOG" 2>&1 &
 	SERVER_PID=$!
 	trap 'kill "$SERVER_PID" 2>/dev/null || true' EXIT
 	export DRALEBEX_SERVER_URL="http://127.0.0.1:$PORT/"
-	sleep 2
+	# Waits (up to 20 s) for the server to say it is listening.
+	for _ in $(seq 1 100); do
+		grep -q "game server:" "$LOG" 2>/dev/null && break
+		kill -0 "$SERVER_PID" 2>/dev/null || { cat "$LOG" >&2; exit 1; }
+		sleep 0.2
+	done
 else
 	echo "start.sh: no game server stand-in (stubs/GameServer) here; the client starts without one" >&2
 fi
