@@ -15,7 +15,7 @@ namespace DRALEBEX
 		public override void Active()
 		{
 			// Shows the login panel and binds it to this logic.
-			mView = UIPanelManager.ShowPanel(E_PanelConfig.PanelAccountView, null);
+			mView = UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_ACCOUNT_VIEW, null);
 			mView.mLogic = this;
 
 			//清空arena非首次进入本赛季时弹出组队界面
@@ -29,7 +29,7 @@ namespace DRALEBEX
 			if(mOnOpen == null)
 			{
 				mOnOpen = OnOpen;
-				PanelEvents.notifier.Regist(E_UIPanelEvent.PANEL_OPEN_LOGIN,mOnOpen);
+				PanelEvents.notifier.Regist(PanelEvents.PANEL_OPEN_ACCOUNT_VIEW,mOnOpen);
 			}			
 		}
 
@@ -37,7 +37,7 @@ namespace DRALEBEX
 		{
 			if(mOnOpen != null)
 			{
-				PanelEvents.notifier.Remove(E_UIPanelEvent.PANEL_OPEN_LOGIN,mOnOpen);
+				PanelEvents.notifier.Remove(PanelEvents.PANEL_OPEN_ACCOUNT_VIEW,mOnOpen);
 				mOnOpen = null;
 			}
 		}
