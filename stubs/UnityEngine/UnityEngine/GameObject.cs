@@ -45,7 +45,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public string tag { get { return mTag; } set { mTag = value; } }
 		public bool activeSelf { get { return mActiveSelf; } }
-		public bool isStatic { get; set; }
 
 		public bool activeInHierarchy
 		{
@@ -57,11 +56,7 @@ namespace UnityEngine
 			}
 		}
 
-		public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
-
 		internal bool InScene { get { return !mTransform.root.gameObject.mIsAsset; } }
-
-		public bool CompareTag(string tag) { return mTag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -161,7 +156,7 @@ namespace UnityEngine
 			return (T)(object)GetComponent(typeof(T));
 		}
 
-		public Component GetComponent(Type type)
+		internal Component GetComponent(Type type)
 		{
 			Component c = GetComponentNoCreate(type);
 			if ((object)c == null && mPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && AskedByGame())
@@ -185,21 +180,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in mComponents)
-			{
-				if (c.IsLive && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-			}
-			return null;
-		}
-
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = (T)(object)GetComponentNoCreate(typeof(T));
-			return component != null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> list = new List<T>();
@@ -216,16 +196,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> list = new List<Component>();
-			foreach (Component c in mComponents)
-			{
-				if (c.IsLive && type.IsInstanceOfType(c)) list.Add(c);
-			}
-			return list.ToArray();
-		}
-
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
 		public T GetComponentInChildren<T>(bool includeInactive)
@@ -233,9 +203,7 @@ namespace UnityEngine
 			return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
 		}
 
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
+		internal Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			Component c = SearchInChildren(type, includeInactive);
 			if ((object)c == null && mPlaceholder) c = GetComponent(type);
@@ -261,16 +229,8 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> list = new List<T>();
-			GetComponentsInChildren(includeInactive, list);
+			CollectInChildren(includeInactive, list);
 			return list.ToArray();
-		}
-
-		public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
-
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-		{
-			results.Clear();
-			CollectInChildren(includeInactive, results);
 		}
 
 		void CollectInChildren<T>(bool includeInactive, List<T> results)
@@ -291,7 +251,7 @@ namespace UnityEngine
 			return (T)(object)GetComponentInParent(typeof(T));
 		}
 
-		public Component GetComponentInParent(Type type)
+		internal Component GetComponentInParent(Type type)
 		{
 			for (Transform t = mTransform; (object)t != null; t = t.mParent)
 			{
@@ -301,73 +261,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-
-		public T[] GetComponentsInParent<T>(bool includeInactive)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = mTransform; (object)t != null; t = t.mParent)
-			{
-				if (!includeInactive && !t.gameObject.activeInHierarchy) continue;
-				foreach (Component c in t.gameObject.mComponents)
-				{
-					if (c.IsLive && c is T) list.Add((T)(object)c);
-				}
-			}
-			return list.ToArray();
-		}
-
-		// ---- messages ----
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (Component c in mComponents.ToArray())
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if ((object)mb == null || !mb.IsLive) continue;
-				if (EngineLoop.SendTo(mb, methodName, value)) received = true;
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject go in EngineLoop.Subtree(this))
-			{
-				if (go.activeInHierarchy) go.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-			}
-		}
-
 		// ---- lookup ----
 		public static GameObject Find(string name)
 		{
 			return EngineLoop.FindActive(name);
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in EngineLoop.AllGameObjects())
-			{
-				if (go.activeInHierarchy && go.mTag == tag) return go;
-			}
-			return null;
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> list = new List<GameObject>();
-			foreach (GameObject go in EngineLoop.AllGameObjects())
-			{
-				if (go.activeInHierarchy && go.mTag == tag) list.Add(go);
-			}
-			return list.ToArray();
 		}
 
 		public static GameObject CreatePrimitive(PrimitiveType type)
@@ -375,14 +272,8 @@ namespace UnityEngine
 			GameObject go = new GameObject(type.ToString());
 			go.AddComponent<MeshFilter>().mesh = new Mesh();
 			go.AddComponent<MeshRenderer>();
-			switch (type)
-			{
-				case PrimitiveType.Sphere: go.AddComponent<SphereCollider>(); break;
-				case PrimitiveType.Capsule: go.AddComponent<CapsuleCollider>(); break;
-				case PrimitiveType.Plane:
-				case PrimitiveType.Quad: go.AddComponent<MeshCollider>(); break;
-				default: go.AddComponent<BoxCollider>(); break;
-			}
+			if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
+			else go.AddComponent<MeshCollider>();
 			return go;
 		}
 
@@ -423,12 +314,6 @@ namespace UnityEngine
 			}
 			return copy;
 		}
-	}
-
-	public enum SendMessageOptions
-	{
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
 	}
 
 	public enum PrimitiveType
