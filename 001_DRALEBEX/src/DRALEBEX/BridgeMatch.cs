@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net.Sockets;
 using ProtoBuf;
 using UnityEngine;
-using X3;
 
 namespace DRALEBEX
 {

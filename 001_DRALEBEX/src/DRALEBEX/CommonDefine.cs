@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using TBLDefine;
 using UnityEngine;
 
 
-using KKSG;
 using FastBuf;
 
 namespace DRALEBEX

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using PBMessage;
 using System.Collections.Generic;
 
 namespace DRALEBEX

@@ -1,5 +1,4 @@
 using System;
-using PBGameData;
 using UnityEngine;
 
 namespace DRALEBEX

@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 
 namespace DRALEBEX {
-    using TBC = TBL.TBConfigTool;
 
     [System.Serializable]
     public class FireBallBullectHitInfo : EditorInfo

@@ -2,7 +2,6 @@ using TBL;
 
 namespace DRALEBEX
 {
-    using TBC = TBL.TBConfigTool;
 
     /// <summary>
     /// Flash-bang screen effect: it brightens over fadeinTime, holds for brightDuration, then fades

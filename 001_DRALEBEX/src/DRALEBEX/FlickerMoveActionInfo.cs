@@ -1,5 +1,4 @@
 namespace DRALEBEX {
-    using TBC = TBL.TBConfigTool;
 
     [System.Serializable]
     public class FlickerMoveActionInfo : EditorInfo

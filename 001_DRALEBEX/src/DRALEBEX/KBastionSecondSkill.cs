@@ -1,4 +1,3 @@
-using TBLDataCenter;
 namespace DRALEBEX
 {
     /// <summary>

@@ -1,10 +1,5 @@
 using System.Collections.Generic;
 using System;
-using PBSerializer;
-using TinyFrameWork;
-using TBLDataContainer;
-using TinyEditor;
-using DataTable;
 using UnityEngine;
 
 namespace DRALEBEX

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using TBLDataPair = System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.Dictionary<int, TBL.XLS.BaseTable>>;
 
 namespace DRALEBEX
 {

@@ -1,4 +1,3 @@
-using PBMessage;
 using System;
 
 namespace DRALEBEX

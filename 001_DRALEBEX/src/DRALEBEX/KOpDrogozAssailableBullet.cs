@@ -1,5 +1,4 @@
 using UnityEngine;
-using PBMessage;
 using TBL;
 
 namespace DRALEBEX

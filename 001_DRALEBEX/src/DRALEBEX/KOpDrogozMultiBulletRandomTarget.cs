@@ -1,5 +1,4 @@
 using System;
-using PBMessage;
 using System.Collections.Generic;
 
 namespace DRALEBEX

@@ -1,4 +1,3 @@
-using PBMessage;
 using UnityEngine;
 using TBL;
 using X_SkillResConfig = TBL.X_SkillResConfig;

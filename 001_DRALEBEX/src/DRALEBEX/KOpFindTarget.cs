@@ -1,4 +1,3 @@
-using TBLDef;
 
 
 namespace DRALEBEX

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TBL;
-using TBLDef;
 using DRALEBEX.Fernado;
 namespace DRALEBEX
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Skill_TBL;
 using TBL;
 using UnityEngine;
 using X_SkillResConfig = TBL.X_SkillResConfig;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using TBLDataPair = System.Collections.Generic.KeyValuePair<int, System.Collections.Generic.Dictionary<int, TBL.XLS.BaseTable>>;
 
 namespace DRALEBEX
 {

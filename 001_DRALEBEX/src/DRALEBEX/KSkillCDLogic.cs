@@ -1,4 +1,3 @@
-using Kernal;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using TBLDataCenter;
 namespace DRALEBEX {
     /// <summary>
     /// Holds one hero's skill slots, energy pools and cooldown logic, built from config tables or

@@ -1,4 +1,3 @@
-using PBClient;
 
 namespace DRALEBEX
 {

@@ -1,10 +1,7 @@
 namespace DRALEBEX
 {
 	using System;
-	using PBMessage;
 	using PID = KSkillID;
-	using PBMessage.CS;
-	using Protocol;
 	using UnityEngine;
 
 	/// <summary>

@@ -2,10 +2,7 @@ namespace DRALEBEX
 {
 	using System;
 
-	using PBMessage;
 	using PID = KSkillID;
-	using PBMessage.CS;
-	using Protocol;
 
 	/// <summary>
 	/// Same four-action chain as PenTuYanJingShe, but the release fires a shot that needs no

@@ -2,10 +2,7 @@ namespace DRALEBEX
 {
 	using System;
 
-	using PBMessage;
 	using PID = KSkillID;
-	using PBMessage.CS;
-	using Protocol;
 
 	/// <summary>
 	/// Identical wiring to MaldambaSkill_HuiFuZhiLing; a change to one should be copied to the

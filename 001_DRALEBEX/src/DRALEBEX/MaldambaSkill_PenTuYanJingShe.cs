@@ -2,10 +2,7 @@ namespace DRALEBEX
 {
 	using System;
 
-	using PBMessage;
 	using PID = KSkillID;
-	using PBMessage.CS;
-	using Protocol;
 
 	/// <summary>
 	/// Four chained actions: press, hold or drag, drag-cancel and release. Only the press action

@@ -2,10 +2,7 @@ namespace DRALEBEX
 {
 	using System;
 
-	using PBMessage;
 	using PID = KSkillID;
-	using PBMessage.CS;
-	using Protocol;
 
 	/// <summary>
 	/// Release fires a common shot; success and failure are cleared differently.

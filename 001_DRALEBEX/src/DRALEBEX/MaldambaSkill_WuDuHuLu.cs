@@ -2,10 +2,7 @@ namespace DRALEBEX
 {
 	using System;
 
-	using PBMessage;
 	using PID = KSkillID;
-	using PBMessage.CS;
-	using Protocol;
 
 	/// <summary>
 	/// Press computes a direction once, then hold keeps setting it, and release fires a directional

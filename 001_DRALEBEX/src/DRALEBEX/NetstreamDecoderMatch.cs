@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using cmd;
-using deps;
 
 namespace DRALEBEX{
 	//解码器，必须保证Match必须进入实例化

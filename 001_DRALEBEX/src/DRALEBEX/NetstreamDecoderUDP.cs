@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using cmd;
-using deps;
 using System.Text;
 
 namespace DRALEBEX

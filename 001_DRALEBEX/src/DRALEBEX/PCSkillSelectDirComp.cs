@@ -1,13 +1,4 @@
 using UnityEngine;
-using PBMsg;
-using BelleCommom;
-using TPhysics;
-using TBLTools;
-using Battle;
-using TCommonAsset;
-using P31;
-using TBLTool;
-using TEngine;
 
 namespace DRALEBEX
 {

@@ -1,4 +1,3 @@
-using TBC = TBL.TBConfigTool;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ProtoBuf;
 using System.Runtime.CompilerServices;
-using System.Buffer;
 
 namespace DRALEBEX
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using P = ProtoPacket.MessagePacket;
 using Debug = UnityEngine.Debug;
 
 namespace DRALEBEX

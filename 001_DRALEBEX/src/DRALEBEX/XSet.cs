@@ -46,4 +46,43 @@ namespace DRALEBEX
             mUsedItems.Clear();
         }
     }
+
+    /// <summary>
+    /// The same set over plain indices in [0, capacity).
+    /// </summary>
+    public class XSet
+    {
+        public bool[] mItems;
+        public List<int> mUsedItems;
+        public XSet(int capacity)
+        {
+            mItems = new bool[capacity];
+            mUsedItems = new List<int>(capacity);
+        }
+        public void Add(int k)
+        {
+            if (!mItems[k])
+            {
+                mItems[k] = true;
+                mUsedItems.Add(k);
+            }
+        }
+        /// <summary>
+        /// True when k was already in the set; otherwise adds it and returns false.
+        /// </summary>
+        public bool CheckAndAdd(int k)
+        {
+            if (mItems[k])
+                return true;
+            mItems[k] = true;
+            mUsedItems.Add(k);
+            return false;
+        }
+        public void ClearUsedItems()
+        {
+            for (int i = 0, imax = mUsedItems.Count; i < imax; ++i)
+                mItems[mUsedItems[i]] = false;
+            mUsedItems.Clear();
+        }
+    }
 }

@@ -1,7 +1,6 @@
 using System; 
 using System.Collections.Generic; 
 
-using CoreExtImpl;
 
 namespace DRALEBEX.Core{
 	internal class SeedChecker

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PBGameData;
 using UnityEngine;
 
 namespace DRALEBEX.Fernado

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PBGameData;
 using TBL;
 using UnityEngine;
 using X_Buff = TBL.X_Buff;

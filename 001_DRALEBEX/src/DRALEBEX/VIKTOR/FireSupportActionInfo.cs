@@ -3,7 +3,6 @@ using TBL;
 
 namespace DRALEBEX.VIKTOR
 {
-    using TBC = TBL.TBConfigTool;
 
     /// <summary>
     /// Fire support stage: a cast action, a head effect, ally and enemy markers, then BoomCount
