@@ -1,18 +1,18 @@
 using System.IO;
-using DRALEBEX;
 
-namespace FastBuf
+namespace DRALEBEX
 {
     /// <summary>
-    /// One box of a building as its four corners in the xz plane, with the building's UniID.
+    /// One wall of a building: its four corners in the xz plane and the building's UniID, stored
+    /// with the map's config data.
     /// </summary>
     public class VBuildingConfigData : IEncodable
     {
-        public int ID;
         public Vec3 a;
         public Vec3 b;
         public Vec3 c;
         public Vec3 d;
+        public int ID;
 
         public void Encode(BinaryWriter Out)
         {

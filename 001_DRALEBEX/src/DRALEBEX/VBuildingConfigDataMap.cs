@@ -1,60 +1,53 @@
 using System.Collections.Generic;
 using System.IO;
 
-namespace FastBuf
+namespace DRALEBEX
 {
     /// <summary>
-    /// The boxes of every building, by the building's UniID. Saved with the born-position data in
-    /// the order of the ids.
+    /// Building walls by building UniID, filled from the scene's VBuildingCtrl list and stored with
+    /// the map's config data: a count of buildings, then each id and its walls.
     /// </summary>
     public class VBuildingConfigDataMap
     {
-        public SortedDictionary<int, VBuildingConfigDataList> mMap = new SortedDictionary<int, VBuildingConfigDataList>();
+        public Dictionary<int, VBuildingConfigDataList> mMap = new Dictionary<int, VBuildingConfigDataList>();
+
+        /// <summary>
+        /// The building's wall list, made empty on first use.
+        /// </summary>
+        public VBuildingConfigDataList MakeList(int id)
+        {
+            VBuildingConfigDataList list;
+            if (!mMap.TryGetValue(id, out list))
+            {
+                list = new VBuildingConfigDataList();
+                mMap.Add(id, list);
+            }
+            return list;
+        }
 
         public void Clear()
         {
             mMap.Clear();
         }
 
-        public VBuildingConfigDataList MakeList(int id)
-        {
-            VBuildingConfigDataList L;
-            if (!mMap.TryGetValue(id, out L))
-            {
-                L = new VBuildingConfigDataList();
-                mMap.Add(id, L);
-            }
-            return L;
-        }
-
         public void Encode(BinaryWriter Out)
         {
             Out.Write(mMap.Count);
-            foreach (var kv in mMap)
+            foreach (KeyValuePair<int, VBuildingConfigDataList> pair in mMap)
             {
-                Out.Write(kv.Key);
-                Out.Write(kv.Value.Count);
-                for (int i = 0, cnt = kv.Value.Count; i < cnt; ++i)
-                {
-                    kv.Value[i].Encode(Out);
-                }
+                Out.Write(pair.Key);
+                pair.Value.Encode(Out);
             }
         }
 
         public void Decode(BinaryReader In)
         {
-            mMap.Clear();
+            Clear();
             int count = In.ReadInt32();
             for (int i = 0; i < count; ++i)
             {
-                VBuildingConfigDataList L = MakeList(In.ReadInt32());
-                int n = In.ReadInt32();
-                for (int j = 0; j < n; ++j)
-                {
-                    VBuildingConfigData R = new VBuildingConfigData();
-                    R.Decode(In);
-                    L.Add(R);
-                }
+                int id = In.ReadInt32();
+                MakeList(id).Decode(In);
             }
         }
     }
