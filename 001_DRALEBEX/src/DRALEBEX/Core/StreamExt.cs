@@ -37,13 +37,13 @@ namespace DRALEBEX
             v.z.L = In.ReadInt64();
         }
 
-        public static void WriteVecXZ(BinaryWriter Out, ref Vec3 v)
+        public static void WriteVecXZ(this BinaryWriter Out, ref Vec3 v)
         {
             Out.Write(v.x.L);
             Out.Write(v.z.L);
         }
 
-        public static void ReadVecXZ(BinaryReader In, ref Vec3 v)
+        public static void ReadVecXZ(this BinaryReader In, ref Vec3 v)
         {
             v.x.L = In.ReadInt64();
             v.z.L = In.ReadInt64();

@@ -27,7 +27,7 @@ namespace DRALEBEX
         /// <summary>
         /// "1,2,3" gives [1, 2, 3]; empty parts are skipped.
         /// </summary>
-        public static List<int> SplitToIntList(string s, char sep = ',')
+        public static List<int> SplitToIntList(this string s, char sep = ',')
         {
             List<int> list = new List<int>();
             if (string.IsNullOrEmpty(s))
