@@ -21,6 +21,18 @@ namespace DRALEBEX
         public const byte SKILL = 10;
         public const byte BOMB = 11;
         public const byte HERO = 20;
+        // Kinds that the skill and buff code names and that no entity of this game takes.
+        public const byte VISION = 21;
+        public const byte STATIC_BARRIER = 22;
+        public const byte FLY_BARRIER = 23;
+        public const byte BARRICADE = 24;
+        public const byte Building = 25;
+        public const byte Base = 26;
+        public const byte EntityType_TheoDragon = 27;
+        public const byte KET_GOD = 28;
+        public const byte EXISTENCE = 29;
+        public const byte KE_SUMMON_SELECTCITY = 30;
+        public const byte Flyer = 31;
 
         /// <summary>
         /// SHIELD is left out here, while KernalEntity.CanBeAttacked includes it.

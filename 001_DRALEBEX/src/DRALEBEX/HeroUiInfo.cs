@@ -431,11 +431,11 @@ namespace DRALEBEX
 				KernalEntity entity = model.Entity;
 				// Stone entities report their own count. Other entity types keep 0 unless the
 				// branch below applies.
-				if (entity.EntityType == (int)EntityType.EntityType_Stone)
+				if (entity.EntityType == E_KernalEntityType.STONE)
 				{
 					StoneCount = model.GemStoneInfo.StoneCount;
 				}
-				else if (entity.EntityType == (int)EntityType.EntityType_TheoDragon)
+				else if (entity.EntityType == E_KernalEntityType.EntityType_TheoDragon)
 				{
 					KernalEntity owner = entity.GetParentEntity();
 					// A missing owner leaves StoneCount at the 0 set above.

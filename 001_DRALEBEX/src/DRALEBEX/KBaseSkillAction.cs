@@ -267,7 +267,7 @@ namespace DRALEBEX {
                         }
                     }
                     if (!ret) {
-                        buffInfo.GetBuffsByType((int)EBuffType.NotContinousAttack, list);
+                        buffInfo.GetBuffsByType((int)E_BuffType.NotContinousAttack, list);
 
                         for (int i = 0, iMax = list.Count; i < iMax; i++) {
                             KOpBuff buff = list[i];

@@ -87,11 +87,11 @@ namespace DRALEBEX
                             
                             KOpBuff buffOp = null;
 
-                            switch ((BuffType)buffCfg.buff_type)
+                            switch (buffCfg.buff_type)
                             {
                                 // Healing-area buffs are added only when none is active and HP is
                                 // not full; an active one is left to run out.
-                                case BuffType.ATTACK_CIRCLE:
+                                case E_BuffType.ATTACK_CIRCLE:
                                     //新加BUFF操作刷新
                                     buffOp = this.Entity.Model.AllBuffs.GetBuff(buffId);
                                     if (buffOp == null && !this.Entity.Model.HP.IsFull)
@@ -116,7 +116,7 @@ namespace DRALEBEX
                                     }
 
                                     //加速BUFF需要做特出处理
-                                    if (buffCfg.buff_type == (int)BuffType.MODIFY_MOVE_SPEED)
+                                    if (buffCfg.buff_type == (int)E_BuffType.MODIFY_MOVE_SPEED)
                                     {
                                         this.Entity.Model.AllBuffs.HasBronSpeedBuff = true;
                                     }

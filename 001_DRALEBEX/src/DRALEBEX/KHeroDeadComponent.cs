@@ -23,7 +23,7 @@ namespace DRALEBEX
         /// </summary>
         public override bool StartDead(KernalEntity defender, KSkillInfo skillInfo)
         {
-            if (this.Entity.EntityType == EntityType.VISION)
+            if (this.Entity.EntityType == E_KernalEntityType.VISION)
                 return false;
 
             defender.KNotifier.DispatchCmd("1");

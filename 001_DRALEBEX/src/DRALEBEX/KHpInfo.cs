@@ -432,7 +432,7 @@ namespace DRALEBEX
 			}
 
 			// Buildings skip shields and take damage scaled by the factor.
-			if (entity.EntityType == (int)EntityType.Building)
+			if (entity.EntityType == E_KernalEntityType.Building)
 			{
 				hurt = (hurt * ScaleOnShield).round; // 四舍五入
 			}

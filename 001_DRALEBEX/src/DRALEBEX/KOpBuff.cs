@@ -597,7 +597,7 @@ public class KOpBuff : KBaseAction {
             switch (targetType) {
             case E_KernalEntityType.SUMMON:
             case E_KernalEntityType.BASTION:
-            case EntityType.Base:
+            case E_KernalEntityType.Base:
             case E_KernalEntityType.SHIELD:
                 switch (mBuffInfo.buff_type) {
                 case (int)E_BuffType.Surrozyte:

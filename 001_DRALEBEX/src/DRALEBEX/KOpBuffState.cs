@@ -58,20 +58,20 @@ namespace DRALEBEX
             KernalEntityModel model = mTarget.Model;
             // Any one of these buff types on the target ends the stage at once. Each check stands
             // alone, so their order has no effect.
-            if (model.AllBuffs.HasBuffType(BuffType.E_STATIC_IMMUNE_TAG) ||//免疫buff
-                model.AllBuffs.HasBuffType(BuffType.E_BUFF_FUCK) ||         //定身buff
-                model.AllBuffs.HasBuffType(BuffType.E_SKILL_PAUSE) ||       //暂停表现buff
-                model.AllBuffs.HasBuffType(BuffType.E_STATIC_AA_FUCK) ||    //打断了普通攻击的命令
-                model.AllBuffs.HasBuffType(BuffType.E_STATIC_SKILL_FUCK) || //打断了技能攻击的命令
-                model.AllBuffs.HasBuffType(BuffType.E_DISABLE_OP_SKILL) ||  //禁用技能
-                model.AllBuffs.HasBuffType(BuffType.E_STATIC_OP_FUCK))      //打断了OP的命令
+            if (model.AllBuffs.HasBuffType(E_BuffType.E_STATIC_IMMUNE_TAG) ||//免疫buff
+                model.AllBuffs.HasBuffType(E_BuffType.E_BUFF_FUCK) ||         //定身buff
+                model.AllBuffs.HasBuffType(E_BuffType.E_SKILL_PAUSE) ||       //暂停表现buff
+                model.AllBuffs.HasBuffType(E_BuffType.E_STATIC_AA_FUCK) ||    //打断了普通攻击的命令
+                model.AllBuffs.HasBuffType(E_BuffType.E_STATIC_SKILL_FUCK) || //打断了技能攻击的命令
+                model.AllBuffs.HasBuffType(E_BuffType.E_DISABLE_OP_SKILL) ||  //禁用技能
+                model.AllBuffs.HasBuffType(E_BuffType.E_STATIC_OP_FUCK))      //打断了OP的命令
             {
                 EventTiming(1);
                 return KActionResult.FINISHED;
             }
             // The list is refilled on every update. It is reused so no new list is made each
             // frame, and Reset clears it.
-            model.AllBuffs.GetBuffsByType(BuffType.E_STATIC_SKILL, mTempBuffList);
+            model.AllBuffs.GetBuffsByType(E_BuffType.E_STATIC_SKILL, mTempBuffList);
             for (int i = 0, count = mTempBuffList.Count; i < count; i++)
             {
                 KOpBuff buff = mTempBuffList[i];

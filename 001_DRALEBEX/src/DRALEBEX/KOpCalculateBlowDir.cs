@@ -28,7 +28,7 @@ namespace DRALEBEX
             if (mDesc != null)
             {
                 // Flying barriers are not knocked back, and no event fires for them.
-                if (mDesc.EntityType == EntityType.FLY_BARRIER)
+                if (mDesc.EntityType == E_KernalEntityType.FLY_BARRIER)
                 {
                     return;
                 }

@@ -27,7 +27,7 @@ namespace DRALEBEX
             KernalEntityModel skillOwnerModel=null;
             // For a static barrier, the card owner is its parent entity. Otherwise the owner is
             // SkillInfo.Parent.
-            if(SkillInfo.Entity.EntityType==EntityType.STATIC_BARRIER)
+            if(SkillInfo.Entity.EntityType==E_KernalEntityType.STATIC_BARRIER)
             {
                 skillOwnerModel = SkillInfo.Entity.ParentEntity.Lock().Model;
             }

@@ -269,7 +269,7 @@ namespace DRALEBEX
 
             switch (mTarget.EntityType)
             {
-                case (int)EntityType.BARRICADE:
+                case E_KernalEntityType.BARRICADE:
                 case (int)E_KernalEntityType.BASTION:
                 case (int)E_KernalEntityType.PAWN:
                     {
@@ -278,7 +278,7 @@ namespace DRALEBEX
                     }
                 default:
 
-                    if(KOpBuff.BuffImmune.CanImmuneBuffType(mTarget, BuffType.REPEAL))
+                    if(KOpBuff.BuffImmune.CanImmuneBuffType(mTarget, E_BuffType.REPEAL))
                     {
                         ret = true;
                         break;
@@ -295,12 +295,12 @@ namespace DRALEBEX
                         ret = true;
                         break;
                     }
-                    if (entityModel.AllBuffs.HasBuffType(BuffType.IMMUNE_BUFF))
+                    if (entityModel.AllBuffs.HasBuffType(E_BuffType.IMMUNE))
                     {
                         ret = true;
                         break;
                     }
-                    if (entityModel.AllBuffs.IsImmune(BuffType.REPEAL))
+                    if (entityModel.AllBuffs.IsImmune(E_BuffType.REPEAL))
                     {
                         ret = true;
                         break;

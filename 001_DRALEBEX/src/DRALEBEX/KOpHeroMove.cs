@@ -98,7 +98,7 @@ namespace DRALEBEX
             }
 
             // 免疫
-            if (KOpBuff.BuffImmune.CanImmuneBuffType(mEntity, BuffTypes.kBuffTypeBlock))
+            if (KOpBuff.BuffImmune.CanImmuneBuffType(mEntity, E_BuffType.kBuffTypeBlock))
                 return true;
 
             var mModel = mEntity.Model;
@@ -110,9 +110,9 @@ namespace DRALEBEX
                 return true;
 
             // 判断无敌...
-            if (mModel.AllBuffs.HasBuffType(BuffTypes.kBuffTypeInvincible))
+            if (mModel.AllBuffs.HasBuffType(E_BuffType.INVINCIBLE))
                 return true;
-            if (mModel.AllBuffs.IsImmune(BuffTypes.kBuffTypeBlock))
+            if (mModel.AllBuffs.IsImmune(E_BuffType.kBuffTypeBlock))
                 return true;
 
             var mState = mModel.EntityStateInfo;
@@ -262,7 +262,7 @@ namespace DRALEBEX
 
 
             // 是否眩晕
-            if(mEntity != null && mEntity.Model.AllBuffs.HasBuffType(BuffTypes.kBuffTypeStun))
+            if(mEntity != null && mEntity.Model.AllBuffs.HasBuffType(E_BuffType.DIZZ))
             {
                 mVel = Vec3.zero;
             }

@@ -153,7 +153,7 @@ namespace DRALEBEX
                             byte targetType = targetEntity.EntityType;
                             switch (targetType)
                             {
-                                case (byte)E_EntityType.EXISTENCE:
+                                case E_KernalEntityType.EXISTENCE:
                                     // The caster itself is on its own team, so it is included if
                                     // it lies inside the range.
                                     if (targetEntity.Model.TeamID == SkillInfo.Parent.TeamID)

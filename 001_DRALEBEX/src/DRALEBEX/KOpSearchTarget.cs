@@ -242,7 +242,7 @@ namespace DRALEBEX
                     case E_KernalEntityType.BOSS:
                     case E_KernalEntityType.BASTION:
                     case E_KernalEntityType.SUMMON:
-                    case KEntityType.KET_GOD:
+                    case E_KernalEntityType.KET_GOD:
                     case E_KernalEntityType.HERO:
                         break;
 

@@ -42,7 +42,7 @@ namespace DRALEBEX
                     switch (mTarget.EntityType)
                     {
                         case (int)E_KernalEntityType.SUMMON:
-                        case (int)KE_EntityType.KE_SUMMON_SELECTCITY: { return; }
+                        case E_KernalEntityType.KE_SUMMON_SELECTCITY: { return; }
                     }
                     KernalEntityModel eModel = mTarget.Model;
                     if (eModel != null)

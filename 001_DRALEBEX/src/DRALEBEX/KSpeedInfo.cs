@@ -56,7 +56,7 @@ namespace DRALEBEX
                 // An elected king never moves into the airborne state.
                 if (!Parent.Entity.Model.IsElectedKing)
                 {
-                    if (Parent.AllBuffs.HasBuffType(Skill.E_BUFF_TYPE.E_BUFF_CONTROL_FLYINSKY))
+                    if (Parent.AllBuffs.HasBuffType(E_BuffType.E_BUFF_CONTROL_FLYINSKY))
                     {
                         FlyStatus = 1;//切到天上了
                     }
@@ -65,7 +65,7 @@ namespace DRALEBEX
             else if (FlyStatus == 1)//1代表当前在天上，判断当前是否被击飞buff和吸附buff影响
             {
                 //当前已经不在天上,但是也不在地面
-                if (!Parent.AllBuffs.HasBuffType(Skill.E_BUFF_TYPE.E_BUFF_CONTROL_FLYINSKY))
+                if (!Parent.AllBuffs.HasBuffType(E_BuffType.E_BUFF_CONTROL_FLYINSKY))
                 {
                     //计算当前处于cliff然后做pos的offset
                     KMoveComponent move = Parent.Entity.KMove;
