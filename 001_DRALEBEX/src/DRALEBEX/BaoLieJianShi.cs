@@ -55,8 +55,8 @@ namespace DRALEBEX {
 
 			// 取消
 			{
-				// only_cd is false here, unlike the other cancels in these files.
-				KSkCancel action = new KSkCancel(only_cd:false);
+				// useForceStop is true here, unlike the other cancels in these files.
+				KSkCancel action = new KSkCancel(useForceStop:true);
 				status.AddAction (skillID, idx, action);
 
 				triggerList = action.mTriggerList;

@@ -56,9 +56,9 @@ namespace DRALEBEX {
 
 			// 取消
 			{
-				// only_cd is true here, unlike the turret skill that passes false, so the two
+				// useForceStop is false here, unlike the turret skill that passes true, so the two
 				// cancels differ in this flag.
-				KSkCancel action = new KSkCancel(only_cd:true);
+				KSkCancel action = new KSkCancel(useForceStop:false);
 				status.AddAction (skillID, idx, action);
 
 				triggerList = action.mTriggerList;

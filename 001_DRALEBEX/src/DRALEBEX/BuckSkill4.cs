@@ -55,7 +55,7 @@ namespace DRALEBEX {
 			{
 				// The cancel only clears state and touches no fire flags, the same as the charge
 				// skill.
-				KSkCancel action = new KSkCancel(only_cd:true);
+				KSkCancel action = new KSkCancel(useForceStop:false);
 				status.AddAction (skillID, idx, action);
 
 				triggerList = action.mTriggerList;

@@ -54,7 +54,7 @@ namespace DRALEBEX {
 
 			// 取消
 			{
-				KSkCancel action = new KSkCancel(only_cd:true);
+				KSkCancel action = new KSkCancel(useForceStop:false);
 				status.AddAction (skillID, idx, action);
 
 				triggerList = action.mTriggerList;

@@ -265,7 +265,7 @@ namespace DRALEBEX
         /// 执行一个节点.
         /// </summary>
         /// <param name="prevNode">Previous node.</param>
-        public void InvokeStart(KBaseAction prevNode)
+        public void InvokeStart(KBaseAction prevNode = null)
         {
             // Started keeps a node from being initialised and started twice. Reset clears it, so a
             // recycled node can be started again.

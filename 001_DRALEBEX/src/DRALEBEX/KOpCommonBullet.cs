@@ -589,7 +589,7 @@ namespace DRALEBEX
 		private void MakeAppearEffect()
 		{
 			ReleaseSkillEntity(ref mAppearEffect);
-			mAppearEffect = KCache.Factory.CreateSkillEntity(Model.AppearEffect, null, (uint)SkillInfo.GetCasterSkinID, SkillInfo.Parent.TeamID, SkillInfo.Entity);
+			mAppearEffect = KCache.Factory.CreateSkillEntity(Model.AppearEffect, null, SkillInfo.GetCasterSkinID, SkillInfo.Parent.TeamID, SkillInfo.Entity);
 			mAppearEffect.SetUseGrassCheck(Model.BullectCheckGrass);
 
 			mAppearEffect.Transform.position = startPos;
@@ -629,7 +629,7 @@ namespace DRALEBEX
 
 			if (StringExt.Filled(Model.BullectEffect))
 			{
-				mBulletEffect = KCache.Factory.CreateSkillEntity(Model.BullectEffect, null, (uint)SkillInfo.GetCasterSkinID, SkillInfo.Parent.TeamID, SkillInfo.Entity);
+				mBulletEffect = KCache.Factory.CreateSkillEntity(Model.BullectEffect, null, SkillInfo.GetCasterSkinID, SkillInfo.Parent.TeamID, SkillInfo.Entity);
 
 				mBulletEffect.SetUseGrassCheck(Model.BullectCheckGrass);
 

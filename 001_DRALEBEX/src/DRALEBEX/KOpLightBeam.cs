@@ -274,7 +274,7 @@ public class KOpLightBeam : KBaseAction
         if (Model.StartActionEffect.Filled())
         {
             mStartActionEffect = KCache.Factory.CreateSkillEntity(Model.StartActionEffect, null, SkillInfo.GetCasterSkinID, sAreaID, SkillInfo.Entity);
-            mStartActionEffect.AttachTo(SkillInfo.Entity, Vec3.zero, Rot.identity, Model.StartActionEffectAttachPoint.ToInt());
+            mStartActionEffect.AttachTo(SkillInfo.Entity, Vec3.zero, Rot.identity, Model.StartActionEffectAttachPoint.ToInt(), (byte)KAttachMode.Hold);
             var schemaConfig = Model.SkillEffectConfigDic[Model.StartActionEffect];
             SetTimeout(mStartActionEffectEnd, schemaConfig.Duration);
         }
@@ -301,7 +301,7 @@ public class KOpLightBeam : KBaseAction
         }
         else
         {
-            mLightBeamEffect.AttachTo(SkillInfo.Entity, Vec3.zero, Rot.identity, E_AttachPoint.FIRE.ToInt());
+            mLightBeamEffect.AttachTo(SkillInfo.Entity, Vec3.zero, Rot.identity, E_AttachPoint.FIRE.ToInt(), (byte)KAttachMode.Hold);
         }
 
         SetLightBeamBasePos();

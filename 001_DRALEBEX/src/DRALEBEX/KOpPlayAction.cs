@@ -51,7 +51,7 @@ namespace DRALEBEX
             if (Model.SetFiringStatus)
             {
                 KAnimAngleInfo angleInfo = SkillInfo.Parent.AngleInfo;
-                angleInfo.SetFiringAction<KOpPlayAction>(SkillInfo.mFireDir, this);
+                angleInfo.SetFiringAction<KOpPlayAction>(SkillInfo.mFireDir, this, LFixed.maxValue);
             }
 
             // ForceOver makes the first update finish without playing anything and without firing

@@ -83,7 +83,7 @@ namespace DRALEBEX
                                 Vec3 pos = transform.position;
                                 // The position is snapped to the cliff's corrected point before
                                 // the heights are taken from it.
-                                pos = cliff.AdjustToCorrectPos(ref pos);
+                                pos = cliff.AdjustToCorrectPos(ref pos, circleInfo.radius);
                                 transform.position = pos;
 
                                 // With state 2 set, later updates skip both branches, so the

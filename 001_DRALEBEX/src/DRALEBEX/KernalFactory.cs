@@ -28,18 +28,19 @@ namespace DRALEBEX
 		}
 
         /// <summary>
-        /// Shorthand for a skill effect with one resource, audio on and no visibility restrictions.
+        /// Shorthand for a skill effect with one resource and no visibility restrictions.
         /// </summary>
-        public KernalEntity CreateSkillEntity(string resName, int skinid, int teamID, KernalEntity parent)
+        public KernalEntity CreateSkillEntity(string resName, int skinId, int teamID, KernalEntity skillEnt, bool needAudio = true)
         {
-            return CreateSkillEntity(resName, null, skinid, teamID, parent, true,false,false,false,false);
+            return CreateSkillEntity(resName, null, skinId, teamID, skillEnt, needAudio,false,false,false,false);
         }
 
 		/// <summary>
 		/// A negative teamID leaves the pooled entity's team untouched. resName2 is checked with
 		/// Filled2 rather than Filled, so the second resource follows a different emptiness rule.
+		/// destoryWithSkill marks an effect that the action creating it releases when it ends.
 		/// </summary>
-		public KernalEntity CreateSkillEntity(string resName, string resName2, int skinID, int teamID, KernalEntity parent,bool playAudio = true,bool teamCantSee = false,bool selfCantSee = false,bool enemyCantSee = false,bool onlySelfSee = false)
+		public KernalEntity CreateSkillEntity(string resName, string resName2, int skinId, int teamID, KernalEntity skillEnt,bool needAudio = true,bool teamCantSee = false,bool selfCantSee = false,bool enemyCantSee = false,bool onlySelfSee = false,bool destoryWithSkill = false)
 		{
 			KernalEntity kernalEntity = this.SkillFactory.Make();
 			kernalEntity.SetUseGrassCheck(true);
@@ -47,10 +48,10 @@ namespace DRALEBEX
 			{
 				kernalEntity.Model.SetTeamID(teamID);
 			}
-			kernalEntity.SetParentEntity(parent);
+			kernalEntity.SetParentEntity(skillEnt);
 			KDisplayComponent kdisplay = kernalEntity.KDisplay;
 			kdisplay.SetActive(true);
-			kernalEntity.Model.SetSkinID(skinID);
+			kernalEntity.Model.SetSkinID(skinId);
 			if (resName.Filled())
 			{
 				string groupName = SkillResNameTool.GetGroupName(resName);

@@ -55,7 +55,7 @@ namespace DRALEBEX {
 			// 取消
 			{
 				// Cancel clears the drag and fire flags and also calls ResetSkillState.
-				KSkCancel action = new KSkCancel(only_cd:true);
+				KSkCancel action = new KSkCancel(useForceStop:false);
 				status.AddAction (skillID, idx, action);
 
 				triggerList = action.mTriggerList;
