@@ -39,7 +39,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
             }
             else
             {
-                Debuger.LogError("返回数据字符长度不合法");
+                Debug.LogError("返回数据字符长度不合法");
             }
         }
     }
@@ -75,7 +75,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
         }
         else
         {
-            Engine.Utility.Log.Error("返回数据字符长度不合法");
+            Debug.LogError("返回数据字符长度不合法");
         }
     }
 
@@ -106,7 +106,7 @@ public class MgrLoginCallbackBehaviour : MonoBehaviour
         }
         else
         {
-            Engine.Utility.Log.Error("返回数据字符长度不合法");
+            Debug.LogError("返回数据字符长度不合法");
         }
     }
 

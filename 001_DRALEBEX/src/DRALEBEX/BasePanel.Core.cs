@@ -193,12 +193,12 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// The textures the panel's images show, so they can be kept when unused assets are
+		/// The names of the textures the panel's images show, so they can be kept when unused assets are
 		/// unloaded.
 		/// </summary>
-		public List<Texture> GetAllTexturesUsedInPanel()
+		public List<string> GetAllTexturesUsedInPanel()
 		{
-			List<Texture> textures = new List<Texture>();
+			List<string> textures = new List<string>();
 			if (m_go == null)
 			{
 				return textures;
@@ -206,17 +206,17 @@ namespace DRALEBEX
 			Image[] images = m_go.GetComponentsInChildren<Image>(true);
 			for (int i = 0; i < images.Length; i++)
 			{
-				if (images[i].sprite != null && images[i].sprite.texture != null && !textures.Contains(images[i].sprite.texture))
+				if (images[i].sprite != null && images[i].sprite.texture != null && !textures.Contains(images[i].sprite.texture.name))
 				{
-					textures.Add(images[i].sprite.texture);
+					textures.Add(images[i].sprite.texture.name);
 				}
 			}
 			RawImage[] raws = m_go.GetComponentsInChildren<RawImage>(true);
 			for (int i = 0; i < raws.Length; i++)
 			{
-				if (raws[i].texture != null && !textures.Contains(raws[i].texture))
+				if (raws[i].texture != null && !textures.Contains(raws[i].texture.name))
 				{
-					textures.Add(raws[i].texture);
+					textures.Add(raws[i].texture.name);
 				}
 			}
 			return textures;

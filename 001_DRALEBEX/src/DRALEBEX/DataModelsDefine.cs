@@ -39,6 +39,7 @@ namespace DRALEBEX
 
     public enum ECurSettingMode
     {
+        CurSettingMode_None,
         MODE1,
         MODE2,
     }

@@ -278,6 +278,15 @@ namespace DRALEBEX
         public const int KING_HP_RATIO = 9005;
 
         /// <summary>
+        /// Whether a limited-time hero not yet owned may be used in matching and in rank (above 0).
+        /// </summary>
+        public enum Value
+        {
+            LIMITED_TIME_HERO_MATCH = 9006,
+            LIMITED_TIME_HERO_RANK = 9007,
+        }
+
+        /// <summary>
         /// Ids are keys into the X_ConstantValue table, not values. An id missing from the table
         /// returns an empty string, which the typed getters below turn into zero.
         /// </summary>

@@ -35,6 +35,17 @@ namespace DRALEBEX
             TANK = 4,
         };
 
+        /// <summary>
+        /// The hero's tag sprite: 0 none, then limited time, trial and new, in the order the note
+        /// text is chosen.
+        /// </summary>
+        public enum HeroStateType
+        {
+            HOT = 1,
+            TRAIL,
+            NEW,
+        }
+
         public class HERO_STATE
         {
             public const int STATE_NORMAL = 0;

@@ -3,8 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using P31;
-using PBmsg;
-using ASpeedGame.Data.GuideConfig;
 
 using proto;
 
@@ -15,6 +13,38 @@ namespace DRALEBEX
     /// </summary>
     public static class GameConfig
     {
+        /// <summary>
+        /// The mode column of X_GameMode. The training modes come first; PVE_TEACH (1) is the
+        /// one-player mode that GameModeEntranceButton shows without time and versus count.
+        /// </summary>
+        public enum ModeType
+        {
+            PVE_TEACH = 1,
+            BOT_1V1_INIT_TRAIN,
+            BOT_1V1,
+            PVP_SP_NOTRANING,
+            PVP_MP_NOTRANING,
+            PVP_SP_RANING,
+            PVP_MP_RANING,
+        }
+
+        /// <summary>
+        /// Sound types of MAudioManager.StopVoidceByType; the battle music is type 4, the one the
+        /// battle result stops.
+        /// </summary>
+        public enum SoundType
+        {
+            EFFECT = 4,
+        }
+
+        /// <summary>
+        /// GlobalFunction.GetBattleResult: 1 when the player's team won, -1 lost, 0 draw.
+        /// </summary>
+        public enum BattleResultType
+        {
+            TEAM_A = 1,
+        }
+
         //热更新资源模式,L代表流畅，M代表精美，H代表高清
         public static string HMQ_L = "L";
         public static string HMQ_M = "L";

@@ -783,7 +783,7 @@ namespace DRALEBEX
                 return false;
             }
 
-            if (!SimpleSingleton<GlobalFunction>.Instance.IsUnBlocked((int)StateEnum.BlockFlag.BLOCKFLAG_HERO, id))
+            if (!SimpleSingleton<GlobalFunction>.Instance.IsUnBlocked(E_BlockFuncionType.HERO, id))
             {
                 string str = ExtensionMethods.GetStringById(100001);
                 UIPanelManager.ShowTipsWithText(str);
@@ -1601,7 +1601,7 @@ namespace DRALEBEX
         {
             // A hero is clickable only when it is unblocked, usable (owned, offline, or held as a
             // trial) and not in mSelectedHeroIdList. Otherwise it is greyed.
-            bool isUnLock = SimpleSingleton<GlobalFunction>.Instance.IsUnBlocked((int)StateEnum.BlockFlag.BLOCKFLAG_HERO, id);
+            bool isUnLock = SimpleSingleton<GlobalFunction>.Instance.IsUnBlocked(E_BlockFuncionType.HERO, id);
             bool state = false;
 
             int tarilId = UIGlobalFunction.Instance.IsHeroTrialInBag(id);

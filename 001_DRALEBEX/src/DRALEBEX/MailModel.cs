@@ -177,7 +177,7 @@ namespace DRALEBEX
             }
 
             panelGetgiftitems = new PanelGetgiftitems();
-            panelGetgiftitems.ShowAllItem(mCurMailId: mCurMailId, tipParams: new PanelTipsWithBtn.TipParams { PanelType = 2, BtnTips = ExtensionMethods.GetStringById(4007), Title = ExtensionMethods.GetStringById(4006), NoteContent = info.content, SubTitle1 = info.title, SubTitle2 = TimeUtil.BeforeUtilNowString((int)info.time) }, GetClick: OnGetClick, CloseButtonCallBack: ReadMail);
+            panelGetgiftitems.ShowAllItem(id: mCurMailId, detailParam: new PanelTipsWithBtn.TipParams { PanelType = 2, BtnTips = ExtensionMethods.GetStringById(4007), Title = ExtensionMethods.GetStringById(4006), NoteContent = info.content, SubTitle1 = info.title, SubTitle2 = TimeUtil.BeforeUtilNowString((int)info.time) }, submitCallback: OnGetClick, closeBtnCallBack: ReadMail);
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using DG.Tweening;
+
 namespace DRALEBEX
 {
     public partial class PanelTalentOperatView : System.IDisposable

@@ -126,7 +126,7 @@ namespace DRALEBEX
         {
             showRateKey.Clear();
 
-            string showData = E_ConstantValue.GetValue((int)ValueConst.SHOW_RATE_NUM);
+            string showData = E_ConstantValue.GetValue(E_ConstantValue.RATE_APP_CONFIG);
 
             if (showData != string.Empty)
             {

@@ -581,7 +581,7 @@ namespace DRALEBEX
 		public bool CanLevelUpByOccupationType(StateEnum.EHeroStype occupationType)
 		{
 			// True if any of the red, blue or green colours can level up.
-			return ShowLevelUpRedPointer(occupationType, (int)EServerRuneColorType.ERCT_RED) || ShowLevelUpRedPointer(occupationType, (int)EServerRuneColorType.ERCT_BLUE) || ShowLevelUpRedPointer(occupationType, (int)EServerRuneColorType.ERCT_GREEN);
+			return ShowLevelUpRedPointer(occupationType, StateEnum.RuneColorType.RUNE_RED_TYPE) || ShowLevelUpRedPointer(occupationType, StateEnum.RuneColorType.RUNE_BLUE_TYPE) || ShowLevelUpRedPointer(occupationType, StateEnum.RuneColorType.RUNE_GREEN_TYPE);
 		}
 
 		public bool CanLevelUpRune()
@@ -1500,19 +1500,19 @@ namespace DRALEBEX
             string spriteName = string.Empty; 
             switch(type)
             {
-                case (int)EDataType.kills:
+                case PanelBattleResultRankLogic.DataType.KILL_NUM:
                 spriteName = "kills";
                 break;
-                case (int)EDataType.death:
+                case PanelBattleResultRankLogic.DataType.DIED_NUM:
                 spriteName = "death";
                 break;
-                case (int)EDataType.healing:
+                case PanelBattleResultRankLogic.DataType.HEALING_COEFF:
                 spriteName = "healing";
                 break;
-                case (int)EDataType.abs:
+                case PanelBattleResultRankLogic.DataType.BEAR_HIT:
                 spriteName = "abs";
                 break;
-                case (int)EDataType.damage:
+                case PanelBattleResultRankLogic.DataType.HIT_COEFF:
                 spriteName = "damage";
                 break;
             }
@@ -1577,11 +1577,11 @@ namespace DRALEBEX
 					string txt = 30218.GetStringById(new[] { value.limit_lv.ToString() });
 					ShowWarningNote(txt);
 				}
-				else if (itemId == (int)EBagItemType.SMALL_SPEAKER)
+				else if (itemId == (int)ESpecialItemID.ITEM_ID_SMALL_SPEAKER)
 				{
 					PanelEvents.notifier.DispatchCmdInt("PANEL_OPEN_MAIN_CHAT", 2);
 				}
-				else if (itemId == (int)EBagItemType.LARGE_SPEAKER)
+				else if (itemId == (int)ESpecialItemID.ITEM_ID_BIG_SPEAKER)
 				{
 					PanelEvents.notifier.DispatchCmdInt("PANEL_OPEN_MAIN_CHAT", (int)ColorConfigExt.CHANNEL_TYPE.ALL);
 				}
@@ -1626,7 +1626,7 @@ namespace DRALEBEX
 			InventoryUseReq request = new InventoryUseReq();
 			request.item_id = (uint)item_id;
 			request.item_count = cnt;
-			NetworkManagerSend.Instance.SendCmd((uint)EMessageType.INVENTORY_USE_REQ, (uint)EMessageType.INVENTORY_USE_RES, request);
+			NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INVENTORY_USE_REQ, E_NetZoneCmd.INVENTORY_USE_RSP, request);
 		}
 
 		/// <summary>
@@ -1964,7 +1964,7 @@ namespace DRALEBEX
 				if (req.uid_list.Count > 0)
 				{
 					req.is_account_friend = true;
-					SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)EMessageType.INFO_ROLE_ICON_INFOM_REQ, req);
+					SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
 				}
 			}
 
@@ -1986,7 +1986,7 @@ namespace DRALEBEX
 				if (req2.uid_list.Count > 0)
 				{
 					req2.is_account_friend = false;
-					SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)EMessageType.INFO_ROLE_ICON_INFOM_REQ, req2);
+					SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req2);
 				}
 			}
 		}
@@ -3488,10 +3488,10 @@ namespace DRALEBEX
 				{
 					switch (type)
 					{
-						case (int)EShopType.EST_HERO:
+						case (int)ShopBigType.Hero:
 							GetHeros(targetList, originalList[i]);
 							break;
-						case (int)EShopType.EST_SKIN:
+						case (int)ShopBigType.Skin:
 							GetSkins(targetList, originalList[i]);
 							break;
 						default:
@@ -3500,11 +3500,11 @@ namespace DRALEBEX
 					}
 				}
 			}
-			if (type == (int)EShopType.EST_HERO)
+			if (type == (int)ShopBigType.Hero)
 			{
 				SortHerosData(targetList);
 			}
-			else if (type == (int)EShopType.EST_SKIN)
+			else if (type == (int)ShopBigType.Skin)
 			{
 				SortSkinsData(targetList);
 			}
@@ -3693,7 +3693,7 @@ namespace DRALEBEX
 							uint heroId = skinConfig != null ? (uint)skinConfig.heroId : 0;
 							if (mPlayerInfo.IsSkinGet(heroId, (uint)itemConfig.id))
 							{
-								var itemPrice = Instance.GetPriceByItemIdAndBuyType(itemConfig.id, (int)buyType, (int)EShopType.EST_SKIN);
+								var itemPrice = Instance.GetPriceByItemIdAndBuyType(itemConfig.id, (int)buyType, (int)ShopBigType.Skin);
 								float RealPrice = itemPrice * ratio;
 								// Owned items are priced at the discounted rate and truncated to
 								// an int per item. costReal keeps their full price for the second
@@ -3710,7 +3710,7 @@ namespace DRALEBEX
 						{
 							if (mPlayerInfo.IsHeroGet((uint)itemConfig.id))
 							{
-								var itemPrice = Instance.GetPriceByItemIdAndBuyType(itemConfig.id, (int)buyType, (int)EShopType.EST_HERO);
+								var itemPrice = Instance.GetPriceByItemIdAndBuyType(itemConfig.id, (int)buyType, (int)ShopBigType.Hero);
 								float RealPrice = itemPrice * ratio;
 								cost += (int)RealPrice;
 								costReal += itemPrice;

@@ -15,7 +15,7 @@ namespace DRALEBEX
         public WorldMessage()
         {
             mListMessage.Clear();
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)S2C.CALL_PUSH_ROLLING_MESSAGE, OnGetHorseLampInfo);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.CLIENT_PUSH_HORSE_LAMP, OnGetHorseLampInfo);
         }
 
         /// <summary>

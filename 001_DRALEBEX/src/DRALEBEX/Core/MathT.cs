@@ -1,5 +1,6 @@
 using System; 
 using System.Collections.Generic; 
+using static DRALEBEX.Core.CoreExtImpl;
 
 
 namespace DRALEBEX.Core{

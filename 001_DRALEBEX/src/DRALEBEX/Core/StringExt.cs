@@ -86,7 +86,7 @@ namespace DRALEBEX
         /// <summary>
         /// The text after the last sign: "Skill/Fire/ball.prefab" at "/" gives "ball.prefab".
         /// </summary>
-        public static string SubStrAt(string s, string sign)
+        public static string SubStrAt(this string s, string sign)
         {
             int i = s.LastIndexOf(sign);
             return i < 0 ? s : s.Substring(i + sign.Length);
@@ -108,6 +108,21 @@ namespace DRALEBEX
         public static string BtweenSign(string s, string start, string end)
         {
             return BeforeAt(SubStrAt(s, start), end);
+        }
+
+        /// <summary>
+        /// The text after the first sign: "Assets/Resources/ui/main" after "Assets/Resources/" gives
+        /// "ui/main".
+        /// </summary>
+        public static string StringAfter(this string s, string sign)
+        {
+            int i = s.IndexOf(sign);
+            return i < 0 ? s : s.Substring(i + sign.Length);
+        }
+
+        public static bool IsNullOrEmpty(this string s)
+        {
+            return string.IsNullOrEmpty(s);
         }
 
         /// <summary>
