@@ -1,0 +1,12 @@
+namespace DRALEBEX
+{
+	/// <summary>
+	/// One reward line of a tip or gift list: the item id and how many of it.
+	/// </summary>
+	public class ItemdataInfo
+	{
+		public uint ItemId;
+		public int ItemCnt;
+		public bool IsRepeat;
+	}
+}
