@@ -282,7 +282,7 @@ namespace DRALEBEX
             req.reward_type = pType;
             req.conf_id = pCfgId;
             req.season_id = SimpleSingleton<BattleCardModel>.Instance.Seasonid;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((ushort)command.GET_BATTLE_CARD_REWARDS_REQ, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_GET_BATTLE_CARD_REWARDS_REQ, req);
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace DRALEBEX
             req.add_level = pAddLevel;
             req.consume_item = pItem;
             req.season_id = SimpleSingleton<BattleCardModel>.Instance.Seasonid;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((ushort)command.BUY_BATTLE_CARD_LEVEL_REQ, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_BUY_BATTLE_CARD_LEVEL_REQ, req);
         }
 
 

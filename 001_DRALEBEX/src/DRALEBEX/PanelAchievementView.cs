@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UIWidgets;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -816,7 +815,7 @@ namespace DRALEBEX
             MissionRedeemRewardReq req = new MissionRedeemRewardReq();
             // The task id is read from the row binding that InitEventItem set for this button.
             req.mission_conf_id = (uint)mDicEventBtnObjToRewardId[obj].taskId;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)CmdId.MISSION_REDEEM_REWARD_REQ, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MISSION_REDEEM_REWARD_REQ, req);
             return true;
         }
 

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using PBMessage;
-using PB;
 using DG.Tweening;
 using TBL.X_BattlePass;
 using TBL.X_Item;

@@ -166,7 +166,7 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             PanelEvents.notifier.Regist("PANEL_BATTLE_RESULT_RANK_OPEN", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Regist((ushort)OPCode.CLIENT_GAME_FINAL_REPORT, OnClientGameFinalReport);
+            SimpleSingleton<BridgeZone>.Instance.Regist((ushort)E_NetZoneCmd.CLIENT_GAME_FINAL_REPORT, OnClientGameFinalReport);
         }
 
         /// <summary>
@@ -1397,7 +1397,7 @@ namespace DRALEBEX
                 }
                 if(SimpleSingleton<BridgeZone>.HasInstance())
                 {
-                    SimpleSingleton<BridgeZone>.Instance.Remove((ushort)OPCode.CLIENT_GAME_FINAL_REPORT, OnClientGameFinalReport);
+                    SimpleSingleton<BridgeZone>.Instance.Remove((ushort)E_NetZoneCmd.CLIENT_GAME_FINAL_REPORT, OnClientGameFinalReport);
                 }
                 // Cancels a pending delayed show so it cannot fire after disposal.
                 ShowPersonalRsultLaterTimeoutInfo = DisposeExt.TryDispose(ShowPersonalRsultLaterTimeoutInfo);

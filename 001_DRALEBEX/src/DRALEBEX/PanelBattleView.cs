@@ -3,7 +3,6 @@ using PWorld;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TBLDataContainer;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;

@@ -79,7 +79,7 @@ namespace DRALEBEX
 				var x_mall_conf = UIGlobalFunction.Instance.GetMallItemById((int)buyRsp.mall_conf_id);
 				// Only mall entries of skin type trigger the equip request; the panel closes in
 				// every case.
-				if(x_mall_conf!=null&&x_mall_conf.itemtype==(int)MallItemType.ITEM_TYPE_SKIN)
+				if(x_mall_conf!=null&&x_mall_conf.itemtype==(int)proto.EItemType.E_ITEM_TYPE_SKIN)
 				{
 					var useSkinInfo = new HeroUseSkinReq();
 					useSkinInfo.skin_id = (uint)x_mall_conf.itemid;//store the skin id for use

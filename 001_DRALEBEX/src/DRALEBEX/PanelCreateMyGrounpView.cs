@@ -919,7 +919,7 @@ namespace DRALEBEX
                     // Each other member overwrites isjiesuan and the disable overlay, so only the
                     // last member processed decides the state. Line 840 then resets the overlay to
                     // follow leadership alone.
-                    if (null != roleInfo && roleInfo.cur_action == (uint)PBUserAction.ULA_SETTLEMENT)
+                    if (null != roleInfo && roleInfo.cur_action == (uint)_EUserAction.ULA_SETTLEMENT)
                     {
                         mBtnStartMatchDisable.SetActive2(true);
                         isjiesuan = true;

@@ -5,7 +5,6 @@ using System;
 using DRALEBEXTweenerEngine;
 using UnityEngine.EventSystems;
 using proto;
-using P31;
 using TBL;
 using DRALEBEX;
 using X_DailyMission = TBL.X_DailyMission;

@@ -397,7 +397,7 @@ namespace DRALEBEX
             if (info == null)
                 return;
 
-            if ((uint)DataManager.Instance.GlobalData.CurSceneName != (uint)SceneID.MainInterface)
+            if ((uint)DataManager.Instance.GlobalData.CurSceneName != (uint)ECurSceneType.MAIN_SCENE)
             {
                 return;   
             }
