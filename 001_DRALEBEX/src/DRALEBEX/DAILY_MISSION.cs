@@ -3,10 +3,10 @@ namespace DRALEBEXTweenerEngine
 	/// <summary>
 	/// State of a daily mission.
 	/// </summary>
-	public enum DAILY_MISSION
+	public class DAILY_MISSION
 	{
-		PROGRESS = 0,
-		COMPLETE = 1,
-		FINISH = 2,
+		public const int PROGRESS = 0;
+		public const int COMPLETE = 1;
+		public const int FINISH = 2;
 	}
 }

@@ -3,8 +3,8 @@ namespace xc.ugui
 	/// <summary>
 	/// Icon sizes of the hero introduction.
 	/// </summary>
-	public enum IconComponentSize
+	public class IconComponentSize
 	{
-		LARGE_X = 0,
+		public const int LARGE_X = 0;
 	}
 }

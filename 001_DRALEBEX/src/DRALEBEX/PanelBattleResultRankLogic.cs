@@ -590,7 +590,7 @@ namespace DRALEBEX
                 for (int j = 0, max = view.Count; j < max; j++)
                 {
                     ViewEntity v = view[j];
-                    if (v.Model.EntityType != ViewEntityType.HERO) continue;
+                    if (v.Model.EntityType != E_KernalEntityType.HERO) continue;
                     // Matches the view entity by its Uid, which CalculateBattleInfoData stored in
                     // Index.
                     if (v.Model.Uid == data.Index)
@@ -1024,7 +1024,7 @@ namespace DRALEBEX
             for (int i = 0, max_i = view.Count; i < max_i; i++)
             {
                 ViewEntity v = view[i];
-                if (v.Model.EntityType != ViewEntityType.HERO) continue;
+                if (v.Model.EntityType != E_KernalEntityType.HERO) continue;
                 if (v.Model.TeamId == teamId)
                 {
                     List1.Add(v);
@@ -1341,7 +1341,7 @@ namespace DRALEBEX
             for (int i = 0, max_i = view.Count; i < max_i; i++)
             {
                 ViewEntity v = view[i];
-                if (v.Model.EntityType != ViewEntityType.HERO) continue;
+                if (v.Model.EntityType != E_KernalEntityType.HERO) continue;
                 // Keeps only heroes on the requested side relative to the local player's team.
                 if (v.Model.TeamId == teamId && !isMyTeam) continue;
                 if (v.Model.TeamId != teamId && isMyTeam) continue;

@@ -196,25 +196,25 @@ namespace DRALEBEX
                 MiniMapBasePoint p = null;
                 switch (entity.EntityType)
                 {
-                    case EntityType.ET_PLAYER:
+                    case E_KernalEntityType.HERO:
                         p = CreateHeroPoint(entity);
                         break;
-                    case EntityType.ET_PAWN:
+                    case E_KernalEntityType.PAWN:
                         p = CreatePawnPoint(entity);
                         break;
-                    case EntityType.ET_CAR:
+                    case E_KernalEntityType.CAR:
                         p = CreateCarPoint(entity);
                         break;
-                    case EntityType.ET_BOSS:
+                    case E_KernalEntityType.BOSS:
                         p = CreateBossPoint(entity);
                         break;
-                    case EntityType.ET_BASTION:
+                    case E_KernalEntityType.BASTION:
                         p = CreateTowerPoint(entity);
                         break;
-                    case EntityType.ET_SUPPLY:
+                    case E_KernalEntityType.SUPPLY:
                         p = CreateSupplyPoint(entity);
                         break;
-                    case EntityType.ET_POWER:
+                    case E_KernalEntityType.POWERPOINT:
                         p = CreatePowerPoint(entity);
                         break;
                 }

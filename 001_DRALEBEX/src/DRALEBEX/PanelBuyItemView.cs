@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.ComponentModel;
-using Prefabs.ScriptOdinConfig;
-using TBLDef;
-using TBLDataManager;
 using System.Xml.XPath;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 
 using EventSystems = UnityEngine.EventSystems;
-using TBLLogic;
 
 namespace DRALEBEX
 {
@@ -1006,11 +1001,11 @@ namespace DRALEBEX
                 parm.BuyType = CurItemBuyType;
                 parm.MallId = mCurId;
                 parm.ItemId = mItemId;
-                parm.ItemType = PanelBuyItemTipsView.ItemType.Item;
+                parm.ItemType = PanelBuyItemTipsView.ItemType.MALL;
 
                 //判断是购买神秘商店物品界面
                 if (mUsageCategory == UsageCategory.BUY_MYSTERMALL)
-                    parm.ItemType = PanelBuyItemTipsView.ItemType.MysteryItem;
+                    parm.ItemType = PanelBuyItemTipsView.ItemType.MYSTERMALL;
 
                 // Coin purchases go to a confirm dialog that carries the quantity, currency, mall
                 // id and item id; the purchase is not made here.

@@ -130,7 +130,7 @@ namespace DRALEBEX
 				X_Item.Data.Values x_item;
 				if(X_Item.Data.map.TryGetValue(s.repeat_restore_item,out x_item))
 				{
-					string lackName = StringUtils.GetStringById (30054);
+					string lackName = ExtensionMethods.GetStringById (30054);
 					string getName = x_item.name.GetStringById ().ToString();
 					mNote.SetTextById(30317, new string[]{lackName.ToString(),s.repeat_restore_num.ToString(),getName.ToString()});
 				}

@@ -1,8 +1,6 @@
 using proto;
 using System;
 using System.Collections.Generic;
-using TBLDataContract;
-using TBLDataContract.TBL.Xml;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -522,7 +520,7 @@ namespace DRALEBEX
                 string nickStr = UIGlobalFunction.Instance.GetEffectiveStr(playerName, item.mBattleGameoRole.name);
                 playerNames[i].SetText(nickStr);
 
-                bool kingActive = (item.mGameRole.match_role.role_type == (int) ERoleType.ERT_KPL_KING);
+                bool kingActive = (item.mGameRole.match_role.role_type == (int) EGameRoleType.E_ROLE_TYPE_KING);
                 isKingItems[i].SetActive2(kingActive);
 
                 if (playerOwnUI != null)
@@ -538,7 +536,7 @@ namespace DRALEBEX
                         playerNameNode.mSeasonRank.SetActive(false);
 
                         GlobalFunction GF = SimpleSingleton<GlobalFunction>.Instance;
-                        eGameMode cur_gameType = SimpleSingleton<DataManager>.Instance.GlobalData.GameMode;
+                        uint cur_gameType = SimpleSingleton<DataManager>.Instance.GlobalData.GameMode;
                         bool isInRank = GF.IsInRankMode(cur_gameType);
                         // The default rank is one past the top N cutoff, so a player missing from
                         // GlobalRank is never shown a season rank. A uid that appears twice keeps
@@ -694,7 +692,7 @@ namespace DRALEBEX
                 var user = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetRoleDetailsByUid(uid);
 
                 GlobalFunction GF = SimpleSingleton<GlobalFunction>.Instance;
-                eGameMode cur_gameType = SimpleSingleton<DataManager>.Instance.GlobalData.GameMode;
+                uint cur_gameType = SimpleSingleton<DataManager>.Instance.GlobalData.GameMode;
                 bool isInRank = GF.IsInRankMode(cur_gameType);
                 int rank = UIGlobalFunction.Instance.GetWorldRankingsTheFirstFew(10103) + 1;
                 if (rankList != null)
