@@ -255,7 +255,7 @@ namespace DRALEBEX
 
                     if (pipe != null)
                     {
-                        pipe.AddCmd((uint)MSGID.EclearVInput, null);
+                        pipe.AddCmd((int)MSGID.EclearVInput, null);
                         pipe.DispatchAllCmd();
                     }
                     ShowPersonalRsultLater(null);

@@ -488,12 +488,12 @@ namespace DRALEBEX
                         str = values.icon;
                         switch (model.EntityType)
                         {
-                            case EntityType.EntityType_Monster:
-                            case EntityType.EntityType_AI:
+                            case E_KernalEntityType.EntityType_Monster:
+                            case E_KernalEntityType.EntityType_AI:
                                 item.mDefenderIcon.sprite = UIGlobalFunction.Instance.GetHeroHeadIconByHeadIconName(str);
                                 break;
 
-                            case EntityType.EntityType_Robot:
+                            case E_KernalEntityType.EntityType_Robot:
                                 if (model.IsMyTeamate())
                                 {
                                     str = str + "_1";

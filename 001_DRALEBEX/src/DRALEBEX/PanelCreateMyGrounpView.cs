@@ -237,7 +237,7 @@ namespace DRALEBEX
             if (txt.Length > 0)
             {
 
-                ChatModel.Instance.ReqSendMsg(txt, (uint)EChatChannels.CHANNEL_TEAM, ids);
+                ChatModel.Instance.ReqSendMsg(txt, (uint)EChatType.E_CHAT_TYPE_MATCH_TEAM, ids);
                 mInputField.text = string.Empty;
             }
         }
@@ -586,7 +586,7 @@ namespace DRALEBEX
             if (null != friend)
             {
                 mCheckRankResultCode = UIGlobalFunction.Instance.CanStartRankGame(friend.level, ref mCheckRankResultNote);
-                return (mCheckRankResultCode == (int)ErrorCode.ERR_SUCCESS);
+                return (mCheckRankResultCode == (int)CSError.CS_OK);
             }
             return false;
         }
@@ -656,7 +656,7 @@ namespace DRALEBEX
         public void OnMatchRsp(IExtensible rsp)
         {
             GameMatchRsp package = rsp as GameMatchRsp;
-            if (package.ret.ret == (int)ErrorCode.ERR_SUCCESS)
+            if (package.ret.ret == (int)CSError.CS_OK)
             {
                 HidePanel(true);
             }
