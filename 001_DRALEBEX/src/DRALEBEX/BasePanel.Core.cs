@@ -16,6 +16,7 @@ namespace DRALEBEX
 		public object[] m_params;
 		public BasePanelLogic mLogic;
 		public EPanelType panelType = EPanelType.Content;
+		public bool isRoot;
 		public IconLoader mIconLoader = new IconLoader();
 
 		protected string mPanelPrefabPath;

@@ -270,7 +270,7 @@ namespace DRALEBEX
                         onlinenote = mColorOnline;
                         onlineNoteId = 144;
                     }
-                    Utility.GrayUtils.SetImageGrayForMask(db.HeadIcon, false);
+                    GrayUtils.SetImageGrayForMask(db.HeadIcon, false);
                     //PRESSED为联机状态
                     stateCtrler.SetState(BtnStateController.E_BtnState.PRESSED);
                 }
@@ -282,7 +282,7 @@ namespace DRALEBEX
                     //NORMAL为离线状态
                     stateCtrler.SetState(BtnStateController.E_BtnState.NORMAL);
 
-                    Utility.GrayUtils.SetImageGrayForMask(db.HeadIcon, true);
+                    GrayUtils.SetImageGrayForMask(db.HeadIcon, true);
                 }
 
                 string note = ExtensionMethods.GetStringById(onlineNoteId);

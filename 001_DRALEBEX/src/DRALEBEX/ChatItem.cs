@@ -28,6 +28,13 @@ namespace DRALEBEX
         private static string mMylastSpeak;
 
         private bool mDisposed;
+        private float mMaxWidth = 0f;
+        private AlignData mAlignData = new AlignData();
+
+        private class AlignData
+        {
+            public bool leftAlign;
+        }
 
         public ChatItem(){}
 

@@ -726,7 +726,7 @@ namespace DRALEBEX
             // item is sold directly; with 0 nothing happens.
             if (count > 1)
             {
-                mItemOperator.Show((int)PanelOperatItem.PanelState.Sell, mCurItemId);
+                mItemOperator.Show(PanelOperatItem.OperatType.SELL, mCurItemId);
             }
             else if (count == 1)
             {

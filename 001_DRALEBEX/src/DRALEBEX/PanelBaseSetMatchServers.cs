@@ -140,7 +140,7 @@ namespace DRALEBEX
 						int zid = zoneId [zoneIndex];
 						if (TBL.X_Zone.Data.map [zid] != null) {
 							if ((long)ms.ZoneInfo.zone_id == (long)(TBL.X_Zone.Data.map [zid].zone)) {
-								matchServerOption.Add (new UGUIMatchServerDropDown.OptionDataExtern (TBL.X_Zone.Data.map [zid].name, ms.NetDelay, (int)ms.ZoneInfo.zone_id));
+								matchServerOption.Add (new UGUIMatchServerDropDown.OptionDataExtern (TBL.X_Zone.Data.map [zid].name.GetStringById(), ms.NetDelay, (int)ms.ZoneInfo.zone_id));
 								// Stops at the first matching table entry, so one server yields at
 								// most one option.
 								break;

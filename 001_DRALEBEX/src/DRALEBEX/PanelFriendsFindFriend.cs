@@ -231,7 +231,7 @@ namespace DRALEBEX
             {
                 PbRoleIconInfo info = this.mSearchResult[index];
                 component.Icon.sprite = UIGlobalFunction.Instance.GetPlayerHeadIconByItemId((int) info.image_id);
-                component.Level.SetText<uint>(info.level);
+                component.Level.SetText(info.level);
                 component.Name.SetText(UIGlobalFunction.Instance.GetEffectiveStr(component.Name, info.name));
                 component.BtnAgreeText.SetTextById(0x175);
                 this.SetRankData(component, info);
