@@ -17,6 +17,7 @@ namespace DRALEBEX
 		public BasePanelLogic mLogic;
 		public EPanelType panelType = EPanelType.Content;
 		public bool isRoot;
+		public bool m_isMainCameraActive;
 		public IconLoader mIconLoader = new IconLoader();
 
 		protected string mPanelPrefabPath;

@@ -683,7 +683,7 @@ namespace DRALEBEX
             SetEventItemBtnState(desc, mission, tran, eventData);
 
             //点击领取任务
-            UGUIClickHandler.Get(desc.BtnOk).RemoveAllHandler(isCancelClick: false);
+            UGUIClickHandler.Get(desc.BtnOk).RemoveAllHandler(false);
             UGUIClickHandler.Get(desc.BtnOk).onPointerClick += RedeemEventAward;
         }
 

@@ -285,7 +285,7 @@ namespace DRALEBEX
 			BtnStateController stateController = trans.GetComponent<BtnStateController>();
 			// Indices below mCurStarCount are drawn as filled stars. For example, with a count of
 			// 2, indices 0 and 1 are filled.
-			BtnStateController.E_BtnState star = mCurStarCount > index ? BtnStateController.E_BtnState.Select : BtnStateController.E_BtnState.UnSelect;
+			BtnStateController.E_BtnState star = mCurStarCount > index ? BtnStateController.E_BtnState.PRESSED : BtnStateController.E_BtnState.NORMAL;
 			stateController.SetState(star);
 
 			// Stars are spread along an arc of radius 190, centred on the vertical axis. With 3

@@ -80,7 +80,7 @@ namespace DRALEBEX
             {
                 mStarItem.SetActive2(true);
                 var ctrl = mStarItem.GetComponent<BtnStateController>();
-                var state = rankInfo.star > 0 ? BtnStateController.E_BtnState.BTN_STATE_ON : BtnStateController.E_BtnState.BTN_STATE_OFF;
+                var state = rankInfo.star > 0 ? BtnStateController.E_BtnState.PRESSED : BtnStateController.E_BtnState.NORMAL;
                 ctrl.SetState(state);
             }
             else
@@ -108,7 +108,7 @@ namespace DRALEBEX
             if(mRankData != null)
             {
                 var ctrl = trans.GetComponent<BtnStateController>();
-                var state = rankInfo.star > index ? BtnStateController.E_BtnState.BTN_STATE_ON : BtnStateController.E_BtnState.BTN_STATE_OFF;
+                var state = rankInfo.star > index ? BtnStateController.E_BtnState.PRESSED : BtnStateController.E_BtnState.NORMAL;
                 ctrl.SetState(state);
                 float rad = -(mCurLevelTotalStarCount - 1) * STAR_DETAL_RADIAN / 2 + index * STAR_DETAL_RADIAN;
                 float x = Mathf.Sin(rad) * 190;

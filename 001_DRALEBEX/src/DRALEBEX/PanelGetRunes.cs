@@ -53,7 +53,7 @@ namespace DRALEBEX
             mPageItemLayout = this.GetChildUIScript<LayoutElement>("ShowGetRunes/ItemContains/RunesContains");
             // Each page is as wide as the panel, and MultplyItem3D uses that width as its step per
             // page.
-            mPageItemLayout.preferredWidth = m_tran.rect.width;
+            mPageItemLayout.preferredWidth = GetRectTransform().rect.width;
             mPageItemContainer = this.GetChildUIScript<HorizontalLayoutGroup>("ShowGetRunes/ItemContains");
             mPageItemContainer.enabled = true;
 

@@ -382,7 +382,7 @@ namespace DRALEBEX
         {
             mObjContainer.SetActive2(false);
             UIPanelManager.HideComponentGameObject(mObj);
-            mParentView.SetBtnState();
+            mParentView.SetBtnState(null);
             return true;
         }
 
