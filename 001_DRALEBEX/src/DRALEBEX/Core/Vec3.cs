@@ -240,6 +240,14 @@ namespace DRALEBEX
             return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
         }
 
+        /// <summary>
+        /// A kernel offset added to an engine position stays in the engine's float space.
+        /// </summary>
+        public static UnityEngine.Vector3 operator +(Vec3 a, UnityEngine.Vector3 b)
+        {
+            return (UnityEngine.Vector3)a + b;
+        }
+
         public static implicit operator UnityEngine.Vector3(Vec3 v)
         {
             return new UnityEngine.Vector3((float)v.x, (float)v.y, (float)v.z);
