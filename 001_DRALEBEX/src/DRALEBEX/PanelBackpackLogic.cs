@@ -52,7 +52,7 @@ namespace DRALEBEX
 			InventorySaleRsp rsp = rspt as InventorySaleRsp;
 			// rspt is cast with as and read without a null check, so it must be an
 			// InventorySaleRsp.
-			if (rsp.ret.ret != (int)CSError.CS_OK) {
+			if (rsp.ret.ret != (int)RET.Ret.SUCCESS) {
 				UIPanelManager.ShowTipsWithoutBtnForCanvas2(rsp.ret.GetErrorNoteStringById(), true, false, 0);
 			}
             else
@@ -72,7 +72,7 @@ namespace DRALEBEX
 			}
 			
 			InventoryUseRsp rsp = rspt as InventoryUseRsp;
-			if (rsp.ret.ret != (int)CSError.CS_OK) {
+			if (rsp.ret.ret != (int)RET.Ret.SUCCESS) {
 				UIPanelManager.ShowTipsWithoutBtnForCanvas2(rsp.ret.GetErrorNoteStringById(), true, false, 0);
 			}
 			else

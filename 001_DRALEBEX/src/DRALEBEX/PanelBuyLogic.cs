@@ -73,7 +73,7 @@ namespace DRALEBEX
 			// Responses for non-hero items are ignored here; the skin logic handles skins.
 			if (SimpleSingleton<GlobalFunction>.Instance.IsHeroById((int)buyRsp.item.id))
 			{
-				if (buyRsp.ret.ret == (int)CSError.CS_OK)
+				if (buyRsp.ret.ret == (int)RET.Ret.SUCCESS)
 				{
 					//购买道具返回时关闭购买界面
 					if (mView != null && mView.IsOpen())

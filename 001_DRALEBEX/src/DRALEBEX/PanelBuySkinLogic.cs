@@ -74,7 +74,7 @@ namespace DRALEBEX
 		private void OnBuyItemRsp(ProtoBuf.IExtensible rsp)
 		{
 			MallBuyRsp buyRsp = rsp as MallBuyRsp;
-			if (buyRsp.ret.ret == (int)CSError.CS_OK)
+			if (buyRsp.ret.ret == (int)RET.Ret.SUCCESS)
 			{//如果是购买皮肤
 				var x_mall_conf = UIGlobalFunction.Instance.GetMallItemById((int)buyRsp.mall_conf_id);
 				// Only mall entries of skin type trigger the equip request; the panel closes in
@@ -102,7 +102,7 @@ namespace DRALEBEX
 			// Only skin ids are handled; hero purchases go to PanelBuyLogic on the same command.
 			if (SimpleSingleton<GlobalFunction>.Instance.IsKinById((int)buyRsp.item.id))
 			{//如果是皮肤购买完成
-				if (buyRsp.ret.ret == (int)CSError.CS_OK)
+				if (buyRsp.ret.ret == (int)RET.Ret.SUCCESS)
 				{
 					
 					//购买道具返回时关闭购买界面

@@ -586,7 +586,7 @@ namespace DRALEBEX
             if (null != friend)
             {
                 mCheckRankResultCode = UIGlobalFunction.Instance.CanStartRankGame(friend.level, ref mCheckRankResultNote);
-                return (mCheckRankResultCode == (int)CSError.CS_OK);
+                return (mCheckRankResultCode == (int)RET.Ret.SUCCESS);
             }
             return false;
         }
@@ -656,7 +656,7 @@ namespace DRALEBEX
         public void OnMatchRsp(IExtensible rsp)
         {
             GameMatchRsp package = rsp as GameMatchRsp;
-            if (package.ret.ret == (int)CSError.CS_OK)
+            if (package.ret.ret == (int)RET.Ret.SUCCESS)
             {
                 HidePanel(true);
             }

@@ -140,7 +140,7 @@ namespace DRALEBEX
             if (curCharNum <= charMax)
             {
                 //点击×代表拒绝这次邀请
-                NetworkManagerSend.Instance.SendCmd((uint)NET_PROTO.CMD_TEM_MATCH_ACCEPT_TEM_MATCH_INVITE, (uint)NET_PROTO.TEM_MATCH, cmd);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_REQ, E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_RSP, cmd);
             }
             UIPanelManager.HidePanelByTypeFromStack(this, true);
             return true;
@@ -247,7 +247,7 @@ namespace DRALEBEX
                 //退出自己当前的匹配
                 TeamMatchQuitReq cmd = new TeamMatchQuitReq();
                 // The player leaves their own team first, then accepts straight away.
-                NetworkManager.Instance.SendCmd((uint)NET_PROTO.CMD_TEM_MATCH_QUIT, cmd);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.TEAM_MATCH_QUIT_REQ, cmd);
             }
             SendAgreeInvitaionCmd();
             return true;
@@ -264,7 +264,7 @@ namespace DRALEBEX
                 TeamMatchAcceptInviteReq cmd = new TeamMatchAcceptInviteReq();
                 cmd.from_uid = mInvitationFromUid;
                 cmd.match_group_leader_uid = mCurMatchTeamId;
-                NetworkManagerSend.Instance.SendCmd((uint)NET_PROTO.CMD_TEM_MATCH_ACCEPT_TEM_MATCH_INVITE, (uint)NET_PROTO.TEM_MATCH, cmd);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_REQ, E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_RSP, cmd);
             }
         }
 
@@ -333,8 +333,8 @@ namespace DRALEBEX
                     cmd.reject_msg = msg;
                     cmd.is_self_msg = !isDefaultMsg;
                     NetworkManagerSend.Instance.SendCmd(
-                      (uint)NET_PROTO.CMD_TEM_MATCH_ACCEPT_TEM_MATCH_INVITE,
-                      (uint)NET_PROTO.TEM_MATCH, cmd);
+                      E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_REQ,
+                      E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_RSP, cmd);
 
                     // Cleared only after a successful send; if the tip path is taken instead, the
                     // view keeps its state so the player can retry.
@@ -394,7 +394,7 @@ namespace DRALEBEX
                     }
                     cmd.reject_msg = rejectReasion;
                     cmd.match_group_leader_uid = recorder.match_group_leader_uid;
-                    NetworkManager.Instance.SendCmd((UInt32)NET_PROTO.CMD_TEM_MATCH_ACCEPT_TEM_MATCH_INVITE, cmd);
+                    NetworkManager.Instance.SendCmd(E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_REQ, cmd);
                 }
             }
         }
