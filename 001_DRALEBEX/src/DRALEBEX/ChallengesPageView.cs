@@ -4,7 +4,6 @@ using System.Linq;
 
 using UnityEngine;
 using UnityEngine.UI;
-using UI_CommonFunction;
 
 namespace DRALEBEX
 {
@@ -216,7 +215,7 @@ namespace DRALEBEX
                 UGUIClickHandler.Get(obj).RemoveAllHandler(true);
                 GrayUtils.SetObjAndChildsGrayForMask(obj, true);
                 obj.SetActive(false);
-                GameLogic.Instance.mUILogic.mBattleCardLogic.SendGetBattleCardRewardsReq(E_CardStateType.SUCCESS_CHAPTER, nowID);
+                GameLogic.Instance.mUILogic.mBattleCardLogic.SendGetBattleCardRewardsReq((int)proto.EBattleCardRewardType.BATTLE_CARD_REWARD_TYPE_CHALLENGE, nowID);
                 return true;
             }
             if (mModel.BcData.has_specially_card)
@@ -224,7 +223,7 @@ namespace DRALEBEX
                 UGUIClickHandler.Get(obj).RemoveAllHandler(true);
                 GrayUtils.SetObjAndChildsGrayForMask(obj, true);
                 obj.SetActive(false);
-                GameLogic.Instance.mUILogic.mBattleCardLogic.SendGetBattleCardRewardsReq(E_CardStateType.SUCCESS_CHAPTER, nowID);
+                GameLogic.Instance.mUILogic.mBattleCardLogic.SendGetBattleCardRewardsReq((int)proto.EBattleCardRewardType.BATTLE_CARD_REWARD_TYPE_CHALLENGE, nowID);
             }
             else
             {

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using PWorld;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -383,7 +382,7 @@ namespace DRALEBEX
 
         private bool AddHp(GameObject obj, PointerEventData data)
         {
-            SimpleSingleton<ChatModel>.Instance.ReqSendMsgInFight((uint)ChatConst.QuickChat, (uint)13, string.Empty, false, 0f, 0f);
+            SimpleSingleton<ChatModel>.Instance.ReqSendMsgInFight((uint)proto.EChatType.E_CHAT_TYPE_GAME_FAST, (uint)13, string.Empty, false, 0f, 0f);
             return true;
         }
 
@@ -427,13 +426,13 @@ namespace DRALEBEX
 
         private bool CarIconBtn(GameObject obj, PointerEventData data)
         {                                                                                        //小车的按钮
-            SimpleSingleton<ChatModel>.Instance.ReqSendMsgInFight((uint)ChatConst.QuickChat, (uint)CAR_ICON_MSG_ID, string.Empty, false, 0f, 0f);
+            SimpleSingleton<ChatModel>.Instance.ReqSendMsgInFight((uint)proto.EChatType.E_CHAT_TYPE_GAME_FAST, (uint)CAR_ICON_MSG_ID, string.Empty, false, 0f, 0f);
             return true;
         }
 
         private bool OccupyIconBtn(GameObject obj, PointerEventData data)
         {                                                                                     //占领的按钮
-            SimpleSingleton<ChatModel>.Instance.ReqSendMsgInFight((uint)ChatConst.QuickChat, (uint)OCCUPY_ICON_MSG_ID, string.Empty, false, 0f, 0f);
+            SimpleSingleton<ChatModel>.Instance.ReqSendMsgInFight((uint)proto.EChatType.E_CHAT_TYPE_GAME_FAST, (uint)OCCUPY_ICON_MSG_ID, string.Empty, false, 0f, 0f);
             return true;
         }
 
