@@ -7,7 +7,6 @@ using ProtoBuf;
 using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.EventSystems;
-using SDk;
 
 namespace DRALEBEX
 {
@@ -444,15 +443,15 @@ namespace DRALEBEX
             uint playSate = data.cur_action;
             string state = string.Empty;
             string colorTxt = mColorInGame;
-            if (playSate == (uint)_EUserAction.ULA_MATCH)
+            if (playSate == (uint)EUserAction.E_USER_ACTION_MATCHING)
             {
                 state = 163.GetStringById();
             }
-            else if (playSate == (uint)_EUserAction.ULA_SETTLEMENT)
+            else if (playSate == (uint)EUserAction.GameEndEnter)
             {
                 state = 139.GetStringById();
             }
-            else if (playSate == (uint)_EUserAction.ULA_BATTLE)
+            else if (playSate == (uint)EUserAction.E_USER_ACTION_BATTLE)
             {
                 state = 284.GetStringById();
             }
@@ -919,7 +918,7 @@ namespace DRALEBEX
                     // Each other member overwrites isjiesuan and the disable overlay, so only the
                     // last member processed decides the state. Line 840 then resets the overlay to
                     // follow leadership alone.
-                    if (null != roleInfo && roleInfo.cur_action == (uint)_EUserAction.ULA_SETTLEMENT)
+                    if (null != roleInfo && roleInfo.cur_action == (uint)EUserAction.GameEndEnter)
                     {
                         mBtnStartMatchDisable.SetActive2(true);
                         isjiesuan = true;

@@ -227,7 +227,7 @@ namespace DRALEBEX
 
             // The team check comes before is_online, so a friend in a team shows text 163 and the
             // icon's gray state is not touched.
-            if (friendData.cur_action == (uint)EPbActionType.EPBACTIONTYPE_TEAM)//在线且在组队中
+            if (friendData.cur_action == (uint)EUserAction.E_USER_ACTION_TEAM_MATCH)//在线且在组队中
                 friendItemUI.LastOnLineTime.SetText(ExtensionMethods.GetStringById(163));
             else if (friendData.is_online)
             {
