@@ -137,7 +137,7 @@ namespace DRALEBEX
                         }
 
                         // 礼包特殊处理
-                        if (itemValues.features_type == (int)FEATURE_TYPE.SPECIAL_GIFTBAG)
+                        if (itemValues.features_type == (int)EItemType.E_ITEM_TYPE_BOX)
                         {
                             var req = new proto.InventoryUseReq();
                             req.item_id = (uint)itemId;
@@ -239,11 +239,11 @@ namespace DRALEBEX
 
                 // Heroes go to a single showcase, and battle-card effects are queued one popup
                 // each; every reward also appears in the final summary.
-                if (itemCfg.features_type == (int)FEATURE_TYPE.HERO || itemCfg.features_type == (int)FEATURE_TYPE.TRIAL_HERO)
+                if (itemCfg.features_type == (int)EItemType.E_ITEM_TYPE_HERO || itemCfg.features_type == (int)EItemType.E_ITEM_TYPE_TRAIL_HERO)
                 {
                     mHeroList.Add((int)itemID);
                 }
-                else if (itemCfg.features_type == (int)FEATURE_TYPE.BATTLECARD_EFFECT)
+                else if (itemCfg.features_type == (int)EItemType.E_ITEM_TYPE_EFFECT)
                 {
                     mEffQue.Enqueue(new KeyValue<uint, int>(itemID, cnt));
                 }

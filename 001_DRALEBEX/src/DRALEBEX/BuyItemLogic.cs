@@ -242,7 +242,7 @@ namespace DRALEBEX
             if (X_Item.Data.map.TryGetValue((int)Rsp.item_id, out itemInfo))
             {
                 // 类型为礼包时，需要发起协议使用物品再获得道具
-                if (itemInfo.features_type == (int)EquipType.ITEM_GIFT ||            
+                if (itemInfo.features_type == (int)EItemType.E_ITEM_TYPE_BOX ||            
                    (itemInfo.features_type == (int)EquipType.ITEM_RESOURCE && itemInfo.features_cnt[1] == 1))
                 {
                     InventoryUseReq req = new InventoryUseReq();
@@ -415,7 +415,7 @@ namespace DRALEBEX
             PanelStoreView view = mStore.mView as PanelStoreView;
             X_Item.Data.Values info;
             X_Package.Data.Values packageInfo;
-            if (X_Item.Data.map.TryGetValue(itemId, out info) && info.features_type == (int)EquipType.ITEM_GIFT 
+            if (X_Item.Data.map.TryGetValue(itemId, out info) && info.features_type == (int)EItemType.E_ITEM_TYPE_BOX 
                 && X_Package.Data.map.TryGetValue(itemId, out packageInfo))
             {
                 TreasureBoxDatas.Instance.mItemdataInfo.Clear();

@@ -1,11 +1,10 @@
 namespace DRALEBEX
 {
 	/// <summary>
-	/// Item feature types that the buy screen opens as gifts or resources.
+	/// Item feature types that the buy screen opens as resources.
 	/// </summary>
 	public enum EquipType
 	{
-		ITEM_GIFT = 1,
 		ITEM_RESOURCE = 2,
 	}
 }

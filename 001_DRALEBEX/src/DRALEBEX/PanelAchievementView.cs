@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using TableConfig;
 using TBL;
 using System.Linq;
 using dataconfig;
@@ -123,7 +122,7 @@ namespace DRALEBEX
 
             {
                 AffiliatedPanelParam param = new AffiliatedPanelParam();
-                param.ModelId = (int)ModelType.TopView;
+                param.ModelId = (int)EModelID.TOPVIEW;
                 param.PanelName = "PanelTopView";
                 // 60003 and 21 are passed as they stand to configure the top bar. localUISibling
                 // int.MaxValue asks for the top bar to be placed last among its siblings.
@@ -140,7 +139,7 @@ namespace DRALEBEX
 
             {
                 AffiliatedPanelParam param = new AffiliatedPanelParam();
-                param.ModelId = (int)ModelType.UGUIModel;
+                param.ModelId = (int)EModelID.BOTTOMVIEW;
                 param.PanelName = "PanelMainSceneBottomBtnsView";
                 // IntParam 4 selects the bottom button bar that always stays visible.
                 param.IntParam = 4;//表示常驻显示的底部Btn界面
@@ -252,7 +251,7 @@ namespace DRALEBEX
             {
                 // Keeps only missions whose id band, id / 200000, equals the Achievement type and
                 // which pass the chain visibility rules.
-                if ((data.id / 200000 == (int)AchievementEventType.Achievement) && CanShowMission(data.id))
+                if ((data.id / 200000 == (int)EMissionType.E_MISSION_ACHIEVEMENT) && CanShowMission(data.id))
                 {
                     allAchievementEvents.Add(data);
                 }

@@ -4,7 +4,6 @@ using UnityEngine.EventSystems;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using PBMessage;
 using DG.Tweening;
 using TBL.X_BattlePass;
 using TBL.X_Item;
@@ -648,16 +647,16 @@ namespace DRALEBEX
                 UnityEngine.Debug.LogError($"X_Item 表找不到配置 id = {pItemId}");
                 return;
             }
-            ItemFeaturesType type = (ItemFeaturesType) data.features_type;
+            proto.EItemType type = (proto.EItemType) data.features_type;
             // 显示物品
-            if (type == ItemFeaturesType.ItemFeaturesType_SkinCard
-                || type == ItemFeaturesType.ItemFeaturesType_HeroCard)
+            if (type == proto.EItemType.E_ITEM_TYPE_SKIN
+                || type == proto.EItemType.E_ITEM_TYPE_CARD)
             {
                 mItemRoot.SetActive2(false);
                 mHeroRoot.SetActive2(true);
                 m_TxtHeroName.SetTextById(data.name);
                 m_TxtHeroInfo.SetTextById(data.description);
-                if (type == ItemFeaturesType.ItemFeaturesType_SkinCard)
+                if (type == proto.EItemType.E_ITEM_TYPE_SKIN)
                 {
                     m_HeroImg.SetHeroSkinID(pItemId);
                 }
