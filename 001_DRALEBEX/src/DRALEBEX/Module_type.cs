@@ -1,10 +1,10 @@
 namespace DRALEBEX.MsgPacket
 {
 	/// <summary>
-	/// Module ids of the hero card page.
+	/// FunctionBlock block types of the card pages; 2 is the card block, as PanelRuneCards passes it.
 	/// </summary>
 	public enum Module_type
 	{
-		CARD = 1,
+		CARD = 2,
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using PBClient;
 
 using UnityEngine;
 using UnityEngine.UI;
@@ -382,16 +381,16 @@ namespace DRALEBEX
                         int nameId = 0;
                         switch (occupation)
                         {
-                            case (int)RecruitOccupationType.OC_DEFENDER:
+                            case (int)StateEnum.EHeroStype.TANK:
                                 nameId = 104;
                                 break;
-                            case (int)RecruitOccupationType.OC_MINISTER:
+                            case (int)StateEnum.EHeroStype.HELP:
                                 nameId = 105;
                                 break;
-                            case (int)RecruitOccupationType.OC_HUNTER:
+                            case (int)StateEnum.EHeroStype.RADICAL:
                                 nameId = 106;
                                 break;
-                            case (int)RecruitOccupationType.OC_ASSASSIN:
+                            case (int)StateEnum.EHeroStype.ATTACK:
                                 nameId = 107;
                                 break;
                         }
