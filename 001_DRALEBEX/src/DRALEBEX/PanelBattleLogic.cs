@@ -49,7 +49,7 @@ namespace DRALEBEX
 			NRecord2.Add (E_BattleEvent.AI_COUNTDOWN_START, AI_CountDown_Start);
 			NRecord2.Add (E_BattleEvent.AI_COUNTDOWN_END, AI_CountDown_End);
 			NRecord2.Add (E_BattleEvent.AI_Trusteeship_START, AI_Trusteeship_Start);
-			NRecord2.Add (E_BattleEvent.AI_Trusteeship_End, AI_Trusteeship_End);
+			NRecord2.Add (E_BattleEvent.AI_Trusteeship_END, AI_Trusteeship_End);
         }
 
 		public void RemoveEvent()
@@ -73,7 +73,7 @@ namespace DRALEBEX
             NRecord2.Remove(E_BattleEvent.AI_COUNTDOWN_START, AI_CountDown_Start);
             NRecord2.Remove(E_BattleEvent.AI_COUNTDOWN_END, AI_CountDown_End);
             NRecord2.Remove(E_BattleEvent.AI_Trusteeship_START, AI_Trusteeship_Start);
-            NRecord2.Remove(E_BattleEvent.AI_Trusteeship_End, AI_Trusteeship_End);
+            NRecord2.Remove(E_BattleEvent.AI_Trusteeship_END, AI_Trusteeship_End);
         }
 
 		private void OnEnemyOutViSion(ref EventArguments e)

@@ -198,7 +198,7 @@ namespace DRALEBEX
                     // Assists are heroes in the victim's attacker list other than the last
                     // attacker. A negative LastAttacker means no killer, and then no assist is
                     // listed.
-                    if ((mViewEntities.TryGetValue(item2, out entity) && ((lastAttacker >= 0) && (item2 != lastAttacker))) && (entity.Model.EntityType == E_KernalEntityType.HERO))
+                    if ((mViewEntities.TryGetValue(item2, out entity) && ((lastAttacker >= 0) && (item2 != lastAttacker))) && (entity.Model.EntityType == EntityType.EntityType_Hero))
                     {
                         this.mAssistsId.Add(item2);
                     }
@@ -488,12 +488,12 @@ namespace DRALEBEX
                         str = values.icon;
                         switch (model.EntityType)
                         {
-                            case E_KernalEntityType.EntityType_Monster:
-                            case E_KernalEntityType.EntityType_AI:
+                            case EntityType.EntityType_Monster:
+                            case EntityType.EntityType_AI:
                                 item.mDefenderIcon.sprite = UIGlobalFunction.Instance.GetHeroHeadIconByHeadIconName(str);
                                 break;
 
-                            case E_KernalEntityType.EntityType_Robot:
+                            case EntityType.EntityType_Robot:
                                 if (model.IsMyTeamate())
                                 {
                                     str = str + "_1";
@@ -505,7 +505,7 @@ namespace DRALEBEX
                                 item.mDefenderIcon.sprite = UIGlobalFunction.Instance.GetHeroHeadIconByHeadIconName(str);
                                 break;
 
-                            case E_KernalEntityType.HERO:
+                            case EntityType.EntityType_Hero:
                                 item.mDefenderIcon.sprite = UIGlobalFunction.Instance.GetHeroHeadIconByID((uint) heroId, 0);
                                 break;
                         }
@@ -750,7 +750,7 @@ namespace DRALEBEX
                     ViewEntity entity = viewData.GetViewEntity(deadMsg.DeaderID);
                     if (entity != null)
                     {
-                        if (entity.Model.EntityType != E_KernalEntityType.HERO)
+                        if (entity.Model.EntityType != EntityType.EntityType_Hero)
                         {
                             X_KillNote.Data.Values values = list.Find(item => item.type == 4);
                             this.GetConfigData(values, ref num, ref configData);
