@@ -1,10 +1,8 @@
 using UnityEngine;
 using TBLDataContract;
 using UnityEngine.UI;
-using tsv;
 using dataconfig;
 using TBL;
-using EventHelper;
 
 namespace DRALEBEX
 {

@@ -1,7 +1,5 @@
 using System;
-using System.Net.Configuration;
 using dataconfig;
-using MSGCSPlayer;
 using proto;
 using TBL;
 using UnityEngine;
@@ -721,7 +719,7 @@ namespace DRALEBEX
 
             }
             req.group_id = (uint) this.CurGroupId;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint) SPackDef.ENUM_ID.CS_ID_REMOVE_MYSTERYBOX_ITEM,
+            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint) CMD.MainSvrCmd.MYSTERYBOX_REMOVE_ITEM_REQ,
                                                              req);
         }
 

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SDATA;
-using ST_Core;
 using UnityEngine.Events;
 using TBL.X_Item;
 using DataConfig;
 using dataconfig;
-using PBGame;
 using UnityEngine.EventSystems;
 using TBL.X_Recharge;
 

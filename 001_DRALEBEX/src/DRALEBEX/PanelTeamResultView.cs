@@ -12,7 +12,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-using MNet;
 using X_GameMode = TBL.X_GameMode;
 namespace DRALEBEX
 {

@@ -1,5 +1,4 @@
 using BM;
-using TBLDataContainer;
 using DG.Tweening;
 using PigeonCoopToolkit.Effects.Trails;
 using System;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using TimeoutInfo = GlobalLoophelper.TimeoutInfo;
 
 #region 内部类
 namespace DRALEBEX

@@ -1,8 +1,5 @@
 namespace DRALEBEX {
-  using Comp;
-  using ClientHelp;
 
-  using CH = ClientHelp;
 
 
   using proto;
@@ -164,7 +161,7 @@ namespace DRALEBEX {
     public void OnSuccess(string content) {
       // The panel stays open on the login scene and is hidden anywhere else.
       if (SimpleSingleton<DataManager>.Instance.GlobalData.CurSceneName
-        != GlobalLogicSchema.ESLoginScene.eSL_LoginScene) {
+        != ECurSceneType.LOGINT_SCENE) {
         this.HidePanel();
       }
 

@@ -1,0 +1,10 @@
+namespace Data
+{
+    /// <summary>
+    /// Ids of the models that a panel's parameters are handed to.
+    /// </summary>
+    public enum EModelId
+    {
+        PanelTopViewParam = 1,
+    }
+}

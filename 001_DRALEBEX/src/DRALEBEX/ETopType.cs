@@ -1,0 +1,11 @@
+namespace Data
+{
+    /// <summary>
+    /// Which layout the top bar (PanelTopView) shows.
+    /// </summary>
+    public enum ETopType
+    {
+        Normal = 0,
+        Shop = 1,
+    }
+}

@@ -1,0 +1,11 @@
+namespace DataCenter
+{
+    /// <summary>
+    /// Kinds of the tips panel, passed as OpenTopViewParam.PanelType.
+    /// </summary>
+    public enum PanelTipsType
+    {
+        NORMAL = 0,
+        RUNEDKETEEN = 1,
+    }
+}

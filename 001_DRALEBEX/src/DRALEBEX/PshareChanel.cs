@@ -1,0 +1,11 @@
+namespace PBMsg
+{
+    /// <summary>
+    /// What a share sends: a link or an image.
+    /// </summary>
+    public enum PshareChanel
+    {
+        LINK = 0,
+        IMAGE = 1,
+    }
+}
