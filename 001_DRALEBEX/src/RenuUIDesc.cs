@@ -1,3 +1,4 @@
+using DRALEBEX;
 using UnityEngine;
 using UnityEngine.UI;
 

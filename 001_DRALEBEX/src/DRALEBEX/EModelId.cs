@@ -1,4 +1,4 @@
-namespace Data
+namespace Logic
 {
     /// <summary>
     /// Ids of the models that a panel's parameters are handed to.

@@ -1,4 +1,4 @@
-namespace Data
+namespace Logic
 {
     /// <summary>
     /// The store's tabs; PanelStoreView indexes its sub views by these values, MysteryMall last.

@@ -1,4 +1,4 @@
-namespace Data
+namespace Logic
 {
     /// <summary>
     /// Which layout the top bar (PanelTopView) shows.

@@ -3,7 +3,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using System;
-using Data;
+using Logic;
 
 namespace DRALEBEX
 {

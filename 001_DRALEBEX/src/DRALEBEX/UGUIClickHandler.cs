@@ -31,6 +31,11 @@ namespace DRALEBEX
 			return handler;
 		}
 
+		public static UGUIClickHandler Get(Transform tr)
+		{
+			return Get(tr.gameObject);
+		}
+
 		public void OnPointerClick(PointerEventData eventData)
 		{
 			if (m_iCDTime > 0 && mLastClickTime >= 0 && Time.realtimeSinceStartup - mLastClickTime < m_iCDTime)
