@@ -35,7 +35,7 @@ namespace DRALEBEX
 
 		private void InitEvent()
 		{
-			PanelEvents.notifier.Regist(NotefiyTypes.UPDATE_PLAYER_INFO, UpdatePlyerInfo);
+			PanelEvents.notifier.Regist(PanelEvents.UPDATE_PLAYER_INFO, UpdatePlyerInfo);
 		}
 
 		private void UpdatePlyerInfo(ref EventArguments e)
@@ -147,7 +147,7 @@ namespace DRALEBEX
 			// The timer handler and event registration must both be dropped, or callbacks keep
 			// hitting a disposed badge.
 			GlobalLogic.gTimer.RemoveUpdateHandler(UpdatePunishiTime);
-            PanelEvents.notifier.Remove(NotefiyTypes.UPDATE_PLAYER_INFO, UpdatePlyerInfo);
+            PanelEvents.notifier.Remove(PanelEvents.UPDATE_PLAYER_INFO, UpdatePlyerInfo);
 		}
 
 		#endregion

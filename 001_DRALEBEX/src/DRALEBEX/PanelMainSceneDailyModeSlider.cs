@@ -65,7 +65,7 @@ namespace DRALEBEX
             if (mAddedEvents) return;
             mAddedEvents = true;
 
-            PanelEvents.notifier.Regist(NotefiyTypes.UPDATE_PLAYER_INFO, UpdateView);
+            PanelEvents.notifier.Regist(PanelEvents.UPDATE_PLAYER_INFO, UpdateView);
         }
 
         private void RemoveEvents()
@@ -73,7 +73,7 @@ namespace DRALEBEX
             if (!mAddedEvents) return;
             mAddedEvents = false;
 
-            PanelEvents.notifier.Remove(NotefiyTypes.UPDATE_PLAYER_INFO, UpdateView);
+            PanelEvents.notifier.Remove(PanelEvents.UPDATE_PLAYER_INFO, UpdateView);
         }
         
         private void InitTaskAwardSlider(Transform tran, int index)
@@ -271,7 +271,7 @@ namespace DRALEBEX
 
         public void OnDestory()
         {
-            PanelEvents.notifier.Remove(NotefiyTypes.UPDATE_PLAYER_INFO, UpdateView);
+            PanelEvents.notifier.Remove(PanelEvents.UPDATE_PLAYER_INFO, UpdateView);
             missionInfo = null;
             this.mRedPointer = null;
         }

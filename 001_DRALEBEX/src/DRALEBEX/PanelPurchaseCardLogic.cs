@@ -19,7 +19,7 @@ namespace DRALEBEX{
 
         public override void InitEvent()
         {
-            PanelEvents.notifier.Regist(EventStrId.PANEL_PURCHASECARD_OPEN , Open);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_PURCHASECARD_OPEN , Open);
         }
 
         private void Open(ref EventArguments e)
@@ -50,7 +50,7 @@ namespace DRALEBEX{
 
             base.Dispose();
 
-            PanelEvents.notifier.Remove(EventStrId.PANEL_PURCHASECARD_OPEN, Open);
+            PanelEvents.notifier.Remove(PanelEvents.PANEL_PURCHASECARD_OPEN, Open);
         }
     }
 }

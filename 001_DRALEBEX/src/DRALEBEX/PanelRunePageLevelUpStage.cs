@@ -187,9 +187,9 @@ namespace DRALEBEX
             SetRuneLevelupProgress();
             if (mCurOccupationType != StateEnum.EHeroStype.None)
             {
-                UpdateRuneByType((int)E_RuneSlotType.Blue);
-                UpdateRuneByType((int)E_RuneSlotType.Red);
-                UpdateRuneByType((int)E_RuneSlotType.Green);
+                UpdateRuneByType((int)DataCenter.RuneV3Data.RuneColor.Blue);
+                UpdateRuneByType((int)DataCenter.RuneV3Data.RuneColor.Red);
+                UpdateRuneByType((int)DataCenter.RuneV3Data.RuneColor.Green);
             }
         }
 
@@ -213,8 +213,8 @@ namespace DRALEBEX
             List<int> levelList = uiGlobalFunction.GetRuneLevelList(level, true);
             List<GameObject> mRuneGolist = GetRuneListgoByType(colorType);
             List<Text> mRuneTextList = GetRuneTextListgoByType(colorType);
-            Text addValueText = colorType == (int)E_RuneSlotType.Red ? RedAddValue :
-                colorType == (int)E_RuneSlotType.Blue ? BlueAddValue : GreenddValue;
+            Text addValueText = colorType == (int)DataCenter.RuneV3Data.RuneColor.Red ? RedAddValue :
+                colorType == (int)DataCenter.RuneV3Data.RuneColor.Blue ? BlueAddValue : GreenddValue;
             UIGlobalFunction.Instance.SetAddValueForLevelUpStage(addValueText, mCurOccupationType, level, colorType);
             UIGlobalFunction.Instance.SetTextAttrByLine(addValueText, 2, false);
             // Leaves out the last entry of levelList, the super rune, which is drawn separately
@@ -227,8 +227,8 @@ namespace DRALEBEX
                 curText.gameObject.SetActive2(tempLevel > 0);
 
                 Image curImg = mRuneGolist[i].GetComponent<Image>();
-                string iconName = colorType == (int)E_RuneSlotType.Red ? "rune_icon_red" :
-                    colorType == (int)E_RuneSlotType.Blue ? "rune_icon_blue" : "rune_icon_green";
+                string iconName = colorType == (int)DataCenter.RuneV3Data.RuneColor.Red ? "rune_icon_red" :
+                    colorType == (int)DataCenter.RuneV3Data.RuneColor.Blue ? "rune_icon_blue" : "rune_icon_green";
                 // A rune at level 0 keeps the generic colour icon. A rune with a level uses its
                 // configured icon when a config entry exists.
                 if (tempLevel > 0)
@@ -295,7 +295,7 @@ namespace DRALEBEX
                 RectTransformUtility.ScreenPointToLocalPointInRectangle(mask, data.position, data.pressEventCamera, out pos);
                 // Blue runes place the tooltip 220 units to the left of the press point, and all
                 // other colours place it 220 units to the right.
-                int offset = color == (int)E_RuneSlotType.Blue ? -220 : 220;
+                int offset = color == (int)DataCenter.RuneV3Data.RuneColor.Blue ? -220 : 220;
                 pos.x += offset;
                 mRuneAttrShow.transform.SetAnchoridPosition(pos);
                 mRuneAttrShow.SetActive2(true);
@@ -330,11 +330,11 @@ namespace DRALEBEX
         {
             switch (runeType)
             {
-                case (int)E_RuneSlotType.Red:
+                case (int)DataCenter.RuneV3Data.RuneColor.Red:
                     return mRedRuneList;
-                case (int)E_RuneSlotType.Blue:
+                case (int)DataCenter.RuneV3Data.RuneColor.Blue:
                     return mBlueRuneList;
-                case (int)E_RuneSlotType.Green:
+                case (int)DataCenter.RuneV3Data.RuneColor.Green:
                     return mGreenRuneList;
                 default:
                     return null;
@@ -345,11 +345,11 @@ namespace DRALEBEX
         {
             switch (runeType)
             {
-                case (int)E_RuneSlotType.Red:
+                case (int)DataCenter.RuneV3Data.RuneColor.Red:
                     return mRedTextList;
-                case (int)E_RuneSlotType.Blue:
+                case (int)DataCenter.RuneV3Data.RuneColor.Blue:
                     return mBlueTextList;
-                case (int)E_RuneSlotType.Green:
+                case (int)DataCenter.RuneV3Data.RuneColor.Green:
                     return mGreenTextList;
                 default:
                     return null;
@@ -525,13 +525,13 @@ namespace DRALEBEX
         private void SetRuneLevelupProgress()
         {
             UIGlobalFunction uiFunc = UIGlobalFunction.Instance;
-            uint level = GetRuneLevelByType((int)E_RuneSlotType.Red);
+            uint level = GetRuneLevelByType((int)DataCenter.RuneV3Data.RuneColor.Red);
             // Adds 0.007, so a track at level 0 still fills a sliver of 0.007. A track at the cap
             // fills slightly past 1.
             mRedProgress.fillAmount = (float)level / RuneMaxlevel + 0.007f;
-            level = GetRuneLevelByType((int)E_RuneSlotType.Blue);
+            level = GetRuneLevelByType((int)DataCenter.RuneV3Data.RuneColor.Blue);
             mBlueProgress.fillAmount = (float)level / RuneMaxlevel + 0.007f;
-            level = GetRuneLevelByType((int)E_RuneSlotType.Green);
+            level = GetRuneLevelByType((int)DataCenter.RuneV3Data.RuneColor.Green);
             mGreenProgress.fillAmount = (float)level / RuneMaxlevel + 0.007f;
         }
 
@@ -550,8 +550,8 @@ namespace DRALEBEX
             SetIslevelUP(oldLevList, LevelUpList);
             SetUpdate_mUpdateRotationItem(true);
             var config = RuneConfigExt.GetRuneOccupationConfig(mCurOccupationType, color, (int)CurLev);
-            Text addValueText = color == (int)E_RuneSlotType.Red ? RedAddValue :
-                color == (int)E_RuneSlotType.Blue ? BlueAddValue : GreenddValue;
+            Text addValueText = color == (int)DataCenter.RuneV3Data.RuneColor.Red ? RedAddValue :
+                color == (int)DataCenter.RuneV3Data.RuneColor.Blue ? BlueAddValue : GreenddValue;
             UIGlobalFunction.Instance.SetAddValueForLevelUpStage(addValueText, mCurOccupationType, CurLev, color);
         }
 
@@ -714,9 +714,9 @@ namespace DRALEBEX
         public void UpdateLevelUpRedPoint()
         {
             UIGlobalFunction uiFunc = UIGlobalFunction.Instance;
-            bool redPoint1 = uiFunc.ShowLevelUpRedPointer(mCurOccupationType, (int)E_RuneSlotType.Red);
-            bool redPoint2 = uiFunc.ShowLevelUpRedPointer(mCurOccupationType, (int)E_RuneSlotType.Green);
-            bool redPoint3 = uiFunc.ShowLevelUpRedPointer(mCurOccupationType, (int)E_RuneSlotType.Blue);
+            bool redPoint1 = uiFunc.ShowLevelUpRedPointer(mCurOccupationType, (int)DataCenter.RuneV3Data.RuneColor.Red);
+            bool redPoint2 = uiFunc.ShowLevelUpRedPointer(mCurOccupationType, (int)DataCenter.RuneV3Data.RuneColor.Green);
+            bool redPoint3 = uiFunc.ShowLevelUpRedPointer(mCurOccupationType, (int)DataCenter.RuneV3Data.RuneColor.Blue);
             mRedUPRedPoint.SetActive(redPoint1);
             mGreenUPRedPoint.SetActive(redPoint2);
             mBlueUPRedPoint.SetActive(redPoint3);

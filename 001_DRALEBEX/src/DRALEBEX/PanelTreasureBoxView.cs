@@ -88,11 +88,11 @@ namespace DRALEBEX{
             UGUIClickHandler.Get(_BuyGoldBoxButton).onPointerClick += BuyGoldBoxEvent;
             UGUIClickHandler.Get(_BuyDiamondBoxButton).onPointerClick += BuyDiamondBoxEvent;
 
-            PanelEvents.notifier.Regist(EventStrId.PANEL_TREASURE_BOX_VIEW_OPEN , ShowBuyBtn);
-            PanelEvents.notifier.Regist(EventStrId.PANEL_TREASURE_BOX_VIEW_CLOSE , HideBuyBtn);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_TREASURE_BOX_VIEW_OPEN , ShowBuyBtn);
+            PanelEvents.notifier.Regist(PanelEvents.PANEL_TREASURE_BOX_VIEW_CLOSE , HideBuyBtn);
 
             // The response handler stays registered until Dispose, even while the panel is hidden.
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)CMD.OpenTreasureChestRsp , OnSetOpenTreasureBoxRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)proto.CMD.MainSvrCmd.OPEN_TREASURE_CHEST_RSP , OnSetOpenTreasureBoxRsp);
         }
 
         /// <summary>
@@ -110,10 +110,10 @@ namespace DRALEBEX{
             UGUIClickHandler.Get(_BuyGoldBoxButton).onPointerClick -= BuyGoldBoxEvent;
             UGUIClickHandler.Get(_BuyDiamondBoxButton).onPointerClick -= BuyDiamondBoxEvent;
 
-            PanelEvents.notifier.Remove(EventStrId.PANEL_TREASURE_BOX_VIEW_OPEN , ShowBuyBtn);
-            PanelEvents.notifier.Remove(EventStrId.PANEL_TREASURE_BOX_VIEW_CLOSE , HideBuyBtn);
+            PanelEvents.notifier.Remove(PanelEvents.PANEL_TREASURE_BOX_VIEW_OPEN , ShowBuyBtn);
+            PanelEvents.notifier.Remove(PanelEvents.PANEL_TREASURE_BOX_VIEW_CLOSE , HideBuyBtn);
 
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)CMD.OpenTreasureChestRsp , OnSetOpenTreasureBoxRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove((uint)proto.CMD.MainSvrCmd.OPEN_TREASURE_CHEST_RSP , OnSetOpenTreasureBoxRsp);
         }
 
         private void ShowBuyBtn(ref EventArguments e)
@@ -171,7 +171,7 @@ namespace DRALEBEX{
                 _req.cost_type = (uint)data.currency_type;
                 _req.cost_cnt = (uint)data.price;
 
-                NetworkManagerSend.Instance.SendCmd((uint)CMD.OpenTreasureChestReq, (uint)CMD.OpenTreasureChestRsp, _req);
+                NetworkManagerSend.Instance.SendCmd((uint)proto.CMD.MainSvrCmd.OPEN_TREASURE_CHEST_REQ, (uint)proto.CMD.MainSvrCmd.OPEN_TREASURE_CHEST_RSP, _req);
             }
             else
             {

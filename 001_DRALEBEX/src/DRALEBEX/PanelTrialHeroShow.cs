@@ -618,7 +618,7 @@ namespace DRALEBEX
 
             SimpleSingleton<UIEffectManager>.Instance.StopEffect(mHeroName.transform, eUIEffectType.TrialHeroEffect);
             // Listeners are told the panel closed only after all cleanup is done.
-            PanelEvents.notifier.DispatchCmd(CMD.PANEL_HERO_SHOW_CLOSE, this);
+            PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_HERO_SHOW_CLOSE, this);
         }
 
         /// <summary>
