@@ -24,6 +24,7 @@ namespace DRALEBEX
 		protected string mAdditionalDesc;
 		private List<AffiliatedPanelParam> mAffiliatedPanels = new List<AffiliatedPanelParam>();
 		private bool mIsDisposed;
+		public bool NeedShowPrePanel;
 
 		public EPanelType PanelType
 		{

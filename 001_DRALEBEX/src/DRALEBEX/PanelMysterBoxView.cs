@@ -117,7 +117,7 @@ namespace DRALEBEX
             mMysterGroup = GetChildUIScript<Transform>("MysteryBox/group2");
 
             //初始化灯光和背景
-            mLight = UICanvasManager.Instance.MysterLight;
+            mLight = UICanvasManager.Instance.MysterLight.gameObject;
 
             //获取池子信息
             DataPlayerInfo playerInfo = DataManager.Instance.PlayerInfo;

@@ -18,7 +18,7 @@ namespace DRALEBEX
         #region BasePanel
         public override void Active()
         {
-            mView = UIPanelManager.ShowPanelByCanvas2(PanelPlayerHeadView.panelName, null);
+            mView = UIPanelManager.ShowPanelByCanvas2(UI_PANEL_NAME.PANEL_CHANGEHEAD, null);
         }
 
         /// <summary>

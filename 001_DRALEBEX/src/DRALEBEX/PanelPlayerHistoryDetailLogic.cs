@@ -40,7 +40,7 @@ namespace DRALEBEX
 
         public override void Active()
         {
-            mView = UIPanelManager.ShowPanel(PanelPlayerHistoryDetailView.panelName, null);
+            mView = UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_HISTORY_BATTLE, null);
         }
 
         public override void InitEvent()

@@ -198,7 +198,7 @@ namespace DRALEBEX
             box1Red.SetActive2(chestNum > 0);
             // The badge shows at most one digit; ten or more chests read "9+".
             box1Text.SetText(chestNum > 9 ? "9+" : chestNum.ToString());
-            var box1State = chestNum > 0 ? BtnStateController.E_BtnState.Common : BtnStateController.E_BtnState.Disable;
+            var box1State = chestNum > 0 ? BtnStateController.E_BtnState.NORMAL : BtnStateController.E_BtnState.THIRD_STATE;
             box1BtnCtrl.SetState(box1State);
 
             SetBtnState(box1Btn, chestNum);
@@ -217,7 +217,7 @@ namespace DRALEBEX
             Box2Progress.SetText(num + "/" + maxNum);
             box2Red.SetActive2(chestNum > 0);
             box2Text.SetText(chestNum > 9 ? "9+" : chestNum.ToString());
-            var box2State = chestNum > 0 ? BtnStateController.E_BtnState.Common : BtnStateController.E_BtnState.Disable;
+            var box2State = chestNum > 0 ? BtnStateController.E_BtnState.NORMAL : BtnStateController.E_BtnState.THIRD_STATE;
             box2BtnCtrl.SetState(box2State);
 
             SetBtnState(box2Btn, chestNum);
