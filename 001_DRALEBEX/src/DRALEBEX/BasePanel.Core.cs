@@ -26,6 +26,7 @@ namespace DRALEBEX
 		protected string mAdditionalDesc;
 		private List<AffiliatedPanelParam> mAffiliatedPanels = new List<AffiliatedPanelParam>();
 		private bool mIsDisposed;
+		public bool NeedShowPrePanel;
 
 		public EPanelType PanelType
 		{
