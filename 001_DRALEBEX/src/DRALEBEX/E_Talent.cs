@@ -18,5 +18,7 @@ namespace DRALEBEX
         PlusSuckBloodByNormalAttactProperty = 10,
         PlusSuckBloodByBuffID = 11,
         AddOverLyingCount = 12,
+        KO_TALENT_ATTENT_GHOST = 13,
+        KO_TALENT_ATTENT_SHADOW = 14,
     }
 }

@@ -193,7 +193,7 @@ namespace DRALEBEX
             // calls depend on PVPRecord.
             if (!TBL.X_Mode.Data.map.TryGetValue(modeID, out Scene.PVPRecord))
             {
-                DRALEBEXDebug.LogErrorFormat("KEscortTowerMode error:Mode not find {0}", modeID);
+                UnityEngine.Debug.LogErrorFormat("KEscortTowerMode error:Mode not find {0}", modeID);
                 return;
             }
             Scene.CurMapID = Scene.PVPRecord.map_id;

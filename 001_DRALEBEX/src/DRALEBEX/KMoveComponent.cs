@@ -84,7 +84,7 @@ namespace DRALEBEX
             mCtrl = Entity.KAnim;
             if (mCtrl == null)
             {
-                LogTool.LogError("DebugError: !controller:emid:" + Entity.EMID + ", Ent:" + Entity.ToString() + ", " + Entity.ResSign);
+                UnityEngine.Debug.LogError("DebugError: !controller:emid:" + Entity.Model.ID + ", Ent:" + Entity.ToString());
             }
 
             mGModel = Entity.Model;
@@ -92,7 +92,7 @@ namespace DRALEBEX
             AngleInfo = mGModel.AngleInfo;
             if (AngleInfo == null)
             {
-                LogTool.LogError("DebugError: AngleInfo is null, tag:" + Entity.InstanceTag);
+                UnityEngine.Debug.LogError("DebugError: AngleInfo is null, tag:" + Entity.Model.ID);
             }
 
             mEntityTransform = Entity.Transform;

@@ -2326,7 +2326,7 @@ public class KOpBuff : KBaseAction {
                 ImpactSkills.Add(sid);
             }
         }else {
-            Timer.AddTimer(() => {
+            KernalCache.Instance.DriverTimer.SetTimeout((ctx) => {
                 if (DefenderInfo != null && DefenderInfo.Model != null && DefenderInfo.Model.ConfigData != null
                     && DefenderInfo.Model.ConfigData.HeroConfig != null) {
                     int[] heroSkills = DefenderInfo.Model.ConfigData.HeroConfig.skill;
@@ -2335,7 +2335,7 @@ public class KOpBuff : KBaseAction {
                         ImpactSkills.Add(sid);
                     }
                 }
-            }, 100);
+            }, LFixed._01);
             }
     }
 
@@ -2362,11 +2362,11 @@ public class KOpBuff : KBaseAction {
             if (mTarget.KAnim.Decision != null) {
                 mTarget.KAnim.Decision.PlayDefault();
             } else {
-                Timer.AddTimer(() => {
+                KernalCache.Instance.DriverTimer.SetTimeout((ctx) => {
                     if (mTarget.KAnim.Decision != null) {
                         mTarget.KAnim.Decision.PlayDefault();
                     }
-                }, 100);
+                }, LFixed._01);
             }
         }
     }

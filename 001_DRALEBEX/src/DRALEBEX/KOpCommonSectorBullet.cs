@@ -63,7 +63,7 @@ namespace DRALEBEX
                 var spreadStrArray = split.GetListString(Model.SpreadParamList, '|');
                 if (inheritStrArray.Length != spreadStrArray.Length)
                 {
-                    KDebug.LogError("InheritParamList和SpreadParamList长度不一致");
+                    UnityEngine.Debug.LogError("InheritParamList和SpreadParamList长度不一致");
                 }
                 for (var i = 0; i < inheritStrArray.Length; i++)
                 {

@@ -210,7 +210,7 @@ namespace DRALEBEX
                     }
                     else
                     {
-                        KDebug.LogError("护盾技能 "+SkillInfo.SkillID+" 配置的shield_add_param有错误");
+                        UnityEngine.Debug.LogError("护盾技能 "+SkillInfo.SkillID+" 配置的shield_add_param有错误");
                     }
                 }
                 var parentBuffs = SkillInfo.Parent.AllBuffs;

@@ -59,6 +59,14 @@ namespace DRALEBEX {
             }
         }
 
+        // The ids of the values this action hands to its children (ModifyArmorActionInfo's list).
+        public static class Wrap {
+            public enum Enum {
+                BUFF_TARGET = 1,
+                POSITION = 2,
+            }
+        }
+
         public override CommonActionParam GetParentActionParam(int id) {
             CommonActionParam result = new CommonActionParam();
             switch (id) {

@@ -58,10 +58,10 @@ namespace DRALEBEX
                 int type = allTalents.GetTalentType(Model.TalentID);
                 switch (type)
                 {
-                    case TalentType.KO_TALENT_ATTENT_GHOST://吤的天赋，影魔晚安（显示层处理影魔图层变化）
+                    case (int)E_Talent.KO_TALENT_ATTENT_GHOST://吤的天赋，影魔晚安（显示层处理影魔图层变化）
                         nt.DispatchCmd(LocalEventType.local_chaos_talent_01_dispath);
                         break;
-                    case TalentType.KO_TALENT_ATTENT_SHADOW://指的天赋，刺杀准备中（显示层处理dot特效变化）
+                    case (int)E_Talent.KO_TALENT_ATTENT_SHADOW://指的天赋，刺杀准备中（显示层处理dot特效变化）
                         nt.DispatchCmd(LocalEventType.local_chaos_talent_02_dispath);
                         break;
                     default:

@@ -407,7 +407,7 @@ namespace DRALEBEX
             }
             else
             {
-                XDebug.singleton.AddErrorLog("Can't find mode id. id = ", modeID);
+                UnityEngine.Debug.LogError(string.Concat("Can't find mode id. id = ", modeID));
             }
         }
     }

@@ -246,7 +246,7 @@ namespace DRALEBEX
             }
             else
             {
-                XDebug.singleton.AddErrorLog("Can't find mode id: ", modeID);
+                UnityEngine.Debug.LogError(string.Concat("Can't find mode id: ", modeID));
             }
         }
 
@@ -368,7 +368,7 @@ namespace DRALEBEX
                     KernalEntity summon = e.param as KernalEntity;
                     if (summon == null || summon.EntityType != E_KernalEntityType.SUMMON)
                     {
-                        XDebug.singleton.AddErrorLog("$KThreeRoadDestroyTowerMode::OnMessage() summon.EntityType != E_KernalEntityType.SUMMON");
+                        UnityEngine.Debug.LogError(string.Concat("$KThreeRoadDestroyTowerMode::OnMessage() summon.EntityType != E_KernalEntityType.SUMMON"));
                         return;
                     }
                     summon.Model.AllBuffs.AddBuffWithoutSkillInfo(3000054, null);
@@ -401,7 +401,7 @@ namespace DRALEBEX
                 TBL.X_Buff.Data.Values debuff;
                 if (!TBL.X_Buff.Data.map.TryGetValue(3000053, out debuff))
                 {
-                    XDebug.singleton.AddErrorLog("TOWER_VULNERABLE_DEBUFF_ID is missing. id = ", 3000053);
+                    UnityEngine.Debug.LogError(string.Concat("TOWER_VULNERABLE_DEBUFF_ID is missing. id = ", 3000053));
                     return;
                 }
                 currentTowerVulnerableValue = debuff.instant_value;
