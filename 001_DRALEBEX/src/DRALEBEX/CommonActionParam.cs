@@ -126,6 +126,10 @@ namespace DRALEBEX
         {
             return v;
         }
+        public static CommonActionParam INIT_Q(Rot q)
+        {
+            return q;
+        }
     }
 
     /// <summary>

@@ -34,7 +34,8 @@ namespace DRALEBEX
         NEUTRALITY,
         ATTACKER,
         DEFENDER,
-        RETROGRESS
+        RETROGRESS,
+        PASSING
     }
 
     /// <summary>
@@ -114,6 +115,7 @@ namespace DRALEBEX
     {
         OCCUPY_POINT,
         BOSS_ATK,
+        BOSS_BORN,
     }
 
     public enum UNPACK_STATUS

@@ -141,6 +141,7 @@ namespace DRALEBEX
         BASTION_ID_DEPUTY_B1 = 5,
         [EnumAttribute("副塔B2", "BASTION_ID_DEPUTY_B2")]
         BASTION_ID_DEPUTY_B2 = 6,
+        SELF,
     }
     #endregion
 

@@ -542,7 +542,7 @@ namespace DRALEBEX
             sumTime = LFixed.zero;
             // If no effect name is set, a placeholder resource is used, so mEffect always exists
             // for the display controller.
-            string effectName = Model.Effect.IsNullOrEmpty() ? "Empty_Skill_Res" : Model.Effect;
+            string effectName = string.IsNullOrEmpty(Model.Effect) ? "Empty_Skill_Res" : Model.Effect;
 
             mEffect = KCache.Factory.CreateSkillEntity(effectName, (string)null, SkillInfo.GetCasterSkinID, mSkillEntity.Model.TeamID, mSkillEntity, true, false, false, false, false);
             mEffect.SetUseGrassCheck(false);

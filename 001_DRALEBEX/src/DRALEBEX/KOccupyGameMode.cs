@@ -117,7 +117,7 @@ namespace DRALEBEX
             var evData = KCache.DataPool.ResetGameControlDataPool.Get();
             // Only the first hero gets the reset event, so at least one hero must exist.
             KernalEntity temp = heroList[0].value;
-            evData.SetType((int)EventDataType.EDT_RESET_GameControl);
+            evData.SetType(E_EventDataType.ResetGameControl);
             evData.SetEntityId(temp.Model.ID);
 
             temp.Model.EventCache.Add(evData);

@@ -15,7 +15,7 @@ namespace DRALEBEX
         public KOpCheckHiding()
         {
             Model = new CheckHidingActionInfo();
-            SetEditorInfo(Model as EditorActionInfo);
+            SetEditorInfo(Model as EditorInfoNew);
         }
 
         public static void SetUp(KActionReflector R)

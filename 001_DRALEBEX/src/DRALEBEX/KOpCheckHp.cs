@@ -22,7 +22,7 @@ namespace DRALEBEX
         public KOpCheckHp()
         {
             Model = new CheckHpActionInfo();
-            SetEditorInfo(Model as EditorActionInfo);
+            SetEditorInfo(Model as EditorInfoNew);
         }
 
         public static void SetUp(KActionReflector R)

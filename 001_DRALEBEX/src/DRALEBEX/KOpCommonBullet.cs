@@ -695,7 +695,7 @@ namespace DRALEBEX
 			{
 				KVDataPool mVDataPool = KernalCache.Instance.DataPool;
 				ShowMiniMapSkillMoveData mSkillMove = mVDataPool.SkillMovePool.GetNode();
-				mSkillMove.SetType((int)EventType.EVENT_TYPE_SHOW_MINIMAP_SKILL_MOVE);
+				mSkillMove.SetType(E_EventDataType.ShowMiniMapSkillMove);
 				mSkillMove.SetEntityId(entity.Model.ID);
 				mSkillMove.SkillID = _skilInfo.SkillID;
 				entity.Model.EventCache.Add(mSkillMove);

@@ -160,8 +160,8 @@ namespace DRALEBEX
             mEffect = KCache.Factory.CreateSkillEntity(Model.Effect,null, SkillInfo.GetCasterSkinID,teamId, SkillInfo.Entity);
             mEffect.SetUseGrassCheck(false);
             Vec3 pos = this.startPos;
-            // TERRAIN snaps the effect to the ground height at the rectangle centre.
-            if (Model.EffectHightType == E_CirleRange_HightType.TERRAIN)
+            // FLOOR snaps the effect to the ground height at the rectangle centre.
+            if (Model.EffectHightType == E_CirleRange_HightType.FLOOR)
             {
                 pos.y =KCache.Scene.mMapHypsogramInfo.GetHeight(pos.x,pos.z);
             }else if (Model.FloorEffect.Filled()&&Model.EffectHightType == E_CirleRange_HightType.CENTER)

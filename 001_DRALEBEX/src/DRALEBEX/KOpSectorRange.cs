@@ -163,7 +163,7 @@ namespace DRALEBEX
                     , true, false, false, false, false);
 
                 Vec3 v3 = startPos;
-                if (Model.EffectHightType == EffectHightType.FLOOR)
+                if (Model.EffectHightType == E_SectorRange_HightType.FLOOR)
                 {
                     v3.y = KCache.Scene.mMapHypsogramInfo.GetHeight(v3.x, v3.z);
                 }

@@ -77,9 +77,9 @@ namespace DRALEBEX
             {
                 SetParamValue(parent, Model.target, out mTarget);
             }
-            // DEFAULT clears every named key by writing null; keys with empty names are skipped
+            // CLEAR clears every named key by writing null; keys with empty names are skipped
             // inside SetValue.
-            if (Model.setStatusOperation == E_SetStatusOperation.DEFAULT)
+            if (Model.setStatusOperation == E_SetStatusOperation.CLEAR)
             {
                 this.SetValue<IntValue>(Model.propertyName1, null);
                 this.SetValue<IntValue>(Model.propertyName2, null);

@@ -71,7 +71,7 @@ namespace DRALEBEX
             KHpInfo skillInfo = parent1.Model.HP;
             // For example, an owner total of 1200 against a summon base of 500 adds a 700 element,
             // bringing the summon's total up to the owner's.
-            info.AddHpRatioElement(skillInfo.GetTotal() - info.GetBaseTotal(), KHpElement.FuncType.Other);
+            info.AddHpRatioElement(skillInfo.GetTotal() - info.GetBaseTotal(), KPropertyValue.ADDITIVE_VALUE_TYPE_A);
             info.Current = skillInfo.Current;
         }
 

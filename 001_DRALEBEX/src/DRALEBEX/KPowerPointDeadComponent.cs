@@ -66,7 +66,7 @@ namespace DRALEBEX
             {
                 deathEffectEntity = KernalCache.Instance.Factory.CreateSkillEntity("Scene/Effects/Prefab/map10_nengliangti_dead", 1, 0, defender);
             }
-            deathEffectEntity.AttachTo(defender, LFixed.zero, LFixed.zero, LFixed.zero, (byte)KEffectComponent.Space.LocalPosition, (byte)BindRotate.BindOrg, true);
+            deathEffectEntity.AttachTo(defender, LFixed.zero, LFixed.zero, LFixed.zero, E_AttachPoint.NULL.ToInt(), (byte)BindRotate.BindOrg, true);
 
             return false;
         }

@@ -200,7 +200,7 @@ namespace DRALEBEX
         /// </summary>
         private string GetSave2Infos()
         {
-            for (int i = 0, count = mConfigs.Count; i < count; i++) {
+            for (int i = 0, cnt = mConfigs.Count; i < cnt; i++) {
                 EditorInfoNew info = mConfigs[i];
                 info.OnSave();
             }

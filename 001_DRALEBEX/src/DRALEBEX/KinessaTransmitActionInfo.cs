@@ -10,6 +10,12 @@ namespace DRALEBEX
 	[System.Serializable]
 	public class KinessaTransmitActionInfo : EditorInfoNew
 	{
+		// The event a child action sends when the transfer reaches its point.
+		public enum EventID
+		{
+			Arrive = 1,
+		}
+
 		public KinessaTransmitActionInfo()
 		{
 			mId = 3029;
