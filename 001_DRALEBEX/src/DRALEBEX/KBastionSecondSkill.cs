@@ -144,7 +144,7 @@ namespace DRALEBEX
                 // fire.
                 switch( mAttack.EntityType )
                 {
-                    case (int)Pathfinding.TargetHelper.TowerType.Tower:
+                    case E_KernalEntityType.BASTION:
                         result = mLockTargetLogic.BastionFindBastion(mAttack,mSkillRange);
                         break;
                 }

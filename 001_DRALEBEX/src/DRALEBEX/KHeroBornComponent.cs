@@ -58,7 +58,7 @@ namespace DRALEBEX
 
             // The timer restarts even when the hero is dead or out of the area, so checks stay
             // spaced 5 frames apart.
-            if (this.FrameInfo.CurFrame - this.mStartFrame >= INTERVAL_FRAME)
+            if (FrameInfo.CurFrame - this.mStartFrame >= INTERVAL_FRAME)
             {
                 if (this.Entity.Model.ResurgenceInfo.IsAlive == false)
                 {
@@ -126,7 +126,7 @@ namespace DRALEBEX
                         }
                     }
                 }
-                this.mStartFrame = this.FrameInfo.CurFrame;
+                this.mStartFrame = FrameInfo.CurFrame;
             }
             return false;
         }

@@ -76,7 +76,7 @@ namespace DRALEBEX
             {
                 this.mUserInfo = mTarget.Model.SkillStatusInfo.GetVO();
 
-                var key = SummonParamName.SummonState;
+                var key = E_YingDynamicProperty.SummonState;
                 this.mSummonStatus = this.mUserInfo[key] as IntValue;
                 // With no SummonState value the action finishes on its first update. Without this,
                 // UpdateSelf would dereference a null mSummonStatus.
@@ -243,7 +243,7 @@ namespace DRALEBEX
             if (this.mTarget != null)
             {
                 this.mCachePos = this.mTarget.Transform.position;
-                string key = SummonParamName.UltState;
+                string key = E_YingDynamicProperty.UltState;
                 IntValue ultState = this.mTarget.Model.SkillStatusInfo.GetVO()[key] as IntValue;
                 if (ultState != null)
                     ultState.value = 0;

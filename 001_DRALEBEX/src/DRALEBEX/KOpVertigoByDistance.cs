@@ -41,7 +41,7 @@ namespace DRALEBEX
             LFixed curMaxVertigoTime = Model.MaxVertigoTime;
             int ID_VertigoBuff = Model.BuffID;
             //根据BUFFID 获取 Buff数据配置
-            DataMap<int, TBL.X_Buff.Data.Values> vertigoTimeMap = TBL.X_Buff.Data.map;
+            System.Collections.Generic.Dictionary<int, TBL.X_Buff.Data.Values> vertigoTimeMap = TBL.X_Buff.Data.map;
             TBL.X_Buff.Data.Values vertigoVal;
             // An unknown buff id leaves the action without adding any stun.
             if (!vertigoTimeMap.TryGetValue(ID_VertigoBuff, out vertigoVal))

@@ -32,7 +32,7 @@ namespace LBehaviorTree
                 return BTResult.Failure;
             }
 
-            cmd.MsgType = (byte)MessageCommand.KCtrlReload;
+            cmd.MsgType = E_NetMatchCmd.REQ_RELOAD;
             cmd.HeroId = entity.Model.ID;
 
             entity.Model.SkillStatusInfo.GetPowerInfo(2).DoReload();
