@@ -1,5 +1,3 @@
-using com.LockstepEngineNet;
-using com.LockstepEngineNet.Math;
 using DataConfig;
 using DG.Tweening;
 using System;
@@ -384,7 +382,7 @@ namespace DRALEBEX
             
             // Kill, chat, talent and skill-time notes exist only for player units. Other units
             // have their talent node hidden.
-            if (mEntity.EntityType == (int)CombatantGeneralType.PLAYER)
+            if (mEntity.EntityType == E_KernalEntityType.HERO)
             {
                 mKillNote = new LifeBarKillNote(mEntity, gameObject);
                 mKillNote.InitLianshaNotePos(mSkillList);
@@ -461,11 +459,11 @@ namespace DRALEBEX
         {
             if(mEntity != null)
             {
-                if (mEntity.EntityType == (int)CombatantGeneralType.PLAYER || 
-                    mEntity.EntityType == (int)CombatantGeneralType.SUMMON)
+                if (mEntity.EntityType == E_KernalEntityType.HERO || 
+                    mEntity.EntityType == E_KernalEntityType.SUMMON)
                 {
                     int curGameMode = SimpleSingleton<DataManager>.Instance.GlobalData.CurSceneModeType;
-                    if (curGameMode == (int)GameViewState.STATE_LEX)
+                    if (curGameMode == E_GAME_MODE.GEMSTONE_FIGHT)
                     {
                         UpdateStoneInfo();
                     }
@@ -582,24 +580,24 @@ namespace DRALEBEX
             LFixed valuePer = LFixed.zero;
             switch (mDesc.EntityType)
             {
-                case (int)CombatantGeneralType.SOLDIER:
-                case (int)CombatantGeneralType.SUMMON:
-                case (int)CombatantGeneralType.PLAYER:
+                case E_KernalEntityType.PAWN:
+                case E_KernalEntityType.SUMMON:
+                case E_KernalEntityType.HERO:
                     {
                         valuePer = GameConfig.HERO_LIFEBAR_VALUE_PER_CEIL;
                         break;
                     }
-                case (int)CombatantGeneralType.BASTION:
+                case E_KernalEntityType.BASTION:
                     {
                         valuePer = GameConfig.BASTION_LIFEBAR_VALUE_PER_CEIL;
                         break;
                     }
-                case (int)CombatantGeneralType.BOSS:
+                case E_KernalEntityType.BOSS:
                     {
                         valuePer = GameConfig.BOSS_LIFEBAR_VALUE_PER_CEIL;
                         break;
                     }
-                case (int)CombatantGeneralType.SUPPLY:
+                case E_KernalEntityType.SUPPLY:
                     {
                         valuePer = GameConfig.SUPPLY_LIFEBAR_VALUE_PER_CEIL;
                         break;
@@ -968,11 +966,11 @@ namespace DRALEBEX
                 {
                     bool canShowStone = false;
 
-                    if(mEntity.EntityType == (int)CombatantGeneralType.PLAYER)
+                    if(mEntity.EntityType == E_KernalEntityType.HERO)
                     {
                         canShowStone = true;
                     }
-                    else if(mEntity.EntityType == (int)CombatantGeneralType.SUMMON)
+                    else if(mEntity.EntityType == E_KernalEntityType.SUMMON)
                     {
                         ViewEntity owner = mEntity.OwnerOfSummon;
                         if(owner != null)
