@@ -8,8 +8,8 @@ namespace DRALEBEX
     /// </summary>
     public enum EGameStateType
     {
-        GameMainState = EUserAction.E_USER_ACTION_MAIN_PANEL,
-        GameLobbyState = EUserAction.E_USER_ACTION_MAIN_PANEL,
-        GameSelectHeroState = EUserAction.E_USER_ACTION_PREPARE,
+        GameMainState = (int)EUserAction.E_USER_ACTION_MAIN_PANEL,
+        GameLobbyState = (int)EUserAction.E_USER_ACTION_MAIN_PANEL,
+        GameSelectHeroState = (int)EUserAction.E_USER_ACTION_PREPARE,
     }
 }
