@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using TBLDefine;
 using UnityEngine;
 
 
-using KKSG;
-using FastBuf;
 
 namespace DRALEBEX
 {
@@ -854,6 +851,83 @@ namespace DRALEBEX
         public const int SUCK_PERCENT = 95;// 新增吸血效果
         public const int SECOND_KILL = 96;// 二次击杀
         public const int EXTRA_LIMIT_HURT = 97;// 额外的有上限的默认
+        // Buff types that the skill and buff code names beyond the table's 97; no buff of the
+        // shipped table has them yet.
+        public const int AbsorbHPCure = 98;
+        public const int AddSpecialPower = 99;
+        public const int AddSuckBlood = 100;
+        public const int BUFF_DontHide = 101;
+        public const int BUFF_HP_RECOVERING = 102;
+        public const int BanBruteForce = 103;
+        public const int BanMoveToFear = 104;
+        public const int BanSkillCrazy = 105;
+        public const int BanSkillFear = 106;
+        public const int BanSkillToIdl = 107;
+        public const int BeCuredValueRatio = 108;
+        public const int BeginCriticalHit = 109;
+        public const int BeginCriticalHit_Damage = 110;
+        public const int Binding = 111;
+        public const int BuffOrBuffChk = 112;
+        public const int CantSetTarget = 113;
+        public const int DamagePerSecond = 114;
+        public const int DebuffTransHost = 115;
+        public const int DifferenceSkillHurt = 116;
+        public const int ELEMENT_BOUND = 117;
+        public const int ELEMENT_DRAG = 118;
+        public const int EscapeAttack = 119;
+        public const int ExplodeDamage = 120;
+        public const int ExtraEffectBuff = 121;
+        public const int ForbidReceiveHealValue = 122;
+        public const int Frozen = 123;
+        public const int ImmuneControl = 124;
+        public const int IncreaseCriticalMultiplier = 125;
+        public const int IncreaseCriticalPercent = 126;
+        public const int IncreaseHighestDamage = 127;
+        public const int IncreaseOutDamage = 128;
+        public const int MinimunCureValueBuff = 129;
+        public const int MiscActionModify = 130;
+        public const int MiscDamageToIdleAction = 131;
+        public const int MiscStealthWithReturn = 132;
+        public const int NO_MAGIC_DAMAGE = 133;
+        public const int OutDamage = 134;
+        public const int OutDamageCrazy = 135;
+        public const int OutDamagePerSecond = 136;
+        public const int OverlyingCount = 137;
+        public const int PurifyByType = 138;
+        public const int ReduceCtrlTime = 139;
+        public const int SPECIAL_ARROW = 140;
+        public const int Sacrifice = 141;
+        public const int SaveMe = 142;
+        public const int SetSuckBlood = 143;
+        public const int SkillAmpDamage = 144;
+        public const int SkillAmpDamageValueByCaster = 145;
+        public const int Sleep = 146;
+        public const int SlogYaw = 147;
+        public const int SpecialValue = 148;
+        public const int StealthIngore = 149;
+        public const int StrongControl = 150;
+        public const int Surrozyte = 151;
+        public const int TargetNoAction = 152;
+        public const int TransferDamage = 153;
+        public const int UpdateReceiveHealValue = 154;
+        public const int MODIFY_MOVE_SPEED = 155;
+        public const int ATTACK_CIRCLE = 156;
+        public const int E_STATIC_AA_FUCK = 157;
+        public const int E_STATIC_SKILL = 158;
+        public const int E_STATIC_SKILL_FUCK = 159;
+        public const int E_STATIC_IMMUNE_TAG = 160;
+        public const int E_DISABLE_OP_SKILL = 161;
+        public const int E_STATIC_OP_FUCK = 162;
+        public const int E_SKILL_PAUSE = 163;
+        public const int E_BUFF_FUCK = 164;
+        public const int REPEAL = 165;
+        public const int kBuffTypeBlock = 166;
+        public const int F_ANTIADSORB = 167;
+        public const int F_SLEEP = 168;
+        public const int F_MASSIVEBEAT = 169;
+        public const int F_FREEZE = 170;
+        public const int NotContinousAttack = 171;
+        public const int E_BUFF_CONTROL_FLYINSKY = 172;
 
         /// <summary>
         /// Buff types listed here are the ones that interrupt a skill.
