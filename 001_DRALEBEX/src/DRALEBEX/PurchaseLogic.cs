@@ -89,7 +89,7 @@ namespace DRALEBEX
         private void OnBuy(ref EventArguments e)
         {
             RechargeListItemDesc item = e.param as RechargeListItemDesc;
-            string productID = item != null ? item.RechargeItemID : null;
+            string productID = (object)item != null ? item.RechargeItemID : null;
             E_PurchaseEvent.sNotifier.DispatchCmd(E_PurchaseEvent.UI_PurchaseBegin, productID);
             E_PurchaseEvent.sNotifier.DispatchCmd(E_PurchaseEvent.UI_PurchaseFailed, productID);
         }
