@@ -68,6 +68,7 @@ namespace Host
 					b.SetActive(false);
 					backdrops.Add(b);
 				}
+				new GameObject("character_position");
 				Component change = Add(bg, "ChangeScene");
 				if (change != null) change.GetType().GetField("Scenes").SetValue(change, backdrops.ToArray());
 			});

@@ -170,6 +170,85 @@ namespace DRALEBEX
             SceneLoader.Instance.StartLoad(MAIN_SCENE_NAME, false);
         }
 
+        /// <summary>
+        /// Back to the account screen (in the login scene when the server's settings say so);
+        /// reconnectToGate asks for the server list again once it is loaded.
+        /// </summary>
+        public void LoadAccountScene(bool reconnectToGate)
+        {
+            GameLogic.Instance.mReconnector.ReconnectToGateServer = reconnectToGate;
+            SimpleSingleton<DataManager>.Instance.GlobalData.CurSceneName = ECurSceneType.ACCOUNT_SCENE;
+            UIPanelManager.HideAllPanel();
+            SceneLoader.Instance.StartLoad(GameConfig.bAccountSceneIsInLogin ? LOGIN_SCENE_NAME : ACCOUNT_SCENE_NAME, false);
+        }
+
+        /// <summary>
+        /// After too long in the background the session is given up and the player logs in again.
+        /// </summary>
+        public void ReLoginBackgroundToFront(bool reconnectToGate)
+        {
+            LoadAccountScene(reconnectToGate);
+        }
+
+        /// <summary>
+        /// Puts the main camera where a screen shows its hero model.
+        /// </summary>
+        public void SetMainSceneState(Vector3 pos, Vector3 euler)
+        {
+            Camera camera = SimpleSingleton<DataManager>.Instance.GlobalData.CurMainCamera;
+            if (camera == null)
+            {
+                camera = Camera.main;
+            }
+            if (camera != null)
+            {
+                camera.transform.position = pos;
+                camera.transform.eulerAngles = euler;
+            }
+        }
+
+        /// <summary>
+        /// Shows or hides the stage the hero models stand on (the main screen hides it).
+        /// </summary>
+        public void SetMainSceneState(bool showHeroStage)
+        {
+            DataGlobal data = SimpleSingleton<DataManager>.Instance.GlobalData;
+            if (data.HeroShowModeParent == null)
+            {
+                data.HeroShowModeParent = GameObject.Find("character_position");
+            }
+            if (data.HeroShowModeParent != null)
+            {
+                data.HeroShowModeParent.SetActive(showHeroStage);
+            }
+        }
+
+        public bool IsHeroById(int id)
+        {
+            return TBL.X_Hero.Data.map.ContainsKey(id);
+        }
+
+        public bool IsKinById(int id)
+        {
+            return TBL.X_Skin.Data.map.ContainsKey(id);
+        }
+
+        /// <summary>
+        /// Writes the players of the battle being loaded to the log the crash reports carry.
+        /// </summary>
+        public void LogPlayerInfoToServer(List<PbBattleGameRole> roleList)
+        {
+            if (GameMarker.Instance == null)
+            {
+                return;
+            }
+            for (int i = 0; i < roleList.Count; i++)
+            {
+                PbBattleGameRole role = roleList[i];
+                GameMarker.Instance.AddLogInfo("role uid = " + role.uid + " name = " + role.name + " team = " + role.team_id + " hero = " + role.hero_id);
+            }
+        }
+
         public void LoadScene(string sceneName, bool needLoadRes)
         {
             SceneLoader.Instance.StartLoad(sceneName, needLoadRes);
