@@ -33,12 +33,12 @@ namespace Host
 		{
 			EngineLoop.RegisterScene("SplashScene", () =>
 			{
-				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+				MainCamera();
 				Add(new GameObject("SplashScene"), "DRALEBEX.SplashScene");
 			});
 			EngineLoop.RegisterScene("InitScene", () =>
 			{
-				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+				MainCamera();
 				GameObject game = new GameObject("GameLogic");
 				Add(game, "DRALEBEX.GameMarker");
 				Add(game, "SetObjNotDestory");
@@ -52,13 +52,13 @@ namespace Host
 			// The login scene: the login panel's opener.
 			EngineLoop.RegisterScene("Login", () =>
 			{
-				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+				MainCamera();
 				Add(new GameObject("LoginPanelEngine"), "DRALEBEX.LoginPanelEngine");
 			});
 			// The main screen (GlobalFunction.MAIN_SCENE_NAME): the backdrops ChangeScene switches between.
 			EngineLoop.RegisterScene("Main", () =>
 			{
-				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+				MainCamera();
 				GameObject bg = new GameObject("SceneBg");
 				List<GameObject> backdrops = new List<GameObject>();
 				for (int i = 0; i < 5; i++)
@@ -74,13 +74,13 @@ namespace Host
 			});
 			EngineLoop.RegisterScene("Account", () =>
 			{
-				Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+				MainCamera();
 			});
 			foreach (string map in sMaps)
 			{
 				EngineLoop.RegisterScene(map, () =>
 				{
-					Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+					MainCamera();
 					new GameObject(map);
 				});
 			}
@@ -89,7 +89,7 @@ namespace Host
 				string name = script.Substring(script.LastIndexOf('.') + 1);
 				EngineLoop.RegisterScene(name, () =>
 				{
-					Add(new GameObject("Main Camera"), "UnityEngine.Camera");
+					MainCamera();
 					Add(new GameObject(name), script);
 				});
 			}
@@ -97,6 +97,14 @@ namespace Host
 
 		// The game's scripts, as the engine compiles them.
 		static readonly Assembly sGame = Assembly.Load("Assembly-CSharp");
+
+		// The scene's camera, tagged as the engine's Camera.main finds it.
+		static void MainCamera()
+		{
+			GameObject go = new GameObject("Main Camera");
+			go.tag = "MainCamera";
+			go.AddComponent<Camera>();
+		}
 
 		// Adds the script of that full name; a script that isn't in the build is reported the way the engine does.
 		static Component Add(GameObject go, string typeName)
