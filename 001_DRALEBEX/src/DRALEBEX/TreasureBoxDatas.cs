@@ -6,8 +6,23 @@ namespace DRALEBEX
     /// The items of the reward being shown (box, mail, gift): filled by whoever got them, read by
     /// the reward panels.
     /// </summary>
-    public class TreasureBoxDatas : SimpleSingleton<TreasureBoxDatas>
+    public class TreasureBoxDatas
     {
+        private static TreasureBoxDatas sInstance = null;
+
+        public static TreasureBoxDatas Instance
+        {
+            get
+            {
+                if (null == sInstance)
+                {
+                    sInstance = new TreasureBoxDatas();
+                }
+
+                return sInstance;
+            }
+        }
+
         public List<ItemdataInfo> mItemdataInfo = new List<ItemdataInfo>();
     }
 }
