@@ -6,7 +6,7 @@ namespace DRALEBEX
 	public class ItemdataInfo
 	{
 		public uint ItemId;
-		public int ItemCnt;
+		public long ItemCnt;
 		public bool IsRepeat;
 	}
 }
