@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-using P31;
-using PBmsg;
-using ASpeedGame.Data.GuideConfig;
 
 using proto;
 

@@ -4,6 +4,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
+using DRALEBEX;
 
 namespace KcpProject.v2
 {
