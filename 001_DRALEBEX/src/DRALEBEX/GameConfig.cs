@@ -179,7 +179,7 @@ namespace DRALEBEX
             {
                 if (_ASSISTS_TIME == LFixed.minus)
                 {
-                    _ASSISTS_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue((int)E_Constant.ASSISTS_TIME);
+                    _ASSISTS_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.ASSISTANT_TIME);
                 }
 
                 return _ASSISTS_TIME;
@@ -234,7 +234,7 @@ namespace DRALEBEX
             {
                 if (_MAX_LENGTH_CHAR_NAME == LFixed.minus)
                 {
-                    _MAX_LENGTH_CHAR_NAME = E_ConstantValue.GetIntValue((int)E_Constant.MAX_LENGTH_CHAR_NAME);
+                    _MAX_LENGTH_CHAR_NAME = E_ConstantValue.GetIntValue(E_ConstantValue.MAX_LENGTH_CHAR_NAME);
                 }
 
                 return _MAX_LENGTH_CHAR_NAME;
@@ -525,7 +525,7 @@ namespace DRALEBEX
             {
                 if (_GAME_CARMODE_ADDITIONAL_TIME == LFixed.minus)
                 {
-                    _GAME_CARMODE_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue((int)E_Constant.GAME_CARMODE_ADDITIONAL_TIME);
+                    _GAME_CARMODE_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GAME_CARMODE_ADDITIONAL_TIME);
                 }
 
                 return _GAME_CARMODE_ADDITIONAL_TIME;
@@ -540,7 +540,7 @@ namespace DRALEBEX
             {
                 if (_GAME_OCCUPY_ADDITIONAL_TIME == LFixed.minus)
                 {
-                    _GAME_OCCUPY_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue((int)E_Constant.GAME_OCCUPY_ADDITIONAL_TIME);
+                    _GAME_OCCUPY_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GAME_OCCUPY_ADDITIONAL_TIME);
                 }
 
                 return _GAME_OCCUPY_ADDITIONAL_TIME;
@@ -552,7 +552,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetFloatValue((int)E_Constant.GAME_CARMODE_NOTE_DISTANCE);
+                return E_ConstantValue.GetFloatValue(E_ConstantValue.GAME_CARMODE_NOTE_DISTANCE);
             }
         }
         #endregion
@@ -738,7 +738,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.FIRST_WIN_CD);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.FIRST_WIN_CD);
             }
         }
 
@@ -749,7 +749,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.READY_TO_SELECT_HERO);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.READY_TO_SELECT_HERO);
             }
         }
 
@@ -760,7 +760,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.GAME_SELECT_HERO_CD);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.GAME_SELECT_HERO_CD);
             }
         }
 
@@ -768,7 +768,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.GAME_SELECT_KING_TIME);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.GAME_SELECT_KING_TIME);
             }
         }
 
@@ -779,7 +779,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetFloatValue((int)E_Constant.BATTLE_BEGIN_CD);
+                return E_ConstantValue.GetFloatValue(E_ConstantValue.BATTLE_BEGIN_CD);
             }
         }
 
@@ -798,7 +798,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetFloatValue((int)E_Constant.GET_SOCAIL_INFO_INTERVAL_TIME);
+                return E_ConstantValue.GetFloatValue(E_ConstantValue.GET_SOCAIL_INFO_INTERVAL_TIME);
             }
         }
 
@@ -1158,7 +1158,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.MAX_LENGTH_RUNEPAGE_NAME);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.MAX_LENGTH_RUNEPAGE_NAME);
             }
         }
 
@@ -1166,7 +1166,7 @@ namespace DRALEBEX
         {
             get
             {
-                return E_ConstantValue.GetIntValue((int)E_Constant.MAX_LENGTH_REJECT_REASION);
+                return E_ConstantValue.GetIntValue(E_ConstantValue.MAX_LENGTH_REJECT_REASION);
             }
         }
 

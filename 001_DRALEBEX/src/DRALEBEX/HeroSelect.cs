@@ -4,10 +4,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using TBL;
-using TBLDATA = TBL.DATA;
 using proto;
 using ProtoBuf;
-using PBMsgID;
 using P31.Loader;
 using X_GameMode = TBL.X_GameMode;
 
