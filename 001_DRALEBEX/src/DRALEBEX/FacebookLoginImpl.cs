@@ -114,7 +114,7 @@ namespace DRALEBEX
                 panelParam.RightBtnTip = ExtensionMethods.GetStringById(57);
                 panelParam.BtnRightCallBack = delegate
                 {
-                    LoginImpl login = SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.AT_TOURIST);
+                    ILogin login = SimpleSingleton<LoginMgr>.Instance.GetLoginByType(EAccountType.AT_TOURIST);
                     login.SdkLoginValid();
                 };
                 UIPanelManager.ShowTipsWithTwoBtn(panelParam);
