@@ -19,6 +19,10 @@ namespace DRALEBEX
     public class AsyncEventPipe : IDisposable
     {
         public delegate void Handler(int type, BinaryReader In);
+        // Commands that the reconnect logic raises on the pipe for the view: the waiting panel and the way back to the main scene.
+        public const int SHOW_WAITINGPANEL = 10001;
+        public const int CLOSE_WAITINGPANEL = 10002;
+        public const int HAVE_ERROR_GOTO_MAIN_SCENE = 10003;
         
         protected bool mInLoop = false;
         protected bool mCanDispose = false;

@@ -80,8 +80,8 @@ namespace DRALEBEX
 			E_NetMsg.sPipe.Regist(NetMsgType.RECONNECT_BATTLE_SERVER, ReconnectToBattleServer);
 			E_NetMsg.sPipe.Regist(NetMsgType.CONNECTED_MATCH, OnConnectedToMatchServer);
 			SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)E_NetMatchCmd.GAME_NOTIFY_SYNC_INIT_INFO, OnGetInitInfo);
-			PanelEvents.notifier.Regist(GlobalLogic.LOAD_GAME_RESOURCE_OVER, ResourceLoadFinish);
-			E_AppEvent.sNotifier.Regist(AppEvent.BACKGROUND_TO_FRONT_OVERTIME, BackToFrontOverTime);
+			PanelEvents.notifier.Regist(PanelEvents.LOAD_GAME_RESOURCE_OVER, ResourceLoadFinish);
+			E_AppEvent.sNotifier.Regist(E_AppEvent.BACKGROUND_TO_FRONT_OVERTIME, BackToFrontOverTime);
 		}
 
 		public void RegisterAsyncEvent()
@@ -167,7 +167,7 @@ namespace DRALEBEX
 			}
 			if (mAutoBeginCheckFrameTime > GameConfig.AutoBeginTime)
 			{
-				GameLogic.Instance.SceneChangeLogic.OnGameBegin();
+				GameLogic.Instance.SceneChangeLogic.OnGameBegin(null);
 			}
 		}
 
@@ -345,7 +345,7 @@ namespace DRALEBEX
 			GameGetInitInfoRsp rsp = rspt as GameGetInitInfoRsp;
 			mInitInfo = rsp;
 			var ri = SimpleSingleton<DataManager>.Instance.GlobalData;
-			ri.mRewardMode = (rsp.is_reward_punish_star) ? ERewardMode.Red : ERewardMode.White;
+			ri.mRewardMode = (rsp.is_reward_punish_star) ? ERewardMode.Normal : ERewardMode.NotAddStar;
 			var ss = VMConfig.BattleServer;
 			ss.KcpMtu = rsp.kcp_mtu;
 			ss.KcpRto = rsp.kcp_rto;
@@ -572,7 +572,7 @@ namespace DRALEBEX
 			int remainTime = 0;
 			if (status == EGameStatus.E_GAME_STATUS_SELECT_CARD)
 			{
-				remainTime = E_ConstantValue.GetIntValue((uint)ConstantId.GAME_STATUS_BEFORE_PICK_TIME) - cdTime;
+				remainTime = E_ConstantValue.GetIntValue((int)E_Constant.GAME_STATUS_BEFORE_PICK_TIME) - cdTime;
 			}
 			else if (status == EGameStatus.E_GAME_STATUS_SELECT_HERO)
 			{
@@ -882,7 +882,7 @@ namespace DRALEBEX
 		{
 			UIPanelManager.HideWaitingPanel();
 			ReconnectMode = false;
-			GameLogic.Instance.SceneChangeLogic.OnGameBegin();
+			GameLogic.Instance.SceneChangeLogic.OnGameBegin(null);
 		}
 
 		private void ConnectFail()
