@@ -18,7 +18,7 @@ public class NetworkTests : IDisposable
 		mServer.Start();
 		if (GameLogic.Instance == null)
 			new GameObject("GameLogic").AddComponent<GameLogic>();
-		DataManager.Instance.GlobalData.CurServer = new ServerInfo("Zone", "127.0.0.1:" + mServer.ZonePort, mServer.ZonePort);
+		DataManager.Instance.GlobalData.CurServer = new ServerInfo("Zone", "127.0.0.1", mServer.ZonePort);
 	}
 
 	public void Dispose()
@@ -97,9 +97,11 @@ public class NetworkTests : IDisposable
 
 		// The match server speaks first (heartbeat 1000): its first frame marks the link as up.
 		bool matchUp = false;
+		bool heartBeat = false;
 		E_NetMsg.sPipe.Regist("CONNECTED_MATCH", delegate (ref PipeMsg msg) { matchUp = true; });
+		BridgeMatch.Instance.Regist((ushort)1000, (Action<IExtensible>)delegate (IExtensible rsp) { heartBeat = rsp is GameHeartBeat; });
 		VMConfig.BattleServer = new ServerInfo("BattleServer", notify.ip, (int)notify.port);
 		NetworkManagerMatch.Instance.LoginServer();
-		Assert.True(StepUntil(() => matchUp));
+		Assert.True(StepUntil(() => matchUp && heartBeat));
 	}
 }
