@@ -153,20 +153,20 @@ public class LifeBarHpBar : MonoBehaviour, IDisposable
         string name = string.Empty;
         switch (model.EntityType)
         {
-            case (int)HeroEntityType.Player:
+            case E_KernalEntityType.HERO:
                 name = GetHeroNameById(model.Uid);
                 break;
 
-            case (int)HeroEntityType.Monster:
+            case E_KernalEntityType.PAWN:
                 name = GetConfigNameById();
                 break;
 
-            case (int)HeroEntityType.Spouts:
-            case (int)HeroEntityType.SkillTarget:
+            case E_KernalEntityType.SUPPLY:
+            case E_KernalEntityType.SKILL:
                 //名字不显示
                 break;
 
-            case (int)HeroEntityType.Summon:
+            case E_KernalEntityType.SUMMON:
                 // 特殊AI：祭司和德鲁伊治疗术创建的AI的名字与召唤这们AI的玩家的名字相同
                 if (heroId == 1000002 || heroId == 1000006)
                 {

@@ -310,7 +310,7 @@ namespace DRALEBEX
                     // In tutorial mode progress is measured along the whole multi-stage path.
                     // Every other mode measures a single path, which is why SingleDistance is used
                     // here.
-                    case (int)GameMode.GameMode_TUTORIAL:
+                    case E_GAME_MODE.GUIDE_OCCUPY_CAR:
                         leftDistance = mCarSceneData.TotalDistance;
                         break;
                     default:
@@ -447,7 +447,7 @@ namespace DRALEBEX
                 int gamemode = mCarSceneData.GameMode;
                 switch (gamemode)
                 {
-                    case (int)GameMode.GameMode_TUTORIAL:
+                    case E_GAME_MODE.GUIDE_OCCUPY_CAR:
                         int stageCount = stagePathLength.Count;
                         // Keeps the indexing into stagePathLength below in range for the final
                         // stage.
@@ -622,7 +622,7 @@ namespace DRALEBEX
                 int gamemode = mCarSceneData.GameMode;
                 switch (gamemode)
                 {
-                    case (int)GameMode.GameMode_TUTORIAL:
+                    case E_GAME_MODE.GUIDE_OCCUPY_CAR:
                         stageCount = mCarSceneData.PathCount;
                         totalDistance = mCarSceneData.TotalDistance;
                         break;

@@ -8,7 +8,7 @@ namespace DRALEBEX
 	/// </summary>
 	public class HurtEffectData : EventData
 	{
-		public HurtEffectData() : base((byte)HurtEffectEvents.MaxNum)
+		public HurtEffectData() : base(E_EventDataType.HurtEffectData)
 		{ }
 
 		public int AttackerID { get; private set; }

@@ -99,7 +99,7 @@ namespace DRALEBEX
         {
             get
             {
-                if (mEntity.EntityType == (int)EntityCategory.GATHER)
+                if (mEntity.EntityType == E_KernalEntityType.POWERPOINT)
                     return false;
                 return !mEntity.Model.IsMyTeamate();
             }
@@ -109,7 +109,7 @@ namespace DRALEBEX
         {
             get
             {
-                if (mEntity.EntityType == (int)EntityCategory.GATHER)
+                if (mEntity.EntityType == E_KernalEntityType.POWERPOINT)
                     return false;
                 return mEntity.Model.IsDead;
             }

@@ -140,7 +140,7 @@ namespace DRALEBEX
             {
                 ViewEntity ve = list3[n].Value;
                 // Pass entities are skipped, so they never reveal a marker.
-                if (ve.EntityType == EngineCore.E_EntityType.Pass) //烟雾类型的视野不能生效
+                if (ve.EntityType == E_KernalEntityType.VISION) //烟雾类型的视野不能生效
                 {
                     continue;
                 }

@@ -120,7 +120,7 @@ namespace DRALEBEX
                 {
                     ViewEntity one = allshowdata[i].Value;
                     // Only friendly Monster entities count as vision sources here.
-                    if (one.EntityType == EngineCore.E_EntityType.Monster && one.Model != null && one.Model.IsMyTeamate())
+                    if (one.EntityType == E_KernalEntityType.PAWN && one.Model != null && one.Model.IsMyTeamate())
                     {
                         MyTeamList.Add(one);
                     }

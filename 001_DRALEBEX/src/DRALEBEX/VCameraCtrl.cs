@@ -279,7 +279,7 @@ namespace DRALEBEX
 		public override void OnEventRecv(EventData ed)
 		{
 			base.OnEventRecv(ed);
-			if (ed.Type == (int)GameEventClient.CameraShake)
+			if (ed.Type == E_EventDataType.CameraShake)
 			{
 				var data = ed as CameraShakeData;
 				if (data != null && Entity != null && Entity.Model != null && !Entity.Model.IsDead)

@@ -40,11 +40,11 @@ namespace DRALEBEX
         {
             switch (msgType)
             {
-                case (int)E_TimeLinePipeEvent.CreateBossCastle:
+                case VGameScene.E_Msg.HERO_CREATED:
                     {
                         // ChallengeArena gets three towers per side and no boss; every other mode
                         // gets the boss plus two castles.
-                        if(Scene != null && Scene.mCurGameMode == GameMode.ChallengeArena)
+                        if(Scene != null && Scene.mCurGameMode == E_GAME_MODE.THREE_ROAD_DESTROY_TOWER)
                         {
                             CreateThreeRoadDestroyTower();
                         }
@@ -248,16 +248,16 @@ namespace DRALEBEX
             {
                 switch( Scene.mCurGameMode)
                 {
-                    case GameMode.Janky:
+                    case E_GAME_MODE.ESCORT_TOWER:
                     {
                         return teamA? 300002:300001;
                     }
-                    case GameMode.Friendly:
-                    case GameMode.ThreeRoad:
+                    case E_GAME_MODE.RANK_THREE_ESCORT_TOWER:
+                    case E_GAME_MODE.THREE_ESCORT_TOWER:
                     {
                         return teamA? 300003:300004;
                     }
-                    case GameMode.ChallengeArena:
+                    case E_GAME_MODE.THREE_ROAD_DESTROY_TOWER:
                     {
                         return teamA ? (300005 + index) : (300008 + index);
                     }

@@ -30,7 +30,7 @@ namespace DRALEBEX
         {
             switch (msgType)
             {
-                case (int)E_TimeLinePipeEvent.CreateBuffList:
+                case VGameScene.E_Msg.HERO_CREATED:
                     {
                         CreateBuffs();
                         break;

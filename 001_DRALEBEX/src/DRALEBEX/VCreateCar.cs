@@ -37,7 +37,7 @@ namespace DRALEBEX
 		{
 			switch (msgType)
 			{
-				case (int)E_TimeLinePipeEvent.CreateCarEntity:
+				case VGameScene.E_Msg.HERO_CREATED:
 				{
 					CreateCarEntity();
 					break;

@@ -34,7 +34,7 @@ namespace DRALEBEX
 		{
 			switch (msgType)
 			{
-				case (int)E_TimeLinePipeEvent.CreateHeroEntities:
+				case VGameScene.E_Msg.RES_READY:
 				{
 					CreateHeros();
 					break;

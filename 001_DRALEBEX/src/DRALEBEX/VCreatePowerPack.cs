@@ -16,7 +16,7 @@ namespace DRALEBEX
         {
             VMCache cache = SimpleSingleton<VMCache>.Instance;
             ViewEntity entity = cache.PowerPackFactory.Make();
-            entity.SetEntityType((int)E_BattleEntityType.PowerPack);
+            entity.SetEntityType(E_KernalEntityType.POWERPACK);
             entity.Flush(model);
             entity.SetUid(model.Uid);
             string resname = GetResPath();

@@ -29,7 +29,7 @@ namespace DRALEBEX
         {
             switch (msgType)
             {
-                case (int)E_TimeLinePipeEvent.CreatePower:
+                case VGameScene.E_Msg.HERO_CREATED:
                 {
 
                     CreatePower();

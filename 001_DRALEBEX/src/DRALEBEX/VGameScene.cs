@@ -137,64 +137,64 @@ namespace DRALEBEX
                 switch (gameMode)
                 {
                     //巡逻车模式
-                    case (int)E_BattleMode.COP_CAR:
+                    case E_GAME_MODE.ESCORT_CAR:
                         res.Add<VCreateCar>();
                         res.Add<VPathLine>();
                         res.Add<VEscortCarGameEffect>();
                         break;
 
                     //BT车走路护送
-                    case (int)E_BattleMode.BT_Car:
+                    case E_GAME_MODE.OCCUPY_CAR:
                         res.Add<VCreateCar>();
                         res.Add<VPathLine>();
                         res.Add<VOccupyCarGameEffect>();
                         break;
 
                     //BOSS来袭模式
-                    case (int)E_BattleMode.BOSS_COMING:
+                    case E_GAME_MODE.ESCORT_TOWER:
                         res.Add<VCreateBossAndCastle>();
                         res.Add<VBastionGameEffect>();
                         break;
 
                     //粉碎补给箱模式
-                    case (int)E_BattleMode.GET_SUPPLY:
+                    case E_GAME_MODE.THREE_ESCORT_TOWER:
                         res.Add<VCreateSupplyDepot>();
                         res.Add<VCreateBossAndCastle>();
                         res.Add<VBastionGameEffect>();
                         res.Add<VPathLine>();
                         break;
-                    case (int)E_BattleMode.KING:
+                    case E_GAME_MODE.KING_FIGHT:
                         res.Add<VKingGameEffect>();
                         break;
-                    case (int)E_BattleMode.POWER_POINT:
+                    case E_GAME_MODE.THREE_ROAD_DESTROY_TOWER:
                         res.Add<VCreateBossAndCastle>();
                         res.Add<VCreatePowerPoint>();
                         res.Add<VDestroyTowerGameEffect>();
                         break;
-                    case (int)E_BattleMode.ADULT:
+                    case E_GAME_MODE.RANK_OCCUPY_CAR:
 						res.Add<VCreateCar>();
 						res.Add<VPathLine>();
 						res.Add<VOccupyCarGameEffect>();
                         break;
-                    case (int)E_BattleMode.CHILD:
+                    case E_GAME_MODE.GUIDE_OCCUPY_CAR:
                         res.Add<VCreateCar>();
                         res.Add<VPathLine>();
                         res.Add<VOccupyCarGameEffect>();
                         break;
-                    case (int)E_BattleMode.GEM_STONE:
+                    case E_GAME_MODE.GEMSTONE_FIGHT:
                         res.Add<VGemStoneGameEffect>();
                         break;
-                    case (int)E_BattleMode.UNION_ADULT:
+                    case E_GAME_MODE.SNOW_OCCUPY_CAR:
                         res.Add<VCreateCar>();
                         res.Add<VPathLine>();
                         res.Add<VOccupyCarGameEffect>();
                         break;
-                    case (int)E_BattleMode.UNION_CHILD:
+                    case E_GAME_MODE.OCCUPY_CAR_TEST:
 						res.Add<VCreateCar>();
 						res.Add<VPathLine>();
 						res.Add<VOccupyCarGameEffect>();
 						break;
-                    case (int)E_BattleMode.GF_BOSS_COMING:
+                    case E_GAME_MODE.RANK_THREE_ESCORT_TOWER:
                         res.Add<VCreateSupplyDepot>();
                         res.Add<VCreateBossAndCastle>();
                         res.Add<VBastionGameEffect>();
@@ -435,7 +435,7 @@ namespace DRALEBEX
                 {
                     switch (ve.EntityType)
                     {
-                        case (int)E_EntityType.E_ENTITY_EFFECT: // 特效
+                        case E_KernalEntityType.SKILL: // 特效
                             {
                                 ve.UpdateActive = false;
                                 ve.SetActive(false);
@@ -456,7 +456,7 @@ namespace DRALEBEX
                 {
                     switch (ve.EntityType)
                     {
-                        case (int)E_EntityType.E_ENTITY_BOT:  // bt bot
+                        case E_KernalEntityType.SUMMON:  // bt bot
                         case (int)E_KernalEntityType.HERO: // 人物
                             {
                                 ve.UpdateActive = false;

@@ -73,7 +73,7 @@ namespace DRALEBEX
 			ViewEntityModel model = Entity.Model;
 			// NPCs only get dynamic part toggling; model swaps, materials, shadows, hit flash and
 			// warnings apply to other entity types.
-			if (Entity.EntityType == VEntityType.VET_NPC)
+			if (Entity.EntityType == E_KernalEntityType.PAWN)
 				SetDynamicShowStatus(model.DynamicShowStatus, model.DynamicShowStatusMask);
 			else
 			{

@@ -52,22 +52,22 @@ namespace DRALEBEX
             // to start.
             switch (Scene.mCurGameMode)        
             {
-                case GameMode.SINGLE_KILL:
-                case GameMode.MELEE_CHICK:
-                case GameMode.TAKE_THE_STAND:
-                case GameMode.PK_SHOW:
+                case E_GAME_MODE.TRAINED:
+                case E_GAME_MODE.RANDOM_FIGHT:
+                case E_GAME_MODE.GEMSTONE_FIGHT:
+                case E_GAME_MODE.KING_FIGHT:
                     mInterestList = new List<int>
                     {
                         1,
                         2
                     };
                     break;
-                case GameMode.UNITED_BATTLE:
-                case GameMode.COMPETE_ONE_ON_ONE:
-                case GameMode.OUTPOST_WAR:
-                case GameMode.TURRET_CHALLENGE:
-                case GameMode.WORLD_BOSS:
-                case GameMode.BOSS_RUSH:
+                case E_GAME_MODE.ESCORT_CAR:
+                case E_GAME_MODE.OCCUPY_CAR:
+                case E_GAME_MODE.RANK_OCCUPY_CAR:
+                case E_GAME_MODE.GUIDE_OCCUPY_CAR:
+                case E_GAME_MODE.SNOW_OCCUPY_CAR:
+                case E_GAME_MODE.OCCUPY_CAR_TEST:
                     //怪物潮需要监听怪物数量信息来决定刷怪波次，世界boss模式也需要 
                     mInterestList = new List<int>
                     {
@@ -76,7 +76,7 @@ namespace DRALEBEX
                         6,
                     };
                     break;
-                case GameMode.COVER_ATTACK: 
+                case E_GAME_MODE.ESCORT_TOWER: 
                     mInterestList = new List<int>
                     {
                         1,
@@ -85,8 +85,8 @@ namespace DRALEBEX
                         3,
                     };
                     break;
-                case GameMode.OCCUPY_CAR: 
-                case GameMode.TAKE_THE_STAND_ESCORT:
+                case E_GAME_MODE.THREE_ESCORT_TOWER: 
+                case E_GAME_MODE.RANK_THREE_ESCORT_TOWER:
                     mInterestList = new List<int>
                     {
                         1,
@@ -96,7 +96,7 @@ namespace DRALEBEX
                         4
                     };
                     break;
-                case GameMode.BULLET_RAIN: 
+                case E_GAME_MODE.THREE_ROAD_DESTROY_TOWER: 
                     mInterestList = new List<int>
                     {
                         1,

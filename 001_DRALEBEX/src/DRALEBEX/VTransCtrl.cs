@@ -123,7 +123,7 @@ namespace DRALEBEX
         /// </summary>
         public override void OnEventRecv(EventData ed)
         {
-            if (ed.Type == VEventType.EVENT_TRANSFORM_CTRL)
+            if (ed.Type == E_EventDataType.TransCtrlData)
             {
                 TransCtrlModel model = ed as TransCtrlModel;
 
@@ -198,7 +198,7 @@ namespace DRALEBEX
             bool lerpPos = true;
             // A revive or the end of a rest round snaps the entity to the logic position for that
             // frame and skips lerping, so no long slide is shown.
-            if (data.EntityType == EntityType.EntityType_Player)
+            if (data.EntityType == E_KernalEntityType.HERO)
             {
                 bool isDead = data.IsDead;
                 if (PlayerDead && !isDead)

@@ -128,12 +128,12 @@ namespace DRALEBEX
                 {
                     // These types are already present in the existence map; adding one only
                     // flushes it with the new model.
-                    case E_EntityType.PLAYER:
-                    case E_EntityType.MONSTER:
-                    case E_EntityType.BUILDING:
-                    case E_EntityType.TURRET:
-                    case E_EntityType.AIRDROP:
-                    case E_EntityType.CAR_MONSTER:
+                    case E_KernalEntityType.HERO:
+                    case E_KernalEntityType.PAWN:
+                    case E_KernalEntityType.BASTION:
+                    case E_KernalEntityType.BOSS:
+                    case E_KernalEntityType.SUPPLY:
+                    case E_KernalEntityType.SUMMON:
                         newViewEntity = existence[model.Uid];
                         if (newViewEntity != null)
                         {
@@ -142,8 +142,8 @@ namespace DRALEBEX
                         break;
                     // Cars and virtual points also reset their transform controller, so they do
                     // not move smoothly from a stale position.
-                    case E_EntityType.CAR:
-                    case E_EntityType.VIRTUAL_POINT:
+                    case E_KernalEntityType.CAR:
+                    case E_KernalEntityType.POWERPOINT:
                         newViewEntity = existence[model.Uid];
                         if (newViewEntity != null)
                         {
@@ -156,9 +156,9 @@ namespace DRALEBEX
                         break;
                     // Skills, power packs and stones are created for each add and put in the map.
                     // Add throws on a duplicate uid.
-                    case E_EntityType.SKILL:
-                    case E_EntityType.SKILL_CHILD:
-                    case E_EntityType.SKILL_EVENT:
+                    case E_KernalEntityType.SKILL:
+                    case E_KernalEntityType.BOMB:
+                    case E_KernalEntityType.SHIELD:
                         newViewEntity = VCreateSkill.Make(model);
                         if (newViewEntity != null)
                         {
@@ -166,13 +166,13 @@ namespace DRALEBEX
                         }
 
                         break;
-                    case E_EntityType.FALLEN_POWER_PACK:
+                    case E_KernalEntityType.POWERPACK:
                         newViewEntity = VCreatePowerPack.Make(model);
                         if (newViewEntity != null) {
                             existence.Add(newViewEntity.Model.Uid, newViewEntity);
                         }
                         break;
-                    case E_EntityType.STONE:
+                    case E_KernalEntityType.STONE:
                         newViewEntity = VCreateStone.Make(model);
                         if (newViewEntity != null)
                         {
@@ -193,13 +193,13 @@ namespace DRALEBEX
                 {
                     // Pre-placed types are only reset and deactivated so they can come back; they
                     // stay in the map.
-                    case E_EntityType.PLAYER:
-                    case E_EntityType.CAR:
-                    case E_EntityType.MONSTER:
-                    case E_EntityType.BUILDING:
-                    case E_EntityType.TURRET:
-                    case E_EntityType.AIRDROP:
-                    case E_EntityType.CAR_MONSTER:
+                    case E_KernalEntityType.HERO:
+                    case E_KernalEntityType.CAR:
+                    case E_KernalEntityType.PAWN:
+                    case E_KernalEntityType.BASTION:
+                    case E_KernalEntityType.BOSS:
+                    case E_KernalEntityType.SUPPLY:
+                    case E_KernalEntityType.SUMMON:
                         newViewEntity = viewEntity;
                         if (newViewEntity != null)
                         {
@@ -207,7 +207,7 @@ namespace DRALEBEX
                             newViewEntity.SetActive(false);
                         }
                         break;
-                    case E_EntityType.VIRTUAL_POINT:
+                    case E_KernalEntityType.POWERPOINT:
                         newViewEntity = viewEntity;
                         if (newViewEntity != null)
                         {
@@ -219,11 +219,11 @@ namespace DRALEBEX
                         }
                         break;
                     // Created types leave the map and return to their pool.
-                    case E_EntityType.SKILL:
-                    case E_EntityType.STONE:
-                    case E_EntityType.SKILL_CHILD:
-                    case E_EntityType.SKILL_EVENT:
-                    case E_EntityType.FALLEN_POWER_PACK:
+                    case E_KernalEntityType.SKILL:
+                    case E_KernalEntityType.STONE:
+                    case E_KernalEntityType.BOMB:
+                    case E_KernalEntityType.SHIELD:
+                    case E_KernalEntityType.POWERPACK:
                         newViewEntity = viewEntity;
                         existence.Remove(newViewEntity.Uid);
                         newViewEntity.Release();

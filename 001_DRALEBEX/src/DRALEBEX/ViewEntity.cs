@@ -362,40 +362,40 @@ namespace DRALEBEX
         {
             switch (ed.Type)
             {
-                case (int)EventType.ADD_BUFF_EVENT:
+                case E_EventDataType.AudioData:
                     if (mAudioCtrl != null)
                         mAudioCtrl.OnEventRecv(ed);
                     break;
 
-                case (int)EventType.HURT_EVENT:
+                case E_EventDataType.BloodEntityModel:
                     if (mVDetailCtrl != null)
                         mVDetailCtrl.OnEventRecv(ed);
                     break;
 
-                case (int)EventType.BUFF_INJURE:
+                case E_EventDataType.KVSkillSender:
                     if (mVSkillSenderCtrl != null)
                         mVSkillSenderCtrl.OnEventRecv(ed);
                     break;
 
-                case (int)EventType.BOSS_STAGE_EVENT:
+                case E_EventDataType.KVBossInfo:
                     if (mVBossCtrl != null)
                         mVBossCtrl.OnEventRecv(ed);
                     break;
 
                 // Forces the transform and detail controllers to catch up at once.
-                case (int)EventType.ZERO_SYN_EVENT:
+                case E_EventDataType.UpdateOldViewPosData:
                     if (mVTransCtrl != null)
                         mVTransCtrl.FlushImmediately();
                     if (mVDetailCtrl != null)
                         mVDetailCtrl.FlushImmediately();
                     break;
 
-                case (int)EventType.BUFF_MATERIAL:
+                case E_EventDataType.KVHideInfo:
                     if (mModelMaterialCtrl != null)
                         mModelMaterialCtrl.OnEventRecv(ed);
                     break;
 
-                case (int)EventType.MAEVE_EFFECT:                       
+                case E_EventDataType.MaeveCameraEffectData:                       
                     if (mVEffectCtrl != null)
                         mVEffectCtrl.OnReceiveMaeveEffect(ed);
                     break;
@@ -403,7 +403,7 @@ namespace DRALEBEX
                 // Death data is copied into a pooled DeadMsg, which is put back right after
                 // DispatchCmd. Listeners must not keep the reference. Model must be set for
                 // SelfMultiKillCount.
-                case (int)EventType.ENTITY_DEAD:
+                case E_EventDataType.EntityDeadData:
                     EntityDeadData deadData = ed as EntityDeadData;
                     DeadMsg msg = DeadMsgPool.Get();
                     msg.DeaderID = deadData.DeaderID;
@@ -418,51 +418,51 @@ namespace DRALEBEX
                     DeadMsgPool.Put(msg);
                     break;
 
-                case (int)EventType.USE_SKILL:
+                case E_EventDataType.KVSkillUse:
                     E_BattleEvent.sNotifier.DispatchCmd("BATTLE_USE_SKILL", ed);
                     break;
 
-                case (int)EventType.FORCE_STOP_SKILL:
+                case E_EventDataType.KVSkillForceStop:
                     E_BattleEvent.sNotifier.DispatchCmd("BATTLE_FORCE_STOP_SKILL", ed);
                     break;
 
                 // Sends this entity, not the event data.
-                case (int)EventType.BASTION_HURT:
+                case E_EventDataType.KVBastionHit:
                     E_BattleEvent.sNotifier.DispatchCmd("BASTION_HURT", this);
                     break;
 
-                case (int)EventType.ANIM_EVENT:
+                case E_EventDataType.EffectAnimData:
                     if (null != Desc && null != Desc.playEffectAnimation)
                         Desc.playEffectAnimation.PlayAnimation(ed as EffectAnimData);
                     break;
                 
-                case (int)EventType.BOSS_BE_HURT_EVENT:
+                case E_EventDataType.HurtEffectData:
                     mVDetailCtrl.OnEventRecv(ed);
                     break;
 
-                case (int)EventType.SHOW_SKILL_SUMMARY_MOVE:
+                case E_EventDataType.ShowMiniMapSkillMove:
                     E_BattleEvent.sNotifier.DispatchCmd("SHOW_SKILL_MOVE", ed);
                     break;
-                case (int)EventType.CAMERA_EVENT:
+                case E_EventDataType.CameraShake:
                     if (mVCameraCtrl != null)
                         mVCameraCtrl.OnEventRecv(ed);
                     break; 
                 
-                case (int)EventType.INPUT_CLEAR:
+                case E_EventDataType.ResetGameControl:
                     GameInput.Reset();
                     break;
 
-                case (int)EventType.BULLET_MOVE_FUNC:
+                case E_EventDataType.RandomBulletMoveData:
                     if (mVBulletMoveCtrl != null)
                         mVBulletMoveCtrl.OnEventRecv(ed);
                     break;
                 
-                case (int)EventType.FLASHBANG_EFFECT:
+                case E_EventDataType.FlashbangEffectData:
                     if (mVEffectCtrl != null)
                         mVEffectCtrl.OnReceiveFlashbangEffect(ed);
                     break;
 
-                case (int)EventType.COVER_STATE:
+                case E_EventDataType.TransCtrlData:
                     if (mVTransCtrl != null)
                         mVTransCtrl.OnEventRecv(ed);
                     break;

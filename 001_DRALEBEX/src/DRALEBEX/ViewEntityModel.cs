@@ -764,7 +764,7 @@ namespace DRALEBEX
 
 			// Particles skip the UI and angle blocks entirely; no presence flag is written for
 			// them, so the reader must know EntityType before reaching this point.
-			if (EntityType != VEntityType.PARTICLE)	// these information won't be updated for particle, I'm cutting some time here
+			if (EntityType != E_KernalEntityType.SKILL)	// these information won't be updated for particle, I'm cutting some time here
 			{
 				EncodeUiInfo(Out);		// hero UI配置
 				EncodeAngleInfo(Out);	// hero ANGLE配置
@@ -776,12 +776,12 @@ namespace DRALEBEX
 
 			switch (EntityType)
 			{
-			case VEntityType.MARKER:
+			case E_KernalEntityType.BUFF:
 				{
 					Out.Write(ShowLifeBarArrow);
 				}
 				break;
-			case VEntityType.PARTICLE:
+			case E_KernalEntityType.SKILL:
 				{
 					Out.Write(RedCircleRange);
 					Out.Write(BlueCircleRange);
@@ -791,13 +791,13 @@ namespace DRALEBEX
 					Out.Write(A2BEffectDelayTime);
 				}
 				break;
-			case VEntityType.MONSTER:
+			case E_KernalEntityType.PAWN:
 				{
 					// monster 
 					EncodeBossInfo(Out);
 				}
 				break;
-			case VEntityType.TOWER:
+			case E_KernalEntityType.BASTION:
 				{
 					EncodeBastionInfo(Out);
 				}
@@ -884,7 +884,7 @@ namespace DRALEBEX
 			// UiInfo and AngleInfo exist in the stream only for non-particle entities. EntityType
 			// was read above, so the reader skips the same blocks the writer skipped; a particle
 			// keeps whatever UiInfo it held before.
-			if (EntityType != VEntityType.PARTICLE)	// these information won't be updated for particle, I'm cutting some time here
+			if (EntityType != E_KernalEntityType.SKILL)	// these information won't be updated for particle, I'm cutting some time here
 			{
 				DecodeUiInfo(In);		// hero UI配置
 				DecodeAngleInfo(In);	// hero ANGLE配置
@@ -898,12 +898,12 @@ namespace DRALEBEX
 			// nothing here, so adding a per-type field needs the same case in Encode and Decode.
 			switch (EntityType)
 			{
-			case VEntityType.MARKER:
+			case E_KernalEntityType.BUFF:
 				{
 					ShowLifeBarArrow = In.ReadByte();
 				}
 				break;
-			case VEntityType.PARTICLE:
+			case E_KernalEntityType.SKILL:
 				{
 					RedCircleRange = In.ReadSingle();
 					BlueCircleRange = In.ReadSingle();
@@ -913,12 +913,12 @@ namespace DRALEBEX
 					A2BEffectDelayTime = In.ReadSingle();
 				}
 				break;
-			case VEntityType.MONSTER:
+			case E_KernalEntityType.PAWN:
 				{
 					DecodeBossInfo(In);
 				}
 				break;
-			case VEntityType.TOWER:
+			case E_KernalEntityType.BASTION:
 				{
 					DecodeBastionInfo(In);
 				}

@@ -123,7 +123,7 @@ namespace DRALEBEX
                 {
                     KVHideInfo hideInfo = Entity.Model.HideInfo;
                     // Building checks are skipped only when the target is a player or pet.
-                    bool checkBuilding = !(this.Entity.EntityType == EntityType.EntityType_Player || this.Entity.EntityType == EntityType.EntityType_Pet);
+                    bool checkBuilding = !(this.Entity.EntityType == E_KernalEntityType.HERO || this.Entity.EntityType == E_KernalEntityType.SUMMON);
                     bool flag = ViewEntityExtends.CanSee(bu, this.Entity, checkBuilding);
                     bool flag2 = ViewEntityExtends.IsHide(this.Entity);
                     hide = !flag;
@@ -202,7 +202,7 @@ namespace DRALEBEX
             }
             int entityType = this.Entity.EntityType;
             // Buildings toggle their whole object and take no alpha.
-            if (entityType == EntityType.EntityType_Building)
+            if (entityType == E_KernalEntityType.BASTION)
             {
                 this.Entity.mGameObject.SetEffect(!this.mHide, false, false);
                 return;
@@ -228,7 +228,7 @@ namespace DRALEBEX
             }
 
             int entityType = this.Entity.EntityType;
-            if (entityType == EntityType.EntityType_Building)
+            if (entityType == E_KernalEntityType.BASTION)
             {
                 return;
             }
