@@ -430,7 +430,7 @@ namespace DRALEBEX
             /// during the final this-many seconds before a power point spawns.
             /// </summary>
             int displayCountDownUISecond = E_ConstantValue.GetIntValue(
-                (int)E_ConstantID.E_PVP_WAN_PAO_QI_MING_DISPLAY_COUNTDOWN_UI_SECODNE);
+                E_ConstantValue.PVP_WAN_PAO_QI_MING_DISPLAY_COUNTDOWN_UI_SECODNE);
 
             bool isPowerPointDestroyed;
 

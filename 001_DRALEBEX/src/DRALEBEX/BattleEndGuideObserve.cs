@@ -131,10 +131,10 @@ namespace DRALEBEX
                 mGameReprtRsp.exp_reward_final = 90;
             }
 
-            mGameReprtRsp.gold_reward_limit = (uint)E_ConstantValue.GetIntValue((int)E_ConstantValue.Key.GOLD_REWARD_UPPER);
-            mGameReprtRsp.exp_reward_limit = (uint)E_ConstantValue.GetIntValue((int)E_ConstantValue.Key.EXP_REWARD_UPPER);
+            mGameReprtRsp.gold_reward_limit = (uint)E_ConstantValue.GetIntValue(E_ConstantValue.GOLD_REWARD_UPPER);
+            mGameReprtRsp.exp_reward_limit = (uint)E_ConstantValue.GetIntValue(E_ConstantValue.EXP_REWARD_UPPER);
              // Uses the gold upper limit for the silver key limit as well.
-             mGameReprtRsp.silver_key_reward_limit = (uint)E_ConstantValue.GetIntValue((int)E_ConstantValue.Key.GOLD_REWARD_UPPER);
+             mGameReprtRsp.silver_key_reward_limit = (uint)E_ConstantValue.GetIntValue(E_ConstantValue.GOLD_REWARD_UPPER);
 
             ConsistentData consistentData = new ConsistentData();
             // Per-hero stats are only filled when a config is present; otherwise the report has no

@@ -277,6 +277,13 @@ namespace DRALEBEX
         /// </summary>
         public const int KING_HP_RATIO = 9005;
 
+        public const int GOLD_REWARD_UPPER = 126;
+        public const int EXP_REWARD_UPPER = 127;
+        public const int MiniMap_Tower_Warning_In_Seconds = 128;
+        public const int MiniMap_Tower_WarningShow_Time_In_Seconds = 129;
+        public const int PVP_WAN_PAO_QI_MING_DISPLAY_COUNTDOWN_UI_SECODNE = 130;
+        public const int DC_Bourn_StartBuffId = 131;
+
         /// <summary>
         /// Ids are keys into the X_ConstantValue table, not values. An id missing from the table
         /// returns an empty string, which the typed getters below turn into zero.

@@ -92,7 +92,7 @@ namespace DRALEBEX
             this.InitEvents();
 
             // The same target is shown for both teams, so one value feeds both labels.
-            this.mMaxScore = E_ConstantValue.GetIntValue((int)E_ConstantValueField.EBILLY_WIN_MINIT);
+            this.mMaxScore = E_ConstantValue.GetIntValue(E_ConstantValue.GAME_SCORE_MAX);
 
             this.mPlayerMaxScore.SetText(mMaxScore);
             this.mEnemyMaxScore.SetText(mMaxScore);
@@ -100,7 +100,7 @@ namespace DRALEBEX
             this.mPlayerScoreText.SetText("0");
             this.mEnemyScoreText.SetText("0");
 
-            this.mBattleCDText.SetText(TimeUtil.FormatTime(0, (uint)TimeFormat.MinuteSecond));
+            this.mBattleCDText.SetText(TimeUtil.FormatTime(0, 1u));
         }
 
         private void InitEvents()
@@ -142,7 +142,7 @@ namespace DRALEBEX
                         DataManager.Instance.GlobalData.BattleCostTime = ebilllyData.GameTime;
                         if (null != this.mBattleCDText)
                         {
-                            this.mBattleCDText.SetText(TimeUtil.FormatTime(nowTime, (uint)TimeFormat.MinuteSecond));
+                            this.mBattleCDText.SetText(TimeUtil.FormatTime(nowTime, 1u));
                         }
                     }
 

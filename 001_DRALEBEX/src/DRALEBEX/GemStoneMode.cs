@@ -110,7 +110,7 @@ namespace DRALEBEX
             mMyTeamScoreTxt.SetText("0");
             mEnemyScoreTxt.SetText("0");
 
-            mGameRemainTxt.SetText(TimeUtil.FormatTime(0, (uint)TimeFormat.MinuteSecond));
+            mGameRemainTxt.SetText(TimeUtil.FormatTime(0, 1u));
 
             InitEvents();
         }
@@ -144,7 +144,7 @@ namespace DRALEBEX
                             // E.g. total 600 and elapsed 120 leave 480 seconds shown.
                             int nowTime = totalTime - VMData.GameTime;
                             DataManager.Instance.GlobalData.BattleCostTime = VMData.GameTime;
-                            this.mGameRemainTxt.SetText(TimeUtil.FormatTime(nowTime, (uint)TimeFormat.MinuteSecond));
+                            this.mGameRemainTxt.SetText(TimeUtil.FormatTime(nowTime, 1u));
                         }
 
                         this.UpdateScore(VMData);

@@ -459,8 +459,8 @@ namespace DRALEBEX
 		{
 			// Trigger guides are listened for only while GuideId is inside the configured start
 			// and end range and VMConfig.GuideMode is on.
-			mTriggerGuideBegin = E_ConstantValue.GetIntValue((int) eConst.START_TRIGGER_GUIDE);
-			mTriggerGuideEnd = E_ConstantValue.GetIntValue((int) eConst.END_TRIGGER_GUIDE);
+			mTriggerGuideBegin = E_ConstantValue.GetIntValue(E_ConstantValue.GUIDE_TRIGGER_BEGIN);
+			mTriggerGuideEnd = E_ConstantValue.GetIntValue(E_ConstantValue.GUIDE_TRIGGER_END);
 			if (GuideId >= mTriggerGuideBegin && GuideId <= mTriggerGuideEnd && VMConfig.GuideMode)
 			{					
 				PanelEvents.notifier.Regist("GUIDE_TRIGGER", OnTriggerTouch);

@@ -86,7 +86,7 @@ namespace DRALEBEX
 
             }
 
-            LFixed mEffectShowTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.ID.MiniMap_Tips_Tower_Warning_Time_In_Seconds);
+            LFixed mEffectShowTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.MINIMAP_LIGHT_TIPS_TIME);
             // The flash removes itself after the configured tower-warning time; the handle is kept
             // so Dispose can cancel it.
             mTi = BattleTimer.Instance.LateTimer.SetTimeout(OnTimeoutToRemove, (float)mEffectShowTime);

@@ -20,8 +20,8 @@ namespace DRALEBEX
         private OccupyPointLogic mPoint;
         private float mTimeHelper;
         private bool mStartShowEffect = true;
-        private LFixed mShowEffectIntervalTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.ID.MiniMap_Tower_Warning_In_Seconds);
-        private LFixed mWarningEffectShowTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.ID.MiniMap_Tower_WarningShow_Time_In_Seconds);
+        private LFixed mShowEffectIntervalTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.MiniMap_Tower_Warning_In_Seconds);
+        private LFixed mWarningEffectShowTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.MiniMap_Tower_WarningShow_Time_In_Seconds);
 
         public OccupyPointLogic.E_PointEffectType mLastShowEffectType;
         public static readonly XPool<MiniMapOccupyPoint> sPool = new XPool<MiniMapOccupyPoint>();

@@ -63,7 +63,7 @@ namespace DRALEBEX
         public override void Down(int skillId , SkillBtnLogic curBtnLogic)
         {
             //预备信息
-            bool imFreeLook = curBtnLogic.Record.skill_style != (int) skill_style.SKILL_STYLE_ACTIVE_SKILL;
+            bool imFreeLook = curBtnLogic.Record.skill_style != 1;
             // skillInfo is used without a null check all through this method.
             VSkillInfo skillInfo = Player.Model.UiInfo.GetVSKillInfo(skillId);
 
@@ -195,7 +195,7 @@ namespace DRALEBEX
             TBL.X_Skill.Data.Values skillRecord = curBtnLogic.Record;
             // Without a drag, the angle chosen on Down is sent.
             short moveAngle = isDraging ? tempDragAfterAngle : tempDragBeforAngle;
-            bool imFreeLook = curBtnLogic.Record.skill_style != (int) skill_style.SKILL_STYLE_ACTIVE_SKILL;
+            bool imFreeLook = curBtnLogic.Record.skill_style != 1;
             VSkillInfo skillInfo = Player.Model.UiInfo.GetVSKillInfo(skillId);
 
             byte isDraged = (byte) (isDraging ? 1 : 0);
@@ -215,7 +215,7 @@ namespace DRALEBEX
             #region 技能按键放开判定假如不能放出信息
             if (curBtnLogic.CheckCanUse())
             {
-                if (skillRecord.skill_style == (int) (skill_style.SKILL_STYLE_ACTIVE_SKILL))
+                if (skillRecord.skill_style == 1)
                 {
                     // Auto aim mode, or a table lock time, starts the lock window; it lasts 5 s
                     // when the table gives none.
@@ -280,7 +280,7 @@ namespace DRALEBEX
         {
             isDraging = true;
 
-            bool imFreeLook = curBtnLogic.Record.skill_style != (int) skill_style.SKILL_STYLE_ACTIVE_SKILL;
+            bool imFreeLook = curBtnLogic.Record.skill_style != 1;
             if (!imFreeLook && LockAndleCD != null)
             {
                 // Dragging clears the lock time, so the next Down looks for a target again.

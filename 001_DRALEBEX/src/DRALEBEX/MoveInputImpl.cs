@@ -32,7 +32,7 @@ namespace DRALEBEX
 
             XPool<CmdMove> pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdMove_Pool; // 对象池
             CmdMove pBody = pool.Get();// 从对象池拿取有序类实例
-            pBody.MsgType = (int)EnumForExCJ.GCONST_OFFSET_FORPB_CMD_MOVE;
+            pBody.MsgType = E_NetMatchCmd.REQ_MOVE;
 
             pBody.HeroId = player.Uid;
             // The int angle is narrowed to short, so callers must pass an angle that fits, such as
@@ -66,7 +66,7 @@ namespace DRALEBEX
 
             XPool<CmdStop> pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdStop_Pool; // 对象池
             CmdStop pBody = pool.Get();// 从对象池拿取有序类实例
-            pBody.MsgType = (int) EnumForExCJ.GCONST_OFFSET_FORPB_CMD_STOP;
+            pBody.MsgType = E_NetMatchCmd.REQ_STOP;
 
             pBody.HeroId = SimpleSingleton<VMCache>.Instance.GetPlayer().Uid;
             // The pooled body is reused after Put, so AddStopCmd must not keep the reference.

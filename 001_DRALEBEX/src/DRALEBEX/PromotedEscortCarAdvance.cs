@@ -100,7 +100,7 @@ namespace DRALEBEX
                         continue;
                     if (mCarAI.CheckEntityInCarExpRange(entity.Transform.position))
                     {
-                        entity.Model.ExpInfo.AddExp((int)mExp, (int)AddExpType.AddExp_DECONTROL_CAR_ADVANCE);
+                        entity.Model.ExpInfo.AddExp((int)mExp, E_Promotion_Game_Exp_Mode.ESCORT_CAR_F_DISTANCE);
                     }
                 }
             }

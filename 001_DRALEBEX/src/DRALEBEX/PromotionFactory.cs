@@ -11,32 +11,32 @@ namespace DRALEBEX
             IPromoteHandler handler = null;
             switch (type)
             {
-                case (int)PromoteType.KILL:
+                case E_Promotion_Game_Exp_Mode.KILL_HERO:
                     handler = new PromotedByKill(curGameMode);
                     break;
-                case (int)PromoteType.OCCUPY_SUPPLY_POINT:
+                case E_Promotion_Game_Exp_Mode.DESTROY_SUPPLY_POINT:
                     handler = new PromotedDestroySupplyPoint(curGameMode);
                     break;
-                case (int)PromoteType.DefenseInRaid:
+                case E_Promotion_Game_Exp_Mode.ESCORT_CAR_CONTEND:
                     break;
-                case (int)PromoteType.DefenseCarExp:
+                case E_Promotion_Game_Exp_Mode.ESCORT_CAR_B_DISTANCE:
                     handler = new PromotedEscortCarDefenExp(curGameMode);
                     break;
-                case (int)PromoteType.AttackCarExp:
+                case E_Promotion_Game_Exp_Mode.ESCORT_CAR_F_DISTANCE:
                     handler = new PromotedEscortCarAdvance(curGameMode);
                     break;
-                case (int)PromoteType.AttackInRaid:
+                case E_Promotion_Game_Exp_Mode.ESOCRT_ARRIVE_TERMINAL:
                     break;
-                case (int)PromoteType.KILL_BOSS:
+                case E_Promotion_Game_Exp_Mode.KILL_BOSS:
                     handler = new PromotedKillBoss(curGameMode); ;
                     break;
-                case (int)PromoteType.Occupy_RATIO:
+                case E_Promotion_Game_Exp_Mode.OCCUPY_POINT_RATIO:
                     handler = new PromotedByOccupyRatio(curGameMode);
                     break;
-                case (int)PromoteType.Occupy_SUCCEED:
+                case E_Promotion_Game_Exp_Mode.OCCUPY_SUCCEED:
                     handler = new PromotedByOccupySucced(curGameMode);
                     break;
-                case (int)PromoteType.TIME:
+                case E_Promotion_Game_Exp_Mode.TIME:
                     handler = new PromotedByTime(curGameMode);
                     break;
                 default:

@@ -27,7 +27,7 @@ namespace DRALEBEX
             XPool<CmdRotate> pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdRotate_Pool; // 对象池
             CmdRotate pBody = pool.Get();// 从对象池拿取有序类实例
 
-            pBody.MsgType = (int)EnumForExCJ.GCONST_OFFSET_FORPB_CMD_ROTATE;
+            pBody.MsgType = E_NetMatchCmd.REQ_ROTATE;
             pBody.HeroId = player.Uid;
             pBody.RotationY = angle;
 

@@ -8,7 +8,7 @@ namespace DRALEBEX
 	{
 		public void Cancel(byte idx)
 		{
-			SkillUtil.SendSkillCtrlCMD((int) EnumForExCJ.SKILL_CTRL_STATE_CANCEL, 0, idx, 0, 0);
+			SkillUtil.SendSkillCtrlCMD(E_CmdSkillCtrlState.CANCEL, 0, idx, 0, 0);
 		}
 
 		public void Dispose()
@@ -17,14 +17,14 @@ namespace DRALEBEX
 
 		public void Down(byte idx, short originAngle, byte ratio)
 		{
-			SkillUtil.SendSkillCtrlCMD((int) EnumForExCJ.SKILL_CTRL_STATE_DOWN, originAngle, idx, ratio, 0);
+			SkillUtil.SendSkillCtrlCMD(E_CmdSkillCtrlState.DOWN, originAngle, idx, ratio, 0);
 		}
 
 		public void Move(byte idx, short angle, byte ratio)
 		{
 			// Only Move sends a drag flag of 1; Down and Cancel send 0, and Up passes the caller's
 			// dragState.
-			SkillUtil.SendSkillCtrlCMD((int) EnumForExCJ.SKILL_CTRL_STATE_MOVE, angle, idx, ratio, 1);
+			SkillUtil.SendSkillCtrlCMD(E_CmdSkillCtrlState.MOVE, angle, idx, ratio, 1);
 		}
 
 		public void SetUp(object context)
@@ -33,7 +33,7 @@ namespace DRALEBEX
 
 		public void Up(byte idx, short angle, byte ratio, byte dragState)
 		{
-			SkillUtil.SendSkillCtrlCMD((int) EnumForExCJ.SKILL_CTRL_STATE_UP, angle, idx, ratio, dragState);
+			SkillUtil.SendSkillCtrlCMD(E_CmdSkillCtrlState.UP, angle, idx, ratio, dragState);
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace DRALEBEX
             XPool<CmdLevelUp> pool = SimpleSingleton<VMCache>.Instance.DataPool.CmdLevelUp_Pool; // 对象池
             CmdLevelUp pBody = pool.Get();// 从对象池拿取有序类实例
 
-            pBody.MsgType = (int) EnumForExCJ.GCONST_OFFSET_FORPB_CMD_LEVEL_UP;
+            pBody.MsgType = E_NetMatchCmd.LEVEL_UP;
             pBody.HeroIndex = SimpleSingleton<VMCache>.Instance.GetPlayer().Uid;
             // Selection and level are cut to a byte, so values above 255 wrap, for example 256
             // becomes 0.

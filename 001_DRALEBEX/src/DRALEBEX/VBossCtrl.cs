@@ -139,11 +139,11 @@ namespace DRALEBEX
             // boss is alive.
             switch (curStatus)
             {
-                case (byte)EBossState.TpGoto:
+                case KVBossInfo.DROP:
                     blueRange.gameObject.SetActive2(false);
                     redRange.gameObject.SetActive2(false);
                     break;
-                case (byte)EBossState.Dying:
+                case KVBossInfo.DEAD_IN:
                     if (Entity.Desc.Boss_Body != null)
                     {
                         Entity.Desc.Boss_Body.gameObject.SetActive2(false);

@@ -87,10 +87,10 @@ namespace DRALEBEX
                     {
                         // Only these four gain modes show a note; any other mode changes
                         // experience silently.
-                        case (int)VMConfig.ADD_EXP_MODE.ATTACK_KILL:
-                        case (int)VMConfig.ADD_EXP_MODE.DEFENCE_KILL:
-                        case (int)VMConfig.ADD_EXP_MODE.BEAT_MONSTER:
-                        case (int)VMConfig.ADD_EXP_MODE.DESTROY_BUILDING:
+                        case E_Promotion_Game_Exp_Mode.KILL_HERO:
+                        case E_Promotion_Game_Exp_Mode.HELP_KILL:
+                        case E_Promotion_Game_Exp_Mode.KILL_BOSS:
+                        case E_Promotion_Game_Exp_Mode.DESTROY_SUPPLY_POINT:
                             ShowExpChangeNote(expData.Exp);
                             break;
                     }

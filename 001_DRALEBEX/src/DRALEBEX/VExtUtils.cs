@@ -91,7 +91,7 @@ namespace DRALEBEX
                 // The command is taken from the shared pool and is not returned to it here.
                 CmdStop cmd = SimpleSingleton<VMCache>.Instance.DataPool.CmdStop_Pool.Get();
 
-                cmd.MsgType = (int)OpCode.CmdStop;
+                cmd.MsgType = E_NetMatchCmd.REQ_STOP;
                 // Always stops the local player's hero, never another entity. GetPlayer must
                 // return a player whenever a scene exists.
                 cmd.HeroId = SimpleSingleton<VMCache>.Instance.GetPlayer().Uid;

@@ -292,7 +292,7 @@ namespace DRALEBEX
                     // Team 2 here selects the other team's variant of the tower resources.
                     this.AddCharacterResById(300003, 2);
                     this.AddHeroExtResByID(500001);
-                    this.AddBuffExtResById(E_ConstantValue.GetIntValue(E_ConstantType.DC_Bourn_StartBuffId));
+                    this.AddBuffExtResById(E_ConstantValue.GetIntValue(E_ConstantValue.DC_Bourn_StartBuffId));
                     break;
 
                 case 10:

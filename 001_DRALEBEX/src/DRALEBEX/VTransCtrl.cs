@@ -318,7 +318,7 @@ namespace DRALEBEX
             }
 
             //拉直线的情况
-            if (this.AttachData.AttachType == AttachType.AttachType_World_3)
+            if (this.AttachData.AttachType == AttachInfo.FOLLOW_POINT_WIDOUT_ROT)
             {
                 ViewEntity viewEntity = SimpleSingleton<VMCache>.Instance.ViewData.GetViewEntity(this.AttachData.AttachEntityID);
                 if (viewEntity != null)
@@ -333,7 +333,7 @@ namespace DRALEBEX
                     Entity.mTransform.rotation = Quaternion.identity;
                 }
             }
-            else if (this.AttachData.AttachType == AttachType.AttachType_64)
+            else if (this.AttachData.AttachType == AttachInfo.CREATE_FOLLOW_WIDOUT_Y)
             {
                 ViewEntity viewEntity = SimpleSingleton<VMCache>.Instance.ViewData.GetViewEntity(this.AttachData.AttachEntityID);
                 if (viewEntity != null)
@@ -433,7 +433,7 @@ namespace DRALEBEX
             }
             switch (this.AttachData.AttachType)
             {
-                case AttachType.AttachType_Self:
+                case AttachInfo.ATTACH_TO_PARENT:
                     this.Attach(this.AttachData, attach, false);
                     this.LerpPos = false;
                     this.LerpY = false;
@@ -441,7 +441,7 @@ namespace DRALEBEX
                     this.LerpScale = true;
                     break;
 
-                case AttachType.AttachType_Self_GroundHeight:
+                case AttachInfo.ATTACH_TO_PARENT_FOLLOW:
                     this.Attach(this.AttachData, attach, false);
                     this.LerpPos = false;
                     this.LerpY = true;
@@ -449,7 +449,7 @@ namespace DRALEBEX
                     this.LerpScale = true;
                     break;
 
-                case AttachType.AttachType_World:
+                case AttachInfo.CREATE_FOLLOW:
                     this.Attach(this.AttachData, attach, true);
                     this.LerpPos = true;
                     this.LerpY = true;
@@ -457,7 +457,7 @@ namespace DRALEBEX
                     this.LerpScale = true;
                     break;
 
-                case AttachType.AttachType_World_2:
+                case AttachInfo.CREATE_NOT_FOLLOW:
                     this.Attach(this.AttachData, attach, true);
                     this.LerpPos = false;
                     this.LerpY = false;
@@ -465,7 +465,7 @@ namespace DRALEBEX
                     this.LerpScale = true;
                     break;
 
-                case AttachType.AttachType_World_3:
+                case AttachInfo.FOLLOW_POINT_WIDOUT_ROT:
                     Entity.mTransform.SetParent(null);
                     Entity.mTransform.position = attach.position + attach.rotation * this.AttachData.Pos;
                     Entity.mTransform.rotation = Quaternion.identity;
@@ -475,7 +475,7 @@ namespace DRALEBEX
                     this.LerpScale = true;
                     break;
 
-                case AttachType.AttachType_World_4:
+                case AttachInfo.CREATE_FOLLOW_TARGET:
                     this.Attach(this.AttachData, attach, true);
                     // Same as world attach, but the yaw is taken from the model and not from the
                     // attach point.
@@ -486,7 +486,7 @@ namespace DRALEBEX
                     this.LerpScale = true;
                     break;
 
-                case AttachType.AttachType_64:
+                case AttachInfo.CREATE_FOLLOW_WIDOUT_Y:
                     {
                         this.Attach(this.AttachData, attach, true);
                         this.LerpPos = false;
