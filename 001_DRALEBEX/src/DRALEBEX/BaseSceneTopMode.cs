@@ -1,7 +1,4 @@
-using App;
 using DG.Tweening;
-using PBMsg;
-using DRALEBEX.PVEData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -498,7 +495,7 @@ namespace DRALEBEX
                 if (isPowerPointExist)
                 {
                     var viewData = SimpleSingleton<VMCache>.Instance.ViewData;
-                    var powerPointViewEntity = viewData.GetViewEntity((int)DBUnitConfig.UnitId.eIdPowerPoint);
+                    var powerPointViewEntity = viewData.GetViewEntity(30);
                     E_BattleEvent.sNotifier.DispatchCmd("POWER_POINT_REBORN", powerPointViewEntity);
                 }
             }

@@ -221,7 +221,7 @@ namespace DRALEBEX
             if (mConfig == null)
                 return;
 
-            if (mConfig.guide_type == (int)GuideManager.Guide_Type.PANEL_GUIDE)//非弱引导
+            if (mConfig.guide_type == (int)GuideManager.Guide_Type.FORCE_GUIDE)//非弱引导
             {
                 mIsEnd = true;
                 mPlayNext = playNext;
@@ -257,7 +257,7 @@ namespace DRALEBEX
             var guideType = (GuideManager.Guide_Type)mConfig.guide_type;
             switch (guideType)
             {
-                case GuideManager.Guide_Type.PANEL_GUIDE:
+                case GuideManager.Guide_Type.FORCE_GUIDE:
                     {
                         Remove("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
                         Remove("OPEN_UI_PANEL", OnAddModuleView);

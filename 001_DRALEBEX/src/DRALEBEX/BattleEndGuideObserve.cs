@@ -213,7 +213,7 @@ namespace DRALEBEX
                     if (null != tEntityData)
                     {
                         int tType = tEntityData.EntityType;
-                        if (tType == (int)E_SummonType.HERO)
+                        if (tType == E_KernalEntityType.HERO)
                         {
                             mHeroList.Add(tEntityData);
                         }

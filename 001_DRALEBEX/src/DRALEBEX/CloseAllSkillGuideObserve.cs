@@ -13,7 +13,7 @@ namespace DRALEBEX
             if (SkillSenderBase.Current != null && SkillSenderBase.Current is SkillSender)
             {
                 List<SkillBtnLogic> skillBtnList = SkillSenderBase.Current.CtrlBtns;
-                for (int key = 0; key < (int)E_InputKeyType.COUNT; key++)
+                for (int key = 0; key < SkillSender.BTN_KEY_CODE.Count - 1; key++)
                 {
                     skillBtnList[key].gameObject.SetActive2(false);
                 }

@@ -110,7 +110,7 @@ public class EffectMovementTool
         ViewEntity att = VMCache.Instance.ViewData.GetViewEntity(attackeEntityID);
         DescInfo d = att.Desc;
         //position
-        Transform attachPoint = d.GetAttachPoint2(MethodEnum.MidHurt);
+        Transform attachPoint = d.GetAttachPoint2((byte)E_AttachPoint.BODY_1);
         Vector3 attackerPos = attachPoint.position;
 
         Vector3 targetPos = model.TargetPos;

@@ -25,8 +25,8 @@ namespace DRALEBEX {
         {
             // Both handlers must be registered before QueryGameModeConfigOnServer is called, or
             // the reply is lost.
-            SimpleSingleton<BridgeZone>.Instance.Regist ((uint)cmd.CMD_C_2_G_CLIENT_GET_FLOWMODE2_CONF_LIST_RSP, OnRecieveGameModeConfigFromServer);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)cmd.CMD_SERVER_2_CLIENT_INFORM_FLOW_MODE_CHANGE, OnServerInformGameModeChange);
+            SimpleSingleton<BridgeZone>.Instance.Regist (E_NetZoneCmd.MAIN_GET_FLOW_MODE2_CONF_LIST_RSP, OnRecieveGameModeConfigFromServer);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.CLIENT_PUSH_UPDATE_FLOW_MODE2_CONF, OnServerInformGameModeChange);
         }
 
         static void OnServerInformGameModeChange(IExtensible rsp)
@@ -49,12 +49,12 @@ namespace DRALEBEX {
                         if(SimpleSingleton<DataManager>.Instance.GlobalData.MyTeamMembers.Count > 1)
                         {
                             TeamMatchCancelReq reqTeamMatch = new TeamMatchCancelReq();
-                            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)cmd.CMD_CLIENT_2_SERVER_TEAM_MATCH_CANCEL_REQ, reqTeamMatch);
+                            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.TEAM_MATCH_CANCEL_REQ, reqTeamMatch);
                         }
                         else
                         {
                             TeamMatchResetReq reqTeamMatchReset = new TeamMatchResetReq();
-                            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)cmd.CMD_CLIENT_2_SERVER_TEAM_MATCH_RESET_REQ, reqTeamMatchReset);
+                            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.TEAM_MATCH_RESET_REQ, reqTeamMatchReset);
                         }
                     }
 
@@ -64,7 +64,7 @@ namespace DRALEBEX {
                         return;
 
                     global.TeamLeaderDoNotCancelMatchNotifyAgain = true;
-                    SimpleSingleton<GlobalFunction>.Instance.SendMatchReq((uint)user_side_type.USER_SIDE_TYPE_TIANSHI, false);
+                    SimpleSingleton<GlobalFunction>.Instance.SendMatchReq(0u, false);
                 }
             }
 
@@ -79,7 +79,7 @@ namespace DRALEBEX {
         public static void QueryGameModeConfigOnServer()
         {
             ClientGetFlowMode2ConfListReq req = new ClientGetFlowMode2ConfListReq();
-            SimpleSingleton<NetworkManager>.Instance.SendCmd(((uint)cmd.CMD_CLIENT_2_C_CLIENT_GET_FLOWMODE2_CONF_LIST_REQ), req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_GET_FLOW_MODE2_CONF_LIST_REQ, req);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace DRALEBEX {
         static void OnRecieveGameModeConfigFromServer(IExtensible rsp)
         {
             ClientGetFlowMode2ConfListRsp  rsponse = rsp as ClientGetFlowMode2ConfListRsp;
-            if (rsponse == null || rsponse.ret.ret != (sbyte)ret_code.RET_SUCCESS) {
+            if (rsponse == null || rsponse.ret.ret != 0) {
                 Debug.LogError("从服务器获取游戏模式轮换消息出错");
                 HaveGotGameModeConfigFromServer = false;
             } else {

@@ -198,7 +198,7 @@ namespace DRALEBEX
             OpenGateLogic.Instance.OpenGate();
             this.MoveBeginLab();
 
-            MAudioManager.Instance.Play((int)EbillyAudioId.EAID_BATTLE_START, GameLogic.Instance.transform);
+            MAudioManager.Instance.Play(300012, GameLogic.Instance.transform);
             this.mReadyCd.SetActive2(false);
         }
 

@@ -720,7 +720,7 @@ namespace DRALEBEX
 			// table row in place, so the change stays for later reads of that row.
 			if (SystemSetModel.IsSteam && subIndex == 34)
 			{
-				value.type = (int)GuideObserveUtils.GuideType.SLIDE;
+				value.type = (int)E_GuideType.SKILL_GUIDE_DISABLE_DRAG;
 			}
 
 			return value;
@@ -854,7 +854,7 @@ namespace DRALEBEX
             // ServerGuideId follows every id that is sent, and RestartGuide falls back to this
             // value.
             ServerGuideId = guideId;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)CS_CMD_ID.RoleSetNoviceGuideReq, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.SET_NOVICE_GUIDE_REQ, req);
             
             // 新手引导完成
 			if (guideId == 5)

@@ -149,7 +149,7 @@ namespace DRALEBEX
                 case BattleNumberText.ENumberTextType.RIGHT:
                     offsetPos = new Vector3(40, -20, 0);
                     break;
-                case BattleNumberText.ENumberTextType.DEFAULT:
+                case BattleNumberText.ENumberTextType.UP:
                 default:
                     break;
             }

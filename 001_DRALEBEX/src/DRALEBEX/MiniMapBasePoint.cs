@@ -1,6 +1,4 @@
 using UnityEngine;
-using DRALEBEXClient;
-using DRALEBEXStateControl;
 using System;
 
 namespace DRALEBEX

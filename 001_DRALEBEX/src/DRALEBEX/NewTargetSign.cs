@@ -1249,7 +1249,7 @@ namespace DRALEBEX
                 mScaleSize.y = 1;
                 mScaleSize.z = h / 2;
 
-                mAngleLineR = new Rot(-angle);
+                mAngleLineR = new Rot(Fix.ToFix(-angle));
                 mAngleLineQ = mAngleLineR;
                 Transform trans;
                 // Short cones, at most twice the base width, are drawn by scaling the prefab.
@@ -1271,7 +1271,7 @@ namespace DRALEBEX
                     }
                     if (this.AngleLineBR != null)
                     {
-                        mAngleLineR = new Rot(angle);
+                        mAngleLineR = new Rot(Fix.ToFix(angle));
                         mAngleLineQ = mAngleLineR;
                         trans = this.AngleLineBR.transform;
                         trans.localScale = this.mScaleSize;
@@ -1297,7 +1297,7 @@ namespace DRALEBEX
                     }
                     if (this.AngleLineBR != null && this.AngleLineBR_effect != null)
                     {
-                        mAngleLineR = new Rot(angle);
+                        mAngleLineR = new Rot(Fix.ToFix(angle));
                         mAngleLineQ = mAngleLineR;
                         trans = this.AngleLineBR.transform;
                         trans.localRotation = mAngleLineQ;

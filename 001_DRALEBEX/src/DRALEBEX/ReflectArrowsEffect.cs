@@ -106,7 +106,7 @@ namespace DRALEBEX
                 for (int i = 0; i < dataCount; i++)
                 {
                     ReflectData curData = datas[i];
-                    var rotation = new Rot(curData.Angle - firstData.Angle);
+                    Quaternion rotation = new Rot(Fix.ToFix(curData.Angle - firstData.Angle));
                     // The offset from the first start point is rotated by the inverse of the first
                     // angle, so later segments stay where they are relative to the first.
                     origin = rotateQuaternion * (curData.StartPos - firstData.StartPos);
@@ -138,7 +138,7 @@ namespace DRALEBEX
         /// Adds one straight segment running from origin along rot's local +Z for radius units. The
         /// two sides are width/2 either side of the centre line.
         /// </summary>
-        private void UpdateOnePartMesh(ref Vector3 origin, float radius, float width, ref Rot rot)
+        private void UpdateOnePartMesh(ref Vector3 origin, float radius, float width, ref Quaternion rot)
         {
             int vertexStartIndex = verticeList.Count;
 

@@ -445,7 +445,7 @@ namespace DRALEBEX
             }
             if (FollowType != 0)
             {
-                if (NewTargetSign.Current.IsShow && NewTargetSign.Current.mCurSelectType != E_TargetSignType.T_Null)
+                if (NewTargetSign.Current.IsShow && NewTargetSign.Current.mCurSelectType != 0)
                 {
                     // The facing offset is used only after a target has been shown for delayTime
                     // without interruption.

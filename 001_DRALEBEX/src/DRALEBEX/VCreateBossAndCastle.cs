@@ -115,7 +115,7 @@ namespace DRALEBEX
             for (int i = 0, loop = 2; i < loop; i++)
             {
                 int index_1 = i == 0 ? 0 : 1;
-                Transform trans = BornPos.Current.GetBastionPoint(index_1);
+                Transform trans = BornPos.Current.GetBastionPoint(index_1, 0);
 
                 ViewEntity entity = vFactory.Make();
                 // Castles take uids 13 and 14.

@@ -78,7 +78,7 @@ namespace DRALEBEX
 				Scene.Pipe.SendMsg((int)VGameScene.E_Msg.CAR_READY);
             }else
             {
-                Debuger.LogError("start create car happen error, because vmcache camp_layout is null, created default");
+                Debug.LogError("start create car happen error, because vmcache camp_layout is null, created default");
             }
 
 		}

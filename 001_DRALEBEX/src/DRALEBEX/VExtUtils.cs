@@ -1,8 +1,6 @@
-using PBMsg;
 
 using System.Linq.Expressions;
 using ProtoBuf;
-using PBCommon;
 
 namespace DRALEBEX
 {

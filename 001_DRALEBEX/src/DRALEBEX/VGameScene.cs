@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DRALEBEXBattle;
-using ResourceLoader;
 using TBL;
 using TBL.X_Mode;
 using UnityEngine;

@@ -326,7 +326,7 @@ namespace DRALEBEX
                 {
                     ret.Distance = 0;
                     //lp 自己的朝向
-                    ret.angle = (short)(new Rot((double)self.Model.AngleInfo.MoveAngle)).Angle;
+                    ret.angle = (short)(new Rot(Fix.ToFix(self.Model.AngleInfo.MoveAngle))).Angle;
                 }
                 else
                 {
