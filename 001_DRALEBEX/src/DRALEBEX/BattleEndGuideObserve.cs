@@ -158,7 +158,7 @@ namespace DRALEBEX
                     endData.is_mvp = tEntityData.Model.HeroinfoRecord.isMVP;
                     endData.kill_and_assist = (uint)tEntityData.Model.HeroinfoRecord.KillCount;
                     endData.death = (uint)tEntityData.Model.HeroinfoRecord.DeadCount;
-                    endData.talent_level = mHeroList[i].Model.UiInfo.CurLevel - 1;
+                    endData.talent_level = (uint)(mHeroList[i].Model.UiInfo.CurLevel - 1);
                     endData.is_king = false;
                     endData.card_id = (uint)GetCardId(heroId);
                     // 玩家uid
@@ -185,7 +185,7 @@ namespace DRALEBEX
 
         private int GetCardId(int heroid)
         {
-            X_Card.Data.Values cardData = heroid.GetAutoGetCardByHeriId();
+            X_Card.Data.Values cardData = CardConfigExt.GetAutoGetCardByHeriId(heroid);
             if(cardData == null)
             {
                 return 0;

@@ -871,7 +871,7 @@ namespace DRALEBEX
             {
                 // The remaining overtime divided by the configured total gives a fill of 0 to 1.
                 float addTimeValue = sceneData.GetOccupyPointsData().OccupyAdditionalTime;
-                float fillAmout = addTimeValue / GameConfig.GAME_OCCUPY_ADDITIONAL_TIME;
+                float fillAmout = addTimeValue / (float)GameConfig.GAME_OCCUPY_ADDITIONAL_TIME;
                 if (addTimeValue > 0)
                 {
                     mAddTimeTagImag.fillAmount = fillAmout;

@@ -171,6 +171,18 @@ namespace DG.Tweening
 		}
 
 		/// <summary>
+		/// Fades the group's alpha to value.
+		/// </summary>
+		public static Tweener DOFade(this CanvasGroup target, float value, float duration)
+		{
+			return Play(target, duration, () =>
+			{
+				float from = target.alpha;
+				return p => target.alpha = Mathf.LerpUnclamped(from, value, p);
+			});
+		}
+
+		/// <summary>
 		/// Kills the tweens made from this object; with complete they first jump to their end.
 		/// </summary>
 		public static int DOKill(this Component target, bool complete = false)
