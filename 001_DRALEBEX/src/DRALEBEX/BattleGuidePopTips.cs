@@ -1,0 +1,76 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace DRALEBEX
+{
+    /// <summary>
+    /// A guide tip in battle: a message and an optional image; a click closes it and runs the
+    /// close action once.
+    /// </summary>
+    public class BattleGuidePopTips : BasePanelAdapter
+    {
+        private Action mCloseCallBack;
+        private RawImage mRawImg;
+        private Text mMsgTxt;
+
+        public BattleGuidePopTips() : base()
+        {
+            this.SetPanelPrefabPath(UIPanelPrefabPathConfig.UI_BATTLE_GUIDE_POP_TIPS);
+        }
+
+        public override void Init()
+        {
+            mRawImg = this.GetChildUIScript<RawImage>("RawImg");
+            mMsgTxt = this.GetChildUIScript<Text>("TipsBg/TipsTxt");
+        }
+
+        public void ShowTips(string msg, string imgName, Action closeCallBack)
+        {
+            mCloseCallBack = closeCallBack;
+            if (mMsgTxt != null)
+            {
+                mMsgTxt.SetText(msg);
+            }
+            if (!string.IsNullOrEmpty(imgName))
+            {
+                UIGlobalFunction.Instance.LoadHotterTexture(mRawImg, UIPanelPrefabPathConfig.UI_GUIDE_RAW_IMG + imgName);
+            }
+            UGUIClickHandler.Get(m_go).RemoveAllHandler(true);
+            UGUIClickHandler.Get(m_go).onPointerClick += OnCloseView;
+        }
+
+        private bool OnCloseView(GameObject obj, UnityEngine.EventSystems.PointerEventData data)
+        {
+            HidePanel();
+            return true;
+        }
+
+        public override void OnHide()
+        {
+            if (mCloseCallBack != null)
+            {
+                Action callBack = mCloseCallBack;
+                mCloseCallBack = null;
+                callBack();
+            }
+        }
+
+        private bool mDisposed = false;
+        public override void Dispose()
+        {
+            if (mDisposed)
+            {
+                return;
+            }
+            mDisposed = true;
+            base.Dispose();
+            if (m_go != null)
+            {
+                UGUIClickHandler.Get(m_go).RemoveAllHandler(true);
+                m_go = m_go.TryDispose();
+            }
+            mCloseCallBack = null;
+        }
+    }
+}
