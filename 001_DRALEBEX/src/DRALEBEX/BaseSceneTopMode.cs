@@ -1,7 +1,4 @@
-using App;
 using DG.Tweening;
-using PBMsg;
-using DRALEBEX.PVEData;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -430,7 +427,7 @@ namespace DRALEBEX
             /// during the final this-many seconds before a power point spawns.
             /// </summary>
             int displayCountDownUISecond = E_ConstantValue.GetIntValue(
-                (int)E_ConstantID.E_PVP_WAN_PAO_QI_MING_DISPLAY_COUNTDOWN_UI_SECODNE);
+                E_ConstantValue.PVP_WAN_PAO_QI_MING_DISPLAY_COUNTDOWN_UI_SECODNE);
 
             bool isPowerPointDestroyed;
 
@@ -498,7 +495,7 @@ namespace DRALEBEX
                 if (isPowerPointExist)
                 {
                     var viewData = SimpleSingleton<VMCache>.Instance.ViewData;
-                    var powerPointViewEntity = viewData.GetViewEntity((int)DBUnitConfig.UnitId.eIdPowerPoint);
+                    var powerPointViewEntity = viewData.GetViewEntity(30);
                     E_BattleEvent.sNotifier.DispatchCmd("POWER_POINT_REBORN", powerPointViewEntity);
                 }
             }

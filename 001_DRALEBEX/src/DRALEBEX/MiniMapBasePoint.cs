@@ -1,6 +1,4 @@
 using UnityEngine;
-using DRALEBEXClient;
-using DRALEBEXStateControl;
 using System;
 
 namespace DRALEBEX
@@ -99,7 +97,7 @@ namespace DRALEBEX
         {
             get
             {
-                if (mEntity.EntityType == (int)EntityCategory.GATHER)
+                if (mEntity.EntityType == E_KernalEntityType.POWERPOINT)
                     return false;
                 return !mEntity.Model.IsMyTeamate();
             }
@@ -109,7 +107,7 @@ namespace DRALEBEX
         {
             get
             {
-                if (mEntity.EntityType == (int)EntityCategory.GATHER)
+                if (mEntity.EntityType == E_KernalEntityType.POWERPOINT)
                     return false;
                 return mEntity.Model.IsDead;
             }
