@@ -82,7 +82,7 @@ namespace DRALEBEX
 
             // Registered here and removed in Dispose; each instance must be disposed or the
             // handler outlives the slot.
-            PanelEvents.notifier.Regist(NotifyEvent.ENTITY_PLAYER_DEAD, OnHeroDead);
+            PanelEvents.notifier.Regist(PanelEvents.ENTITY_PLAYER_DEAD, OnHeroDead);
             
         }
 
@@ -372,7 +372,7 @@ namespace DRALEBEX
             mIsDisposed = true;
 
             // Unregistered first so no death event reaches a slot whose fields are being cleared.
-            PanelEvents.notifier.Remove(NotifyEvent.ENTITY_PLAYER_DEAD, OnHeroDead);            
+            PanelEvents.notifier.Remove(PanelEvents.ENTITY_PLAYER_DEAD, OnHeroDead);            
 
             entity = null;
             recruitEffectList = null;

@@ -39,7 +39,7 @@ namespace DRALEBEX
             }
 
             PanelEvents.notifier.Regist("PANEL_MYSTER_BOX_OPEN", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Regist((int)MSG_ID.MSG_MYSTER_BOX_LUCKY_DRAW_RSP, OnBoxDrawRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist((uint)proto.CMD.MainSvrCmd.MYSTERYBOX_LUCKY_DRAW_RSP, OnBoxDrawRsp);
         }
         void OnBoxDrawRsp(IExtensible rsp)
         {
@@ -78,7 +78,7 @@ namespace DRALEBEX
             }
 
             PanelEvents.notifier.Remove("PANEL_MYSTER_BOX_OPEN", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Remove((int)MSG_ID.MSG_MYSTER_BOX_LUCKY_DRAW_RSP, OnBoxDrawRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove((uint)proto.CMD.MainSvrCmd.MYSTERYBOX_LUCKY_DRAW_RSP, OnBoxDrawRsp);
         }
 
 

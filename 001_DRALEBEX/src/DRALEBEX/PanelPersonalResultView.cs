@@ -898,7 +898,7 @@ namespace DRALEBEX
         void GetGuidReward()
         {
             RedeemNoviceGuideRewardReq req = new RedeemNoviceGuideRewardReq();
-            NetworkManagerSend.Instance.SendCmd((uint)TMSGID.REQUEST_REDEEM_NOVICE_GUIDE, (uint)TMSGID.REPLY_REDEEM_NOVICE_GUIDE, req);
+            NetworkManagerSend.Instance.SendCmd((uint)proto.CMD.MainSvrCmd.REDEEM_NOVICE_GUIDE_REWARD_REQ, (uint)proto.CMD.MainSvrCmd.REDEEM_NOVICE_GUIDE_REWARD_RSP, req);
         }
 
         void OnBattleOverLoadEnd(ref EventArguments e)

@@ -95,7 +95,7 @@ namespace DRALEBEX
             GetGameRecordByUniversalIDRsp msg = rsp as GetGameRecordByUniversalIDRsp;
             if (msg != null)
             {
-                if (msg.ret.ret == (int)ErrorCode.SUCCESS)
+                if (msg.ret.ret == (int)proto.RET.Ret.SUCCESS)
                 {
                     SetBattleDataList(msg);
                     HistoryBattleData temp = mBattleData;

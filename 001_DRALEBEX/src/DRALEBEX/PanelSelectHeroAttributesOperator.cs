@@ -347,7 +347,7 @@ namespace DRALEBEX
                         var req = new GameSelectCardV2();
                         req.hero_id = hid;
                         req.card_id = mCardIds[i];
-                        SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)CmdV2Id.CmdGameSelectCard, req);
+                        SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)CMD_GAME.CmdGameControl.GAME_SELECT_CARD_V2, req);
                         mParent.mIconLoader.AddLoadIcon(mGettedOnCardIcon, (int)(mCardIds[i]));
                     }
                 }
@@ -647,7 +647,7 @@ namespace DRALEBEX
                 var req = new GameSelectCardV2();
                 req.hero_id = hid;
                 req.card_id = cardId;
-                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)CmdV2Id.CmdGameSelectCard, req);
+                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)CMD_GAME.CmdGameControl.GAME_SELECT_CARD_V2, req);
             }
             else//本地测试代码
             {

@@ -237,7 +237,7 @@ namespace DRALEBEX
                     // unit icon and format 617.
                     if (skillValue.skill_style == 2)
                     {
-                        skillCDString = StringHelper.GetStringById(265);
+                        skillCDString = ExtensionMethods.GetStringById(265);
                         temp.Bgs[2].SetActive2(true);
                         temp.BottomLine.SetActive2(false);
                         temp.mCD.gameObject.SetActive2(true);
@@ -374,7 +374,7 @@ namespace DRALEBEX
             // Text taller than 120 units is stretched downward by the excess, for example 150
             // gives a bottom offset of -30; shorter text keeps its layout.
             Text text = mTalentDescs[2 * index - 2];
-            string content =  StringHelper.GetStringById(value.description_1);
+            string content =  ExtensionMethods.GetStringById(value.description_1);
             text.SetText(content);
             // The layout is rebuilt first so preferredHeight matches the text just set.
             LayoutRebuilder.ForceRebuildLayoutImmediate(text.rectTransform);
@@ -386,7 +386,7 @@ namespace DRALEBEX
             }
 
             text = mTalentDescs[2 * index - 1];
-            content = StringHelper.GetStringById(value.description_2);
+            content = ExtensionMethods.GetStringById(value.description_2);
             text.SetText(content);
             LayoutRebuilder.ForceRebuildLayoutImmediate(text.rectTransform);
             height = text.preferredHeight;

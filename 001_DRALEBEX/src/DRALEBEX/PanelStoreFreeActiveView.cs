@@ -409,7 +409,7 @@ namespace DRALEBEX
                 {
                     SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = ObjId;
                     ParentView.HidePanel(true);
-                    PanelEvents.notifier.DispatchCmd(PELocalEvents.PANEL_HERO_DETAILINFO_OPEN, null);
+                    PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_HERO_DETAILINFO_OPEN, null);
                 }
                 else
                 {
@@ -607,7 +607,7 @@ namespace DRALEBEX
                     List<int> NumList = new List<int>();
                     NumList.Add((int)tmp_itemm.id);
                     object[] param = { NumList, 0, 0 };
-                    PanelEvents.notifier.DispatchCmd(PELocalEvents.PANEL_TRIAL_HERO_SHOW, param);
+                    PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_TRIAL_HERO_SHOW, param);
                 }
                 else
                 {
