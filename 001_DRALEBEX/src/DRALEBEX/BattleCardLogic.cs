@@ -137,7 +137,7 @@ namespace DRALEBEX
                         }
 
                         // 礼包特殊处理
-                        if (itemValues.features_type == (int)FEATURE_TYPE.SPECIAL_GIFTBAG)
+                        if (itemValues.features_type == (int)EItemType.E_ITEM_TYPE_BOX)
                         {
                             var req = new proto.InventoryUseReq();
                             req.item_id = (uint)itemId;
@@ -239,11 +239,11 @@ namespace DRALEBEX
 
                 // Heroes go to a single showcase, and battle-card effects are queued one popup
                 // each; every reward also appears in the final summary.
-                if (itemCfg.features_type == (int)FEATURE_TYPE.HERO || itemCfg.features_type == (int)FEATURE_TYPE.TRIAL_HERO)
+                if (itemCfg.features_type == (int)EItemType.E_ITEM_TYPE_HERO || itemCfg.features_type == (int)EItemType.E_ITEM_TYPE_TRAIL_HERO)
                 {
                     mHeroList.Add((int)itemID);
                 }
-                else if (itemCfg.features_type == (int)FEATURE_TYPE.BATTLECARD_EFFECT)
+                else if (itemCfg.features_type == (int)EItemType.E_ITEM_TYPE_EFFECT)
                 {
                     mEffQue.Enqueue(new KeyValue<uint, int>(itemID, cnt));
                 }
@@ -282,7 +282,7 @@ namespace DRALEBEX
             req.reward_type = pType;
             req.conf_id = pCfgId;
             req.season_id = SimpleSingleton<BattleCardModel>.Instance.Seasonid;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((ushort)command.GET_BATTLE_CARD_REWARDS_REQ, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_GET_BATTLE_CARD_REWARDS_REQ, req);
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace DRALEBEX
             req.add_level = pAddLevel;
             req.consume_item = pItem;
             req.season_id = SimpleSingleton<BattleCardModel>.Instance.Seasonid;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((ushort)command.BUY_BATTLE_CARD_LEVEL_REQ, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_BUY_BATTLE_CARD_LEVEL_REQ, req);
         }
 
 

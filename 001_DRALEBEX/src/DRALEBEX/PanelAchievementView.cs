@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using UIWidgets;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using TableConfig;
 using TBL;
 using System.Linq;
 using dataconfig;
@@ -124,7 +122,7 @@ namespace DRALEBEX
 
             {
                 AffiliatedPanelParam param = new AffiliatedPanelParam();
-                param.ModelId = (int)ModelType.TopView;
+                param.ModelId = (int)EModelID.TOPVIEW;
                 param.PanelName = "PanelTopView";
                 // 60003 and 21 are passed as they stand to configure the top bar. localUISibling
                 // int.MaxValue asks for the top bar to be placed last among its siblings.
@@ -141,7 +139,7 @@ namespace DRALEBEX
 
             {
                 AffiliatedPanelParam param = new AffiliatedPanelParam();
-                param.ModelId = (int)ModelType.UGUIModel;
+                param.ModelId = (int)EModelID.BOTTOMVIEW;
                 param.PanelName = "PanelMainSceneBottomBtnsView";
                 // IntParam 4 selects the bottom button bar that always stays visible.
                 param.IntParam = 4;//表示常驻显示的底部Btn界面
@@ -253,7 +251,7 @@ namespace DRALEBEX
             {
                 // Keeps only missions whose id band, id / 200000, equals the Achievement type and
                 // which pass the chain visibility rules.
-                if ((data.id / 200000 == (int)AchievementEventType.Achievement) && CanShowMission(data.id))
+                if ((data.id / 200000 == (int)EMissionType.E_MISSION_ACHIEVEMENT) && CanShowMission(data.id))
                 {
                     allAchievementEvents.Add(data);
                 }
@@ -684,7 +682,7 @@ namespace DRALEBEX
             SetEventItemBtnState(desc, mission, tran, eventData);
 
             //点击领取任务
-            UGUIClickHandler.Get(desc.BtnOk).RemoveAllHandler(isCancelClick: false);
+            UGUIClickHandler.Get(desc.BtnOk).RemoveAllHandler(false);
             UGUIClickHandler.Get(desc.BtnOk).onPointerClick += RedeemEventAward;
         }
 
@@ -816,7 +814,7 @@ namespace DRALEBEX
             MissionRedeemRewardReq req = new MissionRedeemRewardReq();
             // The task id is read from the row binding that InitEventItem set for this button.
             req.mission_conf_id = (uint)mDicEventBtnObjToRewardId[obj].taskId;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)CmdId.MISSION_REDEEM_REWARD_REQ, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MISSION_REDEEM_REWARD_REQ, req);
             return true;
         }
 
