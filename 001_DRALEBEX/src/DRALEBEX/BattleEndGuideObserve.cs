@@ -131,10 +131,10 @@ namespace DRALEBEX
                 mGameReprtRsp.exp_reward_final = 90;
             }
 
-            mGameReprtRsp.gold_reward_limit = (uint)E_ConstantValue.GetIntValue((int)E_ConstantValue.Key.GOLD_REWARD_UPPER);
-            mGameReprtRsp.exp_reward_limit = (uint)E_ConstantValue.GetIntValue((int)E_ConstantValue.Key.EXP_REWARD_UPPER);
+            mGameReprtRsp.gold_reward_limit = (uint)E_ConstantValue.GetIntValue(E_ConstantValue.GOLD_REWARD_UPPER);
+            mGameReprtRsp.exp_reward_limit = (uint)E_ConstantValue.GetIntValue(E_ConstantValue.EXP_REWARD_UPPER);
              // Uses the gold upper limit for the silver key limit as well.
-             mGameReprtRsp.silver_key_reward_limit = (uint)E_ConstantValue.GetIntValue((int)E_ConstantValue.Key.GOLD_REWARD_UPPER);
+             mGameReprtRsp.silver_key_reward_limit = (uint)E_ConstantValue.GetIntValue(E_ConstantValue.GOLD_REWARD_UPPER);
 
             ConsistentData consistentData = new ConsistentData();
             // Per-hero stats are only filled when a config is present; otherwise the report has no
@@ -158,7 +158,7 @@ namespace DRALEBEX
                     endData.is_mvp = tEntityData.Model.HeroinfoRecord.isMVP;
                     endData.kill_and_assist = (uint)tEntityData.Model.HeroinfoRecord.KillCount;
                     endData.death = (uint)tEntityData.Model.HeroinfoRecord.DeadCount;
-                    endData.talent_level = mHeroList[i].Model.UiInfo.CurLevel - 1;
+                    endData.talent_level = (uint)(mHeroList[i].Model.UiInfo.CurLevel - 1);
                     endData.is_king = false;
                     endData.card_id = (uint)GetCardId(heroId);
                     // 玩家uid
@@ -185,7 +185,7 @@ namespace DRALEBEX
 
         private int GetCardId(int heroid)
         {
-            X_Card.Data.Values cardData = heroid.GetAutoGetCardByHeriId();
+            X_Card.Data.Values cardData = CardConfigExt.GetAutoGetCardByHeriId(heroid);
             if(cardData == null)
             {
                 return 0;
@@ -213,7 +213,7 @@ namespace DRALEBEX
                     if (null != tEntityData)
                     {
                         int tType = tEntityData.EntityType;
-                        if (tType == (int)E_SummonType.HERO)
+                        if (tType == E_KernalEntityType.HERO)
                         {
                             mHeroList.Add(tEntityData);
                         }

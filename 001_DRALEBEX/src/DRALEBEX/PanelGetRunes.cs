@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using PBClient;
 
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,7 +52,7 @@ namespace DRALEBEX
             mPageItemLayout = this.GetChildUIScript<LayoutElement>("ShowGetRunes/ItemContains/RunesContains");
             // Each page is as wide as the panel, and MultplyItem3D uses that width as its step per
             // page.
-            mPageItemLayout.preferredWidth = m_tran.rect.width;
+            mPageItemLayout.preferredWidth = GetRectTransform().rect.width;
             mPageItemContainer = this.GetChildUIScript<HorizontalLayoutGroup>("ShowGetRunes/ItemContains");
             mPageItemContainer.enabled = true;
 
@@ -382,16 +381,16 @@ namespace DRALEBEX
                         int nameId = 0;
                         switch (occupation)
                         {
-                            case (int)RecruitOccupationType.OC_DEFENDER:
+                            case (int)StateEnum.EHeroStype.TANK:
                                 nameId = 104;
                                 break;
-                            case (int)RecruitOccupationType.OC_MINISTER:
+                            case (int)StateEnum.EHeroStype.HELP:
                                 nameId = 105;
                                 break;
-                            case (int)RecruitOccupationType.OC_HUNTER:
+                            case (int)StateEnum.EHeroStype.RADICAL:
                                 nameId = 106;
                                 break;
-                            case (int)RecruitOccupationType.OC_ASSASSIN:
+                            case (int)StateEnum.EHeroStype.ATTACK:
                                 nameId = 107;
                                 break;
                         }

@@ -1,5 +1,4 @@
 using BM;
-using TBLDataContainer;
 using DG.Tweening;
 using PigeonCoopToolkit.Effects.Trails;
 using System;
@@ -7,7 +6,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-using TimeoutInfo = GlobalLoophelper.TimeoutInfo;
 
 #region 内部类
 namespace DRALEBEX
@@ -620,7 +618,7 @@ namespace DRALEBEX
 
             SimpleSingleton<UIEffectManager>.Instance.StopEffect(mHeroName.transform, eUIEffectType.TrialHeroEffect);
             // Listeners are told the panel closed only after all cleanup is done.
-            PanelEvents.notifier.DispatchCmd(CMD.PANEL_HERO_SHOW_CLOSE, this);
+            PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_HERO_SHOW_CLOSE, this);
         }
 
         /// <summary>

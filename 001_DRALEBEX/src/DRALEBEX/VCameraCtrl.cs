@@ -279,7 +279,7 @@ namespace DRALEBEX
 		public override void OnEventRecv(EventData ed)
 		{
 			base.OnEventRecv(ed);
-			if (ed.Type == (int)GameEventClient.CameraShake)
+			if (ed.Type == E_EventDataType.CameraShake)
 			{
 				var data = ed as CameraShakeData;
 				if (data != null && Entity != null && Entity.Model != null && !Entity.Model.IsDead)
@@ -445,7 +445,7 @@ namespace DRALEBEX
             }
             if (FollowType != 0)
             {
-                if (NewTargetSign.Current.IsShow && NewTargetSign.Current.mCurSelectType != E_TargetSignType.T_Null)
+                if (NewTargetSign.Current.IsShow && NewTargetSign.Current.mCurSelectType != 0)
                 {
                     // The facing offset is used only after a target has been shown for delayTime
                     // without interruption.
