@@ -2195,21 +2195,21 @@ namespace DRALEBEX
 			}
 
 			string desc = GetCardDescByItem(card.id).GetStringById();
-			var f1 = CardUtil.GetCardEffect(card.card_effect_id[(int)ECardValueIndex.ORIGIN]);
+			var f1 = CardUtil.GetCardEffect(card.card_effect_id[(int)ECardValueIndex.ORIGIN], 1);
 			f1 *= 100;
 			// Multiplying by 100 and then dividing by 100 cancels out, so each effect is simply
 			// rounded to the nearest whole number. For example, 12.6 becomes 13.
 			f1 = Fix.ToFix(Mathf.Round((float)(f1 / 100)));
 
-			var f2 = CardUtil.GetCardEffect(card.card_effect_id[(int)ECardValueIndex.RUNE]);
+			var f2 = CardUtil.GetCardEffect(card.card_effect_id[(int)ECardValueIndex.RUNE], 1);
 			f2 *= 100;
 			f2 = Fix.ToFix(Mathf.Round((float)(f2 / 100)));
 
-			var f3 = CardUtil.GetCardEffect(card.card_effect_id[(int)ECardValueIndex.ADD]);
+			var f3 = CardUtil.GetCardEffect(card.card_effect_id[(int)ECardValueIndex.ADD], 1);
 			f3 *= 100;
 			f3 = Fix.ToFix(Mathf.Round((float)(f3 / 100)));
 
-			var f4 = CardUtil.GetCardEffect(card.card_effect_id[(int)ECardValueIndex.LEVEL]);
+			var f4 = CardUtil.GetCardEffect(card.card_effect_id[(int)ECardValueIndex.LEVEL], 1);
 			f4 *= 100;
 			f4 = Fix.ToFix(Mathf.Round((float)(f4 / 100)));
 
@@ -3488,10 +3488,10 @@ namespace DRALEBEX
 				{
 					switch (type)
 					{
-						case (int)ShopBigType.Hero:
+						case (int)DataConfig.ShopBigType.Hero:
 							GetHeros(targetList, originalList[i]);
 							break;
-						case (int)ShopBigType.Skin:
+						case (int)DataConfig.ShopBigType.Skin:
 							GetSkins(targetList, originalList[i]);
 							break;
 						default:
@@ -3500,11 +3500,11 @@ namespace DRALEBEX
 					}
 				}
 			}
-			if (type == (int)ShopBigType.Hero)
+			if (type == (int)DataConfig.ShopBigType.Hero)
 			{
 				SortHerosData(targetList);
 			}
-			else if (type == (int)ShopBigType.Skin)
+			else if (type == (int)DataConfig.ShopBigType.Skin)
 			{
 				SortSkinsData(targetList);
 			}
@@ -3693,7 +3693,7 @@ namespace DRALEBEX
 							uint heroId = skinConfig != null ? (uint)skinConfig.heroId : 0;
 							if (mPlayerInfo.IsSkinGet(heroId, (uint)itemConfig.id))
 							{
-								var itemPrice = Instance.GetPriceByItemIdAndBuyType(itemConfig.id, (int)buyType, (int)ShopBigType.Skin);
+								var itemPrice = Instance.GetPriceByItemIdAndBuyType(itemConfig.id, (int)buyType, (int)DataConfig.ShopBigType.Skin);
 								float RealPrice = itemPrice * ratio;
 								// Owned items are priced at the discounted rate and truncated to
 								// an int per item. costReal keeps their full price for the second
@@ -3710,7 +3710,7 @@ namespace DRALEBEX
 						{
 							if (mPlayerInfo.IsHeroGet((uint)itemConfig.id))
 							{
-								var itemPrice = Instance.GetPriceByItemIdAndBuyType(itemConfig.id, (int)buyType, (int)ShopBigType.Hero);
+								var itemPrice = Instance.GetPriceByItemIdAndBuyType(itemConfig.id, (int)buyType, (int)DataConfig.ShopBigType.Hero);
 								float RealPrice = itemPrice * ratio;
 								cost += (int)RealPrice;
 								costReal += itemPrice;
