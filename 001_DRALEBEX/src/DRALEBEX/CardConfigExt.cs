@@ -5,7 +5,7 @@ namespace DRALEBEX
     /// <summary>
     /// Groups card configs by hero id, filled once on first use from the card table.
     /// </summary>
-    public class CardConfigExt
+    public static class CardConfigExt
     {
         static Dictionary<int, List<TBL.X_Card.Data.Values>> heroConfigList;
 
@@ -68,7 +68,7 @@ namespace DRALEBEX
             }
         }
 
-        public static TBL.X_Card.Data.Values GetAutoGetCardByHeriId(int heroId)
+        public static TBL.X_Card.Data.Values GetAutoGetCardByHeriId(this int heroId)
         {
             var list = GetCardConfigListByHeroId(heroId);
             if (list != null)

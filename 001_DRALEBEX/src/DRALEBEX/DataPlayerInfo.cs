@@ -916,7 +916,7 @@ namespace DRALEBEX
             for (int i = 0, count = roleinfolist.Count; i < count; ++i)
             {
                 // Scanning stops at the first guest account, so no entry after it is listed.
-                if (roleinfolist[i].account_type == (int)E_ACCOUNT_TYPE.ACCOUNT_TYPE_GUEST)
+                if (roleinfolist[i].account_type == (int)EAccountType.AT_TOURIST)
                 {
                     break;
                 }

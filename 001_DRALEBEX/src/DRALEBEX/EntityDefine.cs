@@ -39,8 +39,8 @@ namespace DRALEBEX
         SPUTTERING_RADIUS,
     }
     /// <summary>
-    /// Implicit values 0 to 9 index the points in order. NULL is a real last member meaning no
-    /// point, not a null reference.
+    /// Implicit values 0 to 9 index the points in order. NULL is a real member meaning no point,
+    /// not a null reference; ALL (10) is the whole body.
     /// </summary>
     public enum E_AttachPoint
     {
@@ -53,7 +53,8 @@ namespace DRALEBEX
         BODY_5,
         BODY_6,
         BODY_7,
-        NULL
+        NULL,
+        ALL
     }
 
     /// <summary>

@@ -102,6 +102,16 @@ namespace DRALEBEX
         }
 
         /// <summary>
+        /// The text up to and with the last sign: "Lua/a/b.txt" to "/" gives "Lua/a/"; no sign gives
+        /// the empty text.
+        /// </summary>
+        public static string BeforeTo(this string s, string sign)
+        {
+            int i = s.LastIndexOf(sign);
+            return i < 0 ? string.Empty : s.Substring(0, i + sign.Length);
+        }
+
+        /// <summary>
         /// The text between the last start sign and the end sign after it: "Skill/ball.prefab"
         /// between "/" and "." gives "ball".
         /// </summary>
