@@ -30,7 +30,7 @@ namespace DRALEBEX
             SetPanelPrefabPath(UIPanelPrefabPathConfig.PANEL_MATCHING);
             // Registered in the constructor rather than InitEvent, so results are received for the
             // whole life of the panel object.
-            BridgeZone.Instance.Regist((uint)NET_PROTO.GRP_SCENE_MATCH_SC, OnMatchNotify);
+            BridgeZone.Instance.Regist(E_NetZoneCmd.CLIENT_FIND_MATCH_NOTIFY, OnMatchNotify);
         }
 
         /// <summary>
