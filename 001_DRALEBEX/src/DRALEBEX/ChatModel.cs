@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using proto;
 using TBL;
+using X_News = TBL.X_News;
 using UnityEngine;
 
 namespace DRALEBEX
