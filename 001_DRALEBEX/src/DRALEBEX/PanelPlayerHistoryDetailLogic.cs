@@ -40,7 +40,7 @@ namespace DRALEBEX
 
         public override void Active()
         {
-            mView = UIPanelManager.ShowPanel(PanelPlayerHistoryDetailView.panelName, null);
+            mView = UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_HISTORY_BATTLE, null);
         }
 
         public override void InitEvent()
@@ -95,7 +95,7 @@ namespace DRALEBEX
             GetGameRecordByUniversalIDRsp msg = rsp as GetGameRecordByUniversalIDRsp;
             if (msg != null)
             {
-                if (msg.ret.ret == (int)ErrorCode.SUCCESS)
+                if (msg.ret.ret == (int)proto.RET.Ret.SUCCESS)
                 {
                     SetBattleDataList(msg);
                     HistoryBattleData temp = mBattleData;
