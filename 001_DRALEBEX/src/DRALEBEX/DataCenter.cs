@@ -3,7 +3,7 @@ namespace DRALEBEX
 	/// <summary>
 	/// Battle mode kinds that the battle view tells apart.
 	/// </summary>
-	public class DataCenter
+	public partial class DataCenter
 	{
 		public enum ModeType
 		{

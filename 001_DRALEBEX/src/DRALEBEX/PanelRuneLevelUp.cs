@@ -7,7 +7,6 @@ using TBL;
 using static DRALEBEX.StateEnum;
 using UnityEngine.UI;
 using TableUtils;
-using DataCenter;
 using X_RuneV3LevelUp = TBL.X_RuneV3LevelUp;
 
 namespace DRALEBEX

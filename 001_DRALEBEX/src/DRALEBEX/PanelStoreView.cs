@@ -69,7 +69,7 @@ namespace DRALEBEX
             SetPanelPrefabPath(UIPanelPrefabPathConfig.UI_PANEL_STORE_PATH);
 
             var param = new AffiliatedPanelParam();
-            param.ModelId = (int)EModelId.PanelTopViewParam;
+            param.ModelId = (int)EModelID.TOPVIEW;
             param.PanelName = "PanelTopView";
             // The top bar is attached as an affiliated panel; int.MaxValue sibling keeps it drawn
             // above this panel's own children.

@@ -1,4 +1,4 @@
-namespace DataCenter
+namespace TableUtils
 {
     /// <summary>
     /// Kinds of the tips panel, passed as OpenTopViewParam.PanelType.
