@@ -234,10 +234,10 @@ namespace DRALEBEX
             // Only the two key ids are mapped; any other id counts as zero keys.
             switch (keyId)
             {
-                case (int)SpecialItemId.Key:
+                case (int)proto.ESpecialItemID.ITEM_ID_SILVER_KEY:
                     keyNum = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.basic_info.silver_key;
                     break;
-                case (int)SpecialItemId.BlueKey:
+                case (int)proto.ESpecialItemID.ITEM_ID_GOLD_KEY:
                     keyNum = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.basic_info.gold_key;
                     break;
             }
@@ -301,13 +301,13 @@ namespace DRALEBEX
                 // panel takes over.
                 if (coupnNum >= price)
                 {
-                    BuyItem(TreasureChestModel.Instance.CrystalBoxID, (int)AssetType.COUPONS);
+                    BuyItem(TreasureChestModel.Instance.CrystalBoxID, (int)proto.ESpecialItemID.ITEM_ID_COUPON);
                 }
                 else
                 {
                     var param = BuyItemTipsParm.Get();
                     param.BuyNum = 1;
-                    param.BuyType = (int)AssetType.COUPONS;
+                    param.BuyType = (int)proto.ESpecialItemID.ITEM_ID_COUPON;
                     param.MallId = crystalMallData.id;
                     param.ItemId = TreasureChestModel.Instance.CrystalBoxID;
                     param.ItemType = PanelBuyItemTipsView.ItemType.MALL;
@@ -326,14 +326,14 @@ namespace DRALEBEX
                 // one.
                 if (SimpleSingleton<GuideManager>.Instance.IsDoingGuide())
                 {
-                    BuyItem(TreasureChestModel.Instance.GuideSilverBoxID, (int)SpecialItemId.Key);
+                    BuyItem(TreasureChestModel.Instance.GuideSilverBoxID, (int)proto.ESpecialItemID.ITEM_ID_SILVER_KEY);
                     return true;
                 }
-                BuyItem(TreasureChestModel.Instance.SliverBoxID, (int)SpecialItemId.Key);
+                BuyItem(TreasureChestModel.Instance.SliverBoxID, (int)proto.ESpecialItemID.ITEM_ID_SILVER_KEY);
             }
             else if (obj == box2Btn.gameObject)
             {
-                BuyItem(TreasureChestModel.Instance.GoldBoxID, (int)SpecialItemId.BlueKey);
+                BuyItem(TreasureChestModel.Instance.GoldBoxID, (int)proto.ESpecialItemID.ITEM_ID_GOLD_KEY);
             }
             return true;
         }
