@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the message framing it shares with the client, and the protobuf encoding (the client's own serializer).
-// Zone: sid int16, cmd int32, check_sum int16 (0x7c7a), length int32, big-endian (12 bytes, as NetworkManager writes), then the body.
+// Zone: sid int16, cmd int32, check_sum int16 (0x7c7a), length int32, uid int64 (the role the message is for), big-endian (20 bytes, as NetworkManager writes), then the body.
 // Match: sid, cmd, frame_id, check_sum (0x7c7a), length, each 16 bits big-endian (10 bytes, MatchCmdHead), then the body.
 using System;
 using System.IO;
@@ -11,7 +11,7 @@ namespace GameServer
 {
 	public static class Wire
 	{
-		public const int ZONE_HEAD = 12;
+		public const int ZONE_HEAD = 20;
 		public const int MATCH_HEAD = 10;
 		public const short CHECK_SUM = 0x7c7a;
 
@@ -35,7 +35,7 @@ namespace GameServer
 			}
 		}
 
-		public static byte[] ZoneFrame(uint cmd, byte[] body)
+		public static byte[] ZoneFrame(uint cmd, ulong uid, byte[] body)
 		{
 			MemoryStream ms = new MemoryStream(ZONE_HEAD + body.Length);
 			BinaryWriter w = new BinaryWriter(ms);
@@ -43,6 +43,7 @@ namespace GameServer
 			w.Write(IPAddress.HostToNetworkOrder((int)cmd));
 			w.Write(IPAddress.HostToNetworkOrder(CHECK_SUM));
 			w.Write(IPAddress.HostToNetworkOrder(body.Length));
+			w.Write(IPAddress.HostToNetworkOrder((long)uid));
 			w.Write(body);
 			return ms.ToArray();
 		}

@@ -55,7 +55,7 @@ namespace GameServer
 
 		public void Send(uint cmd, IExtensible msg)
 		{
-			Wire.Send(mStream, Wire.ZoneFrame(cmd, Wire.Encode(msg)));
+			Wire.Send(mStream, Wire.ZoneFrame(cmd, Account != null ? Account.Uid : 0, Wire.Encode(msg)));
 		}
 
 		public void Close()

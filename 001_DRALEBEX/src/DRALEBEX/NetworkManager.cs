@@ -10,13 +10,14 @@ namespace DRALEBEX {
     /// Zone (lobby) connection over TCP. Its framing mirrors the match head (MatchCmdHead, all
     /// fields big-endian) but zone command ids pass 65535 (131073 is the login reply), so the
     /// zone head carries cmd and length as ints: sid (int16), cmd (int32), check_sum (int16,
-    /// 0x7c7a), length (int32), 12 bytes, then the protobuf body of length bytes. Received
+    /// 0x7c7a), length (int32), then uid (int64, the role the message is for; the client sends
+    /// 0), 20 bytes, then the protobuf body of length bytes. Received
     /// messages are decoded and handed to BridgeZone on the main thread, and so are the
     /// connection events.
     /// </summary>
     public class NetworkManager : SimpleSingleton<NetworkManager>, INetworkManager {
         public static readonly client.serializer sSerializer = new client.serializer();
-        public const int HEAD_SIZE = 12;
+        public const int HEAD_SIZE = 20;
         public const ushort CHECK_SUM = 0x7c7a;
 
         private MemoryStream mStreamCached = new MemoryStream();
@@ -29,7 +30,8 @@ namespace DRALEBEX {
         private NetworkStream mNetStream;
         private AsyncCallback mOnReadEnd;
         private TimeoutInfo mConnectTimeout;
-        private HeartBeatLogicMatch mHeartBeatLogic;
+        private NetstreamDecoder mDecoder = new NetstreamDecoder();
+        public HeartBeatLogicMatch mHeartBeatLogic;
         // Commands sent while the link is down, sent after the next successful login.
         private List<uint> mCmdCache = new List<uint>();
         private List<IExtensible> mMsgCache = new List<IExtensible>();
@@ -172,10 +174,14 @@ namespace DRALEBEX {
                     mBuffer.WriteToStreamTool(mHeadStream, HEAD_SIZE);
                     mHeadStream.Position = 0;
                     BinaryReader br = mHeadStream.In;
-                    IPAddress.NetworkToHostOrder(br.ReadInt16());
+                    ZoneCmdHead head = mDecoder.RecvHead;
+                    head.sid = IPAddress.NetworkToHostOrder(br.ReadInt16());
                     mCurCmd = (uint)IPAddress.NetworkToHostOrder(br.ReadInt32());
                     IPAddress.NetworkToHostOrder(br.ReadInt16());
                     mCurMsgSize = IPAddress.NetworkToHostOrder(br.ReadInt32());
+                    head.uid = (ulong)IPAddress.NetworkToHostOrder(br.ReadInt64());
+                    head.cmd = mCurCmd;
+                    head.length = mCurMsgSize;
                 }
                 if (!mBuffer.IsLonger(mCurMsgSize)) {
                     break;
@@ -196,6 +202,13 @@ namespace DRALEBEX {
                 Dispose(true);
             }
             return false;
+        }
+
+        /// <summary>
+        /// The head of the message being handed out holds the uid it is for.
+        /// </summary>
+        public NetstreamDecoder GetDecoder() {
+            return mDecoder;
         }
 
         /// <summary>
@@ -258,6 +271,7 @@ namespace DRALEBEX {
             bw.Write(IPAddress.HostToNetworkOrder((int)cmd));
             bw.Write(IPAddress.HostToNetworkOrder(unchecked((short)CHECK_SUM)));
             bw.Write(IPAddress.HostToNetworkOrder(msgSize));
+            bw.Write(IPAddress.HostToNetworkOrder(0L));
             mHeadStream.Position = 0;
             mHeadStream.In.Read(mSendBuffer, 0, HEAD_SIZE);
         }
