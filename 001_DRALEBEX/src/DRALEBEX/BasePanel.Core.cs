@@ -16,6 +16,8 @@ namespace DRALEBEX
 		public object[] m_params;
 		public BasePanelLogic mLogic;
 		public EPanelType panelType = EPanelType.Content;
+		public bool isRoot;
+		public bool m_isMainCameraActive;
 		public IconLoader mIconLoader = new IconLoader();
 
 		protected string mPanelPrefabPath;
@@ -24,6 +26,7 @@ namespace DRALEBEX
 		protected string mAdditionalDesc;
 		private List<AffiliatedPanelParam> mAffiliatedPanels = new List<AffiliatedPanelParam>();
 		private bool mIsDisposed;
+		public bool NeedShowPrePanel;
 
 		public EPanelType PanelType
 		{

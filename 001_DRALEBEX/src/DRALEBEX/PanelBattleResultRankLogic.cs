@@ -166,7 +166,7 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             PanelEvents.notifier.Regist("PANEL_BATTLE_RESULT_RANK_OPEN", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Regist((ushort)OPCode.CLIENT_GAME_FINAL_REPORT, OnClientGameFinalReport);
+            SimpleSingleton<BridgeZone>.Instance.Regist((ushort)E_NetZoneCmd.CLIENT_GAME_FINAL_REPORT, OnClientGameFinalReport);
         }
 
         /// <summary>
@@ -255,7 +255,7 @@ namespace DRALEBEX
 
                     if (pipe != null)
                     {
-                        pipe.AddCmd((uint)MSGID.EclearVInput, null);
+                        pipe.AddCmd((int)MSGID.EclearVInput, null);
                         pipe.DispatchAllCmd();
                     }
                     ShowPersonalRsultLater(null);
@@ -590,7 +590,7 @@ namespace DRALEBEX
                 for (int j = 0, max = view.Count; j < max; j++)
                 {
                     ViewEntity v = view[j];
-                    if (v.Model.EntityType != ViewEntityType.HERO) continue;
+                    if (v.Model.EntityType != E_KernalEntityType.HERO) continue;
                     // Matches the view entity by its Uid, which CalculateBattleInfoData stored in
                     // Index.
                     if (v.Model.Uid == data.Index)
@@ -1024,7 +1024,7 @@ namespace DRALEBEX
             for (int i = 0, max_i = view.Count; i < max_i; i++)
             {
                 ViewEntity v = view[i];
-                if (v.Model.EntityType != ViewEntityType.HERO) continue;
+                if (v.Model.EntityType != E_KernalEntityType.HERO) continue;
                 if (v.Model.TeamId == teamId)
                 {
                     List1.Add(v);
@@ -1341,7 +1341,7 @@ namespace DRALEBEX
             for (int i = 0, max_i = view.Count; i < max_i; i++)
             {
                 ViewEntity v = view[i];
-                if (v.Model.EntityType != ViewEntityType.HERO) continue;
+                if (v.Model.EntityType != E_KernalEntityType.HERO) continue;
                 // Keeps only heroes on the requested side relative to the local player's team.
                 if (v.Model.TeamId == teamId && !isMyTeam) continue;
                 if (v.Model.TeamId != teamId && isMyTeam) continue;
@@ -1397,7 +1397,7 @@ namespace DRALEBEX
                 }
                 if(SimpleSingleton<BridgeZone>.HasInstance())
                 {
-                    SimpleSingleton<BridgeZone>.Instance.Remove((ushort)OPCode.CLIENT_GAME_FINAL_REPORT, OnClientGameFinalReport);
+                    SimpleSingleton<BridgeZone>.Instance.Remove((ushort)E_NetZoneCmd.CLIENT_GAME_FINAL_REPORT, OnClientGameFinalReport);
                 }
                 // Cancels a pending delayed show so it cannot fire after disposal.
                 ShowPersonalRsultLaterTimeoutInfo = DisposeExt.TryDispose(ShowPersonalRsultLaterTimeoutInfo);
