@@ -277,6 +277,13 @@ namespace DRALEBEX {
         }
 
         /// <summary>
+        /// Run once a frame by the battle scene. SendCmd writes under the lock from any thread, the
+        /// kernel's included, so no kernel command waits here and there is nothing to flush.
+        /// </summary>
+        public void FlushKernalCache() {
+        }
+
+        /// <summary>
         /// Sends, in order, the commands kept while the link was down.
         /// </summary>
         public void FlushCacheInstructions() {
