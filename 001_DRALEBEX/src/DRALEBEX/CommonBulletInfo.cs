@@ -138,6 +138,8 @@ namespace DRALEBEX
         public string StartPos { get; set; }                            // 开始位置
         [ActionAttribute("子弹目标方向(V3/Desc 逻辑)", "coder", "BulletTarget", E_EditType.INPUT)]
         public string BulletTarget { get; set; }                        // 子弹目标
+        [ActionAttribute("子弹移动目标点(V3 逻辑)", "coder", "BulletMoveTarget", E_EditType.INPUT)]
+        public string BulletMoveTarget { get; set; }                    // 子弹移动目标点
         [ActionAttribute("锁定目标时使用技能目标", "coder", "UseSkillTarget", E_EditType.INPUT)]
         public bool UseSkillTarget { get; set; }                        // 锁定目标时使用技能目标
         [ActionAttribute("子弹伤害绝对值", "coder", "AbsHitValue", E_EditType.INPUT)]

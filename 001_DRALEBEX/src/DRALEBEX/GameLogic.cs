@@ -770,7 +770,7 @@ namespace DRALEBEX
             E_NetMsg.sPipe.Regist(E_NetMsg.PANEL_NET_WAITING_OPEN, OpenNetWaitingPanel);
             E_NetMsg.sPipe.Regist(E_NetMsg.PANEL_NET_WAITING_CLOSE, CloseNetWaitingPanel);
 
-            BridgeMatch.Instance.Regist((uint)Pb.code.NOTIFY_MATCH_UNSYNC_SCENE_CODE, OnNotifyUnsync);
+            BridgeMatch.Instance.Regist(E_NetMatchCmd.GAME_NOTIFY_UNSYNC, OnNotifyUnsync);
 
             MatchServers.Instance.InitEvent();
         }
@@ -1247,7 +1247,7 @@ namespace DRALEBEX
 
             tempstr += "|";
             req.msg = tempstr;
-            NetworkManager.Instance.SendCmd((uint)Proto.code.CLIENT_CRITICAL_LOG_REQ_CODE, req);
+            NetworkManager.Instance.SendCmd(E_NetZoneCmd.CLIENT_CRITICAL_LOG, req);
             
         }
 

@@ -117,6 +117,20 @@ namespace DRALEBEX
             return data.WinTeam == (uint)data.MyTeamId ? 1 : -1;
         }
 
+        /// <summary>
+        /// The game result of a team (a client team id) in the battle just ended: Win when the
+        /// winning team, turned into its client id, is that team, else Lose.
+        /// </summary>
+        public int GetCurTeamResultByTeamId(int teamId)
+        {
+            DataGlobal data = SimpleSingleton<DataManager>.Instance.GlobalData;
+            if (TeamUtils.GetClientTeamID((int)data.WinTeam) == teamId)
+            {
+                return (int)Com.Proto.BattleGameResultType.Win;
+            }
+            return (int)Com.Proto.BattleGameResultType.Lose;
+        }
+
         public void SetBattleSceneName(int mode)
         {
             SimpleSingleton<DataManager>.Instance.GlobalData.SetMapName(GameConfig.GetMapName(mode));

@@ -256,6 +256,22 @@ namespace DRALEBEX
             mMoveRot = new Rot(Tr.LAngle(mMoveDir.x, mMoveDir.z));
             FixRot(parent, Model, ref mMoveDir, ref mMoveRot);
         }
+        /// <summary>
+        /// Turns the shot by the random spread and the fixed offset the block sets, as the common
+        /// bullet does.
+        /// </summary>
+        protected virtual void FixRot(KBaseAction parent, CommonBulletInfo Model, ref Vec3 dir, ref Rot rot)
+        {
+            LFixed angle = rot.Angle;
+            if (Model.RandomRangeValue > 0)
+            {
+                LFixed randomFixed = Fix.ToFix(Model.RandomRangeValue);
+                angle += Random(-randomFixed, randomFixed);
+            }
+            angle += Model.RangeValue;
+            rot = new Rot(angle);
+            dir = rot * Vec3.forward;
+        }
         protected virtual void ReadStartPos(KBaseAction parent, CommonBulletInfo Model)
         {
             SetParamValue_Vec3_Y0(parent, Model.StartPos, out mStartPos);
@@ -286,12 +302,12 @@ namespace DRALEBEX
         {
             if (Model.BulletMoveTarget != null)
             {
+                var v = new Vec3();
+                SetParamValue_Vec3(parent, Model.BulletMoveTarget, out v);
                 // An all-zero target counts as unset and keeps the direction, distance and target
                 // set earlier.
-                if (Model.BulletMoveTarget.x != 0 || Model.BulletMoveTarget.y != 0 || Model.BulletMoveTarget.z != 0)
+                if (v.x != 0 || v.y != 0 || v.z != 0)
                 {
-                    var v = new Vec3();
-                    SetParamValue_Vec3(parent, Model.BulletMoveTarget, out v);
                     mMoveDir = (v - mStartPos).normalized;
                     mMoveDir.NormalizeWithoutY();
                     mMoveRot = new Rot(Tr.LAngle(mMoveDir.x, mMoveDir.z));                    
@@ -299,7 +315,7 @@ namespace DRALEBEX
                     // stops at the target point.
                     mMaxDistance = Vec3.Distance(v,mStartPos);
                     mTargetPos = v;
-                    Entity.TraceTransform.rotation = mMoveRot;
+                    SkillInfo.Entity.TraceTransform.rotation = mMoveRot;
                 }
             }
         }

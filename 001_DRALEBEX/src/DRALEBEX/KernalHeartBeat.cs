@@ -36,8 +36,8 @@ namespace DRALEBEX
 
 			mOnRsp = OnRsp;
 			FastNotifier fn = KernalCache.Instance.KernalNotifier;
-			fn.Regist(EventType.UDP_CONNECTED, this);
-			fn.Regist(EventType.UDP_DISCONNECT, this);
+			fn.Regist(E_KernalEvent.UDP_MANAGER_CREATED, this);
+			fn.Regist(E_KernalEvent.UDP_MANAGER_DISPOSED, this);
 			SetNetCallback(true);
 		}
 
@@ -65,11 +65,11 @@ namespace DRALEBEX
 			}
 			if (regist)
 			{
-				br.Regist(BridgeKeyUDP.MASTER_PING, mOnRsp);
+				br.Regist(E_NetMatchCmd.RSP_PING, mOnRsp);
 			}
 			else
 			{
-				br.Remove(BridgeKeyUDP.MASTER_PING, mOnRsp);
+				br.Remove(E_NetMatchCmd.RSP_PING, mOnRsp);
 			}
 		}
 
@@ -118,7 +118,7 @@ namespace DRALEBEX
 			}
 			// Sending is set only when a network manager exists to send through.
 			mStatusInfo.Sending = true;
-			nm.SendCmd(BridgeKeyUDP.MASTER_PING, mSendStream);
+			nm.SendCmd(E_NetMatchCmd.REQ_PING, mSendStream);
 		}
 
 		private void Check()
@@ -173,8 +173,8 @@ namespace DRALEBEX
 				return;
 			}
 			FastNotifier fn = kc.KernalNotifier;
-			fn.Remove(EventType.UDP_CONNECTED, this);
-			fn.Remove(EventType.UDP_DISCONNECT, this);
+			fn.Remove(E_KernalEvent.UDP_MANAGER_CREATED, this);
+			fn.Remove(E_KernalEvent.UDP_MANAGER_DISPOSED, this);
 		}
 
 
@@ -185,11 +185,11 @@ namespace DRALEBEX
 		{
 			switch (e.type)
 			{
-				case EventType.UDP_CONNECTED:
+				case E_KernalEvent.UDP_MANAGER_CREATED:
 					SetNetCallback(true);
 					break;
 
-				case EventType.UDP_DISCONNECT:
+				case E_KernalEvent.UDP_MANAGER_DISPOSED:
 					SetNetCallback(false);
 					break;
 

@@ -34,6 +34,6 @@ namespace UnityEngine
 		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
 		public static string graphicsDeviceName { get { return "None"; } }
 		public static bool graphicsMultiThreaded { get { return false; } }
-		public static bool supportsStencil { get { return true; } }
+		public static int supportsStencil { get { return 1; } }
 	}
 }
