@@ -51,6 +51,20 @@ namespace proto {
       get { return _silver_key_rewarded_today; }
       set { _silver_key_rewarded_today = value; }
     }
+    private PbGameStat _stat = null;
+    [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"stat", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public PbGameStat stat {
+      get { return _stat; }
+      set { _stat = value; }
+    }
+    private PbGameStat _normal_game_stat = null;
+    [global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"normal_game_stat", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public PbGameStat normal_game_stat {
+      get { return _normal_game_stat; }
+      set { _normal_game_stat = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -117,6 +117,19 @@ namespace DRALEBEX
             return data.WinTeam == (uint)data.MyTeamId ? 1 : -1;
         }
 
+        /// <summary>
+        /// The last battle's result for the team of that (server) team id: 1 won, -1 lost, 0 a draw (no winner).
+        /// </summary>
+        public int GetCurTeamResultByTeamId(int teamId)
+        {
+            uint winTeam = SimpleSingleton<DataManager>.Instance.GlobalData.WinTeam;
+            if (winTeam == 0)
+            {
+                return 0;
+            }
+            return winTeam == (uint)teamId ? 1 : -1;
+        }
+
         public void SetBattleSceneName(int mode)
         {
             SimpleSingleton<DataManager>.Instance.GlobalData.SetMapName(GameConfig.GetMapName(mode));

@@ -5,8 +5,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using DG.Tweening;
 using UnityEngine.UI;
-using DRALEBEXEntity;
-using PBMessage;
 
 namespace DRALEBEX
 {

@@ -208,10 +208,7 @@ namespace DRALEBEX
             switch (accountFriendInfo.account_type)//昵称
             {
 
-                case (int)EPbPlatType.EPLATTYPE_QQ:
-                    friendItemUI.Name.SetText(UIGlobalFunction.Instance.GetEffectiveStr(friendItemUI.Name, friendData.name + " (" + accountFriendInfo.account_name + ")"));
-                    break;
-                case (int)EPbPlatType.EPLATTYPE_GUEST:
+                case (int)EAccountType.AT_TOURIST:
                     break;//游客类型桌面显示名称后面不显示平台昵称
                 default:
                     friendItemUI.Name.SetText(UIGlobalFunction.Instance.GetEffectiveStr(friendItemUI.Name, friendData.name + " (" + accountFriendInfo.account_name + ")"));
