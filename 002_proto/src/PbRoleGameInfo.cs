@@ -51,6 +51,13 @@ namespace proto {
       get { return _silver_key_rewarded_today; }
       set { _silver_key_rewarded_today = value; }
     }
+    private int _daily_first_win_time = default(int);
+    [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"daily_first_win_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int daily_first_win_time {
+      get { return _daily_first_win_time; }
+      set { _daily_first_win_time = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

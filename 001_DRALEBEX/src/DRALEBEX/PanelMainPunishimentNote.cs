@@ -126,7 +126,7 @@ namespace DRALEBEX
 				// Decrementing a uint at zero wraps around, so mLeftTime must be above zero when
 				// ticking starts.
 				mLeftTime -= 1;
-				string mTimeStr = mLeftTime.FormatTime(2);
+				string mTimeStr = TimeUtil.FormatTime(mLeftTime, 2);
 
 				mPunishmentTime.SetText(mTimeStr);
 				if (mLeftTime <= 0)

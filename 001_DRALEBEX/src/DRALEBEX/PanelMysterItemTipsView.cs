@@ -54,7 +54,7 @@ namespace DRALEBEX
         }
         private void SetTipsData()
         {
-            dataconfig.x_mysterybox_conf data = mParam.MysterId.GetMysterBoxData();
+            dataconfig.x_mysterybox_conf data = MysteryBoxConfigExt.GetMysterBoxData(mParam.MysterId);
 
             mTipDesc.SetTextById(data.description);
             // The background grows with the wrapped description: a preferred height of 120 gives a

@@ -265,7 +265,7 @@ namespace DRALEBEX
         {
             // This returns 0 when no config is found for runeId.
             var tempValue = 0f;
-            var data = runeId.GetRuneHeroConfig();
+            var data = RuneConfigExt.GetRuneHeroConfig(runeId);
             if (null != data)
             {
                 tempValue = data.attr_value;
