@@ -462,7 +462,7 @@ namespace DRALEBEX
         {
             int playerLevel = mPlayerInfo.GetPlayerCurLevel();
             // The sign-in feature opens once the player level reaches the configured level.
-            int functionOpenLevel = (int)TBL.X_FunctionOpen.Data.map[(int)E_BlockFuncion.SIGN_IN_MODE].level;
+            int functionOpenLevel = (int)TBL.X_FunctionOpen.Data.map[(int)E_BlockFuncion.SIGNIN_MODEL].level;
             return (playerLevel >= functionOpenLevel);
         }
 
@@ -726,7 +726,7 @@ namespace DRALEBEX
             {
                 UIPanelManager.ShowTipsWithText(ExtensionMethods.GetStringById(139));
                 MatchCheckMatchingReq req = new MatchCheckMatchingReq();
-                SimpleSingleton<NetworkManager>.Instance.SendCmd((int)ECommandOperate.COP_CHECK_MATCHING, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd((int)E_NetZoneCmd.MATCH_CHECK_MATCHING_REQ, req);
                 return false;
             }
             // When fight modes are closed, the method still returns true but does nothing.
@@ -792,7 +792,7 @@ namespace DRALEBEX
                 if (SimpleSingleton<DataManager>.Instance.GlobalData.IsInMatching)
                 {
                     MatchCheckMatchingReq req = new MatchCheckMatchingReq();
-                    SimpleSingleton<NetworkManager>.Instance.SendCmd((int)ECommandOperate.COP_CHECK_MATCHING, req);
+                    SimpleSingleton<NetworkManager>.Instance.SendCmd((int)E_NetZoneCmd.MATCH_CHECK_MATCHING_REQ, req);
                 }
             }
             else
@@ -907,7 +907,7 @@ namespace DRALEBEX
         private void SetMysterBoxActive()
         {
             DataPlayerInfo Player = SimpleSingleton<DataManager>.Instance.PlayerInfo;
-            uint ownTimes = Player.GetCurDrawDataByType((int)E_DrawType.E_TreasureBox);
+            uint ownTimes = Player.GetCurDrawDataByType((int)DataPlayerInfo.EMysterBoxInfoType.DRAW_TYPE);
             // The box icon is hidden only when the draw data reads exactly 1 or 5. Any other
             // value, including 0, keeps it visible.
             bool isHave = ownTimes == 1 || ownTimes == 5;
@@ -961,7 +961,7 @@ namespace DRALEBEX
         {
             DataPlayerInfo Player = SimpleSingleton<DataManager>.Instance.PlayerInfo;
             // The red dot shows only when this draw value is exactly 0.
-            bool isOwn = Player.GetCurDrawDataByType((int)E_DrawType.GEM_TreasureBox) == 0 ? true : false;
+            bool isOwn = Player.GetCurDrawDataByType((int)DataPlayerInfo.EMysterBoxInfoType.TIMES) == 0 ? true : false;
             MysterBoxRed.SetActive2(isOwn);
         }
 

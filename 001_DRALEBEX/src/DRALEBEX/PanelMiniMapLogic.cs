@@ -367,25 +367,25 @@ namespace DRALEBEX
                 MiniMapBasePoint point = null;
                 switch (entity.EntityType)
                 {
-                    case Pb.EntityType.HERO:
+                    case E_KernalEntityType.HERO:
                         point = CreateHeroPoint(entity);
                         break;
-                    case Pb.EntityType.PAWN:
+                    case E_KernalEntityType.PAWN:
                         point = CreatePawnPoint(entity);
                         break;
-                    case Pb.EntityType.CAR:
+                    case E_KernalEntityType.CAR:
                         point = CreateCarPoint(entity);
                         break;
-                    case Pb.EntityType.BOSS:
+                    case E_KernalEntityType.BOSS:
                         point = CreateBossPoint(entity);
                         break;
-                    case Pb.EntityType.TOWER:
+                    case E_KernalEntityType.BASTION:
                         point = CreateTowerPoint(entity);
                         break;
-                    case Pb.EntityType.SUPPLY:
+                    case E_KernalEntityType.SUPPLY:
                         point = CreateSupplyPoint(entity);
                         break;
-                    case Pb.EntityType.POWERPOINT:
+                    case E_KernalEntityType.POWERPOINT:
                         point = CreatePowerPoint(entity);
                         break;
                     default:

@@ -288,7 +288,7 @@ namespace DRALEBEX
                 item.RechargeItemID = PurchaseLogic.Current.GetProductID(config);
                 item.RechargeItemPrice = config.money;
                 item.MoneyType = config.money_type;
-                item.ItemIcon.sprite = UIGlobalFunction.Instance.GetIconByItemId((uint)config.param);
+                item.ItemIcon.sprite = UIGlobalFunction.Instance.GetIconByItemId((int)config.param);
 
                 // The dollar sign is used only in the fallback price when the store gives no
                 // localised price.

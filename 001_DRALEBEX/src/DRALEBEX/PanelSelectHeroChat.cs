@@ -274,7 +274,7 @@ namespace DRALEBEX
 			{
 				TBL.X_News.Data.Values msg = mChatDefaultFastMsglist[i];
 				ChatFastPanelItem item = new ChatFastPanelItem();
-				item.SetData<string>(msg.desciption);
+				item.SetData(msg.desciption);
                 item.AddEvent();
 				item.ViewClickCallBack = OnChatMsgItemClick;
 				mChatFastList.Add(item);
@@ -288,7 +288,7 @@ namespace DRALEBEX
 			for (int i = mChatHistoryMsgList.Count - 1; i >= 0; i--)
 			{
 				ChatFastPanelItem item = new ChatFastPanelItem();
-				item.SetData<string>(mChatHistoryMsgList[i]);
+				item.SetData(mChatHistoryMsgList[i]);
 				item.AddEvent();
 				item.ViewClickCallBack = OnChatMsgItemClick;
 				// History items go into mChatFastList, so ClearPanel still releases them.

@@ -106,7 +106,7 @@ namespace DRALEBEX
         private void InitKingStatus()
         {
             int type = SimpleSingleton<DataManager>.Instance.GlobalData.CurSceneModeType;
-            bool isKingMode = type == (int)ESceneModeType.KING_SELECT;
+            bool isKingMode = type == (int)eSceneMode.King;
 
             PanelSelectHeroView view = mView as PanelSelectHeroView;
             if (view != null)
@@ -190,7 +190,7 @@ namespace DRALEBEX
             var info = rsp as GameFinalKing;
 
             FightListInfo mFightListInfo = SimpleSingleton<DataManager>.Instance.mFightListInfo;
-            int intResult = (int)KingSelectResult.ENUM_KING_SELECTED;
+            int intResult = (int)EGameRoleType.E_ROLE_TYPE_KING;
             var selectSid1 = mFightListInfo.GetRoleInfoBySid((uint)info.king_sid1);
             if (selectSid1 != null)
             {
@@ -221,7 +221,7 @@ namespace DRALEBEX
             if (mallBuyRsp.ret.ret == 0)
             {
                 dataconfig.x_mall_conf itemConfig = UIGlobalFunction.Instance.GetMallItemById((int)mallBuyRsp.mall_conf_id);
-                if (itemConfig.itemtype == (int)EMallItemType.SKIN)
+                if (itemConfig.itemtype == TDShow.STORE_HERO_NATURAL.STORE_TYPE_SKIN)
                 {
                     if (mView != null && mView.IsOpen())
                     {
@@ -508,7 +508,7 @@ namespace DRALEBEX
         {
             GetRankInfoReq req = new GetRankInfoReq();
             req.begin_rank = 1;
-            req.end_rank = E_ConstantValue.GetIntValue(E_ConstID.RankList);
+            req.end_rank = E_ConstantValue.GetIntValue(E_ConstantType.E_ConstantShowRankTopX);
             req.need_self_rank = true;
             NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.GET_RANK_INFO_REQ, (uint)E_NetZoneCmd.GET_RANK_INFO_RSP, req);
         }

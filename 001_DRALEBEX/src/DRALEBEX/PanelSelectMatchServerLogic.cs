@@ -32,7 +32,7 @@ namespace DRALEBEX
 
             // 131412 is the reply id that the view's ClickBtnOk request names; this handler
             // receives that reply.
-            SimpleSingleton<BridgeZone>.Instance.Regist(131412u, this.OnSelectMatchServerRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(131412u, new System.Action<ProtoBuf.IExtensible>(this.OnSelectMatchServerRsp));
         }
 
         private void OnOpen(ref EventArguments e)
@@ -116,7 +116,7 @@ namespace DRALEBEX
             PanelEvents.notifier.Remove("OPEN_SELECT_MATCH_SERVER_VIEW", OnOpen);
             PanelEvents.notifier.Remove("GET_MATCH_SERVERS", OnGetMatchServers);
 
-            SimpleSingleton<BridgeZone>.Instance.Remove(131412u, this.OnSelectMatchServerRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(131412u, new System.Action<ProtoBuf.IExtensible>(this.OnSelectMatchServerRsp));
         }
     }
 

@@ -526,7 +526,7 @@ namespace DRALEBEX
                     tipsParm.Items = new List<ItemdataInfo>();
                     tipsParm.Items.Add(titem);
                     tipsParm.NoteContent = ExtensionMethods.GetStringById(30216);
-                    tipsParm.PanelType = (int)PanelTipsWithBtn.TipPanelType.PANEL_SHOW_TIPS_LACKRESOURCE;
+                    tipsParm.PanelType = PanelTipsWithBtn.TipWithBtnPanelType.ITEMS_TYPE_WITH_NOTE;
                     PanelTipsWithBtn view = UIPanelManager.ShowTipsWithBtnInTopCanvas(tipsParm);
                 }
             }

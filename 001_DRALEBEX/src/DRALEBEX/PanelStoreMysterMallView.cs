@@ -222,7 +222,7 @@ namespace DRALEBEX
             else
             {
                 PanelTipsWithBtn.TipParams param = new PanelTipsWithBtn.TipParams();
-                param.PanelType = PanelTipsWithBtn.AnchoredType.Normal;
+                param.PanelType = PanelTipsWithBtn.TipWithBtnPanelType.TEXT_NOTE_TYPE;
                 param.BtnTips = ExtensionMethods.GetStringById(250026);
 
                 // Only gold and the CeelType currency get their own names; any other cost type is
@@ -425,7 +425,7 @@ namespace DRALEBEX
                 {
                     // Skins and heroes the player already owns are refused with a tip before the
                     // buy panel opens, since the player can own only one.
-                    if (column.itemtype == (int)ItemType.MALLSKIN)
+                    if (column.itemtype == TDShow.STORE_HERO_NATURAL.STORE_TYPE_SKIN)
                     {//是皮肤
                         // A skin item with no skin config row skips the owned check and goes on to
                         // the purchase.
@@ -440,7 +440,7 @@ namespace DRALEBEX
                             }
                         }
                     }
-                    else if (column.itemtype == (int)ItemType.ALLHROE)
+                    else if (column.itemtype == TDShow.STORE_HERO_NATURAL.STORE_TYPE_HERO)
                     {//是英雄
                         bool isGet = DataManager.Instance.PlayerInfo.IsHeroGet((uint)itemId);
                         if (isGet)
