@@ -51,8 +51,22 @@ namespace proto {
       get { return _silver_key_rewarded_today; }
       set { _silver_key_rewarded_today = value; }
     }
+    private PbGameStat _stat = null;
+    [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"stat", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public PbGameStat stat {
+      get { return _stat; }
+      set { _stat = value; }
+    }
+    private PbGameStat _normal_game_stat = null;
+    [global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"normal_game_stat", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(null)]
+    public PbGameStat normal_game_stat {
+      get { return _normal_game_stat; }
+      set { _normal_game_stat = value; }
+    }
     private int _daily_first_win_time = default(int);
-    [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"daily_first_win_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"daily_first_win_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(int))]
     public int daily_first_win_time {
       get { return _daily_first_win_time; }
