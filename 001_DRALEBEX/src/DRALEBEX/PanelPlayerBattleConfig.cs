@@ -323,7 +323,7 @@ namespace DRALEBEX
             btn.gameObject.SetActive2(isAvailable);
             if(btn.gameObject.activeSelf)
             {
-                var targetState = (isSelected ? BtnStateController.E_BtnState.LOCK : BtnStateController.E_BtnState.APPLIABLE);
+                var targetState = (isSelected ? BtnStateController.E_BtnState.PRESSED : BtnStateController.E_BtnState.NORMAL);
                 btn.SetState(targetState);
             }
         }

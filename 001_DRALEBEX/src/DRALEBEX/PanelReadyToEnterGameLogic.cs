@@ -29,7 +29,7 @@ namespace DRALEBEX
                 return;
             }
 
-            if (SimpleSingleton<DataManager>.Instance.GlobalData.CurGameState == (uint)UIPanelType.MAIN_SCENE)
+            if (SimpleSingleton<DataManager>.Instance.GlobalData.CurGameState == (uint)EUserAction.E_USER_ACTION_MAIN_PANEL)
             {
                 return;
             }

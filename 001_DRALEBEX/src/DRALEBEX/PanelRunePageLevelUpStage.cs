@@ -185,7 +185,7 @@ namespace DRALEBEX
             UpdateLevelUpRedPoint();
             mCurRuneList = mPlayerInfo.GetRuneListByOccupationType(mCurOccupationType);
             SetRuneLevelupProgress();
-            if (mCurOccupationType != StateEnum.EHeroStype.None)
+            if (mCurOccupationType != StateEnum.EHeroStype.ALL)
             {
                 UpdateRuneByType((int)DataCenter.RuneV3Data.RuneColor.Blue);
                 UpdateRuneByType((int)DataCenter.RuneV3Data.RuneColor.Red);

@@ -6,6 +6,17 @@ namespace DRALEBEX
 {
     public static class VMConfig
     {
+        /// <summary>
+        /// Kinds of a unit as ViewEntityModel.EntityType holds them (E_KernalEntityType bytes); robots
+        /// count as Hero, player heroes as BattleHero.
+        /// </summary>
+        public class EntityType
+        {
+            public const byte Hero = E_KernalEntityType.SUMMON;
+            public const byte Monster = E_KernalEntityType.BOSS;
+            public const byte Soldier = E_KernalEntityType.PAWN;
+            public const byte BattleHero = E_KernalEntityType.HERO;
+        }
         #region castle
         public class E_MaterialID
         {
