@@ -32,6 +32,20 @@ namespace DRALEBEX
             ENDTIME = 8,
 
         }
+        /// <summary>
+        /// The same mystery box fields under the names the box store screen uses; the old group id is
+        /// the group the box data holds until it is reloaded.
+        /// </summary>
+        public enum eDrawDataType
+        {
+            BoxPrice = EMysterBoxInfoType.PRICE,
+            BoxQualityType = EMysterBoxInfoType.PRICE_TYPE,
+            Box_curr_groupId = EMysterBoxInfoType.GROUPID,
+            Box_old_groupId = EMysterBoxInfoType.GROUPID,
+            BoxType = EMysterBoxInfoType.DRAW_TYPE,
+            BoxFreeType = EMysterBoxInfoType.ITEMID,
+            Box_next_group_time = EMysterBoxInfoType.ENDTIME,
+        }
         private ClientPushAddLevel mClientPushAddLevel;
         PbRoleInfo mRoleInfo = null;
         List<PbRoleIconInfo> mPlayersIconInfoList = new List<PbRoleIconInfo>();//好友头像信息列表
@@ -2092,6 +2106,11 @@ namespace DRALEBEX
             }
 
             return 0;
+        }
+
+        public uint GetCurDrawDataByType(uint Type)
+        {
+            return GetCurDrawDataByType((int)Type);
         }
 
         public uint GetCurDrawDataByType(int Type)

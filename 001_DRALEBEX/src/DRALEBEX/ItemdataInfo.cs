@@ -8,5 +8,7 @@ namespace DRALEBEX
 		public uint ItemId;
 		public long ItemCnt;
 		public bool IsRepeat;
+		public bool mIspermanent;
+		public long mCanUseDayCnt;
 	}
 }

@@ -41,9 +41,9 @@ namespace DRALEBEX
             // The top bar is attached as an affiliated panel with the highest sibling index so it
             // draws above this page.
             AffiliatedPanelParam param = new AffiliatedPanelParam();
-            param.ModelId = E_Model.SubModel_Recharge;
+            param.ModelId = (int)EModelID.TOPVIEW;
             param.PanelName = "PanelTopView";
-            OpenTopViewParam openParam = UIPanelManager.GetTopViewParam(64007, E_AssetItemID.RMB, 0, 0, null);
+            OpenTopViewParam openParam = UIPanelManager.GetTopViewParam(64007, (int)EPanelType.PANEL_MALL_RECHARGE, 0, 0, null);
             openParam.parentPanel = this;
             openParam.localUISibling = int.MaxValue;
             param.Params = openParam;

@@ -16,7 +16,7 @@ namespace DRALEBEX
             SetPanelPrefabPath(UIPanelPrefabPathConfig.UI_PANEL_TREASURE_CHEST);
 
             var info = new AffiliatedPanelParam();
-            info.ModelId = (int)EModelID.MID_BAG;
+            info.ModelId = (int)EModelID.TOPVIEW;
             info.PanelName = nameof(PanelTopView);
             var param = UIPanelManager.GetTopViewParam(9615, 62, 0, 0, null);
             param.parentPanel = this;

@@ -157,6 +157,14 @@ namespace DRALEBEX
 			return ExtensionMethods.GetStringById(7004);
 		}
 
+		/// <summary>
+		/// Modes of FormatTime: S (0) picks the units from the value.
+		/// </summary>
+		public static class FormatType
+		{
+			public const uint S = 0;
+		}
+
 		public static string FormatTime(int value, uint mode = 3)
 		{
 			value = Mathf.Max(0, value);
