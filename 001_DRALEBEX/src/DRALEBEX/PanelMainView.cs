@@ -462,7 +462,7 @@ namespace DRALEBEX
         {
             int playerLevel = mPlayerInfo.GetPlayerCurLevel();
             // The sign-in feature opens once the player level reaches the configured level.
-            int functionOpenLevel = (int)TBL.X_FunctionOpen.Data.map[(int)E_BlockFuncion.SIGNIN_MODEL].level;
+            int functionOpenLevel = (int)TBL.X_FunctionOpen.Data.map[E_BlockFuncion.SIGNIN_MODEL.y].level;
             return (playerLevel >= functionOpenLevel);
         }
 
