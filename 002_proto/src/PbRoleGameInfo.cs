@@ -65,6 +65,13 @@ namespace proto {
       get { return _normal_game_stat; }
       set { _normal_game_stat = value; }
     }
+    private int _daily_first_win_time = default(int);
+    [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"daily_first_win_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int daily_first_win_time {
+      get { return _daily_first_win_time; }
+      set { _daily_first_win_time = value; }
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

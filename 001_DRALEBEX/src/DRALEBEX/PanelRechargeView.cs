@@ -41,9 +41,9 @@ namespace DRALEBEX
             // The top bar is attached as an affiliated panel with the highest sibling index so it
             // draws above this page.
             AffiliatedPanelParam param = new AffiliatedPanelParam();
-            param.ModelId = E_Model.SubModel_Recharge;
+            param.ModelId = (int)EModelID.TOPVIEW;
             param.PanelName = "PanelTopView";
-            OpenTopViewParam openParam = UIPanelManager.GetTopViewParam(64007, E_AssetItemID.RMB, 0, 0, null);
+            OpenTopViewParam openParam = UIPanelManager.GetTopViewParam(64007, (int)EPanelType.PANEL_MALL_RECHARGE, 0, 0, null);
             openParam.parentPanel = this;
             openParam.localUISibling = int.MaxValue;
             param.Params = openParam;
@@ -288,7 +288,7 @@ namespace DRALEBEX
                 item.RechargeItemID = PurchaseLogic.Current.GetProductID(config);
                 item.RechargeItemPrice = config.money;
                 item.MoneyType = config.money_type;
-                item.ItemIcon.sprite = UIGlobalFunction.Instance.GetIconByItemId((uint)config.param);
+                item.ItemIcon.sprite = UIGlobalFunction.Instance.GetIconByItemId((int)config.param);
 
                 // The dollar sign is used only in the fallback price when the store gives no
                 // localised price.
