@@ -11,7 +11,8 @@ using MiniExcelLibs;
 ///    workbook that the table's Loader.ExcelLoad reads; Data.WriteFile writes the rows and
 ///    Encryption.EncodeFile encodes the file (a table without a sheet is written empty);
 /// 2. each Text/LANG.tsv (id, tab, text) becomes LANG.bytes in the form X_TextLoader reads;
-/// 3. the files are packed with MergeLogic.Record into StreamingAssets/1.bytes.. and
+/// 3. the AI trees and the robots' state machine are written by Trees;
+/// 4. the files are packed with MergeLogic.Record into StreamingAssets/1.bytes.. and
 ///    Description.bytes, which UnpackLogic unpacks into the persistent path.
 /// X_StaticText is read from Resources before anything is unpacked, so it goes there as written.
 /// Usage: dotnet run --project tools/TableMaker [repo root]
@@ -76,6 +77,8 @@ public static class Program
 			packed.Add(file);
 			Console.WriteLine("text " + Path.GetFileName(file));
 		}
+
+		Trees.Write(work, packed);
 
 		// As MergeLogic.MergeFiles packs: a new record when a file no longer fits, ids from 1.
 		foreach (string old in Directory.GetFiles(streaming, "*.bytes"))
