@@ -7,9 +7,9 @@ using LBehaviorTree;
 /// The AI files that the kernel reads from the persistent path, built from the game's own tree
 /// classes and written as the game reads them (SerializeTool, then Encryption.EncodeFile):
 /// - statemachine2.bytes, the robot heroes' state machine (KEntityBehavior falls back to mode 2):
-///   state 0 waits until skill 1 can be used (condition SkillReady), state 1 casts it (tree Fight)
-///   until it cannot (condition SkillCooling);
-/// - bt_common_manager_tree.bytes, ticked outside the waiting state: the robot walks ahead;
+///   state 0, the sleep state, wakes at once (condition Awake); state 1 waits until skill 1 can be
+///   used (condition SkillReady); state 2 casts it (tree Fight) until it cannot (SkillCooling);
+/// - bt_common_manager_tree.bytes, ticked outside the sleep state: the robot walks ahead;
 /// - bt_common_summonattack.bytes, the tree a summon skill names as TreeName "SummonAttack".
 /// Tree variable ids below 10001 are the trees' own; 10001 and 10011 are seeded by
 /// KTreeManager.AddBasicVariable.
@@ -28,6 +28,9 @@ public static class Trees
 		BTree fight = Tree(new BTSkillDownUp(Skill1, -1, true), null);
 		Save(fight, Path.Combine(work, "bt_common_fight.bytes"), packed);
 
+		BTree awake = Tree(new BTAlwaysSuccess(), new BTSkillCanUse(Master, Skill1));
+		Save(awake, Path.Combine(work, "sm_common_Awake.bytes"), packed);
+
 		BTree ready = Tree(new BTSkillCanUse(Master, Skill1), null);
 		Save(ready, Path.Combine(work, "sm_common_SkillReady.bytes"), packed);
 
@@ -38,13 +41,15 @@ public static class Trees
 		walk.SetVarible(WalkDir, Vec3.forward).Hard = true;
 		Save(walk, Path.Combine(work, "bt_common_manager_tree.bytes"), packed);
 
+		// No target (0); AcID 1, the action that the summon skill's sequence starts with.
 		BTree summon = Tree(new BTSummonAttack(Skill1, 0, 1), null);
 		Save(summon, Path.Combine(work, "bt_common_summonattack.bytes"), packed);
 
 		KAiStateMachine machine = new KAiStateMachine();
 		machine.stateList = new List<KAiState>();
-		machine.stateList.Add(State(0, "Wait", "SkillReady", 1));
-		machine.stateList.Add(State(1, "Fight", "SkillCooling", 0));
+		machine.stateList.Add(State(0, "Wait", "Awake", 1));
+		machine.stateList.Add(State(1, "Wait", "SkillReady", 2));
+		machine.stateList.Add(State(2, "Fight", "SkillCooling", 1));
 		Save(machine, Path.Combine(work, "statemachine2.bytes"), packed);
 	}
 
