@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using DRALEBEX;
 using LBehaviorTree;
 using Xunit;
@@ -8,7 +7,7 @@ namespace Tests
 {
     /// <summary>
     /// Trees built from the project's own nodes: a vector leaf under the decorators, and a tree
-    /// that goes through the BinaryFormatter form that KTreeManager reads (SerializeTool.ReadData).
+    /// saved as the shipped trees are and loaded back through KTreeManager.
     /// </summary>
     public class BehaviourTreeTests
     {
@@ -59,17 +58,14 @@ namespace Tests
         public void SavedTreeLoadsAndTicksTheSame()
         {
             BTree tree = MakeTree(new BTInverter(), new BTVectorAddition(A, B, Sum, true));
-            byte[] bytes;
-            using (MemoryStream ms = new MemoryStream())
-            {
-                new BinaryFormatter().Serialize(ms, tree);
-                bytes = ms.ToArray();
-            }
-            BTree loaded;
-            using (MemoryStream ms = new MemoryStream(bytes))
-            {
-                loaded = (BTree)new BinaryFormatter().Deserialize(ms);
-            }
+            // Written as the shipped trees are (tools/TableMaker Trees), read by KTreeManager.
+            string file = DirTool.PersistantPath + "/bt_common_testinverted.bytes";
+            // SaveData writes on at the end of an existing file, as StreamTool does for writing.
+            File.Delete(file);
+            SerializeTool.SaveData(tree, file);
+            Encryption.EncodeFile(file);
+            BTree loaded = new KTreeManager().GetTree("TestInverted", "hero_test");
+            Assert.NotNull(loaded);
             Assert.Equal(tree.Tick(), loaded.Tick());
             Assert.Equal(BTResult.Failure, loaded.Tick());
             Assert.Equal(new Vec3(4, 0, 6), loaded.GetValue<Vec3>(Sum).value);

@@ -5,7 +5,7 @@ namespace Tests
 {
     /// <summary>
     /// The battle kernel's collision world on the path KCreatePhysWorld takes: the cache set up,
-    /// the scene's map id, the map's collider file in the form MapColliderInfo.GetColliders2 reads,
+    /// the map's walk grid, the scene's map id, the map's collider file in the form MapColliderInfo.GetColliders2 reads,
     /// then BuildStaticGrid; a hero's circle moves with ScaneMove as the move component does.
     /// </summary>
     public class KernelTests
@@ -33,6 +33,18 @@ namespace Tests
                 st.Flush();
             }
             Encryption.EncodeFile(file);
+
+            // The map's walk grid, which MapConfigData.LoadMapConfig loads before the kernel is set up.
+            MapInfo grid = new MapInfo();
+            grid.boxSize = MapInfo.BOX_SIZE;
+            grid.mapName = map;
+            grid.nCols = 10;
+            grid.nRows = 10;
+            for (int i = 0; i < grid.nCols * grid.nRows; i++)
+            {
+                grid.mList.Add(new MapInfo.Record(grid, i));
+            }
+            MapConfigData.mapInfo = grid;
 
             KernalCache.CreateInstance();
             KernalCache.Instance.SetUp(E_GAME_MODE.TRAINED, null, null);
