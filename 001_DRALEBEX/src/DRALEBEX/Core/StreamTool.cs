@@ -46,7 +46,7 @@ namespace DRALEBEX
         {
             Buffer = s;
             In = new BinaryReader(s);
-            Out = new BinaryWriter(s);
+            Out = s.CanWrite ? new BinaryWriter(s) : null;
         }
 
         public int Position
@@ -149,7 +149,8 @@ namespace DRALEBEX
         {
             if (Buffer != null)
             {
-                Out.Flush();
+                if (Out != null)
+                    Out.Flush();
                 Buffer.Dispose();
                 Buffer = null;
             }
