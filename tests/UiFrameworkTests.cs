@@ -1,0 +1,63 @@
+using DRALEBEX;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	// The text tables are static and TableTests fills them too, so this runs in their collection, one at a time.
+	[Collection("Tables")]
+	public class UiFrameworkTests
+	{
+		[Fact]
+		public void LoginViewOpensFromItsEventAnswersItsButtonAndBackCloses()
+		{
+			// The player's prefs sit in the one persistent folder: put back what was there.
+			string[] keys = { "selectserverdropdownidx", "CurrentAccount", "InputIp", "_Language" };
+			string[] kept = new string[keys.Length];
+			int keptIdx = PlayerPrefs.GetInt(keys[0], -1);
+			for (int i = 1; i < keys.Length; i++)
+				kept[i] = PlayerPrefs.HasKey(keys[i]) ? PlayerPrefs.GetString(keys[i]) : null;
+			try
+			{
+				// The login view shows the typed-address field for the "Input IP" server entry.
+				PlayerPrefs.SetInt("selectserverdropdownidx", GameConfig.ServerList.IndexOf(GameConfig.InputIp));
+				PlayerPrefs.SetString("CurrentAccount", string.Empty);
+				PlayerPrefs.SetString("InputIp", string.Empty);
+				// What GameLogic sets up before the login view can open: the canvases, then the language and its texts.
+				UIPanelManager.Init();
+				MultiLansMgr.Ins.Init();
+				X_TextLoader.InitTextConfig();
+				UILogicController controller = new UILogicController();
+				controller.Init();
+
+				PanelEvents.notifier.DispatchCmd("PANEL_OPEN_LOGIN_VIEW");
+
+				PanelLoginView view = UIPanelManager.GetPanel(UI_PANEL_NAME.PANEL_LOGIN_VIEW) as PanelLoginView;
+				Assert.NotNull(view);
+				Assert.True(view.IsOpen());
+				Assert.Same(controller.mLogin, view.mLogic);
+				Assert.Equal(UIPanelPrefabPathConfig.UI_PANEL_LOGIN, view.GetPanelPrefabPath());
+				Assert.NotNull(SimpleSingleton<ResManager>.Instance.Load(UIPanelPrefabPathConfig.UI_PANEL_LOGIN).mMainAsset);
+
+				// The login button's click saves the typed address, as PanelLoginView.Login does.
+				view.GetChildUIScript<InputField>("InputServerIp").text = "localhost";
+				GameObject button = view.FindChildObj("BtnLogin");
+				ExecuteEvents.ExecuteHierarchy(button, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+				Assert.Equal("localhost", PlayerPrefs.GetString("InputIp"));
+
+				UIPanelManager.BackPanel();
+				Assert.False(view.IsOpen());
+			}
+			finally
+			{
+				if (keptIdx < 0) PlayerPrefs.DeleteKey(keys[0]); else PlayerPrefs.SetInt(keys[0], keptIdx);
+				for (int i = 1; i < keys.Length; i++)
+				{
+					if (kept[i] == null) PlayerPrefs.DeleteKey(keys[i]); else PlayerPrefs.SetString(keys[i], kept[i]);
+				}
+			}
+		}
+	}
+}
