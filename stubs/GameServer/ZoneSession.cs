@@ -280,6 +280,8 @@ namespace GameServer
 				i.count = item.Value;
 				role.inventory_info.item_list.Add(i);
 			}
+			role.extended_info = new PbRoleExtendedInfo();
+			role.setting_info = new PbRoleSettingInfo();
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;
