@@ -9,6 +9,7 @@ namespace Host
 	{
 		public static int Main(string[] args)
 		{
+			LinkSdk.Install();
 			Scenes.RegisterAll();
 			string first = args.Length > 0 ? args[0] : Scenes.First;
 			if (!EngineLoop.HasScene(first))

@@ -15,7 +15,7 @@ namespace DRALEBEX
 		public Transform m_tran;
 		public object[] m_params;
 		public BasePanelLogic mLogic;
-		public EPanelType panelType = EPanelType.Content;
+		public EPanelType panelType = EPanelType.ContentTips;
 		public bool isRoot;
 		public bool m_isMainCameraActive;
 		public IconLoader mIconLoader = new IconLoader();

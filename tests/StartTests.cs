@@ -1,0 +1,157 @@
+// The start: the host's scene table on the shipped data runs GameLogic from Awake through unpack, version check and
+// table load to the login screen, and a typed tourist login reaches the main screen against the game server stand-in.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+public class StartTests : IDisposable
+{
+	readonly GameServer.Server mServer;
+	readonly string mPersistent;
+
+	public StartTests()
+	{
+		// Ports 0: the system picks free ones; the server stops when the test is disposed.
+		mServer = new GameServer.Server(GameServer.Settings.Read(new string[] { "--http", "0", "--zone", "0", "--match", "0" }));
+		mServer.Start();
+		// A fresh install: nothing unpacked yet.
+		mPersistent = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));
+	}
+
+	public void Dispose()
+	{
+		mServer.Dispose();
+		try { Directory.Delete(mPersistent, true); } catch (IOException) { }
+		File.Delete(mPersistent + ".permission");
+	}
+
+	// The game's folder: the nearest one up from the test that holds Assets/StreamingAssets.
+	static string GameRoot()
+	{
+		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+		{
+			if (Directory.Exists(Path.Combine(d.FullName, "Assets", "StreamingAssets")))
+				return d.FullName;
+		}
+		throw new DirectoryNotFoundException("no Assets/StreamingAssets above " + AppContext.BaseDirectory);
+	}
+
+	// The paths of a `dump`: each line's name under its parents, two spaces a level.
+	static List<string> Paths(string dump)
+	{
+		List<string> paths = new List<string>();
+		List<string> stack = new List<string>();
+		foreach (string line in dump.Split('\n'))
+		{
+			string trimmed = line.TrimStart(' ');
+			if (trimmed.Length == 0)
+				continue;
+			int depth = (line.Length - trimmed.Length) / 2;
+			string name = trimmed;
+			int space = name.IndexOf(' ');
+			if (space > 0)
+				name = name.Substring(0, space);
+			if (depth > stack.Count)
+				continue;
+			stack.RemoveRange(depth, stack.Count - depth);
+			stack.Add(name);
+			paths.Add(string.Join("/", stack));
+		}
+		return paths;
+	}
+
+	class HostProcess : IDisposable
+	{
+		readonly Process mProcess;
+		readonly StringBuilder mOut = new StringBuilder();
+
+		public HostProcess(string root, string persistent, string serverUrl)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("dotnet");
+			info.ArgumentList.Add("exec");
+			info.ArgumentList.Add(typeof(Host.Program).Assembly.Location);
+			info.ArgumentList.Add("SplashScene");
+			info.WorkingDirectory = root;
+			info.RedirectStandardInput = true;
+			info.RedirectStandardOutput = true;
+			info.RedirectStandardError = true;
+			info.UseShellExecute = false;
+			info.Environment["GAME_ROOT"] = root;
+			info.Environment["GAME_PERSISTENT_PATH"] = persistent;
+			info.Environment["DRALEBEX_SERVER_URL"] = serverUrl;
+			mProcess = new Process();
+			mProcess.StartInfo = info;
+			mProcess.OutputDataReceived += (s, e) => { if (e.Data != null) lock (mOut) mOut.Append(e.Data).Append('\n'); };
+			mProcess.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (mOut) mOut.Append(e.Data).Append('\n'); };
+			mProcess.Start();
+			mProcess.BeginOutputReadLine();
+			mProcess.BeginErrorReadLine();
+		}
+
+		public string Output { get { lock (mOut) return mOut.ToString(); } }
+
+		public void Send(string command)
+		{
+			mProcess.StandardInput.WriteLine(command);
+			mProcess.StandardInput.Flush();
+		}
+
+		// Dumps the scene every half second until an object's path ends with that tail; the last dump's paths.
+		public string WaitFor(string tail, double seconds)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			while (clock.Elapsed.TotalSeconds < seconds && !mProcess.HasExited)
+			{
+				int from;
+				lock (mOut) from = mOut.Length;
+				Send("dump");
+				Thread.Sleep(500);
+				string dump;
+				lock (mOut) dump = mOut.ToString(from, mOut.Length - from);
+				foreach (string path in Paths(dump))
+				{
+					if (path == tail || path.EndsWith("/" + tail, StringComparison.Ordinal))
+						return path;
+				}
+			}
+			return null;
+		}
+
+		public void Dispose()
+		{
+			if (!mProcess.HasExited)
+			{
+				try { Send("quit"); } catch (IOException) { }
+				if (!mProcess.WaitForExit(5000))
+					mProcess.Kill(true);
+			}
+			mProcess.Dispose();
+		}
+	}
+
+	[Fact]
+	public void StartsToLoginAndTouristLoginReachesMain()
+	{
+		using (HostProcess host = new HostProcess(GameRoot(), mPersistent, "http://127.0.0.1:" + mServer.HttpPort + "/"))
+		{
+			// A fresh install asks for the storage permission first; the player grants it.
+			string grant = host.WaitFor("PanelTipsWithBtn/Image/Btns/BtnOK", 30);
+			Assert.True(grant != null, "no permission prompt:\n" + host.Output);
+			host.Send("click " + grant);
+
+			// Splash, unpack of the shipped packs, version check against the server list, table load: the account screen.
+			string tourist = host.WaitFor("Btns/ButtonTourists", 60);
+			Assert.True(tourist != null, "no login screen:\n" + host.Output);
+			Assert.True(File.Exists(Path.Combine(mPersistent, "Version.txt")), "nothing unpacked:\n" + host.Output);
+
+			// The player's tourist login: an account made by the server, the game login, the main scene.
+			host.Send("click " + tourist);
+			string main = host.WaitFor("SceneBg", 60);
+			Assert.True(main != null, "no main screen:\n" + host.Output);
+		}
+	}
+}
