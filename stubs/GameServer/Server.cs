@@ -29,7 +29,6 @@ namespace GameServer
 		volatile bool mStopped;
 		uint mNextGameId = 1;
 		// User name -> { password, web token } of the account web service.
-		readonly Dictionary<string, string[]> mWebUsers = new Dictionary<string, string[]>();
 
 		public Server(Settings settings)
 		{
@@ -135,11 +134,6 @@ namespace GameServer
 						body = Encoding.UTF8.GetBytes(ServerList());
 						ctx.Response.ContentType = "text/xml";
 					}
-					else if (path.EndsWith("zenlefen/login", StringComparison.Ordinal))
-					{
-						body = Encoding.UTF8.GetBytes(ZenlefenLogin(ctx.Request.QueryString["username"], ctx.Request.QueryString["password"], ctx.Response));
-						ctx.Response.ContentType = "application/json";
-					}
 					else
 					{
 						ctx.Response.StatusCode = 404;
@@ -153,34 +147,6 @@ namespace GameServer
 				{
 					Log("http: " + e.Message);
 				}
-			}
-		}
-
-		/// <summary>
-		/// The account web service: a user name seen first is registered with its password; its web
-		/// token, made then, is the reply to each login with that password. Anything else is refused (403).
-		/// </summary>
-		string ZenlefenLogin(string username, string password, HttpListenerResponse response)
-		{
-			lock (Gate)
-			{
-				string[] user;
-				if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(password))
-				{
-					response.StatusCode = 403;
-					return "{\"error\":\"user name and password are needed\"}";
-				}
-				if (!mWebUsers.TryGetValue(username, out user))
-				{
-					user = new string[] { password, Guid.NewGuid().ToString("N") };
-					mWebUsers.Add(username, user);
-				}
-				if (user[0] != password)
-				{
-					response.StatusCode = 403;
-					return "{\"error\":\"wrong password\"}";
-				}
-				return "{\"webToken\":\"" + user[1] + "\"}";
 			}
 		}
 
