@@ -28,7 +28,6 @@ namespace GameServer
 		TcpListener mMatch;
 		volatile bool mStopped;
 		uint mNextGameId = 1;
-		// User name -> { password, web token } of the account web service.
 
 		public Server(Settings settings)
 		{
