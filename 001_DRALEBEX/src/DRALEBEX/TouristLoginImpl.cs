@@ -133,6 +133,7 @@ namespace DRALEBEX
         {
             // If the waiting panel times out or closes, the battle guide starts instead.
             UIPanelManager.ShowWaitingPanel(6, HidePanel, false, 20f, 57, 6010, 0);
+            LoginTimeoutMgr.Ins.StartAction(HidePanel, 20f);
             SimpleSingleton<LoginMgr>.Instance.SdkLoginValid(proto.EAccountType.AT_TOURIST);
         }
 
