@@ -1,41 +1,13 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
-using ProtoBuf;
-
 namespace DRALEBEX
 {
     /// <summary>
     /// Message ids of the game (zone) server and the message type each one carries. GlobalLogic.SetUpProtobufMsg
     /// fills the table; MakeInstance decodes a message body into the type registered for its id.
     /// </summary>
-    public static class PBReflectorZone
+    public sealed class PBReflectorZone : PBReflector<PBReflectorZone>
     {
-        private static readonly Dictionary<uint, Type> sTypes = new Dictionary<uint, Type>();
-
-        private static readonly client.serializer sSerializer = new client.serializer();
-
-        /// <summary>
-        /// A later registration of the same id replaces the earlier one. With no id the type goes
-        /// under 0, the id NetCmdDefine gives the messages that have none.
-        /// </summary>
-        public static void Regist<T>(uint cmd = 0) where T : IExtensible
+        private PBReflectorZone()
         {
-            sTypes[cmd] = typeof(T);
-        }
-
-        /// <summary>
-        /// Decodes the body from the stream's current position to its end. An id with no
-        /// registered type gives null.
-        /// </summary>
-        public static IExtensible MakeInstance(uint cmd, Stream body)
-        {
-            Type type;
-            if (!sTypes.TryGetValue(cmd, out type))
-            {
-                return null;
-            }
-            return (IExtensible)sSerializer.Deserialize(body, null, type);
         }
     }
 }
