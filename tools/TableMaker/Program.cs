@@ -11,7 +11,7 @@ using MiniExcelLibs;
 ///    workbook that the table's Loader.ExcelLoad reads; Data.WriteFile writes the rows and
 ///    Encryption.EncodeFile encodes the file (a table without a sheet is written empty);
 /// 2. each Text/LANG.tsv (id, tab, text) becomes LANG.bytes in the form X_TextLoader reads;
-/// 3. the AI trees and the robots' state machine are written by Trees;
+/// 3. the AI trees and the robots' state machine are written by Trees, and the shadow settings;
 /// 4. the files are packed with MergeLogic.Record into StreamingAssets/1.bytes.. and
 ///    Description.bytes, which UnpackLogic unpacks into the persistent path.
 /// X_StaticText is read from Resources before anything is unpacked, so it goes there as written.
@@ -79,6 +79,17 @@ public static class Program
 		}
 
 		Trees.Write(work, packed);
+
+		// The shadow settings that BattleToMainSceneLogic.InitShadowData and SetShadowPlane.ReadConfig
+		// read: game light direction, game color, hall light direction, hall color, at the code's defaults.
+		string shadow = Path.Combine(work, SetShadowPlane.FILE_NAME);
+		using (StreamTool st = new StreamTool(shadow, true))
+		{
+			foreach (float f in new float[] { -1, 1, 1, 0, 0, 0, 1, -1, 1, 1, 0, 0, 0, 1 })
+				st.Out.Write(f);
+			st.Flush();
+		}
+		packed.Add(shadow);
 
 		// As MergeLogic.MergeFiles packs: a new record when a file no longer fits, ids from 1.
 		foreach (string old in Directory.GetFiles(streaming, "*.bytes"))
