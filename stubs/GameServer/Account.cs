@@ -18,6 +18,10 @@ namespace GameServer
 		// The session id (sid) that names this player on the match and battle connections.
 		public ushort Sid;
 		public int RankScore = 1000;
+		// The match zone the player chose (0: none yet), the saved settings and the tutorial step.
+		public uint Zone;
+		public readonly Dictionary<uint, uint> Settings = new Dictionary<uint, uint>();
+		public int NoviceGuide;
 		public readonly Dictionary<uint, int> Items = new Dictionary<uint, int>();
 		public readonly List<uint> Heroes = new List<uint>();
 		public readonly List<PbMail> Mail = new List<PbMail>();

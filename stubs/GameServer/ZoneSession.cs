@@ -16,6 +16,7 @@ namespace GameServer
 		public const int ERR_NOT_ENOUGH = -3;
 		public const int ERR_UNPAID = -4;
 		public const int ERR_IN_MATCH = -5;
+		public const int ERR_NO_ZONE = -6;
 
 		readonly Server mServer;
 		readonly TcpClient mClient;
@@ -127,6 +128,23 @@ namespace GameServer
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
 				case 131328: MatchRequest(); break;
+				case 131411: SetZone(Wire.Decode<SetUserZoneReq>(body)); break;
+				case 131094:
+					// Kept for the next login's setting_info; the client expects no reply.
+					foreach (Setting setting in Wire.Decode<SettingReq>(body).setting_list)
+						if (Account != null) Account.Settings[setting.id] = (uint)setting.value;
+					break;
+				case 131130:
+					if (Account != null) Account.NoviceGuide = Wire.Decode<SetNoviceGuideReq>(body).novice_guide;
+					break;
+				case 131384:
+					{
+						// No news pages are kept here: the tips list is empty.
+						ClientGetTipsUrlListRsp rsp = new ClientGetTipsUrlListRsp();
+						rsp.ret = Ok();
+						Send(131385, rsp);
+					}
+					break;
 				case 393218:
 					{
 						MatchCheckMatchingRsp rsp = new MatchCheckMatchingRsp();
@@ -261,6 +279,7 @@ namespace GameServer
 			role.desc_info.name = a.Name;
 			role.desc_info.gender = (uint)a.Gender;
 			role.desc_info.name_already_set = a.NameSet;
+			role.desc_info.zone = a.Zone;
 			role.basic_info = new PbRoleBasicInfo();
 			role.basic_info.gold = a.Count(Account.GOLD_ID);
 			role.basic_info.diamond = a.Count(Account.DIAMOND_ID);
@@ -281,7 +300,15 @@ namespace GameServer
 				role.inventory_info.item_list.Add(i);
 			}
 			role.extended_info = new PbRoleExtendedInfo();
+			role.extended_info.novice_guide = a.NoviceGuide;
 			role.setting_info = new PbRoleSettingInfo();
+			foreach (KeyValuePair<uint, uint> setting in a.Settings)
+			{
+				PbSetting s = new PbSetting();
+				s.id = setting.Key;
+				s.value = setting.Value;
+				role.setting_info.setting_list.Add(s);
+			}
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;
@@ -326,6 +353,22 @@ namespace GameServer
 			Send(655361, rsp);
 		}
 
+		void SetZone(SetUserZoneReq req)
+		{
+			SetUserZoneRsp rsp = new SetUserZoneRsp();
+			if (req.zone != 1)
+				rsp.ret = Error(ERR_NO_ZONE, "no such zone");
+			else if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else
+			{
+				Account.Zone = req.zone;
+				rsp.ret = Ok();
+			}
+			rsp.zone = req.zone;
+			Send(131412, rsp);
+		}
+
 		void PingServers()
 		{
 			MatchGameGetPingSvrRsp rsp = new MatchGameGetPingSvrRsp();
@@ -335,6 +378,7 @@ namespace GameServer
 			zone.ip = "127.0.0.1";
 			zone.port = (uint)mServer.MatchPort;
 			zone.name = "local";
+			zone.recommend = true;
 			rsp.zone_list.Add(zone);
 			Send(393221, rsp);
 		}

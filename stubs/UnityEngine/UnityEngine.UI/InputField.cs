@@ -58,7 +58,16 @@ namespace UnityEngine.UI
 
 		public Graphic placeholder
 		{
-			get { return m_Placeholder; }
+			get
+			{
+				// An input field of a placeholder prefab gets the blank "Placeholder" child's Text, as the engine's default input field holds.
+				if ((object)m_Placeholder == null && gameObject.mPlaceholder)
+				{
+					GameObject child = transform.Find("Placeholder").gameObject;
+					m_Placeholder = (Graphic)child.GetComponentNoCreate(typeof(Text)) ?? child.AddComponent<Text>();
+				}
+				return m_Placeholder;
+			}
 			set { m_Placeholder = value; }
 		}
 

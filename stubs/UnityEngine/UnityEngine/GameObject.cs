@@ -101,6 +101,7 @@ namespace UnityEngine
 				return mTransform;
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
+			InitSerializedFields(c);
 			AttachComponent(c);
 			foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
@@ -113,6 +114,22 @@ namespace UnityEngine
 			Behaviour b = c as Behaviour;
 			if ((object)b != null && activeInHierarchy) b.OnHierarchyActive(true);
 			return c;
+		}
+
+		// As the engine's serializer leaves a new component: serialized arrays and lists empty, strings "".
+		static void InitSerializedFields(Component c)
+		{
+			for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+			{
+				foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+				{
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(c, "");
+					else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+				}
+			}
 		}
 
 		internal void AttachComponent(Component c)
