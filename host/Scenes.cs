@@ -5,6 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Host
 {
@@ -90,8 +91,28 @@ namespace Host
 				EngineLoop.RegisterScene(name, () =>
 				{
 					MainCamera();
-					Add(new GameObject(name), script);
+					TestSceneObjects(name, Add(new GameObject(name), script));
 				});
+			}
+		}
+
+		// What a test scene holds besides its script: the scene's light, the controls the script is wired to.
+		static void TestSceneObjects(string name, Component script)
+		{
+			switch (name)
+			{
+				case "Test":
+				case "TestCase20":
+					// The scene's sun, as the engine places it in a new scene: both scripts read the first directional light.
+					GameObject sun = new GameObject("Directional Light");
+					sun.transform.rotation = Quaternion.Euler(50f, -30f, 0f);
+					sun.AddComponent<Light>().type = LightType.Directional;
+					break;
+				case "TestDebugLogAndMathMode":
+					// The replay button its Start hooks up.
+					Button replay = new GameObject("BtnStartReplay").AddComponent<Button>();
+					script.GetType().GetField("BtnStartReplay").SetValue(script, replay);
+					break;
 			}
 		}
 

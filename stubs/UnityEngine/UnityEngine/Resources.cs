@@ -28,6 +28,21 @@ namespace UnityEngine
 			return o;
 		}
 
+		// Every asset of that type in the folder at path under Assets/Resources, its subfolders included.
+		public static Object[] LoadAll(string path, Type systemTypeInstance)
+		{
+			List<Object> all = new List<Object>();
+			string dir = Path.Combine(Root, path);
+			if (!Directory.Exists(dir)) return all.ToArray();
+			foreach (string file in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+			{
+				if (file.EndsWith(".meta", StringComparison.OrdinalIgnoreCase)) continue;
+				Object o = Load(Path.GetRelativePath(Root, file), systemTypeInstance);
+				if (systemTypeInstance.IsInstanceOfType(o)) all.Add(o);
+			}
+			return all.ToArray();
+		}
+
 		// An asset from files under root: a data file gives a TextAsset, an image a Texture2D or Sprite; anything
 		// else that is art gives a blank placeholder. Data (TextAsset) that is missing gives null.
 		internal static Object LoadFrom(string root, string path, Type type)
