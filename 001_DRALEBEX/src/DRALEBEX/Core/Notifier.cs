@@ -3,74 +3,25 @@ using System.Collections.Generic;
 namespace DRALEBEX
 {
     /// <summary>
-    /// Named events for the views and logic: handlers registered under a name are called in
-    /// order of registration. A handler removed while its event is being dispatched is skipped
-    /// from then on; one added meanwhile waits for the next dispatch.
+    /// Named events for the views and logic: handlers registered under a name get an
+    /// EventArguments with the name, the parameter and this notifier (see NamedHandlers).
     /// </summary>
-    public class Notifier
+    public class Notifier : NamedHandlers<Notifier.Eventhandler, EventArguments>
     {
         public delegate void Eventhandler(ref EventArguments e);
 
-        readonly Dictionary<string, List<Eventhandler>> mHandlers = new Dictionary<string, List<Eventhandler>>();
-        int mDepth;
-
-        public void Regist(string type, Eventhandler handler)
+        protected override EventArguments Args(string type, object param)
         {
-            List<Eventhandler> list;
-            if (!mHandlers.TryGetValue(type, out list))
-            {
-                list = new List<Eventhandler>();
-                mHandlers.Add(type, list);
-            }
-            if (!list.Contains(handler))
-            {
-                list.Add(handler);
-            }
-        }
-
-        public void Remove(string type, Eventhandler handler)
-        {
-            List<Eventhandler> list;
-            if (mHandlers.TryGetValue(type, out list))
-            {
-                int i = list.IndexOf(handler);
-                if (i >= 0)
-                {
-                    list[i] = null;
-                }
-            }
-        }
-
-        public void DispatchCmd(string type)
-        {
-            DispatchCmd(type, null);
-        }
-
-        public void DispatchCmd(string type, object param)
-        {
-            List<Eventhandler> list;
-            if (!mHandlers.TryGetValue(type, out list))
-            {
-                return;
-            }
             EventArguments e = new EventArguments();
             e.type = type;
             e.param = param;
             e.notifier = this;
-            mDepth++;
-            for (int i = 0, n = list.Count; i < n; i++)
-            {
-                Eventhandler h = list[i];
-                if (h != null)
-                {
-                    h(ref e);
-                }
-            }
-            mDepth--;
-            if (mDepth == 0)
-            {
-                list.RemoveAll(IsNull);
-            }
+            return e;
+        }
+
+        protected override void Call(Eventhandler h, ref EventArguments e)
+        {
+            h(ref e);
         }
 
         /// <summary>
@@ -144,11 +95,6 @@ namespace DRALEBEX
         public Notifier CleanWhenOutOfMatch()
         {
             return this;
-        }
-
-        static bool IsNull(Eventhandler h)
-        {
-            return h == null;
         }
     }
 }
