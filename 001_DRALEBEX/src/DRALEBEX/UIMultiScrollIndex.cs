@@ -1,37 +1,9 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace DRALEBEX
 {
 	/// <summary>
-	/// The data index of one item of a UIMultiScroller, and the objects (a selection mark) that go
-	/// with the item.
+	/// The data index of one item of a UIMultiScroller (see UIScrollIndexBase).
 	/// </summary>
-	public class UIMultiScrollIndex : MonoBehaviour
+	public class UIMultiScrollIndex : UIScrollIndexBase
 	{
-		public int Index;
-		private List<GameObject> mChildObjs = new List<GameObject>();
-
-		public void AddChildObj(GameObject obj)
-		{
-			if (obj == null)
-			{
-				return;
-			}
-			obj.transform.SetParent(transform, false);
-			obj.SetActive2(true);
-			if (!mChildObjs.Contains(obj))
-			{
-				mChildObjs.Add(obj);
-			}
-		}
-
-		public void RemoveChildObj(GameObject obj)
-		{
-			if (obj != null && mChildObjs.Remove(obj))
-			{
-				obj.SetActive2(false);
-			}
-		}
 	}
 }
