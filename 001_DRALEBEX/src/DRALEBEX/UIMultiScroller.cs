@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,16 +8,11 @@ namespace DRALEBEX
 	/// A scrolling grid: one copy of the content's first child a data item, each with a
 	/// UIMultiScrollIndex, laid out perLine to a row and filled by a callback with its index.
 	/// </summary>
-	public class UIMultiScroller : MonoBehaviour
+	public class UIMultiScroller : UIScrollerBase<UIMultiScrollIndex>
 	{
-		private const string TEMPLATE_NAME = "Item";
-
 		public float cellWidth = 100f;
 		public float cellHeight = 100f;
 
-		private List<UIMultiScrollIndex> mItems = new List<UIMultiScrollIndex>();
-		private Action<UIMultiScrollIndex, int> mOnInit;
-		private int mCount;
 		private int mPerLine = 1;
 
 		private Transform Content
@@ -39,28 +33,8 @@ namespace DRALEBEX
 			mCount = count < 0 ? 0 : count;
 			mPerLine = perLine > 0 ? perLine : 1;
 			mOnInit = onInit;
-			Transform content = Content;
-			Transform template = mItems.Count > 0 ? mItems[0].transform
-				: content.childCount > 0 ? content.GetChild(0) : content.Find(TEMPLATE_NAME);
-			if (mItems.Count == 0 && template != null)
-			{
-				mItems.Add(AddIndex(template.gameObject));
-			}
-			while (mItems.Count < mCount && template != null)
-			{
-				mItems.Add(AddIndex(Instantiate(template.gameObject, content, false) as GameObject));
-			}
+			AddItems(Content);
 			UpdateData();
-		}
-
-		private static UIMultiScrollIndex AddIndex(GameObject go)
-		{
-			UIMultiScrollIndex index = go.GetComponent<UIMultiScrollIndex>();
-			if (index == null)
-			{
-				index = go.AddComponent<UIMultiScrollIndex>();
-			}
-			return index;
 		}
 
 		/// <summary>

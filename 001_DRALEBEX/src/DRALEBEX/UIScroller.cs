@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,16 +8,11 @@ namespace DRALEBEX
 	/// A scrolling list: one copy of the content's first child (the template) a data item, each
 	/// with a UIScrollIndex, filled by a callback with the item's index.
 	/// </summary>
-	public class UIScroller : MonoBehaviour
+	public class UIScroller : UIScrollerBase<UIScrollIndex>
 	{
-		private const string TEMPLATE_NAME = "Item";
-
 		public int CurSelectedIndex = -1;
 
-		private List<UIScrollIndex> mItems = new List<UIScrollIndex>();
-		private Action<UIScrollIndex, int> mOnInit;
 		private Action mOnEnd;
-		private int mCount;
 		private int mShowCount;
 
 		private Transform Content
@@ -40,17 +34,7 @@ namespace DRALEBEX
 			mShowCount = showCount;
 			mOnInit = onInit;
 			mOnEnd = onEnd;
-			Transform content = Content;
-			Transform template = mItems.Count > 0 ? mItems[0].transform
-				: content.childCount > 0 ? content.GetChild(0) : content.Find(TEMPLATE_NAME);
-			if (mItems.Count == 0 && template != null)
-			{
-				mItems.Add(AddIndex(template.gameObject));
-			}
-			while (mItems.Count < mCount && template != null)
-			{
-				mItems.Add(AddIndex(Instantiate(template.gameObject, content, false) as GameObject));
-			}
+			AddItems(Content);
 			if (resetPos)
 			{
 				ScrollRect rect = GetComponent<ScrollRect>();
@@ -64,16 +48,6 @@ namespace DRALEBEX
 				}
 			}
 			UpdateData();
-		}
-
-		private static UIScrollIndex AddIndex(GameObject go)
-		{
-			UIScrollIndex index = go.GetComponent<UIScrollIndex>();
-			if (index == null)
-			{
-				index = go.AddComponent<UIScrollIndex>();
-			}
-			return index;
 		}
 
 		/// <summary>
