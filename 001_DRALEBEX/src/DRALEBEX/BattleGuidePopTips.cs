@@ -8,9 +8,8 @@ namespace DRALEBEX
     /// A guide tip in battle: a message and an optional image; a click closes it and runs the
     /// close action once.
     /// </summary>
-    public class BattleGuidePopTips : BasePanelAdapter
+    public class BattleGuidePopTips : GuidePopBase
     {
-        private Action mCloseCallBack;
         private RawImage mRawImg;
         private Text mMsgTxt;
 
@@ -27,7 +26,7 @@ namespace DRALEBEX
 
         public void ShowTips(string msg, string imgName, Action closeCallBack)
         {
-            mCloseCallBack = closeCallBack;
+            CloseCallBack = closeCallBack;
             if (mMsgTxt != null)
             {
                 mMsgTxt.SetText(msg);
@@ -38,39 +37,6 @@ namespace DRALEBEX
             }
             UGUIClickHandler.Get(m_go).RemoveAllHandler(true);
             UGUIClickHandler.Get(m_go).onPointerClick += OnCloseView;
-        }
-
-        private bool OnCloseView(GameObject obj, UnityEngine.EventSystems.PointerEventData data)
-        {
-            HidePanel();
-            return true;
-        }
-
-        public override void OnHide()
-        {
-            if (mCloseCallBack != null)
-            {
-                Action callBack = mCloseCallBack;
-                mCloseCallBack = null;
-                callBack();
-            }
-        }
-
-        private bool mDisposed = false;
-        public override void Dispose()
-        {
-            if (mDisposed)
-            {
-                return;
-            }
-            mDisposed = true;
-            base.Dispose();
-            if (m_go != null)
-            {
-                UGUIClickHandler.Get(m_go).RemoveAllHandler(true);
-                m_go = m_go.TryDispose();
-            }
-            mCloseCallBack = null;
         }
     }
 }

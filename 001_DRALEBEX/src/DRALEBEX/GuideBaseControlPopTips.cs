@@ -9,16 +9,14 @@ namespace DRALEBEX
     /// duration seconds (4 when 0). A locked tip can be closed by a click only when the countdown
     /// ends; an unlocked one at any time. Closing runs CloseCallBack once.
     /// </summary>
-    public class GuideBaseControlPopTips : BasePanelAdapter
+    public class GuideBaseControlPopTips : GuidePopBase
     {
-        public Action CloseCallBack;
         private Text mTitleTxt;
         private Text mDescTxt;
         private Text mClickTipsTxt;
         private RawImage mRawImg;
         private float mDelayTime = 0;
         private float mDuration = 0;
-        private TimeoutInfo mTI_CanClose = null;
 
         public GuideBaseControlPopTips() : base()
         {
@@ -95,39 +93,9 @@ namespace DRALEBEX
             UGUIClickHandler.Get(m_go).onPointerClick += OnCloseView;
         }
 
-        private bool OnCloseView(GameObject obj, UnityEngine.EventSystems.PointerEventData data)
+        protected override void OnDispose()
         {
-            HidePanel();
-            return true;
-        }
-
-        public override void OnHide()
-        {
-            if (CloseCallBack != null)
-            {
-                Action callBack = CloseCallBack;
-                CloseCallBack = null;
-                callBack();
-            }
-        }
-
-        private bool mDisposed = false;
-        public override void Dispose()
-        {
-            if (mDisposed)
-            {
-                return;
-            }
-            mDisposed = true;
-            base.Dispose();
             GlobalLogic.gTimer.RemoveUpdateHandler(OnLateUpdates);
-            if (m_go != null)
-            {
-                UGUIClickHandler.Get(m_go).RemoveAllHandler(true);
-                m_go = m_go.TryDispose();
-            }
-            mTI_CanClose = mTI_CanClose.TryDispose();
-            CloseCallBack = null;
         }
     }
 }

@@ -8,12 +8,10 @@ namespace DRALEBEX
     /// The guide's picture dialog: an image and a line of text. A click closes it once duration
     /// seconds have passed (at once when duration is 0); closing runs CloseCallBack once.
     /// </summary>
-    public class GuideDialog : BasePanelAdapter
+    public class GuideDialog : GuidePopBase
     {
-        public Action CloseCallBack;
         private RawImage mRawImg;
         private Text mDescTxt;
-        private TimeoutInfo mTI_CanClose = null;
 
         public GuideDialog() : base()
         {
@@ -52,40 +50,6 @@ namespace DRALEBEX
         {
             mTI_CanClose = null;
             UGUIClickHandler.Get(m_go).onPointerClick += OnCloseView;
-        }
-
-        private bool OnCloseView(GameObject obj, UnityEngine.EventSystems.PointerEventData data)
-        {
-            HidePanel();
-            return true;
-        }
-
-        public override void OnHide()
-        {
-            if (CloseCallBack != null)
-            {
-                Action callBack = CloseCallBack;
-                CloseCallBack = null;
-                callBack();
-            }
-        }
-
-        private bool mDisposed = false;
-        public override void Dispose()
-        {
-            if (mDisposed)
-            {
-                return;
-            }
-            mDisposed = true;
-            base.Dispose();
-            if (m_go != null)
-            {
-                UGUIClickHandler.Get(m_go).RemoveAllHandler(true);
-                m_go = m_go.TryDispose();
-            }
-            mTI_CanClose = mTI_CanClose.TryDispose();
-            CloseCallBack = null;
         }
     }
 }
