@@ -12,7 +12,14 @@ namespace DRALEBEX
         public static ViewEntity Make(ViewEntityModel model)
         {
             VMCache cache = SimpleSingleton<VMCache>.Instance;
-            var vFactory = cache.SkillFactory;
+            return Make(model, cache, cache.SkillFactory);
+        }
+
+        /// <summary>
+        /// The same with the entity from vFactory (VCreateStone's gem stones too).
+        /// </summary>
+        internal static ViewEntity Make(ViewEntityModel model, VMCache cache, IViewEntityFactory vFactory)
+        {
             ViewEntity entity = vFactory.Make();
             entity.Flush(model);
             entity.SetUid(model.Uid);

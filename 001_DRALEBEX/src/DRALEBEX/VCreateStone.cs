@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace DRALEBEX
 {
     /// <summary>
@@ -12,24 +10,7 @@ namespace DRALEBEX
         public static ViewEntity Make(ViewEntityModel model)
         {
             VMCache cache = SimpleSingleton<VMCache>.Instance;
-            var vFactory = cache.StoneFactory;
-            ViewEntity entity = vFactory.Make();
-            entity.Flush(model);
-            entity.SetUid(model.Uid);
-
-            string resname = model.GetTruePath(model.IsMyTeamate());
-            XPool<GameObject> pool;
-            if (resname == null || !cache.Resname2ObjPool.TryGetValue(resname, out pool))
-            {
-                vFactory.Put(entity);
-                return null;
-            }
-
-            DescInfo desc = DescInfo.InitResView(resname, entity);
-            entity.SetDesc(desc);
-            entity.SetGObjPool(pool);
-            entity.SetActive(true);
-            return entity;
+            return VCreateSkill.Make(model, cache, cache.StoneFactory);
         }
     }
 }
