@@ -8,13 +8,11 @@ namespace DRALEBEX
     /// fires each timeout once its delay in seconds has passed. Tick's time is scaled by
     /// TimeScale. Handlers and timeouts added during a Tick start on the next one.
     /// </summary>
-    public class XTimer
+    public class XTimer : XTimerBase<TimeoutInfo>
     {
         public float TimeScale = 1f;
 
         readonly List<Func<float, bool>> mHandlers = new List<Func<float, bool>>();
-        readonly List<TimeoutInfo> mTimeouts = new List<TimeoutInfo>();
-        bool mTicking;
 
         public void AddUpdateHandler(Func<float, bool> fn)
         {
@@ -99,23 +97,6 @@ namespace DRALEBEX
             }
         }
 
-        internal void CancelTimeout(TimeoutInfo ti)
-        {
-            int i = mTimeouts.IndexOf(ti);
-            if (i >= 0)
-            {
-                if (mTicking)
-                {
-                    mTimeouts[i] = null;
-                }
-                else
-                {
-                    mTimeouts.RemoveAt(i);
-                }
-            }
-            ti.mTimer = null;
-        }
-
         public void Tick(float t)
         {
             t *= TimeScale;
@@ -129,24 +110,7 @@ namespace DRALEBEX
                     mHandlers[i] = null;
                 }
             }
-            for (int i = 0, n = mTimeouts.Count; i < n; i++)
-            {
-                TimeoutInfo ti = mTimeouts[i];
-                if (ti == null)
-                {
-                    continue;
-                }
-                ti.mElapsedTime += t;
-                if (ti.mElapsedTime >= ti.mTotalTime)
-                {
-                    mTimeouts[i] = null;
-                    ti.mTimer = null;
-                    if (ti.mFn != null)
-                    {
-                        ti.mFn(ti);
-                    }
-                }
-            }
+            TickTimeouts(t);
             if (outer)
             {
                 mTicking = false;
@@ -158,11 +122,6 @@ namespace DRALEBEX
         static bool IsNullHandler(Func<float, bool> fn)
         {
             return fn == null;
-        }
-
-        static bool IsNullTimeout(TimeoutInfo ti)
-        {
-            return ti == null;
         }
     }
 }

@@ -8,11 +8,9 @@ namespace DRALEBEX
     /// return true; timeouts fire once their delay in seconds has passed. It is stepped by
     /// GlobalLogic.gTimer, which it joins when made.
     /// </summary>
-    public class XTimerF
+    public class XTimerF : XTimerBase<TimeoutInfoF>
     {
         readonly List<Func<bool>> mHandlers = new List<Func<bool>>();
-        readonly List<TimeoutInfoF> mTimeouts = new List<TimeoutInfoF>();
-        bool mTicking;
 
         public XTimerF()
         {
@@ -51,23 +49,6 @@ namespace DRALEBEX
             return ti;
         }
 
-        internal void CancelTimeout(TimeoutInfoF ti)
-        {
-            int i = mTimeouts.IndexOf(ti);
-            if (i >= 0)
-            {
-                if (mTicking)
-                {
-                    mTimeouts[i] = null;
-                }
-                else
-                {
-                    mTimeouts.RemoveAt(i);
-                }
-            }
-            ti.mTimer = null;
-        }
-
         bool Tick(float t)
         {
             mTicking = true;
@@ -79,24 +60,7 @@ namespace DRALEBEX
                     mHandlers[i] = null;
                 }
             }
-            for (int i = 0, n = mTimeouts.Count; i < n; i++)
-            {
-                TimeoutInfoF ti = mTimeouts[i];
-                if (ti == null)
-                {
-                    continue;
-                }
-                ti.mElapsedTime += t;
-                if (ti.mElapsedTime >= ti.mTotalTime)
-                {
-                    mTimeouts[i] = null;
-                    ti.mTimer = null;
-                    if (ti.mFn != null)
-                    {
-                        ti.mFn(ti);
-                    }
-                }
-            }
+            TickTimeouts(t);
             mTicking = false;
             mHandlers.RemoveAll(IsNullHandler);
             mTimeouts.RemoveAll(IsNullTimeout);
@@ -106,11 +70,6 @@ namespace DRALEBEX
         static bool IsNullHandler(Func<bool> fn)
         {
             return fn == null;
-        }
-
-        static bool IsNullTimeout(TimeoutInfoF ti)
-        {
-            return ti == null;
         }
     }
 }
