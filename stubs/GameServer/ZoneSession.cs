@@ -315,7 +315,21 @@ namespace GameServer
 			// A match still running makes the client reconnect to it.
 			if (a.Match != null && !a.Match.Ended)
 				a.Match.FillCurGame(role.game_info.cur_game);
+			// Every other part of the role is sent empty (nothing paid, no missions, runes or buffs yet).
+			FillEmpty(role, 0);
 			return role;
+		}
+
+		static void FillEmpty(object message, int depth)
+		{
+			foreach (PropertyInfo p in message.GetType().GetProperties())
+			{
+				if (!typeof(IExtensible).IsAssignableFrom(p.PropertyType) || !p.CanWrite || p.GetValue(message) != null || depth > 4)
+					continue;
+				object part = Activator.CreateInstance(p.PropertyType);
+				FillEmpty(part, depth + 1);
+				p.SetValue(message, part);
+			}
 		}
 
 		void HeartBeat(HeartBeatReq req)
