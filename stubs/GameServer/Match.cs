@@ -61,6 +61,8 @@ namespace GameServer
 				Role r = new Role();
 				r.Uid = 1000000000UL + gameId * 100 + (ulong)i;
 				r.Name = "Robot" + i;
+				// Seats past the accounts' sids (1..60000) name the robots in the match.
+				r.Sid = (ushort)(60001 + i);
 				r.Prepared = r.Confirmed = r.Loaded = true;
 				Roles.Add(r);
 			}
@@ -118,29 +120,14 @@ namespace GameServer
 		{
 			PbFullGameRole f = new PbFullGameRole();
 			f.match_role = new PbMatchRole();
-			Set(f.match_role, "uid", r.Uid);
-			Set(f.match_role, "name", r.Name);
-			Set(f.match_role, "team_id", r.Team);
-			Set(f.match_role, "is_robot", r.IsRobot);
+			f.match_role.uid = r.Uid;
+			f.match_role.name = r.Name;
+			f.match_role.team_id = r.Team;
+			f.match_role.sid = r.Sid;
+			f.match_role.is_robot = r.IsRobot ? 1u : 0u;
 			f.game_role = new PbGameRole();
 			f.game_role.uid = r.Uid;
 			return f;
-		}
-
-		// Sets a field the message class may not have yet; a missing field is left out.
-		static void Set(object msg, string name, object value)
-		{
-			System.Reflection.PropertyInfo p = msg.GetType().GetProperty(name);
-			if (p == null || !p.CanWrite)
-				return;
-			try
-			{
-				p.SetValue(msg, Convert.ChangeType(value, p.PropertyType));
-			}
-			catch (Exception)
-			{
-				// A field of another kind than the value is left out too.
-			}
 		}
 
 		PbBattleGameRole BattleRole(Role r)
@@ -196,6 +183,7 @@ namespace GameServer
 
 		void SetStatus(uint status)
 		{
+			Server.Log("match " + GameId + ": status " + Status + " -> " + status);
 			Status = status;
 			mStatusTime = Now();
 		}

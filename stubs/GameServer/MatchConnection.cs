@@ -33,6 +33,7 @@ namespace GameServer
 								Server.Log("match: no match for sid " + sid);
 								continue;
 							}
+							Server.Log("match " + match.GameId + ": " + role.Name + " (sid " + sid + ") connected");
 							role.Connection = stream;
 							role.Left = false;
 							match.Joined(role);

@@ -551,6 +551,7 @@ namespace GameServer
 			Send(131329, rsp);
 			Match m = new Match(mServer, mServer.NextGameId(), new List<Account> { Account });
 			mServer.Matches.Add(m);
+			Server.Log("match " + m.GameId + ": " + Account.Name + " and " + (m.Roles.Count - 1) + " robots");
 			Send(12288, m.FindMatchNotify());
 		}
 	}
