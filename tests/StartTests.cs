@@ -148,9 +148,17 @@ public class StartTests : IDisposable
 			Assert.True(tourist != null, "no login screen:\n" + host.Output);
 			Assert.True(File.Exists(Path.Combine(mPersistent, "Version.txt")), "nothing unpacked:\n" + host.Output);
 
-			// The player's tourist login: an account made by the server, the game login, the main scene.
+			// The player's tourist login: an account made by the server, the game login, the match zone the server
+			// recommends, a role named by the player, the main scene.
 			host.Send("click " + tourist);
-			string main = host.WaitFor("SceneBg", 60);
+			string zone = host.WaitFor("PanelSelectMatchServerView/Bg/BtnOK", 60);
+			Assert.True(zone != null, "no match zone choice:\n" + host.Output);
+			host.Send("click " + zone);
+			string name = host.WaitFor("PanelCreateRoleView/NameFiled/InputFieldName", 30);
+			Assert.True(name != null, "no role creation:\n" + host.Output);
+			host.Send("type " + name + " Tester1");
+			host.Send("click " + name.Replace("NameFiled/InputFieldName", "Bg/BtnOK"));
+			string main = host.WaitFor("PanelMainView", 60);
 			Assert.True(main != null, "no main screen:\n" + host.Output);
 		}
 	}
