@@ -15,9 +15,10 @@ namespace DRALEBEX
     public class GlobalFunction : UIGlobalFunction, ISingleton
     {
         /// <summary>
-        /// The scene of the main screen (the hall); the login screen has its own.
+        /// The scene of the main screen (the hall): the login scene, which opens the login panel only
+        /// once a run, and which IsInBattleScene counts as no battle.
         /// </summary>
-        public const string MAIN_SCENE_NAME = "Main";
+        public const string MAIN_SCENE_NAME = "Login";
         public const string LOGIN_SCENE_NAME = "Login";
         public const string ACCOUNT_SCENE_NAME = "Account";
 

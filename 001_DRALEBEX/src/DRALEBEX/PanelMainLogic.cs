@@ -365,13 +365,13 @@ namespace DRALEBEX
             //开启定时请求匹配状态更新器
 			SetUpdate_CheckMatchingState(true);
 
-            GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MATCHING);
-
             if (mView == null || mView.IsOpen() == false)
             {
                 UIPanelManager.HideAllPanelInCanvas();
                 PanelEvents.notifier.DispatchCmd("PANEL_MAIN_OPEN", null);
             }
+
+            GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MATCHING);
         }
 
         /// <summary>
