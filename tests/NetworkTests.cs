@@ -95,13 +95,16 @@ public class NetworkTests : IDisposable
 		Assert.True(notify.port > 0);
 		Assert.True(notify.frame_ms > 0);
 
-		// The match server speaks first (heartbeat 1000): its first frame marks the link as up.
+		// The match server speaks first (heartbeat 1000): its first frame marks the link as up. The client's heartbeat
+		// names its seat, and the server answers with the match's prepare list (11020).
 		bool matchUp = false;
 		bool heartBeat = false;
+		bool prepare = false;
 		E_NetMsg.sPipe.Regist("CONNECTED_MATCH", delegate (ref PipeMsg msg) { matchUp = true; });
 		BridgeMatch.Instance.Regist((ushort)1000, (Action<IExtensible>)delegate (IExtensible rsp) { heartBeat = rsp is GameHeartBeat; });
+		BridgeMatch.Instance.Regist((ushort)11020, (Action<IExtensible>)delegate (IExtensible rsp) { prepare = rsp is GamePrepareNotify; });
 		VMConfig.BattleServer = new ServerInfo("BattleServer", notify.ip, (int)notify.port);
 		NetworkManagerMatch.Instance.LoginServer();
-		Assert.True(StepUntil(() => matchUp && heartBeat));
+		Assert.True(StepUntil(() => matchUp && heartBeat && prepare));
 	}
 }
