@@ -7,6 +7,9 @@ using DRALEBEX;
 using proto;
 using Xunit;
 
+// The engine stand-in, the game's singletons and its static tables are one per process: this runs in the collection of
+// the other tests that use them (UiFrameworkTests, TableTests), one at a time.
+[Collection("Tables")]
 public class NetworkTests : IDisposable
 {
 	readonly GameServer.Server mServer;
