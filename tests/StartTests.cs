@@ -100,7 +100,8 @@ public class StartTests : IDisposable
 			mProcess.StandardInput.Flush();
 		}
 
-		// Dumps the scene every half second until an object's path ends with that tail; the last dump's paths.
+		// Dumps the scene every half second until an object's path ends with that tail and no waiting panel covers the
+		// screen (as a player taps only once the spinner is gone); the path found.
 		public string WaitFor(string tail, double seconds)
 		{
 			Stopwatch clock = Stopwatch.StartNew();
@@ -112,6 +113,8 @@ public class StartTests : IDisposable
 				Thread.Sleep(500);
 				string dump;
 				lock (mOut) dump = mOut.ToString(from, mOut.Length - from);
+				if (Paths(dump).Exists(p => p.EndsWith("/PanelWaitingView", StringComparison.Ordinal)))
+					continue;
 				foreach (string path in Paths(dump))
 				{
 					if (path == tail || path.EndsWith("/" + tail, StringComparison.Ordinal))
