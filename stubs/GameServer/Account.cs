@@ -9,6 +9,15 @@ namespace GameServer
 		// The client's GameConfig.GOLD_ID and DIAMOND_ID: the currencies, held as items.
 		public const uint GOLD_ID = 9000;
 		public const uint DIAMOND_ID = 9001;
+		// The other currencies of the role's basic info (GameConfig's REEL_ID, RUNE_MONEY, SLIVER_KEY, GOLD_KEY,
+		// ENERGY, ESSENCE and UNIVERSE_TOKEN), held as items too.
+		public const uint COUPON_ID = 9002;
+		public const uint RUNE_CHIP_ID = 9004;
+		public const uint SILVER_KEY_ID = 9041;
+		public const uint GOLD_KEY_ID = 9042;
+		public const uint ENERGY_ID = 9043;
+		public const uint ESSENCE_ID = 9044;
+		public const uint UNIVERSE_TOKEN_ID = 9033;
 
 		public ulong Uid;
 		public uint AccountType;
@@ -24,6 +33,8 @@ namespace GameServer
 		public int NoviceGuide;
 		public readonly Dictionary<uint, int> Items = new Dictionary<uint, int>();
 		public readonly List<uint> Heroes = new List<uint>();
+		// When the account was made: the time its starting heroes were got.
+		public readonly uint Created = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		public readonly List<PbMail> Mail = new List<PbMail>();
 		public ZoneSession Session;
 		public Match Match;
@@ -34,6 +45,9 @@ namespace GameServer
 			Sid = (ushort)(uid % 60000 + 1);
 			Items[GOLD_ID] = 1000;
 			Items[DIAMOND_ID] = 100;
+			// A new player starts with the first two heroes of X_Hero.
+			Heroes.Add(1001);
+			Heroes.Add(1002);
 			PbMail welcome = new PbMail();
 			welcome.id = 1;
 			welcome.title = "Welcome";

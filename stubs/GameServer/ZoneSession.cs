@@ -283,12 +283,20 @@ namespace GameServer
 			role.basic_info = new PbRoleBasicInfo();
 			role.basic_info.gold = a.Count(Account.GOLD_ID);
 			role.basic_info.diamond = a.Count(Account.DIAMOND_ID);
+			role.basic_info.coupon = a.Count(Account.COUPON_ID);
+			role.basic_info.rune_chip = a.Count(Account.RUNE_CHIP_ID);
+			role.basic_info.silver_key = a.Count(Account.SILVER_KEY_ID);
+			role.basic_info.gold_key = a.Count(Account.GOLD_KEY_ID);
+			role.basic_info.energy = a.Count(Account.ENERGY_ID);
+			role.basic_info.essence = a.Count(Account.ESSENCE_ID);
+			role.basic_info.universal_runes_token = a.Count(Account.UNIVERSE_TOKEN_ID);
 			role.basic_info.level = 1;
 			role.hero_info = new PbRoleHeroInfo();
 			foreach (uint id in a.Heroes)
 			{
 				PbHero h = new PbHero();
 				h.id = id;
+				h.get_time = a.Created;
 				role.hero_info.hero_list.Add(h);
 			}
 			role.inventory_info = new PbRoleInventoryInfo();

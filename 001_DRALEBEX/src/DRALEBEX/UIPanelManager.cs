@@ -56,6 +56,18 @@ namespace DRALEBEX
 			{ 62, "PanelTreasureChestView" },
 		};
 
+		/// <summary>
+		/// The screens that a logic opens (its Active sets the panel's params and logic): OpenPanelByID
+		/// sends that logic's open event instead of showing the panel itself.
+		/// </summary>
+		private static readonly Dictionary<int, string> sIdToOpenEvent = new Dictionary<int, string>()
+		{
+			{ 12, PanelEvents.PANEL_HERO_OPEN },
+			{ 16, PanelEvents.PANEL_BACKPACK_OPEN },
+			{ 21, PanelEvents.PANEL_ACHIEVEMENT_OPEN },
+			{ 25, PanelEvents.PANEL_RUNE_OPEN },
+		};
+
 		private const string WAITING_PANEL = "PanelWaitingView";
 
 		private static Dictionary<string, BasePanel> sPanels = new Dictionary<string, BasePanel>();
@@ -450,6 +462,18 @@ namespace DRALEBEX
 				return;
 			}
 			string name;
+			if (sIdToOpenEvent.TryGetValue(id, out name))
+			{
+				if (param is int)
+				{
+					PanelEvents.notifier.DispatchCmdInt(name, (int)param);
+				}
+				else
+				{
+					PanelEvents.notifier.DispatchCmd(name, param);
+				}
+				return;
+			}
 			if (!sIdToName.TryGetValue(id, out name))
 			{
 				Debug.LogWarning("UIPanelManager: no panel for id " + id);
