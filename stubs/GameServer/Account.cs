@@ -36,6 +36,9 @@ namespace GameServer
 		// When the account was made: the time its starting heroes were got.
 		public readonly uint Created = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		public readonly List<PbMail> Mail = new List<PbMail>();
+		// The rune levels and tokens of each profession (1-4) and colour (1-3), at [profession - 1, colour - 1].
+		public readonly uint[,] RuneLevels = new uint[4, 3];
+		public readonly int[,] RuneTokens = new int[4, 3];
 		public ZoneSession Session;
 		public Match Match;
 
@@ -45,6 +48,7 @@ namespace GameServer
 			Sid = (ushort)(uid % 60000 + 1);
 			Items[GOLD_ID] = 1000;
 			Items[DIAMOND_ID] = 100;
+			Items[UNIVERSE_TOKEN_ID] = 100;
 			// A new player starts with the first two heroes of X_Hero.
 			Heroes.Add(1001);
 			Heroes.Add(1002);

@@ -126,6 +126,7 @@ namespace GameServer
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
+				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
 				case 131328: MatchRequest(); break;
 				case 131411: SetZone(Wire.Decode<SetUserZoneReq>(body)); break;
@@ -323,8 +324,21 @@ namespace GameServer
 			// A match still running makes the client reconnect to it.
 			if (a.Match != null && !a.Match.Ended)
 				a.Match.FillCurGame(role.game_info.cur_game);
-			// Every other part of the role is sent empty (nothing paid, no missions, runes or buffs yet).
+			// Every other part of the role is sent empty (nothing paid, no missions or buffs yet).
 			FillEmpty(role, 0);
+			// The runes: each profession's colours, at their levels and tokens.
+			for (int p = 0; p < 4; p++)
+			{
+				PbRuneV3ProfessionInfo profession = new PbRuneV3ProfessionInfo();
+				for (int c = 0; c < 3; c++)
+				{
+					PbRuneV3ColorInfo color = new PbRuneV3ColorInfo();
+					color.level = a.RuneLevels[p, c];
+					color.token = a.RuneTokens[p, c];
+					profession.color_list.Add(color);
+				}
+				role.rune_info.rune_v3_info.profession_list.Add(profession);
+			}
 			return role;
 		}
 
@@ -506,6 +520,60 @@ namespace GameServer
 				rsp.ret = Ok();
 			}
 			Send(131121, rsp);
+			SyncRole();
+		}
+
+		/// <summary>
+		/// The role as it now stands (ClientSyncUserData 12292), after a request changed it.
+		/// </summary>
+		void SyncRole()
+		{
+			if (Account == null)
+				return;
+			ClientSyncUserData sync = new ClientSyncUserData();
+			sync.role_info = Role(Account);
+			Send(12292, sync);
+		}
+
+		/// <summary>
+		/// Raises one colour of a profession by added_level: the levels' token cost (the colour's tokens first, then
+		/// the universal tokens) and their currency cost, as the rows of X_RuneV3LevelUp give them.
+		/// </summary>
+		void RuneLevelUp(RuneV3LevelUpReq req)
+		{
+			RuneV3LevelUpRsp rsp = new RuneV3LevelUpRsp();
+			rsp.profession = req.profession;
+			rsp.rune_color = req.rune_color;
+			rsp.added_level = req.added_level;
+			List<RuneLevelUpRow> rows = Sheet.Read<RuneLevelUpRow>("X_RuneV3LevelUp");
+			int p = (int)req.profession - 1, c = (int)req.rune_color - 1;
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (p < 0 || p >= 4 || c < 0 || c >= 3 || req.added_level < 1 || Account.RuneLevels[p, c] + req.added_level > rows.Count)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "no such level");
+			else
+			{
+				int tokens = 0, itemCount = 0;
+				for (int l = (int)Account.RuneLevels[p, c]; l < Account.RuneLevels[p, c] + req.added_level; l++)
+				{
+					tokens += rows[l].level_up_cost;
+					itemCount += rows[l].level_up_cost_item_count;
+				}
+				uint item = (uint)rows[0].level_up_cost_item_id;
+				if (Account.RuneTokens[p, c] + Account.Count(Account.UNIVERSE_TOKEN_ID) < tokens || Account.Count(item) < itemCount)
+					rsp.ret = Error(ERR_NOT_ENOUGH, "not enough");
+				else
+				{
+					int own = Math.Min(tokens, Account.RuneTokens[p, c]);
+					Account.RuneTokens[p, c] -= own;
+					Account.Items[Account.UNIVERSE_TOKEN_ID] = Account.Count(Account.UNIVERSE_TOKEN_ID) - (tokens - own);
+					Account.Items[item] = Account.Count(item) - itemCount;
+					Account.RuneLevels[p, c] += (uint)req.added_level;
+					rsp.ret = Ok();
+				}
+			}
+			Send(131157, rsp);
+			SyncRole();
 		}
 
 		/// <summary>

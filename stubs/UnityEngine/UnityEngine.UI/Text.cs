@@ -9,7 +9,9 @@ namespace UnityEngine.UI
 		[SerializeField]
 		protected string m_Text = string.Empty;
 
-		private Font m_Font;
+		// As a label of a prefab or one the editor adds: the built-in font until another is set.
+		private static readonly Font sBuiltinFont = new Font("Arial");
+		private Font m_Font = sBuiltinFont;
 		private int m_FontSize = 14;
 		private FontStyle m_FontStyle = FontStyle.Normal;
 		private TextAnchor m_Alignment = TextAnchor.UpperLeft;
