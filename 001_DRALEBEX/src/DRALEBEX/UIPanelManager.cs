@@ -187,7 +187,8 @@ namespace DRALEBEX
 			if (pushStack && panel.panelType == EPanelType.Content)
 			{
 				BasePanel top = GetTopOfStack();
-				if (top != null && top != panel && top.IsOpen())
+				// A screen covers the one under it on its own canvas; one on a canvas above (a pop-up) leaves it shown.
+				if (top != null && top != panel && top.IsOpen() && top.m_tran.parent == parent)
 				{
 					top.HidePanel(false);
 				}
