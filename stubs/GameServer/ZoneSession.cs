@@ -100,6 +100,7 @@ namespace GameServer
 					{
 						ClientGetMallConfListRsp rsp = new ClientGetMallConfListRsp();
 						rsp.ret = Ok();
+						rsp.mall_conf_list.AddRange(Sheet.Read<dataconfig.x_mall_conf>("X_Mall"));
 						Send(131389, rsp);
 					}
 					break;
@@ -107,6 +108,7 @@ namespace GameServer
 					{
 						MysteryBoxGetConfRsp rsp = new MysteryBoxGetConfRsp();
 						rsp.ret = Ok();
+						rsp.confs.AddRange(Sheet.Read<dataconfig.x_mysterybox_conf>("X_MysteryBox"));
 						Send(131207, rsp);
 					}
 					break;

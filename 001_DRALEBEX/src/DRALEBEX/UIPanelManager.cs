@@ -47,6 +47,7 @@ namespace DRALEBEX
 			{ 16, "PanelBackpackView" },
 			{ 20, "PanelDailyView" },
 			{ 21, "PanelAchievementView" },
+			{ 22, "PanelStoreView" },
 			{ 25, "PanelRuneMainView" },
 			{ 26, "PanelCompetitiveView" },
 			{ 27, "PanelLevelUpNote" },
