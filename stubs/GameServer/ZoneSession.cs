@@ -501,10 +501,19 @@ namespace GameServer
 			else
 			{
 				Account.Items[req.consume_item_id] = Account.Count(req.consume_item_id) - req.consume_item_count;
-				Account.Items[req.item_id] = Account.Count(req.item_id) + (int)Math.Max(1u, req.item_count);
+				// A hero (the mall row's itemtype 1) joins the role's heroes; anything else is held as items.
+				dataconfig.x_mall_conf row = Sheet.Read<dataconfig.x_mall_conf>("X_Mall").Find(r => r.id == req.mall_conf_id);
+				if (row != null && row.itemtype == 1)
+				{
+					if (!Account.Heroes.Contains(req.item_id))
+						Account.Heroes.Add(req.item_id);
+				}
+				else
+					Account.Items[req.item_id] = Account.Count(req.item_id) + (int)Math.Max(1u, req.item_count);
 				rsp.ret = Ok();
 			}
 			Send(131125, rsp);
+			SyncRole();
 		}
 
 		void UseItem(InventoryUseReq req)

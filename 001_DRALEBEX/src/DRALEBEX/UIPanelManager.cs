@@ -187,8 +187,9 @@ namespace DRALEBEX
 
 			if (pushStack && panel.panelType == EPanelType.Content)
 			{
+				// A screen replaces the one under it on its own canvas; one opened on another canvas lies over it.
 				BasePanel top = GetTopOfStack();
-				if (top != null && top != panel && top.IsOpen())
+				if (top != null && top != panel && top.IsOpen() && top.m_tran.parent == parent)
 				{
 					top.HidePanel(false);
 				}
