@@ -11,7 +11,7 @@ using X_Item = TBL.X_Item;
 
 namespace DRALEBEX
 {
-    public class PanelMysterBoxView : BasePanel
+    public class PanelMysterBoxView : BasePanelAdapter
     {
         #region UI
 
