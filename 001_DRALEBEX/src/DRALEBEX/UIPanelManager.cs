@@ -47,6 +47,7 @@ namespace DRALEBEX
 			{ 16, "PanelBackpackView" },
 			{ 20, "PanelDailyView" },
 			{ 21, "PanelAchievementView" },
+			{ 22, "PanelStoreView" },
 			{ 25, "PanelRuneMainView" },
 			{ 26, "PanelCompetitiveView" },
 			{ 27, "PanelLevelUpNote" },
@@ -186,8 +187,8 @@ namespace DRALEBEX
 
 			if (pushStack && panel.panelType == EPanelType.Content)
 			{
+				// A screen replaces the one under it on its own canvas; one opened on another canvas lies over it.
 				BasePanel top = GetTopOfStack();
-				// A screen covers the one under it on its own canvas; one on a canvas above (a pop-up) leaves it shown.
 				if (top != null && top != panel && top.IsOpen() && top.m_tran.parent == parent)
 				{
 					top.HidePanel(false);
