@@ -25,6 +25,9 @@ namespace GameServer
 		public readonly Dictionary<uint, int> Items = new Dictionary<uint, int>();
 		public readonly List<uint> Heroes = new List<uint>();
 		public readonly List<PbMail> Mail = new List<PbMail>();
+		// Friends by uid, and the invitations other players sent to this one.
+		public readonly List<ulong> Friends = new List<ulong>();
+		public readonly List<PbSocialInvitation> Invitations = new List<PbSocialInvitation>();
 		public ZoneSession Session;
 		public Match Match;
 
@@ -38,6 +41,11 @@ namespace GameServer
 			welcome.id = 1;
 			welcome.title = "Welcome";
 			welcome.content = "Welcome to the game.";
+			welcome.send_time = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			PbItem gift = new PbItem();
+			gift.id = GOLD_ID;
+			gift.count = 100;
+			welcome.attach_list.Add(gift);
 			Mail.Add(welcome);
 		}
 

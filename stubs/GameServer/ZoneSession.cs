@@ -121,6 +121,8 @@ namespace GameServer
 				case 393220: PingServers(); break;
 				case 196614: MailList(); break;
 				case 196608: ReadMail(Wire.Decode<ReadMailReq>(body)); break;
+				case 196610: MailAttach(Wire.Decode<MailAttachReq>(body)); break;
+				case 196612: DelMail(Wire.Decode<DelMailReq>(body)); break;
 				case 131584: Lua(Wire.Decode<proto_lua.LuaReq>(body)); break;
 				case 131362: SetName(Wire.Decode<SetNameReq>(body)); break;
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
@@ -153,15 +155,10 @@ namespace GameServer
 						Send(393219, rsp);
 					}
 					break;
-				case 786432:
-					{
-						// No friends are kept here: the social info is empty.
-						GetSocialInfoRsp rsp = new GetSocialInfoRsp();
-						rsp.ret = Ok();
-						rsp.social_info = new PbRoleSocialInfo();
-						Send(786433, rsp);
-					}
-					break;
+				case 786432: SocialInfo(); break;
+				case 786434: AddFriend(Wire.Decode<AddFriendReq>(body)); break;
+				case 786436: ConfirmFriend(Wire.Decode<ConfirmFriendReq>(body)); break;
+				case 786440: SearchRole(Wire.Decode<SearchRoleReq>(body)); break;
 				case 655360: Icons(Wire.Decode<InfoRoleIconInfoMGetReq>(body)); break;
 				// Payments: nothing is charged here, so every payment answers unpaid.
 				case 131168:
@@ -353,6 +350,119 @@ namespace GameServer
 			Send(131347, rsp);
 		}
 
+		void SocialInfo()
+		{
+			GetSocialInfoRsp rsp = new GetSocialInfoRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			rsp.social_info = new PbRoleSocialInfo();
+			if (Account != null)
+			{
+				rsp.social_info.uid = Account.Uid;
+				foreach (ulong uid in Account.Friends)
+				{
+					PbSocialFriend f = new PbSocialFriend();
+					f.uid = uid;
+					rsp.social_info.friend_list.Add(f);
+				}
+				rsp.social_info.invitation_list.AddRange(Account.Invitations);
+			}
+			Send(786433, rsp);
+		}
+
+		/// <summary>
+		/// Invites the player to be a friend (ClientUpdateSocialInfoNotify 12294 tells them); asked of a friend, it ends the friendship.
+		/// </summary>
+		void AddFriend(AddFriendReq req)
+		{
+			AddFriendRsp rsp = new AddFriendRsp();
+			rsp.friend_uid = req.friend_uid;
+			Account other = mServer.Accounts.ByUid(req.friend_uid);
+			if (Account == null || other == null || other == Account)
+			{
+				rsp.ret = Error(ERR_NO_ACCOUNT, "no such player");
+				Send(786435, rsp);
+				return;
+			}
+			rsp.ret = Ok();
+			if (Account.Friends.Contains(other.Uid))
+			{
+				Account.Friends.Remove(other.Uid);
+				other.Friends.Remove(Account.Uid);
+				rsp.is_del_friend = true;
+				Send(786435, rsp);
+				NotifySocial(other, null);
+				return;
+			}
+			Send(786435, rsp);
+			if (!other.Invitations.Exists(i => i.uid == Account.Uid))
+			{
+				PbSocialInvitation inv = new PbSocialInvitation();
+				inv.uid = Account.Uid;
+				inv.invite_time = Now();
+				other.Invitations.Add(inv);
+			}
+			NotifySocial(other, Account.Icon());
+		}
+
+		/// <summary>
+		/// Answers an invitation: accepted, both are friends; refused, the inviter is told (ClientPushFriendRejectNotify 12300).
+		/// </summary>
+		void ConfirmFriend(ConfirmFriendReq req)
+		{
+			ConfirmFriendRsp rsp = new ConfirmFriendRsp();
+			rsp.is_reject = req.is_reject;
+			Account other = mServer.Accounts.ByUid(req.friend_uid);
+			if (Account == null || other == null || Account.Invitations.RemoveAll(i => i.uid == req.friend_uid) == 0)
+			{
+				rsp.ret = Error(ERR_NO_ACCOUNT, "no such invitation");
+				Send(786437, rsp);
+				return;
+			}
+			rsp.ret = Ok();
+			if (!req.is_reject)
+			{
+				if (!Account.Friends.Contains(other.Uid)) Account.Friends.Add(other.Uid);
+				if (!other.Friends.Contains(Account.Uid)) other.Friends.Add(Account.Uid);
+			}
+			Send(786437, rsp);
+			if (req.is_reject)
+			{
+				if (other.Session != null)
+				{
+					ClientPushFriendRejectNotify reject = new ClientPushFriendRejectNotify();
+					reject.from_name = Account.Name;
+					other.Session.Send(12300, reject);
+				}
+			}
+			else
+				NotifySocial(other, null);
+		}
+
+		static void NotifySocial(Account to, PbRoleIconInfo newInvitation)
+		{
+			if (to.Session == null)
+				return;
+			ClientUpdateSocialInfoNotify notify = new ClientUpdateSocialInfoNotify();
+			notify.new_friend_inv = newInvitation;
+			to.Session.Send(12294, notify);
+		}
+
+		/// <summary>
+		/// Players whose name holds the text, or whose uid it is; the searcher is left out.
+		/// </summary>
+		void SearchRole(SearchRoleReq req)
+		{
+			SearchRoleRsp rsp = new SearchRoleRsp();
+			rsp.ret = Ok();
+			string text = req.search_string ?? string.Empty;
+			foreach (Account a in mServer.Accounts.All)
+			{
+				if (a != Account && text.Length > 0 && (a.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || a.Uid.ToString() == text))
+					rsp.role_list.Add(a.Icon());
+			}
+			Send(786441, rsp);
+		}
+
 		void Icons(InfoRoleIconInfoMGetReq req)
 		{
 			InfoRoleIconInfoMGetRsp rsp = new InfoRoleIconInfoMGetRsp();
@@ -415,6 +525,46 @@ namespace GameServer
 			if (mail != null)
 				mail.is_read = true;
 			Send(196609, rsp);
+		}
+
+		/// <summary>
+		/// Gives the attachments of each named mail that still holds them; a claimed mail is removed, as the client removes it.
+		/// </summary>
+		void MailAttach(MailAttachReq req)
+		{
+			MailAttachRsp rsp = new MailAttachRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			if (Account != null)
+			{
+				foreach (uint id in req.mail_list)
+				{
+					PbMail mail = Account.Mail.Find(m => m.id == id);
+					if (mail == null || mail.is_attach_get)
+						continue;
+					foreach (PbItem item in mail.attach_list)
+						Account.Items[item.id] = Account.Count(item.id) + item.count;
+					mail.is_attach_get = true;
+					mail.is_read = true;
+					Account.Mail.Remove(mail);
+					rsp.mail_list.Add(id);
+				}
+			}
+			Send(196611, rsp);
+		}
+
+		void DelMail(DelMailReq req)
+		{
+			DelMailRsp rsp = new DelMailRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			if (Account != null)
+			{
+				foreach (uint id in req.mail_list)
+				{
+					if (Account.Mail.RemoveAll(m => m.id == id) > 0)
+						rsp.mail_list.Add(id);
+				}
+			}
+			Send(196613, rsp);
 		}
 
 		/// <summary>

@@ -72,7 +72,16 @@ namespace UnityEngine.UI
 
 		public Scrollbar verticalScrollbar
 		{
-			get { return m_VerticalScrollbar; }
+			get
+			{
+				// A scroll view of a placeholder prefab gets the blank "Scrollbar Vertical" child's Scrollbar, as the engine's default scroll view holds.
+				if ((object)m_VerticalScrollbar == null && gameObject.mPlaceholder)
+				{
+					GameObject child = transform.Find("Scrollbar Vertical").gameObject;
+					m_VerticalScrollbar = (Scrollbar)child.GetComponentNoCreate(typeof(Scrollbar)) ?? child.AddComponent<Scrollbar>();
+				}
+				return m_VerticalScrollbar;
+			}
 			set { m_VerticalScrollbar = value; }
 		}
 

@@ -103,6 +103,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			InitSerializedFields(c);
 			AttachComponent(c);
+			if (mPlaceholder) BindPlaceholderFields(c);
 			foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
 				RequireComponent rc = (RequireComponent)a;
@@ -128,6 +129,24 @@ namespace UnityEngine
 					if (ft == typeof(string)) f.SetValue(c, "");
 					else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+				}
+			}
+		}
+
+		// A game component on a placeholder prefab gets what the prefab would have bound: each serialized engine
+		// object field (a GameObject, a Transform or an engine component) is a blank child named after the field.
+		void BindPlaceholderFields(Component c)
+		{
+			for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+			{
+				foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+				{
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
+					Type ft = f.FieldType;
+					if (ft.Assembly != typeof(GameObject).Assembly || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))) continue;
+					GameObject child = mTransform.Find(f.Name).gameObject;
+					if (ft == typeof(GameObject)) f.SetValue(c, child);
+					else f.SetValue(c, (object)child.GetComponentNoCreate(ft) ?? child.AddComponent(ft));
 				}
 			}
 		}
