@@ -28,6 +28,8 @@ namespace GameServer
 		// Friends by uid, and the invitations other players sent to this one.
 		public readonly List<ulong> Friends = new List<ulong>();
 		public readonly List<PbSocialInvitation> Invitations = new List<PbSocialInvitation>();
+		// Lines sent to this player while it was offline.
+		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;
 		public Match Match;
 

@@ -16,6 +16,9 @@ namespace GameServer
 		public readonly Accounts Accounts = new Accounts();
 		public readonly List<ZoneSession> Sessions = new List<ZoneSession>();
 		public readonly List<Match> Matches = new List<Match>();
+		// The last lines said to everyone (world chat), newest last, for players who come online later.
+		public readonly List<proto.PbChatMsg> ChatLog = new List<proto.PbChatMsg>();
+		public const int CHAT_LOG_SIZE = 50;
 		public int HttpPort { get; private set; }
 		public int ZonePort { get; private set; }
 		public int MatchPort { get; private set; }

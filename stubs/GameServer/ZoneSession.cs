@@ -129,6 +129,27 @@ namespace GameServer
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
+				case 720898:
+					{
+						ChatGetOfflineMsgRsp rsp = new ChatGetOfflineMsgRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						rsp.chat_info = new PbChatInfo();
+						if (Account != null)
+						{
+							rsp.chat_info.chat_list.AddRange(Account.OfflineChat);
+							Account.OfflineChat.Clear();
+						}
+						Send(720899, rsp);
+					}
+					break;
+				case 720902:
+					{
+						ChatGetTypeAllMsgRsp rsp = new ChatGetTypeAllMsgRsp();
+						rsp.ret = Ok();
+						rsp.msg_list.AddRange(mServer.ChatLog);
+						Send(720903, rsp);
+					}
+					break;
 				case 131328: MatchRequest(); break;
 				case 131411: SetZone(Wire.Decode<SetUserZoneReq>(body)); break;
 				case 131094:
@@ -651,7 +672,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The message goes to every player online (ClientPushChat 12293), the sender included.
+		/// The line (ClientPushChat 12293) goes back to the sender and to the players it names (dist_uid_list; one
+		/// offline keeps it for later), or, naming none, to every player online and into the world chat log.
 		/// </summary>
 		void Chat(ChatReq req)
 		{
@@ -661,21 +683,37 @@ namespace GameServer
 			if (Account == null)
 				return;
 			ClientPushChat push = new ClientPushChat();
-			push.chat_type = Convert.ToUInt32(Field(req, "chat_type") ?? 0u);
-			push.msg = (string)Field(req, "msg") ?? string.Empty;
+			push.chat_type = req.chat_type;
+			push.msg = req.msg ?? string.Empty;
 			push.sender = Account.Icon();
+			push.dist_uid_list.AddRange(req.dist_uid_list);
+			if (req.dist_uid_list.Count > 0)
+			{
+				Send(12293, push);
+				foreach (ulong uid in req.dist_uid_list)
+				{
+					Account to = mServer.Accounts.ByUid(uid);
+					if (to == null || to == Account)
+						continue;
+					if (to.Session != null)
+						to.Session.Send(12293, push);
+					else
+						to.OfflineChat.Add(push);
+				}
+				return;
+			}
+			PbChatMsg logged = new PbChatMsg();
+			logged.chat_type = push.chat_type;
+			logged.msg = push.msg;
+			logged.sender = push.sender;
+			mServer.ChatLog.Add(logged);
+			if (mServer.ChatLog.Count > Server.CHAT_LOG_SIZE)
+				mServer.ChatLog.RemoveAt(0);
 			foreach (ZoneSession s in mServer.Sessions.ToArray())
 			{
 				if (s.Account != null)
 					s.Send(12293, push);
 			}
-		}
-
-		// A request field read by name, so a field the message class lacks reads as null.
-		static object Field(object msg, string name)
-		{
-			PropertyInfo p = msg.GetType().GetProperty(name);
-			return p != null ? p.GetValue(msg) : null;
 		}
 
 		/// <summary>

@@ -56,6 +56,18 @@ namespace DRALEBEX
 			{ 62, "PanelTreasureChestView" },
 		};
 
+		/// <summary>
+		/// The screens that a logic opens (its Active sets the panel's params and logic): OpenPanelByID
+		/// sends that logic's open event instead of showing the panel itself.
+		/// </summary>
+		private static readonly Dictionary<int, string> sIdToOpenEvent = new Dictionary<int, string>()
+		{
+			{ 11, PanelEvents.PANEL_FRIENDS_OPEN },
+			{ 14, PanelEvents.PANEL_OPEN_MAIL_VIEW },
+			{ 20, PanelEvents.PANEL_DAILY_OPEN },
+			{ 26, PanelEvents.PANEL_COMPETITIVE_OPEN },
+		};
+
 		private const string WAITING_PANEL = "PanelWaitingView";
 
 		private static Dictionary<string, BasePanel> sPanels = new Dictionary<string, BasePanel>();
@@ -450,6 +462,18 @@ namespace DRALEBEX
 				return;
 			}
 			string name;
+			if (sIdToOpenEvent.TryGetValue(id, out name))
+			{
+				if (param is int)
+				{
+					PanelEvents.notifier.DispatchCmdInt(name, (int)param);
+				}
+				else
+				{
+					PanelEvents.notifier.DispatchCmd(name, param);
+				}
+				return;
+			}
 			if (!sIdToName.TryGetValue(id, out name))
 			{
 				Debug.LogWarning("UIPanelManager: no panel for id " + id);
