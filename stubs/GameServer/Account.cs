@@ -12,6 +12,9 @@ namespace GameServer
 
 		public ulong Uid;
 		public uint AccountType;
+		// The login account (with AccountType) that names this account.
+		public string Login = string.Empty;
+		public uint ImageId;
 		public string Name = string.Empty;
 		public bool NameSet;
 		public int Gender;
@@ -64,6 +67,7 @@ namespace GameServer
 			icon.uid = Uid;
 			icon.name = Name;
 			icon.gender = Gender;
+			icon.image_id = ImageId;
 			icon.is_online = Session != null;
 			return icon;
 		}

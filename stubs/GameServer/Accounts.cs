@@ -18,6 +18,7 @@ namespace GameServer
 		{
 			Account a = new Account(mNextUid++);
 			a.AccountType = type;
+			a.Login = account;
 			a.Name = "Player" + a.Uid;
 			mByUid[a.Uid] = a;
 			mByLogin[Key(type, account)] = a;

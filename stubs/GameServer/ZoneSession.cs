@@ -125,6 +125,31 @@ namespace GameServer
 				case 196612: DelMail(Wire.Decode<DelMailReq>(body)); break;
 				case 131584: Lua(Wire.Decode<proto_lua.LuaReq>(body)); break;
 				case 131362: SetName(Wire.Decode<SetNameReq>(body)); break;
+				case 131380:
+					{
+						SetImageReq req = Wire.Decode<SetImageReq>(body);
+						SetImageRsp rsp = new SetImageRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						if (Account != null)
+							Account.ImageId = req.image_id;
+						Send(131381, rsp);
+					}
+					break;
+				case 131386:
+					{
+						// The accounts this role signs in with: only the one it was made with (nothing else is bound here).
+						GetMyAccountsRsp rsp = new GetMyAccountsRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						if (Account != null)
+						{
+							AccountKey key = new AccountKey();
+							key.account_type = Account.AccountType;
+							key.account_id = Account.Login;
+							rsp.account_keys.Add(key);
+						}
+						Send(131387, rsp);
+					}
+					break;
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
@@ -298,6 +323,7 @@ namespace GameServer
 			role.desc_info.gender = (uint)a.Gender;
 			role.desc_info.name_already_set = a.NameSet;
 			role.desc_info.zone = a.Zone;
+			role.desc_info.image_id = a.ImageId;
 			role.basic_info = new PbRoleBasicInfo();
 			role.basic_info.gold = a.Count(Account.GOLD_ID);
 			role.basic_info.diamond = a.Count(Account.DIAMOND_ID);

@@ -52,7 +52,15 @@ namespace UnityEngine.UI
 
 		public Font font
 		{
-			get { return m_Font; }
+			get
+			{
+				// A label of a placeholder prefab has a font, as the prefab's labels all do.
+				if ((object)m_Font == null && gameObject.mPlaceholder)
+				{
+					m_Font = new Font("Arial");
+				}
+				return m_Font;
+			}
 			set
 			{
 				if (m_Font == value)
