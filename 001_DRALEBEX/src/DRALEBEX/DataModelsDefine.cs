@@ -66,6 +66,7 @@ namespace DRALEBEX
 
         // The panel ids (GetPanelID, OpenTopViewParam.panelId, OpenPanelByID) share this enum;
         // ids that screens return as plain numbers are named here with the same numbers.
+        MainMenu = 2,
         PanelCreateGrounp = 4,
         PVPSelectFriend = 4,
         PANEL_SYSTEM_SETTING = 6,
@@ -82,7 +83,6 @@ namespace DRALEBEX
         SkillDescInBattlePanel = 67,
 
         // Ids that no screen returns as a number.
-        MainMenu = 100,
         MainCity = 101,
         CommonFightView = 102,
         FightSelect = 103,

@@ -325,7 +325,7 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Hides the panel and takes it off the stack.
+		/// Hides the panel and takes it off the stack (a root screen stays on it).
 		/// </summary>
 		public static void HidePanelByTypeFromStack(BasePanel panel, bool bOnClose = false)
 		{
@@ -333,7 +333,11 @@ namespace DRALEBEX
 			{
 				return;
 			}
-			sStack.Remove(panel);
+			// A root screen stays at the bottom of the stack, so going back returns to it.
+			if (!panel.isRoot)
+			{
+				sStack.Remove(panel);
+			}
 			panel.HidePanel(bOnClose);
 		}
 

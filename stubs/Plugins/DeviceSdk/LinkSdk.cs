@@ -1,7 +1,7 @@
 // Stand-in for the device SDK that AndroidSdkImpl reaches through AndroidJavaClass ("com.priraro.www.link.SDK"): the
 // storage permission, granted when asked and kept in a file beside the persistent folder (an unpack empties that folder), answered to the game the way the
-// SDK does (RequestPermissionResult on the MgrLoginCallbackBehaviour object). Other calls do nothing, as a device with
-// nothing signed in.
+// SDK does (RequestPermissionResult on the MgrLoginCallbackBehaviour object). A device with nothing signed in: the
+// Google, Facebook and Huawei sign-ins answer that they failed; other calls do nothing.
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -30,6 +30,11 @@ public static class LinkSdk
 			case "RequestPermission":
 				File.WriteAllText(GrantFile, "granted");
 				Send(Receiver, "RequestPermissionResult", "granted");
+				return null;
+			case "LoginGoogle":
+			case "LoginFacebook":
+			case "LoginHuawei":
+				Send(Receiver, method + "Failed", "no account signed in on this device");
 				return null;
 			default:
 				return null;
