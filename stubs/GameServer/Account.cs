@@ -31,6 +31,8 @@ namespace GameServer
 		// Friends by uid, and the invitations other players sent to this one.
 		public readonly List<ulong> Friends = new List<ulong>();
 		public readonly List<PbSocialInvitation> Invitations = new List<PbSocialInvitation>();
+		// Today's daily missions (the table's first two, not started).
+		public readonly List<PbRoleNewMission> DailyMissions = new List<PbRoleNewMission>();
 		// Lines sent to this player while it was offline.
 		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;
@@ -52,6 +54,13 @@ namespace GameServer
 			gift.count = 100;
 			welcome.attach_list.Add(gift);
 			Mail.Add(welcome);
+			for (int slot = 1; slot <= 2; slot++)
+			{
+				PbRoleNewMission mission = new PbRoleNewMission();
+				mission.slot_id = slot;
+				mission.conf_id = slot;
+				DailyMissions.Add(mission);
+			}
 		}
 
 		public int Count(uint itemId)

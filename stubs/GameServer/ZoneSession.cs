@@ -353,6 +353,8 @@ namespace GameServer
 				s.value = setting.Value;
 				role.setting_info.setting_list.Add(s);
 			}
+			role.daily_mission_info = new PbRoleDailyMissionInfo();
+			role.daily_mission_info.mission_list.AddRange(a.DailyMissions);
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;

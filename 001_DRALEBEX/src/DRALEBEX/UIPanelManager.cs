@@ -325,7 +325,8 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Hides the panel and takes it off the stack (a root screen stays on it).
+		/// Hides the panel and takes it off the stack (a root screen stays on it); when it was on top,
+		/// the screen under it shows again.
 		/// </summary>
 		public static void HidePanelByTypeFromStack(BasePanel panel, bool bOnClose = false)
 		{
@@ -334,11 +335,16 @@ namespace DRALEBEX
 				return;
 			}
 			// A root screen stays at the bottom of the stack, so going back returns to it.
+			bool wasTop = GetTopOfStack() == panel;
 			if (!panel.isRoot)
 			{
 				sStack.Remove(panel);
 			}
 			panel.HidePanel(bOnClose);
+			if (wasTop && !panel.isRoot)
+			{
+				ShowTopOfStack();
+			}
 		}
 
 		public static void HidePanelByName(string name, bool bOnClose = false)
@@ -363,7 +369,12 @@ namespace DRALEBEX
 			}
 			sStack.RemoveAt(sStack.Count - 1);
 			top.HidePanel(true);
+			ShowTopOfStack();
+		}
 
+		// Shows again the screen now on top of the stack, when it is hidden.
+		private static void ShowTopOfStack()
+		{
 			BasePanel under = GetTopOfStack();
 			if (under != null && !under.IsOpen() && under.m_go != null)
 			{
