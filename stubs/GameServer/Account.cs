@@ -21,6 +21,8 @@ namespace GameServer
 		// The session id (sid) that names this player on the match and battle connections.
 		public ushort Sid;
 		public int RankScore = 1000;
+		// Set once the week's rank rewards are taken; a new role has none owed.
+		public bool WeekRewardsReceived = true;
 		// The match zone the player chose (0: none yet), the saved settings and the tutorial step.
 		public uint Zone;
 		public readonly Dictionary<uint, uint> Settings = new Dictionary<uint, uint>();
@@ -77,6 +79,7 @@ namespace GameServer
 			icon.name = Name;
 			icon.gender = Gender;
 			icon.image_id = ImageId;
+			icon.level = 1;
 			icon.is_online = Session != null;
 			return icon;
 		}

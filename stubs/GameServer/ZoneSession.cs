@@ -353,6 +353,8 @@ namespace GameServer
 				s.value = setting.Value;
 				role.setting_info.setting_list.Add(s);
 			}
+			role.rank_info = new PbRoleRankInfo();
+			role.rank_info.has_already_received_week_rewards = a.WeekRewardsReceived;
 			role.daily_mission_info = new PbRoleDailyMissionInfo();
 			role.daily_mission_info.mission_list.AddRange(a.DailyMissions);
 			role.game_info = new PbRoleGameInfo();
