@@ -21,12 +21,17 @@ namespace GameServer
 
 		public ulong Uid;
 		public uint AccountType;
+		// The login account (with AccountType) that names this account.
+		public string Login = string.Empty;
+		public uint ImageId;
 		public string Name = string.Empty;
 		public bool NameSet;
 		public int Gender;
 		// The session id (sid) that names this player on the match and battle connections.
 		public ushort Sid;
 		public int RankScore = 1000;
+		// Set once the week's rank rewards are taken; a new role has none owed.
+		public bool WeekRewardsReceived = true;
 		// The match zone the player chose (0: none yet), the saved settings and the tutorial step.
 		public uint Zone;
 		public readonly Dictionary<uint, uint> Settings = new Dictionary<uint, uint>();
@@ -39,6 +44,13 @@ namespace GameServer
 		// The rune levels and tokens of each profession (1-4) and colour (1-3), at [profession - 1, colour - 1].
 		public readonly uint[,] RuneLevels = new uint[4, 3];
 		public readonly int[,] RuneTokens = new int[4, 3];
+		// Friends by uid, and the invitations other players sent to this one.
+		public readonly List<ulong> Friends = new List<ulong>();
+		public readonly List<PbSocialInvitation> Invitations = new List<PbSocialInvitation>();
+		// Today's daily missions (the table's first two, not started).
+		public readonly List<PbRoleNewMission> DailyMissions = new List<PbRoleNewMission>();
+		// Lines sent to this player while it was offline.
+		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;
 		public Match Match;
 
@@ -56,7 +68,19 @@ namespace GameServer
 			welcome.id = 1;
 			welcome.title = "Welcome";
 			welcome.content = "Welcome to the game.";
+			welcome.send_time = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			PbItem gift = new PbItem();
+			gift.id = GOLD_ID;
+			gift.count = 100;
+			welcome.attach_list.Add(gift);
 			Mail.Add(welcome);
+			for (int slot = 1; slot <= 2; slot++)
+			{
+				PbRoleNewMission mission = new PbRoleNewMission();
+				mission.slot_id = slot;
+				mission.conf_id = slot;
+				DailyMissions.Add(mission);
+			}
 		}
 
 		public int Count(uint itemId)
@@ -72,6 +96,8 @@ namespace GameServer
 			icon.uid = Uid;
 			icon.name = Name;
 			icon.gender = Gender;
+			icon.image_id = ImageId;
+			icon.level = 1;
 			icon.is_online = Session != null;
 			return icon;
 		}

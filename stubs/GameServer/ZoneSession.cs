@@ -123,13 +123,61 @@ namespace GameServer
 				case 393220: PingServers(); break;
 				case 196614: MailList(); break;
 				case 196608: ReadMail(Wire.Decode<ReadMailReq>(body)); break;
+				case 196610: MailAttach(Wire.Decode<MailAttachReq>(body)); break;
+				case 196612: DelMail(Wire.Decode<DelMailReq>(body)); break;
 				case 131584: Lua(Wire.Decode<proto_lua.LuaReq>(body)); break;
 				case 131362: SetName(Wire.Decode<SetNameReq>(body)); break;
+				case 131380:
+					{
+						SetImageReq req = Wire.Decode<SetImageReq>(body);
+						SetImageRsp rsp = new SetImageRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						if (Account != null)
+							Account.ImageId = req.image_id;
+						Send(131381, rsp);
+					}
+					break;
+				case 131386:
+					{
+						// The accounts this role signs in with: only the one it was made with (nothing else is bound here).
+						GetMyAccountsRsp rsp = new GetMyAccountsRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						if (Account != null)
+						{
+							AccountKey key = new AccountKey();
+							key.account_type = Account.AccountType;
+							key.account_id = Account.Login;
+							rsp.account_keys.Add(key);
+						}
+						Send(131387, rsp);
+					}
+					break;
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
+				case 720898:
+					{
+						ChatGetOfflineMsgRsp rsp = new ChatGetOfflineMsgRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						rsp.chat_info = new PbChatInfo();
+						if (Account != null)
+						{
+							rsp.chat_info.chat_list.AddRange(Account.OfflineChat);
+							Account.OfflineChat.Clear();
+						}
+						Send(720899, rsp);
+					}
+					break;
+				case 720902:
+					{
+						ChatGetTypeAllMsgRsp rsp = new ChatGetTypeAllMsgRsp();
+						rsp.ret = Ok();
+						rsp.msg_list.AddRange(mServer.ChatLog);
+						Send(720903, rsp);
+					}
+					break;
 				case 131328: MatchRequest(); break;
 				case 131411: SetZone(Wire.Decode<SetUserZoneReq>(body)); break;
 				case 131094:
@@ -156,15 +204,10 @@ namespace GameServer
 						Send(393219, rsp);
 					}
 					break;
-				case 786432:
-					{
-						// No friends are kept here: the social info is empty.
-						GetSocialInfoRsp rsp = new GetSocialInfoRsp();
-						rsp.ret = Ok();
-						rsp.social_info = new PbRoleSocialInfo();
-						Send(786433, rsp);
-					}
-					break;
+				case 786432: SocialInfo(); break;
+				case 786434: AddFriend(Wire.Decode<AddFriendReq>(body)); break;
+				case 786436: ConfirmFriend(Wire.Decode<ConfirmFriendReq>(body)); break;
+				case 786440: SearchRole(Wire.Decode<SearchRoleReq>(body)); break;
 				case 655360: Icons(Wire.Decode<InfoRoleIconInfoMGetReq>(body)); break;
 				// Payments: nothing is charged here, so every payment answers unpaid.
 				case 131168:
@@ -283,6 +326,7 @@ namespace GameServer
 			role.desc_info.gender = (uint)a.Gender;
 			role.desc_info.name_already_set = a.NameSet;
 			role.desc_info.zone = a.Zone;
+			role.desc_info.image_id = a.ImageId;
 			role.basic_info = new PbRoleBasicInfo();
 			role.basic_info.gold = a.Count(Account.GOLD_ID);
 			role.basic_info.diamond = a.Count(Account.DIAMOND_ID);
@@ -320,6 +364,10 @@ namespace GameServer
 				s.value = setting.Value;
 				role.setting_info.setting_list.Add(s);
 			}
+			role.rank_info = new PbRoleRankInfo();
+			role.rank_info.has_already_received_week_rewards = a.WeekRewardsReceived;
+			role.daily_mission_info = new PbRoleDailyMissionInfo();
+			role.daily_mission_info.mission_list.AddRange(a.DailyMissions);
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;
@@ -375,6 +423,119 @@ namespace GameServer
 				rsp.role_list.Add(list[r - 1].Icon());
 			rsp.self_rank = Account != null ? list.IndexOf(Account) + 1 : 0;
 			Send(131347, rsp);
+		}
+
+		void SocialInfo()
+		{
+			GetSocialInfoRsp rsp = new GetSocialInfoRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			rsp.social_info = new PbRoleSocialInfo();
+			if (Account != null)
+			{
+				rsp.social_info.uid = Account.Uid;
+				foreach (ulong uid in Account.Friends)
+				{
+					PbSocialFriend f = new PbSocialFriend();
+					f.uid = uid;
+					rsp.social_info.friend_list.Add(f);
+				}
+				rsp.social_info.invitation_list.AddRange(Account.Invitations);
+			}
+			Send(786433, rsp);
+		}
+
+		/// <summary>
+		/// Invites the player to be a friend (ClientUpdateSocialInfoNotify 12294 tells them); asked of a friend, it ends the friendship.
+		/// </summary>
+		void AddFriend(AddFriendReq req)
+		{
+			AddFriendRsp rsp = new AddFriendRsp();
+			rsp.friend_uid = req.friend_uid;
+			Account other = mServer.Accounts.ByUid(req.friend_uid);
+			if (Account == null || other == null || other == Account)
+			{
+				rsp.ret = Error(ERR_NO_ACCOUNT, "no such player");
+				Send(786435, rsp);
+				return;
+			}
+			rsp.ret = Ok();
+			if (Account.Friends.Contains(other.Uid))
+			{
+				Account.Friends.Remove(other.Uid);
+				other.Friends.Remove(Account.Uid);
+				rsp.is_del_friend = true;
+				Send(786435, rsp);
+				NotifySocial(other, null);
+				return;
+			}
+			Send(786435, rsp);
+			if (!other.Invitations.Exists(i => i.uid == Account.Uid))
+			{
+				PbSocialInvitation inv = new PbSocialInvitation();
+				inv.uid = Account.Uid;
+				inv.invite_time = Now();
+				other.Invitations.Add(inv);
+			}
+			NotifySocial(other, Account.Icon());
+		}
+
+		/// <summary>
+		/// Answers an invitation: accepted, both are friends; refused, the inviter is told (ClientPushFriendRejectNotify 12300).
+		/// </summary>
+		void ConfirmFriend(ConfirmFriendReq req)
+		{
+			ConfirmFriendRsp rsp = new ConfirmFriendRsp();
+			rsp.is_reject = req.is_reject;
+			Account other = mServer.Accounts.ByUid(req.friend_uid);
+			if (Account == null || other == null || Account.Invitations.RemoveAll(i => i.uid == req.friend_uid) == 0)
+			{
+				rsp.ret = Error(ERR_NO_ACCOUNT, "no such invitation");
+				Send(786437, rsp);
+				return;
+			}
+			rsp.ret = Ok();
+			if (!req.is_reject)
+			{
+				if (!Account.Friends.Contains(other.Uid)) Account.Friends.Add(other.Uid);
+				if (!other.Friends.Contains(Account.Uid)) other.Friends.Add(Account.Uid);
+			}
+			Send(786437, rsp);
+			if (req.is_reject)
+			{
+				if (other.Session != null)
+				{
+					ClientPushFriendRejectNotify reject = new ClientPushFriendRejectNotify();
+					reject.from_name = Account.Name;
+					other.Session.Send(12300, reject);
+				}
+			}
+			else
+				NotifySocial(other, null);
+		}
+
+		static void NotifySocial(Account to, PbRoleIconInfo newInvitation)
+		{
+			if (to.Session == null)
+				return;
+			ClientUpdateSocialInfoNotify notify = new ClientUpdateSocialInfoNotify();
+			notify.new_friend_inv = newInvitation;
+			to.Session.Send(12294, notify);
+		}
+
+		/// <summary>
+		/// Players whose name holds the text, or whose uid it is; the searcher is left out.
+		/// </summary>
+		void SearchRole(SearchRoleReq req)
+		{
+			SearchRoleRsp rsp = new SearchRoleRsp();
+			rsp.ret = Ok();
+			string text = req.search_string ?? string.Empty;
+			foreach (Account a in mServer.Accounts.All)
+			{
+				if (a != Account && text.Length > 0 && (a.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || a.Uid.ToString() == text))
+					rsp.role_list.Add(a.Icon());
+			}
+			Send(786441, rsp);
 		}
 
 		void Icons(InfoRoleIconInfoMGetReq req)
@@ -439,6 +600,46 @@ namespace GameServer
 			if (mail != null)
 				mail.is_read = true;
 			Send(196609, rsp);
+		}
+
+		/// <summary>
+		/// Gives the attachments of each named mail that still holds them; a claimed mail is removed, as the client removes it.
+		/// </summary>
+		void MailAttach(MailAttachReq req)
+		{
+			MailAttachRsp rsp = new MailAttachRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			if (Account != null)
+			{
+				foreach (uint id in req.mail_list)
+				{
+					PbMail mail = Account.Mail.Find(m => m.id == id);
+					if (mail == null || mail.is_attach_get)
+						continue;
+					foreach (PbItem item in mail.attach_list)
+						Account.Items[item.id] = Account.Count(item.id) + item.count;
+					mail.is_attach_get = true;
+					mail.is_read = true;
+					Account.Mail.Remove(mail);
+					rsp.mail_list.Add(id);
+				}
+			}
+			Send(196611, rsp);
+		}
+
+		void DelMail(DelMailReq req)
+		{
+			DelMailRsp rsp = new DelMailRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			if (Account != null)
+			{
+				foreach (uint id in req.mail_list)
+				{
+					if (Account.Mail.RemoveAll(m => m.id == id) > 0)
+						rsp.mail_list.Add(id);
+				}
+			}
+			Send(196613, rsp);
 		}
 
 		/// <summary>
@@ -588,7 +789,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The message goes to every player online (ClientPushChat 12293), the sender included.
+		/// The line (ClientPushChat 12293) goes back to the sender and to the players it names (dist_uid_list; one
+		/// offline keeps it for later), or, naming none, to every player online and into the world chat log.
 		/// </summary>
 		void Chat(ChatReq req)
 		{
@@ -598,21 +800,37 @@ namespace GameServer
 			if (Account == null)
 				return;
 			ClientPushChat push = new ClientPushChat();
-			push.chat_type = Convert.ToUInt32(Field(req, "chat_type") ?? 0u);
-			push.msg = (string)Field(req, "msg") ?? string.Empty;
+			push.chat_type = req.chat_type;
+			push.msg = req.msg ?? string.Empty;
 			push.sender = Account.Icon();
+			push.dist_uid_list.AddRange(req.dist_uid_list);
+			if (req.dist_uid_list.Count > 0)
+			{
+				Send(12293, push);
+				foreach (ulong uid in req.dist_uid_list)
+				{
+					Account to = mServer.Accounts.ByUid(uid);
+					if (to == null || to == Account)
+						continue;
+					if (to.Session != null)
+						to.Session.Send(12293, push);
+					else
+						to.OfflineChat.Add(push);
+				}
+				return;
+			}
+			PbChatMsg logged = new PbChatMsg();
+			logged.chat_type = push.chat_type;
+			logged.msg = push.msg;
+			logged.sender = push.sender;
+			mServer.ChatLog.Add(logged);
+			if (mServer.ChatLog.Count > Server.CHAT_LOG_SIZE)
+				mServer.ChatLog.RemoveAt(0);
 			foreach (ZoneSession s in mServer.Sessions.ToArray())
 			{
 				if (s.Account != null)
 					s.Send(12293, push);
 			}
-		}
-
-		// A request field read by name, so a field the message class lacks reads as null.
-		static object Field(object msg, string name)
-		{
-			PropertyInfo p = msg.GetType().GetProperty(name);
-			return p != null ? p.GetValue(msg) : null;
 		}
 
 		/// <summary>

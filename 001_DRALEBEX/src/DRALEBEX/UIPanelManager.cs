@@ -67,6 +67,10 @@ namespace DRALEBEX
 			{ 16, PanelEvents.PANEL_BACKPACK_OPEN },
 			{ 21, PanelEvents.PANEL_ACHIEVEMENT_OPEN },
 			{ 25, PanelEvents.PANEL_RUNE_OPEN },
+			{ 11, PanelEvents.PANEL_FRIENDS_OPEN },
+			{ 14, PanelEvents.PANEL_OPEN_MAIL_VIEW },
+			{ 20, PanelEvents.PANEL_DAILY_OPEN },
+			{ 26, PanelEvents.PANEL_COMPETITIVE_OPEN },
 		};
 
 		private const string WAITING_PANEL = "PanelWaitingView";
@@ -327,7 +331,8 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Hides the panel and takes it off the stack.
+		/// Hides the panel and takes it off the stack (a root screen stays on it); when it was on top,
+		/// the screen under it shows again.
 		/// </summary>
 		public static void HidePanelByTypeFromStack(BasePanel panel, bool bOnClose = false)
 		{
@@ -335,8 +340,17 @@ namespace DRALEBEX
 			{
 				return;
 			}
-			sStack.Remove(panel);
+			// A root screen stays at the bottom of the stack, so going back returns to it.
+			bool wasTop = GetTopOfStack() == panel;
+			if (!panel.isRoot)
+			{
+				sStack.Remove(panel);
+			}
 			panel.HidePanel(bOnClose);
+			if (wasTop && !panel.isRoot)
+			{
+				ShowTopOfStack();
+			}
 		}
 
 		public static void HidePanelByName(string name, bool bOnClose = false)
@@ -361,7 +375,12 @@ namespace DRALEBEX
 			}
 			sStack.RemoveAt(sStack.Count - 1);
 			top.HidePanel(true);
+			ShowTopOfStack();
+		}
 
+		// Shows again the screen now on top of the stack, when it is hidden.
+		private static void ShowTopOfStack()
+		{
 			BasePanel under = GetTopOfStack();
 			if (under != null && !under.IsOpen() && under.m_go != null)
 			{
