@@ -68,7 +68,7 @@ namespace dataconfig {
     /// reading a row with the wrong type would put values into the wrong fields without any error.
     /// </summary>
     private ulong _activity_start_time_dt = default(ulong);
-    [global::ProtoBuf.ProtoMemberAttribute(8, IsRequired = false, Name=@"activity_start_time_dt", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMemberAttribute(8, IsRequired = false, Name=@"activity_start_time_dt", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(ulong))]
     public ulong activity_start_time_dt
     {
@@ -76,7 +76,7 @@ namespace dataconfig {
       set { _activity_start_time_dt = value; }
     }
     private ulong _activity_end_time_dt = default(ulong);
-    [global::ProtoBuf.ProtoMemberAttribute(9, IsRequired = false, Name=@"activity_end_time_dt", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMemberAttribute(9, IsRequired = false, Name=@"activity_end_time_dt", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(ulong))]
     public ulong activity_end_time_dt
     {

@@ -89,7 +89,7 @@ namespace dataconfig {
     /// writers must encode it the same way for it to round-trip.
     /// </summary>
     private ulong _activity_start_time_dt = default(ulong);
-    [global::ProtoBuf.ProtoMemberAttribute(10, IsRequired = false, Name=@"activity_start_time_dt", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMemberAttribute(10, IsRequired = false, Name=@"activity_start_time_dt", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(ulong))]
     public ulong activity_start_time_dt
     {
@@ -97,7 +97,7 @@ namespace dataconfig {
       set { _activity_start_time_dt = value; }
     }
     private ulong _activity_end_time_dt = default(ulong);
-    [global::ProtoBuf.ProtoMemberAttribute(11, IsRequired = false, Name=@"activity_end_time_dt", DataFormat = global::ProtoBuf.DataFormat.ZigZag)]
+    [global::ProtoBuf.ProtoMemberAttribute(11, IsRequired = false, Name=@"activity_end_time_dt", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
     [global::System.ComponentModel.DefaultValue(default(ulong))]
     public ulong activity_end_time_dt
     {
