@@ -133,9 +133,25 @@ namespace UnityEngine
 			}
 		}
 
-		// A game component on a placeholder prefab gets what the prefab would have bound: each serialized engine
-		// object field (a GameObject, a Transform or an engine component) is a blank child named after the field.
+		// A game component on a placeholder prefab gets what the prefab would have bound: each serialized object
+		// field (a GameObject, a Transform or a component) is a blank child named after the field. A game component
+		// made so binds only engine objects, so that bindings end.
+		static int sBindDepth;
+
 		void BindPlaceholderFields(Component c)
+		{
+			sBindDepth++;
+			try
+			{
+				BindFields(c);
+			}
+			finally
+			{
+				sBindDepth--;
+			}
+		}
+
+		void BindFields(Component c)
 		{
 			for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
 			{
@@ -143,7 +159,7 @@ namespace UnityEngine
 				{
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
 					Type ft = f.FieldType;
-					if (ft.Assembly != typeof(GameObject).Assembly || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))) continue;
+					if ((ft.Assembly != typeof(GameObject).Assembly && sBindDepth > 1) || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))) continue;
 					GameObject child = mTransform.Find(f.Name).gameObject;
 					if (ft == typeof(GameObject)) f.SetValue(c, child);
 					else f.SetValue(c, (object)child.GetComponentNoCreate(ft) ?? child.AddComponent(ft));
