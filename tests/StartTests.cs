@@ -100,7 +100,8 @@ public class StartTests : IDisposable
 			mProcess.StandardInput.Flush();
 		}
 
-		// Dumps the scene every half second until an object's path ends with that tail; the last dump's paths.
+		// Dumps the scene every half second until an object's path ends with that tail and no waiting panel covers the
+		// screen (as a player taps only once the spinner is gone); the path found.
 		public string WaitFor(string tail, double seconds)
 		{
 			Stopwatch clock = Stopwatch.StartNew();
@@ -112,6 +113,8 @@ public class StartTests : IDisposable
 				Thread.Sleep(500);
 				string dump;
 				lock (mOut) dump = mOut.ToString(from, mOut.Length - from);
+				if (Paths(dump).Exists(p => p.EndsWith("/PanelWaitingView", StringComparison.Ordinal)))
+					continue;
 				foreach (string path in Paths(dump))
 				{
 					if (path == tail || path.EndsWith("/" + tail, StringComparison.Ordinal))
@@ -148,9 +151,17 @@ public class StartTests : IDisposable
 			Assert.True(tourist != null, "no login screen:\n" + host.Output);
 			Assert.True(File.Exists(Path.Combine(mPersistent, "Version.txt")), "nothing unpacked:\n" + host.Output);
 
-			// The player's tourist login: an account made by the server, the game login, the main scene.
+			// The player's tourist login: an account made by the server, the game login, the match zone the server
+			// recommends, a role named by the player, the main scene.
 			host.Send("click " + tourist);
-			string main = host.WaitFor("SceneBg", 60);
+			string zone = host.WaitFor("PanelSelectMatchServerView/Bg/BtnOK", 60);
+			Assert.True(zone != null, "no match zone choice:\n" + host.Output);
+			host.Send("click " + zone);
+			string name = host.WaitFor("PanelCreateRoleView/NameFiled/InputFieldName", 30);
+			Assert.True(name != null, "no role creation:\n" + host.Output);
+			host.Send("type " + name + " Tester1");
+			host.Send("click " + name.Replace("NameFiled/InputFieldName", "Bg/BtnOK"));
+			string main = host.WaitFor("PanelMainView", 60);
 			Assert.True(main != null, "no main screen:\n" + host.Output);
 		}
 	}

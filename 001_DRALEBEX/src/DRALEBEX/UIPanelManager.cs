@@ -47,6 +47,7 @@ namespace DRALEBEX
 			{ 16, "PanelBackpackView" },
 			{ 20, "PanelDailyView" },
 			{ 21, "PanelAchievementView" },
+			{ 22, "PanelStoreView" },
 			{ 25, "PanelRuneMainView" },
 			{ 26, "PanelCompetitiveView" },
 			{ 27, "PanelLevelUpNote" },
@@ -62,6 +63,10 @@ namespace DRALEBEX
 		/// </summary>
 		private static readonly Dictionary<int, string> sIdToOpenEvent = new Dictionary<int, string>()
 		{
+			{ 12, PanelEvents.PANEL_HERO_OPEN },
+			{ 16, PanelEvents.PANEL_BACKPACK_OPEN },
+			{ 21, PanelEvents.PANEL_ACHIEVEMENT_OPEN },
+			{ 25, PanelEvents.PANEL_RUNE_OPEN },
 			{ 11, PanelEvents.PANEL_FRIENDS_OPEN },
 			{ 14, PanelEvents.PANEL_OPEN_MAIL_VIEW },
 			{ 20, PanelEvents.PANEL_DAILY_OPEN },
@@ -186,8 +191,9 @@ namespace DRALEBEX
 
 			if (pushStack && panel.panelType == EPanelType.Content)
 			{
+				// A screen replaces the one under it on its own canvas; one opened on another canvas lies over it.
 				BasePanel top = GetTopOfStack();
-				if (top != null && top != panel && top.IsOpen())
+				if (top != null && top != panel && top.IsOpen() && top.m_tran.parent == parent)
 				{
 					top.HidePanel(false);
 				}
