@@ -54,15 +54,7 @@ namespace UnityEngine.UI
 
 		public Font font
 		{
-			get
-			{
-				// A label of a placeholder prefab has a font, as the prefab's labels all do.
-				if ((object)m_Font == null && gameObject.mPlaceholder)
-				{
-					m_Font = new Font("Arial");
-				}
-				return m_Font;
-			}
+			get { return m_Font; }
 			set
 			{
 				if (m_Font == value)
