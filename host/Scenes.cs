@@ -50,16 +50,12 @@ namespace Host
 				events.AddComponent<EventSystem>();
 				Object.DontDestroyOnLoad(events);
 			});
-			// The login scene: the login panel's opener.
+			// The login scene, which also holds the main screen (GlobalFunction.MAIN_SCENE_NAME): the login panel's
+			// opener and the backdrops ChangeScene switches between.
 			EngineLoop.RegisterScene("Login", () =>
 			{
 				MainCamera();
 				Add(new GameObject("LoginPanelEngine"), "DRALEBEX.LoginPanelEngine");
-			});
-			// The main screen (GlobalFunction.MAIN_SCENE_NAME): the backdrops ChangeScene switches between.
-			EngineLoop.RegisterScene("Main", () =>
-			{
-				MainCamera();
 				GameObject bg = new GameObject("SceneBg");
 				List<GameObject> backdrops = new List<GameObject>();
 				for (int i = 0; i < 5; i++)

@@ -710,9 +710,9 @@ namespace DRALEBEX
 
         public bool IsInBattleScene()
         {
-            // Any active scene other than Login, InitScene, Account or the main scene counts as
-            // battle. This differs from IsInBattle.
-            return (SceneManager.GetActiveScene().name != "Login" && SceneManager.GetActiveScene().name != "InitScene" && SceneManager.GetActiveScene().name != "Account" && SceneManager.GetActiveScene().name != GlobalFunction.MAIN_SCENE_NAME);
+            // Any active scene other than Login (which also holds the main screen), InitScene or
+            // Account counts as battle. This differs from IsInBattle.
+            return (SceneManager.GetActiveScene().name != "Login" && SceneManager.GetActiveScene().name != "InitScene" && SceneManager.GetActiveScene().name != "Account");
         }
 
         private KeyCode skill1KeyCode = KeyCode.Q;

@@ -17,7 +17,9 @@ namespace DRALEBEX
         /// <summary>
         /// The scene of the main screen (the hall); the login screen has its own.
         /// </summary>
-        public const string MAIN_SCENE_NAME = "Main";
+        // The main screen lives in the login scene: LoginPanelEngine opens the login panel only on its first load,
+        // a player who left from the main screen comes back as LOGINT_SCENE, and IsInBattleScene does not count it.
+        public const string MAIN_SCENE_NAME = "Login";
         public const string LOGIN_SCENE_NAME = "Login";
         public const string ACCOUNT_SCENE_NAME = "Account";
 
