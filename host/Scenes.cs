@@ -50,8 +50,8 @@ namespace Host
 				events.AddComponent<EventSystem>();
 				Object.DontDestroyOnLoad(events);
 			});
-			// The login scene, which is also the main screen's (GlobalFunction.MAIN_SCENE_NAME): the login panel's opener
-			// (once a run) and the backdrops ChangeScene switches between.
+			// The login scene, which also holds the main screen (GlobalFunction.MAIN_SCENE_NAME): the login panel's
+			// opener and the backdrops ChangeScene switches between.
 			EngineLoop.RegisterScene("Login", () =>
 			{
 				MainCamera();

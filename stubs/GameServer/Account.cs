@@ -9,22 +9,48 @@ namespace GameServer
 		// The client's GameConfig.GOLD_ID and DIAMOND_ID: the currencies, held as items.
 		public const uint GOLD_ID = 9000;
 		public const uint DIAMOND_ID = 9001;
+		// The other currencies of the role's basic info (GameConfig's REEL_ID, RUNE_MONEY, SLIVER_KEY, GOLD_KEY,
+		// ENERGY, ESSENCE and UNIVERSE_TOKEN), held as items too.
+		public const uint COUPON_ID = 9002;
+		public const uint RUNE_CHIP_ID = 9004;
+		public const uint SILVER_KEY_ID = 9041;
+		public const uint GOLD_KEY_ID = 9042;
+		public const uint ENERGY_ID = 9043;
+		public const uint ESSENCE_ID = 9044;
+		public const uint UNIVERSE_TOKEN_ID = 9033;
 
 		public ulong Uid;
 		public uint AccountType;
+		// The login account (with AccountType) that names this account.
+		public string Login = string.Empty;
+		public uint ImageId;
 		public string Name = string.Empty;
 		public bool NameSet;
 		public int Gender;
 		// The session id (sid) that names this player on the match and battle connections.
 		public ushort Sid;
 		public int RankScore = 1000;
+		// Set once the week's rank rewards are taken; a new role has none owed.
+		public bool WeekRewardsReceived = true;
 		// The match zone the player chose (0: none yet), the saved settings and the tutorial step.
 		public uint Zone;
 		public readonly Dictionary<uint, uint> Settings = new Dictionary<uint, uint>();
 		public int NoviceGuide;
 		public readonly Dictionary<uint, int> Items = new Dictionary<uint, int>();
 		public readonly List<uint> Heroes = new List<uint>();
+		// When the account was made: the time its starting heroes were got.
+		public readonly uint Created = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		public readonly List<PbMail> Mail = new List<PbMail>();
+		// The rune levels and tokens of each profession (1-4) and colour (1-3), at [profession - 1, colour - 1].
+		public readonly uint[,] RuneLevels = new uint[4, 3];
+		public readonly int[,] RuneTokens = new int[4, 3];
+		// Friends by uid, and the invitations other players sent to this one.
+		public readonly List<ulong> Friends = new List<ulong>();
+		public readonly List<PbSocialInvitation> Invitations = new List<PbSocialInvitation>();
+		// Today's daily missions (the table's first two, not started).
+		public readonly List<PbRoleNewMission> DailyMissions = new List<PbRoleNewMission>();
+		// Lines sent to this player while it was offline.
+		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;
 		public Match Match;
 
@@ -34,11 +60,27 @@ namespace GameServer
 			Sid = (ushort)(uid % 60000 + 1);
 			Items[GOLD_ID] = 1000;
 			Items[DIAMOND_ID] = 100;
+			Items[UNIVERSE_TOKEN_ID] = 100;
+			// A new player starts with the first two heroes of X_Hero.
+			Heroes.Add(1001);
+			Heroes.Add(1002);
 			PbMail welcome = new PbMail();
 			welcome.id = 1;
 			welcome.title = "Welcome";
 			welcome.content = "Welcome to the game.";
+			welcome.send_time = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			PbItem gift = new PbItem();
+			gift.id = GOLD_ID;
+			gift.count = 100;
+			welcome.attach_list.Add(gift);
 			Mail.Add(welcome);
+			for (int slot = 1; slot <= 2; slot++)
+			{
+				PbRoleNewMission mission = new PbRoleNewMission();
+				mission.slot_id = slot;
+				mission.conf_id = slot;
+				DailyMissions.Add(mission);
+			}
 		}
 
 		public int Count(uint itemId)
@@ -54,6 +96,8 @@ namespace GameServer
 			icon.uid = Uid;
 			icon.name = Name;
 			icon.gender = Gender;
+			icon.image_id = ImageId;
+			icon.level = 1;
 			icon.is_online = Session != null;
 			return icon;
 		}

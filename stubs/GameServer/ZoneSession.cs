@@ -100,6 +100,7 @@ namespace GameServer
 					{
 						ClientGetMallConfListRsp rsp = new ClientGetMallConfListRsp();
 						rsp.ret = Ok();
+						rsp.mall_conf_list.AddRange(Sheet.Read<dataconfig.x_mall_conf>("X_Mall"));
 						Send(131389, rsp);
 					}
 					break;
@@ -107,6 +108,7 @@ namespace GameServer
 					{
 						MysteryBoxGetConfRsp rsp = new MysteryBoxGetConfRsp();
 						rsp.ret = Ok();
+						rsp.confs.AddRange(Sheet.Read<dataconfig.x_mysterybox_conf>("X_MysteryBox"));
 						Send(131207, rsp);
 					}
 					break;
@@ -121,12 +123,61 @@ namespace GameServer
 				case 393220: PingServers(); break;
 				case 196614: MailList(); break;
 				case 196608: ReadMail(Wire.Decode<ReadMailReq>(body)); break;
+				case 196610: MailAttach(Wire.Decode<MailAttachReq>(body)); break;
+				case 196612: DelMail(Wire.Decode<DelMailReq>(body)); break;
 				case 131584: Lua(Wire.Decode<proto_lua.LuaReq>(body)); break;
 				case 131362: SetName(Wire.Decode<SetNameReq>(body)); break;
+				case 131380:
+					{
+						SetImageReq req = Wire.Decode<SetImageReq>(body);
+						SetImageRsp rsp = new SetImageRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						if (Account != null)
+							Account.ImageId = req.image_id;
+						Send(131381, rsp);
+					}
+					break;
+				case 131386:
+					{
+						// The accounts this role signs in with: only the one it was made with (nothing else is bound here).
+						GetMyAccountsRsp rsp = new GetMyAccountsRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						if (Account != null)
+						{
+							AccountKey key = new AccountKey();
+							key.account_type = Account.AccountType;
+							key.account_id = Account.Login;
+							rsp.account_keys.Add(key);
+						}
+						Send(131387, rsp);
+					}
+					break;
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
+				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
+				case 720898:
+					{
+						ChatGetOfflineMsgRsp rsp = new ChatGetOfflineMsgRsp();
+						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+						rsp.chat_info = new PbChatInfo();
+						if (Account != null)
+						{
+							rsp.chat_info.chat_list.AddRange(Account.OfflineChat);
+							Account.OfflineChat.Clear();
+						}
+						Send(720899, rsp);
+					}
+					break;
+				case 720902:
+					{
+						ChatGetTypeAllMsgRsp rsp = new ChatGetTypeAllMsgRsp();
+						rsp.ret = Ok();
+						rsp.msg_list.AddRange(mServer.ChatLog);
+						Send(720903, rsp);
+					}
+					break;
 				case 131328: MatchRequest(); break;
 				case 131411: SetZone(Wire.Decode<SetUserZoneReq>(body)); break;
 				case 131094:
@@ -153,15 +204,10 @@ namespace GameServer
 						Send(393219, rsp);
 					}
 					break;
-				case 786432:
-					{
-						// No friends are kept here: the social info is empty.
-						GetSocialInfoRsp rsp = new GetSocialInfoRsp();
-						rsp.ret = Ok();
-						rsp.social_info = new PbRoleSocialInfo();
-						Send(786433, rsp);
-					}
-					break;
+				case 786432: SocialInfo(); break;
+				case 786434: AddFriend(Wire.Decode<AddFriendReq>(body)); break;
+				case 786436: ConfirmFriend(Wire.Decode<ConfirmFriendReq>(body)); break;
+				case 786440: SearchRole(Wire.Decode<SearchRoleReq>(body)); break;
 				case 655360: Icons(Wire.Decode<InfoRoleIconInfoMGetReq>(body)); break;
 				// Payments: nothing is charged here, so every payment answers unpaid.
 				case 131168:
@@ -280,15 +326,24 @@ namespace GameServer
 			role.desc_info.gender = (uint)a.Gender;
 			role.desc_info.name_already_set = a.NameSet;
 			role.desc_info.zone = a.Zone;
+			role.desc_info.image_id = a.ImageId;
 			role.basic_info = new PbRoleBasicInfo();
 			role.basic_info.gold = a.Count(Account.GOLD_ID);
 			role.basic_info.diamond = a.Count(Account.DIAMOND_ID);
+			role.basic_info.coupon = a.Count(Account.COUPON_ID);
+			role.basic_info.rune_chip = a.Count(Account.RUNE_CHIP_ID);
+			role.basic_info.silver_key = a.Count(Account.SILVER_KEY_ID);
+			role.basic_info.gold_key = a.Count(Account.GOLD_KEY_ID);
+			role.basic_info.energy = a.Count(Account.ENERGY_ID);
+			role.basic_info.essence = a.Count(Account.ESSENCE_ID);
+			role.basic_info.universal_runes_token = a.Count(Account.UNIVERSE_TOKEN_ID);
 			role.basic_info.level = 1;
 			role.hero_info = new PbRoleHeroInfo();
 			foreach (uint id in a.Heroes)
 			{
 				PbHero h = new PbHero();
 				h.id = id;
+				h.get_time = a.Created;
 				role.hero_info.hero_list.Add(h);
 			}
 			role.inventory_info = new PbRoleInventoryInfo();
@@ -309,14 +364,31 @@ namespace GameServer
 				s.value = setting.Value;
 				role.setting_info.setting_list.Add(s);
 			}
+			role.rank_info = new PbRoleRankInfo();
+			role.rank_info.has_already_received_week_rewards = a.WeekRewardsReceived;
+			role.daily_mission_info = new PbRoleDailyMissionInfo();
+			role.daily_mission_info.mission_list.AddRange(a.DailyMissions);
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;
 			// A match still running makes the client reconnect to it.
 			if (a.Match != null && !a.Match.Ended)
 				a.Match.FillCurGame(role.game_info.cur_game);
-			// Every other part of the role is sent empty (nothing paid, no missions, runes or buffs yet).
+			// Every other part of the role is sent empty (nothing paid, no missions or buffs yet).
 			FillEmpty(role, 0);
+			// The runes: each profession's colours, at their levels and tokens.
+			for (int p = 0; p < 4; p++)
+			{
+				PbRuneV3ProfessionInfo profession = new PbRuneV3ProfessionInfo();
+				for (int c = 0; c < 3; c++)
+				{
+					PbRuneV3ColorInfo color = new PbRuneV3ColorInfo();
+					color.level = a.RuneLevels[p, c];
+					color.token = a.RuneTokens[p, c];
+					profession.color_list.Add(color);
+				}
+				role.rune_info.rune_v3_info.profession_list.Add(profession);
+			}
 			return role;
 		}
 
@@ -351,6 +423,119 @@ namespace GameServer
 				rsp.role_list.Add(list[r - 1].Icon());
 			rsp.self_rank = Account != null ? list.IndexOf(Account) + 1 : 0;
 			Send(131347, rsp);
+		}
+
+		void SocialInfo()
+		{
+			GetSocialInfoRsp rsp = new GetSocialInfoRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			rsp.social_info = new PbRoleSocialInfo();
+			if (Account != null)
+			{
+				rsp.social_info.uid = Account.Uid;
+				foreach (ulong uid in Account.Friends)
+				{
+					PbSocialFriend f = new PbSocialFriend();
+					f.uid = uid;
+					rsp.social_info.friend_list.Add(f);
+				}
+				rsp.social_info.invitation_list.AddRange(Account.Invitations);
+			}
+			Send(786433, rsp);
+		}
+
+		/// <summary>
+		/// Invites the player to be a friend (ClientUpdateSocialInfoNotify 12294 tells them); asked of a friend, it ends the friendship.
+		/// </summary>
+		void AddFriend(AddFriendReq req)
+		{
+			AddFriendRsp rsp = new AddFriendRsp();
+			rsp.friend_uid = req.friend_uid;
+			Account other = mServer.Accounts.ByUid(req.friend_uid);
+			if (Account == null || other == null || other == Account)
+			{
+				rsp.ret = Error(ERR_NO_ACCOUNT, "no such player");
+				Send(786435, rsp);
+				return;
+			}
+			rsp.ret = Ok();
+			if (Account.Friends.Contains(other.Uid))
+			{
+				Account.Friends.Remove(other.Uid);
+				other.Friends.Remove(Account.Uid);
+				rsp.is_del_friend = true;
+				Send(786435, rsp);
+				NotifySocial(other, null);
+				return;
+			}
+			Send(786435, rsp);
+			if (!other.Invitations.Exists(i => i.uid == Account.Uid))
+			{
+				PbSocialInvitation inv = new PbSocialInvitation();
+				inv.uid = Account.Uid;
+				inv.invite_time = Now();
+				other.Invitations.Add(inv);
+			}
+			NotifySocial(other, Account.Icon());
+		}
+
+		/// <summary>
+		/// Answers an invitation: accepted, both are friends; refused, the inviter is told (ClientPushFriendRejectNotify 12300).
+		/// </summary>
+		void ConfirmFriend(ConfirmFriendReq req)
+		{
+			ConfirmFriendRsp rsp = new ConfirmFriendRsp();
+			rsp.is_reject = req.is_reject;
+			Account other = mServer.Accounts.ByUid(req.friend_uid);
+			if (Account == null || other == null || Account.Invitations.RemoveAll(i => i.uid == req.friend_uid) == 0)
+			{
+				rsp.ret = Error(ERR_NO_ACCOUNT, "no such invitation");
+				Send(786437, rsp);
+				return;
+			}
+			rsp.ret = Ok();
+			if (!req.is_reject)
+			{
+				if (!Account.Friends.Contains(other.Uid)) Account.Friends.Add(other.Uid);
+				if (!other.Friends.Contains(Account.Uid)) other.Friends.Add(Account.Uid);
+			}
+			Send(786437, rsp);
+			if (req.is_reject)
+			{
+				if (other.Session != null)
+				{
+					ClientPushFriendRejectNotify reject = new ClientPushFriendRejectNotify();
+					reject.from_name = Account.Name;
+					other.Session.Send(12300, reject);
+				}
+			}
+			else
+				NotifySocial(other, null);
+		}
+
+		static void NotifySocial(Account to, PbRoleIconInfo newInvitation)
+		{
+			if (to.Session == null)
+				return;
+			ClientUpdateSocialInfoNotify notify = new ClientUpdateSocialInfoNotify();
+			notify.new_friend_inv = newInvitation;
+			to.Session.Send(12294, notify);
+		}
+
+		/// <summary>
+		/// Players whose name holds the text, or whose uid it is; the searcher is left out.
+		/// </summary>
+		void SearchRole(SearchRoleReq req)
+		{
+			SearchRoleRsp rsp = new SearchRoleRsp();
+			rsp.ret = Ok();
+			string text = req.search_string ?? string.Empty;
+			foreach (Account a in mServer.Accounts.All)
+			{
+				if (a != Account && text.Length > 0 && (a.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || a.Uid.ToString() == text))
+					rsp.role_list.Add(a.Icon());
+			}
+			Send(786441, rsp);
 		}
 
 		void Icons(InfoRoleIconInfoMGetReq req)
@@ -418,6 +603,46 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// Gives the attachments of each named mail that still holds them; a claimed mail is removed, as the client removes it.
+		/// </summary>
+		void MailAttach(MailAttachReq req)
+		{
+			MailAttachRsp rsp = new MailAttachRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			if (Account != null)
+			{
+				foreach (uint id in req.mail_list)
+				{
+					PbMail mail = Account.Mail.Find(m => m.id == id);
+					if (mail == null || mail.is_attach_get)
+						continue;
+					foreach (PbItem item in mail.attach_list)
+						Account.Items[item.id] = Account.Count(item.id) + item.count;
+					mail.is_attach_get = true;
+					mail.is_read = true;
+					Account.Mail.Remove(mail);
+					rsp.mail_list.Add(id);
+				}
+			}
+			Send(196611, rsp);
+		}
+
+		void DelMail(DelMailReq req)
+		{
+			DelMailRsp rsp = new DelMailRsp();
+			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
+			if (Account != null)
+			{
+				foreach (uint id in req.mail_list)
+				{
+					if (Account.Mail.RemoveAll(m => m.id == id) > 0)
+						rsp.mail_list.Add(id);
+				}
+			}
+			Send(196613, rsp);
+		}
+
+		/// <summary>
 		/// Lua activities: the reply carries the request's sub-command + 1 and an empty body.
 		/// </summary>
 		void Lua(proto_lua.LuaReq req)
@@ -477,10 +702,19 @@ namespace GameServer
 			else
 			{
 				Account.Items[req.consume_item_id] = Account.Count(req.consume_item_id) - req.consume_item_count;
-				Account.Items[req.item_id] = Account.Count(req.item_id) + (int)Math.Max(1u, req.item_count);
+				// A hero (the mall row's itemtype 1) joins the role's heroes; anything else is held as items.
+				dataconfig.x_mall_conf row = Sheet.Read<dataconfig.x_mall_conf>("X_Mall").Find(r => r.id == req.mall_conf_id);
+				if (row != null && row.itemtype == 1)
+				{
+					if (!Account.Heroes.Contains(req.item_id))
+						Account.Heroes.Add(req.item_id);
+				}
+				else
+					Account.Items[req.item_id] = Account.Count(req.item_id) + (int)Math.Max(1u, req.item_count);
 				rsp.ret = Ok();
 			}
 			Send(131125, rsp);
+			SyncRole();
 		}
 
 		void UseItem(InventoryUseReq req)
@@ -498,10 +732,65 @@ namespace GameServer
 				rsp.ret = Ok();
 			}
 			Send(131121, rsp);
+			SyncRole();
 		}
 
 		/// <summary>
-		/// The message goes to every player online (ClientPushChat 12293), the sender included.
+		/// The role as it now stands (ClientSyncUserData 12292), after a request changed it.
+		/// </summary>
+		void SyncRole()
+		{
+			if (Account == null)
+				return;
+			ClientSyncUserData sync = new ClientSyncUserData();
+			sync.role_info = Role(Account);
+			Send(12292, sync);
+		}
+
+		/// <summary>
+		/// Raises one colour of a profession by added_level: the levels' token cost (the colour's tokens first, then
+		/// the universal tokens) and their currency cost, as the rows of X_RuneV3LevelUp give them.
+		/// </summary>
+		void RuneLevelUp(RuneV3LevelUpReq req)
+		{
+			RuneV3LevelUpRsp rsp = new RuneV3LevelUpRsp();
+			rsp.profession = req.profession;
+			rsp.rune_color = req.rune_color;
+			rsp.added_level = req.added_level;
+			List<RuneLevelUpRow> rows = Sheet.Read<RuneLevelUpRow>("X_RuneV3LevelUp");
+			int p = (int)req.profession - 1, c = (int)req.rune_color - 1;
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (p < 0 || p >= 4 || c < 0 || c >= 3 || req.added_level < 1 || Account.RuneLevels[p, c] + req.added_level > rows.Count)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "no such level");
+			else
+			{
+				int tokens = 0, itemCount = 0;
+				for (int l = (int)Account.RuneLevels[p, c]; l < Account.RuneLevels[p, c] + req.added_level; l++)
+				{
+					tokens += rows[l].level_up_cost;
+					itemCount += rows[l].level_up_cost_item_count;
+				}
+				uint item = (uint)rows[0].level_up_cost_item_id;
+				if (Account.RuneTokens[p, c] + Account.Count(Account.UNIVERSE_TOKEN_ID) < tokens || Account.Count(item) < itemCount)
+					rsp.ret = Error(ERR_NOT_ENOUGH, "not enough");
+				else
+				{
+					int own = Math.Min(tokens, Account.RuneTokens[p, c]);
+					Account.RuneTokens[p, c] -= own;
+					Account.Items[Account.UNIVERSE_TOKEN_ID] = Account.Count(Account.UNIVERSE_TOKEN_ID) - (tokens - own);
+					Account.Items[item] = Account.Count(item) - itemCount;
+					Account.RuneLevels[p, c] += (uint)req.added_level;
+					rsp.ret = Ok();
+				}
+			}
+			Send(131157, rsp);
+			SyncRole();
+		}
+
+		/// <summary>
+		/// The line (ClientPushChat 12293) goes back to the sender and to the players it names (dist_uid_list; one
+		/// offline keeps it for later), or, naming none, to every player online and into the world chat log.
 		/// </summary>
 		void Chat(ChatReq req)
 		{
@@ -511,21 +800,37 @@ namespace GameServer
 			if (Account == null)
 				return;
 			ClientPushChat push = new ClientPushChat();
-			push.chat_type = Convert.ToUInt32(Field(req, "chat_type") ?? 0u);
-			push.msg = (string)Field(req, "msg") ?? string.Empty;
+			push.chat_type = req.chat_type;
+			push.msg = req.msg ?? string.Empty;
 			push.sender = Account.Icon();
+			push.dist_uid_list.AddRange(req.dist_uid_list);
+			if (req.dist_uid_list.Count > 0)
+			{
+				Send(12293, push);
+				foreach (ulong uid in req.dist_uid_list)
+				{
+					Account to = mServer.Accounts.ByUid(uid);
+					if (to == null || to == Account)
+						continue;
+					if (to.Session != null)
+						to.Session.Send(12293, push);
+					else
+						to.OfflineChat.Add(push);
+				}
+				return;
+			}
+			PbChatMsg logged = new PbChatMsg();
+			logged.chat_type = push.chat_type;
+			logged.msg = push.msg;
+			logged.sender = push.sender;
+			mServer.ChatLog.Add(logged);
+			if (mServer.ChatLog.Count > Server.CHAT_LOG_SIZE)
+				mServer.ChatLog.RemoveAt(0);
 			foreach (ZoneSession s in mServer.Sessions.ToArray())
 			{
 				if (s.Account != null)
 					s.Send(12293, push);
 			}
-		}
-
-		// A request field read by name, so a field the message class lacks reads as null.
-		static object Field(object msg, string name)
-		{
-			PropertyInfo p = msg.GetType().GetProperty(name);
-			return p != null ? p.GetValue(msg) : null;
 		}
 
 		/// <summary>

@@ -710,8 +710,8 @@ namespace DRALEBEX
 
         public bool IsInBattleScene()
         {
-            // Any active scene other than Login, InitScene or Account counts as battle, so the
-            // main scene counts too. This differs from IsInBattle.
+            // Any active scene other than Login (which also holds the main screen), InitScene or
+            // Account counts as battle. This differs from IsInBattle.
             return (SceneManager.GetActiveScene().name != "Login" && SceneManager.GetActiveScene().name != "InitScene" && SceneManager.GetActiveScene().name != "Account");
         }
 

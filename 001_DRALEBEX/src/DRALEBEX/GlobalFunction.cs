@@ -15,9 +15,10 @@ namespace DRALEBEX
     public class GlobalFunction : UIGlobalFunction, ISingleton
     {
         /// <summary>
-        /// The scene of the main screen (the hall): the login scene, which opens the login panel only
-        /// once a run, and which IsInBattleScene counts as no battle.
+        /// The scene of the main screen (the hall); the login screen has its own.
         /// </summary>
+        // The main screen lives in the login scene: LoginPanelEngine opens the login panel only on its first load,
+        // a player who left from the main screen comes back as LOGINT_SCENE, and IsInBattleScene does not count it.
         public const string MAIN_SCENE_NAME = "Login";
         public const string LOGIN_SCENE_NAME = "Login";
         public const string ACCOUNT_SCENE_NAME = "Account";

@@ -47,6 +47,7 @@ namespace DRALEBEX
 			{ 16, "PanelBackpackView" },
 			{ 20, "PanelDailyView" },
 			{ 21, "PanelAchievementView" },
+			{ 22, "PanelStoreView" },
 			{ 25, "PanelRuneMainView" },
 			{ 26, "PanelCompetitiveView" },
 			{ 27, "PanelLevelUpNote" },
@@ -54,6 +55,22 @@ namespace DRALEBEX
 			{ 60, "PanelBattleCard" },
 			{ 61, "PanelMysterBoxView" },
 			{ 62, "PanelTreasureChestView" },
+		};
+
+		/// <summary>
+		/// The screens that a logic opens (its Active sets the panel's params and logic): OpenPanelByID
+		/// sends that logic's open event instead of showing the panel itself.
+		/// </summary>
+		private static readonly Dictionary<int, string> sIdToOpenEvent = new Dictionary<int, string>()
+		{
+			{ 12, PanelEvents.PANEL_HERO_OPEN },
+			{ 16, PanelEvents.PANEL_BACKPACK_OPEN },
+			{ 21, PanelEvents.PANEL_ACHIEVEMENT_OPEN },
+			{ 25, PanelEvents.PANEL_RUNE_OPEN },
+			{ 11, PanelEvents.PANEL_FRIENDS_OPEN },
+			{ 14, PanelEvents.PANEL_OPEN_MAIL_VIEW },
+			{ 20, PanelEvents.PANEL_DAILY_OPEN },
+			{ 26, PanelEvents.PANEL_COMPETITIVE_OPEN },
 		};
 
 		private const string WAITING_PANEL = "PanelWaitingView";
@@ -174,8 +191,9 @@ namespace DRALEBEX
 
 			if (pushStack && panel.panelType == EPanelType.Content)
 			{
+				// A screen replaces the one under it on its own canvas; one opened on another canvas lies over it.
 				BasePanel top = GetTopOfStack();
-				if (top != null && top != panel && top.IsOpen())
+				if (top != null && top != panel && top.IsOpen() && top.m_tran.parent == parent)
 				{
 					top.HidePanel(false);
 				}
@@ -313,7 +331,8 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Hides the panel and takes it off the stack.
+		/// Hides the panel and takes it off the stack (a root screen stays on it); when it was on top,
+		/// the screen under it shows again.
 		/// </summary>
 		public static void HidePanelByTypeFromStack(BasePanel panel, bool bOnClose = false)
 		{
@@ -321,8 +340,17 @@ namespace DRALEBEX
 			{
 				return;
 			}
-			sStack.Remove(panel);
+			// A root screen stays at the bottom of the stack, so going back returns to it.
+			bool wasTop = GetTopOfStack() == panel;
+			if (!panel.isRoot)
+			{
+				sStack.Remove(panel);
+			}
 			panel.HidePanel(bOnClose);
+			if (wasTop && !panel.isRoot)
+			{
+				ShowTopOfStack();
+			}
 		}
 
 		public static void HidePanelByName(string name, bool bOnClose = false)
@@ -347,7 +375,12 @@ namespace DRALEBEX
 			}
 			sStack.RemoveAt(sStack.Count - 1);
 			top.HidePanel(true);
+			ShowTopOfStack();
+		}
 
+		// Shows again the screen now on top of the stack, when it is hidden.
+		private static void ShowTopOfStack()
+		{
 			BasePanel under = GetTopOfStack();
 			if (under != null && !under.IsOpen() && under.m_go != null)
 			{
@@ -450,6 +483,18 @@ namespace DRALEBEX
 				return;
 			}
 			string name;
+			if (sIdToOpenEvent.TryGetValue(id, out name))
+			{
+				if (param is int)
+				{
+					PanelEvents.notifier.DispatchCmdInt(name, (int)param);
+				}
+				else
+				{
+					PanelEvents.notifier.DispatchCmd(name, param);
+				}
+				return;
+			}
 			if (!sIdToName.TryGetValue(id, out name))
 			{
 				Debug.LogWarning("UIPanelManager: no panel for id " + id);
