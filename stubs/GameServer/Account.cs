@@ -49,6 +49,8 @@ namespace GameServer
 			Items[GOLD_ID] = 1000;
 			Items[DIAMOND_ID] = 100;
 			Items[UNIVERSE_TOKEN_ID] = 100;
+			// A few silver keys, the price of a mystery box draw and of a silver chest.
+			Items[SILVER_KEY_ID] = 3;
 			// A new player starts with the first two heroes of X_Hero.
 			Heroes.Add(1001);
 			Heroes.Add(1002);

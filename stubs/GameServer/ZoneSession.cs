@@ -17,6 +17,7 @@ namespace GameServer
 		public const int ERR_UNPAID = -4;
 		public const int ERR_IN_MATCH = -5;
 		public const int ERR_NO_ZONE = -6;
+		public const int ERR_NO_SUCH = -7;
 
 		readonly Server mServer;
 		readonly TcpClient mClient;
@@ -127,6 +128,7 @@ namespace GameServer
 				case 131362: SetName(Wire.Decode<SetNameReq>(body)); break;
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
+				case 131202: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
@@ -328,6 +330,14 @@ namespace GameServer
 				a.Match.FillCurGame(role.game_info.cur_game);
 			// Every other part of the role is sent empty (nothing paid, no missions or buffs yet).
 			FillEmpty(role, 0);
+			// The mystery box's next draw: its group and price, as the price sheet gives them.
+			MysteryBoxPriceRow draw = Sheet.Read<MysteryBoxPriceRow>("X_MysteryBoxPrice").Find(r => r.times == 1);
+			if (draw != null)
+			{
+				role.mall_info.mystery_box_info.group_id = (uint)draw.group_id;
+				role.mall_info.mystery_box_info.price = (uint)draw.price;
+				role.mall_info.mystery_box_info.price_type = (uint)draw.price_type;
+			}
 			// The runes: each profession's colours, at their levels and tokens.
 			for (int p = 0; p < 4; p++)
 			{
@@ -514,6 +524,56 @@ namespace GameServer
 			}
 			Send(131125, rsp);
 			SyncRole();
+		}
+
+		/// <summary>
+		/// One draw of the group: its price (X_MysteryBoxPrice, one draw) is taken and one prize of the group's rows
+		/// (X_MysteryBox), weighted by item_pro, is given.
+		/// </summary>
+		void MysteryDraw(MysteryBoxLuckyDrawReq req)
+		{
+			MysteryBoxLuckyDrawRsp rsp = new MysteryBoxLuckyDrawRsp();
+			MysteryBoxPriceRow price = Sheet.Read<MysteryBoxPriceRow>("X_MysteryBoxPrice").Find(r => r.times == 1 && r.group_id == req.group_id);
+			List<dataconfig.x_mysterybox_conf> prizes = Sheet.Read<dataconfig.x_mysterybox_conf>("X_MysteryBox").FindAll(r => r.group_id == req.group_id);
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (price == null || prizes.Count == 0)
+				rsp.ret = Error(ERR_NO_SUCH, "no such group");
+			else if (Account.Count((uint)price.price_type) < price.price)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "not enough");
+			else
+			{
+				Account.Items[(uint)price.price_type] = Account.Count((uint)price.price_type) - price.price;
+				dataconfig.x_mysterybox_conf prize = Pick(prizes, r => r.item_pro);
+				Account.Items[(uint)prize.item_id1] = Account.Count((uint)prize.item_id1) + prize.item_count1;
+				PbItem item = new PbItem();
+				item.id = (uint)prize.item_id1;
+				item.count = prize.item_count1;
+				rsp.id_list.Add(item);
+				rsp.id_real_list.Add(item);
+				rsp.mystery_box_conf_ids.Add(prize.id);
+				rsp.ret = Ok();
+			}
+			Send(131203, rsp);
+			SyncRole();
+		}
+
+		static readonly Random sRandom = new Random();
+
+		// One of the rows, each as likely as its weight.
+		static T Pick<T>(List<T> rows, Func<T, int> weight)
+		{
+			int total = 0;
+			foreach (T row in rows)
+				total += Math.Max(0, weight(row));
+			int roll = sRandom.Next(Math.Max(1, total));
+			foreach (T row in rows)
+			{
+				roll -= Math.Max(0, weight(row));
+				if (roll < 0)
+					return row;
+			}
+			return rows[rows.Count - 1];
 		}
 
 		void UseItem(InventoryUseReq req)
