@@ -330,6 +330,13 @@ namespace GameServer
 				a.Match.FillCurGame(role.game_info.cur_game);
 			// Every other part of the role is sent empty (nothing paid, no missions or buffs yet).
 			FillEmpty(role, 0);
+			// The battle pass season open now (X_BattlePass), at its first level.
+			BattlePassRow season = Sheet.Read<BattlePassRow>("X_BattlePass").Find(r => DateTime.Parse(r.Date_start_dt) <= DateTime.Now && DateTime.Now <= DateTime.Parse(r.Date_end_dt));
+			if (season != null)
+			{
+				role.activity_info.battle_card.season_id = season.Season_ID;
+				role.activity_info.battle_card.level = 1;
+			}
 			// The mystery box's next draw: its group and price, as the price sheet gives them.
 			MysteryBoxPriceRow draw = Sheet.Read<MysteryBoxPriceRow>("X_MysteryBoxPrice").Find(r => r.times == 1);
 			if (draw != null)
