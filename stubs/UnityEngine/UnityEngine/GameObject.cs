@@ -133,8 +133,8 @@ namespace UnityEngine
 			}
 		}
 
-		// A game component on a placeholder prefab gets what the prefab would have bound: each serialized engine
-		// object field (a GameObject, a Transform or an engine component) is a blank child named after the field.
+		// A game component on a placeholder prefab gets what the prefab would have bound: each serialized object field
+		// (a GameObject, a Transform, an engine or a game component other than its own kind) is a blank child named after the field.
 		void BindPlaceholderFields(Component c)
 		{
 			for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
@@ -143,7 +143,7 @@ namespace UnityEngine
 				{
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
 					Type ft = f.FieldType;
-					if (ft.Assembly != typeof(GameObject).Assembly || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))) continue;
+					if (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft.IsAssignableFrom(c.GetType()))) continue;
 					GameObject child = mTransform.Find(f.Name).gameObject;
 					if (ft == typeof(GameObject)) f.SetValue(c, child);
 					else f.SetValue(c, (object)child.GetComponentNoCreate(ft) ?? child.AddComponent(ft));
