@@ -129,6 +129,7 @@ namespace GameServer
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
 				case 131202: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
+				case 131392: LuckyWheel(Wire.Decode<DrawLuckyWheelReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
@@ -562,6 +563,36 @@ namespace GameServer
 				rsp.ret = Ok();
 			}
 			Send(131203, rsp);
+			SyncRole();
+		}
+
+		/// <summary>
+		/// One turn of the lucky wheel: the price the request names is taken and one slot of X_LuckyWheelItem, weighted,
+		/// is given; drawn_position is that slot's id.
+		/// </summary>
+		void LuckyWheel(DrawLuckyWheelReq req)
+		{
+			DrawLuckyWheelRsp rsp = new DrawLuckyWheelRsp();
+			List<LuckyWheelItemRow> slots = Sheet.Read<LuckyWheelItemRow>("X_LuckyWheelItem");
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (slots.Count == 0)
+				rsp.ret = Error(ERR_NO_SUCH, "no wheel");
+			else if (Account.Count((uint)req.consume_item_id) < req.consume_item_count)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "not enough");
+			else
+			{
+				Account.Items[(uint)req.consume_item_id] = Account.Count((uint)req.consume_item_id) - req.consume_item_count;
+				LuckyWheelItemRow slot = Pick(slots, r => r.weight);
+				Account.Items[(uint)slot.item_id] = Account.Count((uint)slot.item_id) + slot.item_count;
+				PbItem item = new PbItem();
+				item.id = (uint)slot.item_id;
+				item.count = slot.item_count;
+				rsp.real_productions.Add(item);
+				rsp.drawn_position = slot.id;
+				rsp.ret = Ok();
+			}
+			Send(131393, rsp);
 			SyncRole();
 		}
 
