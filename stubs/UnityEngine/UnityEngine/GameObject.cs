@@ -159,7 +159,7 @@ namespace UnityEngine
 				{
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
 					Type ft = f.FieldType;
-					if ((ft.Assembly != typeof(GameObject).Assembly && sBindDepth > 1) || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract))) continue;
+					if ((ft.Assembly != typeof(GameObject).Assembly && sBindDepth > 1) || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft.IsAssignableFrom(c.GetType())))) continue;
 					GameObject child = mTransform.Find(f.Name).gameObject;
 					if (ft == typeof(GameObject)) f.SetValue(c, child);
 					else f.SetValue(c, (object)child.GetComponentNoCreate(ft) ?? child.AddComponent(ft));
