@@ -242,15 +242,20 @@ namespace GameServer
 						GameSelectHero req = Wire.Decode<GameSelectHero>(body);
 						r.HeroId = req.hero_id;
 						r.CardId = req.card_id;
-						Broadcast(1027, HeroSelected());
+						// The pick goes back to every player under the picker's sid.
+						Broadcast(r.Sid, cmd, body);
 					}
 					break;
 				case 1026:
 				case 11026:
 					r.Confirmed = cmd == 1026;
-					Broadcast(1027, HeroSelected());
+					Broadcast(r.Sid, cmd, body);
+					// Once every hero is confirmed: the line-up, then the load.
 					if (Status == SELECT && All(x => x.Confirmed))
+					{
+						Broadcast(1027, HeroSelected());
 						BeginLoad();
+					}
 					break;
 				case 1028:
 					{
