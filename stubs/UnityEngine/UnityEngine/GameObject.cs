@@ -120,15 +120,23 @@ namespace UnityEngine
 		// As the engine's serializer leaves a new component: serialized arrays and lists empty, strings "".
 		static void InitSerializedFields(Component c)
 		{
+			foreach (System.Reflection.FieldInfo f in UnsetSerializedFields(c))
+			{
+				Type ft = f.FieldType;
+				if (ft == typeof(string)) f.SetValue(c, "");
+				else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+			}
+		}
+
+		// The game's serialized fields of a component (public or [SerializeField], up to the engine's own types) still unset.
+		static IEnumerable<System.Reflection.FieldInfo> UnsetSerializedFields(Component c)
+		{
 			for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
 			{
 				foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
-					Type ft = f.FieldType;
-					if (ft == typeof(string)) f.SetValue(c, "");
-					else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && f.GetValue(c) == null) yield return f;
 				}
 			}
 		}
@@ -153,17 +161,13 @@ namespace UnityEngine
 
 		void BindFields(Component c)
 		{
-			for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
+			foreach (System.Reflection.FieldInfo f in UnsetSerializedFields(c))
 			{
-				foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
-				{
-					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
-					Type ft = f.FieldType;
-					if ((ft.Assembly != typeof(GameObject).Assembly && sBindDepth > 1) || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft.IsAssignableFrom(c.GetType())))) continue;
-					GameObject child = mTransform.Find(f.Name).gameObject;
-					if (ft == typeof(GameObject)) f.SetValue(c, child);
-					else f.SetValue(c, (object)child.GetComponentNoCreate(ft) ?? child.AddComponent(ft));
-				}
+				Type ft = f.FieldType;
+				if ((ft.Assembly != typeof(GameObject).Assembly && sBindDepth > 1) || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft.IsAssignableFrom(c.GetType())))) continue;
+				GameObject child = mTransform.Find(f.Name).gameObject;
+				if (ft == typeof(GameObject)) f.SetValue(c, child);
+				else f.SetValue(c, (object)child.GetComponentNoCreate(ft) ?? child.AddComponent(ft));
 			}
 		}
 
