@@ -413,7 +413,8 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Hides the panels of the main canvas only, leaving tips and pop-ups.
+		/// Hides the panels of the main canvas only, leaving tips and pop-ups; bOnClose also takes them
+		/// off the stack, else going back from the screen opened next shows them again.
 		/// </summary>
 		public static void HideAllPanelInCanvas(bool bOnClose = true)
 		{
@@ -423,7 +424,10 @@ namespace DRALEBEX
 			{
 				if (panels[i].m_tran != null && panels[i].m_tran.parent == canvas)
 				{
-					sStack.Remove(panels[i]);
+					if (bOnClose)
+					{
+						sStack.Remove(panels[i]);
+					}
 					panels[i].HidePanel(bOnClose);
 				}
 			}
