@@ -49,6 +49,8 @@ namespace GameServer
 		public readonly List<PbSocialInvitation> Invitations = new List<PbSocialInvitation>();
 		// Today's daily missions (the table's first two, not started).
 		public readonly List<PbRoleNewMission> DailyMissions = new List<PbRoleNewMission>();
+		// The records of the matches it finished, as the player info's history lists them.
+		public readonly List<PbGameRecord> GameRecords = new List<PbGameRecord>();
 		// Lines sent to this player while it was offline.
 		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;

@@ -29,6 +29,8 @@ namespace GameServer
 		public readonly ulong UniversalId;
 		public readonly uint Secret;
 		public readonly uint BeginTime;
+		public uint EndTime;
+		public uint WinTeam;
 		public readonly List<Role> Roles = new List<Role>();
 		public uint Status = PREPARE;
 		uint mStatusTime;
@@ -385,11 +387,60 @@ namespace GameServer
 			n.is_final = 1;
 			n.real_player_num = (uint)Roles.FindAll(x => !x.IsRobot).Count;
 			Broadcast(11006, n);
+			EndTime = Now();
+			WinTeam = winTeam;
 			foreach (Role x in Roles)
 			{
 				if (!x.IsRobot && winTeam != 0)
 					x.Account.RankScore += x.Team == winTeam ? 20 : -20;
+				if (!x.IsRobot)
+					x.Account.GameRecords.Add(Record(x));
 			}
+		}
+
+		/// <summary>
+		/// The player's record of this match: 1 won, -1 lost, 0 no winner.
+		/// </summary>
+		PbGameRecord Record(Role r)
+		{
+			PbGameRecord g = new PbGameRecord();
+			g.game_id = GameId;
+			g.game_universal_id = UniversalId;
+			g.game_mode = GAME_MODE;
+			// A game the matchmaking filled (the history's MATCH type).
+			g.game_type = 2;
+			g.begin_time = BeginTime;
+			g.end_time = EndTime;
+			g.result = WinTeam == 0 ? 0 : r.Team == WinTeam ? 1 : -1;
+			g.hero_id = r.HeroId;
+			g.card_id = r.CardId;
+			return g;
+		}
+
+		/// <summary>
+		/// The match as its history detail shows it: every seat with its team, hero and card.
+		/// </summary>
+		public RecordGameData RecordData()
+		{
+			RecordGameData d = new RecordGameData();
+			d.game_mode = GAME_MODE;
+			d.begin_time = BeginTime;
+			d.end_time = EndTime;
+			d.win_team_id = (int)WinTeam;
+			foreach (Role x in Roles)
+			{
+				RecordConsistentData c = new RecordConsistentData();
+				c.name = x.Name;
+				c.game_end_role_data = new GameEndRoleData();
+				c.game_end_role_data.uid = x.Uid;
+				c.game_end_role_data.team_id = x.Team;
+				c.game_end_role_data.client_sid = x.Sid;
+				c.game_end_role_data.hero_id = x.HeroId;
+				c.game_end_role_data.card_id = x.CardId;
+				c.game_end_role_data.game_result = WinTeam == 0 ? 0 : x.Team == WinTeam ? 1 : -1;
+				d.record_consistent_data.Add(c);
+			}
+			return d;
 		}
 
 		public void Stop()

@@ -121,6 +121,17 @@ namespace GameServer
 					}
 					break;
 				case 131346: Rank(Wire.Decode<GetRankInfoReq>(body)); break;
+				case 131188:
+					{
+						// A finished match of the server's, by its universal id.
+						ulong id = Wire.Decode<GetGameRecordByUniversalIDReq>(body).universal_id;
+						Match m = mServer.Matches.Find(x => x.UniversalId == id && x.Ended);
+						GetGameRecordByUniversalIDRsp rsp = new GetGameRecordByUniversalIDRsp();
+						rsp.ret = m != null ? Ok() : Error(ERR_NO_SUCH, "no such game");
+						rsp.game_data = m != null ? m.RecordData() : new RecordGameData();
+						Send(131189, rsp);
+					}
+					break;
 				case 393220: PingServers(); break;
 				case 196614: MailList(); break;
 				case 196608: ReadMail(Wire.Decode<ReadMailReq>(body)); break;
@@ -374,6 +385,7 @@ namespace GameServer
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;
+			role.game_info.game_record_list.AddRange(a.GameRecords);
 			// A match still running makes the client reconnect to it.
 			if (a.Match != null && !a.Match.Ended)
 				a.Match.FillCurGame(role.game_info.cur_game);
