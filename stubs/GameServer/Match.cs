@@ -394,7 +394,11 @@ namespace GameServer
 				if (!x.IsRobot && winTeam != 0)
 					x.Account.RankScore += x.Team == winTeam ? 20 : -20;
 				if (!x.IsRobot)
+				{
 					x.Account.GameRecords.Add(Record(x));
+					if (x.Account.Session != null)
+						x.Account.Session.SyncRole();
+				}
 			}
 		}
 

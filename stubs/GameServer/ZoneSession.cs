@@ -848,7 +848,7 @@ namespace GameServer
 		/// <summary>
 		/// The role as it now stands (ClientSyncUserData 12292), after a request changed it.
 		/// </summary>
-		void SyncRole()
+		public void SyncRole()
 		{
 			if (Account == null)
 				return;
