@@ -17,12 +17,16 @@ namespace DRALEBEX
 		protected int mCount;
 
 		/// <summary>
-		/// Adds copies of the template (the first item, else the content's first child) until there are mCount items.
+		/// Adds copies of the template (the first item, else the content's child named Item, else its first child) until
+		/// there are mCount items; a list's other children (a no-data note) are no template.
 		/// </summary>
 		protected void AddItems(Transform content)
 		{
-			Transform template = mItems.Count > 0 ? mItems[0].transform
-				: content.childCount > 0 ? content.GetChild(0) : content.Find(TEMPLATE_NAME);
+			Transform template = mItems.Count > 0 ? mItems[0].transform : content.Find(TEMPLATE_NAME);
+			if (template == null && content.childCount > 0)
+			{
+				template = content.GetChild(0);
+			}
 			if (mItems.Count == 0 && template != null)
 			{
 				mItems.Add(AddIndex(template.gameObject));
