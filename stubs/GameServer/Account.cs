@@ -51,6 +51,8 @@ namespace GameServer
 		public readonly List<PbRoleNewMission> DailyMissions = new List<PbRoleNewMission>();
 		// The records of the matches it finished, as the player info's history lists them.
 		public readonly List<PbGameRecord> GameRecords = new List<PbGameRecord>();
+		// The team it is in: its members' uids, the leader first (one list shared by the members); null in none.
+		public List<ulong> Team;
 		// Lines sent to this player while it was offline.
 		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;

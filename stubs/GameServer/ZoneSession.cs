@@ -115,12 +115,76 @@ namespace GameServer
 					break;
 				case 131434:
 					{
+						// The mode select's entrances: each open mode of X_GameMode, in order, holds a slot of its own.
 						ClientGetFlowMode2ConfListRsp rsp = new ClientGetFlowMode2ConfListRsp();
 						rsp.ret = Ok();
+						foreach (GameModeRow row in Sheet.Read<GameModeRow>("X_GameMode").FindAll(r => r.is_open == 1))
+						{
+							dataconfig.x_flowmode2_conf slot = new dataconfig.x_flowmode2_conf();
+							slot.id = rsp.items.Count + 1;
+							slot.mode_list.Add(row.id);
+							rsp.items.Add(slot);
+						}
 						Send(131435, rsp);
 					}
 					break;
 				case 131346: Rank(Wire.Decode<GetRankInfoReq>(body)); break;
+				case 131334: TeamInvite(Wire.Decode<TeamMatchInviteReq>(body)); break;
+				case 131338: TeamAccept(Wire.Decode<TeamMatchAcceptInviteReq>(body)); break;
+				case 131336:
+					{
+						// The leader takes a member out; every member, the one taken out too, hears the team left.
+						ulong uid = Wire.Decode<TeamMatchKickoutReq>(body).kickout_uid;
+						TeamMatchKickoutRsp rsp = new TeamMatchKickoutRsp();
+						bool ok = Account != null && Account.Team != null && Account.Team[0] == Account.Uid && uid != Account.Uid && Account.Team.Contains(uid);
+						rsp.ret = ok ? Ok() : Error(ERR_NO_SUCH, "no such member");
+						Send(131337, rsp);
+						if (ok)
+							LeaveTeam(mServer.Accounts.ByUid(uid), uid);
+					}
+					break;
+				case 131342:
+					{
+						// A member leaves; the others hear the team left.
+						TeamMatchQuitRsp rsp = new TeamMatchQuitRsp();
+						rsp.ret = Account != null && Account.Team != null ? Ok() : Error(ERR_NO_SUCH, "in no team");
+						Send(131343, rsp);
+						if (Account != null && Account.Team != null)
+							LeaveTeam(Account, Account.Uid);
+					}
+					break;
+				case 131340:
+				case 131344:
+					{
+						// The leader breaks the team up (cancel: the members hear an empty team; reset: the leader alone).
+						bool ok = Account != null && Account.Team != null && Account.Team[0] == Account.Uid;
+						Ret ret = ok || (Account != null && Account.Team == null) ? Ok() : Error(ERR_NO_SUCH, "not the leader");
+						if (ok)
+						{
+							List<ulong> team = Account.Team;
+							foreach (ulong uid in team.ToArray())
+							{
+								Account member = mServer.Accounts.ByUid(uid);
+								if (member != null)
+									member.Team = null;
+								if (member != null && member != Account)
+									NotifyTeam(member, Account.Uid, new List<ulong>());
+							}
+						}
+						if (cmd == 131340)
+						{
+							TeamMatchCancelRsp rsp = new TeamMatchCancelRsp();
+							rsp.ret = ret;
+							Send(131341, rsp);
+						}
+						else
+						{
+							TeamMatchResetRsp rsp = new TeamMatchResetRsp();
+							rsp.ret = ret;
+							Send(131345, rsp);
+						}
+					}
+					break;
 				case 131188:
 					{
 						// A finished match of the server's, by its universal id.
@@ -941,6 +1005,105 @@ namespace GameServer
 				if (s.Account != null)
 					s.Send(12293, push);
 			}
+		}
+
+		/// <summary>
+		/// Invites a player online to this player's team (made now, with this player as its leader, when it has none): the
+		/// invitation (ClientInviteMatchNofify 12295) names the team's leader, mode and size.
+		/// </summary>
+		void TeamInvite(TeamMatchInviteReq req)
+		{
+			TeamMatchInviteRsp rsp = new TeamMatchInviteRsp();
+			Account friend = mServer.Accounts.ByUid(req.friend_uid);
+			if (Account == null || friend == null || friend == Account || friend.Session == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "no such player online");
+			else if (friend.Team != null || (Account.Team != null && Account.Team.Count >= Math.Max(1u, req.team_max_cnt)))
+				rsp.ret = Error(ERR_NO_SUCH, "no room");
+			else
+				rsp.ret = Ok();
+			Send(131335, rsp);
+			if (rsp.ret.ret != 0)
+				return;
+			if (Account.Team == null)
+				Account.Team = new List<ulong> { Account.Uid };
+			ClientInviteMatchNofify n = new ClientInviteMatchNofify();
+			n.from_uid = Account.Uid;
+			n.game_mode = req.game_mode;
+			n.match_group_leader_uid = Account.Team[0];
+			n.team_max_cnt = req.team_max_cnt;
+			friend.Session.Send(12295, n);
+		}
+
+		/// <summary>
+		/// Answers an invitation: accepted, this player joins the leader's team and every other member hears the new
+		/// team (ClientTeamMatchJoinNofity 12296); refused, the inviter hears the refusal.
+		/// </summary>
+		void TeamAccept(TeamMatchAcceptInviteReq req)
+		{
+			TeamMatchAcceptInviteRsp rsp = new TeamMatchAcceptInviteRsp();
+			rsp.is_reject = req.is_reject;
+			Account leader = mServer.Accounts.ByUid(req.match_group_leader_uid);
+			List<ulong> team = leader != null ? leader.Team : null;
+			if (Account == null || team == null || (!req.is_reject && Account.Team != null))
+			{
+				rsp.ret = Error(ERR_NO_SUCH, "no such team");
+				Send(131339, rsp);
+				return;
+			}
+			rsp.ret = Ok();
+			if (req.is_reject)
+			{
+				Send(131339, rsp);
+				ClientTeamMatchJoinNofity n = new ClientTeamMatchJoinNofity();
+				n.from_uid = Account.Uid;
+				n.is_reject = true;
+				n.reject_msg = req.reject_msg ?? string.Empty;
+				n.team_member_list.AddRange(team);
+				Account from = mServer.Accounts.ByUid(req.from_uid);
+				if (from != null && from.Session != null)
+					from.Session.Send(12296, n);
+				return;
+			}
+			team.Add(Account.Uid);
+			Account.Team = team;
+			rsp.team_member_list.AddRange(team);
+			Send(131339, rsp);
+			foreach (ulong uid in team)
+			{
+				Account member = mServer.Accounts.ByUid(uid);
+				if (member != null && member != Account)
+					NotifyTeam(member, Account.Uid, team);
+			}
+		}
+
+		// One leaves the team (a member quitting or taken out): the members left, and one taken out, hear the team as it
+		// now is.
+		void LeaveTeam(Account who, ulong uid)
+		{
+			List<ulong> team = Account.Team;
+			team.Remove(uid);
+			if (who != null)
+			{
+				who.Team = null;
+				if (who != Account)
+					NotifyTeam(who, uid, team);
+			}
+			foreach (ulong left in team)
+			{
+				Account member = mServer.Accounts.ByUid(left);
+				if (member != null)
+					NotifyTeam(member, uid, team);
+			}
+		}
+
+		static void NotifyTeam(Account to, ulong from, List<ulong> team)
+		{
+			if (to.Session == null)
+				return;
+			ClientTeamMatchJoinNofity n = new ClientTeamMatchJoinNofity();
+			n.from_uid = from;
+			n.team_member_list.AddRange(team);
+			to.Session.Send(12296, n);
 		}
 
 		/// <summary>
