@@ -13,12 +13,12 @@ namespace GameServer
 {
 	public class Match
 	{
-		// The steps of a match, as GameGetInitInfoRsp and GameStatusCheckRsp report them.
-		public const uint PREPARE = 1;
-		public const uint SELECT = 2;
-		public const uint LOAD = 3;
-		public const uint BATTLE = 4;
-		public const uint END = 5;
+		// The steps of a match, as GameGetInitInfoRsp and GameStatusCheckRsp report them (EGameStatus).
+		public const uint PREPARE = (uint)EGameStatus.E_GAME_STATUS_PREPARE;
+		public const uint SELECT = (uint)EGameStatus.E_GAME_STATUS_SELECT_HERO;
+		public const uint LOAD = (uint)EGameStatus.E_GAME_STATUS_LOADING;
+		public const uint BATTLE = (uint)EGameStatus.E_GAME_STATUS_GAMING;
+		public const uint END = (uint)EGameStatus.E_GAME_STATUS_END;
 
 		public const int KCP_MTU = 1400;
 		public const int KCP_RTO = 100;
@@ -436,11 +436,34 @@ namespace GameServer
 		/// </summary>
 		public byte[] Pack(int first, int last)
 		{
+			int n;
+			byte[] body = Frames(first, last, out n);
+			return BattleUdp.PackHead(1, n, body);
+		}
+
+		/// <summary>
+		/// Frames first to last as the replay server sends them (1003): a 4-byte head (frame count,
+		/// size, 16 bits each, big-endian), then the frames as in a pack.
+		/// </summary>
+		public byte[] Record(int first, int last)
+		{
+			int n;
+			byte[] body = Frames(first, last, out n);
+			MemoryStream ms = new MemoryStream(4 + body.Length);
+			BinaryWriter w = new BinaryWriter(ms);
+			w.Write(IPAddress.HostToNetworkOrder((short)n));
+			w.Write(IPAddress.HostToNetworkOrder((short)body.Length));
+			w.Write(body);
+			return ms.ToArray();
+		}
+
+		byte[] Frames(int first, int last, out int n)
+		{
 			first = Math.Max(first, 1);
 			last = Math.Min(last, mFrames.Count);
 			MemoryStream body = new MemoryStream();
 			BinaryWriter w = new BinaryWriter(body);
-			int n = 0;
+			n = 0;
 			for (int f = first; f <= last; f++, n++)
 			{
 				byte[] data = mFrames[f - 1];
@@ -448,7 +471,22 @@ namespace GameServer
 				w.Write(IPAddress.HostToNetworkOrder((short)data.Length));
 				w.Write(data);
 			}
-			return BattleUdp.PackHead(1, n, body.ToArray());
+			return body.ToArray();
+		}
+
+		/// <summary>
+		/// The match as its record holds it (RecordGetGameInfoRsp): the seats, the seed and the frames played so far.
+		/// </summary>
+		public GameRecordGameInfo RecordInfo()
+		{
+			GameRecordGameInfo g = new GameRecordGameInfo();
+			g.game_universal_id = UniversalId;
+			g.game_mode = GAME_MODE;
+			g.game_create_time = BeginTime;
+			g.secret_num = Secret;
+			g.frame_count = (uint)mFrames.Count;
+			g.role_list.AddRange(InitInfo().role_list);
+			return g;
 		}
 	}
 }

@@ -22,6 +22,8 @@ namespace GameServer
 		public int HttpPort { get; private set; }
 		public int ZonePort { get; private set; }
 		public int MatchPort { get; private set; }
+		// 0 when the replay port was taken (another server on this machine holds it).
+		public int ReplayPort { get; private set; }
 		public BattleUdp Udp { get; private set; }
 		public string AppVersion = "1.0.0";
 		public string ResVersion = "1.0.0";
@@ -29,6 +31,7 @@ namespace GameServer
 		HttpListener mHttp;
 		TcpListener mZone;
 		TcpListener mMatch;
+		TcpListener mReplay;
 		volatile bool mStopped;
 		uint mNextGameId = 1;
 
@@ -47,6 +50,17 @@ namespace GameServer
 			mMatch.Start();
 			MatchPort = ((IPEndPoint)mMatch.LocalEndpoint).Port;
 			Udp = new BattleUdp(this, MatchPort + 1);
+			try
+			{
+				mReplay = new TcpListener(IPAddress.Loopback, Settings.ReplayPort);
+				mReplay.Start();
+				ReplayPort = ((IPEndPoint)mReplay.LocalEndpoint).Port;
+			}
+			catch (SocketException e)
+			{
+				Log("replay: port " + Settings.ReplayPort + ": " + e.Message);
+				mReplay = null;
+			}
 			HttpPort = Settings.HttpPort != 0 ? Settings.HttpPort : FreePort();
 			mHttp = new HttpListener();
 			mHttp.Prefixes.Add("http://127.0.0.1:" + HttpPort + "/");
@@ -54,6 +68,8 @@ namespace GameServer
 			new Thread(ServeHttp) { IsBackground = true, Name = "http" }.Start();
 			new Thread(AcceptZone) { IsBackground = true, Name = "zone" }.Start();
 			new Thread(AcceptMatch) { IsBackground = true, Name = "match" }.Start();
+			if (mReplay != null)
+				new Thread(AcceptReplay) { IsBackground = true, Name = "replay" }.Start();
 		}
 
 		static int FreePort()
@@ -193,6 +209,24 @@ namespace GameServer
 			}
 		}
 
+		void AcceptReplay()
+		{
+			while (!mStopped)
+			{
+				TcpClient c;
+				try
+				{
+					c = mReplay.AcceptTcpClient();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				c.NoDelay = true;
+				new Thread(() => ReplayConnection.Run(this, c)) { IsBackground = true, Name = "replay session" }.Start();
+			}
+		}
+
 		public uint NextGameId()
 		{
 			return mNextGameId++;
@@ -209,6 +243,8 @@ namespace GameServer
 			try { mHttp.Close(); } catch (Exception) { }
 			try { mZone.Stop(); } catch (Exception) { }
 			try { mMatch.Stop(); } catch (Exception) { }
+			if (mReplay != null)
+				mReplay.Stop();
 			lock (Gate)
 			{
 				foreach (Match m in Matches)

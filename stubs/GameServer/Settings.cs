@@ -9,6 +9,8 @@ namespace GameServer
 		// The client connects to the login address that the server list names, on this port unless the address names one.
 		public int ZonePort = 9001;
 		public int MatchPort = 9100;
+		// The replay server: the client's NetworkManagerReplay connects to the login server's address on this port.
+		public int ReplayPort = 19004;
 		public int MatchSize = 6;
 		public int FrameMs = 66;
 		public int Seconds;
@@ -19,6 +21,7 @@ namespace GameServer
 			s.HttpPort = Get(args, "--http", "GAMESERVER_HTTP_PORT", s.HttpPort);
 			s.ZonePort = Get(args, "--zone", "GAMESERVER_ZONE_PORT", s.ZonePort);
 			s.MatchPort = Get(args, "--match", "GAMESERVER_MATCH_PORT", s.MatchPort);
+			s.ReplayPort = Get(args, "--replay", "GAMESERVER_REPLAY_PORT", s.ReplayPort);
 			s.MatchSize = Get(args, "--match-size", "GAMESERVER_MATCH_SIZE", s.MatchSize);
 			s.FrameMs = Get(args, "--frame-ms", "GAMESERVER_FRAME_MS", s.FrameMs);
 			s.Seconds = Get(args, "--seconds", "GAMESERVER_SECONDS", s.Seconds);

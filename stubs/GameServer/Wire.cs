@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the message framing it shares with the client, and the protobuf encoding (the client's own serializer).
 // Zone: sid int16, cmd int32, check_sum int16 (0x7c7a), length int32, uid int64 (the role the message is for), big-endian (20 bytes, as NetworkManager writes), then the body.
 // Match: sid, cmd, frame_id, check_sum (0x7c7a), length, each 16 bits big-endian (10 bytes, MatchCmdHead), then the body.
+// Replay: the client sends sid, cmd, frame_id, length, each 16 bits big-endian (8 bytes, ReplayCmdHead), and reads the match head.
 using System;
 using System.IO;
 using System.Net;
@@ -13,6 +14,7 @@ namespace GameServer
 	{
 		public const int ZONE_HEAD = 20;
 		public const int MATCH_HEAD = 10;
+		public const int REPLAY_HEAD = 8;
 		public const short CHECK_SUM = 0x7c7a;
 
 		static readonly client.serializer sSerializer = new client.serializer();
@@ -91,6 +93,22 @@ namespace GameServer
 			sid = (ushort)IPAddress.NetworkToHostOrder(BitConverter.ToInt16(head, 0));
 			cmd = (ushort)IPAddress.NetworkToHostOrder(BitConverter.ToInt16(head, 2));
 			int length = (ushort)IPAddress.NetworkToHostOrder(BitConverter.ToInt16(head, 8));
+			body = new byte[length];
+			return ReadFull(s, body);
+		}
+
+		/// <summary>
+		/// Reads one message the client sends on the replay connection; false at the end of the stream.
+		/// </summary>
+		public static bool ReadReplay(Stream s, out ushort cmd, out byte[] body)
+		{
+			byte[] head = new byte[REPLAY_HEAD];
+			body = null;
+			cmd = 0;
+			if (!ReadFull(s, head))
+				return false;
+			cmd = (ushort)IPAddress.NetworkToHostOrder(BitConverter.ToInt16(head, 2));
+			int length = (ushort)IPAddress.NetworkToHostOrder(BitConverter.ToInt16(head, 6));
 			body = new byte[length];
 			return ReadFull(s, body);
 		}
