@@ -27,7 +27,8 @@ namespace GameServer
 		public string Name = string.Empty;
 		public bool NameSet;
 		public int Gender;
-		// The session id (sid) that names this player on the match and battle connections.
+		// The session id (sid) that names this player on the match and battle connections; it fits the
+		// client's signed 16-bit head field (MatchCmdHead.sid), so it stays under 32768.
 		public ushort Sid;
 		public int RankScore = 1000;
 		// Set once the week's rank rewards are taken; a new role has none owed.
@@ -57,7 +58,7 @@ namespace GameServer
 		public Account(ulong uid)
 		{
 			Uid = uid;
-			Sid = (ushort)(uid % 60000 + 1);
+			Sid = (ushort)(uid % 30000 + 1);
 			Items[GOLD_ID] = 1000;
 			Items[DIAMOND_ID] = 100;
 			Items[UNIVERSE_TOKEN_ID] = 100;

@@ -61,8 +61,8 @@ namespace GameServer
 				Role r = new Role();
 				r.Uid = 1000000000UL + gameId * 100 + (ulong)i;
 				r.Name = "Robot" + i;
-				// Seats past the accounts' sids (1..60000) name the robots in the match.
-				r.Sid = (ushort)(60001 + i);
+				// Seats past the accounts' sids (1..30000) name the robots in the match.
+				r.Sid = (ushort)(30001 + i);
 				r.Prepared = r.Confirmed = r.Loaded = true;
 				Roles.Add(r);
 			}

@@ -26,8 +26,8 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Decodes the body from the stream's current position to its end. An id with no
-        /// registered type gives null.
+        /// Decodes the whole body, from the stream's start (the decoders leave it at its end, and
+        /// BridgeMatch decodes one body twice). An id with no registered type gives null.
         /// </summary>
         public static IExtensible MakeInstance(uint cmd, Stream body)
         {
@@ -36,6 +36,7 @@ namespace DRALEBEX
             {
                 return null;
             }
+            body.Position = 0;
             return (IExtensible)sSerializer.Deserialize(body, null, type);
         }
     }
