@@ -31,6 +31,14 @@ namespace GameServer
 							if (role == null)
 							{
 								Server.Log("match: no match for sid " + sid);
+								// Asked after its match, the client hears there is none.
+								if (cmd == 1103)
+								{
+									GameGetInitInfoRsp none = new GameGetInitInfoRsp();
+									none.ret = new Ret();
+									none.game_status = (uint)EGameStatus.E_GAME_STATUS_NOT_EXIST;
+									Wire.Send(stream, Wire.MatchFrame(sid, 11103, 0, Wire.Encode(none)));
+								}
 								continue;
 							}
 							Server.Log("match " + match.GameId + ": " + role.Name + " (sid " + sid + ") connected");

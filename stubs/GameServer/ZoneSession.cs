@@ -374,7 +374,10 @@ namespace GameServer
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;
-			// A match still running makes the client reconnect to it.
+			// The match server, where a client that lost its links asks after its match (no running match: none there);
+			// a match still running (begin_time set) makes the client reconnect to it.
+			role.game_info.cur_game.ip = "127.0.0.1";
+			role.game_info.cur_game.port = (uint)mServer.MatchPort;
 			if (a.Match != null && !a.Match.Ended)
 				a.Match.FillCurGame(role.game_info.cur_game);
 			// Every other part of the role is sent empty (nothing paid, no missions or buffs yet).
