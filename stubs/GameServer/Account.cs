@@ -49,6 +49,13 @@ namespace GameServer
 		public readonly List<PbSocialInvitation> Invitations = new List<PbSocialInvitation>();
 		// Today's daily missions (the table's first two, not started).
 		public readonly List<PbRoleNewMission> DailyMissions = new List<PbRoleNewMission>();
+		// The free hero draw: the X_FreeHero rows won and when the next draw is free (0: now).
+		public readonly List<uint> FreeHeroGot = new List<uint>();
+		public uint FreeHeroNext;
+		// The raffle: the group drawn from, its X_RaffleItem rows won and when the next draw is free (0: now).
+		public int RaffleGroup;
+		public readonly List<uint> RaffleGot = new List<uint>();
+		public uint RaffleNext;
 		// Lines sent to this player while it was offline.
 		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;

@@ -1,6 +1,7 @@
 // Stand-in for the game's server: one zone (lobby) connection. Each request is answered from the request and the account's state.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using ProtoBuf;
@@ -157,6 +158,8 @@ namespace GameServer
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
 				case 131202: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
 				case 131392: LuckyWheel(Wire.Decode<DrawLuckyWheelReq>(body)); break;
+				case 131208: FreeHeroDraw(); break;
+				case 131212: RaffleDraw(Wire.Decode<DrawRaffleItemReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
@@ -394,6 +397,12 @@ namespace GameServer
 				role.mall_info.mystery_box_info.price = (uint)draw.price;
 				role.mall_info.mystery_box_info.price_type = (uint)draw.price_type;
 			}
+			// The free hero and raffle draws: what was won and when the next draw is free.
+			role.mall_info.free_hero_info.got_id_list.AddRange(a.FreeHeroGot);
+			role.mall_info.free_hero_info.next_get_time = a.FreeHeroNext;
+			role.mall_info.raffle_item_info.current_group_id = a.RaffleGroup;
+			role.mall_info.raffle_item_info.got_id_list.AddRange(a.RaffleGot);
+			role.mall_info.raffle_item_info.next_get_time = a.RaffleNext;
 			// The runes: each profession's colours, at their levels and tokens.
 			for (int p = 0; p < 4; p++)
 			{
@@ -797,6 +806,87 @@ namespace GameServer
 			SyncRole();
 		}
 
+		/// <summary>
+		/// The day's free hero: one X_FreeHero row not yet won, weighted by prop; its hero joins the role's heroes and
+		/// the next draw is free the next day (UTC). selected_index is the row's id, as the draw view's slots carry it.
+		/// </summary>
+		void FreeHeroDraw()
+		{
+			DrawFreeHeroRsp rsp = new DrawFreeHeroRsp();
+			List<FreeHeroRow> left = Sheet.Read<FreeHeroRow>("X_FreeHero").FindAll(r => Account == null || !Account.FreeHeroGot.Contains((uint)r.id));
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (left.Count == 0)
+				rsp.ret = Error(ERR_NO_SUCH, "no free hero left");
+			else if (Now() < Account.FreeHeroNext)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "not free yet");
+			else
+			{
+				FreeHeroRow row = Pick(left, r => r.prop);
+				if (!Account.Heroes.Contains((uint)row.hero_id))
+					Account.Heroes.Add((uint)row.hero_id);
+				Account.FreeHeroGot.Add((uint)row.id);
+				Account.FreeHeroNext = NextDay();
+				PbItem hero = new PbItem();
+				hero.id = (uint)row.hero_id;
+				hero.count = 1;
+				rsp.selected_hero = hero;
+				rsp.real_get_item_list.Add(hero);
+				rsp.selected_index = row.id;
+				rsp.is_free_hero_activity_over = left.Count == 1;
+				rsp.ret = Ok();
+			}
+			Send(131209, rsp);
+			SyncRole();
+		}
+
+		/// <summary>
+		/// The day's raffle draw in the group the request names: one of its X_RaffleItem rows not yet won (a new
+		/// group starts with none won), weighted; the next draw is free the next day (UTC). selected_index is the
+		/// row's id, as the raffle view's slots carry it.
+		/// </summary>
+		void RaffleDraw(DrawRaffleItemReq req)
+		{
+			DrawRaffleItemRsp rsp = new DrawRaffleItemRsp();
+			rsp.current_group_id = req.group_id;
+			bool newGroup = Account != null && Account.RaffleGroup != req.group_id;
+			List<RaffleItemRow> left = Sheet.Read<RaffleItemRow>("X_RaffleItem").FindAll(r => r.group_id == req.group_id && (newGroup || Account == null || !Account.RaffleGot.Contains((uint)r.id)));
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (left.Count == 0)
+				rsp.ret = Error(ERR_NO_SUCH, "no such group");
+			else if (Now() < Account.RaffleNext)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "not free yet");
+			else
+			{
+				if (newGroup)
+				{
+					Account.RaffleGroup = req.group_id;
+					Account.RaffleGot.Clear();
+				}
+				RaffleItemRow row = Pick(left, r => r.weight);
+				Account.Items[(uint)row.item_id] = Account.Count((uint)row.item_id) + row.item_count;
+				Account.RaffleGot.Add((uint)row.id);
+				Account.RaffleNext = NextDay();
+				PbItem item = new PbItem();
+				item.id = (uint)row.item_id;
+				item.count = row.item_count;
+				rsp.selected_item = item;
+				rsp.real_get_item_list.Add(item);
+				rsp.selected_index = row.id;
+				rsp.is_raffle_item_activity_over = left.Count == 1;
+				rsp.ret = Ok();
+			}
+			Send(131213, rsp);
+			SyncRole();
+		}
+
+		// The start of the next day (UTC).
+		static uint NextDay()
+		{
+			return (Now() / 86400 + 1) * 86400;
+		}
+
 		static readonly Random sRandom = new Random();
 
 		// One of the rows, each as likely as its weight.
@@ -827,10 +917,46 @@ namespace GameServer
 			else
 			{
 				Account.Items[req.item_id] = Account.Count(req.item_id) - count;
+				// A chest gives, for each one opened, its drop.
+				ItemRow item = Sheet.Read<ItemRow>("X_Item").Find(r => r.id == req.item_id);
+				TreasureChestRow chest = item == null || item.features_type != 1 || item.features_cnt.Count == 0 ? null : Sheet.Read<TreasureChestRow>("X_TreasureChest").Find(r => r.id == item.features_cnt[0]);
+				for (int i = 0; chest != null && i < count; i++)
+				{
+					foreach (PbItem drop in Drop(chest.drop_layer_id))
+					{
+						Account.Items[drop.id] = Account.Count(drop.id) + drop.count;
+						rsp.production_list.Add(drop);
+						rsp.real_production_list.Add(drop);
+					}
+				}
 				rsp.ret = Ok();
 			}
 			Send(131121, rsp);
 			SyncRole();
+		}
+
+		/// <summary>
+		/// A drop (X_DropLayer): each of its layers gives one item of one of the layer's drop groups (the group
+		/// weighted by group_pro, the item of X_DropItem by drop_pro).
+		/// </summary>
+		static List<PbItem> Drop(int dropLayerId)
+		{
+			List<PbItem> drops = new List<PbItem>();
+			List<DropLayerRow> rows = Sheet.Read<DropLayerRow>("X_DropLayer").FindAll(r => r.drop_layer_id == dropLayerId);
+			List<DropItemRow> items = Sheet.Read<DropItemRow>("X_DropItem");
+			foreach (IGrouping<int, DropLayerRow> layer in rows.GroupBy(r => r.layer_num))
+			{
+				DropLayerRow group = Pick(layer.ToList(), r => r.group_pro);
+				List<DropItemRow> groupItems = items.FindAll(r => r.drop_group_id == group.drop_group_id);
+				if (groupItems.Count == 0)
+					continue;
+				DropItemRow dropped = Pick(groupItems, r => r.drop_pro);
+				PbItem drop = new PbItem();
+				drop.id = (uint)dropped.item_id;
+				drop.count = dropped.item_num;
+				drops.Add(drop);
+			}
+			return drops;
 		}
 
 		/// <summary>

@@ -101,9 +101,9 @@ namespace UnityEngine
 				return mTransform;
 			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
-			InitSerializedFields(c);
 			AttachComponent(c);
 			if (mPlaceholder) BindPlaceholderFields(c);
+			InitSerializedFields(c);
 			foreach (object a in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
 				RequireComponent rc = (RequireComponent)a;
@@ -142,8 +142,11 @@ namespace UnityEngine
 		}
 
 		// A game component on a placeholder prefab gets what the prefab would have bound: each serialized object
-		// field (a GameObject, a Transform or a component) is a blank child named after the field. A game component
-		// made so binds only engine objects, so that bindings end.
+		// field (a GameObject, a Transform or a component) is a blank child named after the field, and a serialized
+		// array or list of such objects holds PLACEHOLDER_ELEMENTS blank children (the field's name and index), as
+		// many as the game's fixed layouts read by position (the battle pass's reward cell: up to six premium
+		// rewards). A game component made so binds only engine objects, so that bindings end.
+		const int PLACEHOLDER_ELEMENTS = 6;
 		static int sBindDepth;
 
 		void BindPlaceholderFields(Component c)
@@ -164,11 +167,33 @@ namespace UnityEngine
 			foreach (System.Reflection.FieldInfo f in UnsetSerializedFields(c))
 			{
 				Type ft = f.FieldType;
-				if ((ft.Assembly != typeof(GameObject).Assembly && sBindDepth > 1) || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft.IsAssignableFrom(c.GetType())))) continue;
-				GameObject child = mTransform.Find(f.Name).gameObject;
-				if (ft == typeof(GameObject)) f.SetValue(c, child);
-				else f.SetValue(c, (object)child.GetComponentNoCreate(ft) ?? child.AddComponent(ft));
+				Type et = ft.IsArray && ft.GetArrayRank() == 1 ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+				if (!Bindable(et ?? ft, c)) continue;
+				if (et == null)
+				{
+					f.SetValue(c, BlankChild(f.Name, ft));
+					continue;
+				}
+				System.Collections.IList list = ft.IsArray ? (System.Collections.IList)Array.CreateInstance(et, PLACEHOLDER_ELEMENTS) : (System.Collections.IList)Activator.CreateInstance(ft);
+				for (int i = 0; i < PLACEHOLDER_ELEMENTS; i++)
+				{
+					if (ft.IsArray) list[i] = BlankChild(f.Name + i, et);
+					else list.Add(BlankChild(f.Name + i, et));
+				}
+				f.SetValue(c, list);
 			}
+		}
+
+		bool Bindable(Type ft, Component c)
+		{
+			return !((ft.Assembly != typeof(GameObject).Assembly && sBindDepth > 1) || (ft != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract || ft.IsAssignableFrom(c.GetType()))));
+		}
+
+		object BlankChild(string name, Type ft)
+		{
+			GameObject child = mTransform.Find(name).gameObject;
+			if (ft == typeof(GameObject)) return child;
+			return (object)child.GetComponentNoCreate(ft) ?? child.AddComponent(ft);
 		}
 
 		internal void AttachComponent(Component c)
