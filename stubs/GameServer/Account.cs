@@ -56,6 +56,9 @@ namespace GameServer
 		public int RaffleGroup;
 		public readonly List<uint> RaffleGot = new List<uint>();
 		public uint RaffleNext;
+		// The battle pass: the level reached, and the levels (X_BattlePassLevelUpReward ids) whose free reward was taken.
+		public int PassLevel = 1;
+		public readonly List<int> PassRewardsTaken = new List<int>();
 		// Lines sent to this player while it was offline.
 		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;

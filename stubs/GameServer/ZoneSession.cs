@@ -159,6 +159,7 @@ namespace GameServer
 				case 131202: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
 				case 131392: LuckyWheel(Wire.Decode<DrawLuckyWheelReq>(body)); break;
 				case 131208: FreeHeroDraw(); break;
+				case 131413: BattlePassReward(Wire.Decode<GetBattleCardRewardsReq>(body)); break;
 				case 131212: RaffleDraw(Wire.Decode<DrawRaffleItemReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
@@ -387,7 +388,13 @@ namespace GameServer
 			if (season != null)
 			{
 				role.activity_info.battle_card.season_id = season.Season_ID;
-				role.activity_info.battle_card.level = 1;
+				role.activity_info.battle_card.level = a.PassLevel;
+				// Each level of the season in the sheet's order: its free reward taken (1) or not (0); no premium pass.
+				foreach (BattlePassRewardRow row in Sheet.Read<BattlePassRewardRow>("X_BattlePassLevelUpReward").FindAll(r => r.Season_Id == season.Season_ID))
+				{
+					role.activity_info.battle_card.plain_rewards_state.Add(a.PassRewardsTaken.Contains(row.Id) ? 1 : 0);
+					role.activity_info.battle_card.specially_rewards_state.Add(0);
+				}
 			}
 			// The mystery box's next draw: its group and price, as the price sheet gives them.
 			MysteryBoxPriceRow draw = Sheet.Read<MysteryBoxPriceRow>("X_MysteryBoxPrice").Find(r => r.times == 1);
@@ -878,6 +885,34 @@ namespace GameServer
 				rsp.ret = Ok();
 			}
 			Send(131213, rsp);
+			SyncRole();
+		}
+
+		/// <summary>
+		/// Takes the free reward (reward type 1) of a level of the season the player has reached. The premium track
+		/// needs the paid pass, which nobody holds here, and the challenges need battles: both answer no such reward.
+		/// </summary>
+		void BattlePassReward(GetBattleCardRewardsReq req)
+		{
+			GetBattleCardRewardsRsp rsp = new GetBattleCardRewardsRsp();
+			BattlePassRewardRow row = Sheet.Read<BattlePassRewardRow>("X_BattlePassLevelUpReward").Find(r => r.Season_Id == req.season_id && r.Level == req.conf_id);
+			if (Account == null)
+				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
+			else if (req.reward_type != (int)EBattleCardRewardType.BATTLE_CARD_REWARD_TYPE_PLAIN || row == null || row.Normal_RewardType <= 0 || Account.PassRewardsTaken.Contains(row.Id))
+				rsp.ret = Error(ERR_NO_SUCH, "no such reward");
+			else if (row.Level > Account.PassLevel)
+				rsp.ret = Error(ERR_NOT_ENOUGH, "level not reached");
+			else
+			{
+				Account.PassRewardsTaken.Add(row.Id);
+				Account.Items[(uint)row.Normal_RewardType] = Account.Count((uint)row.Normal_RewardType) + row.Normal_RewardCount;
+				PbItem item = new PbItem();
+				item.id = (uint)row.Normal_RewardType;
+				item.count = row.Normal_RewardCount;
+				rsp.real_rewards.Add(item);
+				rsp.ret = Ok();
+			}
+			Send(131414, rsp);
 			SyncRole();
 		}
 
