@@ -11,7 +11,8 @@ using MiniExcelLibs;
 ///    workbook that the table's Loader.ExcelLoad reads; Data.WriteFile writes the rows and
 ///    Encryption.EncodeFile encodes the file (a table without a sheet is written empty);
 /// 2. each Text/LANG.tsv (id, tab, text) becomes LANG.bytes in the form X_TextLoader reads;
-/// 3. the AI trees and the robots' state machine are written by Trees, and the shadow settings;
+/// 3. the AI trees and the robots' state machine are written by Trees, the Lua scripts by LuaUtils.PackageLuaFiles,
+///    and the shadow settings;
 /// 4. the files are packed with MergeLogic.Record into StreamingAssets/1.bytes.. and
 ///    Description.bytes, which UnpackLogic unpacks into the persistent path.
 /// X_StaticText is read from Resources before anything is unpacked, so it goes there as written.
@@ -79,6 +80,16 @@ public static class Program
 		}
 
 		Trees.Write(work, packed);
+
+		// The Lua scripts (Assets/uLua/Lua) as LuaUtils.PackageLuaFiles packs them into LuaPackage.bytes, which
+		// unpacking expands into the persistent path's Lua folder.
+		Directory.CreateDirectory(Path.GetDirectoryName(LuaUtils.OUTPUT_FILE));
+		LuaUtils.PackageLuaFiles();
+		string lua = Path.Combine(work, LuaUtils.OUTPUT_FILE_NAME);
+		File.Move(LuaUtils.OUTPUT_FILE, lua);
+		Directory.Delete(Path.GetDirectoryName(LuaUtils.OUTPUT_FILE));
+		packed.Add(lua);
+		Console.WriteLine("lua " + LuaUtils.OUTPUT_FILE_NAME);
 
 		// The shadow settings that BattleToMainSceneLogic.InitShadowData and SetShadowPlane.ReadConfig
 		// read: game light direction, game color, hall light direction, hall color, at the code's defaults.

@@ -35,6 +35,15 @@ public class LuaScriptMgr
 		};
 		for (int i = 0; i < calledByLua.Length; i++)
 			mLua.Script.Globals[calledByLua[i].Name] = UserData.CreateStatic(calledByLua[i]);
+		// The other classes the scripts name, as tolua's LuaBinder binds them; a class passes as the Type where one is asked.
+		Type[] bound = new Type[]
+		{
+			typeof(UnityEngine.UI.Text),
+			typeof(UnityEngine.UI.Button),
+			typeof(DRALEBEX.UIPanelManager),
+		};
+		for (int i = 0; i < bound.Length; i++)
+			mLua.Script.Globals[bound[i].Name] = UserData.CreateStatic(bound[i]);
 	}
 
 	public void Destroy()

@@ -20,6 +20,8 @@ namespace LuaInterface
 			Script.GlobalOptions.CustomConverters.SetScriptToClrCustomConversion(DataType.Function, typeof(LuaFunction),
 				v => new LuaFunction(v, FromScript(v.Function.OwnerScript)));
 			Script.GlobalOptions.CustomConverters.SetClrToScriptCustomConversion<LuaFunction>((script, f) => f.Value);
+			Script.GlobalOptions.CustomConverters.SetScriptToClrCustomConversion(DataType.UserData, typeof(Type),
+				v => v.UserData.Object == null ? v.UserData.Descriptor.Type : v.UserData.Object as Type);
 		}
 
 		static readonly Dictionary<Script, LuaState> sStates = new Dictionary<Script, LuaState>();
@@ -208,6 +210,9 @@ namespace LuaInterface
 				return DynValue.NewNumber(Convert.ToDouble(o));
 			if (o is Type)
 				return UserData.CreateStatic((Type)o) ?? UserData.Create(o);
+			// A delegate stays a C# object (as tolua pushes it), so it can be handed back where a delegate type is asked.
+			if (o is Delegate)
+				return UserData.Create(o, UserData.RegisterType(o.GetType()));
 			return DynValue.FromObject(mScript, o);
 		}
 
