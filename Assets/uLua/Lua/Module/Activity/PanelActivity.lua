@@ -35,5 +35,5 @@ function PanelActivity_ExcuteNextStep()
 end
 
 function PanelActivity_Close()
-	UIPanelManager.HidePanelByName("PanelActivity", false)
+	UIPanelManager.HidePanelByNameFromStack("PanelActivity", false)
 end
