@@ -101,14 +101,18 @@ namespace GameServer
 
 		/// <summary>
 		/// The server list (any *ServerConfig.xml): this server, open, at the shipped versions, with
-		/// its zone as the login address.
+		/// its zone as the login address, and the login notice when one is set (the client reads
+		/// NoticeContentURL + language + ".txt" and shows a NoticeID once).
 		/// </summary>
 		public string ServerList()
 		{
+			string notice = Settings.Notice.Length == 0 ? string.Empty
+				: " IsNeedToShowNotice=\"true\" NoticeContentURL=\"http://127.0.0.1:" + HttpPort + "/Notice_\" NoticeID=\""
+				+ Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(Encoding.UTF8.GetBytes(Settings.Notice))) + "\"";
 			return "<ServerConfig>\n"
 				+ "  <Version key=\"official_" + AppVersion + "\" serverState=\"true\" serverLoginURL=\"127.0.0.1:" + ZonePort
 				+ "\" AppVersion=\"" + AppVersion + "\" ResVersion=\"" + ResVersion
-				+ "\" checkCodeVersion=\"false\" IsOpenPermissionRequest=\"false\" AccountSceneIsInLogin=\"true\">\n"
+				+ "\" checkCodeVersion=\"false\" IsOpenPermissionRequest=\"false\" AccountSceneIsInLogin=\"true\"" + notice + ">\n"
 				+ "    <Region id=\"1\" url=\"127.0.0.1:" + ZonePort + "\"/>\n"
 				+ "  </Version>\n"
 				+ "</ServerConfig>\n";
@@ -135,6 +139,11 @@ namespace GameServer
 					{
 						body = Encoding.UTF8.GetBytes(ServerList());
 						ctx.Response.ContentType = "text/xml";
+					}
+					else if (Settings.Notice.Length > 0 && path.StartsWith("/Notice_", StringComparison.Ordinal) && path.EndsWith(".txt", StringComparison.Ordinal))
+					{
+						body = Encoding.UTF8.GetBytes(Settings.Notice);
+						ctx.Response.ContentType = "text/plain; charset=utf-8";
 					}
 					else
 					{

@@ -12,6 +12,8 @@ namespace GameServer
 		public int MatchSize = 6;
 		public int FrameMs = 66;
 		public int Seconds;
+		// The login notice that the server list offers (its text, whatever the language); none when empty.
+		public string Notice = string.Empty;
 
 		public static Settings Read(string[] args)
 		{
@@ -22,6 +24,7 @@ namespace GameServer
 			s.MatchSize = Get(args, "--match-size", "GAMESERVER_MATCH_SIZE", s.MatchSize);
 			s.FrameMs = Get(args, "--frame-ms", "GAMESERVER_FRAME_MS", s.FrameMs);
 			s.Seconds = Get(args, "--seconds", "GAMESERVER_SECONDS", s.Seconds);
+			s.Notice = Get(args, "--notice", "GAMESERVER_NOTICE", s.Notice);
 			return s;
 		}
 
@@ -34,6 +37,17 @@ namespace GameServer
 			}
 			string e = Environment.GetEnvironmentVariable(env);
 			return string.IsNullOrEmpty(e) ? value : int.Parse(e);
+		}
+
+		static string Get(string[] args, string name, string env, string value)
+		{
+			for (int i = 0; i + 1 < args.Length; i++)
+			{
+				if (args[i] == name)
+					return args[i + 1];
+			}
+			string e = Environment.GetEnvironmentVariable(env);
+			return string.IsNullOrEmpty(e) ? value : e;
 		}
 	}
 }

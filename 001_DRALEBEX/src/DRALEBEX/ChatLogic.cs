@@ -16,6 +16,22 @@ namespace DRALEBEX
             SimpleSingleton<BridgeZone>.Instance.Regist(12308u, OnPushItemMsg);
             PanelEvents.notifier.Regist("RECEIVE_ROLE_ICON_INFO", ReqGetOffLineMsg);
             E_NetMsg.sPipe.Regist("DISCONNECTED_ZONE", OnZoneConnectionStop);
+            PanelEvents.notifier.Regist("PANEL_SHOW_MENU_CHAT", OnShowMenuChat);
+            PanelEvents.notifier.Regist("PANEL_OPEN_MAIN_CHAT", OnOpenMainChat);
+        }
+
+        /// <summary>
+        /// The main screen's chat bar shows with its bottom buttons; the main chat opens on the
+        /// channel the event carries.
+        /// </summary>
+        void OnShowMenuChat(ref EventArguments e)
+        {
+            UIPanelManager.ShowPanel(UI_PANEL_NAME.MENU_CHAT);
+        }
+
+        void OnOpenMainChat(ref EventArguments e)
+        {
+            UIPanelManager.ShowPanel(UI_PANEL_NAME.PANEL_MAIN_CHAT, (int)(e.param as IntValue));
         }
 
         void OnPushItemMsg(IExtensible rsp)
@@ -128,6 +144,8 @@ namespace DRALEBEX
             SimpleSingleton<BridgeZone>.Instance.Remove(720903u, OnGetZoneOffLineMsg);
             SimpleSingleton<BridgeZone>.Instance.Remove(12308u, OnPushItemMsg);
             PanelEvents.notifier.Remove("RECEIVE_ROLE_ICON_INFO", ReqGetOffLineMsg);
+            PanelEvents.notifier.Remove("PANEL_SHOW_MENU_CHAT", OnShowMenuChat);
+            PanelEvents.notifier.Remove("PANEL_OPEN_MAIN_CHAT", OnOpenMainChat);
         }
     }
 }
