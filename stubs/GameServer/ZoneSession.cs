@@ -159,8 +159,8 @@ namespace GameServer
 				case 131202: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
 				case 131392: LuckyWheel(Wire.Decode<DrawLuckyWheelReq>(body)); break;
 				case 131208: FreeHeroDraw(); break;
-				case 131413: BattlePassReward(Wire.Decode<GetBattleCardRewardsReq>(body)); break;
 				case 131212: RaffleDraw(Wire.Decode<DrawRaffleItemReq>(body)); break;
+				case 131413: BattlePassReward(Wire.Decode<GetBattleCardRewardsReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
 				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
