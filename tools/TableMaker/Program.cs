@@ -11,7 +11,8 @@ using MiniExcelLibs;
 ///    workbook that the table's Loader.ExcelLoad reads; Data.WriteFile writes the rows and
 ///    Encryption.EncodeFile encodes the file (a table without a sheet is written empty);
 /// 2. each Text/LANG.tsv (id, tab, text) becomes LANG.bytes in the form X_TextLoader reads;
-/// 3. the AI trees and the robots' state machine are written by Trees, and the shadow settings;
+/// 3. the AI trees and the robots' state machine are written by Trees, the battle map's grid by Maps,
+///    the shadow settings and the skill effects' names;
 /// 4. the files are packed with MergeLogic.Record into StreamingAssets/1.bytes.. and
 ///    Description.bytes, which UnpackLogic unpacks into the persistent path.
 /// X_StaticText is read from Resources before anything is unpacked, so it goes there as written.
@@ -79,6 +80,7 @@ public static class Program
 		}
 
 		Trees.Write(work, packed);
+		Maps.Write(work, packed);
 
 		// The shadow settings that BattleToMainSceneLogic.InitShadowData and SetShadowPlane.ReadConfig
 		// read: game light direction, game color, hall light direction, hall color, at the code's defaults.
@@ -90,6 +92,13 @@ public static class Program
 			st.Flush();
 		}
 		packed.Add(shadow);
+
+		// The skill effects' names that SkillResNameTool.GetSkillResData reads when a battle scene is
+		// made; no effect art ships, so the table names none.
+		string skillRes = Path.Combine(work, "SkillResData.bytes");
+		SerializeTool.SaveData(new SkillResData(), skillRes);
+		Encryption.EncodeFile(skillRes);
+		packed.Add(skillRes);
 
 		// As MergeLogic.MergeFiles packs: a new record when a file no longer fits, ids from 1.
 		foreach (string old in Directory.GetFiles(streaming, "*.bytes"))
