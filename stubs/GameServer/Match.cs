@@ -250,11 +250,11 @@ namespace GameServer
 				case 11026:
 					r.Confirmed = cmd == 1026;
 					Broadcast(r.Sid, cmd, body);
-					// Once every hero is confirmed: the line-up, then the load.
-					if (Status == SELECT && All(x => x.Confirmed))
+					// Once every hero is confirmed: the line-up, then the confirm stage (card, rune page and skin), then the load.
+					if (Status == SELECT && All(x => x.Confirmed) && mTicker == null)
 					{
 						Broadcast(1027, HeroSelected());
-						BeginLoad();
+						mTicker = new Timer(EndConfirmStage, null, ConfirmStageMs(), Timeout.Infinite);
 					}
 					break;
 				case 1028:
@@ -324,6 +324,25 @@ namespace GameServer
 			foreach (Role x in Roles)
 				n.role_list.Add(BattleRole(x));
 			return n;
+		}
+
+		/// <summary>
+		/// The confirm stage lasts as long as the select view counts it down: constant 45 of the constants sheet, in seconds.
+		/// </summary>
+		static int ConfirmStageMs()
+		{
+			ConstantValueRow row = Sheet.Read<ConstantValueRow>("X_ConstantValue").Find(r => r.id == 45);
+			return row != null ? int.Parse(row.val) * 1000 : 0;
+		}
+
+		void EndConfirmStage(object state)
+		{
+			lock (mServer.Gate)
+			{
+				Stop();
+				if (Status == SELECT)
+					BeginLoad();
+			}
 		}
 
 		/// <summary>
