@@ -262,10 +262,13 @@ namespace GameServer
 						GameSelectCardV2 req = Wire.Decode<GameSelectCardV2>(body);
 						r.HeroId = req.hero_id;
 						r.CardId = req.card_id;
+						// The choice goes back to every player under the chooser's sid, then the seats' cards; a client
+						// takes both only for a sid of its own team.
+						Broadcast(r.Sid, cmd, body);
 						GameNotifyCardSelectedV2 n = new GameNotifyCardSelectedV2();
 						foreach (Role x in Roles)
 							n.role_list.Add(BattleRole(x));
-						Broadcast(1029, n);
+						Broadcast(r.Sid, 1029, Wire.Encode(n));
 					}
 					break;
 				// Rune page, king and skin choices, load progress and chat in the match go to every player as they are.

@@ -351,6 +351,14 @@ namespace GameServer
 				PbHero h = new PbHero();
 				h.id = id;
 				h.get_time = a.Created;
+				// The hero's cards (X_Card) that come with it, got with the hero.
+				foreach (CardRow row in Sheet.Read<CardRow>("X_Card").FindAll(r => r.hero_id == id && r.auto_get == 1))
+				{
+					PbCard c = new PbCard();
+					c.id = (uint)row.id;
+					c.get_time = a.Created;
+					h.card_list.Add(c);
+				}
 				role.hero_info.hero_list.Add(h);
 			}
 			role.inventory_info = new PbRoleInventoryInfo();
