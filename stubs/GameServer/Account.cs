@@ -27,7 +27,8 @@ namespace GameServer
 		public string Name = string.Empty;
 		public bool NameSet;
 		public int Gender;
-		// The session id (sid) that names this player on the match and battle connections.
+		// The session id (sid) that names this player on the match and battle connections; it fits the
+		// client's signed 16-bit head field (MatchCmdHead.sid), so it stays under 32768.
 		public ushort Sid;
 		public int RankScore = 1000;
 		// Set once the week's rank rewards are taken; a new role has none owed.
@@ -53,6 +54,16 @@ namespace GameServer
 		public readonly List<PbGameRecord> GameRecords = new List<PbGameRecord>();
 		// The team it is in: its members' uids, the leader first (one list shared by the members); null in none.
 		public List<ulong> Team;
+		// The free hero draw: the X_FreeHero rows won and when the next draw is free (0: now).
+		public readonly List<uint> FreeHeroGot = new List<uint>();
+		public uint FreeHeroNext;
+		// The raffle: the group drawn from, its X_RaffleItem rows won and when the next draw is free (0: now).
+		public int RaffleGroup;
+		public readonly List<uint> RaffleGot = new List<uint>();
+		public uint RaffleNext;
+		// The battle pass: the level reached, and the levels (X_BattlePassLevelUpReward ids) whose free reward was taken.
+		public int PassLevel = 1;
+		public readonly List<int> PassRewardsTaken = new List<int>();
 		// Lines sent to this player while it was offline.
 		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;
@@ -61,7 +72,7 @@ namespace GameServer
 		public Account(ulong uid)
 		{
 			Uid = uid;
-			Sid = (ushort)(uid % 60000 + 1);
+			Sid = (ushort)(uid % 30000 + 1);
 			Items[GOLD_ID] = 1000;
 			Items[DIAMOND_ID] = 100;
 			Items[UNIVERSE_TOKEN_ID] = 100;

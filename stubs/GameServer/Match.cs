@@ -13,12 +13,12 @@ namespace GameServer
 {
 	public class Match
 	{
-		// The steps of a match, as GameGetInitInfoRsp and GameStatusCheckRsp report them.
-		public const uint PREPARE = 1;
-		public const uint SELECT = 2;
-		public const uint LOAD = 3;
-		public const uint BATTLE = 4;
-		public const uint END = 5;
+		// The steps of a match, as GameGetInitInfoRsp and GameStatusCheckRsp report them (EGameStatus).
+		public const uint PREPARE = (uint)EGameStatus.E_GAME_STATUS_PREPARE;
+		public const uint SELECT = (uint)EGameStatus.E_GAME_STATUS_SELECT_HERO;
+		public const uint LOAD = (uint)EGameStatus.E_GAME_STATUS_LOADING;
+		public const uint BATTLE = (uint)EGameStatus.E_GAME_STATUS_GAMING;
+		public const uint END = (uint)EGameStatus.E_GAME_STATUS_END;
 
 		public const int KCP_MTU = 1400;
 		public const int KCP_RTO = 100;
@@ -63,8 +63,8 @@ namespace GameServer
 				Role r = new Role();
 				r.Uid = 1000000000UL + gameId * 100 + (ulong)i;
 				r.Name = "Robot" + i;
-				// Seats past the accounts' sids (1..60000) name the robots in the match.
-				r.Sid = (ushort)(60001 + i);
+				// Seats past the accounts' sids (1..30000) name the robots in the match.
+				r.Sid = (ushort)(30001 + i);
 				r.Prepared = r.Confirmed = r.Loaded = true;
 				Roles.Add(r);
 			}
@@ -252,11 +252,11 @@ namespace GameServer
 				case 11026:
 					r.Confirmed = cmd == 1026;
 					Broadcast(r.Sid, cmd, body);
-					// Once every hero is confirmed: the line-up, then the load.
-					if (Status == SELECT && All(x => x.Confirmed))
+					// Once every hero is confirmed: the line-up, then the confirm stage (card, rune page and skin), then the load.
+					if (Status == SELECT && All(x => x.Confirmed) && mTicker == null)
 					{
 						Broadcast(1027, HeroSelected());
-						BeginLoad();
+						mTicker = new Timer(EndConfirmStage, null, ConfirmStageMs(), Timeout.Infinite);
 					}
 					break;
 				case 1028:
@@ -264,10 +264,13 @@ namespace GameServer
 						GameSelectCardV2 req = Wire.Decode<GameSelectCardV2>(body);
 						r.HeroId = req.hero_id;
 						r.CardId = req.card_id;
+						// The choice goes back to every player under the chooser's sid, then the seats' cards; a client
+						// takes both only for a sid of its own team.
+						Broadcast(r.Sid, cmd, body);
 						GameNotifyCardSelectedV2 n = new GameNotifyCardSelectedV2();
 						foreach (Role x in Roles)
 							n.role_list.Add(BattleRole(x));
-						Broadcast(1029, n);
+						Broadcast(r.Sid, 1029, Wire.Encode(n));
 					}
 					break;
 				// Rune page, king and skin choices, load progress and chat in the match go to every player as they are.
@@ -326,6 +329,25 @@ namespace GameServer
 			foreach (Role x in Roles)
 				n.role_list.Add(BattleRole(x));
 			return n;
+		}
+
+		/// <summary>
+		/// The confirm stage lasts as long as the select view counts it down: constant 45 of the constants sheet, in seconds.
+		/// </summary>
+		static int ConfirmStageMs()
+		{
+			ConstantValueRow row = Sheet.Read<ConstantValueRow>("X_ConstantValue").Find(r => r.id == 45);
+			return row != null ? int.Parse(row.val) * 1000 : 0;
+		}
+
+		void EndConfirmStage(object state)
+		{
+			lock (mServer.Gate)
+			{
+				Stop();
+				if (Status == SELECT)
+					BeginLoad();
+			}
 		}
 
 		/// <summary>
@@ -491,11 +513,34 @@ namespace GameServer
 		/// </summary>
 		public byte[] Pack(int first, int last)
 		{
+			int n;
+			byte[] body = Frames(first, last, out n);
+			return BattleUdp.PackHead(1, n, body);
+		}
+
+		/// <summary>
+		/// Frames first to last as the replay server sends them (1003): a 4-byte head (frame count,
+		/// size, 16 bits each, big-endian), then the frames as in a pack.
+		/// </summary>
+		public byte[] Record(int first, int last)
+		{
+			int n;
+			byte[] body = Frames(first, last, out n);
+			MemoryStream ms = new MemoryStream(4 + body.Length);
+			BinaryWriter w = new BinaryWriter(ms);
+			w.Write(IPAddress.HostToNetworkOrder((short)n));
+			w.Write(IPAddress.HostToNetworkOrder((short)body.Length));
+			w.Write(body);
+			return ms.ToArray();
+		}
+
+		byte[] Frames(int first, int last, out int n)
+		{
 			first = Math.Max(first, 1);
 			last = Math.Min(last, mFrames.Count);
 			MemoryStream body = new MemoryStream();
 			BinaryWriter w = new BinaryWriter(body);
-			int n = 0;
+			n = 0;
 			for (int f = first; f <= last; f++, n++)
 			{
 				byte[] data = mFrames[f - 1];
@@ -503,7 +548,22 @@ namespace GameServer
 				w.Write(IPAddress.HostToNetworkOrder((short)data.Length));
 				w.Write(data);
 			}
-			return BattleUdp.PackHead(1, n, body.ToArray());
+			return body.ToArray();
+		}
+
+		/// <summary>
+		/// The match as its record holds it (RecordGetGameInfoRsp): the seats, the seed and the frames played so far.
+		/// </summary>
+		public GameRecordGameInfo RecordInfo()
+		{
+			GameRecordGameInfo g = new GameRecordGameInfo();
+			g.game_universal_id = UniversalId;
+			g.game_mode = GAME_MODE;
+			g.game_create_time = BeginTime;
+			g.secret_num = Secret;
+			g.frame_count = (uint)mFrames.Count;
+			g.role_list.AddRange(InitInfo().role_list);
+			return g;
 		}
 	}
 }
