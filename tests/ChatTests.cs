@@ -1,6 +1,5 @@
 // World chat from the main screen: the client's own ChatLogic, MenuChat, PanelMainChat and ChatModel against the stand-in game server, started in-process on loopback.
 using System;
-using System.Diagnostics;
 using ProtoBuf;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -12,36 +11,8 @@ using Xunit;
 // The engine stand-in, the game's singletons and its static tables are one per process: this runs in the collection of
 // the other tests that use them, one at a time.
 [Collection("Tables")]
-public class ChatTests : IDisposable
+public class ChatTests : ZoneTestBase
 {
-	readonly GameServer.Server mServer;
-
-	public ChatTests()
-	{
-		mServer = new GameServer.Server(GameServer.Settings.Read(new string[] { "--http", "0", "--zone", "0", "--match", "0" }));
-		mServer.Start();
-		if (GameLogic.Instance == null)
-			new GameObject("GameLogic").AddComponent<GameLogic>();
-		DataManager.Instance.GlobalData.CurServer = new ServerInfo("Zone", "127.0.0.1", mServer.ZonePort);
-	}
-
-	public void Dispose()
-	{
-		NetworkManager.Instance.Dispose(false);
-		mServer.Dispose();
-	}
-
-	static bool StepUntil(Func<bool> done)
-	{
-		Stopwatch clock = Stopwatch.StartNew();
-		while (!done() && clock.Elapsed.TotalSeconds < 5.0)
-		{
-			EngineLoop.Step();
-			System.Threading.Thread.Sleep(5);
-		}
-		return done();
-	}
-
 	static void Click(GameObject go)
 	{
 		ExecuteEvents.ExecuteHierarchy(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
@@ -63,22 +34,8 @@ public class ChatTests : IDisposable
 		try
 		{
 			// A signed-in player: the zone relays chat only from an account.
-			bool connected = false;
-			E_NetMsg.sPipe.Regist("CONNECTED_ZONE", delegate (ref PipeMsg msg) { connected = true; });
-			NetworkManager.Instance.LoginServer();
-			Assert.True(StepUntil(() => connected));
-			AccountCreateTouristAccountReq create = new AccountCreateTouristAccountReq();
-			create.device_id = "chat-test-" + Guid.NewGuid().ToString("N");
-			AccountCreateTouristAccountRsp account = null;
-			Action<IExtensible> onAccount = delegate (IExtensible rsp) { account = rsp as AccountCreateTouristAccountRsp; };
-			BridgeZone.Instance.Regist(0x000F0003, onAccount);
-			NetworkManager.Instance.SendCmd(0x000F0002, create);
-			Assert.True(StepUntil(() => account != null));
-			BridgeZone.Instance.Remove(0x000F0003, onAccount);
-			LoginReq login = new LoginReq();
-			login.account_id = account.account;
-			login.account_type = (uint)EAccountType.AT_TOURIST;
-			NetworkManager.Instance.SendCmd(131072u, login);
+			Connect();
+			TouristLogin();
 
 			// The bottom buttons' OnShow asks for the chat bar; its click opens the main chat.
 			PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_SHOW_MENU_CHAT);

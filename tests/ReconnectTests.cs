@@ -2,7 +2,6 @@
 // the match at the match's step, against the stand-in game server started in-process on loopback.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using UnityEngine;
 using DRALEBEX;
 using proto;
@@ -11,38 +10,8 @@ using Xunit;
 // The engine stand-in, the game's singletons and its static tables are one per process: this runs in the collection of the
 // other tests that use them, one at a time.
 [Collection("Tables")]
-public class ReconnectTests : IDisposable
+public class ReconnectTests : ZoneTestBase
 {
-	readonly GameServer.Server mServer;
-
-	public ReconnectTests()
-	{
-		// Ports 0: the system picks free ones; the server stops when the test is disposed.
-		mServer = new GameServer.Server(GameServer.Settings.Read(new string[] { "--http", "0", "--zone", "0", "--match", "0", "--replay", "0" }));
-		mServer.Start();
-		if (GameLogic.Instance == null)
-			new GameObject("GameLogic").AddComponent<GameLogic>();
-		DataManager.Instance.GlobalData.CurServer = new ServerInfo("Zone", "127.0.0.1", mServer.ZonePort);
-	}
-
-	public void Dispose()
-	{
-		NetworkManagerMatch.Instance.Dispose();
-		NetworkManager.Instance.Dispose(false);
-		mServer.Dispose();
-	}
-
-	static bool StepUntil(Func<bool> done, double seconds = 10.0)
-	{
-		Stopwatch clock = Stopwatch.StartNew();
-		while (!done() && clock.Elapsed.TotalSeconds < seconds)
-		{
-			EngineLoop.Step();
-			System.Threading.Thread.Sleep(5);
-		}
-		return done();
-	}
-
 	[Fact]
 	public void LoginWhileInAMatchLeadsBackToItsHeroSelect()
 	{
@@ -57,10 +26,7 @@ public class ReconnectTests : IDisposable
 			match.Status = GameServer.Match.SELECT;
 		}
 
-		bool connected = false;
-		E_NetMsg.sPipe.Regist("CONNECTED_ZONE", delegate (ref PipeMsg msg) { connected = true; });
-		NetworkManager.Instance.LoginServer();
-		Assert.True(StepUntil(() => connected));
+		Connect();
 
 		// The login answer names the running match (cur_game); the client's GameLogin keeps it and turns reconnect mode on.
 		LoginReq req = new LoginReq();

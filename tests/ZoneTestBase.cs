@@ -1,0 +1,78 @@
+// What the tests that drive the client's own connections share: the stand-in game server started in-process on loopback,
+// the engine stand-in's frames stepped until a condition holds, and a tourist login through the client's NetworkManager.
+using System;
+using System.Diagnostics;
+using ProtoBuf;
+using UnityEngine;
+using DRALEBEX;
+using proto;
+using Xunit;
+
+public abstract class ZoneTestBase : IDisposable
+{
+	protected readonly GameServer.Server mServer;
+	protected AccountCreateTouristAccountRsp mAccount;
+
+	protected ZoneTestBase()
+	{
+		// Ports 0: the system picks free ones; the server stops when the test is disposed.
+		mServer = new GameServer.Server(GameServer.Settings.Read(new string[] { "--http", "0", "--zone", "0", "--match", "0", "--replay", "0", "--frame-ms", "66" }));
+		mServer.Start();
+		if (GameLogic.Instance == null)
+			new GameObject("GameLogic").AddComponent<GameLogic>();
+		DataManager.Instance.GlobalData.CurServer = new ServerInfo("Zone", "127.0.0.1", mServer.ZonePort);
+	}
+
+	public virtual void Dispose()
+	{
+		NetworkManagerMatch.Instance.Dispose();
+		NetworkManager.Instance.Dispose(false);
+		mServer.Dispose();
+	}
+
+	protected static bool StepUntil(Func<bool> done, double seconds = 10.0)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!done() && clock.Elapsed.TotalSeconds < seconds)
+		{
+			EngineLoop.Step();
+			System.Threading.Thread.Sleep(5);
+		}
+		return done();
+	}
+
+	protected static T Await<T>(uint cmd) where T : class, IExtensible
+	{
+		T got = null;
+		Action<IExtensible> fn = delegate (IExtensible rsp) { got = rsp as T; };
+		BridgeZone.Instance.Regist(cmd, fn);
+		StepUntil(() => got != null);
+		BridgeZone.Instance.Remove(cmd, fn);
+		return got;
+	}
+
+	protected static void Connect()
+	{
+		bool connected = false;
+		E_NetMsg.sPipe.Regist("CONNECTED_ZONE", delegate (ref PipeMsg msg) { connected = true; });
+		NetworkManager.Instance.LoginServer();
+		Assert.True(StepUntil(() => connected));
+	}
+
+	// A new tourist account (kept in mAccount), then the game login with it.
+	protected LoginRsp TouristLogin()
+	{
+		AccountCreateTouristAccountReq create = new AccountCreateTouristAccountReq();
+		create.device_id = GetType().Name + "-" + Guid.NewGuid().ToString("N");
+		NetworkManager.Instance.SendCmd(0x000F0002, create);
+		mAccount = Await<AccountCreateTouristAccountRsp>(0x000F0003);
+		Assert.NotNull(mAccount);
+		Assert.NotEqual(0UL, mAccount.uid);
+
+		LoginReq login = new LoginReq();
+		login.account_id = mAccount.account;
+		login.account_type = (uint)EAccountType.AT_TOURIST;
+		NetworkManager.Instance.SendCmd(131072u, login);
+		return Await<LoginRsp>(131073u);
+	}
+}
