@@ -789,6 +789,9 @@ namespace GameServer
 				rsp.ret = Ok();
 			}
 			Send(131363, rsp);
+			// The role's new name reaches the client's own role info (the team view's own seat reads it).
+			if (rsp.ret.ret == 0)
+				SyncRole();
 		}
 
 		void QueryNames(QueryNameDuplicationReq req)
