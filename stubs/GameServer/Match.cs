@@ -68,8 +68,9 @@ namespace GameServer
 				r.Prepared = r.Confirmed = r.Loaded = true;
 				Roles.Add(r);
 			}
+			// The first half of the seats (the players first, so a team sits together) is side 1, the rest side 2.
 			for (int i = 0; i < Roles.Count; i++)
-				Roles[i].Team = (uint)(i % 2 + 1);
+				Roles[i].Team = (uint)(i * 2 < Roles.Count ? 1 : 2);
 		}
 
 		public bool Ended

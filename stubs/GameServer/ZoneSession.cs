@@ -1302,10 +1302,22 @@ namespace GameServer
 			}
 			rsp.ret = Ok();
 			Send(131329, rsp);
-			Match m = new Match(mServer, mServer.NextGameId(), new List<Account> { Account });
+			// A team's leader brings the whole team (the members online and in no match) into the match.
+			List<Account> players = new List<Account> { Account };
+			if (Account.Team != null && Account.Team[0] == Account.Uid)
+			{
+				foreach (ulong uid in Account.Team)
+				{
+					Account member = mServer.Accounts.ByUid(uid);
+					if (member != null && member != Account && member.Session != null && (member.Match == null || member.Match.Ended))
+						players.Add(member);
+				}
+			}
+			Match m = new Match(mServer, mServer.NextGameId(), players);
 			mServer.Matches.Add(m);
-			Server.Log("match " + m.GameId + ": " + Account.Name + " and " + (m.Roles.Count - 1) + " robots");
-			Send(12288, m.FindMatchNotify());
+			Server.Log("match " + m.GameId + ": " + string.Join(", ", players.ConvertAll(p => p.Name)) + " and " + (m.Roles.Count - players.Count) + " robots");
+			foreach (Account p in players)
+				p.Session.Send(12288, m.FindMatchNotify());
 		}
 	}
 }
