@@ -116,6 +116,7 @@ namespace GameServer
 			icon.image_id = ImageId;
 			icon.level = 1;
 			icon.is_online = Session != null;
+			icon.zone = Zone;
 			return icon;
 		}
 	}
