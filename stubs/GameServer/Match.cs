@@ -426,7 +426,15 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The player's record of this match: 1 won, -1 lost, 0 no winner.
+		/// A seat's result: 1 won, -1 lost, 0 no winner.
+		/// </summary>
+		int Result(Role r)
+		{
+			return WinTeam == 0 ? 0 : r.Team == WinTeam ? 1 : -1;
+		}
+
+		/// <summary>
+		/// The player's record of this match.
 		/// </summary>
 		PbGameRecord Record(Role r)
 		{
@@ -438,7 +446,7 @@ namespace GameServer
 			g.game_type = 2;
 			g.begin_time = BeginTime;
 			g.end_time = EndTime;
-			g.result = WinTeam == 0 ? 0 : r.Team == WinTeam ? 1 : -1;
+			g.result = Result(r);
 			g.hero_id = r.HeroId;
 			g.card_id = r.CardId;
 			return g;
@@ -464,7 +472,7 @@ namespace GameServer
 				c.game_end_role_data.client_sid = x.Sid;
 				c.game_end_role_data.hero_id = x.HeroId;
 				c.game_end_role_data.card_id = x.CardId;
-				c.game_end_role_data.game_result = WinTeam == 0 ? 0 : x.Team == WinTeam ? 1 : -1;
+				c.game_end_role_data.game_result = Result(x);
 				d.record_consistent_data.Add(c);
 			}
 			return d;

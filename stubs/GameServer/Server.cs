@@ -66,10 +66,10 @@ namespace GameServer
 			mHttp.Prefixes.Add("http://127.0.0.1:" + HttpPort + "/");
 			mHttp.Start();
 			new Thread(ServeHttp) { IsBackground = true, Name = "http" }.Start();
-			new Thread(AcceptZone) { IsBackground = true, Name = "zone" }.Start();
-			new Thread(AcceptMatch) { IsBackground = true, Name = "match" }.Start();
+			new Thread(() => Accept(mZone, RunZone, "zone session")) { IsBackground = true, Name = "zone" }.Start();
+			new Thread(() => Accept(mMatch, c => MatchConnection.Run(this, c), "match session")) { IsBackground = true, Name = "match" }.Start();
 			if (mReplay != null)
-				new Thread(AcceptReplay) { IsBackground = true, Name = "replay" }.Start();
+				new Thread(() => Accept(mReplay, c => ReplayConnection.Run(this, c), "replay session")) { IsBackground = true, Name = "replay" }.Start();
 		}
 
 		static int FreePort()
@@ -177,63 +177,35 @@ namespace GameServer
 			}
 		}
 
-		void AcceptZone()
+		/// <summary>
+		/// Takes the listener's connections until the server stops, each run on a thread of its own.
+		/// </summary>
+		void Accept(TcpListener listener, Action<TcpClient> run, string name)
 		{
 			while (!mStopped)
 			{
 				TcpClient c;
 				try
 				{
-					c = mZone.AcceptTcpClient();
+					c = listener.AcceptTcpClient();
 				}
 				catch (Exception)
 				{
 					return;
 				}
 				c.NoDelay = true;
-				ZoneSession s = new ZoneSession(this, c);
-				lock (Gate)
-				{
-					Sessions.Add(s);
-				}
-				new Thread(s.Run) { IsBackground = true, Name = "zone session" }.Start();
+				new Thread(() => run(c)) { IsBackground = true, Name = name }.Start();
 			}
 		}
 
-		void AcceptMatch()
+		void RunZone(TcpClient c)
 		{
-			while (!mStopped)
+			ZoneSession s = new ZoneSession(this, c);
+			lock (Gate)
 			{
-				TcpClient c;
-				try
-				{
-					c = mMatch.AcceptTcpClient();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				c.NoDelay = true;
-				new Thread(() => MatchConnection.Run(this, c)) { IsBackground = true, Name = "match session" }.Start();
+				Sessions.Add(s);
 			}
-		}
-
-		void AcceptReplay()
-		{
-			while (!mStopped)
-			{
-				TcpClient c;
-				try
-				{
-					c = mReplay.AcceptTcpClient();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				c.NoDelay = true;
-				new Thread(() => ReplayConnection.Run(this, c)) { IsBackground = true, Name = "replay session" }.Start();
-			}
+			s.Run();
 		}
 
 		public uint NextGameId()
