@@ -1,18 +1,19 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by KVExpChangedData, KVFoWRevealerInfo, KVHideInfo ....
+    /// The event kinds that the kernel sends to the view by these names: each is the kind's type
+    /// byte, as E_EventDataType numbers it and the view's pools read it back.
     /// </summary>
     public static class EventId
     {
-        public const int SkillUse = 0;
-        public const int SkillSender = 1;
-        public const int RandomBulletMove = 2;
-        public const int HurtEffect = 3;
-        public const int HideInfo = 4;
-        public const int SkillForceStop = 5;
-        public const int ResetGameControl = 6;
-        public const int MaeveCameraEffect = 7;
-        public const int ExpChanged = 8;
+        public const int SkillUse = E_EventDataType.KVSkillUse;
+        public const int SkillSender = E_EventDataType.KVSkillSender;
+        public const int RandomBulletMove = E_EventDataType.RandomBulletMoveData;
+        public const int HurtEffect = E_EventDataType.HurtEffectData;
+        public const int HideInfo = E_EventDataType.KVHideInfo;
+        public const int SkillForceStop = E_EventDataType.KVSkillForceStop;
+        public const int ResetGameControl = E_EventDataType.ResetGameControl;
+        public const int MaeveCameraEffect = E_EventDataType.MaeveCameraEffectData;
+        public const int ExpChanged = E_EventDataType.KVExpChanged;
     }
 }

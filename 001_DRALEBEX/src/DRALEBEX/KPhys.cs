@@ -61,6 +61,7 @@ namespace DRALEBEX
                 List<int> gates;
                 Dictionary<int, List<int>[]> L2;
                 List<MapColliderInfo> colliders = MapColliderInfo.GetColliders2(out bpi, out gates, out L2);
+                KernalCache.Instance.SetBornPosData(bpi);
                 for (int i = 0, c = colliders.Count; i < c; ++i)
                 {
                     AddStatic(colliders[i]);

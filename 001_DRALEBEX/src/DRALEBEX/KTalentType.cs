@@ -1,10 +1,11 @@
 namespace DRALEBEX
 {
     /// <summary>
-    /// Used by HeroUiInfo.
+    /// Used by HeroUiInfo: the talent type of the talent table (K_E_TalentType, from 1) that
+    /// raises the cure a hero gets.
     /// </summary>
     public static class KTalentType
     {
-        public const int RECOVER_RATIO = 0;
+        public const int RECOVER_RATIO = K_E_TalentType.INCREASE_CURE_EFFECT;
     }
 }

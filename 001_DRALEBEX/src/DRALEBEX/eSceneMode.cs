@@ -1,23 +1,24 @@
 namespace DRALEBEX
 {
 	/// <summary>
-	/// Scene modes that the battle top bar tells apart.
+	/// Scene modes that the battle top bar tells apart: the battle's mode (E_GAME_MODE), as the scene data of each top
+	/// bar mode is numbered (VMFightSceneData 2, VMKingSceneData 13, the car modes' VMCarSceneData...).
 	/// </summary>
 	public enum eSceneMode
 	{
-		Fight = 1,
-		King = 2,
-		Trained = 3,
-		TwoLanes = 4,
-		ThreeLanes = 5,
-		Rechallenge = 6,
-		OldRechallenge = 7,
-		RankingDomination = 8,
-		RankingDominationBB = 9,
-		RankingFortress = 10,
-		RankingProMode = 11,
-		RankingTrackTwo = 12,
-		VideoDomination = 13,
-		VideoProMode = 14,
+		Fight = E_GAME_MODE.RANDOM_FIGHT,
+		King = E_GAME_MODE.KING_FIGHT,
+		Trained = E_GAME_MODE.TRAINED,
+		TwoLanes = E_GAME_MODE.GEMSTONE_FIGHT,
+		ThreeLanes = E_GAME_MODE.THREE_ROAD_DESTROY_TOWER,
+		Rechallenge = E_GAME_MODE.THREE_ESCORT_TOWER,
+		OldRechallenge = E_GAME_MODE.RANK_THREE_ESCORT_TOWER,
+		RankingDomination = E_GAME_MODE.OCCUPY_CAR,
+		RankingDominationBB = E_GAME_MODE.RANK_OCCUPY_CAR,
+		RankingFortress = E_GAME_MODE.ESCORT_TOWER,
+		RankingProMode = E_GAME_MODE.SNOW_OCCUPY_CAR,
+		RankingTrackTwo = E_GAME_MODE.ESCORT_CAR,
+		VideoDomination = E_GAME_MODE.GUIDE_OCCUPY_CAR,
+		VideoProMode = E_GAME_MODE.OCCUPY_CAR_TEST,
 	}
 }

@@ -15,6 +15,13 @@ namespace DRALEBEX
         public BinaryReader In;
         public BinaryWriter Out;
 
+        /// <summary>
+        /// An empty one in memory, as the pipes' stream pools (XPool) make them.
+        /// </summary>
+        public StreamTool() : this(256)
+        {
+        }
+
         public StreamTool(int capacity)
         {
             Open(new MemoryStream(capacity));
