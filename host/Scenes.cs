@@ -77,8 +77,17 @@ namespace Host
 			{
 				EngineLoop.RegisterScene(map, () =>
 				{
-					MainCamera();
+					// The battle camera's rig: its root (CameraRoot), the camera under it with its settings (CameraCtrl).
+					GameObject camera = MainCamera();
+					camera.transform.SetParent(new GameObject("CameraRoot").transform, false);
+					Add(camera, "DRALEBEX.CameraCtrl");
 					new GameObject(map);
+					SpawnPoints(map);
+					// The skill target sign that the battle's skill input shows (NewTargetSign.Current): awake, then hidden
+					// until a skill shows it (ShowMark activates it, HideMark hides it again).
+					GameObject sign = new GameObject("NewTargetSign");
+					Add(sign, "DRALEBEX.NewTargetSign");
+					sign.SetActive(false);
 				});
 			}
 			foreach (string script in sTestScenes)
@@ -112,15 +121,56 @@ namespace Host
 			}
 		}
 
+		// A battle map's spawn points (BornPos, the teams' first lists), placed as the map's collider file holds their
+		// export (BornPosInfo, after the colliders and their cells, as MapColliderInfo.GetColliders2 reads it); none for a
+		// map shipped without that file.
+		static void SpawnPoints(string map)
+		{
+			string file = DRALEBEX.DirTool.PersistantPath + "/" + map + "_Colliders.bytes";
+			if (!System.IO.File.Exists(file)) return;
+			DRALEBEX.BornPosInfo info = new DRALEBEX.BornPosInfo();
+			using (DRALEBEX.StreamTool st = new DRALEBEX.StreamTool(DRALEBEX.Encryption.DecodeFile(file)))
+			{
+				System.IO.BinaryReader reader = st.In;
+				for (int i = reader.ReadInt32(); i > 0; i--) new DRALEBEX.MapColliderInfo().Decode(reader);
+				for (int i = reader.ReadInt32(); i > 0; i--)
+				{
+					reader.ReadInt32();
+					for (int j = reader.ReadInt32(); j > 0; j--) reader.ReadInt32();
+					for (int j = reader.ReadInt32(); j > 0; j--) reader.ReadInt32();
+				}
+				info.Decode(reader);
+			}
+			GameObject go = new GameObject("BornPos");
+			go.SetActive(false);
+			Component born = Add(go, "DRALEBEX.BornPos");
+			foreach (string list in new[] { "teamA0", "teamB0", "teamA1", "teamB1", "teamA2", "teamB2" })
+			{
+				List<Transform> points = new List<Transform>();
+				FieldInfo data = typeof(DRALEBEX.BornPosInfo).GetField(list);
+				foreach (DRALEBEX.BornPosInfo.TransformData t in (List<DRALEBEX.BornPosInfo.TransformData>)data.GetValue(info))
+				{
+					Transform point = new GameObject(list + "_" + points.Count).transform;
+					point.SetParent(go.transform, false);
+					point.position = new Vector3((float)t.Pos.x, 0f, (float)t.Pos.z);
+					point.rotation = Quaternion.Euler(0f, t.Angle, 0f);
+					points.Add(point);
+				}
+				born.GetType().GetField(list).SetValue(born, points);
+			}
+			go.SetActive(true);
+		}
+
 		// The game's scripts, as the engine compiles them.
 		static readonly Assembly sGame = Assembly.Load("Assembly-CSharp");
 
 		// The scene's camera, tagged as the engine's Camera.main finds it.
-		static void MainCamera()
+		static GameObject MainCamera()
 		{
 			GameObject go = new GameObject("Main Camera");
 			go.tag = "MainCamera";
 			go.AddComponent<Camera>();
+			return go;
 		}
 
 		// Adds the script of that full name; a script that isn't in the build is reported the way the engine does.

@@ -22,7 +22,7 @@ namespace GameServer
 
 		public const int KCP_MTU = 1400;
 		public const int KCP_RTO = 100;
-		public const uint GAME_MODE = 1;
+		public const uint GAME_MODE = 4;
 
 		readonly Server mServer;
 		public readonly uint GameId;

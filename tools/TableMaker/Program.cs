@@ -11,8 +11,9 @@ using MiniExcelLibs;
 ///    workbook that the table's Loader.ExcelLoad reads; Data.WriteFile writes the rows and
 ///    Encryption.EncodeFile encodes the file (a table without a sheet is written empty);
 /// 2. each Text/LANG.tsv (id, tab, text) becomes LANG.bytes in the form X_TextLoader reads;
-/// 3. the AI trees and the robots' state machine are written by Trees, the battle map's grid by Maps, the Lua scripts
-///    by LuaUtils.PackageLuaFiles, the shadow settings and the skill effects' names;
+/// 3. the AI trees and the robots' state machine are written by Trees, the battle maps by Maps, the skills' action
+///    sequences by Skills, the Lua scripts by LuaUtils.PackageLuaFiles, the shadow settings and the skill effects'
+///    names;
 /// 4. the files are packed with MergeLogic.Record into StreamingAssets/1.bytes.. and
 ///    Description.bytes, which UnpackLogic unpacks into the persistent path.
 /// X_StaticText is read from Resources before anything is unpacked, so it goes there as written.
@@ -81,6 +82,7 @@ public static class Program
 
 		Trees.Write(work, packed);
 		Maps.Write(work, packed);
+		Skills.Write(work, packed);
 
 		// The Lua scripts (Assets/uLua/Lua) as LuaUtils.PackageLuaFiles packs them into LuaPackage.bytes, which
 		// unpacking expands into the persistent path's Lua folder.
@@ -109,6 +111,18 @@ public static class Program
 		SerializeTool.SaveData(new SkillResData(), skillRes);
 		Encryption.EncodeFile(skillRes);
 		packed.Add(skillRes);
+
+		// The skill effects' shield shapes that KShieldData.LoadShieldData reads when the battle kernel's scene is made;
+		// with no effect art, none.
+		string shield = Path.Combine(work, "ShieldData.bytes");
+		using (StreamTool st = new StreamTool(shield, true))
+		{
+			st.Clear();
+			new KShieldData().Encode(st.Out);
+			st.Flush();
+		}
+		Encryption.EncodeFile(shield);
+		packed.Add(shield);
 
 		// As MergeLogic.MergeFiles packs: a new record when a file no longer fits, ids from 1.
 		foreach (string old in Directory.GetFiles(streaming, "*.bytes"))

@@ -6,10 +6,12 @@ using LBehaviorTree;
 /// <summary>
 /// The AI files that the kernel reads from the persistent path, built from the game's own tree
 /// classes and written as the game reads them (SerializeTool, then Encryption.EncodeFile):
-/// - statemachine2.bytes, the robot heroes' state machine (KEntityBehavior falls back to mode 2):
-///   state 0, the sleep state, wakes at once (condition Awake); state 1 waits until skill 1 can be
-///   used (condition SkillReady); state 2 casts it (tree Fight) until it cannot (SkillCooling);
-/// - bt_common_manager_tree.bytes, ticked outside the sleep state: the robot walks ahead;
+/// - statemachine2.bytes, the heroes' state machine (KEntityBehavior falls back to mode 2): state 0,
+///   the sleep state, wakes when the hero is under AI (condition EnterTrusteeship: a robot, or a
+///   player idle past the takeover time); state 1 waits (tree Wait) and goes back to sleep once the
+///   hero is no longer under AI (condition ExitTrusteeship);
+/// - bt_common_manager_tree.bytes, ticked outside the sleep state: the hero walks to the middle of
+///   the map, where the two sides' spawn points face each other;
 /// - bt_common_summonattack.bytes, the tree a summon skill names as TreeName "SummonAttack".
 /// Tree variable ids below 10001 are the trees' own; 10001 and 10011 are seeded by
 /// KTreeManager.AddBasicVariable.
@@ -18,27 +20,23 @@ public static class Trees
 {
 	private const int Master = KBehavior_Variable_Keys.masterID;
 	private const int Skill1 = KBehavior_Variable_Keys.Skill1;
-	private const int WalkDir = 1;
+	private const int Middle = 1;
 
 	public static void Write(string work, List<string> packed)
 	{
 		BTree wait = Tree(new BTRepeater(true, 0, false, false), new BTSkillCanUse(Master, Skill1));
 		Save(wait, Path.Combine(work, "bt_common_wait.bytes"), packed);
 
-		BTree fight = Tree(new BTSkillDownUp(Skill1, -1, true), null);
-		Save(fight, Path.Combine(work, "bt_common_fight.bytes"), packed);
+		BTree enter = Tree(new SMEnterTrusteeship(), null);
+		Save(enter, Path.Combine(work, "sm_common_EnterTrusteeship.bytes"), packed);
 
-		BTree awake = Tree(new BTAlwaysSuccess(), new BTSkillCanUse(Master, Skill1));
-		Save(awake, Path.Combine(work, "sm_common_Awake.bytes"), packed);
+		BTree exit = Tree(new SMExitTrusteeship(), null);
+		Save(exit, Path.Combine(work, "sm_common_ExitTrusteeship.bytes"), packed);
 
-		BTree ready = Tree(new BTSkillCanUse(Master, Skill1), null);
-		Save(ready, Path.Combine(work, "sm_common_SkillReady.bytes"), packed);
-
-		BTree cooling = Tree(new BTInverter(), new BTSkillCanUse(Master, Skill1));
-		Save(cooling, Path.Combine(work, "sm_common_SkillCooling.bytes"), packed);
-
-		BTree walk = Tree(new BTDirMove(WalkDir), null);
-		walk.SetVarible(WalkDir, Vec3.forward).Hard = true;
+		BTMoveToPoint toMiddle = new BTMoveToPoint();
+		toMiddle.TargetPointID = Middle;
+		BTree walk = Tree(toMiddle, null);
+		walk.SetVarible(Middle, Vec3.zero).Hard = true;
 		Save(walk, Path.Combine(work, "bt_common_manager_tree.bytes"), packed);
 
 		// No target (0); AcID 1, the action that the summon skill's sequence starts with.
@@ -47,9 +45,8 @@ public static class Trees
 
 		KAiStateMachine machine = new KAiStateMachine();
 		machine.stateList = new List<KAiState>();
-		machine.stateList.Add(State(0, "Wait", "Awake", 1));
-		machine.stateList.Add(State(1, "Wait", "SkillReady", 2));
-		machine.stateList.Add(State(2, "Fight", "SkillCooling", 1));
+		machine.stateList.Add(State(0, "Wait", "EnterTrusteeship", 1));
+		machine.stateList.Add(State(1, "Wait", "ExitTrusteeship", 0));
 		Save(machine, Path.Combine(work, "statemachine2.bytes"), packed);
 	}
 

@@ -516,6 +516,7 @@ namespace DRALEBEX
             {
                 dg.GameMode = gameMode;
                 dg.FriendlyArmyCount = gm.palyer_num;
+                dg.CurSceneModeType = gm.mode;
                 GlobalFunction.Instance.SetBattleSceneName(gm.mode);
             }
         }

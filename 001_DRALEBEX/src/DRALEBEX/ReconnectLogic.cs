@@ -600,6 +600,7 @@ namespace DRALEBEX
 			if (X_GameMode.Data.map.TryGetValue(gameMode, out gConfig))
 			{
 				gInfo.FriendlyArmyCount = gConfig.palyer_num;
+				gInfo.CurSceneModeType = gConfig.mode;
 				SimpleSingleton<GlobalFunction>.Instance.SetBattleSceneName(gConfig.mode);
 				CreatPlayerData(initInfo.role_list);
 			}
