@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the battle channel, KCP over UDP on the match port + 1 (the client's KcpProject socket).
-// The KCP conversation is the player's sid. A message from the client is a 10-byte head (sid, cmd, frame_id, check_sum, length; 16 bits
+// The KCP conversation is the player's sid, one for each client socket. A message from the client is a 10-byte head (sid, cmd, frame_id, check_sum, length; 16 bits
 // each, big-endian) and its payload: 101 asks for lost frames (pairs of first and last frame), 102 is a ping (sent back as it came),
 // and any other command is an action for the next frame.
 using System;
@@ -77,8 +77,10 @@ namespace GameServer
 				uint conv = BitConverter.ToUInt32(buffer, 0);
 				lock (mServer.Gate)
 				{
+					// A client's new socket (the next battle, or the link made again after a drop) begins a new conversation:
+					// its KCP counts from the start again.
 					Peer p;
-					if (!mPeers.TryGetValue(conv, out p))
+					if (!mPeers.TryGetValue(conv, out p) || !p.Address.Equals(from))
 					{
 						p = new Peer();
 						Peer captured = p;

@@ -423,6 +423,55 @@ namespace GameServer
 						x.Account.Session.SyncRole();
 				}
 			}
+			// The settlement's report comes on the zone link once the end notice on the match link has been heard (the
+			// client drops a report for a game it has not ended).
+			mTicker = new Timer(SendFinalReports, null, FINAL_REPORT_MS, Timeout.Infinite);
+		}
+
+		public const int FINAL_REPORT_MS = 1000;
+
+		void SendFinalReports(object state)
+		{
+			lock (mServer.Gate)
+			{
+				foreach (Role x in Roles)
+				{
+					if (!x.IsRobot && x.Account.Session != null)
+						x.Account.Session.Send(12299, FinalReport());
+				}
+			}
+		}
+
+		/// <summary>
+		/// The match's final report (ClientGameFinalReport, the zone's 12299) that each player's settlement shows:
+		/// every seat's end data, no rewards.
+		/// </summary>
+		ClientGameFinalReport FinalReport()
+		{
+			ClientGameFinalReport r = new ClientGameFinalReport();
+			r.game_id = GameId;
+			r.game_mode = GAME_MODE;
+			r.game_duration = EndTime - BeginTime;
+			r.game_end_consistent_data = new ConsistentData();
+			r.game_end_consistent_data.game_duration = r.game_duration;
+			foreach (Role x in Roles)
+				r.game_end_consistent_data.game_end_role_data.Add(EndData(x));
+			return r;
+		}
+
+		/// <summary>
+		/// A seat's end data: its role, team, sid, hero, card and result.
+		/// </summary>
+		GameEndRoleData EndData(Role x)
+		{
+			GameEndRoleData d = new GameEndRoleData();
+			d.uid = x.Uid;
+			d.team_id = x.Team;
+			d.client_sid = x.Sid;
+			d.hero_id = x.HeroId;
+			d.card_id = x.CardId;
+			d.game_result = Result(x);
+			return d;
 		}
 
 		/// <summary>
@@ -466,13 +515,7 @@ namespace GameServer
 			{
 				RecordConsistentData c = new RecordConsistentData();
 				c.name = x.Name;
-				c.game_end_role_data = new GameEndRoleData();
-				c.game_end_role_data.uid = x.Uid;
-				c.game_end_role_data.team_id = x.Team;
-				c.game_end_role_data.client_sid = x.Sid;
-				c.game_end_role_data.hero_id = x.HeroId;
-				c.game_end_role_data.card_id = x.CardId;
-				c.game_end_role_data.game_result = Result(x);
+				c.game_end_role_data = EndData(x);
 				d.record_consistent_data.Add(c);
 			}
 			return d;

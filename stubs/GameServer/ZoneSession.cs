@@ -517,11 +517,15 @@ namespace GameServer
 		{
 			foreach (PropertyInfo p in message.GetType().GetProperties())
 			{
-				if (!typeof(IExtensible).IsAssignableFrom(p.PropertyType) || !p.CanWrite || p.GetValue(message) != null || depth > 4)
+				if (!typeof(IExtensible).IsAssignableFrom(p.PropertyType) || !p.CanWrite || depth > 4)
 					continue;
-				object part = Activator.CreateInstance(p.PropertyType);
+				object part = p.GetValue(message);
+				if (part == null)
+				{
+					part = Activator.CreateInstance(p.PropertyType);
+					p.SetValue(message, part);
+				}
 				FillEmpty(part, depth + 1);
-				p.SetValue(message, part);
 			}
 		}
 

@@ -19,10 +19,11 @@ namespace DRALEBEX
     public class AsyncEventPipe : IDisposable
     {
         public delegate void Handler(int type, BinaryReader In);
-        // Commands that the reconnect logic raises on the pipe for the view: the waiting panel and the way back to the main scene.
-        public const int SHOW_WAITINGPANEL = 10001;
-        public const int CLOSE_WAITINGPANEL = 10002;
-        public const int HAVE_ERROR_GOTO_MAIN_SCENE = 10003;
+        // The reconnect logic's commands on the kernel's pipe: the match link back (the kernel catches up, the waiting
+        // panel showing), the catch-up done (it closes) and the kernel's crash (back to the main scene).
+        public const int SHOW_WAITINGPANEL = (int)EventPipeMask_KernalToUI.SERVER_CONNECTED;
+        public const int CLOSE_WAITINGPANEL = (int)EventPipeMask_KernalToUI.ON_FAST_LOGIC_COMPLETE;
+        public const int HAVE_ERROR_GOTO_MAIN_SCENE = ViewCmd.CrushAndFinish;
         
         protected bool mInLoop = false;
         protected bool mCanDispose = false;

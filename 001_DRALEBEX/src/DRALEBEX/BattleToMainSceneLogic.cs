@@ -132,8 +132,10 @@ namespace DRALEBEX
 
         private void ShowMainScene()
         {
-            // Leaving battle switches the shadow parameters back to the hall values.
+            // Leaving battle switches the shadow parameters back to the hall values, and ends the battle's scene (its
+            // kernel shuts down), so the next match starts from a new one.
             bInBattleScene = false;
+            DestroyFightScene();
 			UpdateShadowShaderParameter (false);
 			SimpleSingleton<MAudioManager>.Instance.DoDestroy();
             SimpleSingleton<GlobalFunction>.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);

@@ -655,6 +655,10 @@ namespace DRALEBEX
                 }
             }
 
+            // A new match: no teammate has hovered or confirmed a hero in it yet.
+            Array.Clear(myTeamSelecttingHeroIds, 0, myTeamSelecttingHeroIds.Length);
+            Array.Clear(myTeamIsSelectedHero, 0, myTeamIsSelectedHero.Length);
+
             //所有英雄设置为非置灰
             XList<KeyValuePair<int, HeroSelectItems>> list = mDicHeros.GetList();
             for (int i = 0, imax = list.Count; i < imax; ++i)

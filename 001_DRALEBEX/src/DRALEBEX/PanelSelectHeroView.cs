@@ -886,6 +886,7 @@ namespace DRALEBEX
 			mBg.CrossFadeAlpha(0, 0, true);
 			mMySelfReady = false;
 			mHaveSendedMakeSureCmd = false;
+			isConfirm = false;
 			CurSelectedHeroId = 0;
 
 			mBtnStartTrans.gameObject.SetActive2(true);

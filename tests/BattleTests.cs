@@ -1,0 +1,91 @@
+// The battle, behind the frame driver's dated check (which stays in force: see BehindTheCheck), on the client's own view
+// and kernel against the stand-in game server's lockstep frames, in-process on loopback.
+using System;
+using UnityEngine;
+using DRALEBEX;
+using Xunit;
+
+// The engine stand-in, the game's singletons and its static tables are one per process: the battle tests have the client
+// from its start, before the other tests that use it (BattleFirst).
+[Collection(BattleFirst.Battle)]
+public class BattleTests : IClassFixture<BattleClient>
+{
+	const int Player = 0;
+	readonly BattleClient mClient;
+
+	public BattleTests(BattleClient client)
+	{
+		mClient = client;
+	}
+
+	static ViewEntity Hero(int id)
+	{
+		return VMCache.Instance.ViewData.GetViewEntity(id);
+	}
+
+	static Vector3 At(int id)
+	{
+		return Hero(id).mTransform.position;
+	}
+
+	static float Hp(int id)
+	{
+		return Hero(id).Model.UiInfo.CurHp;
+	}
+
+	// The player's move, through the joystick's reading (the knob's offset, as MoveJoyStick hands it to GameInput), goes
+	// to the server and comes back in a frame that moves the player's hero; a robot walks by its AI tree in the same
+	// frames; the first skill cast at a robot within its reach lowers that robot's HP.
+	[Fact]
+	public void MoveSkillAndRobotRunInTheServersFrames()
+	{
+		mClient.EnterBattle();
+		Assert.True(BattleClient.Until(() => Hero(Player) != null && Hero(Player).Model != null && Hero(3) != null && Hero(3).Model != null, 10));
+		Vector3 start = At(Player);
+		Vector3 robotStart = At(3);
+
+		GameInput.LTargetX = 0f;
+		GameInput.LTargetZ = 100f;
+		bool moved = BattleClient.Until(() => At(Player).z > start.z + 1f, 10);
+		GameInput.LTargetZ = 0f;
+		Assert.True(moved, "the player's hero did not move: " + At(Player));
+		Assert.NotEqual(robotStart, At(3));
+
+		float reach = TBL.X_Skill.Data.map[11].fire_radius;
+		Assert.True(BattleClient.Until(() => Vector3.Distance(At(Player), At(3)) < reach - 1f, 10), "no robot within reach");
+		float before = Hp(3);
+		Vector3 toRobot = At(3) - At(Player);
+		ISkillInput skills = VMCache.Instance.CurScene.inputProxy.Container.SkillHandler;
+		short angle = (short)Tr.Angle(Fix.ToFix(toRobot.x), Fix.ToFix(toRobot.z));
+		skills.Down(0, angle, 100);
+		skills.Up(0, angle, 100, 1);
+		Assert.True(BattleClient.Until(() => Hp(3) < before, 10), "the robot's HP stayed " + before);
+		mClient.LeaveBattle();
+	}
+
+	// Played to the end that the random fight's own rule decides (its time, X_Mode 2): the kernel's game end reaches the
+	// server, whose end notice opens the result screen and the settlement, which goes back to the main screen; the
+	// role's history then lists the match.
+	[Fact]
+	public void EndReachesServerResultSettlementAndHistory()
+	{
+		mClient.EnterBattle();
+		GameServer.Match match;
+		lock (mClient.Server.Gate)
+			match = mClient.Server.Matches[mClient.Server.Matches.Count - 1];
+		mClient.LeaveBattle();
+		lock (mClient.Server.Gate)
+		{
+			Assert.True(match.Ended);
+			Assert.False(match.Roles[0].Left);
+		}
+		Assert.Contains(DataManager.Instance.PlayerInfo.RoleInfo.game_info.game_record_list, r => r.game_id == match.GameId);
+
+		BattleClient.Click("UIRoot/Canvas/PanelTopView/HeroInfo");
+		BattleClient.Click("UIRoot/Canvas/PanelPlayerInfoView/BtnContains/BtnHistoryBattle");
+		string item = "UIRoot/Canvas/PanelPlayerInfoView/PlayerHistoryBattle/HistoryBattleView/Item";
+		Assert.True(BattleClient.Until(() => BattleClient.Shown(item + "/mModeText"), 10), "the history lists no match");
+		Assert.Equal("Match\nQuick Match", EngineLoop.FindByPath(item + "/mModeText").GetComponent<UnityEngine.UI.Text>().text);
+		BattleClient.Click("UIRoot/Canvas/PanelPlayerInfoView/CloseBtn");
+	}
+}
