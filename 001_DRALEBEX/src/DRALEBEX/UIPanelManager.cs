@@ -378,7 +378,8 @@ namespace DRALEBEX
 			ShowTopOfStack();
 		}
 
-		// Shows again the screen now on top of the stack, when it is hidden.
+		// Shows again the screen now on top of the stack, when it is hidden; one left open under the
+		// closed screen gets back its affiliated panels (the top bar), which the closed one took.
 		private static void ShowTopOfStack()
 		{
 			BasePanel under = GetTopOfStack();
@@ -388,6 +389,10 @@ namespace DRALEBEX
 				sShown.Add(under);
 				under.Back();
 				PanelEvents.notifier.DispatchCmd("OPEN_UI_PANEL", under);
+			}
+			else if (under != null && under.IsOpen())
+			{
+				under.ShowAffiliatedPanels();
 			}
 		}
 
