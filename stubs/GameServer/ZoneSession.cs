@@ -676,7 +676,7 @@ namespace GameServer
 		void SetZone(SetUserZoneReq req)
 		{
 			SetUserZoneRsp rsp = new SetUserZoneRsp();
-			if (req.zone != 1)
+			if (!Sheet.Read<ZoneRow>("X_Zone").Exists(r => r.is_open == 1 && r.zone == req.zone))
 				rsp.ret = Error(ERR_NO_ZONE, "no such zone");
 			else if (Account == null)
 				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
@@ -693,13 +693,17 @@ namespace GameServer
 		{
 			MatchGameGetPingSvrRsp rsp = new MatchGameGetPingSvrRsp();
 			rsp.ret = Ok();
-			MatchGameGetPingSvrRsp.GameZoneInfo zone = new MatchGameGetPingSvrRsp.GameZoneInfo();
-			zone.zone_id = 1;
-			zone.ip = "127.0.0.1";
-			zone.port = (uint)mServer.MatchPort;
-			zone.name = "local";
-			zone.recommend = true;
-			rsp.zone_list.Add(zone);
+			// Every open zone of X_Zone, all served from this machine; the first is recommended.
+			foreach (ZoneRow row in Sheet.Read<ZoneRow>("X_Zone").FindAll(r => r.is_open == 1))
+			{
+				MatchGameGetPingSvrRsp.GameZoneInfo zone = new MatchGameGetPingSvrRsp.GameZoneInfo();
+				zone.zone_id = (uint)row.zone;
+				zone.ip = "127.0.0.1";
+				zone.port = (uint)mServer.MatchPort;
+				zone.name = row.location_desc;
+				zone.recommend = rsp.zone_list.Count == 0;
+				rsp.zone_list.Add(zone);
+			}
 			Send(393221, rsp);
 		}
 
