@@ -237,15 +237,18 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			Component c = GetComponentNoCreate(type);
-			if ((object)c == null && mPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && AskedByGame())
+			if ((object)c == null && mPlaceholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters && AskedByGame(type))
 			{
 				c = AddComponent(type);
 			}
 			return c;
 		}
 
-		// True when the game's code (not the engine's own) asks: only the game's views bind to what they ask for.
-		static bool AskedByGame()
+		// True when the game's code (not the engine's own) asks to use what it gets: only the game's views bind to what
+		// they ask for. Code that only tests whether the object holds a T (each GetComponent<T> of the method goes
+		// straight into a test against null) gets none: a prefab holds such a component only where it was put (a
+		// marker), and the code adds it itself where it needs one (a row's click handler).
+		static bool AskedByGame(Type type)
 		{
 			System.Diagnostics.StackTrace trace = new System.Diagnostics.StackTrace(1, false);
 			for (int i = 0; i < trace.FrameCount; i++)
@@ -253,9 +256,74 @@ namespace UnityEngine
 				System.Reflection.MethodBase m = trace.GetFrame(i).GetMethod();
 				Type t = m == null ? null : m.DeclaringType;
 				if (t == null || t == typeof(GameObject) || t == typeof(Component)) continue;
-				return t.Assembly != typeof(GameObject).Assembly;
+				return t.Assembly != typeof(GameObject).Assembly && !TestsPresenceOnly(m, type);
 			}
 			return true;
+		}
+
+		static readonly Dictionary<(System.Reflection.MethodBase, Type), bool> sPresenceTests = new Dictionary<(System.Reflection.MethodBase, Type), bool>();
+		static Dictionary<short, System.Reflection.Emit.OpCode> sOpCodes;
+
+		// Walks the method's IL: true when it calls GetComponent<type> and every such answer is at once compared with
+		// null (== or != against null, or the truth test of an Object).
+		static bool TestsPresenceOnly(System.Reflection.MethodBase m, Type type)
+		{
+			bool only;
+			if (sPresenceTests.TryGetValue((m, type), out only)) return only;
+			if (sOpCodes == null)
+			{
+				sOpCodes = new Dictionary<short, System.Reflection.Emit.OpCode>();
+				foreach (System.Reflection.FieldInfo f in typeof(System.Reflection.Emit.OpCodes).GetFields())
+				{
+					System.Reflection.Emit.OpCode op = (System.Reflection.Emit.OpCode)f.GetValue(null);
+					sOpCodes[op.Value] = op;
+				}
+			}
+			System.Reflection.MethodBody body = m.GetMethodBody();
+			byte[] il = body == null ? new byte[0] : body.GetILAsByteArray();
+			List<KeyValuePair<System.Reflection.Emit.OpCode, System.Reflection.MethodBase>> code = new List<KeyValuePair<System.Reflection.Emit.OpCode, System.Reflection.MethodBase>>();
+			for (int pos = 0; pos < il.Length; )
+			{
+				short value = il[pos] == 0xFE ? (short)(0xFE00 | il[pos + 1]) : il[pos];
+				pos += il[pos] == 0xFE ? 2 : 1;
+				System.Reflection.Emit.OpCode op = sOpCodes[value];
+				System.Reflection.MethodBase target = null;
+				if (op.OperandType == System.Reflection.Emit.OperandType.InlineMethod)
+				{
+					try
+					{
+						target = m.Module.ResolveMethod(BitConverter.ToInt32(il, pos), m.DeclaringType.IsGenericType ? m.DeclaringType.GetGenericArguments() : null, m.IsGenericMethod ? m.GetGenericArguments() : null);
+					}
+					catch (ArgumentException)
+					{
+					}
+				}
+				code.Add(new KeyValuePair<System.Reflection.Emit.OpCode, System.Reflection.MethodBase>(op, target));
+				switch (op.OperandType)
+				{
+					case System.Reflection.Emit.OperandType.InlineNone: break;
+					case System.Reflection.Emit.OperandType.ShortInlineBrTarget:
+					case System.Reflection.Emit.OperandType.ShortInlineI:
+					case System.Reflection.Emit.OperandType.ShortInlineVar: pos += 1; break;
+					case System.Reflection.Emit.OperandType.InlineVar: pos += 2; break;
+					case System.Reflection.Emit.OperandType.InlineI8:
+					case System.Reflection.Emit.OperandType.InlineR: pos += 8; break;
+					case System.Reflection.Emit.OperandType.InlineSwitch: pos += 4 + 4 * BitConverter.ToInt32(il, pos); break;
+					default: pos += 4; break;
+				}
+			}
+			only = false;
+			for (int i = 0; i < code.Count; i++)
+			{
+				System.Reflection.MethodBase target = code[i].Value;
+				if (target == null || target.Name != "GetComponent" || !target.IsGenericMethod || target.GetGenericArguments()[0] != type) continue;
+				int next = i + 1 < code.Count && code[i + 1].Key == System.Reflection.Emit.OpCodes.Ldnull ? i + 2 : i + 1;
+				System.Reflection.MethodBase test = next < code.Count ? code[next].Value : null;
+				only = test != null && test.DeclaringType == typeof(Object) && (test.Name == "op_Equality" || test.Name == "op_Inequality" || test.Name == "op_Implicit");
+				if (!only) break;
+			}
+			sPresenceTests[(m, type)] = only;
+			return only;
 		}
 
 		public T[] GetComponents<T>()
