@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine: the player loop the engine runs (scenes, frames, messages, coroutines, Invoke,
-// destroy) and the typed commands of the player (click PATH, type PATH TEXT, wait N, dump, quit).
+// destroy) and the typed commands of the player (click PATH, type PATH TEXT, key NAME, wait N, dump, quit).
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -589,6 +589,7 @@ namespace UnityEngine
 			{
 				float dt = 1f / FrameRate;
 				Time.BeginFrame(dt);
+				Input.BeginFrame();
 				List<MonoBehaviour> list = ActiveBehaviours();
 				foreach (MonoBehaviour mb in list)
 				{
@@ -703,7 +704,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Runs one command line: click PATH, type PATH TEXT, wait N, dump, quit.
+		// Runs one command line: click PATH, type PATH TEXT, key NAME, wait N, dump, quit.
 		public static void RunCommand(string line)
 		{
 			FindHandlers();
@@ -759,6 +760,17 @@ namespace UnityEngine
 					if (!taken) Console.WriteLine("type: nothing takes text at " + PathOf(go));
 					return;
 				}
+				case "key":
+				{
+					KeyCode key;
+					if (!Enum.TryParse(rest, true, out key) || int.TryParse(rest, out _))
+					{
+						Console.WriteLine("key: no key named " + rest);
+						return;
+					}
+					Input.Press(key);
+					return;
+				}
 				case "wait":
 				{
 					int n;
@@ -777,7 +789,7 @@ namespace UnityEngine
 					sQuit = true;
 					return;
 				default:
-					Console.WriteLine("unknown command: " + verb + " (click PATH, type PATH TEXT, wait N, dump, quit)");
+					Console.WriteLine("unknown command: " + verb + " (click PATH, type PATH TEXT, key NAME, wait N, dump, quit)");
 					return;
 			}
 		}
