@@ -156,8 +156,8 @@ namespace UnityEngine.UI
 			}
 		}
 
-		// A touch on the field, the on-screen keyboard's text, then the keyboard closed (which ends the edit).
-		// Null when the object has no input field.
+		// A touch on the field, the on-screen keyboard's text, then the keyboard closed (which ends the edit); on a slider, its
+		// value. Null when the object has neither.
 		internal static string Edit(GameObject target, string text)
 		{
 			if (target == null || !target.activeInHierarchy)
@@ -167,7 +167,7 @@ namespace UnityEngine.UI
 			InputField field = target.GetComponent<InputField>();
 			if (field == null || !field.isActiveAndEnabled)
 			{
-				return null;
+				return Slide(target, text);
 			}
 			Press(target);
 			if (field == null || !field.IsActive() || !field.IsInteractable())
@@ -178,6 +178,23 @@ namespace UnityEngine.UI
 			field.ReceiveKeyboardText(text);
 			field.DeactivateInputField();
 			return "type: " + Name(target) + " text=" + Quote(field.text);
+		}
+
+		// A slider dragged to the typed value (its onValueChanged hears the change). Null when the object has no slider.
+		internal static string Slide(GameObject target, string text)
+		{
+			Slider slider = target.GetComponent<Slider>();
+			if (slider == null || !slider.isActiveAndEnabled)
+			{
+				return null;
+			}
+			float value;
+			if (!slider.IsInteractable() || !float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+			{
+				return "type: " + Name(target) + " takes a number between " + Number(slider.minValue) + " and " + Number(slider.maxValue);
+			}
+			slider.value = value;
+			return "type: " + Name(target) + " slider=" + Number(slider.value);
 		}
 
 		private static string Quote(string s)
