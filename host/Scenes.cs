@@ -21,7 +21,7 @@ namespace Host
 			"TestEntityMove", "DRALEBEX.TestMoveCamera", "TBL.TestToFix", "TestMT", "TestCaseFor", "DRALEBEX.TestCaseStreamTool",
 			"TestCaseEncode", "DRALEBEX.TestCaseUI", "DRALEBEX.TestDebugLogAndMathMode", "PageDemo", "ZmLuaTest001",
 			"DRALEBEX.TestCase2", "DRALEBEX.TestCase14", "DRALEBEX.TestCase15", "DRALEBEX.TestCase16", "DRALEBEX.TestCase17",
-			"DRALEBEX.TestCase18", "DRALEBEX.TestCaseLink", "DRALEBEX.TestHelen", "DRALEBEX.TestSummon",
+			"DRALEBEX.TestCase18", "DRALEBEX.TestCaseSearch", "DRALEBEX.TestHelen", "DRALEBEX.TestSummon",
 		};
 
 		// The battle maps: those GameConfig.GetMapName gives and those the scene table (X_Scene.MapName) names.
