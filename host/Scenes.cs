@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -87,7 +88,7 @@ namespace Host
 				EngineLoop.RegisterScene(name, () =>
 				{
 					MainCamera();
-					TestSceneObjects(name, Add(new GameObject(name), script));
+					TestSceneObjects(name, Add(EngineLoop.ScenePlaceholder(name), script));
 				});
 			}
 		}
@@ -104,10 +105,14 @@ namespace Host
 					sun.transform.rotation = Quaternion.Euler(50f, -30f, 0f);
 					sun.AddComponent<Light>().type = LightType.Directional;
 					break;
-				case "TestDebugLogAndMathMode":
-					// The replay button its Start hooks up.
-					Button replay = new GameObject("BtnStartReplay").AddComponent<Button>();
-					script.GetType().GetField("BtnStartReplay").SetValue(script, replay);
+				case "PageDemo":
+					// The three slots' x (the pass view's, whose paging the demo repeats) and the previous and next buttons,
+					// wired to the script's click callbacks.
+					script.GetType().GetField("PosX").SetValue(script, new float[] { -995f, 0f, 995f });
+					Button previous = new GameObject("BtnPre").AddComponent<Button>();
+					previous.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), script, "OnClickPre"));
+					Button next = new GameObject("BtnNext").AddComponent<Button>();
+					next.onClick.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), script, "OnClickNext"));
 					break;
 			}
 		}

@@ -129,7 +129,8 @@ namespace UnityEngine.UI
 				Transform label = transform.Find("Label");
 				if (label != null)
 				{
-					m_CaptionText = label.GetComponent<Text>();
+					// A dropdown of a placeholder prefab gets the blank "Label" child's Text, as the engine's default dropdown holds.
+					m_CaptionText = (Text)label.gameObject.GetComponentNoCreate(typeof(Text)) ?? (gameObject.mPlaceholder ? label.gameObject.AddComponent<Text>() : null);
 				}
 			}
 			RefreshShownValue();

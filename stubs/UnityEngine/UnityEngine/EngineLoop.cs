@@ -60,6 +60,16 @@ namespace UnityEngine
 			sScenes[name] = build;
 		}
 
+		// An object of a scene file that the repo lacks, as the host's scene table builds it: a blank placeholder, so the
+		// scripts added to it get blank placeholders for the serialized object fields that the table leaves unset, by the
+		// walk that binds a placeholder prefab's.
+		public static GameObject ScenePlaceholder(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.mPlaceholder = true;
+			return go;
+		}
+
 		public static bool HasScene(string name)
 		{
 			return sScenes.ContainsKey(name);
