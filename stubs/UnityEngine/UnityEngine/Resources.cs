@@ -1,4 +1,5 @@
-// Stand-in of the Unity engine: Resources (reads Assets/Resources; art the repo lacks loads as a blank placeholder).
+// Stand-in of the Unity engine: Resources (reads Assets/Resources, prefab files too; art the repo lacks loads as a blank
+// placeholder).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +10,7 @@ namespace UnityEngine
 	{
 		static readonly string[] sTextExtensions = { ".bytes", ".txt", ".xml", ".json", ".csv", ".html", ".htm", ".yaml", ".fnt", ".lua" };
 		static readonly string[] sImageExtensions = { ".png", ".jpg", ".jpeg", ".tga" };
+		static readonly string[] sPrefabExtensions = { ".prefab" };
 		static readonly Dictionary<string, Object> sCache = new Dictionary<string, Object>();
 
 		internal static string Root { get { return Path.Combine(Application.dataPath, "Resources"); } }
@@ -43,8 +45,8 @@ namespace UnityEngine
 			return all.ToArray();
 		}
 
-		// An asset from files under root: a data file gives a TextAsset, an image a Texture2D or Sprite; anything
-		// else that is art gives a blank placeholder. Data (TextAsset) that is missing gives null.
+		// An asset from files under root: a data file gives a TextAsset, an image a Texture2D or Sprite, a prefab file
+		// its objects (PrefabFile); anything else that is art gives a blank placeholder. Data (TextAsset) that is missing gives null.
 		internal static Object LoadFrom(string root, string path, Type type)
 		{
 			string name = Path.GetFileNameWithoutExtension(path);
@@ -69,6 +71,11 @@ namespace UnityEngine
 					s.name = name;
 					return s;
 				}
+			}
+			if (type == typeof(GameObject) || type == typeof(Object))
+			{
+				string file = FindFile(basePath, sPrefabExtensions);
+				if (file != null) return PrefabFile.Read(file);
 			}
 			return Placeholder(name, type);
 		}
