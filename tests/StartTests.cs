@@ -30,7 +30,7 @@ public class StartTests : IDisposable
 	}
 
 	// The game's folder: the nearest one up from the test that holds Assets/StreamingAssets.
-	static string GameRoot()
+	internal static string GameRoot()
 	{
 		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
 		{
@@ -41,9 +41,15 @@ public class StartTests : IDisposable
 	}
 
 	// The paths of a `dump`: each line's name under its parents, two spaces a level.
-	static List<string> Paths(string dump)
+	internal static List<string> Paths(string dump)
 	{
-		List<string> paths = new List<string>();
+		return Lines(dump).ConvertAll(line => line.Key);
+	}
+
+	// Each line of a `dump`: its path and what it shows (its text or control value).
+	internal static List<KeyValuePair<string, string>> Lines(string dump)
+	{
+		List<KeyValuePair<string, string>> paths = new List<KeyValuePair<string, string>>();
 		List<string> stack = new List<string>();
 		foreach (string line in dump.Split('\n'))
 		{
@@ -52,19 +58,23 @@ public class StartTests : IDisposable
 				continue;
 			int depth = (line.Length - trimmed.Length) / 2;
 			string name = trimmed;
+			string shown = "";
 			int space = name.IndexOf(' ');
 			if (space > 0)
+			{
+				shown = name.Substring(space + 1);
 				name = name.Substring(0, space);
+			}
 			if (depth > stack.Count)
 				continue;
 			stack.RemoveRange(depth, stack.Count - depth);
 			stack.Add(name);
-			paths.Add(string.Join("/", stack));
+			paths.Add(new KeyValuePair<string, string>(string.Join("/", stack), shown));
 		}
 		return paths;
 	}
 
-	class HostProcess : IDisposable
+	internal class HostProcess : IDisposable
 	{
 		readonly Process mProcess;
 		readonly StringBuilder mOut = new StringBuilder();
@@ -100,6 +110,16 @@ public class StartTests : IDisposable
 			mProcess.StandardInput.Flush();
 		}
 
+		// What the host printed in the half second after a `dump`.
+		public string Dump()
+		{
+			int from;
+			lock (mOut) from = mOut.Length;
+			Send("dump");
+			Thread.Sleep(500);
+			lock (mOut) return mOut.ToString(from, mOut.Length - from);
+		}
+
 		// Dumps the scene every half second until an object's path ends with that tail and no waiting panel covers the
 		// screen (as a player taps only once the spinner is gone); the path found.
 		public string WaitFor(string tail, double seconds)
@@ -107,12 +127,7 @@ public class StartTests : IDisposable
 			Stopwatch clock = Stopwatch.StartNew();
 			while (clock.Elapsed.TotalSeconds < seconds && !mProcess.HasExited)
 			{
-				int from;
-				lock (mOut) from = mOut.Length;
-				Send("dump");
-				Thread.Sleep(500);
-				string dump;
-				lock (mOut) dump = mOut.ToString(from, mOut.Length - from);
+				string dump = Dump();
 				if (Paths(dump).Exists(p => p.EndsWith("/PanelWaitingView", StringComparison.Ordinal)))
 					continue;
 				foreach (string path in Paths(dump))
@@ -141,28 +156,34 @@ public class StartTests : IDisposable
 	{
 		using (HostProcess host = new HostProcess(GameRoot(), mPersistent, "http://127.0.0.1:" + mServer.HttpPort + "/"))
 		{
-			// A fresh install asks for the storage permission first; the player grants it.
-			string grant = host.WaitFor("PanelTipsWithBtn/Image/Btns/BtnOK", 30);
-			Assert.True(grant != null, "no permission prompt:\n" + host.Output);
-			host.Send("click " + grant);
-
-			// Splash, unpack of the shipped packs, version check against the server list, table load: the account screen.
-			string tourist = host.WaitFor("Btns/ButtonTourists", 60);
-			Assert.True(tourist != null, "no login screen:\n" + host.Output);
-			Assert.True(File.Exists(Path.Combine(mPersistent, "Version.txt")), "nothing unpacked:\n" + host.Output);
-
-			// The player's tourist login: an account made by the server, the game login, the match zone the server
-			// recommends, a role named by the player, the main scene.
-			host.Send("click " + tourist);
-			string zone = host.WaitFor("PanelSelectMatchServerView/Bg/BtnOK", 60);
-			Assert.True(zone != null, "no match zone choice:\n" + host.Output);
-			host.Send("click " + zone);
-			string name = host.WaitFor("PanelCreateRoleView/NameFiled/InputFieldName", 30);
-			Assert.True(name != null, "no role creation:\n" + host.Output);
-			host.Send("type " + name + " Tester1");
-			host.Send("click " + name.Replace("NameFiled/InputFieldName", "Bg/BtnOK"));
-			string main = host.WaitFor("PanelMainView", 60);
-			Assert.True(main != null, "no main screen:\n" + host.Output);
+			LogInToMain(host, mPersistent);
 		}
+	}
+
+	// The start on a fresh install, as the player goes through it, up to the main screen.
+	internal static void LogInToMain(HostProcess host, string persistent)
+	{
+		// A fresh install asks for the storage permission first; the player grants it.
+		string grant = host.WaitFor("PanelTipsWithBtn/Image/Btns/BtnOK", 30);
+		Assert.True(grant != null, "no permission prompt:\n" + host.Output);
+		host.Send("click " + grant);
+
+		// Splash, unpack of the shipped packs, version check against the server list, table load: the account screen.
+		string tourist = host.WaitFor("Btns/ButtonTourists", 60);
+		Assert.True(tourist != null, "no login screen:\n" + host.Output);
+		Assert.True(File.Exists(Path.Combine(persistent, "Version.txt")), "nothing unpacked:\n" + host.Output);
+
+		// The player's tourist login: an account made by the server, the game login, the match zone the server
+		// recommends, a role named by the player, the main scene.
+		host.Send("click " + tourist);
+		string zone = host.WaitFor("PanelSelectMatchServerView/Bg/BtnOK", 60);
+		Assert.True(zone != null, "no match zone choice:\n" + host.Output);
+		host.Send("click " + zone);
+		string name = host.WaitFor("PanelCreateRoleView/NameFiled/InputFieldName", 30);
+		Assert.True(name != null, "no role creation:\n" + host.Output);
+		host.Send("type " + name + " Tester1");
+		host.Send("click " + name.Replace("NameFiled/InputFieldName", "Bg/BtnOK"));
+		string main = host.WaitFor("PanelMainView", 60);
+		Assert.True(main != null, "no main screen:\n" + host.Output);
 	}
 }
