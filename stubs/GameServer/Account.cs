@@ -18,6 +18,8 @@ namespace GameServer
 		public const uint ENERGY_ID = 9043;
 		public const uint ESSENCE_ID = 9044;
 		public const uint UNIVERSE_TOKEN_ID = 9033;
+		// The rename card (the player info's change-name view counts it).
+		public const uint RENAME_CARD_ID = 6000;
 
 		public ulong Uid;
 		public uint AccountType;
@@ -50,6 +52,8 @@ namespace GameServer
 		public readonly List<PbSocialInvitation> Invitations = new List<PbSocialInvitation>();
 		// Today's daily missions (the table's first two, not started).
 		public readonly List<PbRoleNewMission> DailyMissions = new List<PbRoleNewMission>();
+		// The achievements (X_Mission's achievement rows), each at its state and progress.
+		public readonly List<PbRoleMission> Achievements = new List<PbRoleMission>();
 		// The records of the matches it finished, as the player info's history lists them.
 		public readonly List<PbGameRecord> GameRecords = new List<PbGameRecord>();
 		// The team it is in: its members' uids, the leader first (one list shared by the members); null in none.
@@ -81,23 +85,60 @@ namespace GameServer
 			// A new player starts with the first two heroes of X_Hero.
 			Heroes.Add(1001);
 			Heroes.Add(1002);
-			PbMail welcome = new PbMail();
-			welcome.id = 1;
-			welcome.title = "Welcome";
-			welcome.content = "Welcome to the game.";
-			welcome.send_time = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-			PbItem gift = new PbItem();
-			gift.id = GOLD_ID;
-			gift.count = 100;
-			welcome.attach_list.Add(gift);
-			Mail.Add(welcome);
+			// The mails of X_Mail sent now, by their texts' ids, with their attachments.
+			foreach (MailRow row in Sheet.Read<MailRow>("X_Mail").FindAll(r => System.DateTime.Parse(r.begin_time_dt) <= System.DateTime.Now && System.DateTime.Now <= System.DateTime.Parse(r.end_time_dt)))
+			{
+				PbMail mail = new PbMail();
+				mail.id = (uint)row.id;
+				mail.mail_type = (uint)row.type;
+				mail.title_id = (uint)row.title;
+				mail.content_id = (uint)row.content;
+				mail.send_time = Created;
+				mail.attach_list.AddRange(RowItems(row.attach_item_id, row.attach_item_cnt));
+				Mail.Add(mail);
+			}
+			// Each may be swapped once for another row of the table.
 			for (int slot = 1; slot <= 2; slot++)
 			{
 				PbRoleNewMission mission = new PbRoleNewMission();
 				mission.slot_id = slot;
 				mission.conf_id = slot;
+				mission.refresh_cnt = 1;
 				DailyMissions.Add(mission);
 			}
+			foreach (MissionRow row in Sheet.Read<MissionRow>("X_Mission").FindAll(r => r.id / 200000 == (int)EMissionType.E_MISSION_ACHIEVEMENT))
+			{
+				PbRoleMission achievement = new PbRoleMission();
+				achievement.id = (uint)row.id;
+				Achievements.Add(achievement);
+			}
+		}
+
+		/// <summary>
+		/// The items of a row's id and count columns (a 0 in either is an empty place).
+		/// </summary>
+		public static List<PbItem> RowItems(List<int> ids, List<int> counts)
+		{
+			List<PbItem> items = new List<PbItem>();
+			for (int i = 0; i < ids.Count && i < counts.Count; i++)
+			{
+				if (ids[i] == 0 || counts[i] == 0)
+					continue;
+				PbItem item = new PbItem();
+				item.id = (uint)ids[i];
+				item.count = counts[i];
+				items.Add(item);
+			}
+			return items;
+		}
+
+		/// <summary>
+		/// Takes the items (currencies too, held as items).
+		/// </summary>
+		public void Give(List<PbItem> items)
+		{
+			foreach (PbItem item in items)
+				Items[item.id] = Count(item.id) + item.count;
 		}
 
 		public int Count(uint itemId)

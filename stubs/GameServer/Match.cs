@@ -394,8 +394,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The battle is over: every player hears the result, and the players of the winning team
-		/// go up the rank, the others down.
+		/// The battle is over: every player hears the result, the players of the winning team
+		/// go up the rank, the others down, and it counts for each player's missions.
 		/// </summary>
 		void End(uint round, uint winTeam)
 		{
@@ -419,6 +419,7 @@ namespace GameServer
 				if (!x.IsRobot)
 				{
 					x.Account.GameRecords.Add(Record(x));
+					ZoneSession.CountMatch(x.Account, Result(x) == 1);
 					if (x.Account.Session != null)
 						x.Account.Session.SyncRole();
 				}

@@ -51,11 +51,22 @@ namespace GameServer
 			return rows;
 		}
 
-		static string Find(string dir, string name)
+		/// <summary>
+		/// The shipped English text of a text id (tools/TableMaker/Text/EN.tsv: id, tab, text), or empty.
+		/// </summary>
+		public static string Text(int id)
+		{
+			string path = Find(Directory.GetCurrentDirectory(), "EN", "Text", ".tsv") ?? Find(AppContext.BaseDirectory, "EN", "Text", ".tsv");
+			string prefix = id + "\t";
+			string line = path == null ? null : Array.Find(File.ReadAllLines(path, Encoding.UTF8), l => l.StartsWith(prefix, StringComparison.Ordinal));
+			return line == null ? string.Empty : line.Substring(prefix.Length);
+		}
+
+		static string Find(string dir, string name, string folder = "Sheets", string extension = ".csv")
 		{
 			for (DirectoryInfo d = new DirectoryInfo(dir); d != null; d = d.Parent)
 			{
-				string p = Path.Combine(d.FullName, "tools", "TableMaker", "Sheets", name + ".csv");
+				string p = Path.Combine(d.FullName, "tools", "TableMaker", folder, name + extension);
 				if (File.Exists(p))
 					return p;
 			}

@@ -9,7 +9,7 @@ using proto;
 
 namespace GameServer
 {
-	public class ZoneSession
+	public partial class ZoneSession
 	{
 		// Error codes of the stand-in's replies.
 		public const int ERR_NO_ACCOUNT = -1;
@@ -237,6 +237,9 @@ namespace GameServer
 				case 131212: RaffleDraw(Wire.Decode<DrawRaffleItemReq>(body)); break;
 				case 131413: BattlePassReward(Wire.Decode<GetBattleCardRewardsReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
+				case 131126: AchievementClaim(Wire.Decode<MissionRedeemRewardReq>(body)); break;
+				case 131428: DailyClaim(Wire.Decode<DailyMissionRedeemRewardReq>(body)); break;
+				case 131430: DailySwap(Wire.Decode<DailyMissionRefreshReq>(body)); break;
 				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
 				case 720898:
@@ -458,6 +461,10 @@ namespace GameServer
 			role.rank_info.has_already_received_week_rewards = a.WeekRewardsReceived;
 			role.daily_mission_info = new PbRoleDailyMissionInfo();
 			role.daily_mission_info.mission_list.AddRange(a.DailyMissions);
+			// The achievements; the red point's bit 0 while one's reward waits.
+			role.mission_info = new PbRoleMissionInfo();
+			role.mission_info.achievement_list.AddRange(a.Achievements);
+			role.mission_info.achievement_red_point = a.Achievements.Exists(m => m.state == (uint)PbRoleMission.State.MissionStat_Accomplished) ? 1 : 0;
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;
@@ -708,7 +715,21 @@ namespace GameServer
 			GetMailListRsp rsp = new GetMailListRsp();
 			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
 			if (Account != null)
+			{
 				rsp.mail_list.AddRange(Account.Mail);
+				// The texts that the mails name by id.
+				rsp.text_conf = new dataconfig.x_text_conf_array();
+				foreach (PbMail mail in Account.Mail)
+				{
+					foreach (uint id in new uint[] { mail.title_id, mail.content_id })
+					{
+						dataconfig.x_text_conf text = new dataconfig.x_text_conf();
+						text.id = (int)id;
+						text.language_EN = Sheet.Text((int)id);
+						rsp.text_conf.items.Add(text);
+					}
+				}
+			}
 			Send(196615, rsp);
 		}
 
@@ -724,7 +745,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Gives the attachments of each named mail that still holds them; a claimed mail is removed, as the client removes it.
+		/// Gives the attachments of each named mail that still holds them; the mail stays, read and claimed.
 		/// </summary>
 		void MailAttach(MailAttachReq req)
 		{
@@ -737,15 +758,14 @@ namespace GameServer
 					PbMail mail = Account.Mail.Find(m => m.id == id);
 					if (mail == null || mail.is_attach_get)
 						continue;
-					foreach (PbItem item in mail.attach_list)
-						Account.Items[item.id] = Account.Count(item.id) + item.count;
+					Account.Give(mail.attach_list);
 					mail.is_attach_get = true;
 					mail.is_read = true;
-					Account.Mail.Remove(mail);
 					rsp.mail_list.Add(id);
 				}
 			}
 			Send(196611, rsp);
+			SyncRole();
 		}
 
 		void DelMail(DelMailReq req)
@@ -764,7 +784,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Lua activities: the reply carries the request's sub-command + 1 and an empty body.
+		/// Lua activities: the reply carries the request's sub-command + 1 and an empty body. Asked for the operation
+		/// activities' list (16650), the server then sends its one activity (LuaNotify 12301, OperationActivityNotify 16648),
+		/// running, at the role's finished matches.
 		/// </summary>
 		void Lua(proto_lua.LuaReq req)
 		{
@@ -772,6 +794,17 @@ namespace GameServer
 			rsp.lua_cmd = req.lua_cmd + 1;
 			rsp.data = new byte[0];
 			Send(131585, rsp);
+			if (req.lua_cmd != 16650 || Account == null)
+				return;
+			proto_lua.OperationActivityNotify activities = new proto_lua.OperationActivityNotify();
+			proto_lua.OperationActivityNotify.Mission activity = new proto_lua.OperationActivityNotify.Mission();
+			activity.id = 1;
+			activity.progress = (uint)Account.GameRecords.Count;
+			activities.activity_operation.Add(activity);
+			proto_lua.LuaNotify notify = new proto_lua.LuaNotify();
+			notify.lua_cmd = 16648;
+			notify.data = Wire.Encode(activities);
+			Send(12301, notify);
 		}
 
 		void SetName(SetNameReq req)
@@ -781,8 +814,13 @@ namespace GameServer
 				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
 			else if (string.IsNullOrEmpty(req.name) || mServer.Accounts.NameTaken(req.name, Account))
 				rsp.ret = Error(ERR_NAME_TAKEN, "name taken");
+			else if (Account.NameSet && Account.Count(req.use_coupon ? Account.COUPON_ID : Account.RENAME_CARD_ID) < RenameCost(req.use_coupon))
+				rsp.ret = Error(ERR_NOT_ENOUGH, "not enough");
 			else
 			{
+				// A rename (the first name is free) takes a rename card, or the coupons constant 85 names.
+				if (Account.NameSet)
+					Account.Items[req.use_coupon ? Account.COUPON_ID : Account.RENAME_CARD_ID] -= RenameCost(req.use_coupon);
 				Account.Name = req.name;
 				Account.Gender = req.gender;
 				Account.NameSet = true;
@@ -792,6 +830,12 @@ namespace GameServer
 			// The role's new name reaches the client's own role info (the team view's own seat reads it).
 			if (rsp.ret.ret == 0)
 				SyncRole();
+		}
+
+		static int RenameCost(bool coupons)
+		{
+			ConstantValueRow row = Sheet.Read<ConstantValueRow>("X_ConstantValue").Find(r => r.id == 85);
+			return coupons && row != null ? int.Parse(row.val) : 1;
 		}
 
 		void QueryNames(QueryNameDuplicationReq req)

@@ -1,16 +1,18 @@
 namespace Logic
 {
     /// <summary>
-    /// The store's tabs; PanelStoreView indexes its sub views by these values, MysteryMall last.
+    /// The store's tabs; PanelStoreView indexes its sub views by these values, MysteryMall last
+    /// (its 13 sub views). A tab's value is the mall rows' storebigtype that builds it and that
+    /// MoveToViewByType finds it by: the item view's (Gift) lists storebigtype 6.
     /// </summary>
     public enum EStoreType
     {
         Recommend = 0,
         Hero = 1,
         Skin = 2,
-        Gift = 3,
+        Gift = 6,
         Recharge = 4,
         RuneChest = 5,
-        MysteryMall = 6,
+        MysteryMall = 12,
     }
 }

@@ -364,7 +364,7 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Closes the top of the stack and shows again the screen under it.
+		/// The player closes the top of the stack (its CloseManually runs) and the screen under it shows again.
 		/// </summary>
 		public static void BackPanel()
 		{
@@ -373,6 +373,7 @@ namespace DRALEBEX
 			{
 				return;
 			}
+			top.CloseManually();
 			sStack.RemoveAt(sStack.Count - 1);
 			top.HidePanel(true);
 			ShowTopOfStack();
@@ -414,7 +415,8 @@ namespace DRALEBEX
 
 		/// <summary>
 		/// Hides the panels of the main canvas only, leaving tips and pop-ups; bOnClose also takes them
-		/// off the stack, else going back from the screen opened next shows them again.
+		/// off the stack (a root screen stays at its bottom, so going back from the screen opened next
+		/// returns to it), else going back from the screen opened next shows them again.
 		/// </summary>
 		public static void HideAllPanelInCanvas(bool bOnClose = true)
 		{
@@ -424,7 +426,7 @@ namespace DRALEBEX
 			{
 				if (panels[i].m_tran != null && panels[i].m_tran.parent == canvas)
 				{
-					if (bOnClose)
+					if (bOnClose && !panels[i].isRoot)
 					{
 						sStack.Remove(panels[i]);
 					}

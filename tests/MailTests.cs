@@ -1,0 +1,48 @@
+// Mail: the role's mails (X_Mail's rows) through the client's NetworkManager against the stand-in game server, started
+// in-process on loopback.
+using DRALEBEX;
+using proto;
+using Xunit;
+
+// One engine stand-in and one set of the game's singletons per process: with the other tests that use them, one at a time.
+[Collection("Tables")]
+public class MailTests : ZoneTestBase
+{
+	GetMailListRsp Mails()
+	{
+		NetworkManager.Instance.SendCmd(196614u, new GetMailListReq());
+		return Await<GetMailListRsp>(196615u);
+	}
+
+	// A claimed mail stays, read and claimed; the second, once read, is deleted.
+	[Fact]
+	public void ClaimedMailStaysAndASecondMailIsDeleted()
+	{
+		Connect();
+		Assert.NotNull(TouristLogin());
+		GetMailListRsp list = Mails();
+		Assert.Equal(2, list.mail_list.Count);
+		PbMail gift = list.mail_list.Find(m => m.attach_list.Count > 0);
+		PbMail notice = list.mail_list.Find(m => m.attach_list.Count == 0);
+		// The mails name their texts by id; the list carries those texts.
+		Assert.Contains(list.text_conf.items, t => t.id == gift.title_id && t.language_EN == "Welcome");
+
+		MailAttachReq claim = new MailAttachReq();
+		claim.mail_list.Add(gift.id);
+		NetworkManager.Instance.SendCmd(196610u, claim);
+		Assert.Equal(new uint[] { gift.id }, Await<MailAttachRsp>(196611u).mail_list);
+
+		ReadMailReq read = new ReadMailReq();
+		read.mail_id = notice.id;
+		NetworkManager.Instance.SendCmd(196608u, read);
+		Assert.Equal(0, Await<ReadMailRsp>(196609u).ret.ret);
+		DelMailReq del = new DelMailReq();
+		del.mail_list.Add(notice.id);
+		NetworkManager.Instance.SendCmd(196612u, del);
+		Assert.Equal(new uint[] { notice.id }, Await<DelMailRsp>(196613u).mail_list);
+
+		PbMail kept = Assert.Single(Mails().mail_list);
+		Assert.Equal(gift.id, kept.id);
+		Assert.True(kept.is_read && kept.is_attach_get);
+	}
+}
