@@ -786,7 +786,7 @@ namespace GameServer
 		/// <summary>
 		/// Lua activities: the reply carries the request's sub-command + 1 and an empty body. Asked for the operation
 		/// activities' list (16650), the server then sends its one activity (LuaNotify 12301, OperationActivityNotify 16648),
-		/// running, at the role's finished matches.
+		/// running, its progress the role's finished matches.
 		/// </summary>
 		void Lua(proto_lua.LuaReq req)
 		{
