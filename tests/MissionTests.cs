@@ -12,10 +12,14 @@ using Xunit;
 public class MissionTests : ZoneTestBase
 {
 	// The battle reports a win for the player's side (GameEnd, as the battle kernel sends it when a battle is decided):
-	// "Win one battle today" is accomplished, and its claim gives the row's reward (a silver key) once.
+	// "Win one battle today" is accomplished, and its claim gives the row's reward (a silver key) once; so is an
+	// achievement that counts matches.
 	[Fact]
 	public void DailyMissionClaimAfterAWonMatchGivesItsRewardOnce()
 	{
+		// The language and its texts, as GameLogic sets them up: the daily view's logic shows a refused claim's error text.
+		MultiLansMgr.Ins.Init();
+		X_TextLoader.InitTextConfig();
 		Connect();
 		LoginRsp login = TouristLogin();
 		PbRoleNewMission win = login.role_info.daily_mission_info.mission_list.Find(m => m.conf_id == 2);
@@ -56,10 +60,18 @@ public class MissionTests : ZoneTestBase
 
 			NetworkManager.Instance.SendCmd(131428u, claim);
 			Assert.NotEqual(0, Await<DailyMissionRedeemRewardRsp>(131429u).ret.ret);
+			// The same match accomplished the achievement "First Battle" (400001): its claim gives its gold.
+			MissionRedeemRewardReq achievement = new MissionRedeemRewardReq();
+			achievement.mission_conf_id = 400001;
+			NetworkManager.Instance.SendCmd(131126u, achievement);
+			MissionRedeemRewardRsp got = Await<MissionRedeemRewardRsp>(131127u);
+			Assert.Equal(0, got.ret.ret);
+			Assert.Equal(200, Assert.Single(got.real_productions).count);
 			// Each claim sends the role again.
-			Assert.True(StepUntil(() => syncs == 3));
+			Assert.True(StepUntil(() => syncs == 4));
 			Assert.Equal(keys + 1, role.basic_info.silver_key);
 			Assert.Equal(DAILY_MISSION.FINISH, role.daily_mission_info.mission_list.Find(m => m.conf_id == 2).state);
+			Assert.Equal((uint)PbRoleMission.State.MissionStat_RedeemedReward, role.mission_info.achievement_list.Find(m => m.id == 400001).state);
 		}
 		finally
 		{
