@@ -1,9 +1,9 @@
 namespace Logic
 {
     /// <summary>
-    /// The store's tabs; PanelStoreView indexes its sub views by these values, MysteryMall last
-    /// (its 13 sub views). A tab's value is the mall rows' storebigtype that builds it and that
-    /// MoveToViewByType finds it by: the item view's (Gift) lists storebigtype 6.
+    /// The store's tabs; PanelStoreView indexes its 13 sub views by these values, MysteryMall
+    /// last. A tab's value is the storebigtype of the mall rows that build it and that
+    /// MoveToViewByType finds it by: the item view's tab (Gift) lists storebigtype 6.
     /// </summary>
     public enum EStoreType
     {
