@@ -37,8 +37,11 @@ namespace GameServer
 		public uint Zone;
 		public readonly Dictionary<uint, uint> Settings = new Dictionary<uint, uint>();
 		public int NoviceGuide;
-		public readonly Dictionary<uint, int> Items = new Dictionary<uint, int>();
+		public readonly ItemCounts Items = new ItemCounts();
 		public readonly List<uint> Heroes = new List<uint>();
+		// The skins got (X_Skin ids, beside each hero's own first skin) and when, and the skin each hero wears (none: its first).
+		public readonly Dictionary<uint, uint> Skins = new Dictionary<uint, uint>();
+		public readonly Dictionary<uint, uint> SkinInUse = new Dictionary<uint, uint>();
 		// When the account was made: the time its starting heroes were got.
 		public readonly uint Created = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		public readonly List<PbMail> Mail = new List<PbMail>();
@@ -64,6 +67,17 @@ namespace GameServer
 		// The battle pass: the level reached, and the levels (X_BattlePassLevelUpReward ids) whose free reward was taken.
 		public int PassLevel = 1;
 		public readonly List<int> PassRewardsTaken = new List<int>();
+		// The lucky wheel's turns on the day that starts at LuckyWheelDay (UTC).
+		public int LuckyWheelTimes;
+		public uint LuckyWheelDay;
+		// The mystery shop: its goods on offer (X_MysteryMall ids), how many of each were bought, the refreshes asked for
+		// and when it next refreshes by itself (0: now).
+		public readonly List<int> MysteryMall = new List<int>();
+		public readonly Dictionary<int, int> MysteryBought = new Dictionary<int, int>();
+		public uint MysteryRefreshes;
+		public uint MysteryNext;
+		// The recharges paid (X_Recharge ids, one a purchase).
+		public readonly List<uint> Recharges = new List<uint>();
 		// Lines sent to this player while it was offline.
 		public readonly List<ClientPushChat> OfflineChat = new List<ClientPushChat>();
 		public ZoneSession Session;

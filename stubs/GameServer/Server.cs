@@ -19,6 +19,8 @@ namespace GameServer
 		// The last lines said to everyone (world chat), newest last, for players who come online later.
 		public readonly List<proto.PbChatMsg> ChatLog = new List<proto.PbChatMsg>();
 		public const int CHAT_LOG_SIZE = 50;
+		// The store orders (their signatures) whose recharge was granted, each once.
+		public readonly HashSet<string> PaidOrders = new HashSet<string>();
 		public int HttpPort { get; private set; }
 		public int ZonePort { get; private set; }
 		public int MatchPort { get; private set; }

@@ -9,7 +9,7 @@ using proto;
 
 namespace GameServer
 {
-	public class ZoneSession
+	public partial class ZoneSession
 	{
 		// Error codes of the stand-in's replies.
 		public const int ERR_NO_ACCOUNT = -1;
@@ -231,6 +231,9 @@ namespace GameServer
 					break;
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
+				case 131092: HeroUseSkin(Wire.Decode<HeroUseSkinReq>(body)); break;
+				case 131216: MysteryMallRefresh(); break;
+				case 131218: MysteryMallBuy(Wire.Decode<MysteryMallBuyReq>(body)); break;
 				case 131202: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
 				case 131392: LuckyWheel(Wire.Decode<DrawLuckyWheelReq>(body)); break;
 				case 131208: FreeHeroDraw(); break;
@@ -291,7 +294,7 @@ namespace GameServer
 				case 786436: ConfirmFriend(Wire.Decode<ConfirmFriendReq>(body)); break;
 				case 786440: SearchRole(Wire.Decode<SearchRoleReq>(body)); break;
 				case 655360: Icons(Wire.Decode<InfoRoleIconInfoMGetReq>(body)); break;
-				// Payments: nothing is charged here, so every payment answers unpaid.
+				// Payments: nothing is charged here, so every other payment answers unpaid.
 				case 131168:
 					{
 						PayRedeemFirstPayRewardRsp rsp = new PayRedeemFirstPayRewardRsp();
@@ -306,13 +309,7 @@ namespace GameServer
 						Send(0x100001, rsp);
 					}
 					break;
-				case 0x100002:
-					{
-						AndroidPayRsp rsp = new AndroidPayRsp();
-						rsp.ret = Error(ERR_UNPAID, "unpaid");
-						Send(0x100003, rsp);
-					}
-					break;
+				case 0x100002: AndroidPay(Wire.Decode<AndroidPayReq>(body)); break;
 				case 0x100008:
 					{
 						SteamPayRsp rsp = new SteamPayRsp();
@@ -470,6 +467,7 @@ namespace GameServer
 				a.Match.FillCurGame(role.game_info.cur_game);
 			// Every other part of the role is sent empty (nothing paid, no missions or buffs yet).
 			FillEmpty(role, 0);
+			FillStore(role, a);
 			// The battle pass season open now (X_BattlePass), at its first level.
 			BattlePassRow season = Sheet.Read<BattlePassRow>("X_BattlePass").Find(r => DateTime.Parse(r.Date_start_dt) <= DateTime.Now && DateTime.Now <= DateTime.Parse(r.Date_end_dt));
 			if (season != null)
@@ -809,7 +807,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Takes consume_item_count of consume_item_id (a currency or an item) and gives item_count of
-		/// item_id.
+		/// item_id (a hero to the role's heroes, a skin to its hero).
 		/// </summary>
 		void MallBuy(MallBuyReq req)
 		{
@@ -826,15 +824,7 @@ namespace GameServer
 			else
 			{
 				Account.Items[req.consume_item_id] = Account.Count(req.consume_item_id) - req.consume_item_count;
-				// A hero (the mall row's itemtype 1) joins the role's heroes; anything else is held as items.
-				dataconfig.x_mall_conf row = Sheet.Read<dataconfig.x_mall_conf>("X_Mall").Find(r => r.id == req.mall_conf_id);
-				if (row != null && row.itemtype == 1)
-				{
-					if (!Account.Heroes.Contains(req.item_id))
-						Account.Heroes.Add(req.item_id);
-				}
-				else
-					Account.Items[req.item_id] = Account.Count(req.item_id) + (int)Math.Max(1u, req.item_count);
+				Give(req.item_id, (int)Math.Max(1u, req.item_count));
 				rsp.ret = Ok();
 			}
 			Send(131125, rsp);
@@ -890,6 +880,7 @@ namespace GameServer
 			else
 			{
 				Account.Items[(uint)req.consume_item_id] = Account.Count((uint)req.consume_item_id) - req.consume_item_count;
+				CountLuckyWheelTurn();
 				LuckyWheelItemRow slot = Pick(slots, r => r.weight);
 				Account.Items[(uint)slot.item_id] = Account.Count((uint)slot.item_id) + slot.item_count;
 				PbItem item = new PbItem();
