@@ -71,6 +71,7 @@ namespace DRALEBEX
 			{ 14, PanelEvents.PANEL_OPEN_MAIL_VIEW },
 			{ 20, PanelEvents.PANEL_DAILY_OPEN },
 			{ 26, PanelEvents.PANEL_COMPETITIVE_OPEN },
+			{ 22, PanelEvents.PANEL_STORE_OPEN },
 		};
 
 		private const string WAITING_PANEL = "PanelWaitingView";
