@@ -465,9 +465,8 @@ namespace GameServer
 			role.game_info.cur_game.port = (uint)mServer.MatchPort;
 			if (a.Match != null && !a.Match.Ended)
 				a.Match.FillCurGame(role.game_info.cur_game);
-			// Every other part of the role is sent empty (nothing paid, no missions or buffs yet).
+			// Every other part of the role is sent empty (no missions or buffs yet).
 			FillEmpty(role, 0);
-			FillStore(role, a);
 			// The battle pass season open now (X_BattlePass), at its first level.
 			BattlePassRow season = Sheet.Read<BattlePassRow>("X_BattlePass").Find(r => DateTime.Parse(r.Date_start_dt) <= DateTime.Now && DateTime.Now <= DateTime.Parse(r.Date_end_dt));
 			if (season != null)
@@ -508,6 +507,7 @@ namespace GameServer
 				}
 				role.rune_info.rune_v3_info.profession_list.Add(profession);
 			}
+			FillStore(role, a);
 			return role;
 		}
 
@@ -890,8 +890,9 @@ namespace GameServer
 				rsp.drawn_position = slot.id;
 				rsp.ret = Ok();
 			}
-			Send(131393, rsp);
+			// The role first: the wheel redraws its price from the turns on hearing the answer.
 			SyncRole();
+			Send(131393, rsp);
 		}
 
 		/// <summary>
