@@ -136,33 +136,97 @@ public class StartTests : IDisposable
 		}
 	}
 
+	HostProcess Host()
+	{
+		return new HostProcess(GameRoot(), mPersistent, "http://127.0.0.1:" + mServer.HttpPort + "/");
+	}
+
+	// The start, as a new player goes: the storage permission, the unpacked data and the account screen, a tourist login,
+	// the match zone the server recommends, a role named by the player; the main screen's path.
+	string ToMain(HostProcess host)
+	{
+		// A fresh install asks for the storage permission first; the player grants it.
+		string grant = host.WaitFor("PanelTipsWithBtn/Image/Btns/BtnOK", 30);
+		Assert.True(grant != null, "no permission prompt:\n" + host.Output);
+		host.Send("click " + grant);
+
+		// Splash, unpack of the shipped packs, version check against the server list, table load: the account screen.
+		string tourist = host.WaitFor("Btns/ButtonTourists", 60);
+		Assert.True(tourist != null, "no login screen:\n" + host.Output);
+		Assert.True(File.Exists(Path.Combine(mPersistent, "Version.txt")), "nothing unpacked:\n" + host.Output);
+
+		// The player's tourist login: an account made by the server, the game login, the match zone the server
+		// recommends, a role named by the player, the main scene.
+		host.Send("click " + tourist);
+		string zone = host.WaitFor("PanelSelectMatchServerView/Bg/BtnOK", 60);
+		Assert.True(zone != null, "no match zone choice:\n" + host.Output);
+		host.Send("click " + zone);
+		string name = host.WaitFor("PanelCreateRoleView/NameFiled/InputFieldName", 30);
+		Assert.True(name != null, "no role creation:\n" + host.Output);
+		host.Send("type " + name + " Tester1");
+		host.Send("click " + name.Replace("NameFiled/InputFieldName", "Bg/BtnOK"));
+		string main = host.WaitFor("PanelMainView", 60);
+		Assert.True(main != null, "no main screen:\n" + host.Output);
+		return main;
+	}
+
 	[Fact]
 	public void StartsToLoginAndTouristLoginReachesMain()
 	{
-		using (HostProcess host = new HostProcess(GameRoot(), mPersistent, "http://127.0.0.1:" + mServer.HttpPort + "/"))
+		using (HostProcess host = Host())
+			ToMain(host);
+	}
+
+	// Waits for the object whose path ends with tail, then clicks it.
+	static void Click(HostProcess host, string tail)
+	{
+		string path = host.WaitFor(tail, 30);
+		Assert.True(path != null, "no " + tail + ":\n" + host.Output);
+		host.Send("click " + path);
+	}
+
+	// Whether the server's account named Tester1 comes to hold, within 20 s.
+	bool ServerSees(Func<GameServer.Account, bool> holds)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (clock.Elapsed.TotalSeconds < 20)
 		{
-			// A fresh install asks for the storage permission first; the player grants it.
-			string grant = host.WaitFor("PanelTipsWithBtn/Image/Btns/BtnOK", 30);
-			Assert.True(grant != null, "no permission prompt:\n" + host.Output);
-			host.Send("click " + grant);
+			lock (mServer.Gate)
+			{
+				foreach (GameServer.Account a in mServer.Accounts.All)
+				{
+					if (a.Name == "Tester1" && holds(a))
+						return true;
+				}
+			}
+			Thread.Sleep(200);
+		}
+		return false;
+	}
 
-			// Splash, unpack of the shipped packs, version check against the server list, table load: the account screen.
-			string tourist = host.WaitFor("Btns/ButtonTourists", 60);
-			Assert.True(tourist != null, "no login screen:\n" + host.Output);
-			Assert.True(File.Exists(Path.Combine(mPersistent, "Version.txt")), "nothing unpacked:\n" + host.Output);
+	// From the hero detail, the first hero's second skin is bought with the price it shows: the skin goes to its hero,
+	// which wears it; back on the detail, the first skin's button puts that one on again.
+	[Fact]
+	public void SkinBoughtFromHeroDetailGoesToItsHeroAndIsPutOn()
+	{
+		using (HostProcess host = Host())
+		{
+			ToMain(host);
+			Click(host, "PanelMainSceneBottomBtnsView/Items/BtnHero");
+			Click(host, "PanelHerosView/HeroList/HeroList/Item");
+			Click(host, "PanelHeroDetailView/SkinView/SkinList/Item1");
+			Assert.True(host.WaitFor("SkinPriceZone/BtnBuy/BuyZone", 30) != null, "no skin price:\n" + host.Output);
+			Click(host, "PanelHeroDetailView/BuyType/SkinPriceZone/BtnBuy");
+			Click(host, "Panel_Buy_View/Btns/BtnLeft");
+			Assert.True(ServerSees(a => a.Skins.ContainsKey(100101) && a.SkinInUse.TryGetValue(1001, out uint worn) && worn == 100101), "skin not got and worn:\n" + host.Output);
 
-			// The player's tourist login: an account made by the server, the game login, the match zone the server
-			// recommends, a role named by the player, the main scene.
-			host.Send("click " + tourist);
-			string zone = host.WaitFor("PanelSelectMatchServerView/Bg/BtnOK", 60);
-			Assert.True(zone != null, "no match zone choice:\n" + host.Output);
-			host.Send("click " + zone);
-			string name = host.WaitFor("PanelCreateRoleView/NameFiled/InputFieldName", 30);
-			Assert.True(name != null, "no role creation:\n" + host.Output);
-			host.Send("type " + name + " Tester1");
-			host.Send("click " + name.Replace("NameFiled/InputFieldName", "Bg/BtnOK"));
-			string main = host.WaitFor("PanelMainView", 60);
-			Assert.True(main != null, "no main screen:\n" + host.Output);
+			// The show of the new skin, then back to the hero detail (a first click may only close the show's cards).
+			for (int i = 0; i < 3 && host.WaitFor("PanelHeroDetailView/SkinView/SkinList/Item", 2) == null; i++)
+				Click(host, "PanelTrialHeroShow/BtnBack");
+			Click(host, "PanelHeroDetailView/SkinView/SkinList/Item");
+			Assert.True(host.WaitFor("SkinPriceZone/BtnBuy/GetOnText", 30) != null, "no put-on button:\n" + host.Output);
+			Click(host, "PanelHeroDetailView/BuyType/SkinPriceZone/BtnBuy");
+			Assert.True(ServerSees(a => a.SkinInUse.TryGetValue(1001, out uint worn) && worn == 100100), "first skin not put on again:\n" + host.Output);
 		}
 	}
 }
