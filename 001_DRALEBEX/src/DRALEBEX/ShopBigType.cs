@@ -1,13 +1,14 @@
 namespace DataConfig
 {
     /// <summary>
-    /// Top-level categories of the shop's goods.
+    /// Top-level categories of the shop's goods: the storebigtype of their mall rows, as the store's
+    /// tabs (Logic.EStoreType) number them.
     /// </summary>
     public enum ShopBigType
     {
-        Hero = 1,
-        Skin = 2,
-        Gift = 3,
-        Item = 4,
+        Hero = 3,
+        Skin = 4,
+        Gift = 5,
+        Item = 6,
     }
 }

@@ -3607,9 +3607,9 @@ namespace DRALEBEX
 		{
 			var configlist = MallConfigExt.GetMallConfigListByBigType(type);
 
-			// The props-bag type also counts as having items when the mystery shop is open, even
-			// with an empty config list.
-			bool BestShopIsOpen = type == (int)EItemType.E_ITEM_TYPE_BOX && FuncOpenUtils.IsOpen(E_BlockFuncion.MYSTERY_SHOP);
+			// The mystery shop's tab also counts as having items when the shop is open, even
+			// with an empty config list (its goods are X_MysteryMall's).
+			bool BestShopIsOpen = type == (int)Logic.EStoreType.MysteryMall && FuncOpenUtils.IsOpen(E_BlockFuncion.MYSTERY_SHOP);
 			if (configlist != null && configlist.Count > 0)
 			{
 				return true;
