@@ -216,6 +216,26 @@ public class StartTests : IDisposable
 		}
 	}
 
+	// The main screen's store has the mystery shop's tab, under its name; the shop's first good (a gold one) is bought
+	// there and the server counts it.
+	[Fact]
+	public void MysteryShopGoodBoughtFromTheStore()
+	{
+		using (HostProcess host = Host())
+		{
+			LogInToMain(host, mPersistent);
+			Click(host, "PanelMainSceneBottomBtnsView/Items/BtnStore");
+			string tab = null;
+			for (int i = 0; i < 60 && tab == null; i++)
+				tab = Lines(host.Dump()).Find(l => l.Key.Contains("/BtnGroups/") && l.Value == "text=\"MYSTERY SHOP\"").Key;
+			Assert.True(tab != null, "no mystery shop tab:\n" + host.Output);
+			host.Send("click " + tab.Substring(0, tab.LastIndexOf('/')));
+			Click(host, "MysterMallView/ItemListPanel/ItemContains/Item");
+			Click(host, "PanelBuyItemView/BuyItem/BtnBuyItem");
+			Assert.True(ServerSees(a => a.MysteryBought.Count == 1), "mystery good not bought:\n" + host.Output);
+		}
+	}
+
 	// The start on a fresh install, as the player goes through it, up to the main screen.
 	internal static void LogInToMain(HostProcess host, string persistent)
 	{
