@@ -9,7 +9,7 @@ using proto;
 
 namespace GameServer
 {
-	public class ZoneSession
+	public partial class ZoneSession
 	{
 		// Error codes of the stand-in's replies.
 		public const int ERR_NO_ACCOUNT = -1;
@@ -231,12 +231,18 @@ namespace GameServer
 					break;
 				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
 				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
+				case 131092: HeroUseSkin(Wire.Decode<HeroUseSkinReq>(body)); break;
+				case 131216: MysteryMallRefresh(); break;
+				case 131218: MysteryMallBuy(Wire.Decode<MysteryMallBuyReq>(body)); break;
 				case 131202: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
 				case 131392: LuckyWheel(Wire.Decode<DrawLuckyWheelReq>(body)); break;
 				case 131208: FreeHeroDraw(); break;
 				case 131212: RaffleDraw(Wire.Decode<DrawRaffleItemReq>(body)); break;
 				case 131413: BattlePassReward(Wire.Decode<GetBattleCardRewardsReq>(body)); break;
 				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
+				case 131126: AchievementClaim(Wire.Decode<MissionRedeemRewardReq>(body)); break;
+				case 131428: DailyClaim(Wire.Decode<DailyMissionRedeemRewardReq>(body)); break;
+				case 131430: DailySwap(Wire.Decode<DailyMissionRefreshReq>(body)); break;
 				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
 				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
 				case 720898:
@@ -291,7 +297,7 @@ namespace GameServer
 				case 786436: ConfirmFriend(Wire.Decode<ConfirmFriendReq>(body)); break;
 				case 786440: SearchRole(Wire.Decode<SearchRoleReq>(body)); break;
 				case 655360: Icons(Wire.Decode<InfoRoleIconInfoMGetReq>(body)); break;
-				// Payments: nothing is charged here, so every payment answers unpaid.
+				// Payments: nothing is charged here, so every other payment answers unpaid.
 				case 131168:
 					{
 						PayRedeemFirstPayRewardRsp rsp = new PayRedeemFirstPayRewardRsp();
@@ -306,13 +312,7 @@ namespace GameServer
 						Send(0x100001, rsp);
 					}
 					break;
-				case 0x100002:
-					{
-						AndroidPayRsp rsp = new AndroidPayRsp();
-						rsp.ret = Error(ERR_UNPAID, "unpaid");
-						Send(0x100003, rsp);
-					}
-					break;
+				case 0x100002: AndroidPay(Wire.Decode<AndroidPayReq>(body)); break;
 				case 0x100008:
 					{
 						SteamPayRsp rsp = new SteamPayRsp();
@@ -458,6 +458,10 @@ namespace GameServer
 			role.rank_info.has_already_received_week_rewards = a.WeekRewardsReceived;
 			role.daily_mission_info = new PbRoleDailyMissionInfo();
 			role.daily_mission_info.mission_list.AddRange(a.DailyMissions);
+			// The achievements; the red point's bit 0 while one's reward waits.
+			role.mission_info = new PbRoleMissionInfo();
+			role.mission_info.achievement_list.AddRange(a.Achievements);
+			role.mission_info.achievement_red_point = a.Achievements.Exists(m => m.state == (uint)PbRoleMission.State.MissionStat_Accomplished) ? 1 : 0;
 			role.game_info = new PbRoleGameInfo();
 			role.game_info.cur_game = new PbGameCurGame();
 			role.game_info.cur_game.sid = a.Sid;
@@ -468,7 +472,7 @@ namespace GameServer
 			role.game_info.cur_game.port = (uint)mServer.MatchPort;
 			if (a.Match != null && !a.Match.Ended)
 				a.Match.FillCurGame(role.game_info.cur_game);
-			// Every other part of the role is sent empty (nothing paid, no missions or buffs yet).
+			// Every other part of the role is sent empty (no missions or buffs yet).
 			FillEmpty(role, 0);
 			// The battle pass season open now (X_BattlePass), at its first level.
 			BattlePassRow season = Sheet.Read<BattlePassRow>("X_BattlePass").Find(r => DateTime.Parse(r.Date_start_dt) <= DateTime.Now && DateTime.Now <= DateTime.Parse(r.Date_end_dt));
@@ -510,6 +514,7 @@ namespace GameServer
 				}
 				role.rune_info.rune_v3_info.profession_list.Add(profession);
 			}
+			FillStore(role, a);
 			return role;
 		}
 
@@ -680,7 +685,7 @@ namespace GameServer
 		void SetZone(SetUserZoneReq req)
 		{
 			SetUserZoneRsp rsp = new SetUserZoneRsp();
-			if (req.zone != 1)
+			if (!Sheet.Read<ZoneRow>("X_Zone").Exists(r => r.is_open == 1 && r.zone == req.zone))
 				rsp.ret = Error(ERR_NO_ZONE, "no such zone");
 			else if (Account == null)
 				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
@@ -697,13 +702,17 @@ namespace GameServer
 		{
 			MatchGameGetPingSvrRsp rsp = new MatchGameGetPingSvrRsp();
 			rsp.ret = Ok();
-			MatchGameGetPingSvrRsp.GameZoneInfo zone = new MatchGameGetPingSvrRsp.GameZoneInfo();
-			zone.zone_id = 1;
-			zone.ip = "127.0.0.1";
-			zone.port = (uint)mServer.MatchPort;
-			zone.name = "local";
-			zone.recommend = true;
-			rsp.zone_list.Add(zone);
+			// Every open zone of X_Zone, all served from this machine; the first is recommended.
+			foreach (ZoneRow row in Sheet.Read<ZoneRow>("X_Zone").FindAll(r => r.is_open == 1))
+			{
+				MatchGameGetPingSvrRsp.GameZoneInfo zone = new MatchGameGetPingSvrRsp.GameZoneInfo();
+				zone.zone_id = (uint)row.zone;
+				zone.ip = "127.0.0.1";
+				zone.port = (uint)mServer.MatchPort;
+				zone.name = row.location_desc;
+				zone.recommend = rsp.zone_list.Count == 0;
+				rsp.zone_list.Add(zone);
+			}
 			Send(393221, rsp);
 		}
 
@@ -712,7 +721,21 @@ namespace GameServer
 			GetMailListRsp rsp = new GetMailListRsp();
 			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
 			if (Account != null)
+			{
 				rsp.mail_list.AddRange(Account.Mail);
+				// The texts that the mails name by id.
+				rsp.text_conf = new dataconfig.x_text_conf_array();
+				foreach (PbMail mail in Account.Mail)
+				{
+					foreach (uint id in new uint[] { mail.title_id, mail.content_id })
+					{
+						dataconfig.x_text_conf text = new dataconfig.x_text_conf();
+						text.id = (int)id;
+						text.language_EN = Sheet.Text((int)id);
+						rsp.text_conf.items.Add(text);
+					}
+				}
+			}
 			Send(196615, rsp);
 		}
 
@@ -728,7 +751,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Gives the attachments of each named mail that still holds them; a claimed mail is removed, as the client removes it.
+		/// Gives the attachments of each named mail that still holds them; the mail stays, read and claimed.
 		/// </summary>
 		void MailAttach(MailAttachReq req)
 		{
@@ -741,15 +764,14 @@ namespace GameServer
 					PbMail mail = Account.Mail.Find(m => m.id == id);
 					if (mail == null || mail.is_attach_get)
 						continue;
-					foreach (PbItem item in mail.attach_list)
-						Account.Items[item.id] = Account.Count(item.id) + item.count;
+					Account.Give(mail.attach_list);
 					mail.is_attach_get = true;
 					mail.is_read = true;
-					Account.Mail.Remove(mail);
 					rsp.mail_list.Add(id);
 				}
 			}
 			Send(196611, rsp);
+			SyncRole();
 		}
 
 		void DelMail(DelMailReq req)
@@ -768,7 +790,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Lua activities: the reply carries the request's sub-command + 1 and an empty body.
+		/// Lua activities: the reply carries the request's sub-command + 1 and an empty body. Asked for the operation
+		/// activities' list (16650), the server then sends its one activity (LuaNotify 12301, OperationActivityNotify 16648),
+		/// running, its progress the role's finished matches.
 		/// </summary>
 		void Lua(proto_lua.LuaReq req)
 		{
@@ -776,6 +800,17 @@ namespace GameServer
 			rsp.lua_cmd = req.lua_cmd + 1;
 			rsp.data = new byte[0];
 			Send(131585, rsp);
+			if (req.lua_cmd != 16650 || Account == null)
+				return;
+			proto_lua.OperationActivityNotify activities = new proto_lua.OperationActivityNotify();
+			proto_lua.OperationActivityNotify.Mission activity = new proto_lua.OperationActivityNotify.Mission();
+			activity.id = 1;
+			activity.progress = (uint)Account.GameRecords.Count;
+			activities.activity_operation.Add(activity);
+			proto_lua.LuaNotify notify = new proto_lua.LuaNotify();
+			notify.lua_cmd = 16648;
+			notify.data = Wire.Encode(activities);
+			Send(12301, notify);
 		}
 
 		void SetName(SetNameReq req)
@@ -785,8 +820,13 @@ namespace GameServer
 				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
 			else if (string.IsNullOrEmpty(req.name) || mServer.Accounts.NameTaken(req.name, Account))
 				rsp.ret = Error(ERR_NAME_TAKEN, "name taken");
+			else if (Account.NameSet && Account.Count(req.use_coupon ? Account.COUPON_ID : Account.RENAME_CARD_ID) < RenameCost(req.use_coupon))
+				rsp.ret = Error(ERR_NOT_ENOUGH, "not enough");
 			else
 			{
+				// A rename (the first name is free) takes a rename card, or the coupons constant 85 names.
+				if (Account.NameSet)
+					Account.Items[req.use_coupon ? Account.COUPON_ID : Account.RENAME_CARD_ID] -= RenameCost(req.use_coupon);
 				Account.Name = req.name;
 				Account.Gender = req.gender;
 				Account.NameSet = true;
@@ -796,6 +836,12 @@ namespace GameServer
 			// The role's new name reaches the client's own role info (the team view's own seat reads it).
 			if (rsp.ret.ret == 0)
 				SyncRole();
+		}
+
+		static int RenameCost(bool coupons)
+		{
+			ConstantValueRow row = Sheet.Read<ConstantValueRow>("X_ConstantValue").Find(r => r.id == 85);
+			return coupons && row != null ? int.Parse(row.val) : 1;
 		}
 
 		void QueryNames(QueryNameDuplicationReq req)
@@ -813,7 +859,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Takes consume_item_count of consume_item_id (a currency or an item) and gives item_count of
-		/// item_id.
+		/// item_id (a hero to the role's heroes, a skin to its hero).
 		/// </summary>
 		void MallBuy(MallBuyReq req)
 		{
@@ -830,15 +876,7 @@ namespace GameServer
 			else
 			{
 				Account.Items[req.consume_item_id] = Account.Count(req.consume_item_id) - req.consume_item_count;
-				// A hero (the mall row's itemtype 1) joins the role's heroes; anything else is held as items.
-				dataconfig.x_mall_conf row = Sheet.Read<dataconfig.x_mall_conf>("X_Mall").Find(r => r.id == req.mall_conf_id);
-				if (row != null && row.itemtype == 1)
-				{
-					if (!Account.Heroes.Contains(req.item_id))
-						Account.Heroes.Add(req.item_id);
-				}
-				else
-					Account.Items[req.item_id] = Account.Count(req.item_id) + (int)Math.Max(1u, req.item_count);
+				Give(req.item_id, (int)Math.Max(1u, req.item_count));
 				rsp.ret = Ok();
 			}
 			Send(131125, rsp);
@@ -894,6 +932,7 @@ namespace GameServer
 			else
 			{
 				Account.Items[(uint)req.consume_item_id] = Account.Count((uint)req.consume_item_id) - req.consume_item_count;
+				CountLuckyWheelTurn();
 				LuckyWheelItemRow slot = Pick(slots, r => r.weight);
 				Account.Items[(uint)slot.item_id] = Account.Count((uint)slot.item_id) + slot.item_count;
 				PbItem item = new PbItem();
@@ -903,8 +942,9 @@ namespace GameServer
 				rsp.drawn_position = slot.id;
 				rsp.ret = Ok();
 			}
-			Send(131393, rsp);
+			// The role first: the wheel redraws its price from the turns on hearing the answer.
 			SyncRole();
+			Send(131393, rsp);
 		}
 
 		/// <summary>

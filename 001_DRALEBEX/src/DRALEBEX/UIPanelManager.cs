@@ -71,6 +71,7 @@ namespace DRALEBEX
 			{ 14, PanelEvents.PANEL_OPEN_MAIL_VIEW },
 			{ 20, PanelEvents.PANEL_DAILY_OPEN },
 			{ 26, PanelEvents.PANEL_COMPETITIVE_OPEN },
+			{ 22, PanelEvents.PANEL_STORE_OPEN },
 		};
 
 		private const string WAITING_PANEL = "PanelWaitingView";
@@ -364,7 +365,7 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Closes the top of the stack and shows again the screen under it.
+		/// The player closes the top of the stack (its CloseManually runs) and the screen under it shows again.
 		/// </summary>
 		public static void BackPanel()
 		{
@@ -373,12 +374,14 @@ namespace DRALEBEX
 			{
 				return;
 			}
+			top.CloseManually();
 			sStack.RemoveAt(sStack.Count - 1);
 			top.HidePanel(true);
 			ShowTopOfStack();
 		}
 
-		// Shows again the screen now on top of the stack, when it is hidden.
+		// Shows again the screen now on top of the stack, when it is hidden; one left open under the
+		// closed screen gets back its affiliated panels (the top bar), which the closed one took.
 		private static void ShowTopOfStack()
 		{
 			BasePanel under = GetTopOfStack();
@@ -388,6 +391,10 @@ namespace DRALEBEX
 				sShown.Add(under);
 				under.Back();
 				PanelEvents.notifier.DispatchCmd("OPEN_UI_PANEL", under);
+			}
+			else if (under != null && under.IsOpen())
+			{
+				under.ShowAffiliatedPanels();
 			}
 		}
 
@@ -414,7 +421,8 @@ namespace DRALEBEX
 
 		/// <summary>
 		/// Hides the panels of the main canvas only, leaving tips and pop-ups; bOnClose also takes them
-		/// off the stack, else going back from the screen opened next shows them again.
+		/// off the stack (a root screen stays at its bottom, so going back from the screen opened next
+		/// returns to it), else going back from the screen opened next shows them again.
 		/// </summary>
 		public static void HideAllPanelInCanvas(bool bOnClose = true)
 		{
@@ -424,7 +432,7 @@ namespace DRALEBEX
 			{
 				if (panels[i].m_tran != null && panels[i].m_tran.parent == canvas)
 				{
-					if (bOnClose)
+					if (bOnClose && !panels[i].isRoot)
 					{
 						sStack.Remove(panels[i]);
 					}

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine: the player loop the engine runs (scenes, frames, messages, coroutines, Invoke,
-// destroy) and the typed commands of the player (click PATH, type PATH TEXT, wait N, dump, quit).
+// destroy) and the typed commands of the player (click PATH, type PATH TEXT, key NAME, wait N, dump, quit).
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -58,6 +58,16 @@ namespace UnityEngine
 		{
 			ClaimMainThread();
 			sScenes[name] = build;
+		}
+
+		// An object of a scene file that the repo lacks, as the host's scene table builds it: a blank placeholder, so the
+		// scripts added to it get blank placeholders for the serialized object fields that the table leaves unset, by the
+		// walk that binds a placeholder prefab's.
+		public static GameObject ScenePlaceholder(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.mPlaceholder = true;
+			return go;
 		}
 
 		public static bool HasScene(string name)
@@ -589,6 +599,7 @@ namespace UnityEngine
 			{
 				float dt = 1f / FrameRate;
 				Time.BeginFrame(dt);
+				Input.BeginFrame();
 				List<MonoBehaviour> list = ActiveBehaviours();
 				foreach (MonoBehaviour mb in list)
 				{
@@ -703,7 +714,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Runs one command line: click PATH, type PATH TEXT, wait N, dump, quit.
+		// Runs one command line: click PATH, type PATH TEXT, key NAME, wait N, dump, quit.
 		public static void RunCommand(string line)
 		{
 			FindHandlers();
@@ -759,6 +770,17 @@ namespace UnityEngine
 					if (!taken) Console.WriteLine("type: nothing takes text at " + PathOf(go));
 					return;
 				}
+				case "key":
+				{
+					KeyCode key;
+					if (!Enum.TryParse(rest, true, out key) || int.TryParse(rest, out _))
+					{
+						Console.WriteLine("key: no key named " + rest);
+						return;
+					}
+					Input.Press(key);
+					return;
+				}
 				case "wait":
 				{
 					int n;
@@ -777,7 +799,7 @@ namespace UnityEngine
 					sQuit = true;
 					return;
 				default:
-					Console.WriteLine("unknown command: " + verb + " (click PATH, type PATH TEXT, wait N, dump, quit)");
+					Console.WriteLine("unknown command: " + verb + " (click PATH, type PATH TEXT, key NAME, wait N, dump, quit)");
 					return;
 			}
 		}
