@@ -47,6 +47,16 @@ public class BattleClient : ZoneTestBase
 		}, 120), "no main screen: " + Screen());
 	}
 
+	// After the battle tests, the player logs out from the settings' base page, as the README's settings go: the main
+	// screen, which would answer the next tests' match notices itself, is closed, and the login view shows.
+	public override void Dispose()
+	{
+		Click("UIRoot/Canvas/PanelTopView/Top/GameObject/Setting");
+		Click("UIRoot/Canvas2/PanelSystemSetting/SubPanelContainer/Btns/BtnQuit");
+		Assert.True(StepUntil(() => Shown("UIRoot/Canvas/PanelLoginView"), 30), "no login view: " + Screen());
+		base.Dispose();
+	}
+
 	// The scene and the panels showing, for a failure's message.
 	public static string Screen()
 	{
