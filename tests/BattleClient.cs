@@ -2,7 +2,7 @@
 // screen once through its own screens, as the README's start path goes (the storage prompt, the tourist login, the match
 // zone, the role's name), the host's scene table holding the scenes the client loads. Each test goes from the main
 // screen into a match, its battle load up to the frame driver's check, and behind the check with BehindTheCheck. The
-// client is the process's one, started here from the beginning: the battle tests run before the others (BattleFirst).
+// client is the process's one, started here from the beginning: the battle tests run in a process of their own.
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -45,16 +45,6 @@ public class BattleClient : ZoneTestBase
 			}
 			return Shown(Main);
 		}, 120), "no main screen: " + Screen());
-	}
-
-	// After the battle tests, the player logs out from the settings' base page, as the README's settings go: the main
-	// screen, which would answer the next tests' match notices itself, is closed, and the login view shows.
-	public override void Dispose()
-	{
-		Click("UIRoot/Canvas/PanelTopView/Top/GameObject/Setting");
-		Click("UIRoot/Canvas2/PanelSystemSetting/SubPanelContainer/Btns/BtnQuit");
-		Assert.True(StepUntil(() => Shown("UIRoot/Canvas/PanelLoginView"), 30), "no login view: " + Screen());
-		base.Dispose();
 	}
 
 	// The scene and the panels showing, for a failure's message.

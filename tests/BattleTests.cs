@@ -5,9 +5,8 @@ using UnityEngine;
 using DRALEBEX;
 using Xunit;
 
-// The engine stand-in, the game's singletons and its static tables are one per process: the battle tests have the client
-// from its start, before the other tests that use it (BattleFirst).
-[Collection(BattleFirst.Battle)]
+// The engine stand-in, the game's singletons and its static tables are one per process: the battle tests take the client
+// from its start and leave it on its main screen, so they run in a process of their own (.ci/run runs them apart).
 public class BattleTests : IClassFixture<BattleClient>
 {
 	const int Player = 0;
