@@ -1,6 +1,7 @@
 // The battle, behind the frame driver's dated check (which stays in force: see BehindTheCheck), on the client's own view
 // and kernel against the stand-in game server's lockstep frames, in-process on loopback.
 using System;
+using System.Threading;
 using UnityEngine;
 using DRALEBEX;
 using Xunit;
@@ -87,5 +88,38 @@ public class BattleTests : IClassFixture<BattleClient>
 		Assert.True(BattleClient.Until(() => BattleClient.Shown(item + "/mModeText"), 10), "the history lists no match");
 		Assert.Equal("Match\nQuick Match", EngineLoop.FindByPath(item + "/mModeText").GetComponent<UnityEngine.UI.Text>().text);
 		BattleClient.Click("UIRoot/Canvas/PanelPlayerInfoView/CloseBtn");
+	}
+
+	// The match link reset in the middle of the battle, as a network drops it: the client's own reconnect makes the match
+	// link and the battle channel again, asks for the frames that went by meanwhile and plays them, and its frame catches
+	// up with the server's; the battle then goes on to its end.
+	[Fact]
+	public void DroppedMatchLinkIsMadeAgainAndLostFramesArePlayed()
+	{
+		mClient.EnterBattle();
+		GameServer.Server server = mClient.Server;
+		GameServer.Match match;
+		lock (server.Gate)
+			match = server.Matches[server.Matches.Count - 1];
+		GameServer.Role role = match.Roles[Player];
+		Assert.True(BattleClient.Until(() => FrameInfo.CurFrame > 30, 10), "no frames before the drop");
+
+		System.Net.Sockets.NetworkStream dropped;
+		lock (server.Gate)
+			dropped = role.Connection;
+		dropped.Socket.Close(0);
+		// The client's socket hears of it, its next frame makes the link again, and a second goes by before the frame after
+		// (with the new link's answer), the battle channel shut meanwhile: the server's frames of that second are lost.
+		Assert.True(SpinWait.SpinUntil(() => GameConfig.HaveSendDisconnetedMatchMsg, 10000), "the drop went unheard");
+		EngineLoop.Step();
+		Thread.Sleep(1000);
+		Assert.Null(KernalCache.Instance.NetworkManagerUDP);
+
+		Assert.True(BattleClient.Until(() => { lock (server.Gate) return role.Connection != null && role.Connection != dropped; }, 10), "the match link was not made again");
+		uint frames;
+		lock (server.Gate)
+			frames = match.RecordInfo().frame_count;
+		Assert.True(BattleClient.Until(() => FrameInfo.CurFrame >= frames, 10), "the frame stayed at " + FrameInfo.CurFrame + " of " + frames);
+		mClient.LeaveBattle();
 	}
 }
