@@ -38,6 +38,8 @@ namespace GameServer
 		// Frame n is mFrames[n - 1]; each is the frame's body as the client reads it.
 		readonly List<byte[]> mFrames = new List<byte[]>();
 		readonly MemoryStream mPending = new MemoryStream();
+		// Each frame's kernel checksum as the first player reported it (GameCheckInfoReport).
+		readonly Dictionary<uint, ulong> mChecks = new Dictionary<uint, ulong>();
 
 		public Match(Server server, uint gameId, List<Account> players)
 		{
@@ -306,6 +308,18 @@ namespace GameServer
 					r.Left = true;
 					if (All(x => false))
 						End(0, 0);
+					break;
+				// A player's kernel checksum of a frame (the client's Verify, every 100 frames): the players' kernels agree,
+				// or the match is out of step.
+				case 1005:
+					{
+						GameCheckInfoReport req = Wire.Decode<GameCheckInfoReport>(body);
+						ulong first;
+						if (!mChecks.TryGetValue(req.frame_id, out first))
+							mChecks[req.frame_id] = req.checksum;
+						else if (first != req.checksum)
+							Server.Log("match " + GameId + ": " + r.Name + " out of step at frame " + req.frame_id);
+					}
 					break;
 				case 1103:
 					SendTo(r, r.Sid, 11103, Wire.Encode(InitInfo()));

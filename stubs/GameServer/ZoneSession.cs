@@ -313,6 +313,7 @@ namespace GameServer
 					}
 					break;
 				case 0x100002: AndroidPay(Wire.Decode<AndroidPayReq>(body)); break;
+				case 131106: ClientLog(Wire.Decode<ClientCriticalLog>(body)); break;
 				case 0x100008:
 					{
 						SteamPayRsp rsp = new SteamPayRsp();

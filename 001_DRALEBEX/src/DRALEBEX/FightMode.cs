@@ -276,6 +276,7 @@ namespace DRALEBEX
         public void Reset()
         {
             this.mReadyCdView.SetActive2(true);
+            this.mBattleBegin = false;
         }
 
 

@@ -129,14 +129,16 @@ namespace UnityEngine
 			}
 		}
 
-		// The game's serialized fields of a component (public or [SerializeField], up to the engine's own types) still unset.
-		static IEnumerable<System.Reflection.FieldInfo> UnsetSerializedFields(Component c)
+		// The game's serialized fields of a component (public or [SerializeField], up to the engine's own types) still unset;
+		// with nullSlots, also an array that the field's initializer sized and left with empty slots only.
+		static IEnumerable<System.Reflection.FieldInfo> UnsetSerializedFields(Component c, bool nullSlots = false)
 		{
 			for (Type t = c.GetType(); t != null && t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
 			{
 				foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && f.GetValue(c) == null) yield return f;
+					object v = f.GetValue(c);
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && (v == null || nullSlots && v is object[] a && a.Length > 0 && Array.TrueForAll(a, x => x == null))) yield return f;
 				}
 			}
 		}
@@ -145,7 +147,8 @@ namespace UnityEngine
 		// field (a GameObject, a Transform or a component) is a blank child named after the field, and a serialized
 		// array or list of such objects holds PLACEHOLDER_ELEMENTS blank children (the field's name and index), as
 		// many as the game's fixed layouts read by position (the battle pass's reward cell: up to six premium
-		// rewards). A game component made so binds only engine objects, so that bindings end.
+		// rewards), or, sized by its initializer, one in each slot. A game component made so binds only engine objects,
+		// so that bindings end.
 		const int PLACEHOLDER_ELEMENTS = 6;
 		static int sBindDepth;
 
@@ -164,7 +167,7 @@ namespace UnityEngine
 
 		void BindFields(Component c)
 		{
-			foreach (System.Reflection.FieldInfo f in UnsetSerializedFields(c))
+			foreach (System.Reflection.FieldInfo f in UnsetSerializedFields(c, true))
 			{
 				Type ft = f.FieldType;
 				Type et = ft.IsArray && ft.GetArrayRank() == 1 ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
@@ -174,8 +177,9 @@ namespace UnityEngine
 					f.SetValue(c, BlankChild(f.Name, ft));
 					continue;
 				}
-				System.Collections.IList list = ft.IsArray ? (System.Collections.IList)Array.CreateInstance(et, PLACEHOLDER_ELEMENTS) : (System.Collections.IList)Activator.CreateInstance(ft);
-				for (int i = 0; i < PLACEHOLDER_ELEMENTS; i++)
+				Array sized = f.GetValue(c) as Array;
+				System.Collections.IList list = ft.IsArray ? (System.Collections.IList)(sized ?? Array.CreateInstance(et, PLACEHOLDER_ELEMENTS)) : (System.Collections.IList)Activator.CreateInstance(ft);
+				for (int i = 0; i < (sized != null ? sized.Length : PLACEHOLDER_ELEMENTS); i++)
 				{
 					if (ft.IsArray) list[i] = BlankChild(f.Name + i, et);
 					else list.Add(BlankChild(f.Name + i, et));
