@@ -18,7 +18,10 @@ public class BattleClient : ZoneTestBase
 	const string Name = "UIRoot/Canvas/PanelCreateRoleView/NameFiled/InputFieldName";
 	const string Waiting = "UIRoot/Canvas/PanelWaitingView";
 
-	public BattleClient()
+	// The replay port as the client's replay connection names it.
+	public const int ReplayPort = 19004;
+
+	public BattleClient() : base(ReplayPort)
 	{
 		Host.Scenes.RegisterAll();
 		LinkSdk.Install();

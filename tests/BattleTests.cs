@@ -88,4 +88,59 @@ public class BattleTests : IClassFixture<BattleClient>
 		Assert.Equal("Match\nQuick Match", EngineLoop.FindByPath(item + "/mModeText").GetComponent<UnityEngine.UI.Text>().text);
 		BattleClient.Click("UIRoot/Canvas/PanelPlayerInfoView/CloseBtn");
 	}
+
+	// The battle's end as the kernel reports it (its battle report's game time) with the teams' scores and each seat's
+	// skills cast and damage done by then.
+	static string KernelEnd()
+	{
+		KGameScene scene = KGameScene.Current;
+		KBattleReport report = scene != null ? scene.mBattleReport : null;
+		if (report == null || report.GameTime == LFixed.zero)
+			return null;
+		string end = "end at " + report.GameTime + ", " + scene.Model.mTeamAScore + ":" + scene.Model.mTeamBScore;
+		for (int id = 0; id < VMConfig.HeroInfo.VecRecord.Count; id++)
+			end += "; hero " + id + ": " + report.GetHero(id).SkillUseCount + " skills, " + report.GetHero(id).Damage + " damage";
+		return end;
+	}
+
+	// Replay: the finished match's record, from the server's replay port, plays its frames (the player's skill among
+	// them) through the same frame driver, behind the same check, to the same end; then the client, left on the battle
+	// map, goes back to the main screen as the settlement does.
+	[Fact]
+	public void ReplayPlaysTheRecordToTheSameEnd()
+	{
+		mClient.EnterBattle();
+		GameServer.Match match;
+		lock (mClient.Server.Gate)
+			match = mClient.Server.Matches[mClient.Server.Matches.Count - 1];
+		Assert.True(BattleClient.Until(() => Hero(Player) != null && Hero(Player).Model != null, 10));
+		BattleClient.Frames(100);
+		ISkillInput skills = VMCache.Instance.CurScene.inputProxy.Container.SkillHandler;
+		skills.Down(0, 0, 100);
+		skills.Up(0, 0, 100, 1);
+		string end = null;
+		Assert.True(BattleClient.Until(() => (end = KernelEnd()) != null, 60), "the match did not end");
+		mClient.LeaveBattle();
+		Assert.True(mClient.Server.ReplayPort == BattleClient.ReplayPort, "another server on this machine holds the replay port");
+
+		// As the developer overlay's replay button starts it and its end disposes it.
+		ReplayLogic replay = new ReplayLogic();
+		bool finished = false;
+		E_GameEvent.sNotifier.Regist("REPLAY_FINISHED", delegate (ref EventArguments e) { finished = true; });
+		using (BehindTheCheck check = new BehindTheCheck())
+		{
+			replay.Start(match.UniversalId.ToString(), match.Roles[0].Uid.ToString());
+			Assert.True(BattleClient.Until(() => check.Refused, 60), "the replay did not reach the frame driver's check: " + BattleClient.Screen());
+			check.Begin();
+		}
+		string replayed = null;
+		Assert.True(BattleClient.Until(() => (replayed = KernelEnd()) != null, 60), "the replay did not end");
+		Assert.True(BattleClient.Until(() => finished, 30), "the replay did not play all its frames");
+		replay.Dispose();
+		Assert.Equal(end, replayed);
+
+		DataManager.Instance.Clear();
+		GlobalFunction.Instance.GotoMainScene(PBMsg.ProtoEnum.SCENE_TYPE.PVP_SCENE, true, true);
+		Assert.True(BattleClient.Until(() => BattleClient.Shown(BattleClient.Main), 30), "not back on the main screen");
+	}
 }

@@ -1,8 +1,9 @@
 // The one helper that begins a battle behind the frame driver's dated check. The check stays in force in the program and
 // the host: KFrameDriver.Create calls CheckKeyChain, whose hidden-name step (CoreExtImpl.CallSafely) refuses, so the
-// program's own battle load stops there. Once the load has reached the check and its refusal is heard (the engine logs
-// the exception), Begin calls on KFrameDriver.Current the set-up that the check guards (its plainly named SetUp, which the
-// program's own path through the check has enabled before refusing), then runs the lines that the refusal skipped.
+// program's own battle load (a match's, or a replay's, which loads the map the same way) stops there. Once the load has
+// reached the check and its refusal is heard (the engine logs the exception), Begin calls on KFrameDriver.Current the
+// set-up that the check guards (its plainly named SetUp, which the program's own path through the check has enabled
+// before refusing), then runs the lines that the refusal skipped.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

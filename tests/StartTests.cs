@@ -16,7 +16,7 @@ public class StartTests : IDisposable
 	public StartTests()
 	{
 		// Ports 0: the system picks free ones; the server stops when the test is disposed.
-		mServer = new GameServer.Server(GameServer.Settings.Read(new string[] { "--http", "0", "--zone", "0", "--match", "0" }));
+		mServer = new GameServer.Server(GameServer.Settings.Read(new string[] { "--http", "0", "--zone", "0", "--match", "0", "--replay", "0" }));
 		mServer.Start();
 		// A fresh install: nothing unpacked yet.
 		mPersistent = Path.Combine(Path.GetTempPath(), "start-test-" + Guid.NewGuid().ToString("N"));

@@ -13,10 +13,15 @@ public abstract class ZoneTestBase : IDisposable
 	protected readonly GameServer.Server mServer;
 	protected AccountCreateTouristAccountRsp mAccount;
 
-	protected ZoneTestBase()
+	protected ZoneTestBase() : this(0)
 	{
-		// Ports 0: the system picks free ones; the server stops when the test is disposed.
-		mServer = new GameServer.Server(GameServer.Settings.Read(new string[] { "--http", "0", "--zone", "0", "--match", "0", "--replay", "0", "--frame-ms", "66" }));
+	}
+
+	// Ports 0: the system picks free ones (the replay port too, unless given: the client's replay connects to 19004);
+	// the server stops when the test is disposed.
+	protected ZoneTestBase(int replayPort)
+	{
+		mServer = new GameServer.Server(GameServer.Settings.Read(new string[] { "--http", "0", "--zone", "0", "--match", "0", "--replay", replayPort.ToString(), "--frame-ms", "66" }));
 		mServer.Start();
 		if (GameLogic.Instance == null)
 			new GameObject("GameLogic").AddComponent<GameLogic>();

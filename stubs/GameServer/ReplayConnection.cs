@@ -43,8 +43,10 @@ namespace GameServer
 							case 1002:
 								{
 									RecordGetFrameReq req = Wire.Decode<RecordGetFrameReq>(body);
+									// From begin_frame_id to begin_frame_id + frame_cnt: the client counts its last batch as the
+									// frames after the first (the total less the first), so the record's last frame comes with it.
 									int first = (int)req.begin_frame_id;
-									int last = first + (int)Math.Min(req.frame_cnt, 1000u) - 1;
+									int last = first + (int)Math.Min(req.frame_cnt, 1000u);
 									byte[] frames = match != null ? match.Record(first, last) : new byte[4];
 									Wire.Send(stream, Wire.MatchFrame(0, 1003, 0, frames));
 								}

@@ -49,6 +49,7 @@ namespace DRALEBEX
             E_GameEvent.sNotifier.Regist("DELET_ALL_TIMER_HANDLER", OnRemoveTimers);
             GlobalLogic.gTimer.AddUpdateHandler(mNormalUpdateHandler);
             GlobalLogic.gLateTimer.AddUpdateHandler(mLateUpdateHandler);
+            GameLogic.Instance.SetRepeating(FrameRepeatHandler);
         }
         public static void TryRemoveLateTimerHandler(Func<float, bool> fn)
         {

@@ -370,6 +370,8 @@ namespace DRALEBEX
         private void SceneBattleBegin(ref EventArguments e)
         {
             bInBattleScene = true;
+            // A replay starts its recorded frames once the battle scene is ready.
+            E_GameEvent.sNotifier.DispatchCmd("BATTLE_SCENE_READY", null);
             //刷新一次阴影Shader参数
             UpdateShadowShaderParameter(true);
 

@@ -195,7 +195,7 @@ namespace DRALEBEX
                 }
                 GameLogic.Instance.mReconnector.StopCheckCurFrame();
                 GameEnd request = new GameEnd { win_team = (uint)winID };
-                VMConfig.MatchNetwork.SendCmdKernal(1006, request);
+                VMConfig.MatchNetwork?.SendCmdKernal(1006, request);
                 KFrameDriver.Current.SetStop(true);
             }
             //记录战报

@@ -273,6 +273,11 @@ namespace DRALEBEX
                     NormalState = true;
                 }
             }
+            else
+            {
+                // No frame cache to recover from (a replay keeps none): its frames show as they run.
+                NormalState = true;
+            }
         }
 
         void AddGameNotifyHandler()

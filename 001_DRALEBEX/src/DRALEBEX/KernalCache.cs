@@ -57,11 +57,11 @@ namespace DRALEBEX
         public void SetUp(int gameMode, AsyncEventPipe_Frame aep, AsyncEventPipe aep2)
         {
             VMConfig.CreateNewDelayStatistics();
-            // NetworkOK is taken from the match network only in network mode; otherwise it is
-            // forced to false, which also blocks the UDP setup below.
+            // NetworkOK is taken from the match network only in network mode (a replay's has no match link); otherwise
+            // it is forced to false, which also blocks the UDP setup below.
             if (VMConfig.NetworkMode)
             {
-                NetworkOK = VMConfig.MatchNetwork.NetworkOK;
+                NetworkOK = VMConfig.MatchNetwork != null && VMConfig.MatchNetwork.NetworkOK;
             }
             else
             {

@@ -416,10 +416,11 @@ namespace DRALEBEX
                     server = GameConfig.ServerList[0];
                     SimpleSingleton<DataManager>.Instance.GlobalData.CurServer = server;
                 }
-                string addr = server.ServerIp;
+                // The server's address without the zone port that the server list may name with it.
+                string addr = server.ServerIp.Split(':')[0];
                 // This DNS lookup blocks the caller. If it returns no addresses, the host name is
                 // used as it is.
-                IPAddress[] addrs = Dns.GetHostAddresses(server.ServerIp);
+                IPAddress[] addrs = Dns.GetHostAddresses(addr);
                 if (addrs != null)
                 {
                     if (addrs.Length > 0)

@@ -118,6 +118,8 @@ public class ReplayLogic: IDisposable
         if (gameInfo == null) return;
         var time = BattleTimer.Instance;
         DataManager.Instance.GlobalData.IsRePlayGame = true;
+        // The recorded frames are played as a match's are: pushed into the frame driver, which runs them in network mode.
+        VMConfig.NetworkMode = true;
         // The replay reuses the recorded seed, cast from secret_num to int.
         VMConfig.RandomSeed = (int) gameInfo.secret_num;
         DataManager.Instance.GlobalData.CurGameID = 0;
@@ -440,6 +442,7 @@ public class ReplayLogic: IDisposable
 
             mPool.Clear();
             E_NetMsg.sPipe.Remove("CONNECTED_REPLAY", OnConnectServer);
+            E_GameEvent.sNotifier.Remove("BATTLE_SCENE_READY", BattleSceneReady);
             BridgeReplay.Instance.Remove(1001, OnGameInfoRsp);
             BridgeReplay.Instance.Remove(1003, OnRsp);
         }
