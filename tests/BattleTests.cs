@@ -123,7 +123,9 @@ public class BattleTests : IClassFixture<BattleClient>
 		mClient.LeaveBattle();
 		Assert.True(mClient.Server.ReplayPort == BattleClient.ReplayPort, "another server on this machine holds the replay port");
 
-		// As the developer overlay's replay button starts it and its end disposes it.
+		// Once the match's battle has cleared its view cache (its kernel's end, then KVFacade's WAIT_TO_DESTROY), as the
+		// developer overlay's replay button starts it and its end disposes it.
+		Assert.True(BattleClient.Until(() => GameObject.Find("WAIT_TO_DESTROY") == null, 30), "the match's battle did not end");
 		ReplayLogic replay = new ReplayLogic();
 		bool finished = false;
 		E_GameEvent.sNotifier.Regist("REPLAY_FINISHED", delegate (ref EventArguments e) { finished = true; });
