@@ -25,7 +25,10 @@ namespace Tests
 				PlayerPrefs.SetInt("selectserverdropdownidx", GameConfig.ServerList.IndexOf(GameConfig.InputIp));
 				PlayerPrefs.SetString("CurrentAccount", string.Empty);
 				PlayerPrefs.SetString("InputIp", string.Empty);
-				// What GameLogic sets up before the login view can open: the canvases, then the language and its texts.
+				// What GameLogic sets up before the login view can open: itself (the battle timer repeats on it), the canvases,
+				// then the language and its texts.
+				if (GameLogic.Instance == null)
+					new GameObject("GameLogic").AddComponent<GameLogic>();
 				UIPanelManager.Init();
 				MultiLansMgr.Ins.Init();
 				X_TextLoader.InitTextConfig();
