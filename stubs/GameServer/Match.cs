@@ -449,10 +449,11 @@ namespace GameServer
 		{
 			lock (mServer.Gate)
 			{
+				ClientGameFinalReport report = FinalReport();
 				foreach (Role x in Roles)
 				{
 					if (!x.IsRobot && x.Account.Session != null)
-						x.Account.Session.Send(12299, FinalReport());
+						x.Account.Session.Send(12299, report);
 				}
 			}
 		}
