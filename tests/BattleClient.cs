@@ -90,11 +90,6 @@ public class BattleClient : ZoneTestBase
 		}
 	}
 
-	public static bool Until(Func<bool> done, double seconds)
-	{
-		return StepUntil(done, seconds);
-	}
-
 	public GameServer.Server Server
 	{
 		get { return mServer; }

@@ -40,26 +40,26 @@ public class BattleTests : IClassFixture<BattleClient>
 	public void MoveSkillAndRobotRunInTheServersFrames()
 	{
 		mClient.EnterBattle();
-		Assert.True(BattleClient.Until(() => Hero(Player) != null && Hero(Player).Model != null && Hero(3) != null && Hero(3).Model != null, 10));
+		Assert.True(BattleClient.StepUntil(() => Hero(Player) != null && Hero(Player).Model != null && Hero(3) != null && Hero(3).Model != null, 10));
 		Vector3 start = At(Player);
 		Vector3 robotStart = At(3);
 
 		GameInput.LTargetX = 0f;
 		GameInput.LTargetZ = 100f;
-		bool moved = BattleClient.Until(() => At(Player).z > start.z + 1f, 10);
+		bool moved = BattleClient.StepUntil(() => At(Player).z > start.z + 1f, 10);
 		GameInput.LTargetZ = 0f;
 		Assert.True(moved, "the player's hero did not move: " + At(Player));
 		Assert.NotEqual(robotStart, At(3));
 
 		float reach = TBL.X_Skill.Data.map[11].fire_radius;
-		Assert.True(BattleClient.Until(() => Vector3.Distance(At(Player), At(3)) < reach - 1f, 10), "no robot within reach");
+		Assert.True(BattleClient.StepUntil(() => Vector3.Distance(At(Player), At(3)) < reach - 1f, 10), "no robot within reach");
 		float before = Hp(3);
 		Vector3 toRobot = At(3) - At(Player);
 		ISkillInput skills = VMCache.Instance.CurScene.inputProxy.Container.SkillHandler;
 		short angle = (short)Tr.Angle(Fix.ToFix(toRobot.x), Fix.ToFix(toRobot.z));
 		skills.Down(0, angle, 100);
 		skills.Up(0, angle, 100, 1);
-		Assert.True(BattleClient.Until(() => Hp(3) < before, 10), "the robot's HP stayed " + before);
+		Assert.True(BattleClient.StepUntil(() => Hp(3) < before, 10), "the robot's HP stayed " + before);
 		mClient.LeaveBattle();
 	}
 
@@ -84,7 +84,7 @@ public class BattleTests : IClassFixture<BattleClient>
 		BattleClient.Click("UIRoot/Canvas/PanelTopView/HeroInfo");
 		BattleClient.Click("UIRoot/Canvas/PanelPlayerInfoView/BtnContains/BtnHistoryBattle");
 		string item = "UIRoot/Canvas/PanelPlayerInfoView/PlayerHistoryBattle/HistoryBattleView/Item";
-		Assert.True(BattleClient.Until(() => BattleClient.Shown(item + "/mModeText"), 10), "the history lists no match");
+		Assert.True(BattleClient.StepUntil(() => BattleClient.Shown(item + "/mModeText"), 10), "the history lists no match");
 		Assert.Equal("Match\nQuick Match", EngineLoop.FindByPath(item + "/mModeText").GetComponent<UnityEngine.UI.Text>().text);
 		BattleClient.Click("UIRoot/Canvas/PanelPlayerInfoView/CloseBtn");
 	}
@@ -101,7 +101,7 @@ public class BattleTests : IClassFixture<BattleClient>
 		lock (server.Gate)
 			match = server.Matches[server.Matches.Count - 1];
 		GameServer.Role role = match.Roles[Player];
-		Assert.True(BattleClient.Until(() => FrameInfo.CurFrame > 30, 10), "no frames before the drop");
+		Assert.True(BattleClient.StepUntil(() => FrameInfo.CurFrame > 30, 10), "no frames before the drop");
 
 		System.Net.Sockets.NetworkStream dropped;
 		lock (server.Gate)
@@ -114,11 +114,11 @@ public class BattleTests : IClassFixture<BattleClient>
 		Thread.Sleep(1000);
 		Assert.Null(KernalCache.Instance.NetworkManagerUDP);
 
-		Assert.True(BattleClient.Until(() => { lock (server.Gate) return role.Connection != null && role.Connection != dropped; }, 10), "the match link was not made again");
+		Assert.True(BattleClient.StepUntil(() => { lock (server.Gate) return role.Connection != null && role.Connection != dropped; }, 10), "the match link was not made again");
 		uint frames;
 		lock (server.Gate)
 			frames = match.RecordInfo().frame_count;
-		Assert.True(BattleClient.Until(() => FrameInfo.CurFrame >= frames, 10), "the frame stayed at " + FrameInfo.CurFrame + " of " + frames);
+		Assert.True(BattleClient.StepUntil(() => FrameInfo.CurFrame >= frames, 10), "the frame stayed at " + FrameInfo.CurFrame + " of " + frames);
 		mClient.LeaveBattle();
 	}
 
@@ -146,36 +146,36 @@ public class BattleTests : IClassFixture<BattleClient>
 		GameServer.Match match;
 		lock (mClient.Server.Gate)
 			match = mClient.Server.Matches[mClient.Server.Matches.Count - 1];
-		Assert.True(BattleClient.Until(() => Hero(Player) != null && Hero(Player).Model != null, 10));
+		Assert.True(BattleClient.StepUntil(() => Hero(Player) != null && Hero(Player).Model != null, 10));
 		BattleClient.Frames(100);
 		ISkillInput skills = VMCache.Instance.CurScene.inputProxy.Container.SkillHandler;
 		skills.Down(0, 0, 100);
 		skills.Up(0, 0, 100, 1);
 		string end = null;
-		Assert.True(BattleClient.Until(() => (end = KernelEnd()) != null, 60), "the match did not end");
+		Assert.True(BattleClient.StepUntil(() => (end = KernelEnd()) != null, 60), "the match did not end");
 		mClient.LeaveBattle();
 		Assert.True(mClient.Server.ReplayPort == BattleClient.ReplayPort, "another server on this machine holds the replay port");
 
 		// Once the match's battle has cleared its view cache (its kernel's end, then KVFacade's WAIT_TO_DESTROY), as the
 		// developer overlay's replay button starts it and its end disposes it.
-		Assert.True(BattleClient.Until(() => GameObject.Find("WAIT_TO_DESTROY") == null, 30), "the match's battle did not end");
+		Assert.True(BattleClient.StepUntil(() => GameObject.Find("WAIT_TO_DESTROY") == null, 30), "the match's battle did not end");
 		ReplayLogic replay = new ReplayLogic();
 		bool finished = false;
 		E_GameEvent.sNotifier.Regist("REPLAY_FINISHED", delegate (ref EventArguments e) { finished = true; });
 		using (BehindTheCheck check = new BehindTheCheck())
 		{
 			replay.Start(match.UniversalId.ToString(), match.Roles[0].Uid.ToString());
-			Assert.True(BattleClient.Until(() => check.Refused, 60), "the replay did not reach the frame driver's check: " + BattleClient.Screen());
+			Assert.True(BattleClient.StepUntil(() => check.Refused, 60), "the replay did not reach the frame driver's check: " + BattleClient.Screen());
 			check.Begin();
 		}
 		string replayed = null;
-		Assert.True(BattleClient.Until(() => (replayed = KernelEnd()) != null, 60), "the replay did not end");
-		Assert.True(BattleClient.Until(() => finished, 30), "the replay did not play all its frames");
+		Assert.True(BattleClient.StepUntil(() => (replayed = KernelEnd()) != null, 60), "the replay did not end");
+		Assert.True(BattleClient.StepUntil(() => finished, 30), "the replay did not play all its frames");
 		replay.Dispose();
 		Assert.Equal(end, replayed);
 
 		DataManager.Instance.Clear();
 		GlobalFunction.Instance.GotoMainScene(PBMsg.ProtoEnum.SCENE_TYPE.PVP_SCENE, true, true);
-		Assert.True(BattleClient.Until(() => BattleClient.Shown(BattleClient.Main), 30), "not back on the main screen");
+		Assert.True(BattleClient.StepUntil(() => BattleClient.Shown(BattleClient.Main), 30), "not back on the main screen");
 	}
 }

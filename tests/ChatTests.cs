@@ -13,11 +13,6 @@ using Xunit;
 [Collection("Tables")]
 public class ChatTests : ZoneTestBase
 {
-	static void Click(GameObject go)
-	{
-		ExecuteEvents.ExecuteHierarchy(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-	}
-
 	[Fact]
 	public void ChatBarOpensMainChatAndATypedLineComesBackIntoIt()
 	{

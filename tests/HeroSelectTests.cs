@@ -17,15 +17,7 @@ public class HeroSelectTests : ZoneTestBase
 	{
 		Connect();
 		Assert.NotNull(TouristLogin());
-		NetworkManager.Instance.SendCmd(131328u, new GameMatchReq());
-		ClientGameFindMatchNotify notify = Await<ClientGameFindMatchNotify>(12288u);
-		PbFullGameRole me = notify.full_game_role_list.Find(r => r.match_role.uid == mAccount.uid);
-
-		bool matchUp = false;
-		E_NetMsg.sPipe.Regist("CONNECTED_MATCH", delegate (ref PipeMsg msg) { matchUp = true; });
-		VMConfig.BattleServer = new ServerInfo("BattleServer", notify.ip, (int)notify.port);
-		NetworkManagerMatch.Instance.LoginServer();
-		Assert.True(StepUntil(() => matchUp));
+		PbFullGameRole me = JoinMatch();
 
 		GameSelectHero echo = null;
 		uint sid = 0;

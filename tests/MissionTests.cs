@@ -26,14 +26,7 @@ public class MissionTests : ZoneTestBase
 		Assert.Equal(DAILY_MISSION.PROGRESS, win.state);
 		int keys = login.role_info.basic_info.silver_key;
 
-		NetworkManager.Instance.SendCmd(131328u, new GameMatchReq());
-		ClientGameFindMatchNotify notify = Await<ClientGameFindMatchNotify>(12288u);
-		PbFullGameRole me = notify.full_game_role_list.Find(r => r.match_role.uid == mAccount.uid);
-		bool matchUp = false;
-		E_NetMsg.sPipe.Regist("CONNECTED_MATCH", delegate (ref PipeMsg msg) { matchUp = true; });
-		VMConfig.BattleServer = new ServerInfo("BattleServer", notify.ip, (int)notify.port);
-		NetworkManagerMatch.Instance.LoginServer();
-		Assert.True(StepUntil(() => matchUp));
+		PbFullGameRole me = JoinMatch();
 
 		// The role as the server last sent it (ClientSyncUserData), and how many times it was sent.
 		PbRoleInfo role = null;

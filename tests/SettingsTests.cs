@@ -41,11 +41,6 @@ public class SettingsTests : ZoneTestBase
 		EngineLoop.LoadScene(name);
 	}
 
-	static void Click(GameObject go)
-	{
-		ExecuteEvents.ExecuteHierarchy(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-	}
-
 	// The game login as the client keeps it: the role, then the login event that the settings' defaults wait for.
 	static void LoggedIn(LoginRsp rsp)
 	{

@@ -16,11 +16,6 @@ using Xunit;
 [Collection("Tables")]
 public class TeamTests : ZoneTestBase
 {
-	static void Click(GameObject go)
-	{
-		ExecuteEvents.ExecuteHierarchy(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-	}
-
 	// The member's back (the top bar's) sends its quit: the server's team is left and the leader hears the team without it.
 	[Fact]
 	public void MembersBackLeavesTheTeamAndTheLeaderSeesIt()

@@ -4,6 +4,7 @@ using System;
 using System.Diagnostics;
 using ProtoBuf;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using DRALEBEX;
 using proto;
 using Xunit;
@@ -35,7 +36,7 @@ public abstract class ZoneTestBase : IDisposable
 		mServer.Dispose();
 	}
 
-	protected static bool StepUntil(Func<bool> done, double seconds = 10.0)
+	public static bool StepUntil(Func<bool> done, double seconds = 10.0)
 	{
 		Stopwatch clock = Stopwatch.StartNew();
 		while (!done() && clock.Elapsed.TotalSeconds < seconds)
@@ -62,6 +63,25 @@ public abstract class ZoneTestBase : IDisposable
 		E_NetMsg.sPipe.Regist("CONNECTED_ZONE", delegate (ref PipeMsg msg) { connected = true; });
 		NetworkManager.Instance.LoginServer();
 		Assert.True(StepUntil(() => connected));
+	}
+
+	// A tap on a shown object, as the engine's event system hands it on.
+	protected static void Click(GameObject go)
+	{
+		ExecuteEvents.ExecuteHierarchy(go, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+	}
+
+	// A match asked for (GameMatchReq) and the client's match link made to the server its notice names: the player's seat.
+	protected PbFullGameRole JoinMatch()
+	{
+		NetworkManager.Instance.SendCmd(131328u, new GameMatchReq());
+		ClientGameFindMatchNotify notify = Await<ClientGameFindMatchNotify>(12288u);
+		bool matchUp = false;
+		E_NetMsg.sPipe.Regist("CONNECTED_MATCH", delegate (ref PipeMsg msg) { matchUp = true; });
+		VMConfig.BattleServer = new ServerInfo("BattleServer", notify.ip, (int)notify.port);
+		NetworkManagerMatch.Instance.LoginServer();
+		Assert.True(StepUntil(() => matchUp));
+		return notify.full_game_role_list.Find(r => r.match_role.uid == mAccount.uid);
 	}
 
 	// A new tourist account (kept in mAccount), then the game login with it.
