@@ -487,6 +487,7 @@ namespace GameServer
 					role.activity_info.battle_card.plain_rewards_state.Add(a.PassRewardsTaken.Contains(row.Id) ? 1 : 0);
 					role.activity_info.battle_card.specially_rewards_state.Add(0);
 				}
+				FillChallenges(role.activity_info.battle_card, a);
 			}
 			// The mystery box's next draw: its group and price, as the price sheet gives them.
 			MysteryBoxPriceRow draw = Sheet.Read<MysteryBoxPriceRow>("X_MysteryBoxPrice").Find(r => r.times == 1);
@@ -1025,7 +1026,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Takes the free reward (reward type 1) of a level of the season the player has reached. The premium track
-		/// needs the paid pass, which nobody holds here, and the challenges need battles: both answer no such reward.
+		/// needs the paid pass, which nobody holds here, and so do the challenges' rewards: both answer no such reward.
 		/// </summary>
 		void BattlePassReward(GetBattleCardRewardsReq req)
 		{
