@@ -83,7 +83,7 @@ public class MainScreenTests : IClassFixture<MainScreenTests.LoggedIn>
 
 	// A level's free reward claimed from the pass view: the claimed cell shows it received, and the view, opened again,
 	// shows whole (its top bar too): the refreshes of a cell in that state, which reads its images by position, run
-	// through.
+	// through. Its Challenges tab lists the season's challenges, with their progress.
 	[Fact]
 	public void BattlePassClaimRefreshCompletes()
 	{
@@ -97,6 +97,13 @@ public class MainScreenTests : IClassFixture<MainScreenTests.LoggedIn>
 		mHost.Send("click UIRoot/Canvas/PanelMainView/Modes/BattleCard");
 		Assert.True(mHost.WaitFor("BattleCardHomeItem1(Clone)/m_ObjHas1", 30) != null, "the pass view does not open again:\n" + mHost.Output);
 		Assert.True(mHost.WaitFor("PanelTopView/Top/BtnBack", 5) != null, "the pass view opens again without its top bar:\n" + mHost.Output);
+
+		Assert.Equal("text=\"Challenges\"", Shown("TabList/Item(Clone)/TxtName2"));
+		mHost.Send("click UIRoot/Canvas/PanelBattleCard/ContentRoot/UpRoot/TabList/Item(Clone)");
+		Assert.True(WaitShown("BattleCardHomePageView1/ChallengesPageView1/mTitle_tex", "text=\"Chapter 1\""), "no challenges:\n" + mHost.Output);
+		List<string> rows = StartTests.Lines(mHost.Dump()).FindAll(l => l.Key.Contains("/BattleCardHomePageView1/ChallengesPageView1/")).ConvertAll(l => l.Value);
+		Assert.Contains("text=\"<color=#FFFFFF>Play 5 battles.</color>\"", rows);
+		Assert.Contains("text=\"0/5\"", rows);
 		Back();
 	}
 }
