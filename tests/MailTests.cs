@@ -14,9 +14,9 @@ public class MailTests : ZoneTestBase
 		return Await<GetMailListRsp>(196615u);
 	}
 
-	// A claimed mail stays, read and claimed; the second, once read, is deleted.
+	// A claimed mail is dropped, as the client drops it, and claimed again names nothing; the second, once read, is deleted.
 	[Fact]
-	public void ClaimedMailStaysAndASecondMailIsDeleted()
+	public void ClaimedMailIsDroppedAndASecondMailIsDeleted()
 	{
 		Connect();
 		Assert.NotNull(TouristLogin());
@@ -31,6 +31,9 @@ public class MailTests : ZoneTestBase
 		claim.mail_list.Add(gift.id);
 		NetworkManager.Instance.SendCmd(196610u, claim);
 		Assert.Equal(new uint[] { gift.id }, Await<MailAttachRsp>(196611u).mail_list);
+		Assert.DoesNotContain(Mails().mail_list, m => m.id == gift.id);
+		NetworkManager.Instance.SendCmd(196610u, claim);
+		Assert.Empty(Await<MailAttachRsp>(196611u).mail_list);
 
 		ReadMailReq read = new ReadMailReq();
 		read.mail_id = notice.id;
@@ -41,8 +44,6 @@ public class MailTests : ZoneTestBase
 		NetworkManager.Instance.SendCmd(196612u, del);
 		Assert.Equal(new uint[] { notice.id }, Await<DelMailRsp>(196613u).mail_list);
 
-		PbMail kept = Assert.Single(Mails().mail_list);
-		Assert.Equal(gift.id, kept.id);
-		Assert.True(kept.is_read && kept.is_attach_get);
+		Assert.Empty(Mails().mail_list);
 	}
 }

@@ -752,7 +752,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Gives the attachments of each named mail that still holds them; the mail stays, read and claimed.
+		/// Gives the attachments of each named mail and drops the mail, as the client drops each one the reply names.
 		/// </summary>
 		void MailAttach(MailAttachReq req)
 		{
@@ -763,11 +763,10 @@ namespace GameServer
 				foreach (uint id in req.mail_list)
 				{
 					PbMail mail = Account.Mail.Find(m => m.id == id);
-					if (mail == null || mail.is_attach_get)
+					if (mail == null)
 						continue;
 					Account.Give(mail.attach_list);
-					mail.is_attach_get = true;
-					mail.is_read = true;
+					Account.Mail.Remove(mail);
 					rsp.mail_list.Add(id);
 				}
 			}
