@@ -16,10 +16,6 @@ public class ChatTests : ZoneTestBase
 	[Fact]
 	public void ChatBarOpensMainChatAndATypedLineComesBackIntoIt()
 	{
-		// What GameLogic sets up before any screen opens: the canvases, then the language and its texts.
-		UIPanelManager.Init();
-		MultiLansMgr.Ins.Init();
-		X_TextLoader.InitTextConfig();
 		// The chat list cuts a line at the length the constant table gives (82), as the shipped X_ConstantValue sheet has it.
 		TBL.X_ConstantValue.Data.Values maxChars = new TBL.X_ConstantValue.Data.Values();
 		maxChars.id = 82;

@@ -17,9 +17,6 @@ public class MissionTests : ZoneTestBase
 	[Fact]
 	public void DailyMissionClaimAfterAWonMatchGivesItsRewardOnce()
 	{
-		// The language and its texts, as GameLogic sets them up: the daily view's logic shows a refused claim's error text.
-		MultiLansMgr.Ins.Init();
-		X_TextLoader.InitTextConfig();
 		Connect();
 		LoginRsp login = TouristLogin();
 		PbRoleNewMission win = login.role_info.daily_mission_info.mission_list.Find(m => m.conf_id == 2);

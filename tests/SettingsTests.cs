@@ -1,7 +1,6 @@
 // Settings: a choice made in the client's own settings view is kept by the stand-in game server, started in-process on
 // loopback, and read back from the same id after the client logs in again.
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -13,7 +12,6 @@ using Xunit;
 [Collection("Tables")]
 public class SettingsTests : ZoneTestBase
 {
-	readonly string mUnpacked = Path.Combine(Path.GetTempPath(), "settings-test-" + Guid.NewGuid().ToString("N"));
 	readonly string mScene = EngineLoop.ActiveScene;
 
 	public SettingsTests()
@@ -28,7 +26,6 @@ public class SettingsTests : ZoneTestBase
 	{
 		UIPanelManager.HidePanelByName(UI_PANEL_NAME.PANEL_SYSTEM_SETTING);
 		SystemSetModel.ins().Dispose();
-		Directory.Delete(mUnpacked, true);
 		Scene(mScene);
 		base.Dispose();
 	}
@@ -51,16 +48,8 @@ public class SettingsTests : ZoneTestBase
 	[Fact]
 	public void SubstituteChoiceIsReadBackFromItsIdAfterLoggingInAgain()
 	{
-		// What GameLogic sets up before any screen opens, and the shipped settings table, unpacked as the client unpacks it.
-		UIPanelManager.Init();
-		MultiLansMgr.Ins.Init();
-		X_TextLoader.InitTextConfig();
-		Directory.CreateDirectory(mUnpacked);
-		for (int i = 1; File.Exists(DirTool.StreamingPath + "/" + i + ".bytes"); i++)
-			MergeLogic.Record.Unpack(File.ReadAllBytes(DirTool.StreamingPath + "/" + i + ".bytes"), mUnpacked);
-		TBL.X_Settings.Loader table = new TBL.X_Settings.Loader();
-		table.Init();
-		table.ReadFile(new MemoryStream(Encryption.DecodeFile(mUnpacked + "/X_Settings.bytes")), string.Empty);
+		// The shipped settings table afresh.
+		LoadSettingsTable();
 		SystemSetModel.ins().Dispose();
 		SystemSetModel.ins().init();
 

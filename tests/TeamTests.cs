@@ -20,9 +20,6 @@ public class TeamTests : ZoneTestBase
 	[Fact]
 	public void MembersBackLeavesTheTeamAndTheLeaderSeesIt()
 	{
-		UIPanelManager.Init();
-		MultiLansMgr.Ins.Init();
-		X_TextLoader.InitTextConfig();
 		PanelCreateMyGrounpLogic team = new PanelCreateMyGrounpLogic();
 		team.InitEvent();
 		TcpClient leader = new TcpClient("127.0.0.1", mServer.ZonePort);

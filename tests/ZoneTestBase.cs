@@ -2,6 +2,7 @@
 // the engine stand-in's frames stepped until a condition holds, and a tourist login through the client's NetworkManager.
 using System;
 using System.Diagnostics;
+using System.IO;
 using ProtoBuf;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -14,8 +15,15 @@ public abstract class ZoneTestBase : IDisposable
 	protected readonly GameServer.Server mServer;
 	protected AccountCreateTouristAccountRsp mAccount;
 
+	// What GameLogic sets up at the client's start before any screen opens: the canvases, the language and its texts,
+	// and the settings table that its game login reads (SystemSetLogic).
 	protected ZoneTestBase() : this(0)
 	{
+		UIPanelManager.Init();
+		MultiLansMgr.Ins.Init();
+		X_TextLoader.InitTextConfig();
+		if (TBL.X_Settings.Data.list.Count == 0)
+			LoadSettingsTable();
 	}
 
 	// Ports 0: the system picks free ones (the replay port too, unless given: the client's replay connects to 19004);
@@ -27,6 +35,19 @@ public abstract class ZoneTestBase : IDisposable
 		if (GameLogic.Instance == null)
 			new GameObject("GameLogic").AddComponent<GameLogic>();
 		DataManager.Instance.GlobalData.CurServer = new ServerInfo("Zone", "127.0.0.1", mServer.ZonePort);
+	}
+
+	// The shipped settings table, unpacked as the client unpacks it.
+	protected static void LoadSettingsTable()
+	{
+		string unpacked = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(unpacked);
+		for (int i = 1; File.Exists(DirTool.StreamingPath + "/" + i + ".bytes"); i++)
+			MergeLogic.Record.Unpack(File.ReadAllBytes(DirTool.StreamingPath + "/" + i + ".bytes"), unpacked);
+		TBL.X_Settings.Loader table = new TBL.X_Settings.Loader();
+		table.Init();
+		table.ReadFile(new MemoryStream(Encryption.DecodeFile(unpacked + "/X_Settings.bytes")), string.Empty);
+		Directory.Delete(unpacked, true);
 	}
 
 	public virtual void Dispose()
