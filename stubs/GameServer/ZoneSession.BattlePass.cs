@@ -16,7 +16,6 @@ namespace GameServer
 		/// </summary>
 		static void FillChallenges(PbRoleBattleCard card, Account a)
 		{
-			int won = a.GameRecords.FindAll(g => g.result == 1).Count;
 			List<BattlePassChallengeRow> rows = Sheet.Read<BattlePassChallengeRow>("X_BattlePassChallenge").FindAll(r => r.Season_ID == card.season_id);
 			for (int level = 1; rows.Exists(r => r.Challenge_Level == level); level++)
 			{
@@ -24,7 +23,7 @@ namespace GameServer
 				tier.get_rewards_state = 2;
 				foreach (BattlePassChallengeRow row in rows.FindAll(r => r.Challenge_Level == level))
 				{
-					int count = row.Rule_ID == MissionRow.BATTLE ? a.GameRecords.Count : row.Rule_ID == MissionRow.WIN ? won : 0;
+					int count = a.GameRecords.FindAll(g => Counts(row.Rule_ID, g.result == 1)).Count;
 					PbRoleMission m = new PbRoleMission();
 					m.id = (uint)row.ID;
 					m.progress = (uint)Math.Min(count, row.Max_progress);
