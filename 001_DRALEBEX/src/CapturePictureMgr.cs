@@ -24,7 +24,7 @@ public class CapturePictureMgr
     //finish 返回得路径 
     public IEnumerator SyncCapturePicture(Action<string, Texture2D> finish)
     {
-        return SyncCapturePicture(finish, 0, 0, Screen.width, Screen.height);
+        return SyncCapturePicture(finish, 0, 0, 1920, 1080);
     }
 
 
