@@ -116,7 +116,7 @@ namespace DRALEBEX{
 			triggerList = pointUp.mTriggerList;
 			triggerList.Deactive(1, 4);
 			triggerList.Active(1, 1);
-			triggerList.Deactive(3, 12);
+			triggerList.Deactive(1, 12);
 			triggerList.Deactive(1, 2);
 			triggerList.Deactive(1, 6);
 
