@@ -631,6 +631,14 @@ public class AssetBundleDownloadManager : SimpleSingleton<AssetBundleDownloadMan
 
             yield return www;
 
+            while (!string.IsNullOrEmpty(www.error) || www.assetBundle == null)
+            {
+                Debug.LogWarning("Server manifest download failed: " + www.error);
+                www.Dispose();
+                www = new WWW(serverPath);
+                yield return www;
+            }
+
             //load the content as asset bundle.
             AssetBundleRequest loadAssetBundle = www.assetBundle.LoadAssetAsync<AssetBundleManifest>("AssetBundleManifest");
 
