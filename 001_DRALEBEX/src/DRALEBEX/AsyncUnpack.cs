@@ -100,6 +100,11 @@ namespace DRALEBEX
                 {
                     mCurThreadCount++;
                     tAsyncUnpack = new AsyncUnpack();
+                    tAsyncUnpack.mParent = this;
+                    lock (this)
+                    {
+                        mUsingList.Add(tAsyncUnpack);
+                    }
                 }
             }
             if (tAsyncUnpack != null)
@@ -171,6 +176,7 @@ namespace DRALEBEX
 
         public AsyncUnpack()
         {
+            mAlive = true;
             Thread tThread = new Thread(new ThreadStart(OnRun));
             tThread.Start();
         }
