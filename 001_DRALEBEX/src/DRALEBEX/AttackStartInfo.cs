@@ -205,10 +205,6 @@ namespace DRALEBEX
         {
             base.OnSave();
 
-            // Whatever was typed in the editor, the saved shout chance is always reset to 100
-            // here.
-            randomInt = 100;
-
             // Effects and voices are registered only when their names are filled in, so empty
             // names never reach the resource lists.
             if (AttackEffect.Filled())
