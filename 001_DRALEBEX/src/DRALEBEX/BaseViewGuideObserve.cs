@@ -189,7 +189,12 @@ namespace DRALEBEX
             }
             else if (!string.IsNullOrEmpty(mSubPanelName))
             {
-                BasePanel panel = UIPanelManager.GetPanel(mPanelName);
+                BasePanel panel = null;
+                string[] pns = mPanelName.Split('|');
+                for (int i = 0; i < pns.Length && null == panel; i++)
+                {
+                    panel = UIPanelManager.GetPanel(pns[i]);
+                }
                 if (null != panel)
                 {
                     GameObject panelGo = panel.GetGameObject();
@@ -316,8 +321,8 @@ namespace DRALEBEX
         private void OnOpenLuaPanel(ref EventArguments e)
         {
             string panelName = e.param as string;
-            // The event parameter is used as a string without a null check.
-            if (panelName.Equals(mPanelName))
+            // The event parameter is matched against each of the joined panel names.
+            if (Array.IndexOf(mPanelName.Split('|'), panelName) >= 0)
             {
                 if (mConfig.guide_type != (int)GuideManager.Guide_Type.WEAK_GUIDE)//弱引导不需要移除
                 {
@@ -446,7 +451,7 @@ namespace DRALEBEX
                 Remove("LUA_PANEL_OPEN", OnOpenLuaPanel);
             }
 
-            GlobalLogic.gTimer.RemoveTimeout(OnDelayTimeOut);
+            mTi = mTi.TryDispose();
             NewGuideTopView.RemoveBlock();
             DoGuide();
         }
