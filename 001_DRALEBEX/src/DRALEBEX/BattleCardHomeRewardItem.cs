@@ -295,7 +295,7 @@ namespace DRALEBEX
 					m_PerItems[2].Show(true);
 					m_PerItems[2].ShowSkin(m_Data.CfgData.BackgroundID);
 				}
-				else
+				else if (lstRwd.Count > 1)
 				{
 					for (int i = 0; i < 2; i++)
 					{
