@@ -54,7 +54,8 @@ namespace DRALEBEX
 			}
 			if (pEffId > 0)
 			{
-				mEffTrans = SimpleSingleton<UIEffectManager>.Instance.CreateEffect(eUIEffectType.PanelBattleCardRewardEffect, transform);
+				mType     = eUIEffectType.PanelBattleCardRewardEffect;
+				mEffTrans = SimpleSingleton<UIEffectManager>.Instance.CreateEffect(mType, transform);
 			}
 			mClickEvent = pClickEvent;
 		}
