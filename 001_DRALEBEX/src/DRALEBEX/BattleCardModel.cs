@@ -458,8 +458,9 @@ namespace DRALEBEX
         {
             if (Seasonid == 0) return false;
             TBL.X_BattlePass.Data.Values battleCardData = GetCurBattlePass();
-            // GetCurBattlePass can return null for an unconfigured season, and that would throw
-            // here.
+            // GetCurBattlePass can return null for an unconfigured season, which counts as not
+            // open.
+            if (battleCardData == null) return false;
             int start = TimeUtil.GetSellTimeStamp(battleCardData.Date_start_dt);
             int end = TimeUtil.GetSellTimeStamp(battleCardData.Date_end_dt);
             uint curdt = SimpleSingleton<DataManager>.Instance.GlobalData.CurServerTime;
