@@ -48,7 +48,7 @@ namespace DRALEBEX
         {
             RedeemNoviceGuideRewardReq req = new RedeemNoviceGuideRewardReq();
             // A server_rsp of 0 falls back to reward id 1.
-            if (mConfig.server_rsp != 0)
+            if (mConfig != null && mConfig.server_rsp != 0)
             {
                 req.reward_id = mConfig.server_rsp;
             }
