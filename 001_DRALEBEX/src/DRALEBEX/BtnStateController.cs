@@ -119,7 +119,7 @@ namespace DRALEBEX
 			}
 			else if (E_BtnState.THIRD_STATE == state)
 			{
-				if (null != mBtnImage && null != mNormalImg)
+				if (null != mBtnImage && null != ThirdStateImg)
 				{
 					mBtnImage.sprite = ThirdStateImg;
 					mBtnImage.color = ThirdStateColor;
@@ -139,7 +139,7 @@ namespace DRALEBEX
 
 				for (int i = 0; i < subImages.Length; i++)
 				{
-					if (null != subImages[i].normal)
+					if (null != subImages[i].thirdState)
 					{
 						subImages[i].image.sprite = subImages[i].thirdState;
 					}
