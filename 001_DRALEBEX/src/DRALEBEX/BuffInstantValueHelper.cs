@@ -163,8 +163,12 @@ namespace DRALEBEX
                     continue;
                 }
 
-                // A piece without a comma makes array[1] throw IndexOutOfRangeException.
+                // A piece without a comma has no value and is skipped.
                 var array = s.Split(',');
+                if (array.Length < 2)
+                {
+                    continue;
+                }
 
                 int mtypeInt;
                 if (int.TryParse(array[0], out mtypeInt))
