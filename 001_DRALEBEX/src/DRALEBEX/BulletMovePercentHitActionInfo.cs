@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 namespace DRALEBEX
@@ -79,7 +80,7 @@ namespace DRALEBEX
 
             if (MoveDisHitPart.Filled())
             {
-                string[] strArr = MoveDisHitPart.Split(new char[] { ',' });
+                string[] strArr = MoveDisHitPart.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 if (strArr.Length > 0)
                 {
                     // Groups are stored in reverse order. "0.5|1.2,1|2" becomes [[1,2],[0.5,1.2]].
@@ -92,9 +93,8 @@ namespace DRALEBEX
                         {
                             string item = strArr1[k];
                             // A non-numeric value throws FormatException and stops the save
-                            // part-way through. double.Parse also follows the current culture's
-                            // decimal separator.
-                            list.Add(Fix.ToFix(double.Parse(item)));
+                            // part-way through. Values always use '.' as the decimal separator.
+                            list.Add(Fix.ToFix(double.Parse(item, CultureInfo.InvariantCulture)));
                         }
                         MoveDisInfos.Add(list);
                     }
