@@ -74,6 +74,7 @@ namespace DRALEBEX
          mIconPrice = mSkinPriceZone.GetChildUIScript<Image>("BtnBuy/BuyZone/Icon");
          mSkinBuyZone = mParentView.FindChildObj("BuyType/SkinPriceZone/BtnBuy/BuyZone");
          mGetOnNote= mSkinPriceZone.GetChildUIScript<Text>("BtnBuy/GetOnText");
+         mBtnText = mGetOnNote;
          mNote = mParentView.GetChildUIScript<Text>("Note/Text");
 
          mBuyView = mParentView.FindChildObj("BuyType");
@@ -210,8 +211,7 @@ namespace DRALEBEX
                  mBuyView.SetActive2(true);
                  mSkinBuyZone.SetActive2(false);
                  mGetOnNote.gameObject.SetActive2(true);
-                 // mBtnText is only cleared in this class, never looked up in Init, so this line
-                 // needs it assigned first.
+                 // mBtnText is the put-on note text, assigned in Init.
                  mBtnText.SetTextById(103);
              }
 
