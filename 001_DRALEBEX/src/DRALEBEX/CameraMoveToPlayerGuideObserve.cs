@@ -75,6 +75,10 @@ namespace DRALEBEX
                     tTweener.OnComplete(OnMoveToTarget);
                     vCam.SetTraceTarget(attachObj.transform);
                 }
+                else
+                {
+                    EndGuide();
+                }
             }
             else
             {
