@@ -119,8 +119,7 @@ namespace DRALEBEX
                 // Table row is this season's offset plus the item's position, e.g. season 2, third
                 // item: 2 + 4 = 6.
                 int id = list_civ.Count - 1 + tid;
-                // Only seasons 1 and 2 set the description for unlocked items; other seasons keep
-                // whatever text the item already had.
+                // Season 2 uses blue for the description of unlocked items; other seasons use white.
                 if (SimpleSingleton<BattleCardModel>.Instance.Seasonid == 1)
                 {
                     list_civ[_index].mDes.AddLansChangeListenerAndInvoke((txt) =>
@@ -135,6 +134,14 @@ namespace DRALEBEX
                     {
                         string tmp_desc = string.Format(list[id].Challenge_Des.GetStringById(), list[id].Max_progress);
                         txt.SetText("<color=#007FDB>" + tmp_desc + "</color>");
+                    });
+                }
+                else
+                {
+                    list_civ[_index].mDes.AddLansChangeListenerAndInvoke((txt) =>
+                    {
+                        string tmp_desc = string.Format(list[id].Challenge_Des.GetStringById(), list[id].Max_progress);
+                        txt.SetText("<color=#FFFFFF>" + tmp_desc + "</color>");
                     });
                 }
 
