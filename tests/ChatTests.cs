@@ -40,6 +40,13 @@ public class ChatTests : ZoneTestBase
 			Click(view.FindChildObj("BtnSend"));
 			Assert.True(StepUntil(() => Array.Exists(view.FindChildObj("MsgScrollRect").GetComponentsInChildren<Text>(), t => t.text == line)));
 			Assert.Equal(string.Empty, view.GetChildUIScript<InputField>("InputField").text);
+
+			// A line past the limit comes back whole, cut into two lines at the limit.
+			string longLine = "The quick brown fox jumps over the lazy dog and runs on. The quick brown fox jumps over the lazy dog and runs on.";
+			string shown = longLine.Substring(0, 100) + "\n" + longLine.Substring(100).Trim();
+			view.GetChildUIScript<InputField>("InputField").text = longLine;
+			Click(view.FindChildObj("BtnSend"));
+			Assert.True(StepUntil(() => Array.Exists(view.FindChildObj("MsgScrollRect").GetComponentsInChildren<Text>(), t => t.text == shown)));
 		}
 		finally
 		{

@@ -139,15 +139,15 @@ namespace DRALEBEX
                 CreatShowMsg(2, ref msg2);
             }
 
-            // The second SetText replaces the text rather than adding to it, so at the end only
-            // msg2 is shown when it exists.
+            // The second SetText replaces the text rather than adding to it, so it is given both
+            // lines when msg2 exists.
             mTextMsg.SetText(msg1);
 
             if (msg2 != string.Empty)
             {
                 msg2 = msg2.Trim();
                 msg2 = "\n" + msg2;
-                mTextMsg.SetText(msg2);
+                mTextMsg.SetText(msg1 + msg2);
             }
 
             CreatPhizs();
@@ -336,19 +336,22 @@ namespace DRALEBEX
 
             if (length > MasMasLength)
             {
-                // Looks in characters 12–16 for an emoticon code so the split does not cut "%xx"
-                // in half. A hit at offset 2 cuts at 17, which keeps the 3-character code in msg1.
-                string beginMsg = msg.Substring(12, 5);
+                // Looks in the 5 characters before the cut for an emoticon code so the split does
+                // not cut "%xx" in half. A hit is cut just after its 3-character code, kept in msg1.
+                int cut = Math.Min(MasMasLength, msg.Length);
+                int start = Math.Max(0, cut - 5);
+                string beginMsg = msg.Substring(start, cut - start);
                 int index = beginMsg.IndexOf("%");
                 if (index != -1)
                 {
-                    msg1 = msg.Substring(0, 12 + index + 3);
-                    msg2 = msg.Substring(12 + index + 3);
+                    int end = Math.Min(start + index + 3, msg.Length);
+                    msg1 = msg.Substring(0, end);
+                    msg2 = msg.Substring(end);
                 }
                 else
                 {
-                    msg1 = msg.Substring(0, MasMasLength);
-                    msg2 = msg.Substring(MasMasLength);        //处理最好放在服务器上
+                    msg1 = msg.Substring(0, cut);
+                    msg2 = msg.Substring(cut);        //处理最好放在服务器上
                 }
             }
             else
@@ -370,8 +373,8 @@ namespace DRALEBEX
                     FindPhizsTool phiz = mListMsg[i];
                     // Each emoticon found earlier was replaced by 7 spaces in place of its
                     // 3-character code, so later indexes move by 4 per emoticon. Here they are
-                    // moved by row*2.
-                    mTextMsg.text = msg.Substring(0, phiz.idx + row * 2);
+                    // moved by row*4.
+                    mTextMsg.text = msg.Substring(0, phiz.idx + row * 4);
                     // Measures the text up to the emoticon to find its x position. This overwrites
                     // mTextMsg.text, which ShowMsg sets again afterwards.
                     posX = mTextMsg.transform.localPosition.x + mTextMsg.preferredWidth;
