@@ -137,11 +137,9 @@ namespace DRALEBEX
         public void CreatPhizs()
         {
             var phizs = TBL.X_Phizs.Data.list;
-            int id = 0;
-            for (int i = 0; i < 60; i++)
+            foreach (var phiz in phizs)
             {
-                id = i % 3;
-                var item = new ChatPhizItem(phizs[id].id, phizs[id].desciption);
+                var item = new ChatPhizItem(phiz.id, phiz.desciption);
                 item.ClickAction = mClickPhiz;
                 mScrollControlV.Append(item);
             }
