@@ -86,13 +86,13 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Both source strings must be non-null, or Split throws. For example, "a|b" becomes
+        /// A null source string is treated as an empty string. For example, "a|b" becomes
         /// ["a","b"], and an empty string becomes [""].
         /// </summary>
         private void Split()
         {
-            mInheritParamList_Split = InheritParamList.Split('|');
-            mSpreadParamList_Split = SpreadParamList.Split('|');
+            mInheritParamList_Split = (InheritParamList ?? string.Empty).Split('|');
+            mSpreadParamList_Split = (SpreadParamList ?? string.Empty).Split('|');
         }
     }
 }
