@@ -49,14 +49,14 @@ namespace DRALEBEX
             float uvScaleX = (uvCenter.z - uvCenter.x) / (conHorizontal*1f);
             float uvScaleY = (uvCenter.w - uvCenter.y) / (conVertical*1f);
             float Rad = 0.0f;
-            int points = percent + 1;
+            int points = fillPercent < 1f ? percent + 2 : percent + 1;
             UIVertex uiv = new UIVertex();
             Vector2 v2 = Vector2.zero;
             uiv.color = Color.white;
             uiv.position = v2;
             uiv.uv0 = new Vector2(v2.x * uvScaleX + uvCenterX, v2.y * uvScaleY + uvCenterY);
             vh.AddVert(uiv);
-            // Adds percent rim points, one segment apart, counterclockwise from angle 0.
+            // Adds points-1 rim points, one segment apart, counterclockwise from angle 0.
             for (int i = 1; i < points; i++)
             {
                 float cos = Mathf.Cos(Rad);
@@ -69,10 +69,10 @@ namespace DRALEBEX
                 uiv.position = v2;
                 vh.AddVert(uiv);
             }
-            int TripTectImg = percent * 3;
+            int TripTectImg = (points - 1) * 3;
             int TripTect = 0;
             int CNT = 1;
-            // Joins neighbouring rim points, so percent rim points give percent-1 triangles. For
+            // Joins neighbouring rim points, so n rim points give n-1 triangles. For
             // example, 10 points cover nine segments.
             for (TripTect = 0, CNT = 1; TripTect < (TripTectImg-3); TripTect += 3, CNT++)
 	            { vh.AddTriangle(CNT,0,CNT+1); }
