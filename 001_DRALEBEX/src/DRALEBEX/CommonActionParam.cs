@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace DRALEBEX
@@ -30,7 +31,15 @@ namespace DRALEBEX
             {
                 return 0;
             }
-            return GetHashCode() - other.GetHashCode();
+            if (o == null || other.o == null)
+            {
+                if (o == null && other.o == null)
+                {
+                    return param.CompareTo(other.param);
+                }
+                return o == null ? -1 : 1;
+            }
+            return RuntimeHelpers.GetHashCode(o).CompareTo(RuntimeHelpers.GetHashCode(other.o));
         }
 
         public override int GetHashCode()
@@ -172,7 +181,11 @@ namespace DRALEBEX
             {
                 return 0;
             }
-            return GetHashCode() - other.GetHashCode();
+            int c = V.x.CompareTo(other.V.x);
+            if (c != 0) return c;
+            c = V.y.CompareTo(other.V.y);
+            if (c != 0) return c;
+            return V.z.CompareTo(other.V.z);
         }
 
         /// <summary>
