@@ -27,8 +27,7 @@ namespace DRALEBEX
             DisappearEffect = string.Empty;
             AbsHitValue = string.Empty;
             StartTime = LFixed.zero;
-            // Sets the offset in place on the BulletDelta object rather than assigning a new one.
-            BulletDelta.Set(Vec3.up);
+            BulletDelta = new Serializable_Vector3(Vec3.up);
             BulletType = E_CommonBulletType.DIRECTION;
             BulletSpeedType = E_CommonBulletSpeedType.CONSTANT;
             MoveSpeed = LFixed.half;

@@ -55,8 +55,8 @@ namespace DRALEBEX.VIKTOR
             TailEffect = string.Empty;
             MoveSpeed = LFixed.half;
             // Both offsets start as Vec3.up and are read back through the _V3 getters.
-            BulletDelta.Set(Vec3.up);
-            BulletDelta2.Set(Vec3.up);
+            BulletDelta = new Serializable_Vector3(Vec3.up);
+            BulletDelta2 = new Serializable_Vector3(Vec3.up);
             HeroHitEffect = string.Empty;
             OtherHitEffect = string.Empty;
             // Format is comma-separated pairs joined by underscore, e.g. "5_12,10_25,15_40"
