@@ -91,10 +91,9 @@ namespace DRALEBEX
 
         private void Split()
         {
-            // Both strings must be non-null when this runs, because Split is called on each of
-            // them without a check.
-            mInheritParamList_Split = InheritParamList.Split('|');
-            mSpreadParamList_Split = SpreadParamList.Split('|');
+            // A null string gives an empty array.
+            mInheritParamList_Split = InheritParamList == null ? new string[0] : InheritParamList.Split('|');
+            mSpreadParamList_Split = SpreadParamList == null ? new string[0] : SpreadParamList.Split('|');
         }
         [ActionAttribute("倒计时", "designer", "CountDown", E_EditType.INPUT)]
         public LFixed CountDown { get; set; }                               //倒计时时间
