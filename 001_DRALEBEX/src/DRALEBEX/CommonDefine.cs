@@ -265,11 +265,11 @@ namespace DRALEBEX
 				VBuildingCtrl element = vec[i];
 				if (null == element)
 				{
-					return;
+					continue;
 				}
 				if (0 >= element.UniID)
 				{
-					return;
+					continue;
 				}
 				VBuildingConfigDataList L = BuildingData.MakeList(element.UniID);
 				BoxCollider[] vec1 = element.vecCollider;
@@ -278,7 +278,7 @@ namespace DRALEBEX
 					BoxCollider element1 = vec1[j];
 					if (null == element1)
 					{
-						return;
+						continue;
 					}
 					MapColliderInfo mci = MapColliderInfo.Make(element1);
 					VBuildingConfigData R = new VBuildingConfigData();
