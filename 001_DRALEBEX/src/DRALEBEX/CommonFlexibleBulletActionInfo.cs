@@ -4,7 +4,7 @@ using System;
 namespace DRALEBEX
 {
     /// <summary>
-    /// Editor record for a flexible bullet. Only the bullet effect and its end effect are gathered
+    /// Editor record for a flexible bullet. The bullet effect, hit effect and end effect are gathered
     /// as resources on save.
     /// </summary>
     [Serializable]
@@ -65,9 +65,11 @@ namespace DRALEBEX
         {
             base.OnSave();
 
-            // HitEffect is not passed to AddRes, so it is not added to this record's resource
+            // HitEffect is passed to AddRes, so it is added to this record's resource
             // list.
             AddRes(BulletEffect);
+
+            AddRes(HitEffect);
 
             AddRes(BulletEndEffect);
         }
