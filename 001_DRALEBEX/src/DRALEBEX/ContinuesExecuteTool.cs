@@ -74,7 +74,7 @@ namespace DRALEBEX
             {
                 if (null != mFnTimeOver)
                 {
-                    mFnTimeOver = null;
+                    mFnTimeOver();
                 }
 
                 Dispose();
