@@ -186,7 +186,7 @@ namespace DRALEBEX
                         // Element types that are classes but not IEncodable emit an empty loop
                         // body.
                         Type ListT = CoreLib.GetListType(f.FieldType);
-                        if (ListT.IsClass)
+                        if (ListT != null && ListT.IsClass)
                         {
                             if (typeof(IEncodable).IsAssignableFrom(ListT))
                             {
@@ -208,10 +208,14 @@ namespace DRALEBEX
                                 sb.AppendLine(str);
                                 str = string.Format("   In.ReadVector3(ref v3);", f.Name);
                                 sb.AppendLine(str);   
+                                str = string.Format("   {0}.Add(v3);", f.Name);
+                                sb.AppendLine(str);
                             }
                             else
                             {
-                                str = string.Format("   {0}.Add({1});", f.Name, tlv[ListT]);
+                                str = string.Format(tlv[ListT], "   var v");
+                                sb.AppendLine(str);
+                                str = string.Format("   {0}.Add(v);", f.Name);
                                 sb.AppendLine(str);
                             }
                         }
@@ -292,7 +296,7 @@ namespace DRALEBEX
                         sb.AppendLine(str);
                         sb.AppendLine("{");
                         Type ListT = CoreLib.GetListType(f.FieldType);
-                        if (ListT.IsClass)
+                        if (ListT != null && ListT.IsClass)
                         {
                             if (typeof(IEncodable).IsAssignableFrom(ListT))
                             {
@@ -345,8 +349,9 @@ namespace DRALEBEX
             return obj;
         }
         /// <summary>
-        /// Value-type fields go to FillValue. List fields are replaced by a new list of exactly 2
-        /// elements. Other class fields get a fresh, recursively filled instance.
+        /// Value-type fields go to FillValue. List fields are replaced by a new list of 2 elements,
+        /// or an empty one when the element type is unknown. Strings get an empty string. Other
+        /// class fields with a parameterless constructor get a fresh, recursively filled instance.
         /// </summary>
         private static void FillObject(object t)
         {
@@ -366,18 +371,14 @@ namespace DRALEBEX
                     Type T = null;
                     if (arrType.Length > 0)
                     {
-                        // Takes the generic argument of the fourth implemented interface. That is
-                        // the same rule GetListType uses, and it depends on the order
-                        // GetInterfaces returns.
-                        var Types = arrType[3].GetGenericArguments();
-                        if (Types.Length > 0)
-                            T = Types[0];
+                        // Takes the element type by the same rule GetListType uses.
+                        T = GetListType(ft);
                     }
 
                     IList il = System.Activator.CreateInstance(ft) as IList;
                     f.SetValue(t, il);
                     il.Clear();
-                    for (int j = 0, jmax = 2; j < jmax; ++j)
+                    for (int j = 0, jmax = T == null ? 0 : 2; j < jmax; ++j)
                     {
                         var val = System.Activator.CreateInstance(T);
                         if (val.GetType().IsClass)
@@ -392,7 +393,11 @@ namespace DRALEBEX
                         il.Add(val);
                     }
                 }
-                else
+                else if (ft == typeof(string))
+                {
+                    f.SetValue(t, string.Empty);
+                }
+                else if (ft.GetConstructor(Type.EmptyTypes) != null)
                 {
                     var val = System.Activator.CreateInstance(ft);
                     FillObject(val);
@@ -402,8 +407,8 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Returns null when the type implements no interfaces or the chosen interface is not
-        /// generic. The caller must handle that null.
+        /// Returns null when the type implements no generic IList interface. The caller must
+        /// handle that null.
         /// </summary>
         public static Type GetListType(Type T)
         {
@@ -411,9 +416,14 @@ namespace DRALEBEX
             Type RetV = null;
             if (arrType.Length > 0)
             {
-                var Types = arrType[3].GetGenericArguments();
-                if (Types.Length > 0)
-                    RetV = Types[0];
+                for (int i = 0; i < arrType.Length; ++i)
+                {
+                    if (arrType[i].IsGenericType && arrType[i].GetGenericTypeDefinition() == typeof(IList<>))
+                    {
+                        RetV = arrType[i].GetGenericArguments()[0];
+                        break;
+                    }
+                }
             }
 
             return RetV;
@@ -514,13 +524,15 @@ namespace DRALEBEX
             }
         }
         /// <summary>
-        /// b is expected to have the same runtime type as a. Lists are compared element-wise over
-        /// a's count, then the list object's own public fields are compared too.
+        /// b is expected to have the same runtime type as a. A list must match b's count and is
+        /// compared element-wise, then the list object's own public fields are compared too.
         /// </summary>
         public static bool CheckMemberwiseEquals(this object c, object a, object b)
         {
             if (a == null && b == null)
                 return true;
+            if (a == null || b == null)
+                return false;
 
             // Leaf values compare with Equals, which includes boxed type, so an int 1 and a long 1
             // differ.
@@ -531,6 +543,8 @@ namespace DRALEBEX
             {
                 var alist = a as IList;
                 var blist = b as IList;
+                if (blist == null || alist.Count != blist.Count)
+                    return false;
                 for (int i = 0, imax = alist.Count; i < imax; ++i)
                 {
                     if (!CheckMemberwiseEquals(c, alist[i], blist[i]))
@@ -560,6 +574,8 @@ namespace DRALEBEX
                 {
                     var alist = va as IList;
                     var blist = vb as IList;
+                    if (blist == null || alist.Count != blist.Count)
+                        return false;
                     for (int j = 0, jmax = alist.Count; j < jmax; ++j)
                     {
                         if (!CheckMemberwiseEquals(c, alist[j], blist[j]))
