@@ -1872,7 +1872,7 @@ namespace DRALEBEX
                     int item1Time = GetHeadGetTime(item1.id);
                     int item2Time = GetHeadGetTime(item2.id);
                     item1Use = item1Time > item2Time ? 1 : 0;
-                    item2Use = item1Time > item2Time ? 0 : 1;
+                    item2Use = item2Time > item1Time ? 1 : 0;
                 }
 
                 //id排序
