@@ -63,8 +63,12 @@ namespace DRALEBEX.EVIE
             if (StringExt.Filled(DurationEffect))
             {
                 // The whole list is replaced, not appended to, so repeated saves do not build up
-                // duplicates. When DurationEffect is empty, the previous list is kept.
+                // duplicates. When DurationEffect is empty, the list is emptied.
                 DurationEffectIDList = StringExt.SplitToIntList(DurationEffect);
+            }
+            else
+            {
+                DurationEffectIDList = new System.Collections.Generic.List<int>();
             }
         }
     }
