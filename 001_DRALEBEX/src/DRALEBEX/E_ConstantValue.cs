@@ -314,7 +314,7 @@ namespace DRALEBEX
         {
             var resValue = GetValue(id);
             if (resValue.Filled())
-                return float.Parse(resValue);
+                return float.Parse(resValue, System.Globalization.CultureInfo.InvariantCulture);
             else
                 return 0;
         }
