@@ -463,15 +463,22 @@ namespace DRALEBEX
 							this.AddSkillEffectConfig(tmp.atr_effect);
 						}
 					}
-
-					if (AddBuffEffectIDList.Count > 0)
-					{
-						AddCardEffectBuffRes(AddBuffEffectIDList);
-					}
 				}
 				catch (Exception exp)
 				{
 					Debug.LogError("X_Buff查表出错:" + i);
+					Debug.LogError(exp.ToString());
+				}
+			}
+			if (AddBuffEffectIDList.Count > 0)
+			{
+				try
+				{
+					AddCardEffectBuffRes(AddBuffEffectIDList);
+				}
+				catch (Exception exp)
+				{
+					Debug.LogError("X_CardEffect查表出错");
 					Debug.LogError(exp.ToString());
 				}
 			}
