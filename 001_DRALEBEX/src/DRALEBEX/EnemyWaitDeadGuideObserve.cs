@@ -58,7 +58,7 @@ namespace DRALEBEX
         {
             ViewEntity viewEntity = (ViewEntity)GetEntityTarget(mConfig.hero_inst);
             // An entity that has vanished counts as dead, so the step cannot wait forever.
-            if (null == viewEntity || viewEntity.Model.IsDead)
+            if (null == viewEntity || (viewEntity.Model != null && viewEntity.Model.IsDead))
             {
                 ExecuteEnemyDead();
                 return true;
