@@ -92,7 +92,7 @@ namespace DRALEBEX
 			status.AddAction(skillID, idx, downStop);
 
 			triggerList = downStop.mTriggerList;
-			triggerList.Deactive(0, 3);
+			triggerList.Deactive(0, 5);
 			triggerList.Active(0, 1);
 			var KDirShoot_1 = KDirShoot.Make(1001, false, false, false, false);
 			Action<KBaseSkillAction, CmdSkillCtrl> KDirShoot_action = KDirShoot_act;
