@@ -375,8 +375,12 @@ namespace DRALEBEX
 
         public string GetPlayerNameById(int id)
         {
-            // mRoleInfo is null after Clear, and this loop does not guard against that, unlike
+            // mRoleInfo is null after Clear, so an empty name is returned then, as in
             // GetPlayerFullInfoByUid.
+            if (mRoleInfo == null)
+            {
+                return string.Empty;
+            }
             for (int i = 0, count = mRoleInfo.Count; i < count; i++)
             {
                 PbFullGameRole gr = mRoleInfo[i];
