@@ -97,8 +97,16 @@ namespace DRALEBEX
 
             // gameModeId is only overwritten on a successful lookup, so after a failure it keeps
             // the previous mode.
-            this.gameModeId = this.modeFlowState.gameModeId;
             X_GameMode.Data.Values gameModeConfig = GetGameModeConfigByGameModeTableId(this.modeFlowState.gameModeId);
+            if (gameModeConfig == null)
+            {
+                Debug.LogErrorFormat("第{0}个游戏模式入口，模式轮换更新失败", slotIndex);
+                this.modeFlowState = new ModeFlowState(-1, -1);
+                this.modeTimeInfo.UpdateTimeInfo(this.modeFlowState);
+                this.modeLock.Updatelock(this.modeFlowState);
+                return;
+            }
+            this.gameModeId = this.modeFlowState.gameModeId;
             this.mode = gameModeConfig.mode;
             this.versusNum = gameModeConfig.palyer_num;
 
@@ -324,8 +332,8 @@ namespace DRALEBEX
         #region ModeLock
 
         /// <summary>
-        /// Only the -1 (failed) state changes the visuals. Any valid state just clears IsLocked and
-        /// leaves the images as they are.
+        /// The -1 (failed) state shows the mask. Any valid state clears IsLocked and hides the
+        /// mask again.
         /// </summary>
         private class ModeLock
         {
@@ -362,6 +370,7 @@ namespace DRALEBEX
                     this.IsLocked = true;
                     return;
                 }
+                this.maskImg.enabled = false;
                 this.IsLocked = false;
             }
 
