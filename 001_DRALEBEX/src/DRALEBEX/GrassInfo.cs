@@ -106,6 +106,7 @@ namespace DRALEBEX
             Vec3 min = (Vec3)GameObject.Find("Min").transform.position;
             Vec3 max = (Vec3)GameObject.Find("Max").transform.position;
             List<int> indexs = new List<int>();
+            CellGrassNum.Clear();
 
             // Creates the kernel cache and physics on demand, so this can run without a live game.
             if(KernalCache.Instance == null)
@@ -167,7 +168,7 @@ namespace DRALEBEX
             string mapId = KGameScene.Current.CurMapID;
             GrassInfo gi = new GrassInfo();
             gi.MapId = (mapId);
-            if (File.Exists(gi.FilePath))
+            if (File.Exists(gi.ReadFilePath))
             {
                 try
                 {
