@@ -4,8 +4,8 @@ namespace DRALEBEX
     public class GuideBuyRuneBoxObserve : BaseViewGuideObserve
     {
         /// <summary>
-        /// Every override only forwards to the base class. EndGuide and Pause drop their arguments,
-        /// so the base defaults are used instead of playNext and closeGuideView.
+        /// Every override only forwards to the base class. EndGuide and Pause pass their arguments,
+        /// playNext and closeGuideView, on to the base class.
         /// </summary>
         public GuideBuyRuneBoxObserve()
             : base()
@@ -29,12 +29,12 @@ namespace DRALEBEX
 
         public override void EndGuide(bool playNext = true)
         {
-            base.EndGuide();
+            base.EndGuide(playNext);
         }
 
         public override void Pause(bool closeGuideView = true)
         {
-            base.Pause();
+            base.Pause(closeGuideView);
         }
 
         public override bool IsEnd()
