@@ -238,7 +238,9 @@ namespace DRALEBEX
             else
             {
                 mHandEffect.gameObject.SetActive2(false);
+                mGuideCircle.SetActive2(false);
                 mPuGongEffect.SetActive2(false);
+                mPuGongClickEffect.SetActive2(false);
             } 
         }
 
