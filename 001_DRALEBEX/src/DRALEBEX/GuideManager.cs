@@ -208,12 +208,11 @@ namespace DRALEBEX
 					}
 					else
 					{
-						// An empty server list means no weak guide has run yet. mCurWeakGuides is
-						// filled later by CheckWeakGuide, so on a first call this loop adds
-						// nothing.
-						for (int i = 0, union = mCurWeakGuides.GetList().Count; i < union; i++)
+						// An empty server list means no weak guide has run yet. Every configured
+						// weak guide group starts with a zero count.
+						for (int i = 0, union = mEveryGroupWeakGuideList.GetList().Count; i < union; i++)
 						{
-							var cfg = mCurWeakGuides.GetList()[i];
+							var cfg = mEveryGroupWeakGuideList.GetList()[i];
 							mEveryGroupWeakGuideCountDic.Add (cfg.Key, 0);
 						}
 					}
