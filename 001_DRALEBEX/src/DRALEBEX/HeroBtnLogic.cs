@@ -73,6 +73,7 @@ namespace DRALEBEX
         public void SetParam(bool mIsInPC, KeyCode key)
         {
             isInPC = mIsInPC;
+            KEY = key;
         }
 
         //释放技能
