@@ -615,6 +615,8 @@ namespace DRALEBEX
 
 
 			//buff
+			this.BuffList.Clear();
+			this.BuffOverlyingList.Clear();
 			int buffCount = In.ReadByte();
 			for (int i = 0; i < buffCount; i++)
 			{
@@ -709,13 +711,11 @@ namespace DRALEBEX
 			Out.Write(ShowEnemyIdex);
 			//Talents.Data
 
-			if (this.TalentsInfo != null)
+			if (this.TalentsInfo == null)
 			{
-				this.TalentsInfo.Release(this.KernalOrDisplay);
-				this.TalentsInfo = null;
+				this.TalentsInfo = VTalentInfo.Get(this.KernalOrDisplay);
 			}
 
-			this.TalentsInfo = VTalentInfo.Get(this.KernalOrDisplay);
 			this.TalentsInfo.Encode(Out);
 
 			//技能
