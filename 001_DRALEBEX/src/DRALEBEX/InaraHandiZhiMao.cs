@@ -111,8 +111,8 @@ namespace DRALEBEX
             trigger = pointUp.mTriggerList;
             trigger.Deactive(1, 4);
             trigger.Active(1, 1);
-            // The index here is 3 rather than 1, unlike the other deactivations on this list.
-            trigger.Deactive(3, 12);
+            // The index here is 1, like the other deactivations on this list.
+            trigger.Deactive(1, 12);
             trigger.Deactive(1, 2);
             trigger.Deactive(1, 6);
 
