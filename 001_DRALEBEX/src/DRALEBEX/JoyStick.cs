@@ -66,11 +66,11 @@ namespace DRALEBEX
         {
             get
             {
-                // Inside the radius the result is the unit direction divided by the radius, so it
-                // is tiny; outside it is the plain unit direction.
+                // Inside the radius the result is the offset divided by the radius, so it scales
+                // with distance; outside it is the plain unit direction.
                 if (touchedAxis.magnitude < JoyStickRadius)
                 {
-                    return touchedAxis.normalized / JoyStickRadius;
+                    return touchedAxis / JoyStickRadius;
                 }
                 else
                 {
