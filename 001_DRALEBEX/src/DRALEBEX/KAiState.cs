@@ -83,7 +83,7 @@ namespace DRALEBEX
         /// </summary>
         public int Update()
         {
-            if (conditionList == null || conditionList.Count == 0)
+            if (conditionList == null)
             {
                 return -1;
             }
