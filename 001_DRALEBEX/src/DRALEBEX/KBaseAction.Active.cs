@@ -62,8 +62,12 @@ namespace DRALEBEX
 
         protected override KActionResult UpdateSelf()
         {
-            // mEffect is created only when FlyEffect is filled, but this is read on every tick
-            // without a check.
+            // mEffect is created only when FlyEffect is filled, so with no effect the action
+            // ends at once.
+            if (mEffect == null)
+            {
+                return KActionResult.FINISHED;
+            }
             Vec3 m1 = mEffect.Transform.position;
             Vec3 m2 = mTargetEntity.Transform.position;
       
@@ -1268,6 +1272,10 @@ namespace DRALEBEX
                 if (contentList.Count > 0)
                 {
                     HandleResult(contentList);
+                }
+                else
+                {
+                    CalculateFacingDir();
                 }
                 // The circle info is taken from a pool, so it is released after the physics check.
                 kInfo.Release();
