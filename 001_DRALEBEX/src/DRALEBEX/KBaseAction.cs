@@ -247,8 +247,8 @@ namespace DRALEBEX
             {
                 // Range is called with 101 as its upper bound, so the roll covers 0 through 100 if
                 // that bound is exclusive. For example, with missRatio 30, Missed is true for any
-                // roll of 30 or higher.
-                Missed = KernalCache.Instance.Random.Range(0, 100 + 1) >= missRatio;
+                // roll below 30.
+                Missed = KernalCache.Instance.Random.Range(0, 100 + 1) < missRatio;
             }
         }
 
