@@ -29,7 +29,8 @@ namespace DRALEBEX
                 EntityID = entityID;
                 if (!TBL.X_Hero.Data.map.TryGetValue(HeroID, out HeroRecord))
                 {
-
+                    Skills = new List<int>();
+                    return;
                 }
                 // The skill list is trimmed to init_skill_count by dropping entries from the end.
                 Skills = new List<int>(HeroRecord.skill);
