@@ -121,6 +121,7 @@ namespace DRALEBEX
             mCdList.Add(cd);
 			// Pooled instances keep their old frame count, so it is reset here.
 			cd.mElapsedFrame = 0;
+			cd.mStopCDRun = false;
 
 			if (coolDownNow)
 			{
