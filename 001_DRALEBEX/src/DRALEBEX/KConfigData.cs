@@ -487,11 +487,11 @@ namespace DRALEBEX
 
         /// <summary>
         /// Buff values are in thousandths: an AttackAction value of 200 adds 0.2 and a Slowness
-        /// value of 300 takes away 0.3. The result starts from the base value minus Current.
+        /// value of 300 takes away 0.3. The result starts from the base value plus Current.
         /// </summary>
         public LFixed GetDPSValue()
         {
-            LFixed Dps = mBaseVal - Current;
+            LFixed Dps = mBaseVal + Current;
             KBuffData buffData = Parent.AllBuffs;
 
             XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType((int)E_BuffType.INCREASE_DPS);//攻速提升
