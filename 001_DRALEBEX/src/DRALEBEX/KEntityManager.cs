@@ -100,6 +100,7 @@ namespace DRALEBEX
             for (int i = 0; i < list.Count; i++)
             {
                 var keyValue = list[i];
+                if (keyValue == null) continue;
                 var value = keyValue.value;
 
                 if (value == null || value.Model == null) continue;
