@@ -222,8 +222,8 @@ namespace DRALEBEX
         private void CreateBastions()
         {
             KernalFactory factory = KernalCache.Instance.Factory;
-            factory.CreateBastion(300002, 13, 0, 0);
-            factory.CreateBastion(300002, 14, 1, 0);
+            mBastionA = factory.CreateBastion(300002, 13, 0, 0);
+            mBastionB = factory.CreateBastion(300002, 14, 1, 0);
         }
 
         void CreateBoss()
