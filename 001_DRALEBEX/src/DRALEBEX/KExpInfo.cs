@@ -139,7 +139,12 @@ namespace DRALEBEX
                 if (!map.TryGetValue(key, out config))
                 {
                     key.x = 1001;
-                    map.TryGetValue(key, out config);
+                    key.y = Level;
+                    if (!map.TryGetValue(key, out config))
+                    {
+                        key.y = 1;
+                        map.TryGetValue(key, out config);
+                    }
                 }
             }
 
