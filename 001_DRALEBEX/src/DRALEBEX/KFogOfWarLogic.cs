@@ -267,6 +267,10 @@ namespace DRALEBEX
             // frameCount 1 to 3 return early and 4 runs the pass, so visibility is rebuilt every
             // Check_Interval_Frame frames. All countdowns subtract Check_Interval_Time, the same
             // span in game time.
+            if (!IsEnable)
+            {
+                return;
+            }
             frameCount++;
             if (frameCount < Check_Interval_Frame)
             {
@@ -353,13 +357,12 @@ namespace DRALEBEX
                         teamEntityDictionary[_teamID].Add(_entity);
                     }
                     // While it provides vision for the enemy, the entity is also added to every
-                    // other team's list. Other teams are enumerated as ids 0 to keyValues.Count −
-                    // 1.
+                    // other team's list. Other teams are those already keyed in the dictionary.
                     if (_entity.KFoWRevealComponent != null && _entity.KFoWRevealComponent.IsProvideVisionForEnemy)
                     {
                         for (int j = 0; j < keyValues.Count; j++)
                         {
-                            int teamId = j;
+                            int teamId = keyValues[j].Key;
                             if (teamId == _teamID)
                                 continue;
                             if (!teamEntityDictionary.ContainsKey(teamId))
@@ -402,6 +405,38 @@ namespace DRALEBEX
                 var mySeeEntityIdSet = teamCanSeeSetDictionary[teamId1];
                 mySeeEntityIdSet.Clear();
 
+                if (teamPositionRevealerDictionary.ContainsKey(teamId1))
+                {
+                    List<KFowPositionRevealer> ownRevealerList = teamPositionRevealerDictionary[teamId1];
+                    for (int k = ownRevealerList.Count - 1; k >= 0; k--)
+                    {
+                        KFowPositionRevealer revealer = ownRevealerList[k];
+                        revealer.visionDuration -= Check_Interval_Time;
+                        if (revealer.visionDuration <= LFixed.zero)
+                        {
+                            ownRevealerList.RemoveAt(k);
+                            revealer.Reset();
+                            positionRevealerPool.Put(revealer);
+                            isPositionRevealersChanged = true;
+                        }
+                    }
+                }
+
+                for (int k = 0; k < entityList1.Count; k++)
+                {
+                    var revealComponent = entityList1[k].KFoWRevealComponent;
+                    if (revealComponent == null || !revealComponent.HasFowVision || !revealComponent.IsProvideVisionForEnemy)
+                        continue;
+                    if (entityList1[k].Model.TeamID != teamId1)
+                        continue;
+                    revealComponent.VisionRangeForEnemyDuration -= Check_Interval_Time;
+                    if (revealComponent.VisionRangeForEnemyDuration <= LFixed.zero)
+                    {
+                        revealComponent.VisionRangeForEnemy = LFixed.zero;
+                        revealComponent.VisionRangeForEnemyDuration = LFixed.zero;
+                    }
+                }
+
                 for (int j = 0; j < keyValues.Count; j++)
                 {
                     var teamId2 = keyValues[j].Key;
@@ -412,23 +447,13 @@ namespace DRALEBEX
                     //我方的位置视野源 查看其他队伍的实体
                     if (teamPositionRevealerDictionary.ContainsKey(teamId1))
                     {
-                        // Revealers count down once for every other team in the pass, so with two
-                        // teams each loses one Check_Interval_Time per pass. The loop runs
-                        // backwards so RemoveAt does not skip an item. An expired revealer is
-                        // reset and pooled before it reveals anything.
+                        // Revealers count down once per pass before the loop over other teams,
+                        // each losing one Check_Interval_Time. An expired revealer is reset and
+                        // pooled there before it reveals anything.
                         List<KFowPositionRevealer> revealerList = teamPositionRevealerDictionary[teamId1];
                         for (int k = revealerList.Count - 1; k >= 0; k--)
                         {
                             KFowPositionRevealer revealer = revealerList[k];
-                            revealer.visionDuration -= Check_Interval_Time;
-                            if (revealer.visionDuration <= LFixed.zero)
-                            {
-                                revealerList.RemoveAt(k);
-                                revealer.Reset();
-                                positionRevealerPool.Put(revealer);
-                                isPositionRevealersChanged = true;
-                                continue;
-                            }
 
                             // An entity already in the set is skipped, so the first source that
                             // sees it ends further line checks for it.
@@ -485,20 +510,11 @@ namespace DRALEBEX
                         //查看提供给敌方的视野
                         else
                         {
-                            // Only the owning team's pass counts down the vision duration, so
-                            // copies of the entity sitting in other teams' lists do not shorten
-                            // it. While IsProvideVisionForEnemy is set, every team sees through
-                            // VisionRangeForEnemy and the entity's own VisionRange is not used.
-                            if (entity1.Model.TeamID == teamId1)
-                            {
-                                revealComponent.VisionRangeForEnemyDuration -= Check_Interval_Time;
-                                if (revealComponent.VisionRangeForEnemyDuration <= LFixed.zero)
-                                {
-                                    revealComponent.VisionRangeForEnemy = LFixed.zero;
-                                    revealComponent.VisionRangeForEnemyDuration = LFixed.zero;
-                                    continue;
-                                }
-                            }
+                            // Only the owning team's pass counts down the vision duration, once
+                            // before the loop over other teams, so copies of the entity sitting in
+                            // other teams' lists do not shorten it. While IsProvideVisionForEnemy
+                            // is set, every team sees through VisionRangeForEnemy and the entity's
+                            // own VisionRange is not used.
                             for (int l = 0; l < entityList2.Count; l++)
                             {
                                 var entity2 = entityList2[l];
