@@ -253,9 +253,8 @@ namespace DRALEBEX
                     int nextFrameSeq = reader.mFramesRead + 1;
                     FrameBuffer.RecordList L = FrameBuffer.RecordList.Get();
                     reader.ReadFrame(L, nextFrameSeq);
-                    ExecuteEachFrame(L);
                     LastFrameSeq = L.frameId;
-                    L.Release();
+                    ExecuteEachFrame(L);
                 }
                 mFrameBuffer.SetTail(LastFrameSeq);
                 mFrameBuffer.SetHead(LastFrameSeq);
