@@ -119,6 +119,7 @@ namespace DRALEBEX
                 scene.Add<KBaseGameMode>(scene.mGameMode);
             }
 			catch(Exception) {
+				throw;
 			}
 			KFrameDriver.Create();
 			KernalCache.Instance.KTimer.StartThread();
