@@ -317,7 +317,7 @@ namespace DRALEBEX
 
                 // These bounds track the furthest row or column reached by the straight scans. The
                 // diagonal passes below use them as the range to cover.
-                int left = 0, right = 0, top = 0, bottom = 0;
+                int left = col, right = col, top = row, bottom = row;
                 
                 //上
                 for (int r = row - 1; r >= 0; --r)
@@ -371,16 +371,16 @@ namespace DRALEBEX
                     AddPreyToCell(prey, idx);
                 }
                 //左上
-                for(int r = top; r < row; ++r)
+                for(int r = row + 1; r <= top; ++r)
                 {
                     for(int c = left; c < col; ++c)
                     {
-                        LFixed maxX = intval * (c + 1) + radius;
+                        LFixed maxX = intval * (c + 1) + radius + mMinX;
                         if (maxX < preyPos.x)
                         {
                             continue;
                         }
-                        LFixed minZ = intval * r - radius;
+                        LFixed minZ = intval * r - radius + mMinZ;
                         if (minZ > preyPos.z)
                         {
                             break;
@@ -390,16 +390,16 @@ namespace DRALEBEX
                     }
                 }
                 //右上
-                for (int r = top; r < row; ++r)
+                for (int r = row + 1; r <= top; ++r)
                 {
                     for (int c = right; c > col; --c)
                     {
-                        LFixed minX = intval * c + radius;
-                        if (minX < preyPos.x)
+                        LFixed minX = intval * c - radius + mMinX;
+                        if (minX > preyPos.x)
                         {
                             continue;
                         }
-                        LFixed minZ = intval * r - radius;
+                        LFixed minZ = intval * r - radius + mMinZ;
                         if (minZ > preyPos.z)
                         {
                             break;
@@ -413,13 +413,13 @@ namespace DRALEBEX
                 {
                     for (int c = left; c < col; ++c)
                     {
-                        LFixed maxX = intval * (c + 1) + radius;
+                        LFixed maxX = intval * (c + 1) + radius + mMinX;
                         if (maxX < preyPos.x)
                         {
                             continue;
                         }
-                        LFixed maxZ = intval * (r + 1) - radius;
-                        if (maxZ > preyPos.z)
+                        LFixed maxZ = intval * (r + 1) + radius + mMinZ;
+                        if (maxZ < preyPos.z)
                         {
                             break;
                         }
@@ -428,17 +428,17 @@ namespace DRALEBEX
                     }
                 }
                 //右下
-                for (int r = top; r < row; ++r)
+                for (int r = row - 1; r >= bottom; --r)
                 {
                     for (int c = right; c > col; --c)
                     {
-                        LFixed minX = intval * c + radius;
-                        if (minX < preyPos.x)
+                        LFixed minX = intval * c - radius + mMinX;
+                        if (minX > preyPos.x)
                         {
                             continue;
                         }
-                        LFixed maxZ = intval * (r + 1) - radius;
-                        if (maxZ > preyPos.z)
+                        LFixed maxZ = intval * (r + 1) + radius + mMinZ;
+                        if (maxZ < preyPos.z)
                         {
                             break;
                         }
