@@ -539,7 +539,7 @@ namespace DRALEBEX
 				}
 				ThreeValue threeValue = KernalCache.Instance.PoolManager.KThreeValuePool.Get();
 				threeValue.b.L = entityModel.ID;
-				threeValue.c.L = originHurt;
+				threeValue.c.L = totalInstantHurtValue;
 				entityModel.Entity.KNotifier.DispatchCmd<ThreeValue>("25", threeValue);
 				threeValue.Reset();
 				KernalCache.Instance.PoolManager.KThreeValuePool.Put(threeValue);
