@@ -98,8 +98,8 @@ namespace DRALEBEX
             var deadEnt = e.param as KernalEntity;
             if (deadEnt != null && deadEnt.EntityType == (int)E_KernalEntityType.HERO)
             {
-                DoRecoverKingHp(mKingA.Model, deadEnt.Model);
-                DoRecoverKingHp(mKingB.Model, deadEnt.Model);
+                if (mKingA != null) DoRecoverKingHp(mKingA.Model, deadEnt.Model);
+                if (mKingB != null) DoRecoverKingHp(mKingB.Model, deadEnt.Model);
             }
         }
 
