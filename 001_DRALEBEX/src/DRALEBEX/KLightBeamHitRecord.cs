@@ -25,15 +25,16 @@ namespace DRALEBEX
         /// <param name="desc">目标</param>
         public void CheckAndResetCount(KernalEntity desc)
         {
-            // TargetDesc must already be set; the first call on a fresh or released record would
-            // dereference null. A new target does not reset HitCount.
-            if (TargetDesc.Model.ID == desc.Model.ID)
+            // A fresh or released record has no target yet and takes the given one.
+            // A new target resets HitCount to this one hit, as KOpLightBeam counts a first hit.
+            if (TargetDesc != null && TargetDesc.Model.ID == desc.Model.ID)
             {
                 HitCount++;
             }
             else
             {
                 TargetDesc = desc;
+                HitCount = 1;
             }
         }
 
