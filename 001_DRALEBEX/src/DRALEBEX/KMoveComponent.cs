@@ -342,7 +342,10 @@ namespace DRALEBEX
                 mGModel.HideInfo.SetBuildingID(bid);
             }
 
-            UpdateCliffLogic();
+            if (!UpdateCliffLogic())
+            {
+                return false;
+            }
 
             int rotateValue = RotateValue;
             if(rotateValue > 0)
@@ -486,11 +489,11 @@ namespace DRALEBEX
                 if (speedData.FlyStatus == 2 || speedData.FlyStatus == 3) //掉落或者死亡
                 {
                     AngleInfo.SetMoving(false);
-                    mGModel.Entity.KDisplay.SetShadowStatus(2);
+                    if (mGModel.Entity.KDisplay != null) mGModel.Entity.KDisplay.SetShadowStatus(2);
                 }
                 else
                 {
-                    mGModel.Entity.KDisplay.SetShadowStatus(1);
+                    if (mGModel.Entity.KDisplay != null) mGModel.Entity.KDisplay.SetShadowStatus(1);
                 }
 
                 if (speedData.FlyStatus == 2)
