@@ -101,7 +101,10 @@ namespace DRALEBEX
                 return;
             }
 
-            mMoveComponent.OnStopCmd(cmd);
+            if (mMoveComponent != null)
+            {
+                mMoveComponent.OnStopCmd(cmd);
+            }
         }
 
         //逻辑层：常规技能
