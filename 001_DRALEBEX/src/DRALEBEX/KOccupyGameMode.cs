@@ -377,8 +377,8 @@ namespace DRALEBEX
 
         void ExecuteCreateCar()
         {
-            // The cart is created once and reused; its team is set only on creation, so later
-            // rounds keep the first winner's team.
+            // The cart is created once and reused; later rounds give it the new winner's team and
+            // show it again with its collision and pathing rectangles.
             if (!mCarInited)
             {
                 mCar = KCache.Factory.CreateCar(false);
@@ -389,6 +389,14 @@ namespace DRALEBEX
                 }
                 mCarInited = true;
                 mCarData = mCar.Model.CarData;
+            }
+            else
+            {
+                mCar.Model.SetTeamID(mOccupyPoints.WinTeamID);
+                mCar.KDisplay.SetActive(true);
+                var rectInfo = mCar.Model.TriggerInfo.mHitRectInfo;
+                KCache.Phys.mDynamicRectItems.Add(rectInfo);
+                KCache.PathFinder.mDynamicRect.Add(rectInfo);
             }
         }
 
