@@ -399,7 +399,7 @@ namespace DRALEBEX
         {
             if (Model == null || mAttacker == null) { return; }
             // 检查Id是否为有效数字
-            if (int.TryParse(Model.HeroSpeakVoice, out audioId))
+            if (int.TryParse(Model.HeroSpeakVoice, out audioId) && mAttacker.KDisplay != null)
             {
                 mAttacker.KDisplay.PlayAudio(int.Parse(Model.HeroSpeakVoice), (int)E_ActionSoundType.PlaySpeak);
             }
