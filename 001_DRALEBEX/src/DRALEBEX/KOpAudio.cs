@@ -71,6 +71,8 @@ namespace DRALEBEX
         {
             // Range(0, 101) is taken to give 0..100; randomInt works as a percent chance, so 100
             // always plays and 0 plays only on a draw of 0.
+            // Set first, even when nothing plays, so the action still finishes on its next update.
+            isDelete = true;
             int tempNum = KernalCache.Instance.Random.Range(0, 101);
             if (tempNum > audioActionInfo.randomInt)
                 return;
@@ -110,8 +112,6 @@ namespace DRALEBEX
                     mBulletTarget.KDisplay.PlayAudio(mAudioId, (int)E_ActionSoundType.PlayStart);
                 }
             }
-            // Set even when nothing played, so the action still finishes on its next update.
-            isDelete = true;
         }
 
         public override CommonActionParam GetParentActionParam(int id)
