@@ -84,13 +84,13 @@ namespace DRALEBEX
             // hit position.
             if (desc != null)
             {
-                if (StringExt.Filled(Model.HitEffect))
+                if (StringExt.Filled(Model.HitEffect) && Model.SkillEffectConfigDic.ContainsKey(Model.HitEffect))
                 {
                     SkillEffectConfig config = Model.SkillEffectConfigDic[Model.HitEffect];
                     CreateAttachLocal(Model.HitEffect, config.Duration, desc, AttachPointConvertor.ToInt(Model.EffectAttachPoint), SkillInfo.GetCasterSkinID);
                 }
             }
-            else if (StringExt.Filled(Model.HitEffect2))
+            else if (StringExt.Filled(Model.HitEffect2) && Model.SkillEffectConfigDic.ContainsKey(Model.HitEffect2))
             {
                 SkillEffectConfig config = Model.SkillEffectConfigDic[Model.HitEffect2];
                 CreateAttachLocal(Model.HitEffect2, config.Duration, mHitPos, Rot.identity, AttachPointType.BIND_POINT);
