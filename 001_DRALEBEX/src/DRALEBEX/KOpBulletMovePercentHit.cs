@@ -76,7 +76,7 @@ namespace DRALEBEX
                         }
                     }
                     // When no row matches, the last row's factor is used.
-                    if (!match)
+                    if (!match && Model.MoveDisInfos != null && Model.MoveDisInfos.Count > 0)
                     {
                         hitPercent = Model.MoveDisInfos[Model.MoveDisInfos.Count - 1][1];
                     }
