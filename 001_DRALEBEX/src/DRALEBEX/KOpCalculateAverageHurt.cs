@@ -93,7 +93,7 @@ namespace DRALEBEX
 
             // Turns on hurt-threshold calculation for the skill entity, not for the target.
             SkillInfo.Entity.Model.SetNeedCalculateHurtThreshold(true);
-            mTargetModel = targetEntity.Model;
+            mTargetModel = targetEntity != null ? targetEntity.Model : null;
             mTotalTime = Model.DuringTime;
             if (targetEntity != null)
             {
