@@ -29,6 +29,10 @@ namespace DRALEBEX
             base.Start(parent);
             KernalEntity paramDescTarget = null;
             SetParamValue(parent, Model.paramDescTarget, out paramDescTarget);
+            if (paramDescTarget == null)
+            {
+                return;
+            }
             Vec3 circleCenter;
             LFixed circleDistance = LFixed.zero;
             LFixed range = LFixed.zero;
