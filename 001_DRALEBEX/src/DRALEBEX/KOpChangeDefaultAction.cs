@@ -103,7 +103,9 @@ namespace DRALEBEX
                         // FIRE changed walk and run names, so it goes back to the same move
                         // defaults as MOVE.
                         case E_ChangeDefaultActionType.FIRE:
-                            if(Model.UpOnly)
+                            if (Model.ActionType == E_ChangeDefaultActionType.MOVE && Model.ChangeMoveAction)
+                                mCtrl.SetExChangeStringEmpty();
+                            else if(Model.UpOnly)
                                 mCtrl.SetUpActMoveDefault();
                             else
                             {
