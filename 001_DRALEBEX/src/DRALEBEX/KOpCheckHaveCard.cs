@@ -70,10 +70,10 @@ namespace DRALEBEX
                 // A placeholder entity is checked through its parent, the entity that created it.
                 if (mTarget.EntityType == (int)E_KernalEntityType.SKILL)//如果是攻击检测体，则视为发起攻击的entity上检测
                 {
-                    KernalEntity targetEntity = mTarget;
+                    KernalEntity targetEntity = mTarget.ParentEntity.Lock();
                     if (targetEntity != null)
                     {
-                        model = targetEntity.ParentEntity.Lock().Model;
+                        model = targetEntity.Model;
                     }
                 }
                 else
