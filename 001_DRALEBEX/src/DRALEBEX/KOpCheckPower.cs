@@ -46,9 +46,9 @@ namespace DRALEBEX
                 {
                     if (mPowerInfo.Current >= Model.PowerCost)
                     {
-                        // mPowerCount is how many costs fit. Current 7 with cost 3 gives 2.33,
-                        // which rounds to 2.
-                        mPowerCount = (mPowerInfo.Current / Model.PowerCost).round;
+                        // mPowerCount is how many costs fit. Current 7 with cost 3 gives 2,
+                        // the whole costs only.
+                        mPowerCount = (mPowerInfo.Current / Model.PowerCost).floor;
                         EventTiming((int)E_ActionStatus.EXECUTE_SUCCESS, null);
                     }
                     else
