@@ -36,6 +36,7 @@ namespace DRALEBEX
             base.Reset();
             this.mOwnSkill = false;
             this.mTarget = null;
+            this.mCheckSkillInfo = null;
             this.mElapsedTime = LFixed.zero;
             this.mIntervalTime = LFixed.zero;
         }
