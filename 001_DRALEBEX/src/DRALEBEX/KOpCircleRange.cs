@@ -615,11 +615,13 @@ namespace DRALEBEX
 					value.O = ExceptDescList;
 					break;
 				case (int)KOC_CIRCLE_RANGE_KEY.KC_POSITION:
-					// This dereferences nearestDesc, which is null when no target was found.
-					value = nearestDesc.Transform.position;
+					// The value stays at its default when no target was found.
+					if (nearestDesc != null)
+						value = nearestDesc.Transform.position;
 					break;
 				case (int)KOC_CIRCLE_RANGE_KEY.KC_ROTATION:
-					value = nearestDesc.Transform.GetRot();
+					if (nearestDesc != null)
+						value = nearestDesc.Transform.GetRot();
 					break;
                 case (int)KOC_CIRCLE_RANGE_KEY.KC_SCALE:
                     value = mCircleScale;
