@@ -389,6 +389,7 @@ namespace DRALEBEX
             buff.SetSkillOrder(SkillOrder);
             if (Model.EscapePoint.Filled())
             {
+                buff.IsEscapePoint = true;
                 buff.fearSource = EscapePoint;
             }
         }
