@@ -199,7 +199,7 @@ namespace DRALEBEX
                 {
                     mPlayTime = distanceTemp / mTrueSpeed;
                 }
-                else
+                else if (mPlayTime != LFixed.zero)
                 {
                     mTrueSpeed = distanceTemp / mPlayTime;
                 }
