@@ -843,7 +843,7 @@ namespace DRALEBEX
 						isOver = true;
 						BulletOver();
 					}
-					if (mEndWaitTime < Model.EndWaitTime)
+					if (mEndWaitTime <= Model.EndWaitTime)
 					{
 						mEndWaitTime += GameConfig.FTime;
 						if (mEndWaitTime >= Model.EndWaitTime)
@@ -1287,6 +1287,13 @@ namespace DRALEBEX
 										{
 											break;
 										}
+										// Enemy walls still block a locking bullet even though
+										// they are not its locked target.
+										if (Model.BulletType == E_CommonBulletType.LOCK && desc.EntityType != (int)E_PhysicType.WALL && desc.Model.ID != targetDesc.Model.ID)
+										{
+											break;
+										}
+
 										// A target with the no-magic-damage buff puts the bullet
 										// out at once: UpdateSelf returns FINISHED on the next
 										// frame, and it counts as a hero hit, so MISSHITTARGET is
@@ -1297,13 +1304,6 @@ namespace DRALEBEX
 											mHasHitHero = true;
 											desc.KNotifier.DispatchCmd("BULLET_SLAKE");
 											return true;
-										}
-
-										// Enemy walls still block a locking bullet even though
-										// they are not its locked target.
-										if (Model.BulletType == E_CommonBulletType.LOCK && desc.EntityType != (int)E_PhysicType.WALL && desc.Model.ID != targetDesc.Model.ID)
-										{
-											break;
 										}
 
 										// Enemy walls stop even a penetrating bullet unless the
