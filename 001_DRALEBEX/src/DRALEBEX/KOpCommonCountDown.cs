@@ -75,7 +75,7 @@ namespace DRALEBEX
                 SkillInfo.SetRemainSkillTime(TimeEnd);
                 SkillInfo.SetTotalSkillTime(TimeEnd);
             }
-            if (Model.TriggerStop)
+            if (Model.TriggerStop && mTarget != null)
             {
                 mTarget.KNotifier.Regist(BattleNotifyEventArguments.STOP_ACTION_NODE, this);
             }
