@@ -267,6 +267,7 @@ namespace DRALEBEX
                 mChecker = null;
             }
             mElapseTime = LFixed.zero;
+            mFinished = false;
         }
 
         /// <summary>
