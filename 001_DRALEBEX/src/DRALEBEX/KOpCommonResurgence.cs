@@ -49,12 +49,13 @@ namespace DRALEBEX
         {
             base.Start(prevNode);
 
+            mTarget = null;
             if (Model.Target.Filled())
             {
                 SetParamValue(prevNode, Model.Target, out mTarget);
             }
 
-            if (mTarget.Model.HP.IsDead)
+            if (mTarget != null && mTarget.Model.HP.IsDead)
             {
                 KCircleInfo colliderInfo = mTarget.Model.TriggerInfo.mHitCircleInfo;
                 if (colliderInfo.Tag == E_TagI.UNTAGGED)
@@ -82,7 +83,7 @@ namespace DRALEBEX
                 // Deading is cleared last, after the target has been fully restored.
                 mTarget.Model.ResurgenceInfo.Deading = false;
             }
-            else
+            else if (mTarget != null)
             {
                 mTarget.Model.HP.ResetValue();
             }
