@@ -108,7 +108,7 @@ namespace DRALEBEX
             {
                 // Entry i of the inherit list is bound to the id in entry i of the spread list;
                 // entries that do not parse are skipped.
-                for (int i = 0; i < Model.InheritParamList_Split.Length; i++)
+                for (int i = 0; i < Model.InheritParamList_Split.Length && i < Model.SpreadParamList_Split.Length; i++)
                 {
                     int spreadIndex;
                     if (int.TryParse(Model.SpreadParamList_Split[i], out spreadIndex))

@@ -122,9 +122,8 @@ namespace DRALEBEX
 
             if (Model.InheritParamList.Filled() && Model.SpreadParamList.Filled())
             {
-                // The loop is bounded by the inherit list, so the spread list must have at least
-                // as many entries.
-                for (int i = 0; i < Model.InheritParamList_Split.Length; ++i)
+                // The loop stops at the end of the shorter list.
+                for (int i = 0; i < Model.InheritParamList_Split.Length && i < Model.SpreadParamList_Split.Length; ++i)
                 {
                     int index;
                     if (int.TryParse(Model.SpreadParamList_Split[i], out index))

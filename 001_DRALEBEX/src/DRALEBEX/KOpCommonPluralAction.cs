@@ -81,7 +81,7 @@ namespace DRALEBEX
                 string[] mSource = m.GetListString(Model.InheritParamList, '|');
                 string[] targetParam = m.GetListString(Model.SpreadParamList, '|');
 
-                for (int i = 0; i < mSource.Length; i++)
+                for (int i = 0; i < mSource.Length && i < targetParam.Length; i++)
                 {
                     int key;
                     if (int.TryParse(targetParam[i], out key))

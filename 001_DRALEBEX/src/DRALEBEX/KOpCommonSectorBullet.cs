@@ -65,7 +65,7 @@ namespace DRALEBEX
                 {
                     UnityEngine.Debug.LogError("InheritParamList和SpreadParamList长度不一致");
                 }
-                for (var i = 0; i < inheritStrArray.Length; i++)
+                for (var i = 0; i < inheritStrArray.Length && i < spreadStrArray.Length; i++)
                 {
                     int id;
                     if (int.TryParse(spreadStrArray[i], out id))
