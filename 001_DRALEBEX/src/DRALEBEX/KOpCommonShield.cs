@@ -540,7 +540,7 @@ namespace DRALEBEX
                         // RectGroup makes one rectangle per quadrangle; points are calculated only
                         // after the logic position is set.
                         var quadranglelist = shieldData.GetShieldData(mEffectPath);
-                        for (int i = 0, imax = quadranglelist.Count; i < imax; i++)
+                        for (int i = 0, imax = quadranglelist != null ? quadranglelist.Count : 0; i < imax; i++)
                         {
                             var kfourp = quadranglelist[i];
                             var rect = KRectInfo.Get();
