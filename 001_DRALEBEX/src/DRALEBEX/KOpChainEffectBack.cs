@@ -131,7 +131,9 @@ namespace DRALEBEX
 			{
 				// Example: a speed of 10 with a frame time of 0.05 moves the hook 0.5 per frame.
 				LFixed dist = GameConfig.FTime * Model.DragSpeed; //飞行距离，飞行速度*时间。
-				LFixed remainDist = (endPos - dargPos).fastMagnitude; //剩余距离
+				Vec3 remain = endPos - dargPos;
+				remain.y = LFixed.zero;
+				LFixed remainDist = remain.fastMagnitude; //剩余距离
 				// Snapping to the end point stops the hook from overshooting and going back and
 				// forth around it.
 				if (remainDist <= dist) //剩余距离小于飞行距离直接到达。
@@ -141,9 +143,9 @@ namespace DRALEBEX
 				}
 				else
 				{
-					Vec3 v = (endPos - dargPos) * (LFixed.one/remainDist);
-					// y is zeroed after normalizing, so the horizontal step is less than dist
-					// whenever the end point differs in height.
+					Vec3 v = remain * (LFixed.one/remainDist);
+					// y is zeroed before normalizing, so the horizontal step is dist whatever
+					// the height gap.
 					v.y = LFixed.zero;
 					dargPos += v * dist;
 					if (endPos == dargPos)

@@ -270,7 +270,9 @@ namespace DRALEBEX
 
                     var stepDis = frame * Model.DragSpeed;
 
-                    var dis = (myEndPos - dargPos).fastMagnitude;
+                    var delta = myEndPos - dargPos;
+                    delta.y = LFixed.zero;
+                    var dis = delta.fastMagnitude;
 
                     // Snaps onto the end point when the remaining distance fits in one step, so
                     // the last step never overshoots.
@@ -281,10 +283,10 @@ namespace DRALEBEX
                     }
                     else
                     {
-                        var step = (myEndPos - dargPos) * (LFixed.one / dis);
+                        var step = delta * (LFixed.one / dis);
 
-                        // The step is flattened after normalising, so a height gap makes
-                        // horizontal travel a little shorter than stepDis.
+                        // The step is flattened before normalising, so horizontal travel is
+                        // stepDis regardless of any height gap.
                         step.y = LFixed.zero;
 
                         dargPos = dargPos + (step * stepDis);
