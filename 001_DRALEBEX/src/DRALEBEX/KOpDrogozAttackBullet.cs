@@ -47,7 +47,7 @@ namespace DRALEBEX
             mChecker.mCallback = OnAttack;
 
             // Reads the assailable list but never creates it; if no assailable action has started
-            // yet, the list stays null and nothing is checked.
+            // yet, UpdateSelf looks it up again until it exists.
             KSharedStatus sharedStatus = SkillInfo.mParent.GetVO();
             object obj = sharedStatus["AssailableEntityList"];
             mEntityInfoList = obj as AssailableEntityInfoList;
@@ -142,6 +142,11 @@ namespace DRALEBEX
             if (isFinish)
             {
                 return KActionResult.FINISHED;
+            }
+
+            if (mEntityInfoList == null)
+            {
+                mEntityInfoList = SkillInfo.mParent.GetVO()["AssailableEntityList"] as AssailableEntityInfoList;
             }
 
             if (mChecker != null &&
