@@ -128,9 +128,15 @@ namespace DRALEBEX
             {
                 return ;
             }
-            // The comparer returns random results, so the order comes from the shared random
-            // stream. This keeps it the same on every client only if they draw in the same order.
-            Matrix.Sort(SortRandom);
+            // The shuffle draws from the shared random stream. This keeps the order the same on
+            // every client only if they draw in the same order.
+            for (int s = Matrix.Count - 1; s > 0; s--)
+            {
+                int r = mRandomTool.Range(0, s + 1);
+                Vec3 tmp = Matrix[s];
+                Matrix[s] = Matrix[r];
+                Matrix[r] = tmp;
+            }
 
             for (int i = 0,j= bulletCount; i < j; i++)
             {
@@ -228,7 +234,7 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Random comparer used only for the shuffle; it never returns 0.
+        /// Random comparer; it never returns 0.
         /// </summary>
         int SortRandom(Vec3 x,Vec3 y)
         {
