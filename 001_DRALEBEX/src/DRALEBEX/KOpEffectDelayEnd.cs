@@ -79,6 +79,7 @@ namespace DRALEBEX
                 SetTimeout(mOnTimeout, mEndTime);
 
                 mScaleGap = Model.EndScale.ToFix() - Model.StartScale.ToFix();
+                mTempScale = Model.StartScale.ToFix();
                 // Splits the scale change over the number of frames. Example: 1 to 2 over 0.5 s at
                 // 0.1 s per frame gives 0.2 per frame.
                 if (mScaleGap != 0)
