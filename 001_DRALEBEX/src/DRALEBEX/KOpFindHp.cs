@@ -70,9 +70,9 @@ namespace DRALEBEX
             do
             {
                 // Find returns -1 when no value beats the seed. For example, with isMax set and
-                // every ratio at zero, nothing is greater than zero, and indexing with -1 then
-                // throws.
+                // every ratio at zero, nothing is greater than zero, so the earliest entry is taken.
                 int index = Find(descInfoList);
+                if (index < 0) index = 0;
                 findTarget = descInfoList[index];
                 EventTiming((int)E_EditorPointID.Start, null);
                 descInfoList.RemoveAt(index);
