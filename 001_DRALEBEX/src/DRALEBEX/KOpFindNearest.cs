@@ -34,6 +34,7 @@ namespace DRALEBEX
         protected override void Start(KBaseAction parent)
         {
             base.Start(parent);
+            findTarget = null;
             SetParamValue_Vec3_Y0(parent, Model.StartPos,out startPos);
             List<KernalEntity> entities;
 
@@ -68,8 +69,8 @@ namespace DRALEBEX
                 }
             }
    
-            // findTarget is not cleared at the start of Start, so a result from an earlier run can
-            // make this branch fire Start even when every entity was excluded.
+            // findTarget is cleared at the start of Start, so only a result from this run can
+            // make this branch fire Start.
             if (findTarget != null)
                 EventTiming((int)E_EditorPointID.Start, null);
             else
