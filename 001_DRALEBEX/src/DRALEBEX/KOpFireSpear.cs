@@ -489,8 +489,7 @@ namespace DRALEBEX
             ReleaseSkillEntityImmediately(ref mScaleEffect);
             ReleaseSkillEntityImmediately(ref mTargetEffect);
             
-            // mCD_MakeHurt is created in Start, but unlike the other two cooldowns it is not
-            // released here.
+            // All three cooldowns created in Start are released here.
             if (mCD_EffectToMan != null)
             {
                 mCD_EffectToMan.Release();
@@ -500,6 +499,11 @@ namespace DRALEBEX
             {
                 mCD_EffectToWall.Release();
                 mCD_EffectToWall = null;
+            }
+            if (mCD_MakeHurt != null)
+            {
+                mCD_MakeHurt.Release();
+                mCD_MakeHurt = null;
             }
             mTargetList.Clear();
             // mTargetList is set to null and rebuilt in Start, so nothing may call CheckTargets
