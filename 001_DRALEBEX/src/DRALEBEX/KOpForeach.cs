@@ -120,12 +120,14 @@ namespace DRALEBEX
             if (Model.SortByKillCount)
                 sCached.Sort(mKillComparison);
 
+            var targets = new List<KernalEntity>(sCached);
+
             // Event 3 fires before the per-target loop, even when no target was found.
             EventTiming(3);
 
-            for (int i = 0, iMax = sCached.Count; i < iMax; i++)
+            for (int i = 0, iMax = targets.Count; i < iMax; i++)
             {
-                mCurrent = sCached[i];
+                mCurrent = targets[i];
                 // Callbacks read the current target through GetInstantActionParam(1) while
                 // mCurrent points at it.
                 EventTiming(1);
@@ -133,9 +135,9 @@ namespace DRALEBEX
 
             // Event 4 reports the top-ranked entity after the kill-count sort, and it also sets
             // the shown enemy index.
-            if (Model.SortByKillCount && sCached.Count > 0)
+            if (Model.SortByKillCount && targets.Count > 0)
             {
-                mCurrent = sCached[0];
+                mCurrent = targets[0];
                 SkillInfo.Parent.SetShowEnemyIdex(mCurrent.Model.ID);
                 EventTiming(4);
             }
