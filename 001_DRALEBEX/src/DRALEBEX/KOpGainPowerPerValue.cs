@@ -43,9 +43,9 @@ namespace DRALEBEX
             {
                 var mJustChanged = false;
 
-                // The test is strict, so an exact multiple keeps one step in the accumulator. With
+                // The test is inclusive, so an exact multiple converts fully. With
                 // a step of 10 and an accumulator of 25, two points are gained and 5 remains.
-                while(SkillInfo.TempValue > Model.TempValue)
+                while(SkillInfo.TempValue >= Model.TempValue)
                 {
                     SkillInfo.TempValue -= Model.TempValue;
                     mPowerInfo.AddCurrent(LFixed.one);
