@@ -301,7 +301,7 @@ namespace DRALEBEX
             mFinished = false;
 
             // Takeoff drops the entity back onto the terrain height when the action ends.
-            if(Model.Takeoff)
+            if(Model.Takeoff && mEntity != null)
             {
                 var pos = mEntity.Transform.position;
                 pos.y = KernalCache.Instance.Scene.mMapHypsogramInfo.GetHeight(pos.x, pos.z);
