@@ -41,7 +41,8 @@ namespace DRALEBEX
                 mCache[i].mElapsedTime = LFixed.zero;
             }
 
-            int num = 0;
+            KOpBuff curBuff = Datas.GetBuff(buffID);
+            int num = curBuff == null ? 0 : curBuff.OverLyingCount;
 
             if (num >= Model.TierLimit)
             {
