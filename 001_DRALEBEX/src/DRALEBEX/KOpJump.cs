@@ -117,6 +117,10 @@ namespace DRALEBEX
             // Either message ends the jump early, putting the unit back on the ground.
             if (e.type == "1" || e.type == "26")
             {
+                if (mTarget != null)
+                {
+                    StopAction();
+                }
                 ResetPos();
                 mFinishedMove = true;
             }
