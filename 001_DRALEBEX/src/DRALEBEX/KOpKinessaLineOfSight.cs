@@ -100,7 +100,7 @@ namespace DRALEBEX
                 distance /= Model.LineScale;
             }
             //更新射线特效的长度，其实特效不该有太复杂的Z轴变化
-            mEffect.Transform.localScale = new Vec3(1,1,(int)distance);
+            mEffect.Transform.localScale = new Vec3(1,1,0) + Vec3.forward * distance;
         }
 
         public override CommonActionParam GetParentActionParam(int id)
