@@ -129,9 +129,6 @@ namespace DRALEBEX
             {
                 mTargetEntity = null;
             }
-            // Only the first delegate is cleared; reusing this instance afterwards would pass a
-            // null callback to AddBuff in the special branch.
-            mAddBuff_BeforeStart = null;
         }
 
         protected override void OnBeforeReset()
