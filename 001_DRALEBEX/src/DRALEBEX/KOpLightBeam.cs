@@ -131,7 +131,10 @@ public class KOpLightBeam : KBaseAction
             mLightStartPos = mStartPos + mSkillRot * Model.BulletDelta_V3;
             mLightBeamDir = mSkillRot * Vec3.forward;
         }
-        mLightBeamEffect.Transform.rotation = mSkillRot;
+        if (mLightBeamEffect != null)
+        {
+            mLightBeamEffect.Transform.rotation = mSkillRot;
+        }
         // The scan end point is the full max distance; hits shorten only the drawn length
         // (mLightSize), not this segment.
         mEndPos = mLightStartPos + mLightBeamDir * mMaxDistance;
@@ -182,8 +185,15 @@ public class KOpLightBeam : KBaseAction
         EventTiming(5);
         // CheckCount counts both ends of the sustain window, so it is divided into CheckCount - 1
         // gaps. Example: SustaninTime 2 with CheckCount 5 gives a check every 0.5. A CheckCount of
-        // 1 makes the divisor zero.
-        mCheckTime = Model.SustaninTime / (Model.CheckCount - 1);
+        // 1 means only the first scan, so no interval is divided.
+        if (Model.CheckCount > 1)
+        {
+            mCheckTime = Model.SustaninTime / (Model.CheckCount - 1);
+        }
+        else
+        {
+            mCheckTime = Model.SustaninTime;
+        }
         mMaxDistance = GetRange(Model.MaxDistance, Model.DistanceGetValue);
         // The drawn length starts at full range and is shortened only when a scan meets a blocking
         // hit.
@@ -620,7 +630,7 @@ public class KOpLightBeam : KBaseAction
             // clients.
             mSustaninTime = (FrameInfo.CurFrame - mStartFrame) * GameConfig.FTime;
             SetLightBeamBasePos();
-            if (mSustaninTime >= mCurCheckTime)
+            if (mChecker != null && mCurCheckCount < Model.CheckCount && mSustaninTime >= mCurCheckTime)
             {
                 mCurCheckCount++;
                 // Each check time is a multiple of the interval: check n happens at (n-1) times
