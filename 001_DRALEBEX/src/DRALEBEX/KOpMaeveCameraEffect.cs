@@ -30,6 +30,8 @@ namespace DRALEBEX
             {
                 KernalEntity target = null;
                 this.SetParamValue(parent, Model.TargetDesc, out target);
+                if (target == null)
+                    return;
 
                 KVDataPool dp = KernalCache.Instance.DataPool;
                 var evt = dp.MaeveCameraEffectPool.GetNode();
