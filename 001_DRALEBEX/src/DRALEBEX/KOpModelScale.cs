@@ -54,8 +54,10 @@ namespace DRALEBEX {
         //重置
         protected override void Reset() {
             base.Reset();
-            // The target is assumed non-null here, and its scale is restored to one.
-            mTarget.Transform.localScale = Vec3.one;
+            // If a target is set, its scale is restored to one.
+            if (mTarget != null) {
+                mTarget.Transform.localScale = Vec3.one;
+            }
             mTarget = null;
             mIsOver = false;
         }
