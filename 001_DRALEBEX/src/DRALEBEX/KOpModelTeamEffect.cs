@@ -44,6 +44,7 @@ namespace DRALEBEX {
             base.Reset();
             SkillInfo.CasterEntity.KDisplay.ResetMaterial(mMaterialIndex);
             mTimeoutInfo = -1;
+            mIsOver = false;
         }
 
         protected override KActionResult UpdateSelf() {
