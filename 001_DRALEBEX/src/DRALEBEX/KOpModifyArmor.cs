@@ -8,6 +8,7 @@ namespace DRALEBEX {
         private KernalEntity targetInfo;
         private KOpBuff mTempBuff;
         private int amoreBaseValue = 0;
+        private bool finishRaised = false;
 
         public KOpModifyArmor() {
             Model = new ModifyArmorActionInfo();
@@ -50,6 +51,7 @@ namespace DRALEBEX {
                     if (val < LFixed.zero) {
                         val = LFixed.zero;
                         EventTiming((int)EventWhen.BUFF_FINISH);
+                        finishRaised = true;
                     }
                 } else {
                     val = Fix.ToFix(amoreBaseValue);
@@ -87,13 +89,14 @@ namespace DRALEBEX {
             targetInfo = null;
             mTempBuff = null;
             amoreBaseValue = 0;
+            finishRaised = false;
         }
 
         //行动执行
         protected override KActionResult UpdateSelf() {
             if (mTempBuff != null) {
-                // BUFF_FINISH can fire here a second time if Start already emptied the value.
-                if (mTempBuff.mBuffValue <= LFixed.zero) {
+                // BUFF_FINISH is not raised here again if Start already raised it.
+                if (!finishRaised && mTempBuff.mBuffValue <= LFixed.zero) {
                     EventTiming((int)EventWhen.BUFF_FINISH);
                 }
             }
