@@ -205,7 +205,8 @@ namespace DRALEBEX
             if (mTarget != null)
             {
                 KDisplayComponent display = mTarget.KDisplay;
-                display.UpdateOldViewPos();
+                if (display != null)
+                    display.UpdateOldViewPos();
             }
             return KActionResult.CONTINUE;
         }
