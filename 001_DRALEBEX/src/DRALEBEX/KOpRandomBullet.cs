@@ -103,7 +103,7 @@ namespace DRALEBEX
                     {
                         // ID1 gives the live target position when a target entity is used, so it
                         // can differ from targetPos, which was captured in Start.
-                        if (StringExt.Filled(Model.TargetEntity))
+                        if (targetEntity != null)
                         {
                             param = targetEntity.Transform.position;
                         }
