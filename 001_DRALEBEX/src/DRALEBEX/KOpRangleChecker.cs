@@ -210,7 +210,7 @@ namespace DRALEBEX
 
         public void ShowRedBlueCircle()
         {
-            if (Model.NeedRedBlueCircle)
+            if (Model.NeedRedBlueCircle && mRangeEntity != null)
             {
                 LFixed redRange = Model.DontShowRedCircle ? LFixed.zero : Model.RedBlueCircleSize;
                 LFixed blueRange = Model.DontShowBlueCircle ? LFixed.zero : Model.RedBlueCircleSize;
@@ -299,6 +299,10 @@ namespace DRALEBEX
                 {
                     if (mFollowTarget.Model.HP.IsDead)
                     {
+                        if (ret != KActionResult.FINISHED && !mHasFinishedCheckTime)
+                        {
+                            FinishedHandle();
+                        }
                         ret = KActionResult.FINISHED;
                     }
                 }
