@@ -146,7 +146,10 @@ namespace DRALEBEX
 
             // The first check runs immediately at start. The first-target and no-target events
             // depend only on this result.
-            CheckTrigger();
+            if (mChecker != null)
+            {
+                CheckTrigger();
+            }
 
             if (bFindFirstTarget)
             {
