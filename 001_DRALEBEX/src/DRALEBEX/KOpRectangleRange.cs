@@ -376,7 +376,7 @@ namespace DRALEBEX
 
         /// <summary>
         /// Ids: 1 is the rectangle centre, 2 the last target, 3 the target list, and 4 the last
-        /// target's position, which needs a target to exist.
+        /// target's position, left empty when there is no target.
         /// </summary>
         public override CommonActionParam GetParentActionParam(int id)
         {
@@ -393,7 +393,10 @@ namespace DRALEBEX
                     CommonActionParam.O = this.descInfoList;
                     break;
                 case 4:
-                    CommonActionParam = this.nearestDesc.Transform.position;
+                    if (this.nearestDesc != null)
+                    {
+                        CommonActionParam = this.nearestDesc.Transform.position;
+                    }
                     break;
                 default:
                     break;
