@@ -73,6 +73,14 @@ namespace DRALEBEX
                     //播放复活的特效
                     PlayResurgenceEffect();
                 }
+                else
+                {
+                    mFinished = true;
+                }
+            }
+            else
+            {
+                mFinished = true;
             }
         }
 
