@@ -75,6 +75,10 @@ namespace DRALEBEX
             // with no previous instance also lands here.
             if (this.effectIndex == oldEffectIndex)
             {
+                if (dieAsyncPlayEffectOp != null)
+                {
+                    dieAsyncPlayEffectOp.mEffect = null;
+                }
                 EventTiming(2, null);
                 return;
             }
@@ -90,6 +94,7 @@ namespace DRALEBEX
             if (null != dieAsyncPlayEffectOp)
             {
                 dieAsyncPlayEffectOp.ForceFinised();
+                this.mEffect = null;
             }
 
             if (ExtensionMethods.IsNullOrEmpty(res))
