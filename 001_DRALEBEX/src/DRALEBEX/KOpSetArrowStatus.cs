@@ -76,8 +76,8 @@ namespace DRALEBEX
                 var p_Display = p.KDisplay;
                 p_Display.SetLifeBarArrowActive(0);
 
-                // Throws if no summon has a model, because hostage would then be null.
-                var hostage_Display = hostage.KDisplay;
+                // When no summon has a model, hostage is null and no arrow is enabled.
+                var hostage_Display = null != hostage ? hostage.KDisplay : p_Display;
                 if (hostage == p)
                 {
                     byte active = 0;
