@@ -72,7 +72,7 @@ namespace DRALEBEX
 
             mTarget = null;
             // When target is filled but resolves to null, mTarget stays null and the cache
-            // accessors dereference it.
+            // accessors skip the cache.
             if (StringExt.Filled(Model.target))
             {
                 SetParamValue(parent, Model.target, out mTarget);
@@ -191,6 +191,10 @@ namespace DRALEBEX
             T value;
             if (StringExt.Filled(Model.target))
             {
+                if (mTarget == null)
+                {
+                    return null;
+                }
                 sharedState = mTarget.Model.SkillStatusInfo.GetVO();
                 value = sharedState[key] as T;
             }
@@ -212,6 +216,10 @@ namespace DRALEBEX
             KSharedStatus sharedState = null;
             if (StringExt.Filled(Model.target))
             {
+                if (mTarget == null)
+                {
+                    return;
+                }
                 sharedState = mTarget.Model.SkillStatusInfo.GetVO();
                 sharedState[key] = v;
             }
