@@ -35,10 +35,10 @@ namespace DRALEBEX
             // With no summon parameter the material is left unchanged.
             if (StringExt.Filled(Model.paramSummon))
             {
-                // SetMaterial runs even when the parameter resolves to null, and then dereferences
-                // a null entity.
+                // SetMaterial runs only when the parameter resolves to an entity.
                 SetParamValue(parent, Model.paramSummon, out mSummonEntity);
-                SetMaterial();   
+                if (mSummonEntity != null)
+                    SetMaterial();   
             }
             else
             {
