@@ -175,6 +175,7 @@ namespace DRALEBEX
             IsFirstScane = true;
             SetStickTarget(null);
             IsBomb = false;
+            HasSilenceBuff = false;
             state = State.None;
             BombKingEntity = null;
             if (mTailEffect != null)
