@@ -86,9 +86,9 @@ namespace DRALEBEX
             }
             else if (modelInfo.E_CacheOperation == E_CacheOperation.CLEAR)
             {
-                // This assignment only touches the local variable. The shared status entry itself
-                // is not cleared.
+                // Clears the shared status entry so later READs find nothing.
                 value = null;
+                shardStatus[key] = value;
             }
 
         }
@@ -99,7 +99,7 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Only EVENT_ID_1 carries the target. READ's EVENT_ID_2 returns an empty param.
+        /// Parameter id 1 is the cached target after SAVE and READ alike (ZhinCacheEnemyInfo).
         /// </summary>
         public override CommonActionParam GetParentActionParam(int id)
         {
