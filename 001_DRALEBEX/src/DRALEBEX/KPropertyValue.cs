@@ -123,9 +123,10 @@ namespace DRALEBEX
         public void SetBaseValue(LFixed baseValue)
         {
             mBaseValue = baseValue;
-            // The base is set without marking the value dirty. If modifiers are already dirty, the
-            // next read still recomputes with this base.
+            // The base is set and the value is marked dirty, so the next read recomputes with this
+            // base and all modifiers.
             mResult = BaseValue;
+            mDirty = true;
         }
 
         public void AddAdditiveValue(int value, int valueType)
