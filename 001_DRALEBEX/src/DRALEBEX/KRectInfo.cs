@@ -320,10 +320,9 @@ namespace DRALEBEX {
 
             this.localA = new Vec3(-halfS, LFixed.zero, LFixed.zero);
             this.localB = new Vec3(halfS, LFixed.zero, LFixed.zero);
-            // These casts go through int, so any fractional part of longLineX is dropped before
-            // the Vec3 is built.
-            this.localC = new Vec3((int)longLineX, (int)0, height);
-            this.localD = new Vec3((int)-longLineX, (int)0, height);
+            // longLineX keeps its fractional part when the Vec3 is built.
+            this.localC = new Vec3(longLineX, LFixed.zero, height);
+            this.localD = new Vec3(-longLineX, LFixed.zero, height);
 
             // The offset is added in local space before rotation, so it turns with the transform.
             a = (r * (this.localA + offset)) + pos;
@@ -602,6 +601,7 @@ namespace DRALEBEX {
 
                 this.mInPool = true;
                 this.mIsAABB = false;
+                this.mDirty = true;
                 KernalCache.Instance.KRectInfoPool.Put(this);
                 grassId = 0;//特殊处理
             }
