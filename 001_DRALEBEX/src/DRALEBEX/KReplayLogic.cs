@@ -127,6 +127,7 @@ public class KReplayLogic: IUpdateItemLogic, IDisposable
     public void BattleSceneReady()
     {
         RequestNextPart();
+        if (mOnFrameUpdate == null) mOnFrameUpdate = OnFrameUpdate;
         BattleTimer.Instance.FrameTimer.AddUpdateHandler(mOnFrameUpdate);
     }
 
