@@ -275,13 +275,20 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Removes the entry from mMap and mConfigs only; it stays in its mMap2 bucket.
+        /// Removes the entry from mMap, mConfigs and its mMap2 bucket.
         /// </summary>
         public void Remove(EditorInfoNew ei)
         {
             if (mMap.ContainsKey(ei.mId))
                 mMap.Remove(ei.mId);
             mConfigs.Remove(ei);
+
+            IntXY key = new IntXY();
+            key.x = ei.ParentActionID;
+            key.y = ei.StartEventID;
+            List<EditorInfoNew> list = null;
+            if (mMap2.TryGetValue(key, out list))
+                list.Remove(ei);
         }
         private string Path
         {
