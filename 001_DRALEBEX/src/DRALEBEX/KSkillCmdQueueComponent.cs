@@ -116,6 +116,10 @@ namespace DRALEBEX
         /// </summary>
         public void RemoveSkillNow(int skillID)
         {
+            if (skillID != SkillNow)
+            {
+                return;
+            }
             SkillNowCount--;
             if (SkillNowCount == 0)
             {
