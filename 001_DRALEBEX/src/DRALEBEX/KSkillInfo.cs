@@ -946,7 +946,7 @@ namespace DRALEBEX
 		{
 			get
 			{
-				return mRecord.using_can_stop == 1;
+				return (mRecord ?? Record).using_can_stop == 1;
 			}
 		}
 
