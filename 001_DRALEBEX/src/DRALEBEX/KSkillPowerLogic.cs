@@ -338,7 +338,8 @@ namespace DRALEBEX
                 mElapsedFrame++;
                 mElapsedTime = mElapsedFrame * GameConfig.FTime;
                 LFixed s = mParent.mReloadTime;
-                LFixed talent = mParent.mParent.Parent.AllTalents.GetReloadMoreQuicklyRatio();
+                KTalentList talents = mParent.mParent.Parent.AllTalents;
+                LFixed talent = talents != null ? talents.GetReloadMoreQuicklyRatio() : LFixed.zero;
                 if (talent > 0)
                 {
                     LFixed d = 1 - talent;
