@@ -132,10 +132,11 @@ namespace DRALEBEX {
             InitPowerList();
             InitCDList();
             InitPowerOwer();
-            // Dereferences every slot, so a zero or missing skill ID here throws a
-            // NullReferenceException.
+            // Skips null slots left by a zero or missing skill ID.
             for( int i = 0; i < num; i++ )
             {
+                if( mSkillInfos[i] == null )
+                    continue;
                 int skillID = mSkillInfos[i].SkillID;
                 SkillConfigManager.InitSkillLogic( skillID, i, this );
             }
@@ -190,8 +191,8 @@ namespace DRALEBEX {
             // second iteration
             for( int i = 0; i < num; i++ )
             {
-                // Always true here, so a null slot still throws on the next line.
-                if (i < mSkillInfos.Length) {
+                // Null slots left by a zero or unknown ID are skipped.
+                if (i < mSkillInfos.Length && mSkillInfos[i] != null) {
                     int skillID = mSkillInfos[i].SkillID;
                     SkillConfigManager.InitSkillLogic( skillID, i, this );
                 }
@@ -599,8 +600,7 @@ namespace DRALEBEX {
             KSkillActionRoot.Current.Add( action );
         }
         /// <summary>
-        /// Assumes every slot has an action list; a slot that never got an action is null and
-        /// throws here.
+        /// A slot that never got an action is null and is skipped.
         /// </summary>
         public void CleanUp()
         {
@@ -609,6 +609,8 @@ namespace DRALEBEX {
                 for( int i = 0, max = mSkills.Length; i < max; i++ )
                 {
                     KSkillActionList list = mSkills[i];
+                    if( list == null )
+                        continue;
                     for( int j = 0, len = list.Count; j < len; j++ )
                     {
                         KBaseSkillAction action = list[j];
