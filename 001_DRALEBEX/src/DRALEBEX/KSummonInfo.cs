@@ -296,10 +296,12 @@ namespace DRALEBEX
             }
 
             List<KernalEntity> types = mActiveSummonDic[configID];
+            bool wasActive = true;
             // mSummonList is trimmed only when the entity was in the active list, keeping the two
             // lists in step.
             if (false == types.Remove(se))
             {
+                wasActive = false;
             }
             else
             {
@@ -311,9 +313,12 @@ namespace DRALEBEX
             se.KDisplay.SetActive(false);
             se.AddDistinguishSign();
 
-            // The entity goes back to the pool even when it was not in the active list, so a
-            // second remove of the same summon puts it in the pool twice.
-            mSummonDic[configID].Put(se);
+            // The entity goes back to the pool only when it was in the active list, so a
+            // second remove of the same summon does not put it in the pool twice.
+            if (wasActive)
+            {
+                mSummonDic[configID].Put(se);
+            }
 
 
             return true;
