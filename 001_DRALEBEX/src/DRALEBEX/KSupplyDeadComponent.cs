@@ -76,6 +76,8 @@ namespace DRALEBEX
         protected override void OnDispose()
         {
             base.OnDispose();
+            if (KernalCache.Instance != null && KernalCache.Instance.BattleNotifier != null)
+                KernalCache.Instance.BattleNotifier.Remove("OCCUPY_POINT_SET_UP", this);
             defender = defender.TryDispose();
         }
 
