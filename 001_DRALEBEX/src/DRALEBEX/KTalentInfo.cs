@@ -186,6 +186,7 @@ namespace DRALEBEX
         /// </summary>
         public void Init(int talentID)
         {
+            mReleased = false;
             var data = TBL.X_Talent.Data.map;
             if (data.TryGetValue(talentID, out mOriginRecord))
             {
