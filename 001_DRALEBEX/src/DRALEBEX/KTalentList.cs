@@ -214,18 +214,18 @@ namespace DRALEBEX
                     break;
                 case (int)E_TalentModifierType.SkillPower_MAX:
                     KSkillPowerInfo powerInfo = talent.Parent.SkillStatusInfo.GetPowerInfo(talent.Param);
+                    list.Add(talent);
                     if (powerInfo != null)
                     {
                         // The power maximum is recomputed from every SkillPower_MAX talent that
-                        // matches Param. This runs before list.Add, so the talent being added is
-                        // not yet in that sum.
+                        // matches Param. This runs after list.Add, so the talent being added is
+                        // already in that sum.
                         KPropertyValue pv = GetPropertyValueByType((int)E_TalentModifierType.SkillPower_MAX, talent.Param);
                         pv.SetBaseValue(powerInfo.BaseValue);
                         powerInfo.TalentValue = pv.Result;
                         powerInfo.UpdateMaxValue();
                         KPropertyValue.Release(ref pv);
                     }
-                    list.Add(talent);
                     break;
                 case (int)E_TalentModifierType.SkillPower_MAX_Tower:
                     KSkillPowerInfo powerInfo_ = talent.Parent.SkillStatusInfo.GetPowerInfo(talent.Param);
@@ -297,8 +297,9 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Undoes the effect of each type and then returns the talent to its pool. It does not take
-        /// the talent out of its bucket or out of LearnedList, so callers must do that.
+        /// Undoes the effect of each type and then returns the talent to its pool. Apart from
+        /// SkillPower_MAX talents, it does not take the talent out of its bucket, nor out of
+        /// LearnedList, so callers must do that.
         /// </summary>
         public void Remove(KTalentInfo talent)
         {
@@ -325,11 +326,12 @@ namespace DRALEBEX
 
                     break;
                 case (int)E_TalentModifierType.SkillPower_MAX:
+                    GetList(talent.TalentType).Remove(talent);
                     KSkillPowerInfo powerInfo = talent.Parent.SkillStatusInfo.GetPowerInfo(talent.Param);
                     if (powerInfo != null)
                     {
-                        // The talent is still in its bucket at this point, so the recomputed
-                        // maximum still includes its value.
+                        // The talent has been taken out of its bucket at this point, so the
+                        // recomputed maximum no longer includes its value.
                         KPropertyValue pv = GetPropertyValueByType((int)E_TalentModifierType.SkillPower_MAX, talent.Param);
                         pv.SetBaseValue(powerInfo.BaseValue);
                         powerInfo.TalentValue = pv.Result;
@@ -453,11 +455,12 @@ namespace DRALEBEX
 
         public void ResetAllTalents()
         {
-            // Walks backwards so that RemoveAt keeps the indexes still to visit valid. The buckets
-            // in mVec are not cleared here.
+            // Walks backwards so that RemoveAt keeps the indexes still to visit valid. Each talent
+            // is also taken out of its bucket in mVec.
             for (int i = LearnedList.Count - 1; i > -1; i--)
             {
                 KTalentInfo info = LearnedList[i];
+                GetList(info.TalentType).Remove(info);
                 Remove(info);
                 LearnedList.RemoveAt(i);
             }
