@@ -81,13 +81,18 @@ namespace DRALEBEX
                 if(sqrMagnitude <= defenseBuffCheckRangeSqr)
                 {
                     hasFriendInRange = true;
+                    insideRangeFriendlyEntitySet.Add(friend);
                     FriendAddBuff(friend);
                 }
                 else
                 {
-                    // Allies outside the range lose both buffs every frame, even ones added by
-                    // another tower of the same team.
-                    FriendRemoveBuff(friend);
+                    // Allies that leave this tower's range lose both buffs, but only if this
+                    // tower had them inside its range.
+                    if(insideRangeFriendlyEntitySet.Contains(friend))
+                    {
+                        insideRangeFriendlyEntitySet.Remove(friend);
+                        FriendRemoveBuff(friend);
+                    }
                 }
             }
 
@@ -112,11 +117,16 @@ namespace DRALEBEX
                 if(sqrMagnitude <= defenseBuffCheckRangeSqr)
                 {
                     hasFriendInRange = true;
+                    insideRangeFriendlyEntitySet.Add(friend);
                     FriendAddBuff(friend);
                 }
                 else
                 {
-                    FriendRemoveBuff(friend);
+                    if(insideRangeFriendlyEntitySet.Contains(friend))
+                    {
+                        insideRangeFriendlyEntitySet.Remove(friend);
+                        FriendRemoveBuff(friend);
+                    }
                 }
             }
 
