@@ -58,14 +58,13 @@ namespace DRALEBEX
 
         public override void Release()
         {
-            // Release clears the fields itself because Reset does not, and ChangeSkill is not
-            // cleared here. A reused record may still carry the last ChangeSkill value, so set it
-            // every time.
+            // Release clears the fields itself because Reset does not.
             base.Release();
             
             TargetSkillId = 0;
             ReplaceSkillId = 0;
             StopSkill = false;
+            ChangeSkill = false;
 
             Pool pool = KernalOrDisplay ? KernalCache.Instance.DataPool.SkillSenderPool : SimpleSingleton<VMCache>.Instance.DataPool.SkillSenderPool;
 
