@@ -715,6 +715,9 @@ namespace DRALEBEX
             return null;
         }
 
+        // Scratch list for JpsGetNeibourNodes, so the stored neighbour graph stays intact.
+        private List<KAstarNode> mJpsNeighbours = new List<KAstarNode>(8);
+
         //查找 后续点 
         //返回一个点序列
         List<KAstarNode> JpsGetNeibourNodes(KAstarNode node, uint mask)
@@ -722,7 +725,7 @@ namespace DRALEBEX
             KAstarNode parent = node.parent;
 
             //第一步，计算移动方向
-            node.neighbourNodeList.Clear();
+            mJpsNeighbours.Clear();
 
             //无父节点
             if (parent == null)
@@ -742,12 +745,12 @@ namespace DRALEBEX
                         KAstarNode neibourNode = gridInfo[tempX, tempY];
                         if (neibourNode != null && neibourNode.CanWalk(mask))
                         {
-                            node.neighbourNodeList.Add(neibourNode);
+                            mJpsNeighbours.Add(neibourNode);
                         }
                     }
                 }
 
-                return node.neighbourNodeList;
+                return mJpsNeighbours;
             }
 
             //链接上上一个节点，计算上上个父节点到当前节点的方向
@@ -765,15 +768,15 @@ namespace DRALEBEX
             {
                 KAstarNode tmpNode1 = gridInfo[x, y + diry];
                 if (tmpNode1 != null && tmpNode1.CanWalk(mask))
-                    node.neighbourNodeList.Add(tmpNode1);
+                    mJpsNeighbours.Add(tmpNode1);
 
                 KAstarNode tmpNode2 = gridInfo[x + dirx, y];
                 if (tmpNode2 != null && tmpNode2.CanWalk(mask))
-                    node.neighbourNodeList.Add(tmpNode2);
+                    mJpsNeighbours.Add(tmpNode2);
 
                 KAstarNode tmpNode3 = gridInfo[x + dirx, y + diry];
                 if (tmpNode3 != null && tmpNode3.CanWalk(mask))
-                    node.neighbourNodeList.Add(tmpNode3);
+                    mJpsNeighbours.Add(tmpNode3);
 
                 // Forced neighbour: when the cell behind on one axis is blocked, the diagonal past
                 // it must be opened or routes around that corner are lost.
@@ -783,7 +786,7 @@ namespace DRALEBEX
                 {
                     if (tmpNode5 != null && tmpNode5.CanWalk(mask))
                     {
-                        node.neighbourNodeList.Add(tmpNode5);
+                        mJpsNeighbours.Add(tmpNode5);
                     }
                 }
 
@@ -793,7 +796,7 @@ namespace DRALEBEX
                 {
                     if (dtmpNode5 != null && dtmpNode5.CanWalk(mask))
                     {
-                        node.neighbourNodeList.Add(dtmpNode5);
+                        mJpsNeighbours.Add(dtmpNode5);
                     }
                 }
             }
@@ -803,7 +806,7 @@ namespace DRALEBEX
                 {
                     KAstarNode tmpNode1 = gridInfo[x, y + diry];
                     if (tmpNode1 != null && tmpNode1.CanWalk(mask))
-                        node.neighbourNodeList.Add(tmpNode1);
+                        mJpsNeighbours.Add(tmpNode1);
 
                     KAstarNode tmpNode2 = gridInfo[x + 1, y];
                     KAstarNode tmpNode3 = gridInfo[x + 1, y + diry];
@@ -811,7 +814,7 @@ namespace DRALEBEX
                     {
                         if (tmpNode3 != null && tmpNode3.CanWalk(mask))
                         {
-                            node.neighbourNodeList.Add(tmpNode3);
+                            mJpsNeighbours.Add(tmpNode3);
                         }
                     }
 
@@ -821,7 +824,7 @@ namespace DRALEBEX
                     {
                         if (tmpNode5 != null && tmpNode5.CanWalk(mask))
                         {
-                            node.neighbourNodeList.Add(tmpNode5);
+                            mJpsNeighbours.Add(tmpNode5);
                         }
                     }
                 }
@@ -829,7 +832,7 @@ namespace DRALEBEX
                 {
                     KAstarNode tmpNode1 = gridInfo[x + dirx, y];
                     if (tmpNode1 != null && tmpNode1.CanWalk(mask))
-                        node.neighbourNodeList.Add(tmpNode1);
+                        mJpsNeighbours.Add(tmpNode1);
 
                     KAstarNode tmpNode2 = gridInfo[x, y + 1];
                     KAstarNode tmpNode3 = gridInfo[x + dirx, y + 1];
@@ -837,7 +840,7 @@ namespace DRALEBEX
                     {
                         if (tmpNode3 != null && tmpNode3.CanWalk(mask))
                         {
-                            node.neighbourNodeList.Add(tmpNode3);
+                            mJpsNeighbours.Add(tmpNode3);
                         }
                     }
 
@@ -847,14 +850,14 @@ namespace DRALEBEX
                     {
                         if (tmpNode5 != null && tmpNode5.CanWalk(mask))
                         {
-                            node.neighbourNodeList.Add(tmpNode5);
+                            mJpsNeighbours.Add(tmpNode5);
                         }
                     }
                 }
             }
             #endregion
 
-            return node.neighbourNodeList;
+            return mJpsNeighbours;
         }//跳点 节点 预计方向的查找
         /// <summary>
         /// Walks from neighbourNode in the direction taken from currentNode. It returns the first
