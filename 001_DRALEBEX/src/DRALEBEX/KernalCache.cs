@@ -36,6 +36,7 @@ namespace DRALEBEX
         public void CleanInstance()
         {
             Instance = null;
+            System.GC.SuppressFinalize(this);
         }
 
         /// <summary>
@@ -680,6 +681,7 @@ namespace DRALEBEX
             LFixed t = LFixed._01;
             if (!mEffectPath2Time.TryGetValue(effectPath, out t))
             {
+                t = LFixed._01;
                 string key = StringExt.SubStrAt(effectPath, "/");
                 // With high/low resolution enabled, a key ending in "_h" is cut back with BeforeAt
                 // so the high-res effect reads the duration of its base entry. The cache still

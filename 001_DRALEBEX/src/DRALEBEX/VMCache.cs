@@ -82,16 +82,15 @@ namespace DRALEBEX
         /// <summary>
         /// Returns a cached play time for an effect path. On a miss it looks up the last path
         /// segment in the skill resource config. With the high/low switch on, a trailing "_h" is
-        /// stripped first, so "fx/hit_h" and "fx/hit" share one entry. An unknown name yields 0 and
+        /// stripped first, so "fx/hit_h" and "fx/hit" share one entry. An unknown name yields 0.1 and
         /// is not cached, so it is looked up again on every call.
         /// </summary>
         public float GetEffectTime(string effectPath)
         {
-            // The initial value is always overwritten by the out parameter of TryGetValue, so the
-            // effective fallback is 0, not 0.1.
             float time = 0.1f;
             if (!mEffectPath2Time.TryGetValue(effectPath, out time))
             {
+                time = 0.1f;
                 var res = StringExt.SubStrAt(effectPath, "/");
                 if (GameConfig.OpenHighLowRes && res.EndsWith("_h"))
                 {
