@@ -42,11 +42,13 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Always returns false, so the timer keeps the driver registered; the UDP flush runs after
-        /// the frame so this tick's output goes out the same update.
+        /// Returns false while the driver is alive, so the timer keeps it registered, and true once
+        /// disposed; the UDP flush runs after the frame so this tick's output goes out the same update.
         /// </summary>
         public bool OnUpdate(double t)
         {
+            if (mDisposed)
+                return true;
             OnFrameTick(t);
             var net = KernalCache.Instance.NetworkManagerUDP;
             net?.ManualFlush();
@@ -465,7 +467,7 @@ namespace DRALEBEX
             if (viewData == null || ent == null)
                 return;
             var selfID = -1;
-            while ((ent=ent.ParentEntity.Lock())!=null)
+            while (ent.ParentEntity != null && (ent=ent.ParentEntity.Lock())!=null)
             {
                 if (selfID == ent.Model.ID)
                     break;
@@ -848,6 +850,7 @@ namespace DRALEBEX
             else
                 return;
 
+            VMSender.SendToKernal -= OnRecvDataFromView;
             mRequestQueue = null;
             if (mViewMsgHandler != null)
             {
