@@ -136,11 +136,12 @@ namespace DRALEBEX
                 // duration fires on the next update; e.g. total 3*FTime fires on the third update.
                 if (ti.mElapsedTime >= ti.mTotalTime)
                 {
+                    var id = ti.ID;
                     if (ti.mCallback != null)
                     {
                         ti.mCallback(this);
                     }
-                    RemoveTimeout(ti.ID);
+                    RemoveTimeout(id);
                 }
             }
 
