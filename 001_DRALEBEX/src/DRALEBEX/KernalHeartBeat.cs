@@ -42,8 +42,7 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Guards against double registration; mRegist is updated even when the bridge is not yet
-		/// available.
+		/// Guards against double registration; mRegist is set only once the bridge is available.
 		/// </summary>
 		private void SetNetCallback(bool regist)
 		{
@@ -51,7 +50,7 @@ namespace DRALEBEX
 			{
 				return;
 			}
-			mRegist = regist;
+			mRegist = false;
 			KernalCache kc = KernalCache.Instance;
 			if (kc == null)
 			{
@@ -63,6 +62,7 @@ namespace DRALEBEX
 			{
 				return;
 			}
+			mRegist = regist;
 			if (regist)
 			{
 				br.Regist(E_NetMatchCmd.RSP_PING, mOnRsp);
