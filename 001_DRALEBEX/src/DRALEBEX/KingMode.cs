@@ -126,6 +126,7 @@ namespace DRALEBEX
             // Handlers are detached before references are released, so no timer or click callback
             // reaches the released fields.
             RemoveEvents();
+            CancelTimeout();
 
             mReadyCdView = mReadyCdView.TryDispose();
             mCdReady = mCdReady.TryDispose();
@@ -601,6 +602,7 @@ namespace DRALEBEX
             mGameEnd = true;
 
             // This uses the last death recorded by OnPlayerDead through SetDeadUid.
+            if (mCurDeathId < 0) { return; }
             ViewEntity deader = mHeroList[mCurDeathId];
 
             int i = 0;
