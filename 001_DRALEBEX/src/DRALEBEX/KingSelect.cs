@@ -32,6 +32,7 @@ namespace DRALEBEX
         private Transform mEffectFlo;
         private Transform mEffectHit;
         private bool mEffectLoaded = false;
+        private Sequence mSeq;
 
         private bool mDisposed = false;
 
@@ -132,7 +133,7 @@ namespace DRALEBEX
             mEffectFlo.gameObject.SetActive2(true);
             mEffectHit.gameObject.SetActive2(false);
 
-            Sequence seq = DOTween.Sequence();
+            Sequence seq = mSeq = DOTween.Sequence();
 
             // After a 2-second delay the effect rises to the top point in 0.2 s, then drops to the
             // target in 0.3 s.
@@ -207,6 +208,8 @@ namespace DRALEBEX
 
             // Handlers are removed before the views are released, because RemoveEvents still needs
             // the button objects.
+            if (mSeq != null)
+                mSeq.Kill();
             RemoveEvents();
             DisposeView();
         }
