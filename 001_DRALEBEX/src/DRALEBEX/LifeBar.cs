@@ -299,7 +299,7 @@ namespace DRALEBEX
                 {
                     AttachChildGameObject(selfBarRoot, UIPanelPrefabPathConfig.UI_LIFEBAT_ITEM_SELFBAR);
                 }
-                Transform selfBarContainerTrans = selfBarRoot.transform.GetChild(0);
+                Transform selfBarContainerTrans = selfBarRoot.transform.childCount > 0 ? selfBarRoot.transform.GetChild(0) : null;
                 DetachChildGameObject(teamateBarRoot);
                 DetachChildGameObject(enemyBarRoot);
                 selfBarRoot.SetActive2(true);
@@ -312,7 +312,7 @@ namespace DRALEBEX
                 {
                     AttachChildGameObject(teamateBarRoot, UIPanelPrefabPathConfig.UI_LIFEBAT_ITEM_TEAMATEBAR);
                 }
-                Transform teamBarContainerTrans = teamateBarRoot.transform.GetChild(0);
+                Transform teamBarContainerTrans = teamateBarRoot.transform.childCount > 0 ? teamateBarRoot.transform.GetChild(0) : null;
                 DetachChildGameObject(selfBarRoot);
                 DetachChildGameObject(enemyBarRoot);
                 selfBarRoot.SetActive2(false);
@@ -325,7 +325,7 @@ namespace DRALEBEX
                 {
                     AttachChildGameObject(enemyBarRoot, UIPanelPrefabPathConfig.UI_LIFEBAT_ITEM_ENEMYBAR);
                 }
-                Transform enemyBarContainerTrans = enemyBarRoot.transform.GetChild(0);
+                Transform enemyBarContainerTrans = enemyBarRoot.transform.childCount > 0 ? enemyBarRoot.transform.GetChild(0) : null;
                 DetachChildGameObject(selfBarRoot);
                 DetachChildGameObject(teamateBarRoot);
                 selfBarRoot.SetActive2(false);
@@ -749,11 +749,11 @@ namespace DRALEBEX
         /// </summary>
         public void Reset()
         {
+            HideArrow();
             bShowArrow = false;
             bHideState = false;
             gameObject.transform.localScale = Vector3.zero;
 
-            HideArrow();
             HideBombCountNote();
 
             if(mHpBar != null)
