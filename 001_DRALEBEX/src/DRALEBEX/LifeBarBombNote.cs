@@ -18,7 +18,7 @@ namespace DRALEBEX
             }
 
             // The effect shows only once the count reaches the maximum. With no effect set, the
-            // else branch still reads mEffect.
+            // else branch skips it.
             if (null != mEffect && count >= maxCount)
             {
                 if (!mEffect.activeSelf)
@@ -26,7 +26,7 @@ namespace DRALEBEX
                     mEffect.SetActive2(true);
                 }
             }
-            else if (mEffect.activeSelf)
+            else if (null != mEffect && mEffect.activeSelf)
             {
                 mEffect.SetActive2(false);
             }
