@@ -95,11 +95,12 @@ namespace DRALEBEX
 
             mAchievementsNoteCount.SetText(mKillCount.ToString());
 
-            // The slide and fade only start when the note becomes visible; later kills just update
-            // the number.
-            if (!mAchievementsObj.activeSelf)
+            // The slide and fade only start when the note becomes visible or has faded out; later
+            // kills just update the number.
+            if (!mAchievementsObj.activeSelf || mCanvasGroupAchievements.alpha <= 0f)
             {
                 mAchievementsObj.SetActive2(true);
+                mCanvasGroupAchievements.alpha = 1f;
                 mAchievementsObj.transform.SetLocalPositionY(0);
                 // Rises 50 units over half a second, while the alpha fades out over one second
                 // after a 0.5 second delay.
