@@ -17,8 +17,8 @@ namespace DRALEBEX
         Slider mLeftTimeSlider;
         bool isShow = false;
         /// <summary>
-        /// One flag per skill, sized in Init from the skill count at that time; a longer list later
-        /// would index past its end.
+        /// One flag per skill, sized in Init from the skill count at that time and grown in
+        /// LateUpate when the skill list grows.
         /// </summary>
         List<bool> mIsShow = new List<bool>();
         //dispose
@@ -52,6 +52,7 @@ namespace DRALEBEX
         {
             if (mEntity == null || mEntity.Model == null) { return; }
             List<VSkillInfo> skillInfo = mEntity.Model.UiInfo.SkillsInfo;
+            while (mIsShow.Count < skillInfo.Count) { mIsShow.Add(false); }
             for (int i = 0, count = skillInfo.Count; i < count; i++)
             {
                 VSkillInfo info = skillInfo[i];
