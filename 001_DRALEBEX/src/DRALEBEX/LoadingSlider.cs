@@ -111,6 +111,7 @@ namespace DRALEBEX
         {
             if (op == null)
             {
+                mUpdateLoadSceneProcessValue = null;
                 return true;
             }
 
@@ -132,6 +133,7 @@ namespace DRALEBEX
                 else
                 {
                     op.allowSceneActivation = true;
+                    mUpdateLoadSceneProcessValue = null;
                     return true;
                 }
 
@@ -183,6 +185,7 @@ namespace DRALEBEX
             else
             {
                 isLoadRrsRunning = false;
+                mUpdateLoadResProcess = null;
                 return true;
             }
 
@@ -224,6 +227,7 @@ namespace DRALEBEX
                 op = null;
 
                 E_GameEvent.sNotifier.DispatchCmd("SCENE_LOAD_OVER", null);
+                mUpdate = null;
                 return true; 
             }
             return false;
@@ -240,6 +244,11 @@ namespace DRALEBEX
                 return;
             }
             this.mDisposed = true;
+
+            if (op != null)
+            {
+                mIsLoading = false;
+            }
 
             // The frame handlers are removed before the fields are released, so no callback can
             // run on a disposed object.
