@@ -171,9 +171,9 @@ namespace DRALEBEX
 			var calls = m_Map.Find(cmd);
 			if( null != calls )
 			{
-				// A handler that registers or removes a handler for the same type during dispatch
-				// changes the set while it is enumerated, and the enumerator throws.
-				foreach(var recv in calls)
+				// A handler may register or remove a handler for the same type during dispatch,
+				// so a snapshot of the set is enumerated.
+				foreach(var recv in new List<MsgPipe.MsgPipeHandler>(calls))
 				{
 					recv(this, cmd, data);
 				}
