@@ -66,6 +66,7 @@ namespace DRALEBEX
         {
             // The pool hands back either a fresh item or one returned by Reset; Init, AddEvent and
             // SetActive run in both cases so the two paths end in the same state.
+            if (sPool == null) sPool = new XPool<MailItem>();
             var item = sPool.Get();
             item.Init();
             item.AddEvent();
@@ -84,6 +85,7 @@ namespace DRALEBEX
             ClearRewardItem();
             mView.SetActive(false);
             mMailInfo = null;
+            if (sPool == null) sPool = new XPool<MailItem>();
             sPool.Put(this);
         }
 
