@@ -26,8 +26,8 @@ namespace DRALEBEX
 		/// </summary>
 		int mCurIndex = -1;//当前执行到第几步
 		/// <summary>
-		/// Position in CompensationList of the next reward pop-up; it only grows, so each
-		/// compensation is shown once.
+		/// Position in CompensationList of the next reward pop-up; it only grows until the next
+		/// Init, so each compensation is shown once.
 		/// </summary>
 		int curRewardTipIndex;
 		private PanelEventSystem mES = null;
@@ -39,6 +39,8 @@ namespace DRALEBEX
 		{
 			// Clears the list first so repeated Init calls do not queue the steps twice.
 			Clear();
+			mCurIndex = -1;
+			curRewardTipIndex = 0;
 			dg = DataManager.Instance.GlobalData;
 			mOperationTip = StartOperationTipStep;
 			mSignInTip = StartSignInStep;
