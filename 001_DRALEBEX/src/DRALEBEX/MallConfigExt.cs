@@ -252,7 +252,7 @@ namespace DRALEBEX
             }
             if (www.error != null)
             {
-                DownOperationActivitySprite(path, activityId);
+                CommonCoroutine.RunCorountine(DownOperationActivitySprite(path, activityId));
             }
             else
             {
