@@ -53,11 +53,12 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Checks only the flattened index, not each axis on its own. For example, with nCols = 10,
-        /// (12, 0) gives index 12 and counts as in range, even though it is really cell (2, 1).
+        /// Checks the column on its own and then the flattened index. For example, with nCols = 10,
+        /// (12, 0) counts as out of range, because column 12 does not exist.
         /// </summary>
         public bool IsOutOfRange(int c, int r)
         {
+            if (c < 0 || c >= nCols) return true;
             int index = c + r * nCols;
             if (index >= mList.Count || index < 0) return true;
             return false;
@@ -346,12 +347,12 @@ namespace DRALEBEX
                 }
 
                 index = this.index - 1;
-                if (index >= 0)
+                if (index >= 0 && this.index % parent.nCols != 0)
                 {
                     L.Add(parent.mList[index]);
                 }
                 index = this.index + 1;
-                if (index < parent.mList.Count)
+                if (index < parent.mList.Count && index % parent.nCols != 0)
                 {
                     L.Add(parent.mList[index]);
                 }
