@@ -146,7 +146,6 @@ namespace DRALEBEX
 					Vec3 v = remain * (LFixed.one/remainDist);
 					// y is zeroed before normalizing, so the horizontal step is dist whatever
 					// the height gap.
-					v.y = LFixed.zero;
 					dargPos += v * dist;
 					if (endPos == dargPos)
 					{

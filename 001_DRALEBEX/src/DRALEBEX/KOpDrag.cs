@@ -287,8 +287,6 @@ namespace DRALEBEX
 
                         // The step is flattened before normalising, so horizontal travel is
                         // stepDis regardless of any height gap.
-                        step.y = LFixed.zero;
-
                         dargPos = dargPos + (step * stepDis);
 
                         if (myEndPos == dargPos)

@@ -233,14 +233,6 @@ namespace DRALEBEX
             return false;
         }
 
-        /// <summary>
-        /// Random comparer; it never returns 0.
-        /// </summary>
-        int SortRandom(Vec3 x,Vec3 y)
-        {
-            return mRandomTool.Range(0,100)>50?-1:1;
-        }
-
         public override CommonActionParam GetParentActionParam(int id)
         {
             var p = new CommonActionParam();
