@@ -85,8 +85,14 @@ namespace DRALEBEX
         public void UpdateEntranceState()
         {
             // Failure is signalled by a gameModeId of -1. In that case both the timer and the lock
-            // get a -1 state, which hides the timer and locks the button.
+            // get a -1 state, which hides the timer and locks the button. A mode without a row in
+            // the game mode table fails the same way.
             this.modeFlowState = GameModeHelper.GetSlotFlowModeState(this.slotIndex);
+            X_GameMode.Data.Values gameModeConfig = GetGameModeConfigByGameModeTableId(this.modeFlowState.gameModeId);
+            if (gameModeConfig == null)
+            {
+                this.modeFlowState = new ModeFlowState(-1, -1);
+            }
             if (this.modeFlowState.gameModeId == -1)
             {
                 Debug.LogErrorFormat("第{0}个游戏模式入口，模式轮换更新失败", slotIndex);
@@ -97,15 +103,6 @@ namespace DRALEBEX
 
             // gameModeId is only overwritten on a successful lookup, so after a failure it keeps
             // the previous mode.
-            X_GameMode.Data.Values gameModeConfig = GetGameModeConfigByGameModeTableId(this.modeFlowState.gameModeId);
-            if (gameModeConfig == null)
-            {
-                Debug.LogErrorFormat("第{0}个游戏模式入口，模式轮换更新失败", slotIndex);
-                this.modeFlowState = new ModeFlowState(-1, -1);
-                this.modeTimeInfo.UpdateTimeInfo(this.modeFlowState);
-                this.modeLock.Updatelock(this.modeFlowState);
-                return;
-            }
             this.gameModeId = this.modeFlowState.gameModeId;
             this.mode = gameModeConfig.mode;
             this.versusNum = gameModeConfig.palyer_num;
