@@ -48,14 +48,14 @@ namespace DRALEBEX
         /// <returns></returns>
         public byte TypeAt(ref Vector3 pos)
         {
-            // Adding 0.5 before the cast rounds to the nearest cell edge instead of flooring to
-            // the cell that contains the point. Values between -1 and 0 truncate to 0, so slightly
+            // The cast truncates toward zero, giving the cell that contains the point. Values
+            // between -1 and 0 truncate to 0, so slightly
             // negative offsets still map to column 0.
-            int col = (int)((pos.x - min.x) / UNIT + 0.5f);
+            int col = (int)((pos.x - min.x) / UNIT);
             // Positions outside the grid report type 0, the same as an empty cell.
             if (col < 0) return 0;
             if (col >= cols) return 0;
-            int row = (int)((pos.z - min.z) / UNIT + 0.5f);
+            int row = (int)((pos.z - min.z) / UNIT);
             if (row < 0) return 0;
             if (row >= rows) return 0;
             return data[row * cols + col];
@@ -82,10 +82,10 @@ namespace DRALEBEX
         /// <param name="z"></param>
         public void IndexAt(ref Vec3 pos, out int x, out int z)
         {
-            // Rounds to the nearest grid line and does no bounds check, so the result can be
-            // negative or at least rows/cols.
-            x = ((pos.x - LMin.x) / LUNIT).round;
-            z = ((pos.z - LMin.z) / LUNIT).round;
+            // Floors to the cell that contains the point and does no bounds check, so the result
+            // can be negative or at least rows/cols.
+            x = ((pos.x - LMin.x) / LUNIT).floor;
+            z = ((pos.z - LMin.z) / LUNIT).floor;
         }
 
         /// <summary>
