@@ -35,12 +35,17 @@ namespace DRALEBEX
 			if(mMaterials != null && mMaterials.Length > 0)
 			{
 				// Colours line up with materials by index; a null renderer leaves a null material
-				// here, and GetColor then throws.
+				// here, which is skipped.
 				mColors = new Color[mMaterials.Length];
 				
 				for(int i = 0; i < mMaterials.Length; i++)
 				{
 					Material mater = mMaterials[i];
+
+					if(null == mater)
+					{
+						continue;
+					}
 
 					mColors[i] = mater.GetColor("_TintColor");
 				}
@@ -73,6 +78,11 @@ namespace DRALEBEX
 				{
 					// A zero limit stops new particles from emitting while the system keeps
 					// running.
+					if(null == mParticles[i])
+					{
+						continue;
+					}
+
 					mParticles[i].maxParticles = 0;
 				}
 			}
@@ -105,6 +115,11 @@ namespace DRALEBEX
 				{
 					int tComp = mMaxParticlesCount[i];
 					
+					if(null == mParticles[i])
+					{
+						continue;
+					}
+
 					mParticles[i].maxParticles = tComp;
 				}
 			}
@@ -118,8 +133,13 @@ namespace DRALEBEX
 				{
 					Material tMaterial = mMaterials[i];
 					
-					// Writes the main colour property, not _TintColor, which SetAlpha changes.
-					tMaterial.color = mColors[i];
+					if(null == tMaterial)
+					{
+						continue;
+					}
+
+					// Writes _TintColor, the property SetAlpha changes.
+					tMaterial.SetColor("_TintColor", mColors[i]);
 				}
 			}
 
@@ -127,6 +147,10 @@ namespace DRALEBEX
 			{
 				for(int i=0; i < mParticles.Length; i++)
 				{
+					if(null == mParticles[i])
+					{
+						continue;
+					}
 					
 					mParticles[i].maxParticles = mMaxParticlesCount[i];
 				}

@@ -50,6 +50,10 @@ namespace DRALEBEX
                 for (int i = 0; i < mMatInfo.mParticles.Length; ++i)
                 {
                     ParticleSystem particle = mMatInfo.mParticles[i];
+                    if (null == particle)
+                    {
+                        continue;
+                    }
                     int maxParticles = mMatInfo.mMaxParticlesCount[i];
                     // Particle caps shrink with the alpha; for example, 100 max at frac 0.75 gives
                     // 75. The arrays are matched by index, so mMaxParticlesCount must be at least
