@@ -107,6 +107,7 @@ namespace DRALEBEX
             List<Record> records = new List<Record>();
             Record record = null;
             var datas = cacheDictionary.GetList();
+            int packedCount = datas.Count;
 
             // Files are packed greedily in order. A file that does not fit in the current record
             // starts a new one, and earlier records are never revisited.
@@ -124,10 +125,18 @@ namespace DRALEBEX
                 string filePath = kv.Value;
                 if (!record.Insert(filePath, fileName))
                 {
-                    record = new Record();
-                    records.Add(record);
-                    record.mID = records.Count;
-                    record.Insert(filePath, fileName);
+                    Record next = new Record();
+                    next.mID = records.Count + 1;
+                    if (next.Insert(filePath, fileName))
+                    {
+                        record = next;
+                        records.Add(record);
+                    }
+                    else
+                    {
+                        --packedCount;
+                        Debug.LogError(string.Format("{0} could not be packed; it is missing or larger than {1} bytes.", filePath, Record.MAX_SIZE_PER_FILE));
+                    }
                 }
             }
 
@@ -143,7 +152,7 @@ namespace DRALEBEX
             using (StreamTool tool = new StreamTool(filePath1, true))
             {
                 tool.Out.Write(records.Count);
-                tool.Out.Write(datas.Count);
+                tool.Out.Write(packedCount);
                 tool.Out.Write((int)(totalBytes / 1024 / 1024));
                 tool.Flush();
             }
