@@ -52,21 +52,20 @@ namespace DRALEBEX
         #region Operations
 
         /// <summary>
-        /// Static, so every buffer instance goes through this one overlay for each value it
-        /// converts.
+        /// Each buffer instance has its own overlay, used for each value it converts.
         /// </summary>
-        private static TypeTransform TT = new TypeTransform();
+        private TypeTransform TT = new TypeTransform();
 
         public void Write(int i)
         {
             int idx = this.Position;
             this.Position += sizeof(int);
             this.Length += sizeof(int);
-            // Growth doubles the array once. With the default 8 bytes, writing an int at Position
+            // Growth doubles the array, or grows to the size needed if that is larger. With the default 8 bytes, writing an int at Position
             // 6 needs 10 bytes and the array grows to 16.
             if (this.mOriginData.Length < idx + sizeof(int))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(int)));
             }
             TT.int32 = i;
             this.mOriginData[idx] = TT.b1;
@@ -82,7 +81,7 @@ namespace DRALEBEX
             this.Length += sizeof(uint);
             if (this.mOriginData.Length < idx + sizeof(uint))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(uint)));
             }
             TT.uint32 = i;
             this.mOriginData[idx] = TT.b1;
@@ -98,7 +97,7 @@ namespace DRALEBEX
             this.Length += sizeof(float);
             if (this.mOriginData.Length < idx + sizeof(float))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(float)));
             }
             TT.float32 = i;
             this.mOriginData[idx] = TT.b1;
@@ -114,7 +113,7 @@ namespace DRALEBEX
             this.Length += sizeof(long);
             if (this.mOriginData.Length < idx + sizeof(long))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(long)));
             }
             TT.int64 = i;
             this.mOriginData[idx] = TT.b1;
@@ -134,7 +133,7 @@ namespace DRALEBEX
             this.Length += sizeof(double);
             if (this.mOriginData.Length < idx + sizeof(double))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(double)));
             }
             TT.float64 = i;
             this.mOriginData[idx] = TT.b1;
@@ -154,7 +153,7 @@ namespace DRALEBEX
             this.Length += sizeof(ulong);
             if (this.mOriginData.Length < idx + sizeof(ulong))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(ulong)));
             }
             TT.uint64 = i;
             this.mOriginData[idx] = TT.b1;
@@ -174,7 +173,7 @@ namespace DRALEBEX
             this.Length += sizeof(char);
             if (this.mOriginData.Length < idx + sizeof(char))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(char)));
             }
             TT.c = i;
             this.mOriginData[idx] = TT.b1;
@@ -213,7 +212,7 @@ namespace DRALEBEX
             this.Length += sizeof(short);
             if (this.mOriginData.Length < idx + sizeof(short))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(short)));
             }
             TT.int16 = i;
             this.mOriginData[idx] = TT.b1;
@@ -227,7 +226,7 @@ namespace DRALEBEX
             this.Length += sizeof(ushort);
             if (this.mOriginData.Length < idx + sizeof(ushort))
             {
-                Array.Resize<byte>(ref this.mOriginData, this.mOriginData.Length * 2);
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(ushort)));
             }
             TT.uint16 = i;
             this.mOriginData[idx] = TT.b1;
