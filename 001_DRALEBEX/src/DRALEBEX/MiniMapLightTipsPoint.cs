@@ -168,7 +168,7 @@ namespace DRALEBEX
             mMyTeamEffect = mMyTeamEffect.TryDispose();
             mEnemyEffect = mEnemyEffect.TryDispose();
 
-            mPanel = mPanel.TryDispose();
+            mPanel = null;
             mTi = mTi.TryDispose();
         }
 
