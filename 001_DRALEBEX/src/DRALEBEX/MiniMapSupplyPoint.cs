@@ -97,6 +97,8 @@ namespace DRALEBEX
 
             foreach (ViewEntity one in MyTeamList)
             {
+                if (one == null || one.mTransform == null || one.Model == null || one.Model.UiInfo == null)
+                    continue;
                 Vector3 onepos = one.mTransform.position;
                 onepos.y = 0;
                 float visionRange = one.Model.UiInfo.BaseVisionRange;
