@@ -95,7 +95,7 @@ namespace DRALEBEX
             }
         }
         /// <summary>
-        /// Guarded so that a second Dispose does not dispose the panel and timer again.
+        /// Guarded so that a second Dispose does not dispose the timer again.
         /// </summary>
         public override void Dispose()
         {
@@ -104,7 +104,7 @@ namespace DRALEBEX
 
             base.Dispose();
 
-            mPanel = mPanel.TryDispose();
+            mPanel = null;
             mTi = mTi.TryDispose();
         }
     }
