@@ -86,6 +86,7 @@ namespace DRALEBEX
                         // allowed stops after release.
                         StopMoveTimes++;
                         mInputCollection.MoveHandler.Stop();
+                        mLastAngle = -1;
                     }
                 }
             }
