@@ -40,6 +40,7 @@ namespace DRALEBEX
             tSkillUp1Com2.mHandler = (KBaseSkillAction action, CmdSkillCtrl cmd) =>
             {
                 action.mSkillInfo.mFireStateUI = true;
+                action.mSkillInfo.mFiring = true;
                 action.mSkillInfo.UserInfo.ShowBorder = true;
             };
             // With StopSkillAtVertigoSilence set, stun or silence stops the skill while it is
