@@ -31,8 +31,8 @@ namespace DRALEBEX
 
         public MultiAnimPlayer()
         {
-            mOnFinishActTimeout = OnFinishActTimeout;
-            mOnPrepareActTimeout = OnPrepareActTimeout;
+            mOnFinishActTimeout = ti => { if (0 == mGeneration) OnFinishActTimeout(ti); };
+            mOnPrepareActTimeout = ti => { if (0 == mGeneration) OnPrepareActTimeout(ti); };
         }
 
         public static readonly XPool<MultiAnimPlayer> sPool = new XPool<MultiAnimPlayer>();
@@ -53,6 +53,11 @@ namespace DRALEBEX
             ReleaseRecord(ref mPrepare);
             ReleaseRecord(ref mLoop);
             ReleaseRecord(ref mFinshed);
+
+            mGeneration++;
+            int tGen = mGeneration;
+            mOnFinishActTimeout = ti => { if (tGen == mGeneration) OnFinishActTimeout(ti); };
+            mOnPrepareActTimeout = ti => { if (tGen == mGeneration) OnPrepareActTimeout(ti); };
         }
 
         void ReleaseRecord(ref Record record)
@@ -141,6 +146,7 @@ namespace DRALEBEX
 
 
         bool mReleased = false;
+        int mGeneration = 0;
         public void Release()
         {
             if (mReleased)
