@@ -26,7 +26,7 @@ namespace DRALEBEX
             if (dd < LFixed.zero) { return false; }
             var h = dd.sqrt;
             p1 = a + normal * (dis - h);
-            p2 = a + normal * (dis + h + h);
+            p2 = a + normal * (dis + h);
             return true;
         }
 
