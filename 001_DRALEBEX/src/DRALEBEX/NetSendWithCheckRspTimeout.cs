@@ -22,6 +22,11 @@ namespace DRALEBEX
                 return;
             }
 
+            if (mTI != null)
+            {
+                mTI.Cancel();
+                mTI = null;
+            }
             mRspCmd = RspCmd;
             mOnRsp = onRsp;
             BridgeZone.Instance.Regist(RspCmd, OnRsp);
@@ -49,11 +54,8 @@ namespace DRALEBEX
         void OnRsp(IExtensible rsp)
         {
             BridgeZone.Instance.Remove(mRspCmd, OnRsp);
-            if (mOnRsp != null)
-            {
-                mOnRsp(rsp);
-                mOnRsp = null;
-            }
+            Action<IExtensible> onRsp = mOnRsp;
+            mOnRsp = null;
 
             // Cancelling the timer here keeps OnTimeout from firing after the reply has been
             // handled.
@@ -62,6 +64,11 @@ namespace DRALEBEX
                 mTI.Cancel();
                 mTI = null;
                 mOnTimeout = null;
+            }
+
+            if (onRsp != null)
+            {
+                onRsp(rsp);
             }
         }
     }
