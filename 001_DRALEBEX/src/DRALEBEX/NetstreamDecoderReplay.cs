@@ -111,7 +111,12 @@ namespace DRALEBEX
                     mCurMsgSize = 0;
                     mCurCmd = 0;
                 }
-                catch (Exception ) { }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    mCurMsgSize = 0;
+                    mCurCmd = 0;
+                }
 
                 // True is returned even when reading or handling threw, so the loop keeps running
                 // in this pass.
