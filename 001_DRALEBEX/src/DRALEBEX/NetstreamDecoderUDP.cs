@@ -197,7 +197,11 @@ namespace DRALEBEX
                 }
                 mCurMsgSize = 0;
             }
-            catch (Exception ) { }
+            catch (Exception e)
+            {
+                mCurMsgSize = 0;
+                Debug.LogException(e);
+            }
 
             return true;
         }
