@@ -507,6 +507,9 @@ namespace DRALEBEX {
                 RegistConnectSuccessEvent();
                 // If no server data arrives within 10 seconds, OnConnectTimeout disposes the
                 // connection and reports failure.
+                if (mConnectTimeout != null) {
+                    mConnectTimeout.Cancel();
+                }
                 mConnectTimeout = GlobalLogic.gGlobalTimer.SetTimeout(OnConnectTimeout, 10.0f);
             } catch (Exception) {
                 E_NetMsg.sPipe.DispatchCmd("CONNECT_FAILED_MATCH", null);
