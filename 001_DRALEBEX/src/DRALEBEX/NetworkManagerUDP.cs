@@ -91,6 +91,7 @@ namespace DRALEBEX
             }
             catch (Exception)
             {
+                Close();
             }
         }
 
@@ -162,8 +163,10 @@ namespace DRALEBEX
         {
             if (mImpl != null)
             {
-                // This ticks the UDP socket every frame. Queued commands are not flushed here.
+                // This ticks the UDP socket every frame and flushes any commands still queued.
                 mImpl.Update();
+                if (mSendStream.Buffer.Length > 0 || mSendStreamUR.Buffer.Length > 0)
+                    ManualFlush();
             }
             else
             {
