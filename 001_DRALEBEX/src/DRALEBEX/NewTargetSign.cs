@@ -390,10 +390,9 @@ namespace DRALEBEX
 
                                 forward = Rolatin * forward;
                                 Pos += forward;
-                                // The height is sampled at the forward offset rather than at the
-                                // final world position, so it is the map height at the offset
-                                // coordinates.
-                                Pos.y = (float)GetMapHeight(forward);
+                                // The height is sampled at the final world position, so it is the
+                                // map height under the mark.
+                                Pos.y = (float)GetMapHeight(Pos);
                             }
                             break;
                         case 2: //细箭头直线
@@ -589,7 +588,7 @@ namespace DRALEBEX
             // The select type only changes when the skill's index is in range; otherwise the
             // previous mCurSelectType stays. HideMark resets it to 1, which no switch here
             // handles, so nothing is drawn for it.
-            if (this.SkillRecord.select_type.Length > mSkillInfo.SelectTypeIdx)
+            if (mSkillInfo != null && this.SkillRecord.select_type.Length > mSkillInfo.SelectTypeIdx)
             {
                 mCurSelectType = this.SkillRecord.select_type[mSkillInfo.SelectTypeIdx];
             }
@@ -1341,7 +1340,7 @@ namespace DRALEBEX
                 // by 2.
                 mScaleSize.z = fireRange / SNAKE_ARRAW_W;
                 // 这个是实际的范围
-                this.coloredSectorIndicatorObject.transform.localScale = mScaleSize;
+                this.coloredSnakeIndicatorTrans.localScale = mScaleSize;
 
                 // 获取数据
                 if (this.snakeLeftPathDetectPoints == null || this.snakeRightPathDetectPoints == null)
