@@ -335,6 +335,13 @@ namespace DRALEBEX
                 mCommonEffectRender = mCommonEffectRender.TryDispose();
                 mCommonEffect = mCommonEffect.TryDispose();
                 mSignLogic = mSignLogic.TryDispose();
+
+                if (mProgressBar != null)
+                {
+                    mProgressBar.gameObject.SetActive2(false);
+                    VMCache.Instance.PutToPool(mProgressBar.gameObject);
+                    mProgressBar = null;
+                }
             }
         }
 
