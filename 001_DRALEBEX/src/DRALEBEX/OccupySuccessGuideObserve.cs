@@ -80,12 +80,11 @@ namespace DRALEBEX
                     break;
                 // 争夺3V3-占点
                 case 6:
-                    // Cases 5 and 6 also read sceneCarData, which is null unless the scene is the
-                    // car type.
-                    if (sceneThreeData != null && sceneCarData.OccupyPointsData != null)
+                    // Cases 5 and 6 read the scene field matching their own scene type.
+                    if (sceneThreeData != null && sceneThreeData.OccupyPointsData != null)
                     {
                         // 当数值大于后切换UI组件，避免数值超过
-                        float threeValue = sceneCarData.OccupyPointsData.Point_TeamA_P;
+                        float threeValue = sceneThreeData.OccupyPointsData.Point_TeamA_P;
                         int threeData = Mathf.FloorToInt(threeValue) > 100 ? 100 : Mathf.FloorToInt(threeValue);
                         if (threeData >= this.value)
                         {
@@ -96,7 +95,7 @@ namespace DRALEBEX
                     break;
                 // 守塔
                 case 5:
-                    if (sceneEscortData != null && sceneCarData.OccupyPointsData != null && sceneEscortData.OccupyPointsData.IsOccupyEnd)
+                    if (sceneEscortData != null && sceneEscortData.OccupyPointsData != null && sceneEscortData.OccupyPointsData.IsOccupyEnd)
                     {
                         EndGuide();
                         return true;
