@@ -367,6 +367,7 @@ namespace DRALEBEX
                 timer.RemoveUpdateHandler(Update);
                 timer.RemoveUpdateHandler(UpdateTowerHp);
                 timer.RemoveUpdateHandler(UpdateBossHp);
+                timer.RemoveUpdateHandler(UpdateGameTime);
             }
 
             E_BattleEvent.sNotifier.Remove("GAME_BOSS_DEAD", OnBossDead);
