@@ -51,6 +51,7 @@ namespace DRALEBEX
 
         private List<TBL.X_Skill.Data.Values> SkillRecords;
         private List<TBL.X_Skill.Data.Values> NormalSkillRecords;
+        private List<int> SkillInfoIndices;
 
         private PCSkillNoTargetComp skillNoTargetComp;
         private PCSkillSelectDirComp skillSelectDirComp;
@@ -146,6 +147,7 @@ namespace DRALEBEX
             HeroUiInfo heroData = Player.Model.UiInfo;
             SkillRecords = new List<TBL.X_Skill.Data.Values>();
             NormalSkillRecords = new List<TBL.X_Skill.Data.Values>();
+            SkillInfoIndices = new List<int>();
 
             var SkillConfRecord = TBL.X_Skill.Data.map;
             var skillList = heroData.SkillsInfo;
@@ -156,6 +158,7 @@ namespace DRALEBEX
                 if (SkillConfRecord.ContainsKey(skillInfo.SkillID))
                 {
                     SkillRecords.Add(SkillConfRecord[skillInfo.SkillID]);
+                    SkillInfoIndices.Add(i);
                     // The check uses the index in SkillsInfo, not the count of skills added, so a
                     // skipped ID also uses up one of the four slots.
                     if (i < MAX_CTRL_SKILL_COUNT)
@@ -300,10 +303,9 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Checks each of the first four skill records against the live SkillsInfo at the same
-        /// index. When the ID has changed, the button is reset and swapped in place. This relies on
-        /// SkillRecords and SkillsInfo sharing indices, which only holds when no ID was skipped in
-        /// InitSkills.
+        /// Checks each of the first four skill records against the live SkillsInfo entry it was
+        /// built from. When the ID has changed, the button is reset and swapped in place. The
+        /// SkillsInfo index of each record is kept in SkillInfoIndices by InitSkills.
         /// </summary>
         private void UpdateSkill()
         {
@@ -315,9 +317,14 @@ namespace DRALEBEX
                     if (SkillRecords.Count > i)
                     {
                         var skillConf = SkillRecords[i];
+                        if (skillConf.input_key < 1 || skillConf.input_key > CtrlBtns.Count)
+                        {
+                            continue;
+                        }
                         var btn = CtrlBtns[skillConf.input_key - 1];
                         int id1 = btn.SkillId;
-                        int id2 = curSkillInfos[i].SkillID;
+                        int infoIndex = SkillInfoIndices[i];
+                        int id2 = curSkillInfos[infoIndex].SkillID;
                         if (id1 != id2)
                         {
                             btn.Reset();
@@ -329,7 +336,7 @@ namespace DRALEBEX
                         // CtrlBtns[3].
                         if (skillConf.skill_style == 2)
                         {
-                            CheckUltimatSKillState(curSkillInfos[i]);
+                            CheckUltimatSKillState(curSkillInfos[infoIndex]);
                         }
                     }
                 }
@@ -675,7 +682,7 @@ namespace DRALEBEX
             }
 
             // Type 3 needs aiming when need_joystick is 1, and IsDirSkill claims it in that case.
-            if (firType == 3 && skillConf.need_joystick == 1)
+            if ((firType == 0 ? secType : firType) == 3 && skillConf.need_joystick == 1)
             {
                 return false;
             }
