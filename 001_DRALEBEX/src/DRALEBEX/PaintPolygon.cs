@@ -41,6 +41,8 @@ namespace DRALEBEX
             if (index > 0 && index < pointsPos.Length)
             {
                 pointsPos[index] = pos;
+                if (graphic != null)
+                    graphic.SetVerticesDirty();
             }
         }
     }
