@@ -964,6 +964,10 @@ namespace DRALEBEX
         {
             // Marks a page when any claimable server mission is also a visible task with that
             // ClassId. Hidden tasks do not count.
+            if (missionInfo == null)
+            {
+                return false;
+            }
             for (int i = 0; i < missionInfo.achievement_list.Count; i++)
             {
                 PbRoleMission mission = missionInfo.achievement_list[i];
