@@ -155,23 +155,51 @@ namespace DRALEBEX
 
 		private void SetSelectedItem ()
 		{
-			mDropdown.Value = SimpleSingleton<DataManager>.Instance.GlobalData.GetCurMatchServerIndex ();
+			int serverIndex = SimpleSingleton<DataManager>.Instance.GlobalData.GetCurMatchServerIndex ();
+			int optionIndex = -1;
+			for (int i = 0; serverIndex >= 0 && GetServerByOptionIndex (i) != null; i++) {
+				if (GetServerByOptionIndex (i) == dg.MatchServers [serverIndex])
+					optionIndex = i;
+			}
+			mDropdown.Value = optionIndex;
 		}
 
 		/// <summary>
-		/// The dropdown index is used directly as an index into the server list, which matches only
-		/// when every server produced an option in the same order.
+		/// The dropdown index is mapped back to the server that produced that option, skipping
+		/// servers that produced none.
 		/// </summary>
 		private void SelectedItem (int index)
 		{
 			if (dg.MatchServers != null && dg.MatchServers.Count > index) {
-				MatchServerData mserver = dg.MatchServers [index];
+				MatchServerData mserver = GetServerByOptionIndex (index);
 				if (mserver != null) {
 					proto.SetUserZoneReq msg = new proto.SetUserZoneReq ();
 					msg.zone = mserver.ZoneInfo.zone_id;
 					SimpleSingleton<NetworkManager>.Instance.SendCmd (0x20153, msg);	
 				}
 			}
+		}
+
+		private MatchServerData GetServerByOptionIndex (int index)
+		{
+			List<int> zoneId = new List<int>(TBL.X_Zone.Data.map.Keys);
+			int optionIndex = 0;
+			for (int i = 0; i < dg.MatchServers.Count; i++)
+			{
+				MatchServerData ms = dg.MatchServers [i];
+				if (ms == null || ms.ZoneInfo == null)
+					continue;
+				for (int zoneIndex = 0; zoneIndex < zoneId.Count; zoneIndex++) {
+					int zid = zoneId [zoneIndex];
+					if (TBL.X_Zone.Data.map [zid] != null && (long)ms.ZoneInfo.zone_id == (long)(TBL.X_Zone.Data.map [zid].zone)) {
+						if (optionIndex == index)
+							return ms;
+						optionIndex++;
+						break;
+					}
+				}
+			}
+			return null;
 		}
 
 		public void OnHide()
