@@ -45,7 +45,7 @@ namespace DRALEBEX
             button = FindChildObj("Image/bg/Button");
             mBtnClose = FindChildObj("Image/ButtonClose");
             title = GetChildUIScript<Text>("Image/bg/Title/TitleText");
-            item = GetChildUIScript<Sprite>("Image/bg/itemBg/item");
+            item = GetChildUIScript<Image>("Image/bg/itemBg/item").sprite;
             des = GetChildUIScript<Text>("Image/bg/Des/DesText");
             icon = GetChildUIScript<Image>("Image/bg/Button/IconBg/Icon");
             num = GetChildUIScript<Text>("Image/bg/Button/Text");
