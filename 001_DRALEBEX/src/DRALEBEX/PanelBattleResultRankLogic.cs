@@ -806,7 +806,11 @@ namespace DRALEBEX
             curResult.Sid = id;
             curResult.ListCurBattle.Add(GetCurBattleByType(DataType.KILL_NUM, sid));
             curResult.ListCurBattle.Add(GetCurBattleByType(DataType.DIED_NUM, sid));
-            curResult.ListCurBattle.Add(GetCurBattleByType(DataType.ASSIST_NUM, sid));
+            CurBattle assistBattle = GetCurBattleByType(DataType.ASSIST_NUM, sid);
+            if (assistBattle != null)
+            {
+                curResult.ListCurBattle.Add(assistBattle);
+            }
             curResult.ListCurBattle.Add(GetCurBattleByType(DataType.HIT_COEFF, sid));
             curResult.ListCurBattle.Add(GetCurBattleByType(DataType.BEAR_HIT, sid));
             curResult.ListCurBattle.Add(GetCurBattleByType(DataType.HEALING_COEFF, sid));
