@@ -264,7 +264,8 @@ namespace DRALEBEX
             }
             mBtnBuyItem.GetChildUIScript<Text>("Text").SetTextByUpperChar(tmpInt, false);
 
-            mBtnUseTip.SetTextById(178);
+            if (mBtnUseTip != null)
+                mBtnUseTip.SetTextById(178);
         }
 
         /// <summary>
@@ -715,7 +716,7 @@ namespace DRALEBEX
                         }
                     }
 
-                    if (giftItem.features_type == 9)
+                    if (giftItem != null && giftItem.features_type == 9)
                     {
                         // Packs with features_type 9 replace the table price with the x component
                         // of the price computed without the owned items. This happens after the
@@ -753,17 +754,17 @@ namespace DRALEBEX
             
             // PackageItem is a field and is never cleared on hide. A pack from an earlier showing
             // can therefore still be set when the current gift is not a pack.
-            if(PackageItem!=null)
+            if(giftItem != null && PackageItem!=null)
             {
                 // The description gets the first entry's count as its parameter. RefreshUIView
                 // multiplies it by the chosen quantity.
                 mGiftDecText.SetTextById(giftItem.description,PackageItem.item_num[0].ToString());
             }
-            else
+            else if (giftItem != null)
             {
                 mGiftDecText.SetTextById(giftItem.description);
             }
-            mPayTypeImg.sprite = UIGlobalFunction.Instance.GetIconByItemId(mPayType);
+            mPayTypeImg.sprite = UIGlobalFunction.Instance.GetIconByItemId(CurItemBuyType);
 
             mGiftItemDesc.SetText(GiftName);
 
@@ -772,7 +773,7 @@ namespace DRALEBEX
             mGiftView.SetActive2(true);
 
             string largeImgName = string.Empty;
-            largeImgName = giftItem.name.GetStringById();
+            largeImgName = giftItem != null ? giftItem.name.GetStringById() : string.Empty;
             ItemTittle.SetTextByUpperChar(largeImgName.ToUpper());
             UIGlobalFunction.Instance.SetTitleIconSize(ItemTittle, mRightTopIcon, 40);
 
@@ -1088,7 +1089,7 @@ namespace DRALEBEX
                     TBL.X_Skin.Data.Values skindata = UIGlobalFunction.Instance.GetSkinInfoById(tmpID);
                     int heroid = skindata != null? skindata.heroId: 0;
                     mIconLoader.AddLoadSkin(tmpObj.mHeroImg, heroid, tmpID);
-                    nameID = skindata.name;
+                    nameID = skindata != null ? skindata.name : 0;
 
                     if (mPlayerInfo.IsSkinGet((uint)heroid, (uint)tmpID))
                     {
