@@ -377,8 +377,8 @@ namespace DRALEBEX
 		/// <param name="data"></param>
 		private void CreateDescriptionItems(X_Skin.Data.Values data)
 		{
-			// The attribute block is shown only when both bonuses are positive; either one at zero
-			// hides the whole block, but the row of a positive bonus stays active inside it.
+			// The attribute block is shown when at least one bonus is positive; only the rows of
+			// positive bonuses are active inside it.
 			AttributeObj.SetActive2(true); 
 
 			int skinAddition = data.rune_addition;
@@ -418,6 +418,8 @@ namespace DRALEBEX
 				mAttributeDesc1.gameObject.SetActive2(false);
 				AttributeObj.SetActive2(false); 
 			}
+
+			AttributeObj.SetActive2(skinAddition > 0 || skinShaderAddition > 0);
 		}
 
 		/// <summary>
