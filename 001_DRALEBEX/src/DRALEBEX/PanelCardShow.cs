@@ -100,7 +100,7 @@ namespace DRALEBEX
 
 		/// <summary>
 		/// Card table fields are only filled when the id is found. If it is missing, no card or
-		/// hero text is set, yet the duplicate branch below still reads s.
+		/// hero text is set and the note shows the default text.
 		/// </summary>
 		public void ShowCard(int id)
 		{
@@ -125,7 +125,7 @@ namespace DRALEBEX
 			// A nonzero mRepetitionID means the card was already owned. The note then names the
 			// item given in exchange and its count, from repeat_restore_item and
 			// repeat_restore_num.
-			if (mRepetitionID != 0) 
+			if (mRepetitionID != 0 && s != null) 
 			{
 				X_Item.Data.Values x_item;
 				if(X_Item.Data.map.TryGetValue(s.repeat_restore_item,out x_item))
