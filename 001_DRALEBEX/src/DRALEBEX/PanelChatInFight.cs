@@ -426,6 +426,7 @@ namespace DRALEBEX
 
         public override void OnDestroy()
         {
+            SetTimerHandlerForShowMsgCd(false);
             UGUIClickHandler.Get(mBtnMsg).RemoveAllHandler(true);
             UGUIClickHandler.Get(mBtnWait).RemoveAllHandler(true);
             UGUIClickHandler.Get(mBtnType).RemoveAllHandler(true);
@@ -502,6 +503,7 @@ namespace DRALEBEX
             if (!mDisposed)
             {
                 mDisposed = true;
+                SetTimerHandlerForShowMsgCd(false);
                 base.Dispose();
                 if (this.mBtnMsg != null)
                 {
