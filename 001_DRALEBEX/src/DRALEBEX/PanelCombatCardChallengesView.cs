@@ -165,7 +165,7 @@ namespace DRALEBEX
 
             mbtnLeft.SetActive(m_CurPageIndex > 1);
             mbtnRight.SetActive(m_CurPageIndex < m_PageCnt);
-            for (int j = 0; j < 3; j++)
+            for (int j = 0; j < 3 && j < m_PageView.Length; j++)
             {
                 if (lastIndex == m_PageView[j].Index)
                 {
