@@ -50,7 +50,7 @@ namespace DRALEBEX
 
         /// <summary>
         /// These are static, so every instance shares them. InitValue adds the table's map into
-        /// this one on every show, so a second show hits keys that are already present.
+        /// this one on every show; XDictionary.Add overwrites a key already present.
         /// </summary>
         public static List<TBL.X_BattlePassLevelUpReward.Data.Values> list = new List<TBL.X_BattlePassLevelUpReward.Data.Values>();
         public static XDictionary<int, TBL.X_BattlePassLevelUpReward.Data.Values> map = new XDictionary<int, TBL.X_BattlePassLevelUpReward.Data.Values>();
@@ -170,9 +170,9 @@ namespace DRALEBEX
                     SetExpValue(BattleCardModel.Instance.ExpData);
                     //2：从服务器获取的等级和当前经验值,也就是当前数值，这个是可以直接获取的
                     expCur = cardinfo.exp;//当前经验值    
-                    // addLevel here is whatever is left from earlier, because GetBeforeExp sets it
-                    // only below. On the first show it is 0, so the label shows the card's current
-                    // level.
+                    // addLevel is cleared here, because GetBeforeExp sets it only below. It is 0
+                    // at this point, so the label shows the card's current level.
+                    addLevel = 0;
                     showCurLevel = cardinfo.level - addLevel;
 
                     //等级signText
@@ -260,9 +260,8 @@ namespace DRALEBEX
                 return 0;
             CompareExp = GetLevelUpExp(cardinfo.level - 1);
 
-            // This counts as a level-up when the gain is at least the previous level's cost, or
-            // when current experience is no higher than the gain.
-            isUpgrade = (expCur - expGet <= 0 || (!(expGet < CompareExp)));
+            // This counts as a level-up when current experience is no higher than the gain.
+            isUpgrade = (expCur - expGet <= 0);
             if (isUpgrade)
             {
                 int temp = 0;
@@ -277,9 +276,9 @@ namespace DRALEBEX
 
                 // Steps down one level at a time and adds up each level's cost. It stops once a
                 // level costs more than the total gain. exp is then the experience at match start
-                // inside beforeLevel, and addLevel is the number of levels crossed. If the table
-                // returns 0 for every level, the loop never ends.
-                while (expGet >= CompareExp)
+                // inside beforeLevel, and addLevel is the number of levels crossed. The loop also
+                // stops once it would go below level one.
+                while (expGet >= CompareExp && cardinfo.level - n > 0)
                 {
                     CompareExp = GetLevelUpExp(cardinfo.level - n);
 
@@ -330,11 +329,13 @@ namespace DRALEBEX
             mLevel.text = showCurLevel + string.Empty;
 
 
+            expGet = 0;
+
             //等级升级计算
             if (addLevel != 0)
             {
                 // Builds the total gain by adding the cost of each level crossed below the current
-                // level. expGet is not reset here, so it adds to any value already there. expMax
+                // level. expGet is reset to 0 above, so it holds only this gain. expMax
                 // ends as the cost of the lowest level crossed.
                 for (int i = 1; i <= addLevel; i++)
                 {
