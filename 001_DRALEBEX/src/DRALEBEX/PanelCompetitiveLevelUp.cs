@@ -86,6 +86,7 @@ namespace DRALEBEX
 			mTitle = obj.GetChildUIScript<Text>("Title/Note2");
 			mTitleObj = obj.FindChildObj("Title");
 			mTitleAlpha = obj.GetChildUIScript<CanvasGroup>("Title");
+			mDivitionIconBg = obj.FindChildObj("IconBg");
 
 			mDvitionObj.SetActive2(false);
 			mDivitionIconBg.SetActive2(false);
@@ -216,6 +217,7 @@ namespace DRALEBEX
 				// A rank with a star_count of zero shows a stage label instead of a star arc.
 				bool enableStage = mRankDataConfig.star_count == 0;
 				mCompetitiveView.SetPlayerDivition(mRankDataConfig, enableStage, mDivitionStageBg, mDivitionStage);
+				ShowStarForCurDivition(starCount);
 			}
 		}
 
