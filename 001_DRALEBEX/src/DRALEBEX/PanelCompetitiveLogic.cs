@@ -85,8 +85,8 @@ namespace DRALEBEX
             mParams.MessageTips = ExtensionMethods.GetStringById(11010);
             mParams.mTournaments = getDatas;
             // Choosing a tournament works like this: with no linked account, the bind dialog opens
-            // first. With a linked account and access, the password dialog opens before the
-            // confirm dialog. With a linked account and no access, the confirm dialog opens
+            // first. With a linked account and no access, the password dialog opens before the
+            // confirm dialog. With a linked account and access, the confirm dialog opens
             // directly.
             mParams.BtnOkAction = (proto.GameonTournamentInfo info) =>
             {
@@ -94,7 +94,7 @@ namespace DRALEBEX
                 proto.PbRoleInfo role = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo;
                 if (role.extended_info.is_link_twitch_account)
                 {
-                    if (info.have_access)
+                    if (!info.have_access)
                     {
                         showJoinTips();
                     }
