@@ -287,6 +287,7 @@ namespace DRALEBEX
         UGUIClickHandler.Get(desc.BtnAddFriend).onPointerClick += AddFriend;
         UGUIClickHandler.Get(desc.PlayerIcon.gameObject).RemoveAllHandler();
         // Clicking the row asks the server for that player's info.
+        UGUIClickHandler.Get(trans.gameObject).onPointerClick -= OnClickFriendHead;
         UGUIClickHandler.Get(trans.gameObject).onPointerClick += OnClickFriendHead;
       }
     }
