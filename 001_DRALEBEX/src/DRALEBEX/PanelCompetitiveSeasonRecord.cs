@@ -94,10 +94,11 @@ namespace DRALEBEX
             mRecordZone.gameObject.SetActive2(recordCountGTZERO);
 
 
-            // Item objects are created only on the first show. Later shows rebind the same objects
-            // by position, so the row count stays at the first history size.
-            if (mListRecordItems.Count == 0 && mMultRecord != null)
+            // Item objects are rebuilt whenever the history size changes. Otherwise the same
+            // objects are rebound by position.
+            if (mListRecordItems.Count != mRankHistory.Count && mMultRecord != null)
             {
+                mListRecordItems.Clear();
                 mMultRecord.SetAndExeOnInit(mRankHistory.Count, InitRecordItemData);
             }
             else
