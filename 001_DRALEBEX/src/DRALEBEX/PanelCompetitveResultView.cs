@@ -51,8 +51,7 @@ namespace DRALEBEX
 
         private List<ClientGameFinalReport.RankScoreChangItem> listBattleDatas;
         /// <summary>
-        /// Summed while item rows are built and never reset here, so showing the panel again
-        /// without a new instance adds onto the previous total.
+        /// Summed while item rows are built; reset each time the battle rows are rebuilt.
         /// </summary>
         private float mTotalAddedScore = 0;
 
@@ -287,7 +286,8 @@ namespace DRALEBEX
         private void SetBattleAchievement()
         {
             // Rows are built from the report; a null list leaves no rows and the total stays at
-            // its current value.
+            // zero.
+            mTotalAddedScore = 0;
             listBattleDatas = mGameEndData.rank_score_change_items;
 
             if ((null != mBattleDataCreater) && (listBattleDatas != null))
