@@ -171,8 +171,9 @@ namespace DRALEBEX
                 if (mission.refresh_cnt == 1)
                 {
                     desc.BtnRefresh.gameObject.SetActive2(true);
-                    // Handlers are appended with +=; a row rebuilt again with refresh_cnt 1 gets
-                    // another handler on the same button.
+                    // The handler is removed before being appended, so a row rebuilt again with
+                    // refresh_cnt 1 keeps a single handler on the same button.
+                    UGUIClickHandler.Get(desc.BtnRefresh).onPointerClick -= RefreshDailyTask;
                     UGUIClickHandler.Get(desc.BtnRefresh).onPointerClick += RefreshDailyTask;
                 }
                 else
@@ -235,14 +236,14 @@ namespace DRALEBEX
             for (; defIndex < idList.Length; defIndex++)
             {
                 int id = idList[defIndex];
+                // Slots beyond the reward list stay in whatever state they had before.
+                if (defIndex >= awardList.Count) break;
+
                 if (!X_Item.Data.map.TryGetValue(id, out itemData))
                 {
                     awardList[defIndex].Item.SetActive2(false);
                     continue;
                 }
-
-                // Slots beyond the reward list stay in whatever state they had before.
-                if (defIndex >= awardList.Count) break;
 
                 if (null == awardList[defIndex].Item) continue;
                 awardList[defIndex].Item.SetActive2(true);
