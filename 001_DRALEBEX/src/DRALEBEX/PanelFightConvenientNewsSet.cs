@@ -439,6 +439,7 @@ namespace DRALEBEX
                 var tempItem = this.mArrUserNewsItem[i];
                 tempItem.AddEvent();
             }
+            this.ChangeTypeList(this.mCurType);
         }
 
         public override void Update(){
