@@ -214,17 +214,18 @@ namespace DRALEBEX
             }
 
             rewardItem = null;
-            // This lookup writes to the same mTextGold1 fields as the victory lookup above, so its
-            // result replaces the victory value or hides the gold1 row.
+            // This lookup writes to the mTextGold2 fields, so the victory row above keeps its value.
             rewardItem = GetRewardByReason(rewardItems, EGameRewardReason.EGRR_KILL_POINT);
             if (rewardItem != null)
             {
-                mTextGold1.text = rewardItem.value.ToString();
+                mTextGold2.text = rewardItem.value.ToString();
+                mTextGold2Note.gameObject.SetActive(true);
+                mTextGold2.gameObject.SetActive(true);
             }
             else
             {
-                mTextGold1Note.gameObject.SetActive(false);
-                mTextGold1.gameObject.SetActive(false);
+                mTextGold2Note.gameObject.SetActive(false);
+                mTextGold2.gameObject.SetActive(false);
             }
 
             List<ClientGameFinalReport.RewardItem> expRewardItems = reward.exp_reward_list;
