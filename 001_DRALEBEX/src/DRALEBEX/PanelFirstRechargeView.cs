@@ -109,13 +109,14 @@ namespace DRALEBEX
                 return;
             }
             mAddedEvents = false;
+            PanelEvents.notifier.Remove("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
+            if (mBtnClose == null) { return; }
             UGUIClickHandler.Get(mBtnClose).onPointerClick -= Close;
             UGUIClickHandler.Get(mBtnBuynow).onPointerClick -= JumpToReChargeView;
             UGUIClickHandler.Get(mBtnMore).onPointerClick -= JumpToHeroInfoView;
             UGUIClickHandler.Get(mReceive).onPointerClick -= JumpToHeroDetailInfoView;
             if (mPlayVideo != null)
             { UGUIClickHandler.Get(mPlayVideo).onPointerClick -= PlayVideo; }
-            PanelEvents.notifier.Remove("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
         }
 
         /// <summary>
