@@ -511,8 +511,8 @@ namespace DRALEBEX
             FriendListItemDesc desc = trans.GetComponent<FriendListItemDesc>();
             PbRoleIconInfo temp = mBlackList[index];
 
-            desc.Icon.sprite = UIGlobalFunction.Instance.GetHeroHeadIconByID((uint)temp.uid, 0);
-            desc.Level.SetText("10");
+            desc.Icon.sprite = UIGlobalFunction.Instance.GetPlayerHeadIconByItemId((int)temp.image_id);
+            desc.Level.SetText(temp.level);
             desc.Name.SetText(temp.name);
         }
 
