@@ -494,9 +494,12 @@ namespace DRALEBEX
 		{
             SimpleSingleton<UIPanelAnimation>.Instance.StopAnimation(this);
             updateTime = 0;
-			// Needs mCurPage to be set; this holds after any OnShow, because the first show always
-			// selects a page.
-			mCurPage.OnHide();
+			// mCurPage is null when the panel was never shown, since only the first show selects
+			// a page.
+			if (null != mCurPage)
+			{
+				mCurPage.OnHide();
+			}
 			SimpleSingleton<DataManager>.Instance.GlobalData.CurLoginScenePanelID = ECurLoginSceneState.MAIN_VIEW;
 			SetUpdate_GetSocailInfo(false);
 		}
