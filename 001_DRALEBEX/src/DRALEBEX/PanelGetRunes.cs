@@ -361,9 +361,9 @@ namespace DRALEBEX
                     }
 
                     GetRuneParam param = this.m_params[0] as GetRuneParam;
-                    // value is read here even when the item lookup above fails. features_cnt[0] is
+                    // value is read here only when the item lookup above succeeds. features_cnt[0] is
                     // a hero id; when no hero matches, it is read as an occupation.
-                    if (TBL.X_Hero.Data.map.TryGetValue(value.features_cnt[0], out hero))
+                    if (value != null && TBL.X_Hero.Data.map.TryGetValue(value.features_cnt[0], out hero))
                     {
                         if (param.mode == GetRuneParam.ShowMode.Runes)
                         {
@@ -375,7 +375,7 @@ namespace DRALEBEX
                             str = (hero.occupation+103).GetStringById();
                         }
                     }
-                    else 
+                    else if (value != null)
                     {
                         int occupation = value.features_cnt[0];
                         int nameId = 0;
