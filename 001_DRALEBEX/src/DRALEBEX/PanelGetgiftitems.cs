@@ -61,14 +61,14 @@ namespace DRALEBEX
 			submitCallback11 = submitCallback;			
 			mClosePanelCallBack = closeBtnCallBack;
 
-            AnimationShow();
-
             // The sign-in panel is hidden while the reveal runs. ShowNextGifInfo reopens it after
             // the last item.
             if(LuaPanelOpen)
             {
                 UIPanelManager.HidePanelByName("PanelSignIn", true);
             }
+
+            AnimationShow();
         }
 
         /// <summary>
@@ -120,6 +120,7 @@ namespace DRALEBEX
         {
             var itemID = mListItems[curShowIndex].ItemId;
             var itemCount = mListItems[curShowIndex].ItemCnt;
+            isHave = 0;
 
             //判断是否是新武将
             X_Hero.Data.Values hero;
@@ -129,9 +130,8 @@ namespace DRALEBEX
                 heroList.Add((int)itemID);
 
                 // A duplicate is overwritten in place with its compensation item and count, so the
-                // final summary lists the item the player actually got. isHave is never reset
-                // between items. After the first duplicate, every later hero or skin is sent as a
-                // duplicate too.
+                // final summary lists the item the player actually got. isHave is reset for each
+                // item, so only a duplicate is sent as one.
                 if (mListItems[curShowIndex].IsRepeat)
                 {
                     isHave = 1;
@@ -198,8 +198,7 @@ namespace DRALEBEX
                 return;
             }
 
-            ShowAwardPanel();
-            curShowIndex = 0;
+            ShowNextGifInfo();
         }
 
         void SetCallBack()
