@@ -118,13 +118,14 @@ namespace DRALEBEX
         void SetCardData()
         {
             List<X_Card.Data.Values> cardConfigs = CardConfigExt.GetCardConfigListByHeroId((int)mCurHeroId);
-            // A hero with no card list leaves every slot as it was.
+            // A hero with no card list hides every slot.
             if (null == cardConfigs)
-                return;
+                cardConfigs = new List<X_Card.Data.Values>();
             for (int i = 0; i < mListCardDescs.Count; ++i)
             {
-                // Slots beyond the number of configs are not touched, so they keep the contents
-                // from an earlier hero.
+                // Slots beyond the number of configs are hidden, so they cannot show or be tapped
+                // with the contents from an earlier hero.
+                mListCardDescs[i].gameObject.SetActive2(cardConfigs.Count > i);
                 if (cardConfigs.Count > i)
                 {
                     HeroCardListItemDesc desc = mListCardDescs[i];
