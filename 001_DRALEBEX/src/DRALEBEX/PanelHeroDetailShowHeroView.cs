@@ -108,8 +108,8 @@ namespace DRALEBEX
                 return;
             }
 
-            // skinId is compared as passed in, before 0 is resolved to the equipped skin below.
-            if (mCurShowHeroId == DataManager.Instance.GlobalData.CurHeroSystemSelectedHeroID && mCurShowSkinId == skinId)
+            // A skinId of 0 keeps the model already shown for this hero; other ids are compared as passed in.
+            if (mCurShowHeroId == DataManager.Instance.GlobalData.CurHeroSystemSelectedHeroID && (skinId == 0 || mCurShowSkinId == skinId))
             {
                 return;
             }
