@@ -385,7 +385,7 @@ using proto;
             // The selection is applied only when the index lies inside mSkinList. Otherwise
             // CurSkinID is left unchanged, but the note and the parent view still refresh with the
             // previous mCurHeroSkinId.
-            if (null != mSkinList && mSkinList.Count > mSelectedIndex && mSelectedIndex != -1)
+            if (null != mSkinList && mSkinList.Count > mSelectedIndex && mSelectedIndex >= 0)
             {
                 SimpleSingleton<DataManager>.Instance.GlobalData.CurSkinID = mSkinList[mSelectedIndex];
                 mCurHeroSkinId = mSkinList[mSelectedIndex];
