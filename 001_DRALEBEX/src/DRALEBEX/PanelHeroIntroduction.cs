@@ -104,12 +104,12 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Only removes the click handler and drops references; the GameObjects are released in
-        /// Dispose.
+        /// Removes the click handler, releases the GameObjects through Dispose and drops references.
         /// </summary>
         public void OnDestroy()
         {
             UGUIClickHandler.Get(mBtnIntroductionExit).RemoveAllHandler(true);
+            Dispose();
 
             mTitle = null;
             mIntroductionText = null;
