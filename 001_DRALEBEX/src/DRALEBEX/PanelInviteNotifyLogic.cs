@@ -170,9 +170,9 @@ namespace DRALEBEX
                         }
                         (mView as PanelInviteNotifyView).OnAgreeInvitationRsp();
                     }
-                    // The game mode is read from the view, so this line expects mView to be a
-                    // PanelInviteNotifyView even when the null check above was false.
-                    uint gameMode = (mView as PanelInviteNotifyView).InvitateGameMode;
+                    // The game mode is read from the view when one is bound, otherwise from the
+                    // current invitation recorder.
+                    uint gameMode = mView != null ? (mView as PanelInviteNotifyView).InvitateGameMode : (uint)SimpleSingleton<PanelInviteNotifyModel>.Instance.CurInvitationRecorder.GameMode;
                     SimpleSingleton<DataManager>.Instance.GlobalData.GameMode = gameMode;
                     SimpleSingleton<DataManager>.Instance.GlobalData.CurModeSelectType = UIGlobalFunction.Instance.GetCurModeSelectType();
                     uint maxTeamCount = SimpleSingleton<PanelInviteNotifyModel>.Instance.CurInvitationRecorder.team_max_count;
