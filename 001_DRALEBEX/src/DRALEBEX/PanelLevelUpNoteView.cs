@@ -131,9 +131,9 @@ namespace DRALEBEX
             string stringById = noteTextId.GetStringById();
             if (levelUpNoteData != null)
             {
-                // The string has the form "<note>   <old>          <new>", with the new level
-                // shown in amber; for a jump from 4 to 5 the numbers are 4 and 5.
-                stringById = stringById + "   " + levelUpNoteData.old_level + "          <color=#FFBF00>" + levelUpNoteData.new_level + "</color>";
+                // The string has the form "<note>   <old>          <new>", with the new slot count
+                // shown in amber; for a rise from 2 to 3 slots the numbers are 2 and 3.
+                stringById = stringById + "   " + this.mLastGrooveCount + "          <color=#FFBF00>" + this.mCurGrooveCount + "</color>";
             }
             this.mRuneNote.SetText(stringById);
             // The icon under the note is moved to a fixed x of -48 whenever the rune line is
