@@ -224,7 +224,7 @@ namespace DRALEBEX
                 if (role.match_role.sid != SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.game_info.cur_game.sid)
                 {
                     teamerLoadSceneSliderText[i].gameObject.SetActive2(true);
-                    teamerLoadSceneSliderText[i].SetTextById(7010, "1");
+                    teamerLoadSceneSliderText[i].SetTextById(7010, "100");
                 }
             }
 
@@ -232,7 +232,7 @@ namespace DRALEBEX
             {
                 PbFullGameRole role = info.mOtherTeamInfo[i].mGameRole;
                 enemyLoadSceneSliderText[i].gameObject.SetActive2(true);
-                enemyLoadSceneSliderText[i].SetTextById(7010, "1");
+                enemyLoadSceneSliderText[i].SetTextById(7010, "100");
             }
         }
 
