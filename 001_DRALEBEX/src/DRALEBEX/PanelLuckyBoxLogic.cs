@@ -154,8 +154,10 @@ namespace DRALEBEX
             PanelEvents.notifier.Remove("PANEL_LUCKY_BOX_OPEN", OnOpen);
             SimpleSingleton<BridgeZone>.Instance.Remove(131205u, OnBoxLuckyBuyRsp);
             SimpleSingleton<BridgeZone>.Instance.Remove(131203u, OnBoxDrawRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(131201u, OnRemoveItemRsp);
             SimpleSingleton<BridgeZone>.Instance.Remove(131209u, OnFreeHeroRsp);
             SimpleSingleton<BridgeZone>.Instance.Remove(131393u, OnLuckyWheelRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(131213u, OnFreeRaffleRsp);
         }
 
         bool mDisposed = false;
