@@ -147,9 +147,10 @@ namespace DRALEBEX
         /// </summary>
         public void UpdateMail()
         {
-            // Clearing also unregisters GET_MAIL_LIST, so OnShow must register it again after
-            // calling this.
+            // Clearing also unregisters GET_MAIL_LIST, so it is registered again here; MailModel
+            // calls this directly too.
             ClearMailItem();
+            PanelEvents.notifier.Regist("GET_MAIL_LIST", OnGetMailList);
             var mail = SimpleSingleton<MailModel>.Instance.listMailInfo;
             mBtnGet.SetActive(false);
             mBtnDel.SetActive(false);
