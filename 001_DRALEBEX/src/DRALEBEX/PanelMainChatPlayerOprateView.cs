@@ -315,7 +315,7 @@ namespace DRALEBEX
                 // reflect the latest data rather than what was cached when the head was tapped. It
                 // may come back null, in which case the refusal check is skipped.
                 PbRoleIconInfo info = DataManager.Instance.PlayerInfo.GetRoleDetailsByUid(tUid);
-                mCurPlayerInfo = info;
+                if (null != info) mCurPlayerInfo = info;
                 if (null != info && mCurPlayerInfo.reject_friend)
                 {
                     string str = string.Format(ExtensionMethods.GetStringById(405), mCurPlayerInfo.name);
