@@ -503,9 +503,10 @@ namespace DRALEBEX
                 GameMarker.Instance.AddLogInfo("OnMatchNotify Failed CancelCurMatch");
             }
             CancelCurMatch();
-            // Fmn may be null here when the notice failed to cast, in which case this line reads
-            // Fmn.ret.
-            UIPanelManager.ShowTipsWithText(ExtensionMethods.GetErrorNoteStringById(Fmn.ret));
+            // Fmn may be null here when the notice failed to cast, in which case no tip is
+            // shown.
+            if (Fmn != null)
+                UIPanelManager.ShowTipsWithText(ExtensionMethods.GetErrorNoteStringById(Fmn.ret));
         }
 
         private void SetGameModeData(uint gameMode)
