@@ -82,16 +82,20 @@ namespace DRALEBEX
 
         private void GetActiveBuffs()
         {
-            if (null == mRoleInfo)
-            {
-                return;
-            }
-
             if (null == mListBuffs)
             {
                 mListBuffs = new List<PbBuff>();
             }
             mListBuffs.Clear();
+
+            if (null == mRoleInfo && !mDisposed)
+            {
+                mRoleInfo = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo;
+            }
+            if (null == mRoleInfo)
+            {
+                return;
+            }
 
             List<PbBuff> list = mRoleInfo.buff_info.buff_list;
             uint serverTime = SimpleSingleton<DataManager>.Instance.GlobalData.CurServerTime;
