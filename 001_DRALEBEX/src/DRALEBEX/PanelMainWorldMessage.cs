@@ -242,6 +242,7 @@ namespace DRALEBEX
         {
             isPanelOpened = false;
             mIsShowMarqueeMessage = false;
+            isInItemMsg = false;
             SetUpdate_ListenMessage(false);
         }
         #endregion
