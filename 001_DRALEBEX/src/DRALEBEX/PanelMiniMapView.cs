@@ -368,7 +368,10 @@ namespace DRALEBEX
                     Pos.y = height;
                     this.mCameraMoveObj.transform.position = Pos;
 
-                    player.mVCameraCtrl.SetLookAtPos(Pos);
+                    if (null != player.mVCameraCtrl)
+                    {
+                        player.mVCameraCtrl.SetLookAtPos(Pos);
+                    }
                 }
             }
         }
