@@ -58,11 +58,19 @@ namespace DRALEBEX
         public override void Init()
         {
 
-            // Init can run on a list left by an earlier Init; the guard avoids replacing it, but
-            // the two Add calls below still append again in that case.
+            // Init can run on a list left by an earlier Init; the guard avoids replacing it, and
+            // the earlier buttons are disposed and removed before the Add calls below.
             if (entranceButtonList == null)
             {
                 entranceButtonList = new List<GameModeEntranceButton>(3);
+            }
+            else
+            {
+                for (int i = 0; i < entranceButtonList.Count; i++)
+                {
+                    entranceButtonList[i].Dispose();
+                }
+                entranceButtonList.Clear();
             }
 
             //按钮入口组
