@@ -23,6 +23,9 @@ namespace DRALEBEX
         //活动对应的icon
         private XDictionary<int, Sprite> mDicActivity2Sprite = new XDictionary<int, Sprite>();
 
+        //已缓存icon的活动id
+        private List<int> mListSpriteKeys = new List<int>();
+
         /// <summary>
         /// Built lazily on the first get and then cached. Setting new raw data does not clear the
         /// cache, and a get before any set throws because the raw list is null.
@@ -68,6 +71,7 @@ namespace DRALEBEX
             if (!mDicActivity2Sprite.ContainsKey(activityId))
             {
                 mDicActivity2Sprite.Add(activityId, sprite);
+                mListSpriteKeys.Add(activityId);
             } else
             {
                 mDicActivity2Sprite[activityId] = sprite;
@@ -147,16 +151,17 @@ namespace DRALEBEX
         {
             if (mDicActivity2Sprite != null)
             {
-                // The loop indexes by position up to Count, while AddSprite stores under activity
-                // ids.
-                for(int i = 0; i < mDicActivity2Sprite.Count; i++)
+                // The loop walks the activity ids that AddSprite stored.
+                for(int i = 0; i < mListSpriteKeys.Count; i++)
                 {
-                    if(mDicActivity2Sprite[i] != null)
+                    int key = mListSpriteKeys[i];
+                    if(mDicActivity2Sprite[key] != null)
                     {
-                        UnityEngine.Object.Destroy(mDicActivity2Sprite[i]);
+                        UnityEngine.Object.Destroy(mDicActivity2Sprite[key]);
                     }
-                    mDicActivity2Sprite[i] = null;
+                    mDicActivity2Sprite[key] = null;
                 }
+                mListSpriteKeys.Clear();
                 mDicActivity2Sprite.Clear();
                 // After this the sprite cache may be null, and AddSprite and GetSpriteByActivityId
                 // return early when it is.
