@@ -570,7 +570,10 @@ namespace DRALEBEX
             mRankTime.SetText(getFightTime());
             int SceneModeType = DataManager.Instance.GlobalData.CurSceneModeType;
             mMapName.SetText(UIGlobalFunction.Instance.GetBattleModeName((uint)SceneModeType));
-            PlayExpSliderAnimation();
+            if (mAddSliderValue == null)
+            {
+                PlayExpSliderAnimation();
+            }
             // The next-level label is clamped again each Update so it never passes the table
             // maximum.
             if (mNextLevNum > mMaxLevel)
@@ -844,6 +847,8 @@ namespace DRALEBEX
             {
                 nextLevel = mMaxLevel;
             }
+            mNowLevNum = playerBaseLevel;
+            mNextLevNum = nextLevel;
             mNowLev.SetText(playerBaseLevel.ToString());
             mNextLev.SetText(nextLevel.ToString());
             if (X_Level.Data.map.TryGetValue(playerBaseLevel, out X_Level.Data.Values values))
@@ -937,9 +942,11 @@ namespace DRALEBEX
             }
             else
             {
-                // In the normal flow handlers are added without clearing, so each call adds one
-                // more.
+                // In the normal flow handlers are also cleared first, so a repeat call does not
+                // stack clicks.
+                UGUIClickHandler.Get(mBtnNext).RemoveAllHandler();
                 UGUIClickHandler.Get(mBtnNext).onPointerClick += OnClickNext;
+                UGUIClickHandler.Get(mBtnShare).RemoveAllHandler();
                 UGUIClickHandler.Get(mBtnShare).onPointerClick += OnBtnShare;
             }
         }
