@@ -244,10 +244,10 @@ namespace DRALEBEX
                     item.Icon.SetNativeSize();
                     SetItemBtnState(item.BtnOk, itemId);
                     // Handlers are cleared before being added, since this runs on every Update and
-                    // on each page change. Bg is not cleared here, so OnClickItem can pile up on
-                    // it.
+                    // on each page change.
                     UGUIClickHandler.Get(item.BtnOk.gameObject).RemoveAllHandler(true);
                     UGUIClickHandler.Get(item.Icon.gameObject).RemoveAllHandler(true);
+                    UGUIClickHandler.Get(item.Bg.gameObject).RemoveAllHandler(true);
 
                     UGUIClickHandler.Get(item.BtnOk.gameObject).onPointerClick += OnClickUseBtn;
                     UGUIClickHandler.Get(item.Bg.gameObject).onPointerClick += OnClickItem;
@@ -422,7 +422,7 @@ namespace DRALEBEX
           
             mPageBtnsScroller = mPageBtnsScroller.TryDispose();
             mCurEffectData = null;
-            mEffects = mEffects.TryDispose();
+            mEffects = null;
             mCurPageData = mCurPageData.TryDispose();
             mBtnPages = mBtnPages.TryDispose();
             mBtnPagesList = mBtnPagesList.TryDispose();
