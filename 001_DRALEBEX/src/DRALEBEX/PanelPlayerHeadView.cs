@@ -325,10 +325,8 @@ namespace DRALEBEX
                     int time2 = playerData.GetHeadGetTime(item2.id);
 
                     ret1 = (time1 > time2) ? 1 : 0;
-                    // Equal times also land here with ret1 0 and ret2 1, so the next step never
-                    // runs and equal-time items always return 1; the id tiebreak below is reached
-                    // only when this block is skipped.
-                    ret2 = (time1 > time2) ? 0 : 1;
+                    // Equal times leave both ret1 and ret2 at 0, so the id tiebreak below decides.
+                    ret2 = (time2 > time1) ? 1 : 0;
                 }
 
                 if (ret1 == ret2 && ret2 == 0)
