@@ -204,13 +204,13 @@ namespace DRALEBEX
             // 0 means draw: shown whenever the win id matches neither team's first entry.
             int ret = 0;
 
-            // Only the first entry of each team is read for its team id, so both lists must be
-            // non-empty.
-            if(mHisToryData.mMyTeamdDataList[0].teamId == mHisToryData.WinTeamID)
+            // Only the first entry of each team is read for its team id; an empty team list
+            // never matches.
+            if(mHisToryData.mMyTeamdDataList.Count > 0 && mHisToryData.mMyTeamdDataList[0].teamId == mHisToryData.WinTeamID)
             {
                 ret = 1;
             }
-            else if(mHisToryData.mOtherTeamDataList[0].teamId == mHisToryData.WinTeamID)
+            else if(mHisToryData.mOtherTeamDataList.Count > 0 && mHisToryData.mOtherTeamDataList[0].teamId == mHisToryData.WinTeamID)
             {
                 ret = 2;
             }
