@@ -131,9 +131,9 @@ namespace DRALEBEX
         public override void OnShow()
         {
             base.OnShow();
-            mHistoryData = mParent.GetHistoryList();
+            mHistoryData = mParent.GetHistoryList() ?? new List<PbGameRecord>();
             UpdateHistory();
-            // This throws if the parent returns null, which happens when it has no player info.
+            // The parent returns null when it has no player info; that is treated as an empty list.
             mNodataPanel.SetActive(mHistoryData.Count <= 0);
         }
 
