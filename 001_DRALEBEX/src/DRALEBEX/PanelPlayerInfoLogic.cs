@@ -68,14 +68,17 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Returns the pooled PlayerInfoData; mPlayerInfo is dereferenced without a null check, so
-        /// this relies on the panel having been opened at least once and on Dispose not having
-        /// cleared the field first.
+        /// Returns the pooled PlayerInfoData, if any, and clears the field so a later open takes
+        /// a fresh instance from the pool.
         /// </summary>
         public override void OnDestroy()
         {
          
-            mPlayerInfo.Release();
+            if (mPlayerInfo != null)
+            {
+                mPlayerInfo.Release();
+                mPlayerInfo = null;
+            }
             base.OnDestroy();
         }
 
