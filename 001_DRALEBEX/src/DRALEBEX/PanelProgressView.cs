@@ -28,6 +28,7 @@ namespace DRALEBEX
         /// </summary>
         private Vector2 mProgressRectSize;
         private string mCurTexPath = string.Empty;
+        private Texture mCloneTex;
         public PanelProgressView()
         {
             SetPanelPrefabPath(UIPanelPrefabPathConfig.UI_PANEL_PROGRESS);
@@ -68,6 +69,16 @@ namespace DRALEBEX
             progress.sizeDelta = new Vector2(0, mProgressRectSize.y);
             // Random.Range with int bounds excludes the upper bound, so indexTex is 1, 2 or 3.
             int indexTex = Random.Range(1, 4);
+            if (mCloneTex != null)
+            {
+                mLoadingBg.texture = null;
+                MonoBehaviour.Destroy(mCloneTex);
+                mCloneTex = null;
+            }
+            if (!string.IsNullOrEmpty(mCurTexPath))
+            {
+                SimpleSingleton<ResManager>.Instance.RemoveRes(mCurTexPath);
+            }
             mCurTexPath = UIPanelPrefabPathConfig.UI_LOAD_RAW_IMG + indexTex;
             ResLoader resTexRes = SimpleSingleton<ResManager>.Instance.Load(mCurTexPath, false);
             if (resTexRes != null && resTexRes.mMainAsset != null)
@@ -76,6 +87,7 @@ namespace DRALEBEX
                 // by mCurTexPath, so the path must stay in step with what was loaded here.
                 Texture clone = MonoBehaviour.Instantiate(resTexRes.mMainAsset) as Texture;
                 mLoadingBg.texture = clone;
+                mCloneTex = clone;
             }
         }
         /// <summary>
@@ -150,6 +162,11 @@ namespace DRALEBEX
             {
                 mLoadingBg.texture = null;
                 SimpleSingleton<ResManager>.Instance.RemoveRes(mCurTexPath);
+            }
+            if (mCloneTex != null)
+            {
+                MonoBehaviour.Destroy(mCloneTex);
+                mCloneTex = null;
             }
             mCurTexPath = string.Empty;
             UnloadPanelImg();
