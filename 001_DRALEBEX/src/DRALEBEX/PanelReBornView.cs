@@ -401,11 +401,15 @@ namespace DRALEBEX
                 TBL.X_Hero.Data.Values heroValue = TBL.X_Hero.Data.map[model.UiInfo.HeroId];
                 string heroName = UIGlobalFunction.Instance.GetHeroName(heroValue);
 
-                // This indexes the match record without a null check, unlike the killer path in
+                // The match record may be missing, as on the killer path in
                 // ShowResurrectionView.
                 var recordInfo = SimpleSingleton<VMCache>.Instance.GetMatchHeroInfoByUid(model.Uid);
-                int pid = recordInfo.ID;
-                string playerName = SimpleSingleton<DataManager>.Instance.mFightListInfo.GetPlayerNameById(pid);
+                string playerName = string.Empty;
+                if (recordInfo != null)
+                {
+                    int pid = recordInfo.ID;
+                    playerName = SimpleSingleton<DataManager>.Instance.mFightListInfo.GetPlayerNameById(pid);
+                }
                 playerName = string.IsNullOrEmpty(playerName) ? mDefaultName : playerName;
 
                 mAssistsObj[idx].SetActive2(true);
