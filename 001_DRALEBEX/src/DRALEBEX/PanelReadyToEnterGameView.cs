@@ -392,6 +392,7 @@ public class PanelReadyToEnterGameView : BasePanel
 
 	private void AddEventListener()
 	{
+		UGUIClickHandler.Get (mBtnStart).onPointerClick -= OnStartBtnClickCallBack;
 		UGUIClickHandler.Get (mBtnStart).onPointerClick += OnStartBtnClickCallBack;
 	}
 
@@ -426,6 +427,7 @@ public class PanelReadyToEnterGameView : BasePanel
 
 			SimpleSingleton<UIEffectManager>.Instance.StopEffect(descInfo.transform , eUIEffectType.MatchingReadyEffect);
 			descInfo.Icon.sprite = mDefaultPlayerIcon;
+			descInfo.Icon2.gameObject.SetActive2 (false);
 		} else {
 			Color descColor = descInfo.Icon.color;
 			// Ready frames take the icon's colour at full alpha.
