@@ -122,7 +122,7 @@ namespace DRALEBEX {
             (int)TreasureBoxDatas.Instance.mItemdataInfo[i].ItemId,
             out itemData);
 
-          SetItemState(newObject, itemData.features_type, i);
+          SetItemState(newObject, null != itemData ? itemData.features_type : 0, i);
 
           _ItemObjs.Add(newObject);
         }
@@ -135,13 +135,13 @@ namespace DRALEBEX {
             (int)TreasureBoxDatas.Instance.mItemdataInfo[i].ItemId,
             out itemData);
 
-          // itemData is read here without checking the TryGetValue result.
+          // itemData is null when the item id is not in the table.
           if (i < _ItemObjs.Count && null != _ItemObjs[i]) {
             _ItemObjs[i].SetActive2(true);
-            SetItemState(_ItemObjs[i], itemData.features_type, i);
+            SetItemState(_ItemObjs[i], null != itemData ? itemData.features_type : 0, i);
           } else {
             var newObject = UnityEngine.Object.Instantiate(mItemobj01);
-            SetItemState(newObject, itemData.features_type, i);
+            SetItemState(newObject, null != itemData ? itemData.features_type : 0, i);
 
             if (i < _ItemObjs.Count) {
               _ItemObjs[i] = newObject;
@@ -217,7 +217,9 @@ namespace DRALEBEX {
         uIDescInfo.Name.text = cardId.GetStringById();
       } else {
         uIDescInfo.Name.text = string.Empty;
-        mIconLoader.AddLoadIcon(uIDescInfo.Icon, itemData.id);
+        if (null != itemData) {
+          mIconLoader.AddLoadIcon(uIDescInfo.Icon, itemData.id);
+        }
       }
     }
 
