@@ -863,9 +863,9 @@ namespace DRALEBEX
             mCardItems = DisposeExt.TryDispose(mCardItems);
             mCardBg = DisposeExt.TryDispose(mCardBg);
             mCardSelectTag = DisposeExt.TryDispose(mCardSelectTag);
-            mListCardDescs.Clear();
+            if (mListCardDescs != null) mListCardDescs.Clear();
             mListCardDescs = DisposeExt.TryDispose(mListCardDescs);
-            mCards.Clear();
+            if (mCards != null) mCards.Clear();
             mCards = DisposeExt.TryDispose(mCards);
             mCardsIcon = DisposeExt.TryDispose(mCardsIcon);
             mCardItemTexts = DisposeExt.TryDispose(mCardItemTexts);
