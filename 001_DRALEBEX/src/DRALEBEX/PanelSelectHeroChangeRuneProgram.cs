@@ -126,7 +126,6 @@ namespace DRALEBEX
                     usedPageIndex = 0;
                 }
 
-                SetRunePlanBtnState(desc, index, isLocked, usedPageIndex);
 
 
                 // Rows are keyed by their use button, so a recycled scroll item reuses one entry
@@ -147,6 +146,8 @@ namespace DRALEBEX
 
                 //设置通用符文信息
                 UpdateRuneViewByHeroRuneData(occupation, index, isLocked, desc);
+
+                SetRunePlanBtnState(desc, index, isLocked, usedPageIndex);
 
                 // Clears any earlier handlers before adding SelectRune, so refilling a recycled
                 // row does not stack click handlers.
@@ -169,8 +170,8 @@ namespace DRALEBEX
                 SetRuneItemState(BtnStateController.E_BtnState.PRESSED, desc, false);
 
                 // Offline, showing the page in use also pushes its runes into the offline setup.
-                // This runs before UpdateRuneViewByHeroRuneData builds this row's plan data in
-                // InitItem, so the plan data from the previous fill is used.
+                // This runs after UpdateRuneViewByHeroRuneData has built this row's plan data in
+                // InitItem, so the current plan data is used.
                 if (!VMConfig.NetworkMode)
                 {
                     SetPVERuneData(desc.BtnUse);
@@ -187,10 +188,10 @@ namespace DRALEBEX
         {
             float alpha = 1;
             float bgRedAlpha = 1;
-            bool showBtn = false;
+            bool showBtn = true;
             uint nameColor = 0x00C9EEF2;
-            // Only the page in use gets the pressed look: dimmed backgrounds and a visible use
-            // button. Locked and selectable rows keep the use button hidden.
+            // Only the page in use gets the pressed look: dimmed backgrounds. The use button
+            // stays visible on every row.
             if (state == BtnStateController.E_BtnState.PRESSED)
             {
                 alpha = 0.6f;
