@@ -160,8 +160,12 @@ namespace DRALEBEX
 			Vector2 _downPoint;
 			UnityEngine.RectTransform _downSquare = ((UnityEngine.UI.Graphic)ChantPanelImg).rectTransform;
 			//判断downPoint是否为矩形框中的范围点
-			UnityEngine.RectTransformUtility.ScreenPointToLocalPointInRectangle(_downSquare, _selectData.position, _selectData.pressEventCamera, out _downPoint);
-			Boolean _isClickInFastPanel = isClickInFastPanel(_downPoint);
+			Boolean _isClickInFastPanel = false;
+			if (null != _selectData)
+			{
+				UnityEngine.RectTransformUtility.ScreenPointToLocalPointInRectangle(_downSquare, _selectData.position, _selectData.pressEventCamera, out _downPoint);
+				_isClickInFastPanel = isClickInFastPanel(_downPoint);
+			}
 			if (!_isClickInFastPanel)
 			{
 				mChatInputTips.gameObject.SetActive(true);
