@@ -409,7 +409,11 @@ namespace DRALEBEX
                 {
                     // The card is also saved on the local player's hero data, which is presumably
                     // kept for their next selection.
-                    SimpleSingleton<DataManager>.Instance.PlayerInfo.GetHeroData(rspData.hero_id).card_id = rspData.card_id;
+                    var heroData = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetHeroData(rspData.hero_id);
+                    if (heroData != null)
+                    {
+                        heroData.card_id = rspData.card_id;
+                    }
                 }
                 if (view != null)
                 {
@@ -518,8 +522,7 @@ namespace DRALEBEX
             GameNotifyCardSelectedV2 rspData = rspt as GameNotifyCardSelectedV2;
             if (rspData != null)
             {
-                // sid comes from the packet header, not from each role_list entry, so the team
-                // check gives the same answer for every entry.
+                // sid comes from each role_list entry, so the team check is made per entry.
                 for (int i = 0, iMax = rspData.role_list.Count; i < iMax; ++i)
                 {
                     PanelSelectHeroView view = mView as PanelSelectHeroView;
@@ -527,7 +530,7 @@ namespace DRALEBEX
                     {
                         return;
                     }
-                    uint sid = (uint)SimpleSingleton<NetworkManagerMatch>.Instance.GetDecoder().GetHead().sid;
+                    uint sid = (uint)rspData.role_list[i].sid;
                     if (SimpleSingleton<DataManager>.Instance.mFightListInfo.IsMyTeamBySid((int)sid))
                     {
                         view.mSelectHeroController.UpdateCardInfo(rspData.role_list[i].sid, rspData.role_list[i].card_id);
