@@ -819,7 +819,7 @@ namespace DRALEBEX
 						// request, so time-out counts as a confirm.
 						if (mCdTime <= 1)
 						{
-							if (CurSelectedHeroId > 0 && !mMySelfReady)
+							if (CurSelectedHeroId > 0 && !mMySelfReady && !isConfirm)
 							{
 								// mMySelfReady is already false here. It only becomes true when
 								// NoteSelectHeroOver echoes our own sid back.
