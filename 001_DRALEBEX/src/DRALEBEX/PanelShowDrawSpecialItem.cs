@@ -173,8 +173,8 @@ namespace DRALEBEX{
 					// a skin entry.
 					var skinConfig = UtilInstance.GetSkinInfoById(ID);
 					int HeroId = skinConfig!=null?skinConfig.heroId:0;
-					ir_itemName = skinConfig.name.GetStringById();
-					ir_attrubute = skinConfig.description.GetStringById();
+					ir_itemName = skinConfig != null ? skinConfig.name.GetStringById() : string.Empty;
+					ir_attrubute = skinConfig != null ? skinConfig.description.GetStringById() : string.Empty;
 					ir_itemIcon = UtilInstance.GetHeroSpriteById (HeroId, ID);
 					isSkinType = true;
 				}
