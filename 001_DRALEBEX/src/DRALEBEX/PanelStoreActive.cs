@@ -81,6 +81,7 @@ namespace DRALEBEX
         private Func<float, bool> mUpdateNextFreeTime;
 
         private bool mIsDisposed = false;
+        private bool mRewardPending = false;
 
         public PanelStoreActive(GameObject obj, PanelLuckyBoxView view)
         {
@@ -145,6 +146,13 @@ namespace DRALEBEX
 
         public override void OnHide()
         {
+            if (mIsInDraw)
+            {
+                // The spin is cut short, so clicks go back to the top panel and the reward is
+                // shown on the next show.
+                UIGlobalFunction.Instance.SetPanelReceiveClickEvent("PanelTopView", true);
+                mRewardPending = RealGetItem != null;
+            }
             mIsInDraw = false;
             RootObj.SetActive(false);
             mRotationEffect.SetActive2(false);
@@ -169,6 +177,11 @@ namespace DRALEBEX
             RootObj.SetActive(true);
             UpdateActiveState();
             UpdateDrawItem();
+            if (mRewardPending)
+            {
+                mRewardPending = false;
+                ShowDrawItem(CurDrawItem, RealGetItem);
+            }
         }
 
         public void OnSystemOpen()
@@ -215,6 +228,7 @@ namespace DRALEBEX
             {
                 // One prefab copy per table entry. Each copy is set up by CreateDrawItem with its
                 // index.
+                mDrawItemList.Clear();
                 mDrawItemMultp.SetAndExeOnInit(FreeHeroList.Count, CreateDrawItem);
             }
         }
@@ -553,6 +567,7 @@ namespace DRALEBEX
             {
                 // The page stays in the drawing state until OnRotationEnd.
                 mIsInDraw = true;
+                RealGetItem = null;
                 UIGlobalFunction.Instance.SetPanelReceiveClickEvent("PanelTopView", false);
                 DrawFreeHeroReq req = new DrawFreeHeroReq();
                 SimpleSingleton<NetworkManager>.Instance.SendCmd(ReqCmdId, req);
