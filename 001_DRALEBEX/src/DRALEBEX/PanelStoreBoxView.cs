@@ -486,7 +486,7 @@ namespace DRALEBEX
         private void OnRemoveDrawItem(int DrawId, int itemID)
         {
             GameObject CbTemp;
-            if (this.mItemIdObjDic.TryGetValue(itemID, out CbTemp))
+            if (this.mItemIdObjDic.TryGetValue(DrawId, out CbTemp))
             {
                 bool isSuccess = false;
                 // The count is checked before the config lookup, so once four are marked, any
@@ -1023,6 +1023,7 @@ namespace DRALEBEX
                     this.DrawId = (int)item.id;
                     this.RealDrawID = (int)RealId.id;
                     this.DrawCount = RealId.count;
+                    this.CurSuccessId = this.mCurConfigIdList[1];
                     this.SetBeginIdAndBeginIndex();
                     this.isInRotation = true;
                     UIGlobalFunction.Instance.SetPanelReceiveClickEvent("PanelTopView", false);
@@ -1176,6 +1177,7 @@ namespace DRALEBEX
             this.SetUpdate_mUpdateRotationItem(true);
             this.mCurDrawItemList = IdList;
             this.mCurRealDrawItemList = RealIdList;
+            this.mCurConfigIdList = configIdList;
             this.IsSpecial = isSpecial;
             // Index 0 is read without a check, so IdList, RealIdList and configIdList must each
             // hold at least one entry; an empty list throws here.
@@ -1386,6 +1388,7 @@ namespace DRALEBEX
         private List<uint> mServerRemoveItemList=new List<uint>();
         private List<PbItem> mCurDrawItemList=new List<PbItem>();
         private List<PbItem> mCurRealDrawItemList=new List<PbItem>();
+        private List<int> mCurConfigIdList=new List<int>();
         private List<uint> mClientRemoveItemList=new List<uint>();
 
         private IconLoader mIconLoad = new IconLoader();
