@@ -1231,7 +1231,8 @@ namespace DRALEBEX
 
         private void ShowPreViewHeroOrSkin()
         {
-            SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = CurItemId;
+            var skinCfg = UIGlobalFunction.Instance.GetSkinInfoById(CurItemId);
+            SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = skinCfg != null ? skinCfg.heroId : CurItemId;
 
             this.mParentView.HidePanel(true); // 隐藏Lucky界面TopView
 

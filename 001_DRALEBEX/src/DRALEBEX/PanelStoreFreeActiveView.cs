@@ -173,6 +173,10 @@ namespace DRALEBEX
                 mCanvas = RootObj.AddComponent<Canvas>();
                 bAddCanvas = true;
             }
+            if (mIsInDraw)
+            {
+                UIGlobalFunction.Instance.SetPanelReceiveClickEvent("PanelTopView", true);
+            }
             mIsInDraw = false;
             RootObj.SetActive(false);
             mRotationEffect.SetActive2(false);
@@ -407,7 +411,7 @@ namespace DRALEBEX
                 // first. Other items show the inline tips view placed at the slot's index.
                 if (Model.features_type == Hero_Type || Model.features_type == Skin_Type)
                 {
-                    SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = ObjId;
+                    SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = Model.features_type == Skin_Type ? UIGlobalFunction.Instance.GetSkinInfoById(ObjId).heroId : ObjId;
                     ParentView.HidePanel(true);
                     PanelEvents.notifier.DispatchCmd(PanelEvents.PANEL_HERO_DETAILINFO_OPEN, null);
                 }
@@ -667,6 +671,7 @@ namespace DRALEBEX
             if (CurTime >= NextRaffleTime)  //允许抽取
             {
                 mDrawText.SetTextById(30376);
+                mBtnDraw.SetActive2(true);
                 GrayUtils.SetObjAndChildsGray(mBtnDraw, false);
 
                 UGUIClickHandler.Get(mBtnDraw).onPointerClick += OnDrawClick;

@@ -355,7 +355,7 @@ namespace DRALEBEX
                 // but only if the wheel row is found.
                 if (values.features_type == Hero_Type || values.features_type == Skin_Type)
                 {
-                    SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = itemId;
+                    SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = values.features_type == Skin_Type ? instance.GetSkinInfoById(itemId).heroId : itemId;
                     ParentView.HidePanel(true);
                     PanelEvents.notifier.DispatchCmd("PANEL_HERO_DETAILINFO_OPEN",null);
                 }
