@@ -284,7 +284,7 @@ namespace DRALEBEX
             {
                 X_Skin.Data.Values xHeroSkinCfg = UIGlobalFunction.Instance.GetSkinInfoById(data.itemid);
                 int HeroId = xHeroSkinCfg != null ? xHeroSkinCfg.heroId : 0;
-                herotext = xHeroSkinCfg.name.GetStringById();
+                herotext = xHeroSkinCfg != null ? xHeroSkinCfg.name.GetStringById() : string.Empty;
 
 
                 if (SimpleSingleton<DataManager>.Instance.PlayerInfo.IsSkinGet((uint)HeroId, (uint)data.itemid))
@@ -470,7 +470,9 @@ namespace DRALEBEX
         {
             int itemId = UIGlobalFunction.Instance.GetDataByObj(obj.transform.parent.gameObject, "ItemID");
             int id = UIGlobalFunction.Instance.GetDataByObj(obj.transform.parent.gameObject, "ID");
-            if (!SimpleSingleton<GlobalFunction>.Instance.IsUnBlocked(7, itemId))
+            X_Skin.Data.Values xHeroSkinCfg = UIGlobalFunction.Instance.GetSkinInfoById(itemId);
+            int HeroId = xHeroSkinCfg != null ? xHeroSkinCfg.heroId : 0;
+            if (!SimpleSingleton<GlobalFunction>.Instance.IsUnBlocked(7, HeroId))
             {
                 string text = 100001.GetStringById();
                 UIPanelManager.ShowTipsWithText(text);
@@ -517,7 +519,7 @@ namespace DRALEBEX
                 }
                 else
                 {
-                    SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = itemId;
+                    SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID = HeroId;
                     mlogic.mView.HidePanel(true);
                     PanelEvents.notifier.DispatchCmd("PANEL_HERO_DETAILINFO_OPEN", null);
                 }
