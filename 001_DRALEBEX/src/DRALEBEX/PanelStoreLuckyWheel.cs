@@ -158,10 +158,11 @@ namespace DRALEBEX
             RootObj.SetActive(false);
             isInDraw = false;
             mRotationEffect.SetActive2(false);
-            // The spin handler and the pending result are both cancelled, so a hidden page never
-            // finishes a spin. Clicks on PanelTopView are not turned back on here.
+            // The spin handler and the pending result timer are both cancelled. Any granted
+            // reward is shown at once, and clicks on PanelTopView are turned back on.
             SetUpdate_mUpdateRotationItem(false);
 			GlobalLogic.gTimer.RemoveTimeout(mOnRotationEnd);
+            FinishPendingDraw();
             
             if (CurHitEffectObj != null)
             {
@@ -197,6 +198,21 @@ namespace DRALEBEX
             mRotationEffect.SetActive2(false);
             SetUpdate_mUpdateRotationItem(false);
 			GlobalLogic.gTimer.RemoveTimeout(mOnRotationEnd);
+            FinishPendingDraw();
+        }
+
+        private void FinishPendingDraw()
+        {
+            if (RealGetItem == null)
+            {
+                return;
+            }
+            List<proto.PbItem> items = RealGetItem;
+            RealGetItem = null;
+            RotationTimes = 0;
+            isInDraw = false;
+            UIGlobalFunction.Instance.SetPanelReceiveClickEvent("PanelTopView", true);
+            ShowDrawItem(CurDrawId, items);
         }
 
         private void UpdateActiveState()
@@ -500,6 +516,7 @@ namespace DRALEBEX
 			// null when the callback runs.
 			SimpleSingleton<UIEffectManager>.Instance.RemoveEffect(CurHitEffectObj.transform, eUIEffectType.BoxDrawItemEffect);
             ShowDrawItem(CurDrawId, RealGetItem);
+            RealGetItem = null;
         }
 
         private void ShowDrawItem(int drawId, List<proto.PbItem> realItem)
@@ -573,8 +590,7 @@ namespace DRALEBEX
             // through SetIsInDraw, or the spin ends.
             if (!isInDraw)
             {
-                isInDraw = true;
-                // When the request is still on cooldown, isInDraw stays true and no dialog opens.
+                // When the request is still on cooldown, isInDraw stays false and no dialog opens.
                 if (!ReqCDTool.Instance.CheckCDTime(131392))
                 {
                     int time = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetLuckyWheelTimes();
@@ -586,6 +602,7 @@ namespace DRALEBEX
                         parm.Price = values.consume_item_count;
                         parm.ItemType = PanelBuyItemTipsView.ItemType.LUCKYWHEEL;
                         parm.CloseCallBack = SetIsInDraw;
+                        isInDraw = true;
                         PanelBuyItemTipsView view = UIPanelManager.ShowBuyItemTips(parm);
                     }
                 }
@@ -679,6 +696,7 @@ namespace DRALEBEX
 			mDrawItemIdDic = mDrawItemIdDic.TryDispose();
 			mCanvas = mCanvas.TryDispose();
 			SetUpdate_mUpdateNextFreeTime(false);
+			SetUpdate_mUpdateRotationItem(false);
 			GlobalLogic.gTimer.RemoveTimeout(mOnRotationEnd);
 			
 		}
