@@ -270,9 +270,9 @@ namespace DRALEBEX
             }
             else
             {
-                // Iterates the built cells, not the new id list; a shorter id list after a refresh
-                // would make UpdateMysterItem index past its end.
-                for (int i = 0, imax = mMysterItemObjList.Count; i < imax; i++)
+                // Iterates the built cells, bounded by the new id list so a shorter list after a
+                // refresh only rewrites the cells it has ids for.
+                for (int i = 0, imax = Mathf.Min(mMysterItemObjList.Count, mCurMysterIdList.Count); i < imax; i++)
                 {
                     UpdateMysterItem(mMysterItemObjList[i].transform, i);
                 }
