@@ -175,6 +175,7 @@ namespace DRALEBEX
 
         void SetChestItemInfo(Transform trans, x_mall_conf data, bool isShowTip = false, int endSellTime = 0)
         {
+            trans.gameObject.SetActive(true);
             #region ---解析数据---
             // Index 0 of each price array is the gold slot and index 1 the diamond slot; both
             // arrays must hold at least two entries.
