@@ -392,6 +392,7 @@ namespace DRALEBEX
             if (mCurPage != null)
             {
                 mCurPage.OnHide();
+                mCurPage = null;
             }
             ResetData();
             SimpleSingleton<DataManager>.Instance.GlobalData.CurLoginScenePanelID = ECurLoginSceneState.STORE_VIEW;
@@ -437,13 +438,12 @@ namespace DRALEBEX
                     kv.Value.Dispose();
                 }
             }
-            // Calls each page without null checks, so every one of these pages must have been
-            // created before the panel is destroyed.
-            mSkinView.OnDestroy();
-            mHeroView.OnDestroy();
-            mItemView.OnDestroy();
-            mGiftView.OnDestroy();
-            mCommendView.OnDestroy();
+            // Pages whose store type was disabled were never created and are skipped.
+            if (mSkinView != null) mSkinView.OnDestroy();
+            if (mHeroView != null) mHeroView.OnDestroy();
+            if (mItemView != null) mItemView.OnDestroy();
+            if (mGiftView != null) mGiftView.OnDestroy();
+            if (mCommendView != null) mCommendView.OnDestroy();
             mSkinView = null;
             mHeroView = null;
             mItemView = null;
