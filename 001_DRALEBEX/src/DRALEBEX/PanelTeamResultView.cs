@@ -121,8 +121,10 @@ namespace DRALEBEX
 
         public override void OnDestroy()
         {
-            UGUIClickHandler.Get(mFriendBtn).RemoveAllHandler(true);
-            UGUIClickHandler.Get(mReportBtn).RemoveAllHandler(true);
+            if (mFriendBtn != null)
+                UGUIClickHandler.Get(mFriendBtn).RemoveAllHandler(true);
+            if (mReportBtn != null)
+                UGUIClickHandler.Get(mReportBtn).RemoveAllHandler(true);
             UGUIClickHandler.Get(mBtnPlayAgain).RemoveAllHandler(true);
             UGUIClickHandler.Get(mBtnBack).RemoveAllHandler(true);
             UGUIClickHandler.Get(mBtnShare).RemoveAllHandler(true);
@@ -427,6 +429,7 @@ namespace DRALEBEX
                 GrayUtils.SetObjAndChildsGray(mBtnBack, false);
                 GrayUtils.SetObjAndChildsGray(mBtnShare, false);
 
+                RemoveEvents();
                 initBtnEvent();
             }
         }
