@@ -91,10 +91,10 @@ namespace DRALEBEX
                 mIcon.SetActive2(bIsWithIcon);
             }
 
+            leftTime = 0;
             if (this.m_params.Length > 3)//倒计时
             {
-                // leftTime is only set when params[3] is given, so a reused panel otherwise keeps
-                // the previous value.
+                // leftTime is only set when params[3] is given; otherwise it stays zero.
                 leftTime = (uint)m_params[3];
             }
 
