@@ -301,6 +301,7 @@ namespace DRALEBEX
             mType2.SetActive2(false);
             mType1.SetActive2(true);
             mType3.SetActive2(false);
+            mType4.SetActive2(false);
 
             // Text notices use a fixed frame height of 602.
             mContainerRectTrans.sizeDelta = new Vector2(mContainerSizeX, 602);
