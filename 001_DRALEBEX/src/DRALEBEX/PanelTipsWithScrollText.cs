@@ -88,6 +88,7 @@ namespace DRALEBEX
         public override void OnShow()
         {
             string str = string.Empty;
+            this.mCloseCallback = null;
             // Moved to the last sibling so the notice draws over panels that were opened earlier
             // under the same parent.
             this.m_tran.SetAsLastSibling();
@@ -105,8 +106,8 @@ namespace DRALEBEX
                 }
                 if (3 <= base.m_params.Length)
                 {
-                    // The callback from an earlier show is replaced only when a third param is
-                    // given. With one or two params, the old callback still runs on hide.
+                    // The callback is set only when a third param is given. With one or two
+                    // params, no callback runs on hide.
                     this.mCloseCallback = base.m_params[2] as Action;
                 }
             }
