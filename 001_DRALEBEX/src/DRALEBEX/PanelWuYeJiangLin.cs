@@ -35,6 +35,7 @@ namespace DRALEBEX
             {
                 mTi = mTi.TryDispose();
                 HidePanel(true);
+                UICanvasManager.Instance.EnableBlackCamera(false);
             }
         }
         public override void OnShow()
