@@ -320,12 +320,13 @@ namespace DRALEBEX
 			
 			// 帧率统计
 			double time = Time.realtimeSinceStartup;
-			// After Reset, the first Update only stores the time. profiler_fps is still 0 there,
-			// so that first sample is added as 0 fps. Stop does not clear this time, so resuming
+			// After Reset, the first Update only stores the time and adds no sample.
+			// Stop does not clear this time, so resuming
 			// without Start measures across the pause.
 			if (profiler_lastTime < 0)
 			{
 				profiler_lastTime = time;
+				return;
 			}
 			else
 			{
