@@ -400,9 +400,9 @@ namespace DRALEBEX
                 }
                 catch (System.Exception)
                 {
-                    // An abort from Dispose lands in the catch above. Any other exception ends
-                    // this thread's loop for good.
-                    break;
+                    // An abort from Dispose lands in the catch above. Any other exception is
+                    // skipped and receiving goes on.
+                    continue;
                 }
             }
         }
@@ -430,8 +430,9 @@ namespace DRALEBEX
                 }
                 catch (System.Exception)
                 {
-                    // Same rule as the receive loop.
-                    break;
+                    // Same rule as the receive loop, waiting one period before the next pass.
+                    Thread.Sleep(SLEEP_TIME);
+                    continue;
                 }
             }
         }
@@ -447,6 +448,11 @@ namespace DRALEBEX
                 for (int i = 0, imax = mList.Count; i < imax; ++i)
                 {
                     var x = mList[i];
+                    // Entries not probed on this pass keep their state.
+                    if (x.ElapsedSeconds + 1 < x.Duration)
+                    {
+                        continue;
+                    }
                     // Still Sending means no reply came since the last probe. Record -1 as a lost
                     // sample and sync Sequence to SendSeq so CopyDelayInfo sees a change.
                     if (x.Sending)
