@@ -58,7 +58,7 @@ namespace DRALEBEX
 				XFragmentList<KeyValue<int, KernalEntity>> heros = KernalCache.Instance.EntitiesManager.Heros.GetList();
 				for (int i = 0, c = heros.Count; i < c; i++)
 				{
-					KernalEntity hero = heros[i].value;
+					KernalEntity hero = heros[i] != null ? heros[i].value : null;
 					if (hero == null)
 					{
 						continue;
@@ -262,7 +262,7 @@ namespace DRALEBEX
 				XFragmentList<KeyValue<int, KernalEntity>> heros = KernalCache.Instance.EntitiesManager.Heros.GetList();
 				for (int i = 0, c = heros.Count; i < c; i++)
 				{
-					KernalEntity entity = heros[i].value;
+					KernalEntity entity = heros[i] != null ? heros[i].value : null;
 					if (entity != null && entity.Model != null && entity.Model.ExpInfo != null)
 					{
 						LFixed extraVal = entity.Model.AllTalents.GetValue(32, 0);
@@ -600,9 +600,13 @@ namespace DRALEBEX
 			XFragmentList<KeyValue<int, KernalEntity>> heros = KernalCache.Instance.EntitiesManager.Heros.GetList();
 			for (int i = 0, c = heros.Count; i < c; i++)
 			{
-				KernalEntity entity = heros[i].value;
-				// Only heroes present when the handler starts are registered, and every entity is
-				// assumed to be non-null.
+				KernalEntity entity = heros[i] != null ? heros[i].value : null;
+				// Only heroes present when the handler starts are registered; empty slots are
+				// skipped.
+				if (entity == null)
+				{
+					continue;
+				}
 				entity.KNotifier.Regist("1", this);
 			}
 		}
