@@ -53,7 +53,7 @@ namespace DRALEBEX
 			{
 			case 1:
 				float angleY = transform.rotation.eulerAngles.y;
-				angleY = Mathf.Lerp(angleY, data.AngleY, 0.35f);
+				angleY = Mathf.LerpAngle(angleY, data.AngleY, 0.35f);
 				transform.rotation = Quaternion.Euler(0f, angleY, 0f);
 				break;
 			case 2:
