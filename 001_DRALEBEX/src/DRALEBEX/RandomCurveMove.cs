@@ -104,12 +104,13 @@ public class RandomCurveMove
             float timeValue = 0;//(0.0--1.0)
             float sectionTime = 0;
 
-            timeValue = (float)i / sampleCounts;
+            timeValue = (float)i / (sampleCounts - 1);
 
             if(timeValue >= 1 && i >= 1)
             {
                 this.samplePointsArray[i] = this.endPosition;
-                this.pathFragmentLength[i - 1] = 0;
+                this.pathFragmentLength[i - 1] = (this.endPosition - this.samplePointsArray[i - 1]).magnitude;
+                this.pathTotalLength += this.pathFragmentLength[i - 1];
             }
             else
             {
