@@ -75,6 +75,7 @@ namespace DRALEBEX
             // prompt is shown when the count lands exactly on a configured value; with thresholds
             // "3,10", the 3rd and 10th such wins prompt.
             mMeet = PlayerPrefs.GetInt(MEET, 0);
+            bool bMet = false;
 
 
 
@@ -84,6 +85,7 @@ namespace DRALEBEX
                 if (shareData.IsMvp() || shareData.IsLegendary() || shareData.IsTripleKill() || shareData.IsQuadraKill() || shareData.IsPentaKill() || shareData.IsWinStreak())
                 {
                     ++mMeet;
+                    bMet = true;
                     PlayerPrefs.SetInt(MEET, mMeet);
                 }
             }
@@ -91,7 +93,7 @@ namespace DRALEBEX
             if (mPlayerPrefs < showRateKey.Count)
             {
 
-                if (showRateKey.Contains(mMeet))
+                if (bMet && showRateKey.Contains(mMeet))
                 {
                     ++mPlayerPrefs;
                     PlayerPrefs.SetInt(FREQUENCY, mPlayerPrefs);
