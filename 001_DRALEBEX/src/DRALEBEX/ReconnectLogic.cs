@@ -200,8 +200,7 @@ namespace DRALEBEX
 			{
 				fListInfo.mMyRoleInfo = InsExt.CreateWhenNull(fListInfo.mMyRoleInfo);
 				fListInfo.mMyRoleInfo.match_role = InsExt.CreateWhenNull(fListInfo.mMyRoleInfo.match_role);
-				// When game_info is missing the sid is left as it was, but lines below read
-				// roleInfo.game_info.cur_game regardless.
+				// When game_info is missing the sid is left as it was.
 				if (roleInfo.game_info != null)
 				{
 					fListInfo.mMyRoleInfo.match_role.sid = roleInfo.game_info.cur_game.sid;
@@ -212,6 +211,11 @@ namespace DRALEBEX
 				fListInfo.FrameId = 0;
 			}
 
+			if (roleInfo.game_info == null)
+			{
+				GotoMainScene();
+				return;
+			}
 			ServerInfo ss = VMConfig.BattleServer;
 			ss.ServerIp = roleInfo.game_info.cur_game.ip;
 			ss.ServerPort = (int)roleInfo.game_info.cur_game.port;
