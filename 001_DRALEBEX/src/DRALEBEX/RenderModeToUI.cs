@@ -18,6 +18,7 @@ namespace DRALEBEX
         public Vector3 ModePosition;
         public Vector3 ModeRotation;
         Camera mCamera;
+        GameObject mModel;
         /// <summary>
         /// Does nothing unless both the model prefab and the target texture are set in the
         /// inspector.
@@ -29,11 +30,23 @@ namespace DRALEBEX
                 Init();
             }
         }
+        private void OnDestroy()
+        {
+            if (null != mCamera)
+            {
+                Destroy(mCamera.gameObject);
+            }
+            if (null != mModel)
+            {
+                Destroy(mModel);
+            }
+        }
         void Init()
         {
             if (null != ModePrefab)
             {
                 GameObject go = GameObject.Instantiate(ModePrefab);
+                mModel = go;
                 if (null != go)
                 {
                     // The camera only gets made once a model exists, and it is reused if it is
@@ -48,8 +61,8 @@ namespace DRALEBEX
         {
             if (null == mCamera)
             {
-                // The camera object has no parent, so it is not destroyed along with this
-                // component.
+                // The camera object has no parent, so OnDestroy removes it explicitly along with
+                // this component.
                 mCamera = new GameObject().AddComponent<Camera>();
             }
             if (null != mCamera)
