@@ -418,8 +418,12 @@ namespace DRALEBEX
                 var hero = TBL.X_Hero.Data.map[model.UiInfo.HeroId];
                 string heroName = UIGlobalFunction.Instance.GetHeroName(hero);
                 var record = SimpleSingleton<VMCache>.Instance.GetMatchHeroInfoByUid(model.Uid);
-                int playerId = record.ID;
-                string playerName = SimpleSingleton<DataManager>.Instance.mFightListInfo.GetPlayerNameById(playerId);
+                string playerName = string.Empty;
+                if (null != record)
+                {
+                    int playerId = record.ID;
+                    playerName = SimpleSingleton<DataManager>.Instance.mFightListInfo.GetPlayerNameById(playerId);
+                }
                 string robot = 63108.GetStringById();
                 playerName = string.IsNullOrEmpty(playerName) ? robot : playerName;
 
