@@ -84,8 +84,8 @@ namespace DRALEBEX
             {
                 return;
             }
-            // The heartbeat sound starts only once; the reference is kept after Stop, so it does
-            // not start again on a later low-health entry.
+            // The heartbeat sound starts once per low-health entry; the reference is cleared after
+            // Stop, so it starts again on a later low-health entry.
             if (mXinTiaoAudioInfo == null)
             {
                 mXinTiaoAudioInfo = MAudioManager.Instance.Play(300061, GameLogic.Instance.transform);
@@ -104,6 +104,7 @@ namespace DRALEBEX
             if (mXinTiaoAudioInfo != null)
             {
                 mXinTiaoAudioInfo.Stop();
+                mXinTiaoAudioInfo = null;
             }
             if (mCurEffectType == HpEffectType.ADDHP)
             {
