@@ -383,7 +383,7 @@ namespace DRALEBEX
 
         private void InitMultistageUI()
         {
-            if (this.IsMultistageSkill() && this.mMultistageIcon != null)
+            if (this.IsMultistageSkill() && this.mMultistageIcon == null)
             {
                 ResLoader resLoader = SimpleSingleton<ResManager>.Instance.Load(UIPanelPrefabPathConfig.SKILL_STOP_EFFECT_UI, false);
                 if (resLoader != null)
@@ -770,12 +770,12 @@ namespace DRALEBEX
         private void PowerFullHandle()
         {
             // Runs only once per full-power period. PowerNoFullHandle clears this flag when energy
-            // drops, but this method never sets it, so as written it repeats on every update while
-            // power is full.
+            // drops, and this method sets it, so it does not repeat while power stays full.
             if (this.mHasHandleFullPower)
             {
                 return;
             }
+            this.mHasHandleFullPower = true;
             VSkillInfo skillInfo = this.Player.Model.UiInfo.GetVSKillInfo(this.SkillId);
             if (IsMultistageSkill() && skillInfo.SkillType == (int)SkillType.StrengthSkill)
             {
