@@ -537,7 +537,7 @@ namespace DRALEBEX
                     AndroxusFanShe.InitSkillLogic(skillID, idx, status);
                     break;
                 case ANDROXUS_ANYINGBU:
-                    AndroxusAnYingBu2.InitSkillLogic(skillID, idx, status);
+                    AndroxusAnYingBu.InitSkillLogic(skillID, idx, status);
                     break;
                 case ANDROXUS_ZUZHOUZUOBI:
                     AndroxusZuZhouZhiBi.InitSkillLogic(skillID, idx, status);
