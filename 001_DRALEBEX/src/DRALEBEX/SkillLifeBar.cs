@@ -118,6 +118,7 @@ namespace DRALEBEX
             // shows red.
             if (mCurHp <= mMaxHp * 0.5f)
             {
+                mCurShieldPowerImage = mRedSliderImage;
                 if (!mRedSliderImage.gameObject.activeSelf)
                 {
                     mNormalSliderImage.gameObject.SetActive2(false);
@@ -127,6 +128,7 @@ namespace DRALEBEX
             }
             else
             {
+                mCurShieldPowerImage = mNormalSliderImage;
                 if (!mNormalSliderImage.gameObject.activeSelf)
                 {
                     mRedSliderImage.gameObject.SetActive2(false);
