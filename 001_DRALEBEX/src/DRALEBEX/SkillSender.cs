@@ -386,7 +386,12 @@ namespace DRALEBEX
                     if (SkillRecords.Count > i)
                     {
                         var data = SkillRecords[i];
-                        SkillBtnLogic btn = CtrlBtns[data.input_key - 1];
+                        int btnIndex = data.input_key - 1;
+                        if (btnIndex < 0 || btnIndex >= CtrlBtns.Count)
+                        {
+                            continue;
+                        }
+                        SkillBtnLogic btn = CtrlBtns[btnIndex];
                         int currentSkillId = btn.SkillId;
                         int newSkillId = skillsInfo[i].SkillID;
 
@@ -712,6 +717,7 @@ namespace DRALEBEX
             {
                 return;
             }
+            bool useHeroBtn = UseHeroBtn();
             if (mCurHandleBtn != null)
             {
                 VSkillInfo info = Player.Model.UiInfo.GetVSKillInfo(mCurHandleBtn.SkillId);
@@ -758,7 +764,7 @@ namespace DRALEBEX
             //关闭摇杆
             SkillJoyStick.OnPointerUp(eventData);
             AttackJoyStick.OnPointerUp(eventData);
-            if (UseHeroBtn())
+            if (useHeroBtn)
             {
                 mHeroBtnLogic.OnPointerUp();
             }
