@@ -77,6 +77,7 @@ namespace DRALEBEX
 
 		public void HideStopSkillIcon()
 		{
+			IsShow = false;
 			gameObject.SetActive2(false);
 			CancelTimeOut();
 		}
