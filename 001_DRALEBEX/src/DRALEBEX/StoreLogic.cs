@@ -92,7 +92,7 @@ namespace DRALEBEX
                 {
                     int itemId = conf.item_id;
                     dataconfig.x_mall_conf mallConf = UIGlobalFunction.Instance.GetMallInfoByItemId(itemId);
-                    if (mallConf != null)
+                    if (mallConf != null && (mallConf.itemtype == 2 || mallConf.itemtype == 1))
                     {
                         if (mallConf.itemtype == 2)
                         {
