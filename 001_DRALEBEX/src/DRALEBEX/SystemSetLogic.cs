@@ -305,9 +305,13 @@ namespace DRALEBEX
                 // type set during battle is not overwritten.
                 if (!SimpleSingleton<GlobalFunction>.Instance.IsInBattleScene() || setting.id != ESystemSetInfoID.TARGET_SELECT)
                 {
-                    // setInfoByID sends the value back to the server again, so each applied item
-                    // in a reply causes another request.
-                    this.setInfoByID(setting.id, (uint)setting.value);
+                    // The value is applied locally only; an id not in the list changes nothing.
+                    PbSetting info = getSystemSetInfoByID(setting.id);
+                    if (info != null)
+                    {
+                        info.value = (uint)setting.value;
+                        PanelEvents.notifier.DispatchCmd("UPDATE_SYSTEM_SETTING", new List<PbSetting> { info });
+                    }
                 }
             } 
         }
