@@ -24,10 +24,10 @@ namespace DRALEBEX
                 string path = paths[index];
                 byte[] data = StreamTool.OpenRead(path);
                 int length = data.Length;
-                // A file is written only if it fits in the current chunk. Otherwise the chunk is
-                // closed out and the same index is tried again in a fresh buffer. The fit test
-                // counts only the data bytes, not the path and length written with them.
-                if (target.BytesAvaliable + length <= size)
+                // A file is written if it fits in the current chunk or the chunk is still empty.
+                // Otherwise the chunk is closed out and the same index is tried again in a fresh
+                // buffer. The fit test counts only the data bytes, not the path and length written with them.
+                if (recordN == 0 || target.BytesAvaliable + length <= size)
                 {
                     target.Out.Write(path);
                     target.Out.Write(data.Length);
