@@ -326,6 +326,10 @@ public class TestDebugLogAndMathMode : MonoBehaviour
     private void LoadProcessChanged(ref EventArguments e)
     {
         FloatValue curValue = e.param as FloatValue;
+        if (null == mHeroSid)
+        {
+            return;
+        }
         mHeroSid.SetText("加载场景：" + curValue.value + "%\n"+sRenderQualityTex);
     }
 
