@@ -60,7 +60,16 @@ namespace DRALEBEX.Threading
 
                 // MoveNext runs outside the lock, so Dispose and IsFinisehd do not wait for a step
                 // to finish.
-                if (this.mIter.MoveNext())//如果未结束
+                bool hasNext;
+                try
+                {
+                    hasNext = this.mIter.MoveNext();
+                }
+                catch (Exception)
+                {
+                    hasNext = false;
+                }
+                if (hasNext)//如果未结束
                 {
                     Thread.Sleep(10);
                 }
