@@ -151,7 +151,7 @@ namespace DRALEBEX
 
 			mMyTeamProcess = mProcessObj.GetChildUIScript<Image>("BulePanel/MyTeamProcess");
 			mOtherTeamProcess = mProcessObj.GetChildUIScript<Image>("RedPanel/OtherTeamProcess");
-			mBlueMask = mProcessObj.GetChildUIScript<RectTransform>("Bulepanel");
+			mBlueMask = mProcessObj.GetChildUIScript<RectTransform>("BulePanel");
 			mRedMask = mProcessObj.GetChildUIScript<RectTransform>("RedPanel");
 			//Note
 			mNoteContainer = view.FindChildObj("Note");
@@ -501,6 +501,7 @@ namespace DRALEBEX
 		private void RemoveEvents()
 		{
 			BattleTimer.TryRemoveLateTimerHandler(OnUpdateViewInfo);
+			BattleTimer.TryRemoveLateTimerHandler(BeginBattleReadyCD);
 		}
 
 		private bool mDispose;
