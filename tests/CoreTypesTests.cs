@@ -24,6 +24,9 @@ namespace Tests
 			Assert.Equal(135, Tr.Angle(dir.x, dir.z));
 			Assert.Equal(Fix.ToFix(135), new Rot(dir.x, dir.z).Angle);
 			Assert.True(MathX.Abs(dir.fastMagnitude - LFixed.one) < LFixed._01);
+			// A full turn back reads the table as no turn.
+			Assert.Equal(Tr.Sin(0).L, Tr.Sin(-360).L);
+			Assert.Equal(Tr.Cos(0).L, Tr.Cos(-720).L);
 		}
 
 		[Fact]

@@ -1451,7 +1451,7 @@ namespace DRALEBEX
             else if (angle < 0)
             {
                 angle = angle % 360;
-                angle = 360 + angle;
+                angle = (360 + angle) % 360;
             }
             return angle;
         }
