@@ -168,13 +168,13 @@ namespace DRALEBEX
         /// </summary>
         public static bool IsRunOpened()
         {
-            // The result depends only on the block list and mode 25; this config check only adds a
-            // notice.
+            // The config flag is checked first; when it is off the notice is shown and runes stay
+            // closed.
             bool check = false;
             if (!ModelActiveConfig.IsRuneOpen)
             {
                 UIPanelManager.ShowTipsWithText(100001.GetStringById());
-                check = false;
+                return false;
             }
 
             // Block list first. The server-side mode check below runs only when the list does not
