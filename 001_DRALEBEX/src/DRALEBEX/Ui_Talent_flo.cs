@@ -31,11 +31,11 @@ namespace DRALEBEX
         }
         public void  ActiveEffect()
         {
-            // Particles are hidden here, and the flight starts on the next Update.
+            // Particles are shown here, and the flight starts on the next Update.
             canFlyThisEffect=true;
-            ui_Talent_Flo[0].SetActive2(false);
-            ui_Talent_Flo[1].SetActive2(false);
-            ui_Talent_Flo[2].SetActive2(false);
+            ui_Talent_Flo[0].SetActive2(true);
+            ui_Talent_Flo[1].SetActive2(true);
+            ui_Talent_Flo[2].SetActive2(true);
         }
 
         void Update()
@@ -78,10 +78,10 @@ namespace DRALEBEX
                 }
                 else
                 {
-                    // Resetting first clears canFlyThisEffect, so the hit effect spawns once per
+                    // Resetting clears canFlyThisEffect, so the hit effect spawns once per
                     // activation.
-                    ResetFlowEffect();
                     obj = GameObject.Instantiate(mUi_Talent_hit) as GameObject;
+                    ResetFlowEffect();
                     if (obj != null)
                     {
                         GameViewData tempDt = SimpleSingleton<VMCache>.Instance.ViewData;
