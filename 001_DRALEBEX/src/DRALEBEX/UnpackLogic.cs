@@ -194,8 +194,8 @@ namespace DRALEBEX
                 VersionInfo.LoadVersion(DirTool.PersistantPath);
 
                 persistantVersion = VersionInfo.FullResVersion;
-                // Unpacks again for a new build, an empty installed version, or a bundled version
-                // higher in any part. Otherwise the installed files are kept and the chain
+                // Unpacks again for a new build, an empty installed version, or a higher bundled
+                // version. Otherwise the installed files are kept and the chain
                 // finishes.
                 if (firstInstall || persistantVersion == string.Empty || CheckResVersion(originalResVersion, persistantVersion))
                 {
@@ -225,8 +225,8 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Returns true when any of the first three dotted parts of oldV exceeds the same part of
-        /// newV, e.g. "1.2.3" against "1.2.1". Fewer than three parts throws
+        /// Returns true when oldV is higher than newV, comparing the first three dotted parts in
+        /// order, e.g. "1.2.3" against "1.2.1". Fewer than three parts throws
         /// IndexOutOfRangeException, and a non-numeric part throws FormatException.
         /// </summary>
         private bool CheckResVersion(string oldV, string newV)
@@ -234,13 +234,13 @@ namespace DRALEBEX
             string[] split1 = oldV.Split('.');
             string[] split2 = newV.Split('.');
 
-            if (int.Parse(split1[0]) > int.Parse(split2[0]))
+            if (int.Parse(split1[0]) != int.Parse(split2[0]))
             {
-                return true;
+                return int.Parse(split1[0]) > int.Parse(split2[0]);
             }
-            if (int.Parse(split1[1]) > int.Parse(split2[1]))
+            if (int.Parse(split1[1]) != int.Parse(split2[1]))
             {
-                return true;
+                return int.Parse(split1[1]) > int.Parse(split2[1]);
             }
             if (int.Parse(split1[2]) > int.Parse(split2[2]))
             {
@@ -402,6 +402,8 @@ namespace DRALEBEX
                     // The button restarts from START_LOAD, which wipes local storage again and
                     // unpacks every archive from the first.
                     tPanel.BtnCallback = () => { NextStep(UNPACK_STATUS.START_LOAD); };
+                    www.Dispose();
+                    yield break;
                 }
                 www.Dispose();
 
