@@ -136,7 +136,8 @@ namespace DRALEBEX
 			XList<MAudio> value;
 			// The list is stored under the config id when one exists, so later lookups by the
 			// requested id may miss it. The list also grows with every play until Reset.
-			if (mAudioId2MAudio.TryGetValue(audioId, out value))
+			int key = (mAudioInfo != null && mAudioInfo.Config != null) ? mAudioInfo.Config.ID : audioId;
+			if (mAudioId2MAudio.TryGetValue(key, out value))
 			{
 				value.Add(mAudioInfo);
 			}
