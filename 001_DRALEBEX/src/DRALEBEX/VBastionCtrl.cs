@@ -243,6 +243,16 @@ namespace DRALEBEX
 
         protected override void Init()
         {
+            IsInited = false;
+            TempCircleType = E_CircleType.NONE;
+            mFireRange = 0;
+            mViewRange = 0;
+            m_timer = 0;
+            RedRange = null;
+            GreenRange = null;
+            YellowRange = null;
+            AttackLine = null;
+            LineRenderer = null;
            
         }
 
