@@ -112,7 +112,11 @@ namespace DRALEBEX
         {
             List<ViewEntity> vEntity = SimpleSingleton<VMCache>.Instance.ViewData.VecCastles;
 
-            if (null == vEntity) return;
+            if (null == vEntity)
+            {
+                this.OnBattleEnd();
+                return;
+            }
             for (int i = 0, len = vEntity.Count; i < len; i++)
             {
                 ViewEntity vE = vEntity[i];
