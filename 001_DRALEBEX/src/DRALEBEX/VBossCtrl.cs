@@ -81,6 +81,7 @@ namespace DRALEBEX
 		public override void Release()
 		{
 			base.Release();
+			mIsInited = false;
 			Cache.VBossCtrlPool.Put(this);
 		}
 
