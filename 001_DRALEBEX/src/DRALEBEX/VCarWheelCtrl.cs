@@ -57,9 +57,9 @@ namespace DRALEBEX
         public override void Release()
         {
             base.Release();
-            // Release clears Inited and the action, but mIsInited, which drives setup in Update,
-            // is left as it was.
+            // Release clears Inited, mIsInited, which drives setup in Update, and the action.
             Inited = false;
+            mIsInited = false;
             CarCurAct = IDLE;
             Cache.VCarWheelCtrlPool.Put(this);
         }
