@@ -533,6 +533,7 @@ namespace DRALEBEX
         /// </summary>
         private void StaticReveal()
         {
+            bool reapplyPositionRevealers = needUpdateStaticFowData;
             if (needUpdateStaticFowData)
             {
                 ResetStaticFogOfWarDataArray();
@@ -545,6 +546,7 @@ namespace DRALEBEX
                     if (gvd.CurFrameBuffer.mSceneData.isPositionRevealersChanged)
                     {
                         ResetStaticFogOfWarDataArray();
+                        needUpdateStaticFowData = true;
                     }
                 }
             }
@@ -583,7 +585,7 @@ namespace DRALEBEX
             if (SimpleSingleton<VMCache>.Instance != null && SimpleSingleton<VMCache>.Instance.ViewData != null)
             {
                 GameViewData gvd = SimpleSingleton<VMCache>.Instance.ViewData;
-                if (gvd.CurFrameBuffer.mSceneData.isPositionRevealersChanged)
+                if (reapplyPositionRevealers || gvd.CurFrameBuffer.mSceneData.isPositionRevealersChanged)
                 {
                     var posList = gvd.CurFrameBuffer.mSceneData.vPositionRevealerList;
                     for (int i = 0; i < posList.Count; i++)
