@@ -77,11 +77,12 @@ namespace DRALEBEX
 
         /// <summary>
         /// Returns the cached scene if VMCache already holds one; on that path the global resets
-        /// above still run but gameMode and mapID are not applied. Any exception is swallowed and
+        /// above still run but gameMode and mapID are not applied. Any exception is logged and
         /// the result is null, so callers must check for null.
         /// </summary>
         public static VGameScene Create(int gameMode, string mapID)
         {
+            VGameScene res = null;
             try
             {
                 VMConfig.KernalError = null;
@@ -98,7 +99,7 @@ namespace DRALEBEX
                 {
                     return cache.CurScene;
                 }
-                VGameScene res = new VGameScene();
+                res = new VGameScene();
                 res.ViewQuality = GameConfig.GetViewQuality();
                 res.SkillResData = SkillResNameTool.GetSkillResData();
                 SimpleSingleton<VMCache>.Instance.CreateMapInfoV(); // 地图
@@ -208,8 +209,25 @@ namespace DRALEBEX
 
                 return res;
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogException(e);
+                if (res != null)
+                {
+                    res.mNeedUpdate = false;
+                    if (SimpleSingleton<VMCache>.Instance.CurScene == res)
+                    {
+                        SimpleSingleton<VMCache>.Instance.SetCurScene(null);
+                    }
+                    try
+                    {
+                        res.Dispose();
+                    }
+                    catch (Exception de)
+                    {
+                        Debug.LogException(de);
+                    }
+                }
             }
             return null;
         }
