@@ -60,8 +60,8 @@ namespace DRALEBEX
             this.IsShowPathLine = In.ReadBoolean();
             this.GameTotalTime = In.ReadInt32();
             this.BuffInfos.Clear();
-            // Buff count is one byte; Encode casts the count to byte, so more than 255 buffs would
-            // wrap and mismatch the stream.
+            // Buff count is one byte; Encode writes at most 255 buffs so the count matches the
+            // stream.
             byte count = In.ReadByte();
             for (byte i = 0; i < count; ++i)
             {
@@ -104,7 +104,7 @@ namespace DRALEBEX
             Out.Write(this.IsShowPathLine);
             Out.Write(this.GameTotalTime);
             XList<System.Collections.Generic.KeyValuePair<int,Vector3>> datas = BuffInfos.GetList();
-            int count = datas.Count;
+            int count = Mathf.Min(datas.Count, byte.MaxValue);
             Out.Write((byte)count);
             for (int i = 0; i < count; ++i)
             {
