@@ -105,6 +105,18 @@ namespace DRALEBEX
 
 		public override void Release()
 		{
+			if (mShowRedWarning)
+				redEffectWarning.DisableEffect();
+			mShowRedWarning = false;
+			m_resID = 0;
+			m_oldView = null;
+			m_materialID = 0;
+			m_oldMaterialID = 0;
+			mDynamicShowStatus = 0;
+			mDynamicShowStatusMask = 0;
+			mShadowState = 0;
+			mShadowRenders = null;
+			mHurtEffectTimer = 0.0f;
 			base.Release();
 			Cache.VModelMaterialCtrlPool.Put(this);
 		}
@@ -623,11 +635,11 @@ namespace DRALEBEX
 				// shown, another positive resID does not swap again.
 				if (m_oldView == null)
 				{
-					m_oldView = Entity.mGameObject;
 					string path = StringExt.IntToPath(resID);
 					GameObject prefab = SimpleSingleton<VMCache>.Instance.GetFromPool(path);
 					if (prefab != null)
 					{
+						m_oldView = Entity.mGameObject;
 						ChangeModelView(prefab);
 					}
 				}
@@ -658,10 +670,12 @@ namespace DRALEBEX
 
 			// The old view is hidden and unparented, then the new view takes its place, position
 			// and rotation.
+			CancelMaterial();
 			Entity.mGameObject.SetActive2(false);
+			UnityEngine.Transform oldParent = Entity.mTransform.parent;
 			Entity.mTransform.parent = null;
 			UnityEngine.Transform curTrans = newView.transform;
-			curTrans.parent = Entity.mTransform.parent;
+			curTrans.parent = oldParent;
 			curTrans.position = Entity.mTransform.position;
 			curTrans.rotation = Entity.mTransform.rotation;
 			if (newDesc != null)
