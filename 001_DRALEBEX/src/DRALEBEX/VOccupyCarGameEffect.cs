@@ -140,6 +140,7 @@ namespace DRALEBEX
                     }
                     break;
                 case 2:
+                    RemoveWinEffect();
                     // The win team is mapped to the client's team numbering before it is compared
                     // with the car's team. The car explodes only when its team won; otherwise the
                     // battle ends without the effect.
