@@ -265,7 +265,6 @@ namespace DRALEBEX
 
 
             //需要叠加经过时间
-            mReckoningInfo.mAccumulativeTime += t;
             mReckoningInfo.Calculate(data, ref destPos, t, data);
 
             // A speed of 0 is passed; StepAhead does not use this argument.
