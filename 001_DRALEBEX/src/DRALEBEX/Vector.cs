@@ -86,7 +86,10 @@ namespace DRALEBEX
 
 		public int CompareTo(Serializable_Vector3 other)
 		{
-			return this.GetHashCode()-other.GetHashCode();
+			if (this.x != other.x) return this.x < other.x ? -1 : 1;
+			if (this.y != other.y) return this.y < other.y ? -1 : 1;
+			if (this.z != other.z) return this.z < other.z ? -1 : 1;
+			return 0;
 		}
 
 
