@@ -318,6 +318,7 @@ namespace DRALEBEX
             mModelMaterialCtrl = ReleaseComponent(mModelMaterialCtrl);
             mVisionCtrl = ReleaseComponent(mVisionCtrl);
             mVBulletMoveCtrl = ReleaseComponent(mVBulletMoveCtrl);
+            mAIShowCtrl = ReleaseComponent(mAIShowCtrl);
 
             if (mGameObject != null)
             {
