@@ -871,9 +871,9 @@ namespace DRALEBEX
 			DecodeAttachParentAndChildren(In);
 
 
-			// OffensiveIds is appended to, not cleared, so decoding into an instance that already
-			// holds ids doubles the list. Callers are expected to decode into a freshly Reset
-			// model.
+			// OffensiveIds is cleared before reading, so the list mirrors the sender on every
+			// decode.
+			OffensiveIds.Clear();
 			int count = In.ReadInt32();
 			for (int i = 0; i < count; ++i)
 			{
