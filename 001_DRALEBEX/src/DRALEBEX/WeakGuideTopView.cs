@@ -285,9 +285,9 @@ namespace DRALEBEX
                 NewGuideHeadTips.Hide();
             }
 
-            // The cleanup runs only if the content is currently active. Calling it on an already
-            // hidden overlay only removes the block and head tip.
-            if (mContent != null && mContent.activeInHierarchy)
+            // The cleanup runs whenever the content exists, even if the late update already hid
+            // it along with the target's panel.
+            if (mContent != null)
             {
                 mContent.SetActive2(false);
                 mItemEffect.Reset(mContent);
@@ -386,7 +386,7 @@ namespace DRALEBEX
         {
             mGapVec = Vector3.zero;
             Transform bottom = UICanvasManager.Instance.Canvas.transform;
-            Transform simpleLogo = UICanvasManager.Instance.Canvas2.transform;
+            Transform simpleLogo = UICanvasManager.Instance.Canvas2 != null ? UICanvasManager.Instance.Canvas2.transform : null;
             Transform tempRoot = target.transform.root;
             Transform curGuideCanvas = null;
             // Only targets under Canvas or Canvas2 get an offset. Any other root keeps a zero gap.
@@ -398,7 +398,7 @@ namespace DRALEBEX
             {
                 curGuideCanvas = simpleLogo.transform;
             }
-            if (curGuideCanvas != null)
+            if (curGuideCanvas != null && mParentCanvas != null)
             {
                 Vector3 posGuide = mParentCanvas.position;
                 Vector3 posUI = curGuideCanvas.position;
