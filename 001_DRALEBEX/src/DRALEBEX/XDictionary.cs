@@ -142,7 +142,7 @@ namespace DRALEBEX
             bool contains = false;
             for (int i = 0, n = mList.Count; i < n; i++)
             {
-                if (value.Equals(mList[i].Value))
+                if (EqualityComparer<V>.Default.Equals(value, mList[i].Value))
                 {
                     contains = true;
                     break;
