@@ -207,6 +207,7 @@ namespace DRALEBEX
             {
                 XMapNode<TKey, TValue> node = mImpl[i];
                 if (node == null) continue;
+                node.Key.OrderInMap = 0;
                 mPool.Add(node);
             }
             // Slot 0 is restored as the not-present marker.
