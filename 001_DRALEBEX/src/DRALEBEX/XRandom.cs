@@ -24,7 +24,7 @@ namespace DRALEBEX
             if (min == max) {
                 return min;
             } else {
-                var nextUInt16 = (mSeed >> 16) % 32768;
+                var nextUInt16 = max - min > 32768 ? mSeed >> 16 : (mSeed >> 16) % 32768;
                 var result = min + (int)nextUInt16 % (max - min);
                 SeedNext();
                 return result;
