@@ -297,6 +297,7 @@ namespace DRALEBEX
 					trans.gameObject.SetActive(false);
 					return;
 				}
+				trans.gameObject.SetActive(true);
 
 				int goldId = config.initialbuy_type[0];//	特惠商品原价购买消耗资源类型	int	
 				int diaId = config.initialbuy_type[1];//	特惠商品立即购买消耗资源类型	int	指未开启为0
@@ -573,8 +574,9 @@ namespace DRALEBEX
 		}
 
 		/// <summary>
-		/// Types 1 and 2 store the item id as the selected hero id and hide the store. Type 6
-		/// treats the id as a store section type. Any other type opens the item purchase panel.
+		/// Type 1 stores the item id and type 2 the skin's hero id as the selected hero id; both
+		/// hide the store. Type 6 treats the id as a store section type. Any other type opens the
+		/// item purchase panel.
 		/// </summary>
 		private bool OnItemClick(GameObject obj, PointerEventData data)
 		{
@@ -597,7 +599,7 @@ namespace DRALEBEX
 			#endregion
 			if(itemType == 1 || itemType == 2)
 			{
-				DataManager.Instance.GlobalData.CurHeroSystemSelectedHeroID = itemId;
+				DataManager.Instance.GlobalData.CurHeroSystemSelectedHeroID = itemType == 2 ? heroId : itemId;
 				mParentView.HidePanel(true);
 				PanelEvents.notifier.DispatchCmd("PANEL_HERO_DETAILINFO_OPEN", null);
 			}
@@ -625,7 +627,9 @@ namespace DRALEBEX
 		{
 			mHotItemMult = null;
 			mPublicBtnMult = null;
-			mPublicMult.OnDestory();
+			if (null != mPublicMult) {
+				mPublicMult.OnDestory();
+			}
 			mPublicMult = null;
 			mParentView = null;
 
@@ -641,11 +645,13 @@ namespace DRALEBEX
 			mFirstList.Clear();
 			mFirstList = null;
 
-			for (int i = 0, max =mPublicImgList.Count; i < max ; i++) {
-				 UGUIClickHandler.Get(mPublicImgList[i]).RemoveAllHandler();
+			if (null != mPublicImgList) {
+				for (int i = 0, max =mPublicImgList.Count; i < max ; i++) {
+					 UGUIClickHandler.Get(mPublicImgList[i]).RemoveAllHandler();
+				}
+				mPublicImgList.TryDispose<GameObject>();
+				mPublicImgList.Clear();
 			}
-			mPublicImgList.TryDispose<GameObject>();
-			mPublicImgList.Clear();
 
 
 			if (null != mPublicBtn) {
@@ -656,11 +662,13 @@ namespace DRALEBEX
 				mPublicBtn.Clear();
 			}
 
-			for (int i = 0, max = mHotItem.Count; i < max; i++) {
-				UGUIClickHandler.Get(mHotItem[i]).RemoveAllHandler();
+			if (null != mHotItem) {
+				for (int i = 0, max = mHotItem.Count; i < max; i++) {
+					UGUIClickHandler.Get(mHotItem[i]).RemoveAllHandler();
+				}
+				mHotItem.TryDispose<GameObject>();
+				mHotItem.Clear();
 			}
-			mHotItem.TryDispose<GameObject>();
-			mHotItem.Clear();
 
 			mCDtimerHandler = null;
 
