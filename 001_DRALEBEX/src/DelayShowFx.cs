@@ -24,6 +24,7 @@ public class DelayShowFx : MonoBehaviour
         if (trans != null)
         {
             trans.gameObject.SetActive(false);
+            isDelayShow = true;
         }
     }
 
