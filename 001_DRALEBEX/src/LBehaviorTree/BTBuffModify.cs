@@ -46,9 +46,8 @@ namespace LBehaviorTree
             }
 
             var var_entity_mod = tree.GetValue<DRALEBEX.KernalEntity>(this.buffToEntityId);
-            // Only the wrapper is checked; a wrapper holding a null entity still reaches the buff
-            // data.
-            if (var_entity_mod == null)
+            // Both the wrapper and the entity it holds are checked before the buff data is reached.
+            if (var_entity_mod == null || var_entity_mod.value == null)
             {
                 return BTResult.Failure;
             }
