@@ -38,7 +38,7 @@ namespace LBehaviorTree
 
 
             DRALEBEX.KernalEntity target = var_target.value;
-            if (target.KMove == null || target.KMove.AngleInfo == null || !target.KMove.AngleInfo.Moving)
+            if (target == null || target.KMove == null || target.KMove.AngleInfo == null || !target.KMove.AngleInfo.Moving)
             {
                 return ChangeState(BTResult.Failure);
             }
