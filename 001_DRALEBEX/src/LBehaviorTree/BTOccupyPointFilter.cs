@@ -81,12 +81,13 @@ namespace LBehaviorTree
             for (int i = 0; i < occupyPointsList.Count; i++)
             {
                 DRALEBEX.KOccupyPointLogic p = occupyPointsList[i];
-                // A negative OccupyTeamID counts as neutral. When neutrals are not wanted, a
-                // neutral point falls through to the enemy branch, so includeEnemyOccupyPoint
-                // alone also picks up unowned points.
-                if (p.OccupyTeamID < 0 && this.includeNeutralOccupyPoint)
+                // A negative OccupyTeamID counts as neutral and is only taken when neutrals are wanted.
+                if (p.OccupyTeamID < 0)
                 {
-                    this.resultList.Add(p);
+                    if (this.includeNeutralOccupyPoint)
+                    {
+                        this.resultList.Add(p);
+                    }
                 }
                 else if (p.OccupyTeamID == selfRecord.LogicTeamID)
                 {
@@ -103,8 +104,7 @@ namespace LBehaviorTree
                     }
                 }
             }
-            // Exclusion below can still empty the list; the random and nearest branches then write
-            // the zero vector and report Success.
+            // Exclusion below can still empty the list; that case is checked again before selection.
             if (0 == this.resultList.Count)
             {
                 return BTResult.Failure;
@@ -137,6 +137,10 @@ namespace LBehaviorTree
                 }
             }
 
+            if (0 == this.resultList.Count)
+            {
+                return BTResult.Failure;
+            }
             DRALEBEX.Vec3 result_pos = DRALEBEX.Vec3.zero;
             if (this.sortType == SortType.RandomOrder)
             {
