@@ -367,13 +367,7 @@ namespace DRALEBEX
                 }
                 else if (typeof(IList).IsAssignableFrom(ft))
                 {
-                    var arrType = ft.GetInterfaces();
-                    Type T = null;
-                    if (arrType.Length > 0)
-                    {
-                        // Takes the element type by the same rule GetListType uses.
-                        T = GetListType(ft);
-                    }
+                    Type T = GetListType(ft);
 
                     IList il = System.Activator.CreateInstance(ft) as IList;
                     f.SetValue(t, il);
@@ -414,15 +408,12 @@ namespace DRALEBEX
         {
             var arrType = T.GetInterfaces();
             Type RetV = null;
-            if (arrType.Length > 0)
+            for (int i = 0; i < arrType.Length; ++i)
             {
-                for (int i = 0; i < arrType.Length; ++i)
+                if (arrType[i].IsGenericType && arrType[i].GetGenericTypeDefinition() == typeof(IList<>))
                 {
-                    if (arrType[i].IsGenericType && arrType[i].GetGenericTypeDefinition() == typeof(IList<>))
-                    {
-                        RetV = arrType[i].GetGenericArguments()[0];
-                        break;
-                    }
+                    RetV = arrType[i].GetGenericArguments()[0];
+                    break;
                 }
             }
 
