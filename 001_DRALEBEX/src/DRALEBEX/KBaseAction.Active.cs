@@ -1269,14 +1269,8 @@ namespace DRALEBEX
                 kInfo.SetEntity(SkillInfo.Entity);
                 kInfo.radius = Model.CheckRadius;
                 KPhys.ContentList contentList = KPhys.Current.Check(kInfo);
-                if (contentList.Count > 0)
-                {
-                    HandleResult(contentList);
-                }
-                else
-                {
-                    CalculateFacingDir();
-                }
+                // With nothing found, FindNearestOne falls back to the facing direction.
+                HandleResult(contentList);
                 // The circle info is taken from a pool, so it is released after the physics check.
                 kInfo.Release();
             }
