@@ -405,16 +405,17 @@ namespace DRALEBEX
                 var mySeeEntityIdSet = teamCanSeeSetDictionary[teamId1];
                 mySeeEntityIdSet.Clear();
 
+                List<KFowPositionRevealer> revealerList = null;
                 if (teamPositionRevealerDictionary.ContainsKey(teamId1))
                 {
-                    List<KFowPositionRevealer> ownRevealerList = teamPositionRevealerDictionary[teamId1];
-                    for (int k = ownRevealerList.Count - 1; k >= 0; k--)
+                    revealerList = teamPositionRevealerDictionary[teamId1];
+                    for (int k = revealerList.Count - 1; k >= 0; k--)
                     {
-                        KFowPositionRevealer revealer = ownRevealerList[k];
+                        KFowPositionRevealer revealer = revealerList[k];
                         revealer.visionDuration -= Check_Interval_Time;
                         if (revealer.visionDuration <= LFixed.zero)
                         {
-                            ownRevealerList.RemoveAt(k);
+                            revealerList.RemoveAt(k);
                             revealer.Reset();
                             positionRevealerPool.Put(revealer);
                             isPositionRevealersChanged = true;
@@ -445,12 +446,11 @@ namespace DRALEBEX
                     var entityList2 = keyValues[j].Value;
 
                     //我方的位置视野源 查看其他队伍的实体
-                    if (teamPositionRevealerDictionary.ContainsKey(teamId1))
+                    if (revealerList != null)
                     {
                         // Revealers count down once per pass before the loop over other teams,
                         // each losing one Check_Interval_Time. An expired revealer is reset and
                         // pooled there before it reveals anything.
-                        List<KFowPositionRevealer> revealerList = teamPositionRevealerDictionary[teamId1];
                         for (int k = revealerList.Count - 1; k >= 0; k--)
                         {
                             KFowPositionRevealer revealer = revealerList[k];
