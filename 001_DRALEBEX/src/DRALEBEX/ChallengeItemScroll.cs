@@ -120,30 +120,12 @@ namespace DRALEBEX
                 // item: 2 + 4 = 6.
                 int id = list_civ.Count - 1 + tid;
                 // Season 2 uses blue for the description of unlocked items; other seasons use white.
-                if (SimpleSingleton<BattleCardModel>.Instance.Seasonid == 1)
+                string colorTag = SimpleSingleton<BattleCardModel>.Instance.Seasonid == 2 ? "<color=#007FDB>" : "<color=#FFFFFF>";
+                list_civ[_index].mDes.AddLansChangeListenerAndInvoke((txt) =>
                 {
-                    list_civ[_index].mDes.AddLansChangeListenerAndInvoke((txt) =>
-                    {
-                        string tmp_desc = string.Format(list[id].Challenge_Des.GetStringById(), list[id].Max_progress);
-                        txt.SetText("<color=#FFFFFF>" + tmp_desc + "</color>");
-                    });
-                }
-                else if (SimpleSingleton<BattleCardModel>.Instance.Seasonid == 2)
-                {
-                    list_civ[_index].mDes.AddLansChangeListenerAndInvoke((txt) =>
-                    {
-                        string tmp_desc = string.Format(list[id].Challenge_Des.GetStringById(), list[id].Max_progress);
-                        txt.SetText("<color=#007FDB>" + tmp_desc + "</color>");
-                    });
-                }
-                else
-                {
-                    list_civ[_index].mDes.AddLansChangeListenerAndInvoke((txt) =>
-                    {
-                        string tmp_desc = string.Format(list[id].Challenge_Des.GetStringById(), list[id].Max_progress);
-                        txt.SetText("<color=#FFFFFF>" + tmp_desc + "</color>");
-                    });
-                }
+                    string tmp_desc = string.Format(list[id].Challenge_Des.GetStringById(), list[id].Max_progress);
+                    txt.SetText(colorTag + tmp_desc + "</color>");
+                });
 
                 // Progress comes from the server list at the same item index, so its order has to
                 // match the config rows.
