@@ -74,7 +74,6 @@ namespace DRALEBEX
          mIconPrice = mSkinPriceZone.GetChildUIScript<Image>("BtnBuy/BuyZone/Icon");
          mSkinBuyZone = mParentView.FindChildObj("BuyType/SkinPriceZone/BtnBuy/BuyZone");
          mGetOnNote= mSkinPriceZone.GetChildUIScript<Text>("BtnBuy/GetOnText");
-         mBtnText = mGetOnNote;
          mNote = mParentView.GetChildUIScript<Text>("Note/Text");
 
          mBuyView = mParentView.FindChildObj("BuyType");
@@ -211,8 +210,7 @@ namespace DRALEBEX
                  mBuyView.SetActive2(true);
                  mSkinBuyZone.SetActive2(false);
                  mGetOnNote.gameObject.SetActive2(true);
-                 // mBtnText is the put-on note text, assigned in Init.
-                 mBtnText.SetTextById(103);
+                 mGetOnNote.SetTextById(103);
              }
 
          }
