@@ -135,31 +135,55 @@ namespace DRALEBEX
 			for (int i = 0; i < matchServers.Count; i++)
 			{
 				MatchServerData ms = matchServers [i];
-				if (ms != null && ms.ZoneInfo != null) {
-					for (int zoneIndex = 0; zoneIndex < zoneId.Count; zoneIndex++) {
-						int zid = zoneId [zoneIndex];
-						if (TBL.X_Zone.Data.map [zid] != null) {
-							if ((long)ms.ZoneInfo.zone_id == (long)(TBL.X_Zone.Data.map [zid].zone)) {
-								matchServerOption.Add (new UGUIMatchServerDropDown.OptionDataExtern (TBL.X_Zone.Data.map [zid].name.GetStringById(), ms.NetDelay, (int)ms.ZoneInfo.zone_id));
-								// Stops at the first matching table entry, so one server yields at
-								// most one option.
-								break;
-							}
-						}
-					}
-				}
+				TBL.X_Zone.Data.Values zone = GetZoneRow (ms, zoneId);
+				if (zone != null)
+					matchServerOption.Add (new UGUIMatchServerDropDown.OptionDataExtern (zone.name.GetStringById(), ms.NetDelay, (int)ms.ZoneInfo.zone_id));
 			}
 
 			return matchServerOption;
+		}
+
+		/// <summary>
+		/// The first table entry whose zone matches the server's zone id, or null when the server has
+		/// no zone info or no entry matches. Stopping at the first match means one server yields at
+		/// most one option.
+		/// </summary>
+		private static TBL.X_Zone.Data.Values GetZoneRow (MatchServerData ms, List<int> zoneId)
+		{
+			if (ms == null || ms.ZoneInfo == null)
+				return null;
+			for (int zoneIndex = 0; zoneIndex < zoneId.Count; zoneIndex++) {
+				TBL.X_Zone.Data.Values zone = TBL.X_Zone.Data.map [zoneId [zoneIndex]];
+				if (zone != null && (long)ms.ZoneInfo.zone_id == (long)(zone.zone))
+					return zone;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The servers that produce an option, in option order, so an option index maps back to its
+		/// server.
+		/// </summary>
+		private List<MatchServerData> GetOptionServers ()
+		{
+			List<MatchServerData> optionServers = new List<MatchServerData> ();
+			List<int> zoneId = new List<int>(TBL.X_Zone.Data.map.Keys);
+			for (int i = 0; i < dg.MatchServers.Count; i++)
+			{
+				if (GetZoneRow (dg.MatchServers [i], zoneId) != null)
+					optionServers.Add (dg.MatchServers [i]);
+			}
+			return optionServers;
 		}
 
 		private void SetSelectedItem ()
 		{
 			int serverIndex = SimpleSingleton<DataManager>.Instance.GlobalData.GetCurMatchServerIndex ();
 			int optionIndex = -1;
-			for (int i = 0; serverIndex >= 0 && GetServerByOptionIndex (i) != null; i++) {
-				if (GetServerByOptionIndex (i) == dg.MatchServers [serverIndex])
-					optionIndex = i;
+			if (serverIndex >= 0) {
+				List<MatchServerData> optionServers = GetOptionServers ();
+				if (optionServers.Count > 0)
+					optionIndex = optionServers.LastIndexOf (dg.MatchServers [serverIndex]);
 			}
 			mDropdown.Value = optionIndex;
 		}
@@ -182,24 +206,8 @@ namespace DRALEBEX
 
 		private MatchServerData GetServerByOptionIndex (int index)
 		{
-			List<int> zoneId = new List<int>(TBL.X_Zone.Data.map.Keys);
-			int optionIndex = 0;
-			for (int i = 0; i < dg.MatchServers.Count; i++)
-			{
-				MatchServerData ms = dg.MatchServers [i];
-				if (ms == null || ms.ZoneInfo == null)
-					continue;
-				for (int zoneIndex = 0; zoneIndex < zoneId.Count; zoneIndex++) {
-					int zid = zoneId [zoneIndex];
-					if (TBL.X_Zone.Data.map [zid] != null && (long)ms.ZoneInfo.zone_id == (long)(TBL.X_Zone.Data.map [zid].zone)) {
-						if (optionIndex == index)
-							return ms;
-						optionIndex++;
-						break;
-					}
-				}
-			}
-			return null;
+			List<MatchServerData> optionServers = GetOptionServers ();
+			return index >= 0 && index < optionServers.Count ? optionServers [index] : null;
 		}
 
 		public void OnHide()
