@@ -31,8 +31,18 @@ namespace DRALEBEX
 
         public MultiAnimPlayer()
         {
-            mOnFinishActTimeout = ti => { if (0 == mGeneration) OnFinishActTimeout(ti); };
-            mOnPrepareActTimeout = ti => { if (0 == mGeneration) OnPrepareActTimeout(ti); };
+            BindTimeoutHandlers();
+        }
+
+        /// <summary>
+        /// The timeout handlers act only while mGeneration is the one they were bound in, so a
+        /// timeout set before Reset does nothing on the reused instance.
+        /// </summary>
+        void BindTimeoutHandlers()
+        {
+            int tGen = mGeneration;
+            mOnFinishActTimeout = ti => { if (tGen == mGeneration) OnFinishActTimeout(ti); };
+            mOnPrepareActTimeout = ti => { if (tGen == mGeneration) OnPrepareActTimeout(ti); };
         }
 
         public static readonly XPool<MultiAnimPlayer> sPool = new XPool<MultiAnimPlayer>();
@@ -55,9 +65,7 @@ namespace DRALEBEX
             ReleaseRecord(ref mFinshed);
 
             mGeneration++;
-            int tGen = mGeneration;
-            mOnFinishActTimeout = ti => { if (tGen == mGeneration) OnFinishActTimeout(ti); };
-            mOnPrepareActTimeout = ti => { if (tGen == mGeneration) OnPrepareActTimeout(ti); };
+            BindTimeoutHandlers();
         }
 
         void ReleaseRecord(ref Record record)
