@@ -681,13 +681,13 @@ namespace DRALEBEX
                 return true;
             }
 
+            firType = firType == 0 ? secType : firType;
             // Type 3 needs aiming when need_joystick is 1, and IsDirSkill claims it in that case.
-            if ((firType == 0 ? secType : firType) == 3 && skillConf.need_joystick == 1)
+            if (firType == 3 && skillConf.need_joystick == 1)
             {
                 return false;
             }
 
-            firType = firType == 0 ? secType : firType;
             if (firType == 0 ||
                 firType == 1 ||
                 firType == 3)
