@@ -379,8 +379,6 @@ namespace DRALEBEX
 		{
 			// The attribute block is shown when at least one bonus is positive; only the rows of
 			// positive bonuses are active inside it.
-			AttributeObj.SetActive2(true); 
-
 			int skinAddition = data.rune_addition;
 			int skinShaderAddition = data.silver_key_addition;
 
@@ -401,7 +399,6 @@ namespace DRALEBEX
 			{
 				mAttributeDescNote.gameObject.SetActive2(false);
 				mAttributeDesc.gameObject.SetActive2(false);
-				AttributeObj.SetActive2(false); 
 			}
 
 			if (skinShaderAddition > 0)
@@ -416,7 +413,6 @@ namespace DRALEBEX
 			{
 				mAttributeDescNote1.gameObject.SetActive2(false);
 				mAttributeDesc1.gameObject.SetActive2(false);
-				AttributeObj.SetActive2(false); 
 			}
 
 			AttributeObj.SetActive2(skinAddition > 0 || skinShaderAddition > 0);
