@@ -23,9 +23,6 @@ namespace DRALEBEX
         //活动对应的icon
         private XDictionary<int, Sprite> mDicActivity2Sprite = new XDictionary<int, Sprite>();
 
-        //已缓存icon的活动id
-        private List<int> mListSpriteKeys = new List<int>();
-
         /// <summary>
         /// Built lazily on the first get and then cached. Setting new raw data does not clear the
         /// cache, and a get before any set throws because the raw list is null.
@@ -71,7 +68,6 @@ namespace DRALEBEX
             if (!mDicActivity2Sprite.ContainsKey(activityId))
             {
                 mDicActivity2Sprite.Add(activityId, sprite);
-                mListSpriteKeys.Add(activityId);
             } else
             {
                 mDicActivity2Sprite[activityId] = sprite;
@@ -151,17 +147,15 @@ namespace DRALEBEX
         {
             if (mDicActivity2Sprite != null)
             {
-                // The loop walks the activity ids that AddSprite stored.
-                for(int i = 0; i < mListSpriteKeys.Count; i++)
+                // The loop walks the sprites that AddSprite stored.
+                var sprites = mDicActivity2Sprite.GetList();
+                for(int i = 0; i < sprites.Count; i++)
                 {
-                    int key = mListSpriteKeys[i];
-                    if(mDicActivity2Sprite[key] != null)
+                    if(sprites[i].Value != null)
                     {
-                        UnityEngine.Object.Destroy(mDicActivity2Sprite[key]);
+                        UnityEngine.Object.Destroy(sprites[i].Value);
                     }
-                    mDicActivity2Sprite[key] = null;
                 }
-                mListSpriteKeys.Clear();
                 mDicActivity2Sprite.Clear();
                 // After this the sprite cache may be null, and AddSprite and GetSpriteByActivityId
                 // return early when it is.
