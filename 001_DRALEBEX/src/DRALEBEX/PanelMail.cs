@@ -246,10 +246,8 @@ namespace DRALEBEX
         public override void OnShow()
         {
             SimpleSingleton<UIPanelAnimation>.Instance.Play(this);
+            // UpdateMail also registers the GET_MAIL_LIST listener.
             UpdateMail();
-            // Registered after UpdateMail because UpdateMail's clear step removes this same
-            // listener.
-            PanelEvents.notifier.Regist("GET_MAIL_LIST", OnGetMailList);
         }
 
         public override int GetPanelID()
