@@ -56,17 +56,26 @@ namespace DRALEBEX
         /// </summary>
         private TypeTransform TT = new TypeTransform();
 
+        /// <summary>
+        /// Every write grows the array through here: it doubles, or grows to the size needed if
+        /// that is larger. With the default 8 bytes, writing an int at Position 6 needs 10 bytes
+        /// and the array grows to 16. Growing to at least the size needed also makes writes work
+        /// on a zero-capacity buffer, where doubling alone would stay at 0.
+        /// </summary>
+        private void EnsureCapacity(int needed)
+        {
+            if (this.mOriginData.Length < needed)
+            {
+                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, needed));
+            }
+        }
+
         public void Write(int i)
         {
             int idx = this.Position;
             this.Position += sizeof(int);
             this.Length += sizeof(int);
-            // Growth doubles the array, or grows to the size needed if that is larger. With the default 8 bytes, writing an int at Position
-            // 6 needs 10 bytes and the array grows to 16.
-            if (this.mOriginData.Length < idx + sizeof(int))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(int)));
-            }
+            EnsureCapacity(idx + sizeof(int));
             TT.int32 = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
@@ -79,10 +88,7 @@ namespace DRALEBEX
             int idx = this.Position;
             this.Position += sizeof(uint);
             this.Length += sizeof(uint);
-            if (this.mOriginData.Length < idx + sizeof(uint))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(uint)));
-            }
+            EnsureCapacity(idx + sizeof(uint));
             TT.uint32 = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
@@ -95,10 +101,7 @@ namespace DRALEBEX
             int idx = this.Position;
             this.Position += sizeof(float);
             this.Length += sizeof(float);
-            if (this.mOriginData.Length < idx + sizeof(float))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(float)));
-            }
+            EnsureCapacity(idx + sizeof(float));
             TT.float32 = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
@@ -111,10 +114,7 @@ namespace DRALEBEX
             int idx = this.Position;
             this.Position += sizeof(long);
             this.Length += sizeof(long);
-            if (this.mOriginData.Length < idx + sizeof(long))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(long)));
-            }
+            EnsureCapacity(idx + sizeof(long));
             TT.int64 = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
@@ -131,10 +131,7 @@ namespace DRALEBEX
             int idx = this.Position;
             this.Position += sizeof(double);
             this.Length += sizeof(double);
-            if (this.mOriginData.Length < idx + sizeof(double))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(double)));
-            }
+            EnsureCapacity(idx + sizeof(double));
             TT.float64 = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
@@ -151,10 +148,7 @@ namespace DRALEBEX
             int idx = this.Position;
             this.Position += sizeof(ulong);
             this.Length += sizeof(ulong);
-            if (this.mOriginData.Length < idx + sizeof(ulong))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(ulong)));
-            }
+            EnsureCapacity(idx + sizeof(ulong));
             TT.uint64 = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
@@ -171,10 +165,7 @@ namespace DRALEBEX
             int idx = this.Position;
             this.Position += sizeof(char);
             this.Length += sizeof(char);
-            if (this.mOriginData.Length < idx + sizeof(char))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(char)));
-            }
+            EnsureCapacity(idx + sizeof(char));
             TT.c = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
@@ -182,12 +173,7 @@ namespace DRALEBEX
 
         public void Write(byte i)
         {
-            if (this.mOriginData.Length < this.Position + sizeof(byte))
-            {
-                // Single-byte writes grow to at least Position + 1. This means they also work on a
-                // zero-capacity buffer, where doubling alone would stay at 0.
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, this.Position + sizeof(byte)));
-            }
+            EnsureCapacity(this.Position + sizeof(byte));
             this.mOriginData[Position] = i;
             this.Position += sizeof(byte);
             this.Length += sizeof(byte);
@@ -195,10 +181,7 @@ namespace DRALEBEX
 
         public void Write(sbyte i)
         {
-            if (this.mOriginData.Length < this.Position + sizeof(byte))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, this.Position + sizeof(byte)));
-            }
+            EnsureCapacity(this.Position + sizeof(byte));
             TT.int8 = i;
             this.mOriginData[Position] = TT.b1;
             this.Position += sizeof(byte);
@@ -210,10 +193,7 @@ namespace DRALEBEX
             int idx = this.Position;
             this.Position += sizeof(short);
             this.Length += sizeof(short);
-            if (this.mOriginData.Length < idx + sizeof(short))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(short)));
-            }
+            EnsureCapacity(idx + sizeof(short));
             TT.int16 = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
@@ -224,10 +204,7 @@ namespace DRALEBEX
             int idx = this.Position;
             this.Position += sizeof(ushort);
             this.Length += sizeof(ushort);
-            if (this.mOriginData.Length < idx + sizeof(ushort))
-            {
-                Array.Resize<byte>(ref this.mOriginData, Math.Max(this.mOriginData.Length * 2, idx + sizeof(ushort)));
-            }
+            EnsureCapacity(idx + sizeof(ushort));
             TT.uint16 = i;
             this.mOriginData[idx] = TT.b1;
             this.mOriginData[idx + 1] = TT.b2;
