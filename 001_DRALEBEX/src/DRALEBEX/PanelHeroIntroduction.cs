@@ -104,21 +104,13 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Removes the click handler, releases the GameObjects through Dispose and drops references.
+        /// Removes the click handler, then releases the GameObjects and drops the references
+        /// through Dispose.
         /// </summary>
         public void OnDestroy()
         {
             UGUIClickHandler.Get(mBtnIntroductionExit).RemoveAllHandler(true);
             Dispose();
-
-            mTitle = null;
-            mIntroductionText = null;
-            mIntroductionHeroName = null;
-            mIntroductionHeroIcon = null;
-            mBtnIntroductionExit = null;
-            mObj = null;
-
-            mParentView = null;
         }
 
 
