@@ -145,14 +145,7 @@ namespace DRALEBEX
 			{
 				value = new XList<MAudio>();
 				value.Add(mAudioInfo);
-				if (mAudioInfo != null && mAudioInfo.Config != null)
-				{
-					mAudioId2MAudio.Add(mAudioInfo.Config.ID, value);
-				}
-				else
-				{
-					mAudioId2MAudio.Add(audioId, value);
-				}
+				mAudioId2MAudio.Add(key, value);
 			}
 			return mAudioInfo;
 		}
