@@ -122,7 +122,6 @@ namespace DRALEBEX
                 if (!mRedSliderImage.gameObject.activeSelf)
                 {
                     mNormalSliderImage.gameObject.SetActive2(false);
-                    mCurShieldPowerImage = mRedSliderImage;
                     mCurShieldPowerImage.gameObject.SetActive2(true);
                 }
             }
@@ -132,7 +131,6 @@ namespace DRALEBEX
                 if (!mNormalSliderImage.gameObject.activeSelf)
                 {
                     mRedSliderImage.gameObject.SetActive2(false);
-                    mCurShieldPowerImage = mNormalSliderImage;
                     mCurShieldPowerImage.gameObject.SetActive2(true);
                 }
             }
