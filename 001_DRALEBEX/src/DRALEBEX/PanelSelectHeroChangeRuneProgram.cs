@@ -188,7 +188,6 @@ namespace DRALEBEX
         {
             float alpha = 1;
             float bgRedAlpha = 1;
-            bool showBtn = true;
             uint nameColor = 0x00C9EEF2;
             // Only the page in use gets the pressed look: dimmed backgrounds. The use button
             // stays visible on every row.
@@ -196,7 +195,6 @@ namespace DRALEBEX
             {
                 alpha = 0.6f;
                 bgRedAlpha = 0.7f;
-                showBtn = true;
                 nameColor = 0x82AAAEFF;
             }
             
@@ -219,7 +217,7 @@ namespace DRALEBEX
                 desc.Note.alignment = TextAnchor.MiddleCenter;
                 desc.Note.transform.SetLocalSizeDeltaX(243);
             }
-            desc.BtnUse.SetActive2(showBtn);
+            desc.BtnUse.SetActive2(true);
         }
 
         private bool SelectRune(GameObject obj, PointerEventData data)
