@@ -109,8 +109,6 @@ public class RandomCurveMove
             if(timeValue >= 1 && i >= 1)
             {
                 this.samplePointsArray[i] = this.endPosition;
-                this.pathFragmentLength[i - 1] = (this.endPosition - this.samplePointsArray[i - 1]).magnitude;
-                this.pathTotalLength += this.pathFragmentLength[i - 1];
             }
             else
             {
@@ -140,16 +138,16 @@ public class RandomCurveMove
 
                 //填入数组中
                 this.samplePointsArray[i] = finalPos;
+            }
 
-                //获取当前单段的近似长度并填入数据中
-                if (i >= 1)//0无总长度，故而这样
-                {
-                    var lastPos = this.samplePointsArray[i - 1];
-                    float fragLength = (finalPos - lastPos).magnitude;
-                    pathFragmentLength[i - 1] = fragLength;
-                    //积累总长度
-                    this.pathTotalLength += fragLength;
-                }
+            //获取当前单段的近似长度并填入数据中
+            if (i >= 1)//0无总长度，故而这样
+            {
+                var lastPos = this.samplePointsArray[i - 1];
+                float fragLength = (this.samplePointsArray[i] - lastPos).magnitude;
+                pathFragmentLength[i - 1] = fragLength;
+                //积累总长度
+                this.pathTotalLength += fragLength;
             }
         }
 
