@@ -234,17 +234,14 @@ namespace DRALEBEX
             string[] split1 = oldV.Split('.');
             string[] split2 = newV.Split('.');
 
-            if (int.Parse(split1[0]) != int.Parse(split2[0]))
+            for (int i = 0; i < 3; i++)
             {
-                return int.Parse(split1[0]) > int.Parse(split2[0]);
-            }
-            if (int.Parse(split1[1]) != int.Parse(split2[1]))
-            {
-                return int.Parse(split1[1]) > int.Parse(split2[1]);
-            }
-            if (int.Parse(split1[2]) > int.Parse(split2[2]))
-            {
-                return true;
+                int oldPart = int.Parse(split1[i]);
+                int newPart = int.Parse(split2[i]);
+                if (oldPart != newPart)
+                {
+                    return oldPart > newPart;
+                }
             }
             return false;
         }
