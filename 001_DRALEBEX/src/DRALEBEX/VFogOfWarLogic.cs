@@ -533,26 +533,19 @@ namespace DRALEBEX
         /// </summary>
         private void StaticReveal()
         {
-            bool reapplyPositionRevealers = needUpdateStaticFowData;
-            if (needUpdateStaticFowData)
-            {
-                ResetStaticFogOfWarDataArray();
-            }
-            else
+            bool rebuild = needUpdateStaticFowData;
+            if (!rebuild)
             {
                 if (SimpleSingleton<VMCache>.Instance != null && SimpleSingleton<VMCache>.Instance.ViewData != null)
                 {
                     GameViewData gvd = SimpleSingleton<VMCache>.Instance.ViewData;
-                    if (gvd.CurFrameBuffer.mSceneData.isPositionRevealersChanged)
-                    {
-                        ResetStaticFogOfWarDataArray();
-                        needUpdateStaticFowData = true;
-                    }
+                    rebuild = gvd.CurFrameBuffer.mSceneData.isPositionRevealersChanged;
                 }
             }
 
-            if (needUpdateStaticFowData)
+            if (rebuild)
             {
+                ResetStaticFogOfWarDataArray();
                 if (staticRevealerHashSet.Count > 0)
                 {
                     var list = staticRevealerHashSet.GetList();
@@ -585,7 +578,7 @@ namespace DRALEBEX
             if (SimpleSingleton<VMCache>.Instance != null && SimpleSingleton<VMCache>.Instance.ViewData != null)
             {
                 GameViewData gvd = SimpleSingleton<VMCache>.Instance.ViewData;
-                if (reapplyPositionRevealers || gvd.CurFrameBuffer.mSceneData.isPositionRevealersChanged)
+                if (rebuild)
                 {
                     var posList = gvd.CurFrameBuffer.mSceneData.vPositionRevealerList;
                     for (int i = 0; i < posList.Count; i++)
