@@ -41,6 +41,8 @@ namespace DRALEBEX
                 mCache[i].mElapsedTime = LFixed.zero;
             }
 
+            // The current stack count is read before RemoveBuff, because removing the buff loses
+            // it.
             KOpBuff curBuff = Datas.GetBuff(buffID);
             int num = curBuff == null ? 0 : curBuff.OverLyingCount;
 
@@ -50,18 +52,11 @@ namespace DRALEBEX
                 return buffCount;
             }
 
-            KOpBuff tempBuff = Datas.GetBuff(buffID);
-            // The current stack count is read before RemoveBuff, because removing the buff loses
-            // it.
-            num = tempBuff == null ? 0 : tempBuff.OverLyingCount;
-            if (num < Model.TierLimit)
-            {
-                KActionRoot.Current.RemoveBuff(targetEntity, buffID);
-                // Removing and adding again restarts the buff, and the new buff gets the old count
-                // plus one. For example, 2 stacks become 3.
-                KOpBuff newBuff = KActionRoot.Current.AddBuff(buffID, targetEntity, null);
-                newBuff.SetOverLyingCount(num + 1);
-            }
+            KActionRoot.Current.RemoveBuff(targetEntity, buffID);
+            // Removing and adding again restarts the buff, and the new buff gets the old count
+            // plus one. For example, 2 stacks become 3.
+            KOpBuff newBuff = KActionRoot.Current.AddBuff(buffID, targetEntity, null);
+            newBuff.SetOverLyingCount(num + 1);
             EventTiming((int)E_Execute.Start);
             return buffCount;
         
