@@ -297,9 +297,8 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Undoes the effect of each type and then returns the talent to its pool. Apart from
-        /// SkillPower_MAX talents, it does not take the talent out of its bucket, nor out of
-        /// LearnedList, so callers must do that.
+        /// Undoes the effect of each type and then returns the talent to its pool. It does not take
+        /// the talent out of its bucket or out of LearnedList, so callers must do that.
         /// </summary>
         public void Remove(KTalentInfo talent)
         {
@@ -326,12 +325,11 @@ namespace DRALEBEX
 
                     break;
                 case (int)E_TalentModifierType.SkillPower_MAX:
-                    GetList(talent.TalentType).Remove(talent);
                     KSkillPowerInfo powerInfo = talent.Parent.SkillStatusInfo.GetPowerInfo(talent.Param);
                     if (powerInfo != null)
                     {
-                        // The talent has been taken out of its bucket at this point, so the
-                        // recomputed maximum no longer includes its value.
+                        // The caller has taken the talent out of its bucket at this point, so
+                        // the recomputed maximum no longer includes its value.
                         KPropertyValue pv = GetPropertyValueByType((int)E_TalentModifierType.SkillPower_MAX, talent.Param);
                         pv.SetBaseValue(powerInfo.BaseValue);
                         powerInfo.TalentValue = pv.Result;
