@@ -125,7 +125,6 @@ namespace DRALEBEX
             mBaseValue = baseValue;
             // The base is set and the value is marked dirty, so the next read recomputes with this
             // base and all modifiers.
-            mResult = BaseValue;
             mDirty = true;
         }
 
