@@ -76,23 +76,9 @@ namespace DRALEBEX
                     continue;
                 }
 
-                LFixed sqrMagnitude = (friend.Transform.position - position).fastSqrMagnitude;
-                // Anyone standing exactly on the range edge counts as inside.
-                if(sqrMagnitude <= defenseBuffCheckRangeSqr)
+                if(UpdateFriend(friend))
                 {
                     hasFriendInRange = true;
-                    insideRangeFriendlyEntitySet.Add(friend);
-                    FriendAddBuff(friend);
-                }
-                else
-                {
-                    // Allies that leave this tower's range lose both buffs, but only if this
-                    // tower had them inside its range.
-                    if(insideRangeFriendlyEntitySet.Contains(friend))
-                    {
-                        insideRangeFriendlyEntitySet.Remove(friend);
-                        FriendRemoveBuff(friend);
-                    }
                 }
             }
 
@@ -113,20 +99,9 @@ namespace DRALEBEX
                     continue;
                 }
 
-                LFixed sqrMagnitude = (friend.Transform.position - position).fastSqrMagnitude;
-                if(sqrMagnitude <= defenseBuffCheckRangeSqr)
+                if(UpdateFriend(friend))
                 {
                     hasFriendInRange = true;
-                    insideRangeFriendlyEntitySet.Add(friend);
-                    FriendAddBuff(friend);
-                }
-                else
-                {
-                    if(insideRangeFriendlyEntitySet.Contains(friend))
-                    {
-                        insideRangeFriendlyEntitySet.Remove(friend);
-                        FriendRemoveBuff(friend);
-                    }
                 }
             }
 
@@ -156,6 +131,31 @@ namespace DRALEBEX
                     mEffect.AttachTo(TowerEntity, LFixed.zero, LFixed.zero, LFixed.zero, E_LinkTarget.Hang0, E_LinkType.Follow);
                 }
             }
+        }
+
+        /// <summary>
+        /// Gives an ally in range both buffs and records it as inside this tower's range; returns
+        /// whether it is in range.
+        /// </summary>
+        private bool UpdateFriend(KernalEntity friend)
+        {
+            LFixed sqrMagnitude = (friend.Transform.position - position).fastSqrMagnitude;
+            // Anyone standing exactly on the range edge counts as inside.
+            if(sqrMagnitude <= defenseBuffCheckRangeSqr)
+            {
+                insideRangeFriendlyEntitySet.Add(friend);
+                FriendAddBuff(friend);
+                return true;
+            }
+
+            // Allies that leave this tower's range lose both buffs, but only if this tower had
+            // them inside its range.
+            if(insideRangeFriendlyEntitySet.Contains(friend))
+            {
+                insideRangeFriendlyEntitySet.Remove(friend);
+                FriendRemoveBuff(friend);
+            }
+            return false;
         }
 
         private void FriendAddBuff(KernalEntity friend)
