@@ -296,14 +296,10 @@ namespace DRALEBEX
             }
 
             List<KernalEntity> types = mActiveSummonDic[configID];
-            bool wasActive = true;
             // mSummonList is trimmed only when the entity was in the active list, keeping the two
             // lists in step.
-            if (false == types.Remove(se))
-            {
-                wasActive = false;
-            }
-            else
+            bool wasActive = types.Remove(se);
+            if (wasActive)
             {
                 mSummonList.Remove(se);
             }
