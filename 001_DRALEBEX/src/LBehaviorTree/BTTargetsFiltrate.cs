@@ -141,9 +141,9 @@ namespace LBehaviorTree
                     {
                         continue;
                     }
-                    // With IsSupply false, non-material entities reach this cast too; an AI
-                    // component that is not a KSupplyAIComponent gives null here.
-                    if (monster != null && this.OnlyActive && !(monster.KAI as DRALEBEX.KSupplyAIComponent).mIsActive)
+                    // With IsSupply false, non-material entities reach this check too; an AI
+                    // component that is not a KSupplyAIComponent is not filtered by it.
+                    if (monster != null && this.OnlyActive && monster.KAI is DRALEBEX.KSupplyAIComponent && !(monster.KAI as DRALEBEX.KSupplyAIComponent).mIsActive)
                     {
                         continue;
                     }
