@@ -128,10 +128,8 @@ namespace LBehaviorTree
         // Compare
         private static int HpPercentAscending(DRALEBEX.KernalEntity x, DRALEBEX.KernalEntity y)
         {
-            // The difference is cut to int, so any two ratios less than one apart compare as
-            // equal; ratios of 0.2 and 0.9 give 0. List.Sort is unstable, so such ties can
-            // reorder.
-            return (int)(x.Model.HP.GetRatio() - y.Model.HP.GetRatio());
+            // Only equal ratios compare as equal. List.Sort is unstable, so such ties can reorder.
+            return x.Model.HP.GetRatio().CompareTo(y.Model.HP.GetRatio());
         }
         private static int HpAbsValueAscending(DRALEBEX.KernalEntity x, DRALEBEX.KernalEntity y)
         {
@@ -140,7 +138,7 @@ namespace LBehaviorTree
 
         private static int HpPercentDescending(DRALEBEX.KernalEntity x, DRALEBEX.KernalEntity y)
         {
-            return (int)(y.Model.HP.GetRatio() - x.Model.HP.GetRatio());
+            return y.Model.HP.GetRatio().CompareTo(x.Model.HP.GetRatio());
         }
         private static int HpAbsValueDescending(DRALEBEX.KernalEntity x, DRALEBEX.KernalEntity y)
         {
