@@ -20,9 +20,8 @@ public class PanelMainFirstRechargeAnimation : MonoBehaviour {
 
     void Awake()
     {
-        // Searches the whole scene, not this object's children, and takes the first RawImage
-        // found.
-        image = FindObjectOfType<RawImage>();
+        // Searches this object and its children, and takes the first RawImage found.
+        image = GetComponentInChildren<RawImage>();
     }
 
     void Start()
