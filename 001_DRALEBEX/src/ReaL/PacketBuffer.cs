@@ -78,7 +78,7 @@ public class PacketBuffer
 					return true;
 			}
 			
-			if (_Buffer.Count >= readPacket.getPacketSize())
+			if (tempBuffer.Count >= readPacket.getPacketSize())
 			{
 				check = 	readPacket.getPacketSize();
 				_Buffer.RemoveRange(0, check+totalErrorSize);
