@@ -177,7 +177,6 @@ public class Session
 			this.Close();
 			return;
 		}
-		System.Array.Resize( ref _receivedBuffer, iReceived );
 		_Listener.OnRecevied( this, _receivedBuffer, iReceived );
 		
 		BeginRead();
