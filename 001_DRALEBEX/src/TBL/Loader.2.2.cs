@@ -69,6 +69,7 @@ namespace X_Hero
 			stream.Close();
 			
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path+"\\")+"\\X_Hero.bytes");
+			File.Delete(tempFileName);
 		}	
 		
 		public string GetFileName()

@@ -55,6 +55,7 @@ public class Loader: ReaL.ILoader {
         // The trailing backslash makes the path count as a directory, giving
         // "<path>\X_Intruduction.bytes".
         CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + @"\") + @"\" + "X_Intruduction.bytes");
+        File.Delete(tempFileName);
     }
 
     public string GetFileName() { return "X_Intruduction"; }

@@ -53,6 +53,7 @@ public class Loader: ReaL.ILoader {
         
         // "dir" and "dir\" both resolve to "dir\X_Item.bytes".
         CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + @"\") + @"\" + "X_Item.bytes");
+        File.Delete(tempFileName);
     }
 
     public string GetFileName() { return "X_Item"; }

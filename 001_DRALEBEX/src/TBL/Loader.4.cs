@@ -76,6 +76,7 @@ namespace TBL
 				// Appending a backslash makes GetDirectoryName return the path itself, so the path
 				// is taken as a directory.
 				CheckReplaceFile(path0,System.IO.Path.GetDirectoryName(path + "\\") + "\\X_FunctionOpen.bytes");
+				File.Delete(path0);
 				return;
 			}
 			public string GetFileName()

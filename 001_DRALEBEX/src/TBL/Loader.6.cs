@@ -64,6 +64,7 @@ namespace X_GrowthFund
 			// Appending a backslash before GetDirectoryName makes a folder path without a trailing
 			// separator still resolve to that folder.
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path+"\\")+"\\X_GrowthFund.bytes");
+			File.Delete(tempFileName);
 		}	
 		
 		public string GetFileName()

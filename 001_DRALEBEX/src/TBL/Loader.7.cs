@@ -58,6 +58,7 @@ public class Loader: ReaL.ILoader {
         // Appending a backslash makes the whole path count as a directory, so "out" gives
         // "out\X_HeroResExt.bytes".
         CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + @"\") + @"\" + "X_HeroResExt.bytes");
+        File.Delete(tempFileName);
     }
 
     public string GetFileName() { return "X_HeroResExt"; }

@@ -66,6 +66,7 @@ namespace TBL
 				fs.Close();
 				// The output path is <path>\X_RaffleItem.bytes.
 				CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") +  "\\X_RaffleItem" + ".bytes");
+				File.Delete(tempFileName);
 			}
 			public string GetFileName() {
 				return "X_RaffleItem";

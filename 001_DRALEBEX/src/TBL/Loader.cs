@@ -62,6 +62,7 @@ namespace TBL
                 // The trailing "\\" makes path count as a directory even without a final
                 // separator.
                 CheckReplaceFile(tempfileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_Chest.bytes");
+                File.Delete(tempfileName);
             }
 
             public string GetFileName()

@@ -76,6 +76,7 @@ namespace TBL
                 // Appending "\\" before GetDirectoryName makes path act as a directory whether or
                 // not it already ends in a separator.
                 CheckReplaceFile(tempfileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_CardEffect.bytes");
+                File.Delete(tempfileName);
             }
 
             public string GetFileName()

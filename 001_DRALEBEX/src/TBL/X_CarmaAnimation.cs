@@ -64,6 +64,7 @@ namespace TBL
                 tempWritter.Close();
                 // Output name is fixed; only the directory comes from path.
                 CheckReplaceFile(tempfileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_CarmaAnimation.bytes");
+                File.Delete(tempfileName);
             }
 
             public string GetFileName()

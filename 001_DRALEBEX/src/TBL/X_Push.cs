@@ -76,6 +76,7 @@ namespace TBL
 				// Appending "\\" before GetDirectoryName makes path itself count as the directory.
 				// The result is <path>\X_Push.bytes.
 				CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") +  "\\X_Push" + ".bytes");
+				File.Delete(tempFileName);
 			}
 			public string GetFileName() {
 				return "X_Push";

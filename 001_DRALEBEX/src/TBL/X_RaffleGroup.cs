@@ -70,6 +70,7 @@ namespace TBL
 				fs.Close();
 				// Writes to <path>\X_RaffleGroup.bytes. path is treated as the directory.
 				CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") +  "\\X_RaffleGroup" + ".bytes");
+				File.Delete(tempFileName);
 			}
 			public string GetFileName() {
 				return "X_RaffleGroup";

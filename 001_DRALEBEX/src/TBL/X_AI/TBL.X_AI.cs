@@ -69,6 +69,7 @@ namespace TBL.X_AI
             // The added "\\" makes GetDirectoryName return path itself whether or not it ends with
             // a separator.
             CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path+"\\")+"\\X_AI.bytes");            
+            File.Delete(tempFileName);
         }
         public string GetFileName()
         {

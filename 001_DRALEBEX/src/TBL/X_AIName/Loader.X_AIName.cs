@@ -81,6 +81,7 @@ namespace TBL.X_AIName
             // The trailing separator makes GetDirectoryName return path itself, e.g. "out" gives
             // "out\X_AIName.bytes".
             CheckReplaceFile(file_path, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + this.GetFileName() + ".bytes");
+            File.Delete(file_path);
         }
         public string GetFileName()
         {

@@ -76,6 +76,7 @@ namespace TBL.X_AIParameter
             // The output goes to the given directory as X_AIParameter.bytes whether or not path
             // has a trailing separator.
             CheckReplaceFile(file_path, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + this.GetFileName() + ".bytes");
+            File.Delete(file_path);
         }
         public string GetFileName()
         {

@@ -75,6 +75,7 @@ namespace TBL.X_Activity
             writer.Close();
             // Output name is the directory plus X_Activity.bytes.
             CheckReplaceFile(file_path, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + this.GetFileName() + ".bytes");
+            File.Delete(file_path);
         }
         public string GetFileName()
         {

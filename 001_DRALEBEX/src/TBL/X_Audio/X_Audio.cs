@@ -72,6 +72,7 @@ namespace TBL.X_Audio
             // Appending a backslash before GetDirectoryName makes path count as a directory, so
             // "out" and "out\" both resolve to "out\X_Audio.bytes".
             this.CheckReplaceFile(tempFilePath, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_Audio.bytes");
+            System.IO.File.Delete(tempFilePath);
         }
         public System.String GetFileName()
         {

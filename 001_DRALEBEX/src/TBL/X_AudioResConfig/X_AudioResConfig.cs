@@ -68,6 +68,7 @@ namespace TBL.X_AudioResConfig
             // GetDirectoryName on path plus a backslash gives path itself as the folder, with or
             // without a trailing separator.
             this.CheckReplaceFile(tempFilePath, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_AudioResConfig.bytes");
+            System.IO.File.Delete(tempFilePath);
         }
         public System.String GetFileName()
         {

@@ -65,6 +65,7 @@ namespace TBL.X_BatchUse
 
             // The output goes to X_BatchUse.bytes inside the directory given by path.
             this.CheckReplaceFile(tempFilePath, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_BatchUse.bytes");
+            System.IO.File.Delete(tempFilePath);
         }
         public System.String GetFileName()
         {

@@ -65,6 +65,7 @@ namespace TBL.X_BattleData
 
             // A trailing backslash makes GetDirectoryName return path itself as the target folder.
             this.CheckReplaceFile(tempFilePath, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_BattleData.bytes");
+            System.IO.File.Delete(tempFilePath);
         }
         public System.String GetFileName()
         {

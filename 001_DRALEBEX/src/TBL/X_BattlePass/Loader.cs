@@ -47,6 +47,7 @@ namespace TBL.X_BattlePass {
 									// Appending "\\" makes GetDirectoryName return path itself
 									// whether or not it ends in a separator.
 									CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_BattlePass.bytes");
+									File.Delete(tempFileName);
 								}
 		public string			GetFileName() { return "X_BattlePass"; }
 		/// <summary>

@@ -45,6 +45,7 @@ namespace TBL.X_BattlePassChallenge {
 									// The trailing "\\" makes GetDirectoryName keep the full path
 									// as the directory, giving <path>\X_BattlePassChallenge.bytes.
 									CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_BattlePassChallenge.bytes");
+									File.Delete(tempFileName);
 								}
 		public string			GetFileName() { return "X_BattlePassChallenge"; }
 		/// <summary>

@@ -76,6 +76,7 @@ namespace TBL.X_BattlePassChallengeReward
 			Data.WriteFile(fileStream);
 			fileStream.Close();
 			this.CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_BattlePassChallengeReward.bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

@@ -64,6 +64,7 @@ namespace TBL.X_BattlePassLevelUpReward
 			Data.WriteFile(fileStream);
 			fileStream.Close();
 			this.CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_BattlePassLevelUpReward.bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

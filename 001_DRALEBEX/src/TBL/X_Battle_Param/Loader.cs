@@ -71,6 +71,7 @@ namespace TBL.X_Battle_Param
 			Data.WriteFile(fileStream);
 			fileStream.Close();
 			this.CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_Battle_Param.bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

@@ -79,6 +79,7 @@ namespace TBL.X_Buff
             // A "\\" is added before GetDirectoryName, so a path with or without a trailing
             // separator resolves to the same folder, which then gets "X_Buff.bytes".
             CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes");
+            System.IO.File.Delete(tempFileName);
         }
 
         public string GetFileName()

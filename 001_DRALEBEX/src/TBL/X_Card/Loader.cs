@@ -73,6 +73,7 @@ namespace TBL.X_Card
             // A "\\" is added before GetDirectoryName, so a path with or without a trailing
             // separator gives the same folder and the file "X_Card.bytes".
             CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes");
+            System.IO.File.Delete(tempFileName);
         }
 
         public string GetFileName()

@@ -68,6 +68,7 @@ namespace TBL.X_ConstantValue
                 // whether or not it ends in one.
                 string strDstFile_ = Path.GetDirectoryName(path + "\\") + "\\X_ConstantValue" + ".bytes";
                 CheckReplaceFile(tempPath, strDstFile_);
+                File.Delete(tempPath);
             }
         }
         public string GetFileName()

@@ -63,6 +63,7 @@ namespace TBL.X_DailyMission
                 // Target is X_DailyMission.bytes inside the folder given by path.
                 string strDstFile_ = Path.GetDirectoryName(path + "\\") + "\\X_DailyMission" + ".bytes";
                 CheckReplaceFile(tempPath, strDstFile_);
+                File.Delete(tempPath);
             }
         }
         public string GetFileName()

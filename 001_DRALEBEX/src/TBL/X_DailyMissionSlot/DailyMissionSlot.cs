@@ -61,6 +61,7 @@ namespace TBL.X_DailyMissionSlot
                 // Target is X_DailyMissionSlot.bytes inside the folder given by path.
                 string strDstFile_ = Path.GetDirectoryName(path + "\\") + "\\X_DailyMissionSlot" + ".bytes";
                 CheckReplaceFile(tempPath, strDstFile_);
+                File.Delete(tempPath);
             }
         }
         public string GetFileName()

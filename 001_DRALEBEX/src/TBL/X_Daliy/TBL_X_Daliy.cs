@@ -103,6 +103,7 @@ namespace TBL.X_Daliy
             // directory; for example "Out" gives "Out\X_Daliy.bytes" instead of dropping the last
             // segment.
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + @"\") + @"\" + GetFileName() + ".bytes");
+            File.Delete(tempFileName);
         }
 
         /// <summary>

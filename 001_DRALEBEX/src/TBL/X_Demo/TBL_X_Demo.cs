@@ -90,6 +90,7 @@ namespace TBL.X_Demo
             // The trailing backslash makes GetDirectoryName return path itself, so the output
             // lands at path\X_Demo.bytes.
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + @"\") + @"\" + GetFileName() + ".bytes");
+            File.Delete(tempFileName);
         }
 
         /// <summary>

@@ -89,6 +89,7 @@ namespace TBL.X_Division
             // For path "Out" the target is "Out\X_Division.bytes"; the added backslash stops the
             // last folder being dropped.
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + @"\") + @"\" + GetFileName() + ".bytes");
+            File.Delete(tempFileName);
         }
 
         /// <summary>

@@ -91,6 +91,7 @@ namespace TBL.X_DropItem
 
             // The trailing backslash keeps path whole; the output becomes path\X_DropItem.bytes.
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + @"\") + @"\" + GetFileName() + ".bytes");
+            File.Delete(tempFileName);
         }
 
         /// <summary>

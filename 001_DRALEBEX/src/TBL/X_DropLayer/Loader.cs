@@ -77,6 +77,7 @@ Data.map.Clear();
 		// Appending a backslash makes GetDirectoryName return path itself even when it has no
 		// trailing separator.
 		CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes" );
+		System.IO.File.Delete(tempFileName);
 	}
 		
 	public string GetFileName() {

@@ -67,6 +67,7 @@ Data.map.Clear();
 			
 		// Appending a backslash makes GetDirectoryName keep the last folder of path.
 		CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes" );
+		System.IO.File.Delete(tempFileName);
 	}
 		
 	public string GetFileName() {

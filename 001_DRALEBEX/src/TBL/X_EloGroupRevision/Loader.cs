@@ -69,6 +69,7 @@ Data.map.Clear();
 			
 		// Appending a backslash makes GetDirectoryName return path itself.
 		CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes" );
+		System.IO.File.Delete(tempFileName);
 	}
 		
 	public string GetFileName() {

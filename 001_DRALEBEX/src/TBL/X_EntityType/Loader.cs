@@ -68,6 +68,7 @@ Data.map.Clear();
 			
 		// Appending a backslash makes GetDirectoryName keep path as the directory.
 		CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes" );
+		System.IO.File.Delete(tempFileName);
 	}
 		
 	public string GetFileName() {

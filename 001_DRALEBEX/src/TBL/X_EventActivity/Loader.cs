@@ -64,6 +64,7 @@ namespace TBL.X_EventActivity {
 			// Appending "\\" before GetDirectoryName makes path count as a directory even without
 			// a trailing separator, so the target is path\X_EventActivity.bytes.
 			CheckReplaceFile(tempPath,System.IO.Path.GetDirectoryName(path + "\\")+ "\\X_EventActivity" + ".bytes");
+			System.IO.File.Delete(tempPath);
 		}
 		public string GetFileName()
 		{

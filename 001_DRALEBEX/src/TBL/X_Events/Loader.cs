@@ -62,6 +62,7 @@ namespace TBL.X_Events {
 			wfs.Close();
 			// The output file is always X_Events.bytes inside the directory named by path.
 			CheckReplaceFile(tempPath,System.IO.Path.GetDirectoryName(path + "\\")+ "\\X_Events" + ".bytes");
+			System.IO.File.Delete(tempPath);
 		}
 		public string GetFileName()
 		{

@@ -63,6 +63,7 @@ namespace TBL.X_Exp {
 			wfs.Close();
 			// Writes to path\X_Exp.bytes whether or not path ends in a separator.
 			CheckReplaceFile(tempPath,System.IO.Path.GetDirectoryName(path + "\\")+ "\\X_Exp" + ".bytes");
+			System.IO.File.Delete(tempPath);
 		}
 		public string GetFileName()
 		{

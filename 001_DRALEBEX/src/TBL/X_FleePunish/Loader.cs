@@ -62,6 +62,7 @@ namespace TBL.X_FleePunish {
 			wfs.Close();
 			// Output goes to path\X_FleePunish.bytes.
 			CheckReplaceFile(tempPath,System.IO.Path.GetDirectoryName(path + "\\")+ "\\X_FleePunish" + ".bytes");
+			System.IO.File.Delete(tempPath);
 		}
 		public string GetFileName()
 		{

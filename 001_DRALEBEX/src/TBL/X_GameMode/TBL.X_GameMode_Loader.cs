@@ -65,6 +65,7 @@ namespace TBL.X_GameMode
             // Adding a backslash makes GetDirectoryName return path itself, so the file is written
             // inside that folder.
             CheckReplaceFile(temp, Path.GetDirectoryName(path + @"\") + @"\X_GameMode.bytes");
+            File.Delete(temp);
         }
 
         public string GetFileName()

@@ -67,6 +67,7 @@ namespace TBL.X_GameSeason
             // Adding a backslash makes GetDirectoryName return path itself, so the file is written
             // inside that folder.
             CheckReplaceFile(temp, Path.GetDirectoryName(path + @"\") + @"\X_GameSeason.bytes");
+            File.Delete(temp);
         }
 
         public string GetFileName()

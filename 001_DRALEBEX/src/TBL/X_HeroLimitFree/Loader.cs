@@ -66,6 +66,7 @@ namespace TBL.X_HeroLimitFree
             // separator.
             string fileName = Path.GetDirectoryName(path + "\\") + "\\X_HeroLimitFree.bytes";
             CheckReplaceFile(tempFileName, fileName);
+            File.Delete(tempFileName);
         }
         public string GetFileName()
         {

@@ -79,6 +79,7 @@ namespace TBL.X_KillNote
             TBL.X_KillNote.Data.WriteFile(stream);
             stream.Close();
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_KillNote.bytes");
+            File.Delete(tempFileName);
         }
         
         public string GetFileName()

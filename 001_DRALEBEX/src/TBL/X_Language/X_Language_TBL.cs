@@ -70,6 +70,7 @@ namespace TBL.X_Language
             stream.Close();
             // path is taken as a directory and the file name is always X_Language.bytes.
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_Language.bytes");
+            File.Delete(tempFileName);
         }
         
         public string GetFileName()

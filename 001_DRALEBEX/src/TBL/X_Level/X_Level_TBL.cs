@@ -67,6 +67,7 @@ namespace TBL.X_Level
             stream.Close();
             // path is a directory; the output is always path\X_Level.bytes.
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_Level.bytes");
+            File.Delete(tempFileName);
         }
         
         public string GetFileName()

@@ -91,6 +91,7 @@ namespace TBL.X_LuckyWheelItem
 			// Appending a separator makes GetDirectoryName return the path itself. For example,
 			// "C:\out" becomes "C:\out\", then "C:\out", then "C:\out\X_LuckyWheelItem.bytes".
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path+"\\")+@"\"+GetFileName()+".bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

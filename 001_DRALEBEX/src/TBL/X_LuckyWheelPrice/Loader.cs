@@ -88,6 +88,7 @@ namespace TBL.X_LuckyWheelPrice
 			// The trailing separator makes GetDirectoryName keep path itself. For example,
 			// "C:\out" gives "C:\out\X_LuckyWheelPrice.bytes".
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path+"\\")+@"\"+GetFileName()+".bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

@@ -87,6 +87,7 @@ namespace TBL.X_Mail
 			// Appending a separator keeps path as the directory. For example, "C:\out" gives
 			// "C:\out\X_Mail.bytes".
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path+"\\")+@"\"+GetFileName()+".bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

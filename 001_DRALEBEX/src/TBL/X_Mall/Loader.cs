@@ -87,6 +87,7 @@ namespace TBL.X_Mall
 			// The added separator makes GetDirectoryName return path itself. For example, "C:\out"
 			// gives "C:\out\X_Mall.bytes".
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path+"\\")+@"\"+GetFileName()+".bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

@@ -79,6 +79,7 @@ namespace TBL.X_MallQuotaReset
 			// The trailing separator makes GetDirectoryName return the path itself, so the file
 			// lands inside that folder.
 			CheckReplaceFile( tempFileName, System.IO.Path.GetDirectoryName(path+"\\")+@"\X_MallQuotaReset.bytes");
+			File.Delete( tempFileName );
 		}
 		
 		public string GetFileName()

@@ -72,6 +72,7 @@ namespace TBL.X_MatchRobot
 			// The trailing separator makes the folder path resolve to itself before the file name
 			// is added.
 			CheckReplaceFile( tempFileName, System.IO.Path.GetDirectoryName(path+"\\")+@"\X_MatchRobot.bytes");
+			File.Delete( tempFileName );
 		}
 		
 		public string GetFileName()

@@ -70,6 +70,7 @@ namespace TBL.X_MatchRule
             // Appending a backslash before GetDirectoryName keeps path itself as the directory,
             // e.g. "out" gives "out\X_MatchRule.bytes".
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_MatchRule.bytes");
+            File.Delete(tempFileName);
         }
         public string GetFileName()
         {

@@ -70,6 +70,7 @@ namespace TBL.X_MatchRuleBetween
             // The trailing backslash makes GetDirectoryName return path itself, so the file lands
             // inside path.
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_MatchRuleBetween.bytes");
+            File.Delete(tempFileName);
         }
         public string GetFileName()
         {

@@ -68,6 +68,7 @@ namespace TBL.X_MatchRuleInside
             // Path plus backslash keeps path as the directory, e.g. "out" gives
             // "out\X_MatchRuleInside.bytes".
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_MatchRuleInside.bytes");
+            File.Delete(tempFileName);
         }
         public string GetFileName()
         {

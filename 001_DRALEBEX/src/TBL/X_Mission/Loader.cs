@@ -67,6 +67,7 @@ namespace TBL.X_Mission
             fs.Close();
             // The trailing backslash keeps path as the directory holding X_Mission.bytes.
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_Mission.bytes");
+            File.Delete(tempFileName);
         }
         public string GetFileName()
         {

@@ -59,6 +59,7 @@ namespace TBL.X_Mode {
       // Appending a backslash makes GetDirectoryName return path itself, whether or not path
       // already ends in a separator.
       CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes");
+      System.IO.File.Delete(tempFileName);
     }
 
     public string GetFileName() {

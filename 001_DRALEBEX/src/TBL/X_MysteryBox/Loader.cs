@@ -80,6 +80,7 @@ namespace TBL.X_MysteryBox
 			Data.WriteFile(stream);
 			stream.Close();
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_MysteryBox.bytes");
+			File.Delete(tempFileName);
 		}
 		public string GetFileName()
 		{

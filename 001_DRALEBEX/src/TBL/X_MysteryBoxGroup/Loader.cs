@@ -69,6 +69,7 @@ namespace TBL.X_MysteryBoxGroup
 			// trailing separator give the same folder.
 			string outDir = System.IO.Path.GetDirectoryName(path + "\\");
 			CheckReplaceFile(tempFileName, outDir + "\\X_MysteryBoxGroup.bytes");
+			System.IO.File.Delete(tempFileName);
 		}
 		public string GetFileName()
 		{

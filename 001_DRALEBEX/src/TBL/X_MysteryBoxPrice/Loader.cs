@@ -64,6 +64,7 @@ namespace TBL.X_MysteryBoxPrice
 			// The trailing separator makes GetDirectoryName return the folder itself.
 			string outDir = System.IO.Path.GetDirectoryName(path + "\\");
 			CheckReplaceFile(tempFileName, outDir + "\\X_MysteryBoxPrice.bytes");
+			System.IO.File.Delete(tempFileName);
 		}
 		public string GetFileName()
 		{

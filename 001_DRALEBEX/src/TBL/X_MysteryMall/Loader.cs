@@ -65,6 +65,7 @@ namespace TBL.X_MysteryMall
 			// Adding a separator before GetDirectoryName treats the path as a folder either way.
 			string outDir = System.IO.Path.GetDirectoryName(path + "\\");
 			CheckReplaceFile(tempFileName, outDir + "\\X_MysteryMall.bytes");
+			System.IO.File.Delete(tempFileName);
 		}
 		public string GetFileName()
 		{

@@ -63,6 +63,7 @@ namespace TBL.X_MysteryMallRefresh {
 			// Appending "\\" before GetDirectoryName treats path as a directory whether or not it
 			// ends in a separator. "C:\\out" becomes "C:\\out\\X_MysteryMallRefresh.bytes".
 			CheckReplaceFile( tempfile, Path.GetDirectoryName( path + "\\" ) + "\\" + GetFileName() + ".bytes" );
+			File.Delete( tempfile );
 		}
 		public string GetFileName() {
 			return "X_MysteryMallRefresh";

@@ -59,6 +59,7 @@ namespace TBL.X_NewGuide {
 			fs.Close();
 			// The trailing "\\" makes GetDirectoryName keep path itself as the folder.
 			CheckReplaceFile( tempfile, Path.GetDirectoryName( path + "\\" ) + "\\" + GetFileName() + ".bytes" );
+			File.Delete( tempfile );
 		}
 		public string GetFileName() {
 			return "X_NewGuide";

@@ -93,6 +93,7 @@ namespace TBL.X_NewGuide
             // "C:\out", giving "C:\out\X_NewGuide.bytes".
             m_path = Path.GetDirectoryName( path + @"\" ) + @"\" + "X_NewGuide.bytes";
             CheckReplaceFile( tempFileName , @m_path );
+            File.Delete( tempFileName );
         }
 
         /// <summary>

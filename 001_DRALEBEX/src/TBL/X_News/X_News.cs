@@ -83,6 +83,7 @@ namespace TBL.X_News
             // itself. For example, "D:\t" gives "D:\t\X_News.bytes".
             m_path = Path.GetDirectoryName( path + @"\" ) + @"\" + "X_News.bytes";
             CheckReplaceFile( tempFileName , @m_path );
+            File.Delete( tempFileName );
         }
 
         public string GetFileName()

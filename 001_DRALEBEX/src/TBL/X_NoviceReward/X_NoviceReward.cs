@@ -79,6 +79,7 @@ namespace TBL.X_NoviceReward
             // separator keeps the folder itself.
             m_path = Path.GetDirectoryName( path + @"\" ) + @"\" + "X_NoviceReward.bytes";
             CheckReplaceFile( tempFileName , @m_path );
+            File.Delete( tempFileName );
         }
 
         public string GetFileName()

@@ -68,6 +68,7 @@ namespace TBL.X_Package
             // Appending a separator before GetDirectoryName makes a bare folder path keep its last
             // folder, e.g. "out" becomes "out\" and yields "out".
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_Package.bytes");
+            File.Delete(tempFileName);
         }
         public string GetFileName()
         {

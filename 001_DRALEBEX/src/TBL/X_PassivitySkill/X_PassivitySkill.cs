@@ -70,6 +70,7 @@ namespace TBL.X_PassivitySkill
             fs.Close();
 
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + @"\X_PassivitySkill.bytes");
+            File.Delete(tempFileName);
 
         }
 

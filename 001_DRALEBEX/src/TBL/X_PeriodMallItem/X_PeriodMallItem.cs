@@ -70,6 +70,7 @@ namespace TBL.X_PeriodMallItem
             fs.Close();
 
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + @"\X_PeriodMallItem.bytes");
+            File.Delete(tempFileName);
 
         }
 

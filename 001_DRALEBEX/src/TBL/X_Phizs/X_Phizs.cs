@@ -70,6 +70,7 @@ namespace TBL.X_Phizs
             fs.Close();
 
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + @"\X_Phizs.bytes");
+            File.Delete(tempFileName);
 
         }
 

@@ -70,6 +70,7 @@ namespace TBL.X_PlayerHead
             fs.Close();
 
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + @"\X_PlayerHead.bytes");
+            File.Delete(tempFileName);
 
         }
 

@@ -69,6 +69,7 @@ namespace TBL.X_Power
             fs.Close();
 
             CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + @"\X_Power.bytes");
+            File.Delete(tempFileName);
 
         }
 

@@ -76,6 +76,7 @@ namespace TBL.X_PreloadRes
             // Appending a separator before GetDirectoryName keeps the whole path as the folder, so
             // "out" becomes "out\X_PreloadRes.bytes".
             CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_PreloadRes.bytes");
+            File.Delete(tempFileName);
         }
 
         public string GetFileName()

@@ -70,6 +70,7 @@ namespace TBL.X_Promotion
             Data.WriteFile(stream);
             stream.Close();
             CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_Promotion.bytes");
+            File.Delete(tempFileName);
         }
 
         public string GetFileName()

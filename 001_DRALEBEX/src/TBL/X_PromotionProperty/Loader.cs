@@ -71,6 +71,7 @@ namespace TBL.X_PromotionProperty
             // Adding a trailing separator makes GetDirectoryName return the path itself as the
             // folder.
             CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_PromotionProperty.bytes");
+            File.Delete(tempFileName);
         }
 
         public string GetFileName()

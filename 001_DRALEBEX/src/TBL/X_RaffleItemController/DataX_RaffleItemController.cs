@@ -64,6 +64,7 @@ namespace TBL.X_RaffleItemController {
 			// Appending a separator before GetDirectoryName keeps path itself as the directory
 			// whether or not it ends in one.
 			CheckReplaceFile( fileName, Path.GetDirectoryName( path + "\\" ) + "\\X_RaffleItemController.bytes" );
+			File.Delete( fileName );
 		}
 
 		public string GetFileName() {

@@ -53,6 +53,7 @@ namespace TBL.X_Rank {
 			stream.Close();
 
 			CheckReplaceFile( fileName, Path.GetDirectoryName( path + "\\" ) + "\\X_Rank.bytes" );
+			File.Delete( fileName );
 		}
 
 		public string GetFileName() {

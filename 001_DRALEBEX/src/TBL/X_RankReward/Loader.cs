@@ -56,6 +56,7 @@ namespace TBL.X_RankReward {
 
 			// The trailing separator makes GetDirectoryName return path itself as the folder.
 			CheckReplaceFile( fileName, Path.GetDirectoryName( path + "\\" ) + "\\X_RankReward.bytes" );
+			File.Delete( fileName );
 		}
 
 		public string GetFileName() {

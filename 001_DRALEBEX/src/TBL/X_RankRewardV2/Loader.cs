@@ -83,6 +83,7 @@ namespace TBL.X_RankRewardV2
 			// Appending a backslash makes GetDirectoryName return path itself, so the file goes
 			// inside path as X_RankRewardV2.bytes.
 			CheckReplaceFile(tempFilePath, Path.GetDirectoryName(path+"\\")+"\\"+GetFileName()+".bytes");
+			File.Delete(tempFilePath);
 		}
 		
 		

@@ -82,6 +82,7 @@ namespace TBL.X_RankSeason
 			
 			// path is taken as a directory; the output is X_RankSeason.bytes inside it.
 			CheckReplaceFile(tempFilePath, Path.GetDirectoryName(path+"\\")+"\\"+GetFileName()+".bytes");
+			File.Delete(tempFilePath);
 		}
 		
 		

@@ -80,6 +80,7 @@ namespace TBL.X_RankSeasonReward
 			
 			// The output goes inside path as X_RankSeasonReward.bytes.
 			CheckReplaceFile(tempFilePath, Path.GetDirectoryName(path+"\\")+"\\"+GetFileName()+".bytes");
+			File.Delete(tempFilePath);
 		}
 		
 		

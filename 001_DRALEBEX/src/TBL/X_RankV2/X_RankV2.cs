@@ -79,6 +79,7 @@ namespace TBL.X_RankV2
 			// Adding a trailing backslash makes GetDirectoryName return path itself. For example,
 			// "out\\tables" gives "out\\tables\\X_RankV2.bytes".
 			CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes");
+			System.IO.File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

@@ -73,6 +73,7 @@ namespace TBL.X_Recharge
 			Data.WriteFile(stream);
 			stream.Close();
 			CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes");
+			System.IO.File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

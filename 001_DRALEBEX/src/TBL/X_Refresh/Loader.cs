@@ -72,6 +72,7 @@ namespace TBL.X_Refresh
 			// The trailing backslash makes the directory of path itself, followed by
 			// "X_Refresh.bytes".
 			CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(path + "\\") + "\\" + GetFileName() + ".bytes");
+			System.IO.File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

@@ -74,6 +74,7 @@ public class Loader : ILoader
 		// Appending "\\" before GetDirectoryName gives the same folder whether or not path ends in
 		// a separator. Both "C:\out" and "C:\out\" give "C:\out\X_RoleName.bytes".
 		CheckReplaceFile( tempFileName, System.IO.Path.GetDirectoryName(path+"\\")+"\\"+"X_RoleName.bytes"  );
+		System.IO.File.Delete( tempFileName );
 	}
 	public string GetFileName()
 	{

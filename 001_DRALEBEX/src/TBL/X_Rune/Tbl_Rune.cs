@@ -61,6 +61,7 @@ public class Loader : ILoader
 		fs.Close();
 		// The extra "\\" means path may end with or without a separator.
 		CheckReplaceFile( tempFileName, System.IO.Path.GetDirectoryName(path+"\\")+"\\"+"X_Rune.bytes"  );
+		System.IO.File.Delete( tempFileName );
 	}
 	public string GetFileName()
 	{

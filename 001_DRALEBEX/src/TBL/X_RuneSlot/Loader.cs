@@ -61,6 +61,7 @@ public class Loader : ILoader
 		fs.Close();
 		// The trailing "\\" makes the result the same whether or not path ends in a separator.
 		CheckReplaceFile( tempFileName, System.IO.Path.GetDirectoryName(path+"\\")+"\\"+"X_RuneSlot.bytes"  );
+		System.IO.File.Delete( tempFileName );
 	}
 	public string GetFileName()
 	{

@@ -64,6 +64,7 @@ namespace TBL.X_RuneV2
             // Adding "\" before GetDirectoryName makes a bare folder path count as the directory
             // itself and not as its parent. For example, "Out" becomes "Out\X_RuneV2.bytes".
             CheckReplaceFile(tmpName, System.IO.Path.GetDirectoryName(path + @"\") + @"\" + GetFileName() + ".bytes");
+            System.IO.File.Delete(tmpName);
         }
         public string GetFileName()
         {

@@ -56,6 +56,7 @@ namespace TBL.X_RuneV2LevelUp
             fileStream.Close();
             // The target is the folder named in path plus "X_RuneV2LevelUp.bytes".
             CheckReplaceFile(tmpName, System.IO.Path.GetDirectoryName(path + @"\") + @"\" + GetFileName() + ".bytes");
+            System.IO.File.Delete(tmpName);
         }
         public string GetFileName()
         {

@@ -54,6 +54,7 @@ namespace TBL.X_RuneV3Refresh
             fileStream.Close();
             // The target is the folder named in path plus "X_RuneV3Refresh.bytes".
             CheckReplaceFile(tmpName, System.IO.Path.GetDirectoryName(path + @"\") + @"\" + GetFileName() + ".bytes");
+            System.IO.File.Delete(tmpName);
         }
         public string GetFileName()
         {

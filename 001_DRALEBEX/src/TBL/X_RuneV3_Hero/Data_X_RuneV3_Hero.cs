@@ -70,6 +70,7 @@ namespace TBL.X_RuneV3_Hero {
 			stream.Close();
 
 			CheckReplaceFile(tempfile, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_RuneV3_Hero.bytes");
+			System.IO.File.Delete(tempfile);
 		}
 
 		public string GetFileName() {

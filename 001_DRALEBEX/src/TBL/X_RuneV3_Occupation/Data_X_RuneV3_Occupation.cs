@@ -61,6 +61,7 @@ namespace TBL.X_RuneV3_Occupation {
 			stream.Close();
 
 			CheckReplaceFile(tempfile, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_RuneV3_Occupation.bytes");
+			System.IO.File.Delete(tempfile);
 		}
 
 		public string GetFileName() {

@@ -63,6 +63,7 @@ namespace TBL.X_RuneV3_attri_des {
 			stream.Close();
 
 			CheckReplaceFile(tempfile, System.IO.Path.GetDirectoryName(path + "\\") + "\\X_RuneV3_attri_des.bytes");
+			System.IO.File.Delete(tempfile);
 		}
 
 		public string GetFileName() {

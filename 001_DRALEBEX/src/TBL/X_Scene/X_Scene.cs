@@ -351,6 +351,7 @@ namespace TBL.X_Scene
             // Appending a separator before GetDirectoryName means a directory path given with or
             // without a trailing backslash yields the same folder.
             CheckReplaceFile(fileName, Path.GetDirectoryName(path + "\\") + "\\X_Scene.bytes");
+            File.Delete(fileName);
         }
         public string GetFileName()
         {

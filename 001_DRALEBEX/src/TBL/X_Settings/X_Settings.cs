@@ -300,6 +300,7 @@ namespace TBL.X_Settings
             // The trailing separator makes GetDirectoryName return the folder itself when a
             // directory path is passed.
             CheckReplaceFile(fileName, Path.GetDirectoryName(path + "\\") + "\\X_Settings.bytes");
+            File.Delete(fileName);
         }
         public string GetFileName()
         {

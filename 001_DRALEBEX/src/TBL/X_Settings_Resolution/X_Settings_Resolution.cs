@@ -290,6 +290,7 @@ namespace TBL.X_Settings_Resolution
             // Appending "\\" makes a directory path resolve to itself whether or not it already
             // ends with a separator.
             CheckReplaceFile(fileName, Path.GetDirectoryName(path + "\\") + "\\X_Settings_Resolution.bytes");
+            File.Delete(fileName);
         }
         public string GetFileName()
         {

@@ -75,6 +75,7 @@ namespace TBL.X_SignIn
             // The added separator makes GetDirectoryName return the folder itself when given a
             // directory path.
             CheckReplaceFile(fileName, Path.GetDirectoryName(path + "\\") + "\\X_SignIn.bytes");
+            File.Delete(fileName);
         }
         public string GetFileName()
         {

@@ -61,6 +61,7 @@ namespace TBL.X_SignInWeekly
 			// Appending a separator before GetDirectoryName makes a path given without a trailing
 			// slash still count as the directory.
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_SignInWeekly.bytes");
+			File.Delete(tempFileName);
 		}
 		public string GetFileName()
 		{

@@ -59,6 +59,7 @@ namespace TBL.X_Skill
 			dataStream.Close();
 			// A trailing separator keeps a bare directory path from being cut to its parent.
 			CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + "\\") + "\\X_Skill.bytes");
+			File.Delete(tempFileName);
 		}
 		public string GetFileName()
 		{

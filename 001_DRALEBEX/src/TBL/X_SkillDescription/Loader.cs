@@ -74,6 +74,7 @@ namespace TBL.X_SkillDescription
 			// Appending a separator before GetDirectoryName makes "Out" and "Out\\" resolve to the
 			// same folder. Both give "Out\\X_SkillDescription.bytes".
 			CheckReplaceFile(tempFileName, System.IO.Path.GetDirectoryName(@path + "\\") + "\\" + GetFileName() + ".bytes");
+			System.IO.File.Delete(tempFileName);
 		}
 
 		public string GetFileName()

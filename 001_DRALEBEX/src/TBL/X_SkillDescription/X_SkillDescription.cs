@@ -59,6 +59,7 @@ public class Loader : ReaL.ILoader {
 		// Appending a separator before GetDirectoryName makes path count as a directory even when
 		// it has no trailing slash, so "Out" gives "Out\X_SkillDescription.bytes".
 		CheckReplaceFile(tempFile,System.IO.Path.GetDirectoryName(path + "\\") + "\\X_SkillDescription.bytes");
+		System.IO.File.Delete(tempFile);
 	}
 	public string GetFileName() {
 		return("X_SkillDescription");

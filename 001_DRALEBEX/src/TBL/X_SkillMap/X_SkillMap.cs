@@ -57,6 +57,7 @@ public class Loader : ReaL.ILoader {
 		stream.Close();
 		// The appended separator makes path count as a directory even without a trailing slash.
 		CheckReplaceFile(tempFile,System.IO.Path.GetDirectoryName(path + "\\") + "\\X_SkillMap.bytes");
+		System.IO.File.Delete(tempFile);
 	}
 	public string GetFileName() {
 		return("X_SkillMap");

@@ -55,6 +55,7 @@ public class Loader : ReaL.ILoader {
 		stream.Close();
 		// The separator forces path to be treated as a directory.
 		CheckReplaceFile(tempFile,System.IO.Path.GetDirectoryName(path + "\\") + "\\X_SkillResConfig.bytes");
+		System.IO.File.Delete(tempFile);
 	}
 	public string GetFileName() {
 		return("X_SkillResConfig");

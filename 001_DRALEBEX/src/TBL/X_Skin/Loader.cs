@@ -50,6 +50,7 @@ public class Loader : ReaL.ILoader {
 		stream.Close();
 		// The added separator makes path be treated as a directory.
 		CheckReplaceFile(tempFile,System.IO.Path.GetDirectoryName(path + "\\") + "\\X_Skin.bytes");
+		System.IO.File.Delete(tempFile);
 	}
 	public string GetFileName() {
 		return("X_Skin");

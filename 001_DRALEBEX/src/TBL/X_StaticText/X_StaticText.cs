@@ -90,6 +90,7 @@ namespace TBL.X_StaticText
 			// Appending "\\" before GetDirectoryName keeps path itself as the directory. For
 			// example, "out" becomes "out\\X_StaticText.bytes".
 			CheckReplaceFile (tempFileName, Path.GetDirectoryName (path + "\\") + "\\" + GetFileName () + ".bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName ()

@@ -86,6 +86,7 @@ namespace TBL.X_Talent
 			stream.Close ();
 			
 			CheckReplaceFile (tempFileName, Path.GetDirectoryName (path + "\\") + "\\" + GetFileName () + ".bytes");
+			File.Delete(tempFileName);
 		}
 
 		public string GetFileName ()

@@ -76,6 +76,7 @@ namespace TBL.X_TreasureChest
             stream.Close();
 
             CheckReplaceFile(tempPath, Path.GetDirectoryName(path + "\\") + "\\X_TreasureChest.bytes");
+            File.Delete(tempPath);
         }
 
         public string GetFileName()

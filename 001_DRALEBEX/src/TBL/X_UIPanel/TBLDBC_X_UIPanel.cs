@@ -76,6 +76,7 @@ namespace TBL.X_UIPanel
             stream.Close();
 
             CheckReplaceFile(tempPath, Path.GetDirectoryName(path + "\\") + "\\X_UIPanel.bytes");
+            File.Delete(tempPath);
         }
 
         public string GetFileName()

@@ -76,6 +76,7 @@ namespace TBL.X_Zone
             stream.Close();
 
             CheckReplaceFile(tempPath, Path.GetDirectoryName(path + "\\") + "\\X_Zone.bytes");
+            File.Delete(tempPath);
         }
 
         public string GetFileName()
