@@ -180,11 +180,8 @@ namespace DRALEBEX
 		{
 			int serverIndex = SimpleSingleton<DataManager>.Instance.GlobalData.GetCurMatchServerIndex ();
 			int optionIndex = -1;
-			if (serverIndex >= 0) {
-				List<MatchServerData> optionServers = GetOptionServers ();
-				if (optionServers.Count > 0)
-					optionIndex = optionServers.LastIndexOf (dg.MatchServers [serverIndex]);
-			}
+			if (serverIndex >= 0)
+				optionIndex = GetOptionServers ().LastIndexOf (dg.MatchServers [serverIndex]);
 			mDropdown.Value = optionIndex;
 		}
 
