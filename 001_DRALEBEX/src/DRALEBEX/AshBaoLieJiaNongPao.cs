@@ -14,13 +14,13 @@ namespace DRALEBEX {
 			status.AddAction(skillID, idx, pointUp);
 			var triggerList = pointUp.mTriggerList;
 
-			var temp4 = KDirShoot.Make(1001, false, true, true, true, null);
+			var dirShoot = KDirShoot.Make(1001, false, true, true, true, null);
 			// Once the shot is handled, the skill's state is reset so the next touch starts fresh.
-			temp4.mHandler = (act, cmd) => {
+			dirShoot.mHandler = (act, cmd) => {
 				act.mSkillInfo.ResetState();
 			};
 
-			pointUp.mComHandler = temp4;
+			pointUp.mComHandler = dirShoot;
 			pointUp.Active = true;
 		}
 

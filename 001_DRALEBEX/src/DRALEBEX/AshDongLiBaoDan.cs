@@ -66,7 +66,7 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 2);
 			triggerList.Deactive(1, 6);
 
-			var temp4 = KDirShoot.Make(1001, false, true, true, true);
+			var dirShoot = KDirShoot.Make(1001, false, true, true, true);
 
 			// A successful release leaves mFiring untouched, unlike cancel, so the firing state
 			// can carry on after the shot.
@@ -75,9 +75,9 @@ namespace DRALEBEX{
 				act.mSkillInfo.mFireStateUI = false;
 				act.mSkillInfo.mSettingDir = false;
 			};
-			temp4.mHandler = clear;
+			dirShoot.mHandler = clear;
 
-			pointUp.mComHandler = temp4;
+			pointUp.mComHandler = dirShoot;
 			pointUp.Active = false;
 		}
 	}

@@ -22,9 +22,9 @@ namespace DRALEBEX{
 
 			// Setting the direction on press lets an immediate release fire the way the hero is
 			// already aimed.
-			var temp4 = KCommonSetDir.Make(true);
+			var setDir = KCommonSetDir.Make(true);
 
-			pointDown.mComHandler = temp4;
+			pointDown.mComHandler = setDir;
 			pointDown.Active = true;
 
 			var continueShoot = new KSkContinueShoot(); // 2
@@ -67,7 +67,7 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 6);
 
 			// Release fires along the set direction.
-			var temp51 = KDirShootNew.Make(1, false, true, true);
+			var dirShoot = KDirShootNew.Make(1, false, true, true);
 		
 			// After firing, only the aiming flags are cleared. mFiring is left as it is so the
 			// shot can still be treated as in progress.
@@ -76,9 +76,9 @@ namespace DRALEBEX{
 				act.mSkillInfo.mFireStateUI = false;
 				act.mSkillInfo.mSettingDir = false;
 			};
-			temp51.mHandler = clear;
+			dirShoot.mHandler = clear;
 
-			pointUp.mComHandler = temp51;
+			pointUp.mComHandler = dirShoot;
 			pointUp.Active = false;
 		}
 

@@ -23,8 +23,8 @@ namespace DRALEBEX{
 			triggerList.Active(0, 6);
 
 			// On press, a direction in front of the hero is set up before any drag.
-			var temp4 = KCommonSelfFrontDirNew.Make(50, false, false, true, true);
-			pointDown.mComHandler = temp4;
+			var frontDir = KCommonSelfFrontDirNew.Make(50, false, false, true, true);
+			pointDown.mComHandler = frontDir;
 			pointDown.Active = true;
 
 			// UpdateCmd makes the update run with each incoming command. It stays inactive until
@@ -121,9 +121,9 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 6);
 
 			// Release fires with the radius accumulated so far.
-			var temp51 = KCommonShootNew.Make(1, false, false);
+			var commonShoot = KCommonShootNew.Make(1, false, false);
 
-			pointUp.mComHandler = temp51;
+			pointUp.mComHandler = commonShoot;
 			pointUp.Active = false;
 		}
 

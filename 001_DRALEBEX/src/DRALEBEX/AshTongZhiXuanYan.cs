@@ -15,14 +15,14 @@ namespace DRALEBEX{
 			triggerList = pointUp.mTriggerList;
 		
 
-			var temp4 = KCommonShootNew.Make(1, true, false);
+			var commonShoot = KCommonShootNew.Make(1, true, false);
 			// A successful shot marks the skill as firing, and nothing on this skill clears the
 			// flag, so another part of the skill state must reset it.
-			temp4.mHandler = (action, cmd) => {
+			commonShoot.mHandler = (action, cmd) => {
 				action.mSkillInfo.mFiring = true;
 			};
 
-			pointUp.mComHandler = temp4;
+			pointUp.mComHandler = commonShoot;
 			pointUp.Active = true;
 		}
 

@@ -65,9 +65,9 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 6);
 
 			// No handler is attached, so a successful release leaves the skill flags unchanged.
-			var temp4 = KDirShoot.Make(1001, false, false, false, true);
+			var dirShoot = KDirShoot.Make(1001, false, false, false, true);
 
-			pointUp.mComHandler = temp4;
+			pointUp.mComHandler = dirShoot;
 			pointUp.Active = false;
 		}
 

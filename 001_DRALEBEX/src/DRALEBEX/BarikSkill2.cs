@@ -65,9 +65,9 @@ namespace DRALEBEX{
 
 			// Release fires with no handler, so any flag clearing on this path happens only
 			// through cancel.
-			var temp4 = KDirShoot.Make(1001, false, false, false, true, null);
+			var dirShoot = KDirShoot.Make(1001, false, false, false, true, null);
 
-			pointUp.mComHandler = temp4;
+			pointUp.mComHandler = dirShoot;
 			pointUp.Active = false;
 		}
 

@@ -22,9 +22,9 @@ namespace DRALEBEX{
 			triggerList.Active(0, 6);
 
 			// Because the direction is set on press, an immediate release has a valid aim.
-			var temp4 = KCommonSetDir.Make(true);
+			var setDir = KCommonSetDir.Make(true);
 
-			pointDown.mComHandler = temp4;
+			pointDown.mComHandler = setDir;
 			pointDown.Active = true;
 
 			var continueShoot = new KSkContinueShoot(); // 2
@@ -66,7 +66,7 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 2);
 			triggerList.Deactive(1, 6);
 
-			var temp51 = KDirShootNew.Make(1, false, true, true);
+			var dirShoot = KDirShootNew.Make(1, false, true, true);
 
 			// After a successful shot only the aiming flags are cleared. mFiring stays set for the
 			// running shot.
@@ -75,9 +75,9 @@ namespace DRALEBEX{
 				act.mSkillInfo.mFireStateUI = false;
 				act.mSkillInfo.mSettingDir = false;
 			};
-			temp51.mHandler = clear;
+			dirShoot.mHandler = clear;
 
-			pointUp.mComHandler = temp51;
+			pointUp.mComHandler = dirShoot;
 			pointUp.Active = false;
 		}
 

@@ -63,13 +63,13 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 6);
 
 			// If there is no target, the shot is cancelled instead of fired.
-			var temp51 = KNoTargetCancelShoot.Make(1001, false, true, null);
+			var noTargetShoot = KNoTargetCancelShoot.Make(1001, false, true, null);
 			// The skill state is reset after the shot is handled, whichever way it resolves.
-			temp51.mHandler = (act, cmd) => {
+			noTargetShoot.mHandler = (act, cmd) => {
 				act.mSkillInfo.ResetState();
 			};
 
-			pointUp.mComHandler = temp51;
+			pointUp.mComHandler = noTargetShoot;
 			pointUp.Active = false;
 		}
 

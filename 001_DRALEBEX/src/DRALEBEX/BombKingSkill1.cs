@@ -14,13 +14,13 @@ namespace DRALEBEX{
 
 			var triggerList = pointUp.mTriggerList;
 
-			var temp4 = KCommonShoot_MultiEntry.Make(1, 3, false, true);
+			var multiShoot = KCommonShoot_MultiEntry.Make(1, 3, false, true);
 			// The state is reset after firing so the next release starts fresh.
-			temp4.mHandler = (act, cmd) => {
+			multiShoot.mHandler = (act, cmd) => {
 				act.mSkillInfo.ResetState();
 			};
 
-			pointUp.mComHandler = temp4;
+			pointUp.mComHandler = multiShoot;
 			pointUp.Active = true;
 		}
 	}

@@ -18,17 +18,17 @@ namespace DRALEBEX{
 			triggerList.Deactive(0, 1);
 			triggerList.Active(0, 2);
 			triggerList.Active(0, 6);
-			var temp4 = new KCanShoot();
+			var canShoot = new KCanShoot();
 			// If the check fails, every drag and fire flag is cleared so the failed press leaves
 			// no aiming state.
-			temp4.mHandlerFail = (act, cmd) => {
+			canShoot.mHandlerFail = (act, cmd) => {
 				act.mSkillInfo.mIsDrag = false;
 				act.mSkillInfo.mFiring = false;
 				act.mSkillInfo.mFireStateUI = false;
 				act.mSkillInfo.mSettingDir = false;
 				act.mSkillInfo.ResetSkillState();
 			};
-			pointDown.mComHandler = temp4;
+			pointDown.mComHandler = canShoot;
 			pointDown.Active = true;
 
 			var continueShoot = new KSkContinueShoot(); // 2
@@ -69,7 +69,7 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 2);
 			triggerList.Deactive(1, 6);
 
-			var temp5 = KCommonShoot.Make(1001, false, true, null);
+			var commonShoot = KCommonShoot.Make(1001, false, true, null);
 			// A successful shot clears only the aiming flags and keeps mFiring.
 			Action<KBaseSkillAction, CmdSkillCtrl> clear = (act, cmd) => {
 				act.mSkillInfo.mIsDrag = false;
@@ -77,15 +77,15 @@ namespace DRALEBEX{
 				act.mSkillInfo.mSettingDir = false;
 			};
 			// A failed shot also clears mFiring, so the skill does not appear to be firing.
-			temp5.mHandlerFail = (act, cmd) => {
+			commonShoot.mHandlerFail = (act, cmd) => {
 				act.mSkillInfo.ResetSkillState();
 				act.mSkillInfo.mFiring = false;
 				act.mSkillInfo.mFireStateUI = false;
 				act.mSkillInfo.mSettingDir = false;
 			};
-			temp5.mHandler = clear;
+			commonShoot.mHandler = clear;
 
-			pointUp.mComHandler = temp5;
+			pointUp.mComHandler = commonShoot;
 			pointUp.Active = false;
 		}
 	}

@@ -57,7 +57,7 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 2);
 			triggerList.Deactive(1, 6);
 
-			var temp51 = KDirShoot.Make(1001, false, true, true, true, null);
+			var dirShoot = KDirShoot.Make(1001, false, true, true, true, null);
 
 			Action<KBaseSkillAction, CmdSkillCtrl> clear = (act, cmd) => {
 				act.mSkillInfo.mIsDrag = false;
@@ -66,10 +66,10 @@ namespace DRALEBEX{
 			};
 			// A failed shot reuses the cancel cleanup, so it clears mFiring too. A successful one
 			// keeps mFiring.
-			temp51.mHandlerFail = clearDrag;
-			temp51.mHandler = clear;
+			dirShoot.mHandlerFail = clearDrag;
+			dirShoot.mHandler = clear;
 
-			pointUp.mComHandler = temp51;
+			pointUp.mComHandler = dirShoot;
 			pointUp.Active = false;
 		}
 

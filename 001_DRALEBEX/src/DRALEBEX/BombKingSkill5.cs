@@ -16,14 +16,14 @@ namespace DRALEBEX{
 			triggerList.Deactive(1, 4);
 			triggerList.Active(1, 1);
 
-			var temp4 = KCommonShootNew.Make(1, true, true);
+			var commonShoot = KCommonShootNew.Make(1, true, true);
 			// If the first shot fails, the whole action list is restored to its starting active
 			// state.
-			temp4.mHandlerFail = ((a, b) => {
+			commonShoot.mHandlerFail = ((a, b) => {
 				pointUp.mListBelong.ResetActiveState();
 			});
 
-			pointUp.mComHandler = temp4;
+			pointUp.mComHandler = commonShoot;
 			pointUp.Active = true;
 
 			var pointDown = new KSkPointDownShoot(); // 0
