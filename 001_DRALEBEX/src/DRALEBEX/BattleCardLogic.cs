@@ -142,7 +142,7 @@ namespace DRALEBEX
                             var req = new proto.InventoryUseReq();
                             req.item_id = (uint)itemId;
                             req.item_count = 1;
-                            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, req);                            
+                            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.INVENTORY_USE_REQ, req);                            
                         }
                         break;
                     }
@@ -282,7 +282,7 @@ namespace DRALEBEX
             req.reward_type = pType;
             req.conf_id = pCfgId;
             req.season_id = SimpleSingleton<BattleCardModel>.Instance.Seasonid;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_GET_BATTLE_CARD_REWARDS_REQ, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_GET_BATTLE_CARD_REWARDS_REQ, req);
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace DRALEBEX
             req.add_level = pAddLevel;
             req.consume_item = pItem;
             req.season_id = SimpleSingleton<BattleCardModel>.Instance.Seasonid;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_BUY_BATTLE_CARD_LEVEL_REQ, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_BUY_BATTLE_CARD_LEVEL_REQ, req);
         }
 
 
@@ -367,7 +367,7 @@ namespace DRALEBEX
                         MainUseEffectReq _req = new MainUseEffectReq();
                         _req.effect_id = (int)val.key;
                         _req.oper_type = 0;
-                        SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_USE_EFFECT_REQ, _req);
+                        SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_USE_EFFECT_REQ, _req);
 
                         CheckNextRewardView();
                     };

@@ -39,8 +39,8 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             PanelEvents.notifier.Regist("PANEL_BUY_ITEM_OPEN", OnOpen);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseGiftRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.INVENTORY_USE_RSP, OnUseGiftRsp);
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace DRALEBEX
                     InventoryUseReq req = new InventoryUseReq();
                     req.item_id = (uint)itemInfo.id;
                     req.item_count = (int)Rsp.item_count;
-                    NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, req);
+                    NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INVENTORY_USE_REQ, E_NetZoneCmd.INVENTORY_USE_RSP, req);
                 }
             }         
         }
@@ -272,7 +272,7 @@ namespace DRALEBEX
                     InventoryUseReq req = new InventoryUseReq();
                     req.item_id = (uint)itemInfo.id;
                     req.item_count = (int)Rsp.item_count;
-                    NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, req); 
+                    NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INVENTORY_USE_REQ, E_NetZoneCmd.INVENTORY_USE_RSP, req); 
                 }
             }
         }
@@ -300,7 +300,7 @@ namespace DRALEBEX
                     MainUseEffectReq req = new MainUseEffectReq();
                     req.effect_id = (int)itemId;
                     req.oper_type = 0;
-                    SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_USE_EFFECT_REQ, req);
+                    SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_USE_EFFECT_REQ, req);
                 };
             }
         }
@@ -469,8 +469,8 @@ namespace DRALEBEX
 
             if (SimpleSingleton<BridgeZone>.Instance != null)
             {
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseGiftRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.INVENTORY_USE_RSP, OnUseGiftRsp);
             }
         }
     }

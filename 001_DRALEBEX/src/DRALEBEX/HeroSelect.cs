@@ -843,7 +843,7 @@ namespace DRALEBEX
                 }
                 selectHeroReq.hero_id = playerId;
                 selectHeroReq.card_id = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetGettedOnCardByHeroId(playerId);
-                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_SELECT_HERO_V2, selectHeroReq);
+                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_HERO_V2, selectHeroReq);
             }
             else
             {
@@ -1892,7 +1892,7 @@ namespace DRALEBEX
 				proto.InventoryUseReq reqParam = new proto.InventoryUseReq();
 				reqParam.item_id = (uint)mNowHeroTarilId;
 				reqParam.item_count = 1;
-				NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, reqParam); 
+				NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INVENTORY_USE_REQ, E_NetZoneCmd.INVENTORY_USE_RSP, reqParam); 
 			}
 		}
 
