@@ -293,7 +293,7 @@ namespace DRALEBEX
                 string cont = ExtensionMethods.GetStringById(sTextId);
                 // The tip is shown before DataManager is cleared and timers are removed; its close
                 // callback is attached afterwards.
-                PanelTipsMultiText tips = UIPanelManager.ShowTipsWithoutBtnInTopCanvas(cont, false) as PanelTipsMultiText;
+                PanelTipsMultiText tips = UIPanelManager.ShowTipsWithoutBtnInTopCanvas(cont, false);
 				E_GameEvent.sNotifier.DispatchCmd(E_GameEvent.DELET_ALL_TIMER_HANDLER);
                 if (SimpleSingleton<NetworkManagerMatch>.HasInstance())
                     SimpleSingleton<NetworkManagerMatch>.Instance.Dispose(false, true);

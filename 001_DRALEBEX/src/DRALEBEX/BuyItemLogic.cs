@@ -187,7 +187,7 @@ namespace DRALEBEX
                     }
                     case 5:  // 卡牌
                     {
-                        OnCardBuySuccess((x_mall_conf)itemData, Rsp);
+                        OnCardBuySuccess(itemData, Rsp);
                         break;
                     }
                     case 21://符文宝箱

@@ -30,7 +30,7 @@ namespace DRALEBEX
                         skillBtnList[key].gameObject.SetActive2(false);
                     }
                 }
-                MonoBehaviour mono = SkillSenderBase.Current  as MonoBehaviour;
+                MonoBehaviour mono = SkillSenderBase.Current;
                 Transform pcGuideSkill = mono.transform.parent.Find2("RawImage_Bg");
                 (SkillSenderBase.Current  as PCSkillSender).mBtnSkillBullet.transform.SetParent(pcGuideSkill);
                 pcGuideSkill.gameObject.SetActive2(false);

@@ -221,7 +221,7 @@ namespace DRALEBEX
                 else
                 {
                     PanelTipsMultiText resLogic = UIPanelManager.ShowTipsWithoutBtnForCanvas2(ExtensionMethods.GetStringById(-80), 
-                        false, false, 0) as PanelTipsMultiText;
+                        false, false, 0);
                     resLogic.CloseCallBack = () =>
                     {
                         NeedUpDataCallBack();

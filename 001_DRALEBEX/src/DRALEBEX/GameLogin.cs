@@ -263,7 +263,7 @@ namespace DRALEBEX
                 }
 
                 PanelTipsMultiText panelTips =
-                    UIPanelManager.ShowTipsWithoutBtnForCanvas2(errorInfo, true, false, 0u) as PanelTipsMultiText;
+                    UIPanelManager.ShowTipsWithoutBtnForCanvas2(errorInfo, true, false, 0u);
                 if (rspCmd.ret.ret == -80)
                 {
                     panelTips.CloseCallBack = GameLogic.Instance.NeedUpDataCallBack;

@@ -22,7 +22,7 @@ namespace DRALEBEX
                 Material material = null;
                 if (mDicGrayMaterails.ContainsKey(UIPanelPrefabPathConfig.GRAY_MATERIAL_PATH))
                 {
-                    material = mDicGrayMaterails[UIPanelPrefabPathConfig.GRAY_MATERIAL_PATH] as Material;
+                    material = mDicGrayMaterails[UIPanelPrefabPathConfig.GRAY_MATERIAL_PATH];
                 }
                 else
                 {
@@ -49,7 +49,7 @@ namespace DRALEBEX
                 Material material = null;
                 if (mDicGrayMaterails.ContainsKey(UIPanelPrefabPathConfig.GRAY_MATERIAL_PATH))
                 {
-                    material = mDicGrayMaterails[UIPanelPrefabPathConfig.GRAY_MATERIAL_PATH] as Material;
+                    material = mDicGrayMaterails[UIPanelPrefabPathConfig.GRAY_MATERIAL_PATH];
                 }
                 else
                 {
@@ -74,7 +74,7 @@ namespace DRALEBEX
                 Material material = null;
                 if (mDicGrayMaterails.ContainsKey(UIPanelPrefabPathConfig.GRAY_MATERIAL_FORMASK_PATH))
                 {
-                    material = mDicGrayMaterails[UIPanelPrefabPathConfig.GRAY_MATERIAL_FORMASK_PATH] as Material;
+                    material = mDicGrayMaterails[UIPanelPrefabPathConfig.GRAY_MATERIAL_FORMASK_PATH];
                 }
                 else
                 {
@@ -96,7 +96,7 @@ namespace DRALEBEX
                 Material material = null;
                 if (mDicGrayMaterails.ContainsKey(UIPanelPrefabPathConfig.GRAY_MATERIAL_FORMASK_PATH))
                 {
-                    material = mDicGrayMaterails[UIPanelPrefabPathConfig.GRAY_MATERIAL_FORMASK_PATH] as Material;
+                    material = mDicGrayMaterails[UIPanelPrefabPathConfig.GRAY_MATERIAL_FORMASK_PATH];
                 }
                 else
                 {
@@ -177,7 +177,7 @@ namespace DRALEBEX
             Material material = null;
             if (mDicGrayMaterails.ContainsKey(grayPath))
             {
-                material = mDicGrayMaterails[grayPath] as Material;
+                material = mDicGrayMaterails[grayPath];
             }
             else
             {
@@ -229,7 +229,7 @@ namespace DRALEBEX
                 Material material = null;
                 if (mDicGrayMaterails.ContainsKey(grayPath))
                 {
-                    material = mDicGrayMaterails[grayPath] as Material;
+                    material = mDicGrayMaterails[grayPath];
                 }
                 else
                 {

@@ -917,7 +917,7 @@ namespace DRALEBEX
         private void ResetLifeBarPos()
         {
 
-            Camera cameraCanvas = UICanvasManager.Instance.CameraCanvas as Camera;
+            Camera cameraCanvas = UICanvasManager.Instance.CameraCanvas;
 
             if (null == cameraCanvas)
             {

@@ -50,7 +50,7 @@ namespace DRALEBEX
             if (null == TextureMap)
             {
                 // A copy is made so pixel writes never alter the shared source texture.
-                TextureMap = GameObject.Instantiate(TextureImg) as Texture2D;
+                TextureMap = GameObject.Instantiate(TextureImg);
             }
 
             base.OnRectTransformDimensionsChange();
