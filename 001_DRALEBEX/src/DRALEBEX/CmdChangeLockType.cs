@@ -23,7 +23,7 @@ namespace DRALEBEX
         public void Encode(BinaryWriter Out)
         {
             byte h = 0x00;
-            int heroEntityID = (int)this.HeroEntityID;
+            int heroEntityID = this.HeroEntityID;
             // Both values must be 0 to 15 to round-trip. MsgType 3 with id 5 gives 0x35.
             h += (byte)heroEntityID;
             h += (byte)(this.MsgType << 4);

@@ -38,13 +38,13 @@ namespace DRALEBEX
         public void Encode(BinaryWriter Out)
         {
             byte h = 0x00;
-            int heroIndex = (int)this.HeroIndex;
+            int heroIndex = this.HeroIndex;
             h += (byte)heroIndex;
             h += (byte)(this.MsgType << 4);
             Out.Write(h);
 
             byte l = 0x00;
-            l += (byte)this.Level;
+            l += this.Level;
             // Only Selection 1 or 2 round-trips. Level 5 with Selection 2 encodes as 0x85.
             l += (byte)((this.Selection - 1) << 7);
             Out.Write(l);

@@ -44,7 +44,7 @@ namespace DRALEBEX
         public void Encode(BinaryWriter Out)
         {
             byte h = 0x00;
-            int heroId = (int)this.HeroId;
+            int heroId = this.HeroId;
             h += (byte)heroId;
             h += (byte)(this.MsgType << 4);
             Out.Write(h);

@@ -173,7 +173,7 @@ public class CmdSkillCtrl:ICmdEncodable
 
         t = 0;
         // Ratio takes the low 7 bits and DragState (0 or 1) takes the top bit.
-        t += (byte)(Ratio);
+        t += Ratio;
         t += (byte)(DragState << 7);
         Out.Write(t);
 
@@ -181,7 +181,7 @@ public class CmdSkillCtrl:ICmdEncodable
 
         t = 0;
         // SkillIndex and CtrlState each take one 4-bit nibble.
-        t += (byte)(SkillIndex);
+        t += SkillIndex;
         t += (byte)(CtrlState << 4);
         Out.Write(t);
 	}
