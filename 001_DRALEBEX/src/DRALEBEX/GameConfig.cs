@@ -211,7 +211,7 @@ namespace DRALEBEX
             {
                 if (_ASSISTS_TIME == LFixed.minus)
                 {
-                    _ASSISTS_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.ASSISTANT_TIME);
+                    _ASSISTS_TIME = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.ASSISTANT_TIME);
                 }
 
                 return _ASSISTS_TIME;
@@ -237,7 +237,7 @@ namespace DRALEBEX
             {
                 if (_LIAN_SHA_TIME == LFixed.minus)
                 {
-                    _LIAN_SHA_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue((int)E_Constant.LIAN_SHA_TIME);
+                    _LIAN_SHA_TIME = E_ConstantValue.GetFloatLFixedValue((int)E_Constant.LIAN_SHA_TIME);
                 }
 
                 return _LIAN_SHA_TIME;
@@ -557,7 +557,7 @@ namespace DRALEBEX
             {
                 if (_GAME_CARMODE_ADDITIONAL_TIME == LFixed.minus)
                 {
-                    _GAME_CARMODE_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GAME_CARMODE_ADDITIONAL_TIME);
+                    _GAME_CARMODE_ADDITIONAL_TIME = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GAME_CARMODE_ADDITIONAL_TIME);
                 }
 
                 return _GAME_CARMODE_ADDITIONAL_TIME;
@@ -572,7 +572,7 @@ namespace DRALEBEX
             {
                 if (_GAME_OCCUPY_ADDITIONAL_TIME == LFixed.minus)
                 {
-                    _GAME_OCCUPY_ADDITIONAL_TIME = (LFixed)E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GAME_OCCUPY_ADDITIONAL_TIME);
+                    _GAME_OCCUPY_ADDITIONAL_TIME = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GAME_OCCUPY_ADDITIONAL_TIME);
                 }
 
                 return _GAME_OCCUPY_ADDITIONAL_TIME;
