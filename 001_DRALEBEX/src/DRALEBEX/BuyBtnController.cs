@@ -252,7 +252,7 @@ namespace DRALEBEX
              {
                  // Checks skin ownership with the hero and the mall item ID, using the hero ID
                  // taken when the object was built.
-                 if (!SimpleSingleton<DataManager>.Instance.PlayerInfo.GetIsHaveSkin((int)curSelectHeroID, (int)mMallHeroData.itemid))
+                 if (!SimpleSingleton<DataManager>.Instance.PlayerInfo.GetIsHaveSkin((int)curSelectHeroID, mMallHeroData.itemid))
                  {
                      mBuyView.SetActive2(false);
                      mNote.transform.parent.gameObject.SetActive2(true);

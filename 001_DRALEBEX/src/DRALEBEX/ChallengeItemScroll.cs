@@ -234,7 +234,7 @@ public class ChallengeItemview : MonoBehaviour, IDisposable
             {
                 mNum.AddLansChangeListenerAndInvoke((txt) =>
                 {
-                    string tmp_desc = string.Format(((int)60004).GetStringById());
+                    string tmp_desc = string.Format(60004.GetStringById());
                     txt.SetText(tmp_desc);
                 });
                 if (SimpleSingleton<BattleCardModel>.Instance.Seasonid == 1)

@@ -160,7 +160,7 @@ namespace DRALEBEX {
                     int postNum = (int)(delta / conf.interval);
                     int index = postNum % conf.mode_list.Count;
                     gameModeId.gameModeId = conf.mode_list[index];
-                    gameModeId.secondsToEnd = ((int)postNum + 1) * conf.interval - (int)delta;
+                    gameModeId.secondsToEnd = (postNum + 1) * conf.interval - (int)delta;
                     return gameModeId;
                 }
             }

@@ -203,7 +203,7 @@ namespace DRALEBEX
 					{
 						for (int i = 0; i < weakGuideDatas.Count; i++)
 						{
-							mEveryGroupWeakGuideCountDic[weakGuideDatas[i].group_id] = (int)weakGuideDatas[i].value;
+							mEveryGroupWeakGuideCountDic[weakGuideDatas[i].group_id] = weakGuideDatas[i].value;
 						}
 					}
 					else

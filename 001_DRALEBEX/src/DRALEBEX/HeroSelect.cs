@@ -910,7 +910,7 @@ namespace DRALEBEX
                             uint selectedHeroId = myTeamSelecttingHeroIds[j];
                             // A hero is greyed when any confirmed teammate holds it, or when the
                             // player does not own it.
-                            selectedState |= (int)item == selectedHeroId;
+                            selectedState |= item == selectedHeroId;
                         }
                     }
                     var obj = list[i].Value;
@@ -1086,7 +1086,7 @@ namespace DRALEBEX
                             for (int j = 0, jmax = myTeamSelecttingHeroIds.Length; j < jmax; j++)
                             {
                                 uint selectedHeroId = myTeamSelecttingHeroIds[j];
-                                selectedState |= (int)item == selectedHeroId;
+                                selectedState |= item == selectedHeroId;
                             }
                         }
 

@@ -169,11 +169,11 @@ namespace DRALEBEX
                 // 0.6.
                 if (info.IsCritical)
                 {
-                    script.ShowNumber((int)info.Value, mParent, 0, 0.2f, 0.8f, info.IsCritical);
+                    script.ShowNumber(info.Value, mParent, 0, 0.2f, 0.8f, info.IsCritical);
                 }
                 else
                 {
-                    script.ShowNumber((int)info.Value, mParent, 1, 0.2f, 0.6f, info.IsCritical);
+                    script.ShowNumber(info.Value, mParent, 1, 0.2f, 0.6f, info.IsCritical);
                 }
             }
 
