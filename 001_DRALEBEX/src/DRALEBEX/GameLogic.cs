@@ -285,13 +285,13 @@ namespace DRALEBEX
             {
                 if (www.bytes != null)
                 {
-                    string[] temp = www.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] packSizeLines = www.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
-                    for (int i = 0; i < temp.Length; i++)
+                    for (int i = 0; i < packSizeLines.Length; i++)
                     {
-                        if (temp[i].Split(':')[0].Contains(packName))
+                        if (packSizeLines[i].Split(':')[0].Contains(packName))
                         {
-                            packSize = Convert.ToDouble(temp[i].Split(':')[1]);
+                            packSize = Convert.ToDouble(packSizeLines[i].Split(':')[1]);
                         }
                     }
                 }
@@ -321,9 +321,9 @@ namespace DRALEBEX
                 {
                     UpdateData.UnpackAndSaveToLocalPath(stream);
                 }
-                string[] temp = VersionInfo.FullResVersion.Split('.');
+                string[] versionParts = VersionInfo.FullResVersion.Split('.');
 
-                string newClientResVersion = StringTools.Format("{0}.{1}.{2}", temp[0], temp[1], VersionInfo.ResVersion + 1);
+                string newClientResVersion = StringTools.Format("{0}.{1}.{2}", versionParts[0], versionParts[1], VersionInfo.ResVersion + 1);
                 VersionInfo.FullResVersion = GameConfig.ServerResVersion;
                 VersionInfo.AppVersion = GameConfig.ServerAppVersion;
 
@@ -365,8 +365,8 @@ namespace DRALEBEX
         {
             if (www != null)
             {
-                float temp = www.progress - lastProgressDownloaded;
-                double downLoadCount = packSize * temp;
+                float progressDelta = www.progress - lastProgressDownloaded;
+                double downLoadCount = packSize * progressDelta;
                 TimeSpan timeDif = (System.DateTime.Now - lastReturnTime);
                 double timeInterval = timeDif.TotalSeconds;
                 int downLoadSpeed = (int)(downLoadCount / timeInterval);
