@@ -222,24 +222,24 @@ namespace DRALEBEX
             List<KeyValuePair<int, int>> list = GetTotalDeadCoount();
             if (list != null)
             {
-                List<int> list1 = new List<int>();
+                List<int> deadCounts = new List<int>();
                 for (int i = 0,li = list.Count; i < li; i++)
                 {
                     KeyValuePair<int, int> kDeCountPair = list[i];
                     // Only distinct death counts are kept. For example, counts 2, 0, 2 and 5 give
                     // [0, 2, 5], which can be used to rank by deaths.
-                    if (!list1.Contains(kDeCountPair.Value))
+                    if (!deadCounts.Contains(kDeCountPair.Value))
                     {
-                        list1.Add(kDeCountPair.Value);
+                        deadCounts.Add(kDeCountPair.Value);
                     
                     }
                 }
-                list1.Sort(delegate(int item1, int item2)
+                deadCounts.Sort(delegate(int item1, int item2)
                 {
                     return item1 - item2;
                 });
 
-                return list1;
+                return deadCounts;
             }
             // This stays null whenever the death table is empty.
             return null;

@@ -42,7 +42,7 @@ namespace DRALEBEX
                 return null;
             }
 
-            List<TBL.X_Hero.Data.Values> tmp = new List<TBL.X_Hero.Data.Values>();
+            List<TBL.X_Hero.Data.Values> heroes = new List<TBL.X_Hero.Data.Values>();
             int cnt = TBL.X_Hero.Data.list.Count;
 
             for (int i = 0; i < cnt; i++)
@@ -61,12 +61,12 @@ namespace DRALEBEX
                     {
                         if (h.id <= 100000)
                         {
-                            tmp.Add(h);
+                            heroes.Add(h);
                         }
                     }
                     else
                     {
-                        tmp.Add(h);
+                        heroes.Add(h);
                     }
                 }
             }
@@ -74,7 +74,7 @@ namespace DRALEBEX
             // Sort keys, each one deciding only when all earlier keys tie: active, unblocked, red
             // point, trailing, limited-time, trial in bag (flagged heroes come first for each),
             // then ascending id. Every key is 0 or 1, so each subtraction is -1, 0 or 1.
-            tmp.Sort((TBL.X_Hero.Data.Values item1, TBL.X_Hero.Data.Values item2)=>{
+            heroes.Sort((TBL.X_Hero.Data.Values item1, TBL.X_Hero.Data.Values item2)=>{
                 int shouldShow1 = dp.IsHeroActive((uint)item1.id) ? 1 : 0;
                 int shouldShow2 = dp.IsHeroActive((uint)item2.id) ? 1 : 0;
 
@@ -128,7 +128,7 @@ namespace DRALEBEX
                 return item1.id - item2.id;
             });
 
-            return tmp;
+            return heroes;
         }
 
         /// <summary>
