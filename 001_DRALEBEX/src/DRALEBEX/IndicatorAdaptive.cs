@@ -300,47 +300,47 @@ namespace DRALEBEX
         /// </summary>
         public bool InHideArea()
         {
-            bool flag = false;
+            bool inHideArea = false;
 
             VMCache cache = SimpleSingleton<VMCache>.Instance;
             if (null == cache)
             {
-                return flag;
+                return inHideArea;
             }
             GameViewData vData = cache.ViewData;
             if (null == vData)
             {
-                return flag;
+                return inHideArea;
             }
             ViewEntity plyr = vData.Player;
             if (null == plyr)
             {
-                return flag;
+                return inHideArea;
             }
             ViewEntityModel vModel = plyr.Model;
             if (null == vModel)
             {
-                return flag;
+                return inHideArea;
             }
             Vector3 pos = vModel.Position;
             MapInfoV mapInfo = cache.mMapInfoV;
             if (null == mapInfo)
             {
-                return flag;
+                return inHideArea;
             }
             byte detect = mapInfo.TypeAt(ref pos);
 
             // 这里TeamID可用Index代替...
             if (vModel.TeamId == 0 && detect == HIDE_A)
             {
-                flag = true;
+                inHideArea = true;
             }
             else if (vModel.TeamId == 1 && detect == HIDE_B)
             {
-                flag = true;
+                inHideArea = true;
             }
 
-            return flag;
+            return inHideArea;
         }
     }
 }

@@ -486,22 +486,22 @@ namespace DRALEBEX
                     TouchBtnRatio = 0.0f;//当值为0时 角色为正三角形，值为1时角色为十字星
                     return;
                 }
-                Vector3 temp = selfTransform.anchoredPosition - BgTransform2.anchoredPosition;
+                Vector3 dragOffset = selfTransform.anchoredPosition - BgTransform2.anchoredPosition;
                 // Maps drag distance past the inner base circle to 0..1, e.g. radius 167,
                 // baseCircle 0.2, distance 100 gives (100-33.4)/133.6 ≈ 0.5; baseCircle 1 divides
                 // by zero.
-                TouchBtnRatio = (temp.magnitude - (JoyStickRadius * mBaseCircle)) / (JoyStickRadius * (1 - mBaseCircle)); 
+                TouchBtnRatio = (dragOffset.magnitude - (JoyStickRadius * mBaseCircle)) / (JoyStickRadius * (1 - mBaseCircle)); 
                 bool isSkillJoyStick = joyStickType == JoyStickType.SKILL_JOYSTICK;
                 GameInput.SetTouchBtnRatio(isSkillJoyStick, TouchBtnRatio);                
                 // Under a mirrored camera both axes are negated so dragging right still aims right
                 // on screen.
                 if (GameConfig.MirroredCamera)
                 {
-                    GameInput.SetTargetDir(isSkillJoyStick, new Vector3(-temp.x, 0, -temp.y));
+                    GameInput.SetTargetDir(isSkillJoyStick, new Vector3(-dragOffset.x, 0, -dragOffset.y));
                 }
                 else
                 {
-                    GameInput.SetTargetDir(isSkillJoyStick, new Vector3(temp.x, 0, temp.y));
+                    GameInput.SetTargetDir(isSkillJoyStick, new Vector3(dragOffset.x, 0, dragOffset.y));
                 }
             }
         }
