@@ -843,7 +843,7 @@ namespace DRALEBEX
                 }
                 selectHeroReq.hero_id = playerId;
                 selectHeroReq.card_id = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetGettedOnCardByHeroId(playerId);
-                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_SELECT_HERO_V2, selectHeroReq);
+                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_HERO_V2, selectHeroReq);
             }
             else
             {
@@ -910,7 +910,7 @@ namespace DRALEBEX
                             uint selectedHeroId = myTeamSelecttingHeroIds[j];
                             // A hero is greyed when any confirmed teammate holds it, or when the
                             // player does not own it.
-                            selectedState |= (int)item == selectedHeroId;
+                            selectedState |= item == selectedHeroId;
                         }
                     }
                     var obj = list[i].Value;
@@ -1086,7 +1086,7 @@ namespace DRALEBEX
                             for (int j = 0, jmax = myTeamSelecttingHeroIds.Length; j < jmax; j++)
                             {
                                 uint selectedHeroId = myTeamSelecttingHeroIds[j];
-                                selectedState |= (int)item == selectedHeroId;
+                                selectedState |= item == selectedHeroId;
                             }
                         }
 
@@ -1892,7 +1892,7 @@ namespace DRALEBEX
 				proto.InventoryUseReq reqParam = new proto.InventoryUseReq();
 				reqParam.item_id = (uint)mNowHeroTarilId;
 				reqParam.item_count = 1;
-				NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.INVENTORY_USE_REQ, (uint)E_NetZoneCmd.INVENTORY_USE_RSP, reqParam); 
+				NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INVENTORY_USE_REQ, E_NetZoneCmd.INVENTORY_USE_RSP, reqParam); 
 			}
 		}
 
