@@ -19,25 +19,25 @@ namespace DRALEBEX
             if (entity != null && other != null)
             {
                 ViewEntityModel model = entity.Model;
-                ViewEntityModel model2 = other.Model;
-                if (model != null && model2 != null)
+                ViewEntityModel otherModel = other.Model;
+                if (model != null && otherModel != null)
                 {
-                    if (model.TeamId != model2.TeamId)
+                    if (model.TeamId != otherModel.TeamId)
                     {
                         if (KFogOfWarLogic.Instance != null && KFogOfWarLogic.Instance.IsEnable)
                         {
-                            bool flag = KFogOfWarLogic.Instance.EntityCanSeeEntity(entity, other);
+                            bool fogCanSee = KFogOfWarLogic.Instance.EntityCanSeeEntity(entity, other);
                             if (model.UiInfo != null && model.UiInfo.IsSmokeState)
                             {
                                 return false;
                             }
-                            KVHideInfo hideInfo = model2.HideInfo;
+                            KVHideInfo hideInfo = otherModel.HideInfo;
 
                             if (hideInfo != null)
                             {
                                 // Under fog, a target locked by this viewer or by a lock buff
                                 // stays visible even when out of fog sight.
-                                if (!flag)
+                                if (!fogCanSee)
                                 {
                                     bool isTagTar = hideInfo.HasLockTargetBuff || hideInfo.LockTargetByList.Contains(entity.Uid);
                                     if (isTagTar)
@@ -47,16 +47,16 @@ namespace DRALEBEX
                                 }
                                 // Anti-hide wins over active hide effects, but only where fog
                                 // already allows sight.
-                                if (flag && hideInfo.IsAntiHide)
+                                if (fogCanSee && hideInfo.IsAntiHide)
                                 {
                                     return true;
                                 }
-                                if (flag && hideInfo.HideListCount > 0)
+                                if (fogCanSee && hideInfo.HideListCount > 0)
                                 {
                                     return false;
                                 }
                             }
-                            return flag;
+                            return fogCanSee;
                         }
                         else
                         {
@@ -64,13 +64,13 @@ namespace DRALEBEX
                             {
                                 return false;
                             }
-                            KVHideInfo hideInfo = model2.HideInfo;
+                            KVHideInfo hideInfo = otherModel.HideInfo;
                             if (hideInfo != null)
                             {
                                 // Without fog, a lock has priority over grass; grass has priority
                                 // over anti-hide; anti-hide has priority over other hide effects.
-                                bool flag2 = hideInfo.HasLockTargetBuff || hideInfo.LockTargetByList.Contains(entity.Uid);
-                                if (flag2)
+                                bool isTagTar = hideInfo.HasLockTargetBuff || hideInfo.LockTargetByList.Contains(entity.Uid);
+                                if (isTagTar)
                                 {
                                     return true;
                                 }

@@ -124,16 +124,16 @@ namespace DRALEBEX
                     KVHideInfo hideInfo = Entity.Model.HideInfo;
                     // Building checks are skipped only when the target is a player or pet.
                     bool checkBuilding = !(this.Entity.EntityType == E_KernalEntityType.HERO || this.Entity.EntityType == E_KernalEntityType.SUMMON);
-                    bool flag = ViewEntityExtends.CanSee(bu, this.Entity, checkBuilding);
-                    bool flag2 = ViewEntityExtends.IsHide(this.Entity);
-                    hide = !flag;
+                    bool canSee = ViewEntityExtends.CanSee(bu, this.Entity, checkBuilding);
+                    bool isHidden = ViewEntityExtends.IsHide(this.Entity);
+                    hide = !canSee;
                     // A visible entity that is not stealthed is fully opaque. A stealthed one uses
                     // the friend or enemy alpha from its hide info, or 0 if it has none.
-                    if (!flag2)
+                    if (!isHidden)
                     {
                         alpha = 255;
                     }
-                    else if (!flag)
+                    else if (!canSee)
                     {
                         alpha = 0;
                     }
@@ -143,37 +143,37 @@ namespace DRALEBEX
                     }
                     else
                     {
-                        alpha = (byte)(this.Entity.Model.IsMyTeamate() ? hideInfo.FriendAlpha : hideInfo.EnemyAlpha);
+                        alpha = this.Entity.Model.IsMyTeamate() ? hideInfo.FriendAlpha : hideInfo.EnemyAlpha;
                     }
                 }
             }
 
-            bool flag4 = false;
-            bool flag5 = false;
+            bool hideChanged = false;
+            bool alphaChanged = false;
             // The original-hide flag forces hiding regardless of the computed visibility.
             hide |= this.mOriginHide;
             if (this.mHide != hide)
             {
                 this.mHide = hide;
-                flag4 = true;
+                hideChanged = true;
             }
             if (this.mAlpha != alpha)
             {
                 this.mAlpha = alpha;
-                flag5 = true;
+                alphaChanged = true;
             }
             // A model change resets the cached material, so both hide and alpha are applied again.
             if (this.mMaterialID != model.MaterialID)
             {
                 this.mMaterialID = model.MaterialID;
-                flag4 = true;
-                flag5 = true;
+                hideChanged = true;
+                alphaChanged = true;
             }
-            if (flag4)
+            if (hideChanged)
             {
                 this.SetRenderersHide();
             }
-            if (flag5)
+            if (alphaChanged)
             {
                 this.SetMaterialAlpha();
             }
