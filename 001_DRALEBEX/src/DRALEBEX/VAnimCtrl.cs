@@ -231,7 +231,7 @@ namespace DRALEBEX
 			string newMoveActionPrefix = mAngleInfo.NewMoveActionPrefix;
 			if (mAngleInfo.UpAction == -1)
 			{
-				if (mAngleInfo.isLockAutoState && mAngleInfo.SpeedStatus != 0)
+				if (mAngleInfo.isLockAutoState && mAngleInfo.SpeedStatus != KVAngleInfo.SPEED_STOP)
 				{
 					if (mAngleInfo.lockedAutoState == 2)
 					{
@@ -246,13 +246,13 @@ namespace DRALEBEX
 				{
 					switch (mAngleInfo.SpeedStatus)
 					{
-					case 0:
+					case KVAngleInfo.SPEED_STOP:
 						act = "Idle";
 						break;
-					case 2:
+					case KVAngleInfo.SPEED_LOW:
 						act = newMoveActionPrefix + "Walk_F";
 						break;
-					case 1:
+					case KVAngleInfo.SPEED_NORMAL:
 						act = newMoveActionPrefix + "Run_F";
 						break;
 					}
@@ -279,12 +279,12 @@ namespace DRALEBEX
 					if (HasAction(mUpAct))
 					{
 						float mLowT = this.mLowT;
-						float num = GetAnimTime(mUpAct).ToRoundFloat();
-						if (num > 0f)
+						float clipLength = GetAnimTime(mUpAct).ToRoundFloat();
+						if (clipLength > 0f)
 						{
 							if (Mathf.Approximately(mLowT, 0f))
 							{
-								mAnimator.CrossFade(mUpAct, crossTime, 1, mLowT / num);
+								mAnimator.CrossFade(mUpAct, crossTime, 1, mLowT / clipLength);
 							}
 							else
 							{
@@ -312,7 +312,7 @@ namespace DRALEBEX
 			string act = string.Empty;
 			if (mAngleInfo.LowAction == -1)
 			{
-				if (mAngleInfo.isLockAutoState && mAngleInfo.SpeedStatus != 0)
+				if (mAngleInfo.isLockAutoState && mAngleInfo.SpeedStatus != KVAngleInfo.SPEED_STOP)
 				{
 					if (mAngleInfo.lockedAutoState == 2)
 					{
@@ -327,13 +327,13 @@ namespace DRALEBEX
 				{
 					switch (mAngleInfo.SpeedStatus)
 					{
-					case 0:
+					case KVAngleInfo.SPEED_STOP:
 						act = "Idle";
 						break;
-					case 2:
+					case KVAngleInfo.SPEED_LOW:
 						act = GetWalkAct();
 						break;
-					case 1:
+					case KVAngleInfo.SPEED_NORMAL:
 						act = GetRunAct();
 						break;
 					}
@@ -394,7 +394,7 @@ namespace DRALEBEX
 				FastLerpToAngle(ref angle2, mAngleInfo.MoveAngle);
 				LowAngle = angle2;
 			}
-			else if (mAngleInfo.SkillStatus == 0)
+			else if (mAngleInfo.SkillStatus == KVAngleInfo.SKILL_NONE)
 			{
 				float angle3 = UpAngle;
 				LerpToAngle(ref angle3, mAngleInfo.MoveAngle);
@@ -403,10 +403,10 @@ namespace DRALEBEX
 				LerpToAngle(ref angle3, mAngleInfo.MoveAngle);
 				LowAngle = angle3;
 			}
-			else if (mAngleInfo.SkillStatus == 1)
+			else if (mAngleInfo.SkillStatus == KVAngleInfo.SKILL_UP)
 			{
 				UpAngle = mAngleInfo.FireAngle;
-				if (mAngleInfo.SpeedStatus == 0)
+				if (mAngleInfo.SpeedStatus == KVAngleInfo.SPEED_STOP)
 				{
 					float angle4 = LowAngle;
 					FastLerpToAngle(ref angle4, mAngleInfo.FireAngle);
@@ -455,34 +455,34 @@ namespace DRALEBEX
 		/// </summary>
 		private float FastLerpToAngle(ref float angle, float dstAngle)
 		{
-			float num = Tr.DeltaAngle(angle, dstAngle);
-			if (Math.Abs(num) > 5f)
+			float delta = Tr.DeltaAngle(angle, dstAngle);
+			if (Math.Abs(delta) > 5f)
 			{
-				float num2 = Mathf.Lerp(0f, num, 0.4f * Time.deltaTime * 60f);
-				angle += num2;
+				float step = Mathf.Lerp(0f, delta, 0.4f * Time.deltaTime * 60f);
+				angle += step;
 			}
 			else
 			{
 				angle = dstAngle;
 			}
-			return num;
+			return delta;
 		}
 
 		private float LerpToAngle(ref float angle, float dstAngle)
 		{
-			float num = Tr.DeltaAngle(angle, dstAngle);
-			if (Math.Abs(num) > 5f)
+			float delta = Tr.DeltaAngle(angle, dstAngle);
+			if (Math.Abs(delta) > 5f)
 			{
 				// Moves 24 times deltaTime of the gap; at 60 fps that is 0.4, as in
 				// FastLerpToAngle.
-				float num2 = Mathf.Lerp(0f, num, 24f * Time.deltaTime);
-				angle += num2;
+				float step = Mathf.Lerp(0f, delta, 24f * Time.deltaTime);
+				angle += step;
 			}
 			else
 			{
 				angle = dstAngle;
 			}
-			return num;
+			return delta;
 		}
 
 		public int mActDir { get; private set; }
@@ -493,32 +493,32 @@ namespace DRALEBEX
 		/// </summary>
 		private void CalculateDir()
 		{
-			float num = Tr.FixAngle(LowAngle - UpAngle);
-			if (num >= 337.5f || num < 22.5f)
+			float relAngle = Tr.FixAngle(LowAngle - UpAngle);
+			if (relAngle >= 337.5f || relAngle < 22.5f)
 			{
 				mActDir = 0;
 			}
-			else if (num < 67.5f)
+			else if (relAngle < 67.5f)
 			{
 				mActDir = 1;
 			}
-			else if (num < 112.5f)
+			else if (relAngle < 112.5f)
 			{
 				mActDir = 2;
 			}
-			else if (num < 157.5f)
+			else if (relAngle < 157.5f)
 			{
 				mActDir = 3;
 			}
-			else if (num < 202.5f)
+			else if (relAngle < 202.5f)
 			{
 				mActDir = 4;
 			}
-			else if (num < 247.5f)
+			else if (relAngle < 247.5f)
 			{
 				mActDir = 5;
 			}
-			else if (num < 292.5f)
+			else if (relAngle < 292.5f)
 			{
 				mActDir = 6;
 			}
@@ -532,35 +532,35 @@ namespace DRALEBEX
 
 		private void CalculateEntityAngle()
 		{
-			int num = 0;
+			int angleOffset = 0;
 			switch (mActDir)
 			{
 			case 0:
-				num = 0;
+				angleOffset = 0;
 				break;
 			case 1:
-				num = 45;
+				angleOffset = 45;
 				break;
 			case 2:
-				num = -30;
+				angleOffset = -30;
 				break;
 			case 3:
-				num = 0;
+				angleOffset = 0;
 				break;
 			case 4:
-				num = 0;
+				angleOffset = 0;
 				break;
 			case 5:
-				num = 45;
+				angleOffset = 45;
 				break;
 			case 6:
-				num = -30;
+				angleOffset = -30;
 				break;
 			case 7:
-				num = 0;
+				angleOffset = 0;
 				break;
 			}
-			EntityAngle = Tr.FixAngle(UpAngle + (float)num);
+			EntityAngle = Tr.FixAngle(UpAngle + angleOffset);
 		}
 
 		/// <summary>
@@ -572,10 +572,10 @@ namespace DRALEBEX
 			mUpper.position = mLower.position;
 			switch (Entity.Model.EntityType)
 			{
-			case 2:
+			case E_KernalEntityType.BOSS:
 				return;
 			default:
-				if (mAngleInfo.SkillStatus == 2)
+				if (mAngleInfo.SkillStatus == KVAngleInfo.SKILL_WHOLE)
 				{
 					mWhole.rotation = Quaternion.Euler(0f, UpAngle, 0f);
 				}
@@ -585,7 +585,7 @@ namespace DRALEBEX
 					mWhole.rotation = Quaternion.Euler(0f, EntityAngle, 0f);
 				}
 				break;
-			case 3:
+			case E_KernalEntityType.BASTION:
 				break;
 			}
 			Vector3 eulerAngles = mUpper.eulerAngles;
@@ -597,9 +597,9 @@ namespace DRALEBEX
 		{
 			if (mAngleInfo.isAnimationSpeedAdaptMoveSpeed)
 			{
-				float num = mAngleInfo.Speed;
+				float speed = mAngleInfo.Speed;
 				// Epsilon avoids dividing by zero when the represented speed is 0.
-				float value = num / (mAngleInfo.animationRepresentSpeed + float.Epsilon);
+				float value = speed / (mAngleInfo.animationRepresentSpeed + float.Epsilon);
 				mAnimator.SetFloat(hashSpeedMultiplier, value);
 			}
 		}
