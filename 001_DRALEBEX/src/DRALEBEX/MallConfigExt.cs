@@ -89,11 +89,9 @@ namespace DRALEBEX
                     }
                 }
                 //倒序
-                MallHotItemList.Sort((item1, Item2) =>
+                MallHotItemList.Sort((a, b) =>
                 {
-                    int num1 = item1.hot;
-                    int num2 = Item2.hot;
-                    return num2 - num1;
+                    return b.hot - a.hot;
                 }
                 );
                 // Image loading starts only after every index is filled, because the load

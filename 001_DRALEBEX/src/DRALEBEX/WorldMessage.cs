@@ -59,15 +59,15 @@ namespace DRALEBEX
             if (mListMessage.Count > 0)
             {
                 //排序，根据服务器的优先级，从大到小
-                mListMessage.Sort((MessageNote item1, MessageNote item2) => 
+                mListMessage.Sort((MessageNote a, MessageNote b) => 
                 { 
-                    if(item1.priority != item2.priority)
+                    if(a.priority != b.priority)
                     {
-                        return item2.priority - item1.priority;
+                        return b.priority - a.priority;
                     }
 
                     // The hash-code tie-break makes order among equal priorities arbitrary.
-                    return item1.GetHashCode() - item2.GetHashCode();
+                    return a.GetHashCode() - b.GetHashCode();
                 });
 
                 messageNote = mListMessage[0];
