@@ -53,7 +53,7 @@ namespace DRALEBEX
 			CreatePVPTeam();
 
 			// CreatedHero is sent even when CreatePVPTeam returned early.
-			Scene.Pipe.SendMsg((int)VGameScene.E_Msg.HERO_CREATED);
+			Scene.Pipe.SendMsg(VGameScene.E_Msg.HERO_CREATED);
 		}
 
         void CreatePVPTeam()
@@ -242,28 +242,28 @@ namespace DRALEBEX
 
             XDictionary<int, ViewEntity> dic = SimpleSingleton<VMCache>.Instance.ViewData.mViewEntities;
 
-            int num = 0;
+            int summonCount = 0;
             // Only the first three summon slots are counted; any slot above 0 is taken as filled.
             if (data.summon[0] > 0)
             {
-                ++num;
+                ++summonCount;
             }
             if (data.summon[1] > 0)
             {
-                ++num;
+                ++summonCount;
             }
             if (data.summon[2] > 0)
             {
-                ++num;
+                ++summonCount;
             }
 
             // Each hero gets its own uid block, for example hero 2 with three slots gives 160, and
             // summon slot j starts at cmNum + 10*j.
             int cmNum = 100 + heroUID * 10 * data.summon.Length;
-            if (num > 0)
+            if (summonCount > 0)
             {
                 ViewEntity.SummonMap map = owner.CreateSummonSet();
-                for (int j = 0, num1 = num; j < num1; j++)
+                for (int j = 0; j < summonCount; j++)
                 {
                     // Slots are read from 0 up to the count, so a filled slot after an empty one
                     // is never created.
