@@ -167,8 +167,8 @@ namespace DRALEBEX
             using (var st = new StreamTool(data))
             {
                 BinaryReader In = st.In;
-                int num = In.ReadInt32();
-                for (int i = 0; i < num; ++i)
+                int colliderCount = In.ReadInt32();
+                for (int i = 0; i < colliderCount; ++i)
                 {
                     MapColliderInfo info = new MapColliderInfo();
                     info.Decode(In);
@@ -176,8 +176,8 @@ namespace DRALEBEX
                 }
 
                 L2 = new List<int>();
-                // There is one block per collider, so this loop reuses num.
-                for (int s = 0, dist = num; s < dist; ++s)
+                // There is one block per collider, so this loop reuses colliderCount.
+                for (int s = 0, dist = colliderCount; s < dist; ++s)
                 {
                     int L2ColliderCount = In.ReadInt32();
                     L2.Add(L2ColliderCount);
@@ -211,8 +211,8 @@ namespace DRALEBEX
             using(var st = new StreamTool(data))
             {
                 BinaryReader In = st.In;
-                int num = In.ReadInt32();
-                for (int i = 0; i < num; ++i)
+                int colliderCount = In.ReadInt32();
+                for (int i = 0; i < colliderCount; ++i)
                 {
                     MapColliderInfo info = new MapColliderInfo();
                     info.Decode(In);

@@ -35,8 +35,8 @@ namespace DRALEBEX
             string[] files = Directory.GetFiles(aimDir);
             for (int i = 0, imax = files.Length; i < imax; ++i)
             {
-                string temp = files[i];
-                string fileName = Path.GetFileName(temp);
+                string filePath = files[i];
+                string fileName = Path.GetFileName(filePath);
 
                 if (fileName.Equals(VersionInfo.VERSION_DATA))
                 {
@@ -50,9 +50,9 @@ namespace DRALEBEX
                 {
                     continue;
                 }
-                if (File.Exists(temp))
+                if (File.Exists(filePath))
                 {
-                    File.Delete(temp);
+                    File.Delete(filePath);
                 }
             }
             XDictionary<string, string> cacheDictionary = new XDictionary<string, string>();
@@ -68,16 +68,16 @@ namespace DRALEBEX
                 string[] persistentFiles = Directory.GetFiles(UnityEngine.Application.persistentDataPath, file, SearchOption.AllDirectories);
                 for (int i = 0, imax = persistentFiles.Length; i < imax; ++i)
                 {
-                    var temp = persistentFiles[i];
-                    string fileName = Path.GetFileName(temp);
+                    var filePath = persistentFiles[i];
+                    string fileName = Path.GetFileName(filePath);
                     // Data.txt and DataCopy.txt are kept, even though "*.txt" matches them.
                     if (fileName.Equals("Data.txt") || fileName.Equals("DataCopy.txt"))
                     {
                         continue;
                     }
-                    if (File.Exists(temp))
+                    if (File.Exists(filePath))
                     {
-                        File.Delete(temp);
+                        File.Delete(filePath);
                     }
                 }
 
@@ -85,8 +85,8 @@ namespace DRALEBEX
                 string[] tempFiles = Directory.GetFiles(tmpDir + "/", file, SearchOption.AllDirectories);
                 for (int i = 0, imax = tempFiles.Length; i < imax; ++i)
                 {
-                    string temp = tempFiles[i];
-                    string key = temp.Replace('\\', '/');
+                    string filePath = tempFiles[i];
+                    string key = filePath.Replace('\\', '/');
                     string lastDir = key.BeforeTo("/");
                     string str = key.StringAfter(lastDir);
                     // Paths containing "_tmp" are never packed.

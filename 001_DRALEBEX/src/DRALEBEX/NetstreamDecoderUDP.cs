@@ -34,7 +34,7 @@ namespace DRALEBEX
         StreamTool mFramePackStream = new StreamTool(0x50 * 0x400);
         //解包的信息
         bool mFirstTimeReceived = true;
-        byte[] tmp = null;
+        byte[] mRawDataBuf = null;
         byte[] mTmp = null;
         int mCurMsgSize = 0;
         int mCurCmd = 0;
@@ -138,18 +138,18 @@ namespace DRALEBEX
         {
             int pos = mFramePackStream.Position;
             int len = mFramePackStream.BytesAvaliable;
-            if (tmp == null)
+            if (mRawDataBuf == null)
             {
-                tmp = new byte[len];
+                mRawDataBuf = new byte[len];
             }
             else
             {
-                if (tmp.Length < len)
+                if (mRawDataBuf.Length < len)
                 {
-                    Array.Resize(ref tmp, len);
+                    Array.Resize(ref mRawDataBuf, len);
                 }
-                mFramePackStream.In.Read(tmp, 0, len);
-                string s = XByteArray.PrintRawData(tmp, len);
+                mFramePackStream.In.Read(mRawDataBuf, 0, len);
+                string s = XByteArray.PrintRawData(mRawDataBuf, len);
             }
             mFramePackStream.Position = pos;
         }

@@ -119,11 +119,11 @@ namespace DRALEBEX
         /// <param name="In"></param>
         public void Decode(BinaryReader In)
         {
-            int num = In.ReadInt32();
+            int recordCount = In.ReadInt32();
 
             ClearRecordList();
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < recordCount; i++)
             {
                 Record record = Record.Get();
                 record.type = In.ReadInt32();

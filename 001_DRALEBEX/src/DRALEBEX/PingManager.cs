@@ -143,7 +143,7 @@ namespace DRALEBEX
             {
                 st.Clear();
                 BinaryWriter writer = st.Out;
-                writer.Write((Int32)ServerIndex);
+                writer.Write(ServerIndex);
                 writer.Write(SendTime);
                 writer.Write(Sequence);
 
@@ -162,7 +162,7 @@ namespace DRALEBEX
             public void Encode(StreamTool st)
             {
                 System.IO.BinaryWriter writer = st.Out;
-                writer.Write((Int32)ServerIndex);
+                writer.Write(ServerIndex);
                 writer.Write(SendTime);
                 writer.Write(Sequence);
             }
@@ -179,10 +179,10 @@ namespace DRALEBEX
 
             public void Decode(byte[] data)
             {
-                Int16 tmp = BitConverter.ToInt16(data, 0);
-                cmd = IPAddress.NetworkToHostOrder(tmp);
-                tmp = BitConverter.ToInt16(data, 2);
-                length = IPAddress.NetworkToHostOrder(tmp);
+                Int16 netValue = BitConverter.ToInt16(data, 0);
+                cmd = IPAddress.NetworkToHostOrder(netValue);
+                netValue = BitConverter.ToInt16(data, 2);
+                length = IPAddress.NetworkToHostOrder(netValue);
             }
         }
         #endregion
@@ -304,9 +304,9 @@ namespace DRALEBEX
             this.mSendEndPoint = new IPEndPoint[mList.Count];
             for (int i = 0, imax = mList.Count; i < imax; ++i)
             {
-                ServerStatusInfo tmp = mList[i];
-                IPAddress ip = IPAddress.Parse(tmp.IP);
-                IPEndPoint end = new IPEndPoint(ip, tmp.Port);
+                ServerStatusInfo server = mList[i];
+                IPAddress ip = IPAddress.Parse(server.IP);
+                IPEndPoint end = new IPEndPoint(ip, server.Port);
                 mSendEndPoint[i] = end;
             }
         }
