@@ -147,7 +147,7 @@ namespace DRALEBEX
         {
             Release();
             float dis = Vector3.Distance(start, end);
-            int temp = Mathf.FloorToInt(dis / GAP);
+            int arrowCount = Mathf.FloorToInt(dis / GAP);
             Vector3 dir1 = end - start;
             dir1.Normalize();
             Vector3 dir2 = start - end;
@@ -156,12 +156,12 @@ namespace DRALEBEX
             // fixed-point values.
             int angle = Tr.Angle(dir2.x.ToFix(), dir2.z.ToFix());
             Quaternion rotation = Quaternion.Euler(0f, angle, 0); ;
-            if (temp > ARROW_MAX)
+            if (arrowCount > ARROW_MAX)
             {
-                temp = ARROW_MAX;
+                arrowCount = ARROW_MAX;
             }
-            temp -= 1;
-            for (int i = 0; i < temp; i++)
+            arrowCount -= 1;
+            for (int i = 0; i < arrowCount; i++)
             {
                 GameObject go = GetArrow();
                 go.transform.SetParent(mParent);

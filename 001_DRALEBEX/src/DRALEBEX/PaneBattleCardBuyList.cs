@@ -210,11 +210,11 @@ namespace DRALEBEX
             for (int i = 0; i < mPackageCfg.item_id.Length; i++)
             {
                 int id = mPackageCfg.item_id[i];
-                int num = mPackageCfg.item_num[i];
-                if (id > 0 && num > 0)
+                int itemNum = mPackageCfg.item_num[i];
+                if (id > 0 && itemNum > 0)
                 {
                     mItemIdList.Add(id);
-                    mItemNumList.Add(num);
+                    mItemNumList.Add(itemNum);
                 }
             }
 
@@ -253,7 +253,7 @@ namespace DRALEBEX
                     // A missing skin config falls back to hero id 0 and an empty name, so the
                     // ownership check runs with hero 0.
                     int heroId = skinInfo != null ? skinInfo.heroId : 0;
-                    mIconLoader.AddLoadSkin(smallitemdesc.mHeroImg, heroId, (int)itemid);
+                    mIconLoader.AddLoadSkin(smallitemdesc.mHeroImg, heroId, itemid);
                     itemName = skinInfo != null ? skinInfo.name.GetStringById() : string.Empty;
                     if (mPlayerInfo.IsSkinGet((uint)heroId, (uint)itemid))
                     {

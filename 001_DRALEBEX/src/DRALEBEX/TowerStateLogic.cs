@@ -28,10 +28,10 @@ namespace DRALEBEX
 				this.oldValue = progress;
 				// Truncates, so 0.999 shows 99; anything below 0.01 falls through to the else
 				// branch.
-				int num = (int)(progress * 100f);
-				if (num > 0)
+				int percent = (int)(progress * 100f);
+				if (percent > 0)
 				{
-					string text = string.Format(ExtensionMethods.GetStringById(7010), num);
+					string text = string.Format(ExtensionMethods.GetStringById(7010), percent);
 					this.Process.SetText(text);
 				}
 				else

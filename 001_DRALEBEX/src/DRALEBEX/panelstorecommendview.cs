@@ -150,14 +150,14 @@ namespace DRALEBEX
 			XList<KeyValuePair<GameObject, BtnStateController>> list = mPageBtnList.GetList();
 			for(int i = 0, max = list.Count; i < max; ++i)
 			{
-				var temp = list[i];
-				if(temp.Key == obj)
+				var pageBtn = list[i];
+				if(pageBtn.Key == obj)
 				{
-					temp.Value.SetState(BtnStateController.E_BtnState.PRESSED);//按钮高亮
+					pageBtn.Value.SetState(BtnStateController.E_BtnState.PRESSED);//按钮高亮
 				}
 				else
 				{
-					temp.Value.SetState(BtnStateController.E_BtnState.NORMAL);
+					pageBtn.Value.SetState(BtnStateController.E_BtnState.NORMAL);
 				}
 			}
 		}
@@ -447,9 +447,9 @@ namespace DRALEBEX
 					// of 100 gives 70 and shows 30, while 2 out of 3 gives floor(66.67) = 66 and
 					// shows 34.
 					float discount = (goldDiscountCount + 0.000f) / goldInitCount;
-					int temp = Mathf.FloorToInt(discount * 100);
-					temp = 100 - temp;
-					disPercent = string.Format(30326.GetStringById(), temp.ToString());  //折                     	
+					int offPercent = Mathf.FloorToInt(discount * 100);
+					offPercent = 100 - offPercent;
+					disPercent = string.Format(30326.GetStringById(), offPercent.ToString());  //折                     	
 					isDiscountShow = true;
 				}
 				 
@@ -473,9 +473,9 @@ namespace DRALEBEX
 						info.mInitDiamendText.gameObject.SetActive(true);
 						
 						float discount = (diaDiscountCount + 0.000f) / diaInitCount;
-						int temp1 = Mathf.FloorToInt(discount * 100);
-						temp1 = 100 - temp1;
-						disPercent = string.Format(30326.GetStringById(), temp1.ToString());  //折
+						int offPercent = Mathf.FloorToInt(discount * 100);
+						offPercent = 100 - offPercent;
+						disPercent = string.Format(30326.GetStringById(), offPercent.ToString());  //折
 						isDiscountShow = true;
 					}
 					else
@@ -749,8 +749,8 @@ namespace DRALEBEX
 			// Only ids registered through AddPublicImage are updated.
 			if(mPublicImageDic!=null&&mPublicImageDic.ContainsKey(id))
 			{
-				Image temp = mPublicImageDic[id];
-				 UIDescInfo mInfo = temp.gameObject.GetComponent<UIDescInfo>();
+				Image image = mPublicImageDic[id];
+				 UIDescInfo mInfo = image.gameObject.GetComponent<UIDescInfo>();
 				mInfo.ActiveTag.SetActive2(false);
 				mPublicImageDic[id].sprite = MallConfigExt.GetPublicImage(id);
 			} 
