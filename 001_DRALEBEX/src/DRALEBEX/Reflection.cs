@@ -64,9 +64,9 @@ namespace DRALEBEX
                 if (RI != null)
                 {
                     res = new List<RefferenceInfo>();
-                    for (RefferenceInfo temp = RI; temp != null; temp = temp.mParent)
+                    for (RefferenceInfo node = RI; node != null; node = node.mParent)
                     {
-                        res.Add(temp);
+                        res.Add(node);
                     }
                 }
             }
@@ -85,8 +85,8 @@ namespace DRALEBEX
                 res = string.Empty;
                 for (int i = list.Count - 1; i >= 0; --i)
                 {
-                    var temp = list[i];
-                    res += string.Format("[{0}.{1}]-", temp.mTypeName, temp.mFiledName);
+                    var info = list[i];
+                    res += string.Format("[{0}.{1}]-", info.mTypeName, info.mFiledName);
                 }
             }
             return res;
@@ -105,10 +105,10 @@ namespace DRALEBEX
             for (int i = 0, imax = list.Count; i < imax; ++i)
             {
                 var child = RI.mChildren[i];
-                var temp = FindInChildren(child, type);
-                if (temp != null)
+                var found = FindInChildren(child, type);
+                if (found != null)
                 {
-                    return temp;
+                    return found;
                 }
             }
             return null;

@@ -103,9 +103,9 @@ namespace DRALEBEX
                     s_instance = (TableManager)FindObjectOfType(typeof(TableManager));
                     if (!s_instance)
                     {
-                        GameObject temp = new GameObject();
-                        temp.name = "cTableManager";
-                        s_instance = temp.AddComponent(typeof(TableManager)) as TableManager;
+                        GameObject go = new GameObject();
+                        go.name = "cTableManager";
+                        s_instance = go.AddComponent(typeof(TableManager)) as TableManager;
                     }
                 }
 

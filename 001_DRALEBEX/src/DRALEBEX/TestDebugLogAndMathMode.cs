@@ -189,8 +189,8 @@ public class TestDebugLogAndMathMode : MonoBehaviour
     {
         if (null != fpsLab && fpsLab.isActiveAndEnabled)
         {
-            float tmp = 1 / Time.deltaTime;
-            fpsLab.SetText(tmp.ToString("0"));
+            float fps = 1 / Time.deltaTime;
+            fpsLab.SetText(fps.ToString("0"));
         }
 
         if (Input.GetMouseButtonDown(0))

@@ -41,13 +41,13 @@ namespace DRALEBEX
 
                 // Rotates the position by exactly 1 degree (Mathf.Deg2Rad radians) about the y
                 // axis, in step with rotateValue decreasing by 1.
-                float tmp1 = transform.localPosition.x * Mathf.Cos(Mathf.Deg2Rad);
-                tmp1 -= transform.localPosition.z * Mathf.Sin(Mathf.Deg2Rad);
+                float x = transform.localPosition.x * Mathf.Cos(Mathf.Deg2Rad);
+                x -= transform.localPosition.z * Mathf.Sin(Mathf.Deg2Rad);
 
-                float tmp2 = transform.localPosition.z * Mathf.Cos(Mathf.Deg2Rad);
-                tmp2 += transform.localPosition.x * Mathf.Sin(Mathf.Deg2Rad);
+                float z = transform.localPosition.z * Mathf.Cos(Mathf.Deg2Rad);
+                z += transform.localPosition.x * Mathf.Sin(Mathf.Deg2Rad);
 
-                transform.localPosition = new Vector3(tmp1, transform.localPosition.y, tmp2);
+                transform.localPosition = new Vector3(x, transform.localPosition.y, z);
 
                 // The rotation is rebuilt from the accumulated angle rather than added to, so it
                 // cannot drift away from rotateValue.
@@ -60,13 +60,13 @@ namespace DRALEBEX
 
                 // Same 1 degree rotation with the sine terms' signs reversed, turning the other
                 // way.
-                float tmp1 = transform.localPosition.x * Mathf.Cos(Mathf.Deg2Rad);
-                tmp1 += transform.localPosition.z * Mathf.Sin(Mathf.Deg2Rad);
+                float x = transform.localPosition.x * Mathf.Cos(Mathf.Deg2Rad);
+                x += transform.localPosition.z * Mathf.Sin(Mathf.Deg2Rad);
 
-                float tmp2 = transform.localPosition.z * Mathf.Cos(Mathf.Deg2Rad);
-                tmp2 -= transform.localPosition.x * Mathf.Sin(Mathf.Deg2Rad);
+                float z = transform.localPosition.z * Mathf.Cos(Mathf.Deg2Rad);
+                z -= transform.localPosition.x * Mathf.Sin(Mathf.Deg2Rad);
 
-                transform.localPosition = new Vector3(tmp1, transform.localPosition.y, tmp2);
+                transform.localPosition = new Vector3(x, transform.localPosition.y, z);
 
                 transform.localRotation = Quaternion.AngleAxis(rotateValue, Vector3.up);
             }

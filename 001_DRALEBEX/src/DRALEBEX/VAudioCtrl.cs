@@ -188,8 +188,8 @@ namespace DRALEBEX
 						X_Skin.Data.Values skinInfoById = UIGlobalFunction.Instance.GetSkinInfoById(skinId);
 						// A roll of 0 to 100 with 25 or less plays, which is 26 of 101 outcomes,
 						// about 26% every 15 seconds out of combat.
-						int num = UnityEngine.Random.Range(0, 101);
-						if (num > 25)
+						int roll = UnityEngine.Random.Range(0, 101);
+						if (roll > 25)
 						{
 							return;
 						}

@@ -56,11 +56,11 @@ namespace DRALEBEX
 
         public static Serializable_Vector3 Decode(string msg)
         {
-            string[] temp = msg.Split(',');
+            string[] parts = msg.Split(',');
 
-            LFixed x = LFixed.Parse(temp[0]);
-            LFixed y = LFixed.Parse(temp[1]);
-            LFixed z = LFixed.Parse(temp[2]);
+            LFixed x = LFixed.Parse(parts[0]);
+            LFixed y = LFixed.Parse(parts[1]);
+            LFixed z = LFixed.Parse(parts[2]);
 
             return new Serializable_Vector3(x, y, z);
         }
