@@ -107,7 +107,7 @@ namespace DRALEBEX
 		{
 			KVDataPool dataPool = KernalCache.Instance.DataPool;
 			KVExpChangedData data = dataPool.KVExpChangedPool.GetNode();
-			data.SetType(18);
+			data.SetType(E_EventDataType.KVExpChanged);
 			data.SetEntityId(killerModel.ID);
 			data.Exp = addExp;
 			data.AddExpMode = mode;

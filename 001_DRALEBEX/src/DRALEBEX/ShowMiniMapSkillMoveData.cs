@@ -11,9 +11,9 @@ namespace DRALEBEX
         public int SkillID;
 
         public ShowMiniMapSkillMoveData()
-            : base((byte)20)
+            : base(E_EventDataType.ShowMiniMapSkillMove)
         {
-            SetType((byte)20);
+            SetType(E_EventDataType.ShowMiniMapSkillMove);
         }
 
         public override void Decode(BinaryReader In)

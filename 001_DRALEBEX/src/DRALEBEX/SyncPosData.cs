@@ -7,7 +7,7 @@ namespace DRALEBEX
     /// </summary>
     public class SyncPosData : EventData
     {
-        public SyncPosData() : base((byte)3)
+        public SyncPosData() : base(E_EventDataType.SyncPosData)
         {
             SetEntityId(-1);
         }
@@ -19,7 +19,7 @@ namespace DRALEBEX
             Reset();
             // The pool follows KernalOrDisplay, and only GetNode sets that flag. GetFromPool
             // leaves it as it was.
-            var pool = KernalOrDisplay ? (SyncPosData.Pool)KernalCache.Instance.DataPool.SyncPosPool : (SyncPosData.Pool)SimpleSingleton<VMCache>.Instance.DataPool.SyncPosPool;
+            var pool = KernalOrDisplay ? KernalCache.Instance.DataPool.SyncPosPool : SimpleSingleton<VMCache>.Instance.DataPool.SyncPosPool;
             pool.Put(this);
         }
 

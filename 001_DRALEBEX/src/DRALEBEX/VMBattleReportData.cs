@@ -13,7 +13,7 @@ namespace DRALEBEX
         public int TeamBDeadCount;
         public int GameTime;
         public VMBattleReportData()
-            : base((byte)15)
+            : base(E_EventDataType.VMBattleReport)
         {
         }
 

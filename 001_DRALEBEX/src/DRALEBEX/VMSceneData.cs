@@ -33,7 +33,7 @@ namespace DRALEBEX
         /// </summary>
         public XDictionary<int, Vector3> BuffInfos = new XDictionary<int, Vector3>();
 
-        public VMSceneData() : base((byte)8)
+        public VMSceneData() : base(E_EventDataType.VMSceneData)
         {
             vPositionRevealerList = new List<VFowPositionRevealer>();
         }
