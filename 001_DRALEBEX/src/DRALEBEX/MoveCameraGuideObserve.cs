@@ -37,7 +37,7 @@ namespace DRALEBEX
                 {
                     // Removes the Stop buff added when the camera moved, so the player can move
                     // again.
-                    VExtUtils.AddOrRemoveBuff(player.Model.Uid, (int)E_BattleBuff.Stop, false);
+                    VExtUtils.AddOrRemoveBuff(player.Model.Uid, E_BattleBuff.Stop, false);
                     if (player.mVCameraCtrl != null)
                     {
                         // 表现立即往目标点走
@@ -92,7 +92,7 @@ namespace DRALEBEX
                 // The player is halted and given the Stop buff so they cannot move while the
                 // camera is away.
                 VExtUtils.StopMove();
-                VExtUtils.AddOrRemoveBuff(tGameData.Player.Model.Uid, (int)E_BattleBuff.Stop, true);
+                VExtUtils.AddOrRemoveBuff(tGameData.Player.Model.Uid, E_BattleBuff.Stop, true);
             }
             Transform effectTf = guideItem.transform.GetChild(0); //特效为子物体第0个
             if (effectTf != null)

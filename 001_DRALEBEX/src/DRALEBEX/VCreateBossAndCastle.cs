@@ -94,7 +94,7 @@ namespace DRALEBEX
             viewData.mViewEntities.Add(12, entity);
 
             viewData.SetBoss(entity);
-            Scene.Pipe.SendMsg((int)VGameScene.E_Msg.BOSS_READY);
+            Scene.Pipe.SendMsg(VGameScene.E_Msg.BOSS_READY);
 
         }
 
@@ -149,7 +149,7 @@ namespace DRALEBEX
             }
 
             viewData.SetVecCastles(vecCastles);
-            Scene.Pipe.SendMsg((int)VGameScene.E_Msg.CASTLE_READY);
+            Scene.Pipe.SendMsg(VGameScene.E_Msg.CASTLE_READY);
         }
 
         public void CreateThreeRoadDestroyTower()
@@ -234,7 +234,7 @@ namespace DRALEBEX
             }
 
             viewData.SetVecCastles(vecCastles);
-            Scene.Pipe.SendMsg((int)VGameScene.E_Msg.CASTLE_READY);
+            Scene.Pipe.SendMsg(VGameScene.E_Msg.CASTLE_READY);
 
         }
 

@@ -75,7 +75,7 @@ namespace DRALEBEX
                 viewData.mViewEntities.Add(11, entity);
 
                 viewData.SetCar(entity);
-				Scene.Pipe.SendMsg((int)VGameScene.E_Msg.CAR_READY);
+				Scene.Pipe.SendMsg(VGameScene.E_Msg.CAR_READY);
             }else
             {
                 Debug.LogError("start create car happen error, because vmcache camp_layout is null, created default");

@@ -84,7 +84,7 @@ namespace DRALEBEX
                 tf.gameObject.SetActive(false);
             }
 
-            Scene.Pipe.SendMsg((int)VGameScene.E_Msg.POWER_POINT);
+            Scene.Pipe.SendMsg(VGameScene.E_Msg.POWER_POINT);
         }
 
         bool mDisposed = false;

@@ -244,7 +244,7 @@ namespace DRALEBEX
 
     public sealed class AudioData : EventData
     {
-        public int Order = (int)(0);
+        public int Order = 0;
         public bool PlayOrStop = false;
         public int AudioID = 0;
         /// <summary>

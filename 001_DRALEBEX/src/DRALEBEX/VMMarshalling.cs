@@ -19,7 +19,7 @@ namespace DRALEBEX
         }
 
         //在惰性线程里循环执行工作
-        public static VMMarshalling Run(IVMWorker worker, int _E_WorkerMode = (int)E_WorkerMode.SYANC, float deltaTime = 0.01f)
+        public static VMMarshalling Run(IVMWorker worker, int _E_WorkerMode = E_WorkerMode.SYANC, float deltaTime = 0.01f)
         {
             VMMarshalling _object = new VMMarshalling();
             _object.mWorker = worker;

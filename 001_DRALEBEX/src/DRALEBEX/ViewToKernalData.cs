@@ -92,7 +92,7 @@ namespace DRALEBEX
 
             public MoveCmdData()
             {
-                type = (int) VK_DataType.MoveCmd;
+                type = VK_DataType.MoveCmd;
                 move = new CmdMove();
             }
 
@@ -113,7 +113,7 @@ namespace DRALEBEX
 
             public StopCmdData()
             {
-                type = (int) VK_DataType.StopCmd;
+                type = VK_DataType.StopCmd;
                 cmd = new CmdStop();
             }
 
@@ -134,7 +134,7 @@ namespace DRALEBEX
 
             public ReloadCmdData()
             {
-                type = (int) VK_DataType.ReloadCmd;
+                type = VK_DataType.ReloadCmd;
                 cmd = new CmdReload();
             }
 
@@ -155,7 +155,7 @@ namespace DRALEBEX
 
             public SkillCtrlCmdData()
             {
-                type = (int) VK_DataType.SkillCtrlCmd;
+                type = VK_DataType.SkillCtrlCmd;
                 cmd = new CmdSkillCtrl();
             }
 
@@ -176,7 +176,7 @@ namespace DRALEBEX
 
             public LevelUpCmdData()
             {
-                type = (int) VK_DataType.LevelUpCmd;
+                type = VK_DataType.LevelUpCmd;
                 cmd = new CmdLevelUp();
             }
 
@@ -197,7 +197,7 @@ namespace DRALEBEX
 
             public ChangeLockTypeCmdData()
             {
-                type = (int) VK_DataType.ChangeLockTypeCmd;
+                type = VK_DataType.ChangeLockTypeCmd;
                 cmd = new CmdChangeLockType();
             }
 
@@ -507,7 +507,7 @@ namespace DRALEBEX
 
             public RotateCmdData()
             {
-                type = (int) VK_DataType.RotateCmd;
+                type = VK_DataType.RotateCmd;
                 rotate = new CmdRotate();
             }
 
@@ -636,26 +636,26 @@ namespace DRALEBEX
             public DataPool()
             {
                 PoolList = new Dictionary<int, IPool>();
-                PoolList.Add((int) VK_DataType.MoveCmd, new XPool<MoveCmdData>());
-                PoolList.Add((int) VK_DataType.StopCmd, new XPool<StopCmdData>());
-                PoolList.Add((int) VK_DataType.SkillCtrlCmd, new XPool<SkillCtrlCmdData>());
-                PoolList.Add((int) VK_DataType.LevelUpCmd, new XPool<LevelUpCmdData>());
-                PoolList.Add((int) VK_DataType.ReloadCmd, new XPool<ReloadCmdData>());
-                PoolList.Add((int) VK_DataType.ChangeLockTypeCmd, new XPool<ChangeLockTypeCmdData>());
-                PoolList.Add((int) VK_DataType.AddOrRemoveBuffType, new XPool<AddOrRemoveBuffData>());
-                PoolList.Add((int) VK_DataType.AddTalentExp, new XPool<AddTalentExpData>());
-                PoolList.Add((int) VK_DataType.ResetTalent, new XPool<ResetTalentData>());
-                PoolList.Add((int) VK_DataType.SetOccupySpeed, new XPool<SetOccupySpeedData>());
-                PoolList.Add((int) VK_DataType.SetTalentExpPause, new XPool<SetTalentExpPauseData>());
-                PoolList.Add((int) VK_DataType.ForceStopTargetSkill, new XPool<ForceStopTargetSkillData>());
-                PoolList.Add((int) VK_DataType.RemovePassiveAction, new XPool<RemovePassiveActionData>());
-                PoolList.Add((int) VK_DataType.ResetSkillUsingState, new XPool<ResetSkillUsingStateData>());
-                PoolList.Add((int) VK_DataType.StopTargetAI, new XPool<StopTargetAIData>());
-                PoolList.Add((int) VK_DataType.CreateGuideEnemy, new XPool<CreateGuideEnemyData>());
-                PoolList.Add((int) VK_DataType.SetFramePause, new XPool<SetFramePauseData>());
-                PoolList.Add((int) VK_DataType.OpenOrCloseDynamicGate, new XPool<OpenOrCloseDynamicGateData>());
-                PoolList.Add((int) VK_DataType.SetCarSpeed, new XPool<SetCarSpeedData>());
-                PoolList.Add((int) VK_DataType.RotateCmd, new XPool<RotateCmdData>());
+                PoolList.Add(VK_DataType.MoveCmd, new XPool<MoveCmdData>());
+                PoolList.Add(VK_DataType.StopCmd, new XPool<StopCmdData>());
+                PoolList.Add(VK_DataType.SkillCtrlCmd, new XPool<SkillCtrlCmdData>());
+                PoolList.Add(VK_DataType.LevelUpCmd, new XPool<LevelUpCmdData>());
+                PoolList.Add(VK_DataType.ReloadCmd, new XPool<ReloadCmdData>());
+                PoolList.Add(VK_DataType.ChangeLockTypeCmd, new XPool<ChangeLockTypeCmdData>());
+                PoolList.Add(VK_DataType.AddOrRemoveBuffType, new XPool<AddOrRemoveBuffData>());
+                PoolList.Add(VK_DataType.AddTalentExp, new XPool<AddTalentExpData>());
+                PoolList.Add(VK_DataType.ResetTalent, new XPool<ResetTalentData>());
+                PoolList.Add(VK_DataType.SetOccupySpeed, new XPool<SetOccupySpeedData>());
+                PoolList.Add(VK_DataType.SetTalentExpPause, new XPool<SetTalentExpPauseData>());
+                PoolList.Add(VK_DataType.ForceStopTargetSkill, new XPool<ForceStopTargetSkillData>());
+                PoolList.Add(VK_DataType.RemovePassiveAction, new XPool<RemovePassiveActionData>());
+                PoolList.Add(VK_DataType.ResetSkillUsingState, new XPool<ResetSkillUsingStateData>());
+                PoolList.Add(VK_DataType.StopTargetAI, new XPool<StopTargetAIData>());
+                PoolList.Add(VK_DataType.CreateGuideEnemy, new XPool<CreateGuideEnemyData>());
+                PoolList.Add(VK_DataType.SetFramePause, new XPool<SetFramePauseData>());
+                PoolList.Add(VK_DataType.OpenOrCloseDynamicGate, new XPool<OpenOrCloseDynamicGateData>());
+                PoolList.Add(VK_DataType.SetCarSpeed, new XPool<SetCarSpeedData>());
+                PoolList.Add(VK_DataType.RotateCmd, new XPool<RotateCmdData>());
                 
             }
 
