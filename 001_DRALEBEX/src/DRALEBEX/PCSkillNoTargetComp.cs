@@ -26,7 +26,7 @@ namespace DRALEBEX
         public override void Down(int skillId, SkillBtnLogic curBtnLogic)
         {
             isDraging = false;
-            VSkillInfo vSkill = (Player as ViewEntity).Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
+            VSkillInfo vSkill = Player.Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
             if (null == vSkill)
                 return;
             float curRatio = GameInput.GetTouchBtnRatio(true);
@@ -83,7 +83,7 @@ namespace DRALEBEX
 
         public override void Up(int skillId, SkillBtnLogic curBtnLogic)
         {
-            VSkillInfo vSkill = (Player as ViewEntity).Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
+            VSkillInfo vSkill = Player.Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
             if (null == vSkill)
                 return;
             // isDraging is never set to true in this class, so forceUpdate is always 0 here.

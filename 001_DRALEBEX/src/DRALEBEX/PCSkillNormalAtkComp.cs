@@ -29,7 +29,7 @@ namespace DRALEBEX
         public override void Down(int skillId, SkillBtnLogic curBtnLogic)
         {
             isDraging = false;
-            VSkillInfo vSkill = (Player as ViewEntity).Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
+            VSkillInfo vSkill = Player.Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
             if (null == vSkill)
                 return;
             TBL.X_Skill.Data.Values record = curBtnLogic.Record;
@@ -74,7 +74,7 @@ namespace DRALEBEX
         public override void Move(int skillId, SkillBtnLogic curBtnLogic)
         {
             isDraging = true;
-            VSkillInfo vSkill = (Player as ViewEntity).Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
+            VSkillInfo vSkill = Player.Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
             if (null == vSkill)
                 return;
 
@@ -145,7 +145,7 @@ namespace DRALEBEX
         public override void Up(int skillId, SkillBtnLogic curBtnLogic)
         {
             // 获取引导技能信息
-            VSkillInfo vSkill = (Player as ViewEntity).Model.UiInfo.GetVSKillInfo(skillId);
+            VSkillInfo vSkill = Player.Model.UiInfo.GetVSKillInfo(skillId);
             if (null == vSkill)
                 return;
 

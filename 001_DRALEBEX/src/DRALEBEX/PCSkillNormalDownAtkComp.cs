@@ -28,7 +28,7 @@ namespace DRALEBEX
         {
             isDraging = false;
             isDownSuccess = false;
-            VSkillInfo vSkill = (Player as ViewEntity).Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
+            VSkillInfo vSkill = Player.Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
             if (null == vSkill)
                 return;
 
@@ -73,7 +73,7 @@ namespace DRALEBEX
         public override void Move(int skillId, SkillBtnLogic curBtnLogic)
         {
             isDraging = true;
-            VSkillInfo vSkill = (Player as ViewEntity).Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
+            VSkillInfo vSkill = Player.Model.UiInfo.GetVSKillInfo(skillId); // 得到引导技能的信息
             if (null == vSkill)
                 return;
 
@@ -123,7 +123,7 @@ namespace DRALEBEX
         public override void Up(int skillId, SkillBtnLogic curBtnLogic)
         {
             // 获取引导技能信息
-            VSkillInfo vSkill = (Player as ViewEntity).Model.UiInfo.GetVSKillInfo(skillId);
+            VSkillInfo vSkill = Player.Model.UiInfo.GetVSKillInfo(skillId);
             if (null == vSkill)
                 return;
 

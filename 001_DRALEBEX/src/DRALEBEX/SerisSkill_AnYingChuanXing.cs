@@ -16,7 +16,7 @@ namespace DRALEBEX
     {
       status.SetSkillUiType(skillID, 1);
       KSkPointUpShoot act_1 = new KSkPointUpShoot();
-      status.AddAction(skillID, idx, (KBaseSkillAction)act_1);
+      status.AddAction(skillID, idx, act_1);
       
       SkillTriggerList mTriggerList = act_1.mTriggerList;
 

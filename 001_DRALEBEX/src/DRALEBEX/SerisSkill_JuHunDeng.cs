@@ -15,7 +15,7 @@ namespace DRALEBEX
       // Type 2, unlike the type 1 skills that share the same action and flags.
       status.SetSkillUiType(skillID, 2);
       KSkPointUpShoot act_1 = new KSkPointUpShoot();
-      status.AddAction(skillID, idx, (KBaseSkillAction)act_1);
+      status.AddAction(skillID, idx, act_1);
       
       SkillTriggerList mTriggerList = act_1.mTriggerList;
       

@@ -18,7 +18,7 @@ namespace DRALEBEX
       KSkPointUpShoot act_1 = new KSkPointUpShoot();
       // The action is registered first and configured afterwards, so everything set below applies
       // to the object already held by status.
-      status.AddAction(skillID, idx, (KBaseSkillAction)act_1);
+      status.AddAction(skillID, idx, act_1);
       
       SkillTriggerList mTriggerList = act_1.mTriggerList;
       

@@ -15,7 +15,7 @@ namespace DRALEBEX
     {
       status.SetSkillUiType(skillID, 2);
       KSkPointUpShoot act_1 = new KSkPointUpShoot();
-      status.AddAction(skillID, idx, (KBaseSkillAction)act_1);
+      status.AddAction(skillID, idx, act_1);
 
       // Holds only 127; ReShaFengBao is set up the same way.
       List<int> mSkillID_List = new List<int>();

@@ -20,7 +20,7 @@ namespace DRALEBEX
       mSkillID_List.Add(130);
       
       KSkPointUpShoot act_1 = new KSkPointUpShoot();
-      status.AddAction(skillID, idx, (KBaseSkillAction)act_1);
+      status.AddAction(skillID, idx, act_1);
       act_1.Active = true;
       
       // Made with 1 and three false flags; no mHandler is set on it here.
