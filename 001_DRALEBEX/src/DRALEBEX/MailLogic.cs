@@ -45,7 +45,7 @@ namespace DRALEBEX
         public void GetServerMaillInfo(ProtoBuf.IExtensible rspt)
         {
             if (!SimpleSingleton<NetworkManager>.HasInstance()) return;
-            ulong id = (ulong)SimpleSingleton<NetworkManager>.Instance.GetDecoder().RecvHead.uid;
+            ulong id = SimpleSingleton<NetworkManager>.Instance.GetDecoder().RecvHead.uid;
             if (SimpleSingleton<DataManager>.Instance.PlayerInfo == null) return;
             ulong uid = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetMyUID();
             if (id != uid) return;

@@ -82,7 +82,7 @@ namespace DRALEBEX
                 }
                 // Counted down in seconds by ShakeTimeUpdate, e.g. During 0.5 stops the shake
                 // after about 0.5 s.
-                ShakeStopTime = (float)value.During;
+                ShakeStopTime = value.During;
             }
         }
 

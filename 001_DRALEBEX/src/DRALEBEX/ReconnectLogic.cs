@@ -413,7 +413,7 @@ namespace DRALEBEX
 					if (mResourceLoadFinish)
 					{
 						GameNotifyLoadFinish notify = new GameNotifyLoadFinish();
-						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_LOAD_FINISH, notify);
+						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_LOAD_FINISH, notify);
 					}
 					break;
 				case EGameStatus.E_GAME_STATUS_GAMING:
@@ -586,7 +586,7 @@ namespace DRALEBEX
 			{
 				remainTime = GameConfig.GAME_SELECT_KING_TIME - cdTime;
 			}
-			GameLogic.Instance.mUILogic.mHeroSelect.SetCdTime((int)remainTime);
+			GameLogic.Instance.mUILogic.mHeroSelect.SetCdTime(remainTime);
 			ReconnectMode = false;
 		}
 

@@ -905,14 +905,14 @@ namespace DRALEBEX
 			if (thisTeamRatio > mLeftRatio)
 			{
 				mLeftRatio = thisTeamRatio;
-				var addSize = ((float) (mLeftRatio) / 100f) * MaxLenth;
+				var addSize = (mLeftRatio / 100f) * MaxLenth;
 				addSize = (addSize > 0) ? addSize : 0.5f;
 				mBlueMask.sizeDelta = new Vector2(addSize, mBlueMask.sizeDelta.y);
 			}
 			if (otherTeamRatio > mRightRatio)
 			{
 				mRightRatio = otherTeamRatio;
-				var addSize = ((float) (mRightRatio) / 100f) * MaxLenth;
+				var addSize = (mRightRatio / 100f) * MaxLenth;
 				addSize = (addSize > 0) ? addSize : 0.5f;
 				mRedMask.sizeDelta = new Vector2(addSize, mRedMask.sizeDelta.y);
 			}

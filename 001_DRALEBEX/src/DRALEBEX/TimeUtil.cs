@@ -380,7 +380,7 @@ namespace DRALEBEX
             System.DateTime startDateTime = System.TimeZone.CurrentTimeZone.
 								ToLocalTime(new System.DateTime(1970, 1, 1));
 			long lTime = ((long)timeStamp * 10000000);
-			System.TimeSpan toNow = new System.TimeSpan((long)lTime);
+			System.TimeSpan toNow = new System.TimeSpan(lTime);
 			System.DateTime targetDt = startDateTime.Add(toNow);
 			return targetDt;
 		}
@@ -389,7 +389,7 @@ namespace DRALEBEX
 		{
 			System.DateTime startDateTime = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
 			long lTime = ((long)timeStamp * 10000000);
-			System.TimeSpan toNow = new System.TimeSpan((long)lTime);
+			System.TimeSpan toNow = new System.TimeSpan(lTime);
 			System.DateTime targetDt = startDateTime.Add(toNow);
 			return targetDt;
 		}

@@ -978,7 +978,7 @@ namespace DRALEBEX
             this.preloadingCamera.backgroundColor = Color.clear;
             this.preloadingCamera.clearFlags = CameraClearFlags.SolidColor;
             this.preloadingCamera.depth = -20f;
-            this.preloadingCamera.cullingMask = ((int) 1) << LayerMask.NameToLayer("Effect");
+            this.preloadingCamera.cullingMask = 1 << LayerMask.NameToLayer("Effect");
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace DRALEBEX
 
             //设置时间
             this.BattleBeginCD = (int)koccupyMode.mBeginBattleCD;
-            KOccupyGameSceneModel model = koccupyMode.mModel as KOccupyGameSceneModel;
+            KOccupyGameSceneModel model = koccupyMode.mModel;
             if (null != model)
             {
                 //刷新阵地状态

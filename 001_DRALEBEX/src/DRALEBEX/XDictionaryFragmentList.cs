@@ -40,7 +40,7 @@ namespace DRALEBEX
             public void Put(KeyValue<K, V> item)
             {
                 item.key = default(K);
-                item.value = (V)null;
+                item.value = null;
                 mList.Add(item);
             }
 
@@ -105,7 +105,7 @@ namespace DRALEBEX
             }
             else
             {
-                v = (V)null;
+                v = null;
             }
             return r;
         }

@@ -33,7 +33,7 @@ namespace DRALEBEX
             {
                 // Entries are cleared before pooling, so the pool keeps no key or value alive.
                 item.key = default(K);
-                item.value = (V)null;
+                item.value = null;
                 mList.Add(item);
             }
 
@@ -102,7 +102,7 @@ namespace DRALEBEX
             }
             else
             {
-                v = (V)null;
+                v = null;
             }
             return r;
         }
