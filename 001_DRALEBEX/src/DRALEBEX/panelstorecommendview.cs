@@ -423,10 +423,10 @@ namespace DRALEBEX
 				}
 				
 				//折扣
-				string a = goldInitCount.ToString();
-				string b = goldDiscountCount.ToString();
-				string A = diaInitCount.ToString();
-				string B = diaDiscountCount.ToString();
+				string goldInitText = goldInitCount.ToString();
+				string goldDiscountText = goldDiscountCount.ToString();
+				string diaInitText = diaInitCount.ToString();
+				string diaDiscountText = diaDiscountCount.ToString();
 				
 				info.mInitDiamendText.gameObject.SetActive(false);
 				info.mInitGoldText.gameObject.SetActive(false);
@@ -435,10 +435,10 @@ namespace DRALEBEX
 				// price. Otherwise the original price is shown as the current price.
 				if((goldInitCount != 0) && (goldDiscountCount > 0 && goldDiscountCount < goldInitCount))
 				{
-					info.mGoldText.SetText(b);
-					info.mOneText.SetText(b);
-					info.mInitGoldText.SetText(a);
-					info.mInitOneText.SetText(a);
+					info.mGoldText.SetText(goldDiscountText);
+					info.mOneText.SetText(goldDiscountText);
+					info.mInitGoldText.SetText(goldInitText);
+					info.mInitOneText.SetText(goldInitText);
 					
 					info.mInitGoldText.gameObject.SetActive(true);
 					info.mInitOneText.gameObject.SetActive(true);
@@ -455,8 +455,8 @@ namespace DRALEBEX
 				 
 				else
 				{
-					info.mGoldText.SetText(a);
-					info.mOneText.SetText(a);
+					info.mGoldText.SetText(goldInitText);
+					info.mOneText.SetText(goldInitText);
 				}
 				
 				// A nonzero second initial price switches the row to the two-price layout. The
@@ -467,8 +467,8 @@ namespace DRALEBEX
 					info.mOneObj.SetActive(false);
 					if((diaInitCount != 0) && (diaDiscountCount>0 && diaDiscountCount < diaInitCount))
 					{
-						info.mDiaText.SetText(B);
-						info.mInitDiamendText.SetText(A);
+						info.mDiaText.SetText(diaDiscountText);
+						info.mInitDiamendText.SetText(diaInitText);
 						
 						info.mInitDiamendText.gameObject.SetActive(true);
 						
@@ -480,7 +480,7 @@ namespace DRALEBEX
 					}
 					else
 					{
-						info.mDiaText.SetText(A);
+						info.mDiaText.SetText(diaInitText);
 					}
 				}
 				else
