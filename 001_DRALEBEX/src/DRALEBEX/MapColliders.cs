@@ -177,7 +177,7 @@ namespace DRALEBEX
 
                 L2 = new List<int>();
                 // There is one block per collider, so this loop reuses colliderCount.
-                for (int s = 0, dist = colliderCount; s < dist; ++s)
+                for (int s = 0; s < colliderCount; ++s)
                 {
                     int L2ColliderCount = In.ReadInt32();
                     L2.Add(L2ColliderCount);

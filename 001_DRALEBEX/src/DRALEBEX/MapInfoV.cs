@@ -208,12 +208,12 @@ namespace DRALEBEX
         {
             MapInfoV self = null;
             string path = DirTool.PersistantPath;
-            string v = path + "/" + mapName + "_V.bytes";
-            if (!System.IO.File.Exists(v))
+            string filePath = path + "/" + mapName + "_V.bytes";
+            if (!System.IO.File.Exists(filePath))
             {
                 return self;
             }
-            byte[] buffer = Encryption.DecodeFile(v);
+            byte[] buffer = Encryption.DecodeFile(filePath);
             using (DRALEBEX.StreamTool st = new DRALEBEX.StreamTool(buffer))
             {
                 self = new MapInfoV();

@@ -187,7 +187,7 @@ namespace DRALEBEX
             /// </summary>
             public bool Insert(string filePath, string fileName)
             {
-                bool flag = false;
+                bool inserted = false;
                 if (File.Exists(filePath))
                 {
                     using (StreamTool tool = new StreamTool(filePath, false))
@@ -199,11 +199,11 @@ namespace DRALEBEX
                             this.mFileNames.Add(fileName);
                             this.mData.Add(tempData);
                             this.mUsedBytes += size;
-                            flag = true;
+                            inserted = true;
                         }
                     }
                 }
-                return flag;
+                return inserted;
             }
 
             public long SaveData(string prefix)

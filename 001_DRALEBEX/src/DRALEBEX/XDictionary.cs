@@ -154,15 +154,15 @@ namespace DRALEBEX
 
         public bool TryGetValue(K key, out V value)
         {
-            bool b = false;
+            bool found = false;
             value = default(V);
             int pos = 0;
-            b = mMap.TryGetValue(key, out pos);
-            if (b)
+            found = mMap.TryGetValue(key, out pos);
+            if (found)
             {
                 value = mList[pos].Value;
             }
-            return b;
+            return found;
         }
 
         public void Clear()
