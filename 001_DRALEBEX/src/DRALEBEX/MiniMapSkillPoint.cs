@@ -135,10 +135,10 @@ namespace DRALEBEX
             // Distances are measured on the ground plane, so height differences are ignored.
             onepos.y = 0;
 
-            XList<KeyValuePair<int, ViewEntity>> list3 = VMCache.Instance.ViewData.mViewEntities.GetList();
-            for (int n = 0, help3 = list3.Count; n < help3; n++)
+            XList<KeyValuePair<int, ViewEntity>> entityList = VMCache.Instance.ViewData.mViewEntities.GetList();
+            for (int n = 0, entityCount = entityList.Count; n < entityCount; n++)
             {
-                ViewEntity ve = list3[n].Value;
+                ViewEntity ve = entityList[n].Value;
                 // Pass entities are skipped, so they never reveal a marker.
                 if (ve.EntityType == E_KernalEntityType.VISION) //烟雾类型的视野不能生效
                 {

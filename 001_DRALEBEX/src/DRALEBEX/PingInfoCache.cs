@@ -40,10 +40,10 @@ namespace DRALEBEX
         {
             // With a handler, each DelayMS is computed from the raw sample queue instead of
             // copied.
-            var v = PingManager.Instance;
-            if (v != null)
+            var pingManager = PingManager.Instance;
+            if (pingManager != null)
             {
-                v.GetDelayInfo(ServerList, handler);
+                pingManager.GetDelayInfo(ServerList, handler);
             }
         }
 
@@ -107,10 +107,10 @@ namespace DRALEBEX
         {
             if (null == Instance)
             {
-                GameObject o = new GameObject("PingInfoCache");
-                GameObject.DontDestroyOnLoad(o);
+                GameObject go = new GameObject("PingInfoCache");
+                GameObject.DontDestroyOnLoad(go);
 
-                Instance = o.AddComponent<PingInfoCache>();
+                Instance = go.AddComponent<PingInfoCache>();
             }
         }
 
@@ -161,8 +161,8 @@ namespace DRALEBEX
             private bool IsExit(string ip, int port)
             {
                 // Also replaces mList with a fresh clone as a side effect.
-                var v = PingInfoCache.Instance;
-                mList = v.ServerList.Clone();
+                var cache = PingInfoCache.Instance;
+                mList = cache.ServerList.Clone();
 
                 for (int i = 0, imax = mList.Count; i < imax; ++i)
                 {
@@ -190,17 +190,17 @@ namespace DRALEBEX
                     return;
                 }
 
-                var v = PingInfoCache.Instance;
-                mList = v.ServerList.Clone();
+                var cache = PingInfoCache.Instance;
+                mList = cache.ServerList.Clone();
 
                 mList.Add(new ServerStatusInfo(ip, port, delay));
-                v.ResetServerList();
+                cache.ResetServerList();
             }
 
             public void RemoveServer(string ip, int port)
             {
-                var v = PingInfoCache.Instance;
-                mList = v.ServerList.Clone();
+                var cache = PingInfoCache.Instance;
+                mList = cache.ServerList.Clone();
                 // Walks backwards so RemoveAt does not skip the next element; every duplicate is
                 // removed.
                 for (int i = mList.Count - 1; i >= 0; --i)
@@ -212,13 +212,13 @@ namespace DRALEBEX
                     }
                 }
 
-                v.ResetServerList();
+                cache.ResetServerList();
             }
 
             public void SetDuration(string ip, int port, int delay)
             {
-                var v = PingInfoCache.Instance;
-                mList = v.ServerList.Clone();
+                var cache = PingInfoCache.Instance;
+                mList = cache.ServerList.Clone();
 
                 for (int i = 0, imax = mList.Count; i < imax; ++i)
                 {
@@ -230,7 +230,7 @@ namespace DRALEBEX
                         x.Reset();
                     }
                 }
-                v.ResetServerList();
+                cache.ResetServerList();
             }
         }
     }

@@ -935,8 +935,8 @@ namespace DRALEBEX
 			mAtPath = string.Format("{0}/{1}.bytes", DirTool.PersistantPath, fileName);
 			if (System.IO.File.Exists(mAtPath))
 			{
-				var t = SerializeTool.ReadData<XDictionary<string, List<string>>>(mAtPath);
-				sMap.Add(fileName, t);
+				var map = SerializeTool.ReadData<XDictionary<string, List<string>>>(mAtPath);
+				sMap.Add(fileName, map);
 				return sMap[fileName];
 			}
 			else
@@ -960,13 +960,13 @@ namespace DRALEBEX
 		{
 			if (VMConfig.HeroInfo != null)
 			{
-				var ts = VMConfig.HeroInfo.VecRecord;
-				for (int i = 0, imax = ts.Count; i < imax; ++i)
+				var records = VMConfig.HeroInfo.VecRecord;
+				for (int i = 0, imax = records.Count; i < imax; ++i)
 				{
-					var t = ts[i];
-					if (t.LogicTeamID == clientTeamID)
+					var record = records[i];
+					if (record.LogicTeamID == clientTeamID)
 					{
-						return t.OriginTeamID;
+						return record.OriginTeamID;
 					}
 				}
 			}
@@ -981,13 +981,13 @@ namespace DRALEBEX
 		{
 			if (VMConfig.HeroInfo != null)
 			{
-				var ts = VMConfig.HeroInfo.VecRecord;
-				for (int i = 0, imax = ts.Count; i < imax; ++i)
+				var records = VMConfig.HeroInfo.VecRecord;
+				for (int i = 0, imax = records.Count; i < imax; ++i)
 				{
-					var t = ts[i];
-					if (t.OriginTeamID == serverTeamID)
+					var record = records[i];
+					if (record.OriginTeamID == serverTeamID)
 					{
-						return t.LogicTeamID;
+						return record.LogicTeamID;
 					}
 				}
 				return serverTeamID;

@@ -70,19 +70,19 @@ namespace DRALEBEX
             KernalEntity carEntity = KernalCache.Instance.CarEntity;
             if(null != carEntity && null != carEntity.Model)
             {
-                KCarData model1 = carEntity.Model.CarData as KCarData;
-                if (null != model1)
+                KCarData carData = carEntity.Model.CarData as KCarData;
+                if (null != carData)
                 {
-                    info.CurPathIdx = model1.mCurPathIdx;
-                    info.CurPathRatio = (float)model1.CurPathRatio;
-                    info.AttackerCount = model1.AttackerList.Count;
-                    info.DefenderCount = model1.DefenderList.Count;
-                    info.PathResidue = (float)model1.mPathResidue;
-                    info.AdditionalTime = (float)model1.mAdditionalTime;
+                    info.CurPathIdx = carData.mCurPathIdx;
+                    info.CurPathRatio = (float)carData.CurPathRatio;
+                    info.AttackerCount = carData.AttackerList.Count;
+                    info.DefenderCount = carData.DefenderList.Count;
+                    info.PathResidue = (float)carData.mPathResidue;
+                    info.AdditionalTime = (float)carData.mAdditionalTime;
                     // SingleDistance and TotalDistance both come from mTotalPathDistance, so the
                     // two always carry the same value after a copy.
-                    info.SingleDistance = (float)model1.mTotalPathDistance;
-                    info.TotalDistance = (float)model1.mTotalPathDistance;
+                    info.SingleDistance = (float)carData.mTotalPathDistance;
+                    info.TotalDistance = (float)carData.mTotalPathDistance;
                 }
             }
         }
