@@ -500,8 +500,7 @@ namespace DRALEBEX
         {
             deltaX = Mathf.Abs(deltaX);
             deltaY = Mathf.Abs(deltaY);
-            float value = deltaX * deltaX + deltaY * deltaY;
-            return value;
+            return deltaX * deltaX + deltaY * deltaY;
         }
 
         /// <summary>
@@ -606,8 +605,8 @@ namespace DRALEBEX
             int index = Mathf.Clamp(Mathf.RoundToInt((float)fowToColors.Length * percent), 0, fowToColors.Length);
             for (int i = asyncGenerateTargetColorIndex; i < index; i++)
             {
-                float a = fowDataArray[i] == 1 ? Unreveal_Alpha : Reveal_Alpha;
-                fowToColors[i] = new Color(a, 0, 0, 0);
+                float alpha = fowDataArray[i] == 1 ? Unreveal_Alpha : Reveal_Alpha;
+                fowToColors[i] = new Color(alpha, 0, 0, 0);
             }
             asyncGenerateTargetColorIndex = index;
             return asyncGenerateTargetColorIndex >= fowToColors.Length;

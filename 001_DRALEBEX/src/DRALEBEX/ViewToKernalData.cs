@@ -662,8 +662,7 @@ namespace DRALEBEX
 
             public BaseData Get(int type)
             {
-                BaseData res = PoolList[type].GetX() as BaseData;
-                return res;
+                return PoolList[type].GetX() as BaseData;
             }
 
             public void Put(BaseData data)
