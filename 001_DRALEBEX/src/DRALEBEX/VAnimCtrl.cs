@@ -396,21 +396,21 @@ namespace DRALEBEX
 			}
 			else if (mAngleInfo.SkillStatus == KVAngleInfo.SKILL_NONE)
 			{
-				float angle3 = UpAngle;
-				LerpToAngle(ref angle3, mAngleInfo.MoveAngle);
-				UpAngle = angle3;
-				angle3 = LowAngle;
-				LerpToAngle(ref angle3, mAngleInfo.MoveAngle);
-				LowAngle = angle3;
+				float angle = UpAngle;
+				LerpToAngle(ref angle, mAngleInfo.MoveAngle);
+				UpAngle = angle;
+				angle = LowAngle;
+				LerpToAngle(ref angle, mAngleInfo.MoveAngle);
+				LowAngle = angle;
 			}
 			else if (mAngleInfo.SkillStatus == KVAngleInfo.SKILL_UP)
 			{
 				UpAngle = mAngleInfo.FireAngle;
 				if (mAngleInfo.SpeedStatus == KVAngleInfo.SPEED_STOP)
 				{
-					float angle4 = LowAngle;
-					FastLerpToAngle(ref angle4, mAngleInfo.FireAngle);
-					LowAngle = angle4;
+					float angle = LowAngle;
+					FastLerpToAngle(ref angle, mAngleInfo.FireAngle);
+					LowAngle = angle;
 				}
 				else
 				{
@@ -419,12 +419,12 @@ namespace DRALEBEX
 			}
 			else
 			{
-				float angle5 = UpAngle;
-				FastLerpToAngle(ref angle5, mAngleInfo.FireAngle);
-				UpAngle = angle5;
-				angle5 = LowAngle;
-				FastLerpToAngle(ref angle5, mAngleInfo.FireAngle);
-				LowAngle = angle5;
+				float angle = UpAngle;
+				FastLerpToAngle(ref angle, mAngleInfo.FireAngle);
+				UpAngle = angle;
+				angle = LowAngle;
+				FastLerpToAngle(ref angle, mAngleInfo.FireAngle);
+				LowAngle = angle;
 			}
 		}
 
