@@ -41,7 +41,7 @@ namespace DRALEBEX
         
             // The lifetime comes from constant index 1 and is converted to float seconds for the
             // timer.
-            LFixed time = E_ConstantValue.GetFloatLFixedValue(1);
+            LFixed time = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.MINIMAP_LIGHT_TIPS_TIME);
             mTi = SimpleSingleton<BattleTimer>.Instance.LateTimer.SetTimeout(OnTimeoutToRemove, (float)time);
         }
 

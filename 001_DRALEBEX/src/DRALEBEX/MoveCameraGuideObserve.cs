@@ -21,8 +21,8 @@ namespace DRALEBEX
         {
             base.Setup(data);
             // Constant 18 sets the fly time each way and constant 19 sets the pause at the target.
-            moveTime = E_ConstantValue.GetFloatValue(18);
-            waitTime = E_ConstantValue.GetFloatLFixedValue(19);
+            moveTime = E_ConstantValue.GetFloatValue(E_ConstantValue.GUIDE_MOVE_CAMERA_TIME);
+            waitTime = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GUIDE_AFTER_MOVE_CAMERA_WAIT);
         }
 
         public override void EndGuide(bool playNext = true)

@@ -107,8 +107,8 @@ namespace DRALEBEX
 
         private void ChangeOccupySpeed()
         {
-            LFixed fixed3 = E_ConstantValue.GetFloatLFixedValue(23);
-            VExtUtils.SetOccupySpeed(fixed3);
+            LFixed occupySpeed = E_ConstantValue.GetFloatLFixedValue(E_ConstantValue.GUIDE_OCCPY_SPEED);
+            VExtUtils.SetOccupySpeed(occupySpeed);
         }
     }
 }
