@@ -413,7 +413,7 @@ namespace DRALEBEX
 					if (mResourceLoadFinish)
 					{
 						GameNotifyLoadFinish notify = new GameNotifyLoadFinish();
-						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_LOAD_FINISH, notify);
+						SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_LOAD_FINISH, notify);
 					}
 					break;
 				case EGameStatus.E_GAME_STATUS_GAMING:
@@ -586,7 +586,7 @@ namespace DRALEBEX
 			{
 				remainTime = GameConfig.GAME_SELECT_KING_TIME - cdTime;
 			}
-			GameLogic.Instance.mUILogic.mHeroSelect.SetCdTime((int)remainTime);
+			GameLogic.Instance.mUILogic.mHeroSelect.SetCdTime(remainTime);
 			ReconnectMode = false;
 		}
 
@@ -935,8 +935,8 @@ namespace DRALEBEX
 			mAtPath = string.Format("{0}/{1}.bytes", DirTool.PersistantPath, fileName);
 			if (System.IO.File.Exists(mAtPath))
 			{
-				var t = SerializeTool.ReadData<XDictionary<string, List<string>>>(mAtPath);
-				sMap.Add(fileName, t);
+				var map = SerializeTool.ReadData<XDictionary<string, List<string>>>(mAtPath);
+				sMap.Add(fileName, map);
 				return sMap[fileName];
 			}
 			else
@@ -960,13 +960,13 @@ namespace DRALEBEX
 		{
 			if (VMConfig.HeroInfo != null)
 			{
-				var ts = VMConfig.HeroInfo.VecRecord;
-				for (int i = 0, imax = ts.Count; i < imax; ++i)
+				var records = VMConfig.HeroInfo.VecRecord;
+				for (int i = 0, imax = records.Count; i < imax; ++i)
 				{
-					var t = ts[i];
-					if (t.LogicTeamID == clientTeamID)
+					var record = records[i];
+					if (record.LogicTeamID == clientTeamID)
 					{
-						return t.OriginTeamID;
+						return record.OriginTeamID;
 					}
 				}
 			}
@@ -981,13 +981,13 @@ namespace DRALEBEX
 		{
 			if (VMConfig.HeroInfo != null)
 			{
-				var ts = VMConfig.HeroInfo.VecRecord;
-				for (int i = 0, imax = ts.Count; i < imax; ++i)
+				var records = VMConfig.HeroInfo.VecRecord;
+				for (int i = 0, imax = records.Count; i < imax; ++i)
 				{
-					var t = ts[i];
-					if (t.OriginTeamID == serverTeamID)
+					var record = records[i];
+					if (record.OriginTeamID == serverTeamID)
 					{
-						return t.LogicTeamID;
+						return record.LogicTeamID;
 					}
 				}
 				return serverTeamID;

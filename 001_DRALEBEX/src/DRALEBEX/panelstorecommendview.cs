@@ -150,14 +150,14 @@ namespace DRALEBEX
 			XList<KeyValuePair<GameObject, BtnStateController>> list = mPageBtnList.GetList();
 			for(int i = 0, max = list.Count; i < max; ++i)
 			{
-				var temp = list[i];
-				if(temp.Key == obj)
+				var pageBtn = list[i];
+				if(pageBtn.Key == obj)
 				{
-					temp.Value.SetState(BtnStateController.E_BtnState.PRESSED);//按钮高亮
+					pageBtn.Value.SetState(BtnStateController.E_BtnState.PRESSED);//按钮高亮
 				}
 				else
 				{
-					temp.Value.SetState(BtnStateController.E_BtnState.NORMAL);
+					pageBtn.Value.SetState(BtnStateController.E_BtnState.NORMAL);
 				}
 			}
 		}
@@ -423,10 +423,10 @@ namespace DRALEBEX
 				}
 				
 				//折扣
-				string a = goldInitCount.ToString();
-				string b = goldDiscountCount.ToString();
-				string A = diaInitCount.ToString();
-				string B = diaDiscountCount.ToString();
+				string goldInitText = goldInitCount.ToString();
+				string goldDiscountText = goldDiscountCount.ToString();
+				string diaInitText = diaInitCount.ToString();
+				string diaDiscountText = diaDiscountCount.ToString();
 				
 				info.mInitDiamendText.gameObject.SetActive(false);
 				info.mInitGoldText.gameObject.SetActive(false);
@@ -435,10 +435,10 @@ namespace DRALEBEX
 				// price. Otherwise the original price is shown as the current price.
 				if((goldInitCount != 0) && (goldDiscountCount > 0 && goldDiscountCount < goldInitCount))
 				{
-					info.mGoldText.SetText(b);
-					info.mOneText.SetText(b);
-					info.mInitGoldText.SetText(a);
-					info.mInitOneText.SetText(a);
+					info.mGoldText.SetText(goldDiscountText);
+					info.mOneText.SetText(goldDiscountText);
+					info.mInitGoldText.SetText(goldInitText);
+					info.mInitOneText.SetText(goldInitText);
 					
 					info.mInitGoldText.gameObject.SetActive(true);
 					info.mInitOneText.gameObject.SetActive(true);
@@ -447,16 +447,16 @@ namespace DRALEBEX
 					// of 100 gives 70 and shows 30, while 2 out of 3 gives floor(66.67) = 66 and
 					// shows 34.
 					float discount = (goldDiscountCount + 0.000f) / goldInitCount;
-					int temp = Mathf.FloorToInt(discount * 100);
-					temp = 100 - temp;
-					disPercent = string.Format(30326.GetStringById(), temp.ToString());  //折                     	
+					int offPercent = Mathf.FloorToInt(discount * 100);
+					offPercent = 100 - offPercent;
+					disPercent = string.Format(30326.GetStringById(), offPercent.ToString());  //折                     	
 					isDiscountShow = true;
 				}
 				 
 				else
 				{
-					info.mGoldText.SetText(a);
-					info.mOneText.SetText(a);
+					info.mGoldText.SetText(goldInitText);
+					info.mOneText.SetText(goldInitText);
 				}
 				
 				// A nonzero second initial price switches the row to the two-price layout. The
@@ -467,20 +467,20 @@ namespace DRALEBEX
 					info.mOneObj.SetActive(false);
 					if((diaInitCount != 0) && (diaDiscountCount>0 && diaDiscountCount < diaInitCount))
 					{
-						info.mDiaText.SetText(B);
-						info.mInitDiamendText.SetText(A);
+						info.mDiaText.SetText(diaDiscountText);
+						info.mInitDiamendText.SetText(diaInitText);
 						
 						info.mInitDiamendText.gameObject.SetActive(true);
 						
 						float discount = (diaDiscountCount + 0.000f) / diaInitCount;
-						int temp1 = Mathf.FloorToInt(discount * 100);
-						temp1 = 100 - temp1;
-						disPercent = string.Format(30326.GetStringById(), temp1.ToString());  //折
+						int offPercent = Mathf.FloorToInt(discount * 100);
+						offPercent = 100 - offPercent;
+						disPercent = string.Format(30326.GetStringById(), offPercent.ToString());  //折
 						isDiscountShow = true;
 					}
 					else
 					{
-						info.mDiaText.SetText(A);
+						info.mDiaText.SetText(diaInitText);
 					}
 				}
 				else
@@ -749,8 +749,8 @@ namespace DRALEBEX
 			// Only ids registered through AddPublicImage are updated.
 			if(mPublicImageDic!=null&&mPublicImageDic.ContainsKey(id))
 			{
-				Image temp = mPublicImageDic[id];
-				 UIDescInfo mInfo = temp.gameObject.GetComponent<UIDescInfo>();
+				Image image = mPublicImageDic[id];
+				 UIDescInfo mInfo = image.gameObject.GetComponent<UIDescInfo>();
 				mInfo.ActiveTag.SetActive2(false);
 				mPublicImageDic[id].sprite = MallConfigExt.GetPublicImage(id);
 			} 
