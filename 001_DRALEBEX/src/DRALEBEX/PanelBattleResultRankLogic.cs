@@ -365,13 +365,13 @@ namespace DRALEBEX
             // Depends on SetHeroTalentList having run for the same hero first.
             if (mHeroTalentList != null && mHeroTalentList.Count > 0)
             {
-                int temp = level + 1;
+                int rowLevel = level + 1;
                 if (index != 0)
                 {
                     for (int i = 0, max = mHeroTalentList.Count; i < max; i++)
                     {
                         TBL.X_PromotionProperty.Data.Values val = mHeroTalentList[i];
-                        if (val.level == temp)
+                        if (val.level == rowLevel)
                         {
                             if (index == 1)
                             {
@@ -859,12 +859,12 @@ namespace DRALEBEX
             {
                 mHeroProfession.Sort(delegate (HeroProfession item1, HeroProfession item2)
                 {
-                    int num1 = 0;
-                    int num2 = 0;
-                    num1 = item1.Data;
-                    num2 = item2.Data;
+                    int value1 = 0;
+                    int value2 = 0;
+                    value1 = item1.Data;
+                    value2 = item2.Data;
 
-                    return num2 - num1;
+                    return value2 - value1;
                 });
             }
         }
@@ -953,8 +953,8 @@ namespace DRALEBEX
             {
                 listResult.Sort(delegate (BattleResutRankData item1, BattleResutRankData item2)
                 {
-                    int num1 = 0;
-                    int num2 = 0;
+                    int value1 = 0;
+                    int value2 = 0;
                     List<BattleData> battlelist1 = item1.ListBattleData;
 
                     for (int i = 0, max_i = battlelist1.Count; i < max_i; i++)
@@ -962,7 +962,7 @@ namespace DRALEBEX
                         BattleData data = battlelist1[i];
                         if (data.DataType == Type)
                         {
-                            num1 = data.Data;
+                            value1 = data.Data;
                             break;
                         }
                     }
@@ -972,7 +972,7 @@ namespace DRALEBEX
                         BattleData data = battlelist2[i];
                         if (data.DataType == Type)
                         {
-                            num2 = data.Data;
+                            value2 = data.Data;
                             break;
                         }
                     }
@@ -980,7 +980,7 @@ namespace DRALEBEX
                     // Sorts descending by the value of Type; a player with no entry of that type
                     // counts as 0. The list is sorted in place and shared across calls, so each
                     // call reorders the same list that earlier rankings read from.
-                    return num2 - num1;
+                    return value2 - value1;
                 });
             }
             return listResult;

@@ -547,17 +547,17 @@ namespace DRALEBEX
             {
                 get
                 {
-                    int num = 0;
+                    int winStreak = 0;
                     if (SimpleSingleton<GlobalFunction>.Instance.IsInRankMode(SimpleSingleton<DataManager>.Instance.GlobalData.GameMode))
                     {
-                        num = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.rank_info.season_stat.win_streak;
+                        winStreak = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.rank_info.season_stat.win_streak;
                     }
                     else
                     {
-                        num = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.game_info.normal_game_stat.win_streak;
+                        winStreak = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.game_info.normal_game_stat.win_streak;
                     }
 
-                    return ExtensionMethods.GetStringById(14015, num.ToString());
+                    return ExtensionMethods.GetStringById(14015, winStreak.ToString());
                 }
             }
 
@@ -573,17 +573,17 @@ namespace DRALEBEX
             {
                 get
                 {
-                    int num = 0;
+                    int winStreak = 0;
                     if (SimpleSingleton<GlobalFunction>.Instance.IsInRankMode(SimpleSingleton<DataManager>.Instance.GlobalData.GameMode))
                     {
-                        num = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.rank_info.season_stat.win_streak;
+                        winStreak = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.rank_info.season_stat.win_streak;
                     }
                     else
                     {
-                        num = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.game_info.normal_game_stat.win_streak;
+                        winStreak = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.game_info.normal_game_stat.win_streak;
                     }
 
-                    return ExtensionMethods.GetStringById(14016, num.ToString());
+                    return ExtensionMethods.GetStringById(14016, winStreak.ToString());
                 }
             }
 
@@ -591,17 +591,17 @@ namespace DRALEBEX
             {
                 get
                 {
-                    int num = 0;
+                    int winStreak = 0;
                     if (SimpleSingleton<GlobalFunction>.Instance.IsInRankMode(SimpleSingleton<DataManager>.Instance.GlobalData.GameMode))
                     {
-                        num = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.rank_info.season_stat.win_streak;
+                        winStreak = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.rank_info.season_stat.win_streak;
                     }
                     else
                     {
-                        num = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.game_info.normal_game_stat.win_streak;
+                        winStreak = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.game_info.normal_game_stat.win_streak;
                     }
 
-                    return ExtensionMethods.GetStringById(14017, num.ToString());
+                    return ExtensionMethods.GetStringById(14017, winStreak.ToString());
                 }
             }
 
@@ -659,19 +659,19 @@ namespace DRALEBEX
                 int res = 0;
                 for (int i = 0; i < list.Count; ++i)
                 {
-                    int num = 0;
+                    int deaths = 0;
                     var item = list[i];
-                    var city = item.ListBattleData;
-                    for (int j = 0, len = city.Count; j < len; ++j)
+                    var statList = item.ListBattleData;
+                    for (int j = 0, len = statList.Count; j < len; ++j)
                     {
-                        var battle = city[j];
-                        if (battle.DataType == 11)
+                        var stat = statList[j];
+                        if (stat.DataType == 11)
                         {
-                            num = battle.Data;
+                            deaths = stat.Data;
                             break;
                         }
                     }
-                    res += num;
+                    res += deaths;
                 }
                 return res;
             }
@@ -933,13 +933,13 @@ namespace DRALEBEX
         /// </summary>
         void ExecuteOpenView()
         {
-            int num = mPageView.Create();
-            if (num == 1)
+            int pageCount = mPageView.Create();
+            if (pageCount == 1)
             {
                 mLeft.SetActive2(false);
                 mRight.SetActive2(false);
             }
-            else if (num > 1)
+            else if (pageCount > 1)
             {
                 mLeft.SetActive2(false);
                 mRight.SetActive2(true);

@@ -85,8 +85,8 @@ namespace DRALEBEX
                                 }
                                 this.mOtherTeamDeadList.Add(model.Uid);
                             }
-                            bool flag = false;
-                            bool flag2 = false;
+                            bool teamWiped = false;
+                            bool myTeamWiped = false;
                             // A team counts as wiped when the distinct dead uids reach
                             // FriendlyArmyCount. Both teams are compared with the friendly count,
                             // so the rule assumes equal team sizes.
@@ -94,37 +94,37 @@ namespace DRALEBEX
                             {
                                 BattleTimer.TryRemoveLateTimerTimeOut(new Action<TimeoutInfo>(this.ResetMyTeamAllDeadRecord));
                                 this.mMyTeamDeadList.Clear();
-                                flag = true;
-                                flag2 = true;
+                                teamWiped = true;
+                                myTeamWiped = true;
                             }
                             // When both teams hit the count on the same death, this block runs
-                            // last and flag2 ends false, so only one wipe note is made.
+                            // last and myTeamWiped ends false, so only one wipe note is made.
                             if (this.mOtherTeamDeadList.Count >= SimpleSingleton<DataManager>.Instance.GlobalData.FriendlyArmyCount)
                             {
                                 BattleTimer.TryRemoveLateTimerTimeOut(new Action<TimeoutInfo>(this.ResetOtherTeamAllDeadRecord));
                                 this.mOtherTeamDeadList.Clear();
-                                flag = true;
-                                flag2 = false;
+                                teamWiped = true;
+                                myTeamWiped = false;
                             }
-                            if (flag)
+                            if (teamWiped)
                             {
-                                GameObject obj2 = this.mItemPool.Get();
-                                CasualtiesItem component = obj2.GetComponent<CasualtiesItem>();
-                                // flag2 true means my team was wiped, so the note is styled as the
+                                GameObject noteObj = this.mItemPool.Get();
+                                CasualtiesItem component = noteObj.GetComponent<CasualtiesItem>();
+                                // myTeamWiped true means my team was wiped, so the note is styled as the
                                 // other team's success and IsMyTeam is false.
-                                component.IsMyTeam = !flag2;
+                                component.IsMyTeam = !myTeamWiped;
                                 Vector3 one = Vector3.one;
                                 Vector3 zero = Vector3.zero;
-                                component.AllKillOtherTeamNoteBg.transform.localScale = flag2 ? one : zero;
-                                component.AllKillMyTeamNoteBg.transform.localScale = !flag2 ? one : zero;
+                                component.AllKillOtherTeamNoteBg.transform.localScale = myTeamWiped ? one : zero;
+                                component.AllKillMyTeamNoteBg.transform.localScale = !myTeamWiped ? one : zero;
                                 // Colour is packed as 0xRRGGBBAA for SetColor; the two values tell
                                 // my-team and other-team wipes apart.
-                                component.mKillNoteText.SetColor(flag2 ? 0xFFA7B1FFu : 0xB0D0FBFFu);
+                                component.mKillNoteText.SetColor(myTeamWiped ? 0xFFA7B1FFu : 0xB0D0FBFFu);
                                 component.mKillNoteText.transform.localScale = one;
                                 // Marks a wipe note so the show and hide steps skip the per-kill
                                 // effects.
                                 component.IsTeamerAllBeKilled = true;
-                                this.AddAllKillNote(component, obj2);
+                                this.AddAllKillNote(component, noteObj);
                             }
                         }
                     }
@@ -194,25 +194,25 @@ namespace DRALEBEX
                 int count = offensiveIds.Count;
                 while (index < count)
                 {
-                    int item2 = offensiveIds[index];
+                    int attackerId = offensiveIds[index];
                     // Assists are heroes in the victim's attacker list other than the last
                     // attacker. A negative LastAttacker means no killer, and then no assist is
                     // listed.
-                    if ((mViewEntities.TryGetValue(item2, out entity) && ((lastAttacker >= 0) && (item2 != lastAttacker))) && (entity.Model.EntityType == EntityType.EntityType_Hero))
+                    if ((mViewEntities.TryGetValue(attackerId, out entity) && ((lastAttacker >= 0) && (attackerId != lastAttacker))) && (entity.Model.EntityType == EntityType.EntityType_Hero))
                     {
-                        this.mAssistsId.Add(item2);
+                        this.mAssistsId.Add(attackerId);
                     }
                     index++;
                 }
                 if (this.mAssistsId != null)
                 {
-                    int num4 = this.mAssistsId.Count;
+                    int assistCount = this.mAssistsId.Count;
                     // Hides the assist row when there are no assists.
-                    item.AssistNoteObj.transform.localScale = (num4 <= 0) ? Vector3.zero : Vector3.one;
+                    item.AssistNoteObj.transform.localScale = (assistCount <= 0) ? Vector3.zero : Vector3.one;
                     MultplyItem mItemPool = item.AssistItemCreater;
                     if (null != mItemPool)
                     {
-                        mItemPool.SetAndExeOnInit(num4, new UnityAction<Transform, int>(this.SetAssitsInfo));
+                        mItemPool.SetAndExeOnInit(assistCount, new UnityAction<Transform, int>(this.SetAssitsInfo));
                     }
                 }
             }
@@ -739,7 +739,7 @@ namespace DRALEBEX
             // Starts at int.MaxValue so the first matching row always wins; GetConfigData keeps a
             // row when its priority is less than or equal to the best so far, so lower priority
             // numbers win and on a tie the later row in the table replaces the earlier one.
-            int num = 0x7fffffff;
+            int bestPriority = 0x7fffffff;
             GameViewData viewData = SimpleSingleton<VMCache>.Instance.ViewData;
             if (viewData != null)
             {
@@ -753,7 +753,7 @@ namespace DRALEBEX
                         if (entity.Model.EntityType != EntityType.EntityType_Hero)
                         {
                             X_KillNote.Data.Values values = list.Find(item => item.type == 4);
-                            this.GetConfigData(values, ref num, ref configData);
+                            this.GetConfigData(values, ref bestPriority, ref configData);
                         }
                         else
                         {
@@ -771,7 +771,7 @@ namespace DRALEBEX
                                         if (this.mKillFirstEnemy)
                                         {
                                             this.mKillFirstEnemy = false;
-                                            this.GetConfigData(data2, ref num, ref configData);
+                                            this.GetConfigData(data2, ref bestPriority, ref configData);
                                         }
                                         break;
 
@@ -780,7 +780,7 @@ namespace DRALEBEX
                                         // rows for 2, 3 and 4 gives no multi kill message at 5.
                                         if (deadMsg.MultiplyKillCount == data2.kill_count)
                                         {
-                                            this.GetConfigData(data2, ref num, ref configData);
+                                            this.GetConfigData(data2, ref bestPriority, ref configData);
                                         }
                                         break;
 
@@ -790,21 +790,21 @@ namespace DRALEBEX
                                         // kills, rows for 3 and 5 both match.
                                         if (deadMsg.ContinueKillCount >= data2.kill_count)
                                         {
-                                            this.GetConfigData(data2, ref num, ref configData);
+                                            this.GetConfigData(data2, ref bestPriority, ref configData);
                                         }
                                         break;
 
                                     case 3:
                                         if (deadMsg.Shutdown)
                                         {
-                                            this.GetConfigData(data2, ref num, ref configData);
+                                            this.GetConfigData(data2, ref bestPriority, ref configData);
                                         }
                                         break;
 
                                     // Type 4 is the plain kill and always matches, so it acts as
                                     // the fallback when nothing with a better priority applies.
                                     case 4:
-                                        this.GetConfigData(data2, ref num, ref configData);
+                                        this.GetConfigData(data2, ref bestPriority, ref configData);
                                         break;
                                 }
                             }

@@ -193,8 +193,8 @@ namespace DRALEBEX
                 mBraveScoreUpNote.AddLansChangeListenerAndInvoke(
                         (text) =>
                         {
-                            string temp = ExtensionMethods.GetStringById(63020, new string[] { rankInfo.score.ToString(), mRankData.score_for_star.ToString() });
-                            text.SetText(temp);
+                            string scoreText = ExtensionMethods.GetStringById(63020, new string[] { rankInfo.score.ToString(), mRankData.score_for_star.ToString() });
+                            text.SetText(scoreText);
                         });
 
                 mBraveScoreNote.SetTextById(63021, mRankData.score_for_star.ToString());
@@ -253,8 +253,8 @@ namespace DRALEBEX
             {
                 mDivitionStage.gameObject.SetActive2(true);
                 mDivitionStageBg.gameObject.SetActive2(true);
-                string temp = UIGlobalFunction.Instance.Arabic2LatinNumbers(mRankData.level);
-                mDivitionStage.SetText(temp);
+                string stageText = UIGlobalFunction.Instance.Arabic2LatinNumbers(mRankData.level);
+                mDivitionStage.SetText(stageText);
                 mStarItem.SetActive2(false);
                 mDivitionStarCount.gameObject.SetActive2(false);
                 if (null != mStarCreator)
@@ -304,38 +304,38 @@ namespace DRALEBEX
         {
             // An unlisted reason leaves id 0, so the row still shows and its value is still
             // counted.
-            int tempId = 0;
-            var temp = listBattleDatas[index];
-            switch (temp.reason)
+            int nameTextId = 0;
+            var rankItem = listBattleDatas[index];
+            switch (rankItem.reason)
             {
                 case (int)ClientGameFinalReport.RankItemReason.MOST_KILL://全场最高击杀
-                    tempId = 63087;
+                    nameTextId = 63087;
                     break;
                 case (int)ClientGameFinalReport.RankItemReason.CONTINUE_KILL://击杀连胜
-                    tempId = 63073;
+                    nameTextId = 63073;
                     break;
                 case (int)ClientGameFinalReport.RankItemReason.MVP_WIN://MVP胜利
-                    tempId = 63088;
+                    nameTextId = 63088;
                     break;
                 case (int)ClientGameFinalReport.RankItemReason.TOWER_OFFER://摧毁所有防御
-                    tempId = 63089;
+                    nameTextId = 63089;
                     break;
                 case (int)ClientGameFinalReport.RankItemReason.ALL_KILLED://全灭对手
-                    tempId = 63090;
+                    nameTextId = 63090;
                     break;
             }
 
             var item = trans.GetComponent<UIDescInfo>();
             if (null != item)
             {
-                item.Name.SetTextById(tempId);
+                item.Name.SetTextById(nameTextId);
 
                 var itemGet = ExtensionMethods.GetStringById(63096);
-                itemGet = "+" + temp.value + " " + itemGet;
+                itemGet = "+" + rankItem.value + " " + itemGet;
                 item.Count.SetText(itemGet);
 
                 // Only rows with a UIDescInfo component add to the total shown in mBravePoint.
-                mTotalAddedScore += temp.value;
+                mTotalAddedScore += rankItem.value;
             }
         }
 
@@ -366,28 +366,28 @@ namespace DRALEBEX
                     //Up star
                     if (index >= mGameEndData.rank_old_star && rankInfo.star > index)
                     {
-                        TimeoutInfo temp = GlobalLogic.gTimer.SetTimeout((t) =>
+                        TimeoutInfo timeout = GlobalLogic.gTimer.SetTimeout((t) =>
                         {
                             statController.SetState(BtnStateController.E_BtnState.PRESSED);
                             SimpleSingleton<UIEffectManager>.Instance.CreateEffect(eUIEffectType.PanelCompetitiveAddStarEffect, trans, Vector3.zero, Vector3.zero, Vector3.zero, string.Empty);
                         }, (index - mGameEndData.rank_old_star) * 0.3f);
                         // Handles are kept so Dispose can release pending timers.
-                        if (!mTimeOutInfo.Contains(temp))
+                        if (!mTimeOutInfo.Contains(timeout))
                         {
-                            mTimeOutInfo.Add(temp);
+                            mTimeOutInfo.Add(timeout);
                         }
                     }
                     //Delete star
                     else if (rankInfo.star <= index && index < mGameEndData.rank_old_star)
                     {
-                        TimeoutInfo temp = GlobalLogic.gTimer.SetTimeout((t) =>
+                        TimeoutInfo timeout = GlobalLogic.gTimer.SetTimeout((t) =>
                         {
                             statController.SetState(BtnStateController.E_BtnState.NORMAL);
                             SimpleSingleton<UIEffectManager>.Instance.CreateEffect(eUIEffectType.PanelCompetitiveDeleteStarEffect, trans, Vector3.zero, Vector3.zero, Vector3.zero, string.Empty);
                         }, (mGameEndData.rank_old_star - index - 1) * 0.3f);
-                        if (!mTimeOutInfo.Contains(temp))
+                        if (!mTimeOutInfo.Contains(timeout))
                         {
-                            mTimeOutInfo.Add(temp);
+                            mTimeOutInfo.Add(timeout);
                         }
                     }
                     else
@@ -400,7 +400,7 @@ namespace DRALEBEX
                 {
                     // After a rise to a higher level every slot is set on a delay of index * 0.3
                     // s, and only filled stars get the gain effect.
-                    TimeoutInfo temp = GlobalLogic.gTimer.SetTimeout((t) =>
+                    TimeoutInfo timeout = GlobalLogic.gTimer.SetTimeout((t) =>
                     {
                         var tempState = rankInfo.star > index ? BtnStateController.E_BtnState.PRESSED : BtnStateController.E_BtnState.NORMAL;
                         statController.SetState(tempState);
@@ -409,9 +409,9 @@ namespace DRALEBEX
                             SimpleSingleton<UIEffectManager>.Instance.CreateEffect(eUIEffectType.PanelCompetitiveAddStarEffect, trans, Vector3.zero, Vector3.zero, Vector3.zero, string.Empty);
                         }
                     }, index * 0.3f);
-                    if (!mTimeOutInfo.Contains(temp))
+                    if (!mTimeOutInfo.Contains(timeout))
                     {
-                        mTimeOutInfo.Add(temp);
+                        mTimeOutInfo.Add(timeout);
                     }
                 }
             }

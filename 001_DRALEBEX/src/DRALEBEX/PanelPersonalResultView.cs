@@ -586,8 +586,8 @@ namespace DRALEBEX
             // end value is worked out.
             if (X_Level.Data.map.TryGetValue((int)mNowLevNum, out X_Level.Data.Values values))
             {
-                float temp = mendExp > values.exp ? values.exp : mendExp;
-                mNowExp.SetText(temp.ToString() + "/<color=#488b95>" + values.exp.ToString() + "</color>");
+                float shownExp = mendExp > values.exp ? values.exp : mendExp;
+                mNowExp.SetText(shownExp.ToString() + "/<color=#488b95>" + values.exp.ToString() + "</color>");
             }
         }
 
@@ -810,10 +810,10 @@ namespace DRALEBEX
                         IsLevUp = false;
                         SetLevelOnLevUp();
                     }
-                    float temp = mSliderCurValue - playerBaseLevel;
-                    // temp is the fraction within the shown level. A value of 1 or more means the
+                    float levelFraction = mSliderCurValue - playerBaseLevel;
+                    // levelFraction is the fraction within the shown level. A value of 1 or more means the
                     // bar crossed into the next level.
-                    IsLevUp = temp >= 1;
+                    IsLevUp = levelFraction >= 1;
                     // Once the shown level passes the table maximum, the bar stays full and the
                     // handler finishes.
                     if (playerBaseLevel > mMaxLevel)
@@ -823,8 +823,8 @@ namespace DRALEBEX
                     }
                     // The fill object is hidden while the fraction is exactly zero, so no sliver
                     // shows at the start of a level.
-                    mLevelProcess.gameObject.SetActive2(temp != 0);
-                    mLevelProcess.sizeDelta = new Vector2(temp * 1505, mLevelProcess.sizeDelta.y);
+                    mLevelProcess.gameObject.SetActive2(levelFraction != 0);
+                    mLevelProcess.sizeDelta = new Vector2(levelFraction * 1505, mLevelProcess.sizeDelta.y);
                     return false;
                 }
                 return true;
@@ -855,8 +855,8 @@ namespace DRALEBEX
             {
                 // The exp shown is capped at the level's cost, so the text never reads more than
                 // the total, e.g. 1200/1000.
-                float temp = mendExp > values.exp ? values.exp : mendExp;
-                mNowExp.SetText(temp.ToString() + "/<color=#488b95>" + values.exp.ToString() + "</color>");
+                float shownExp = mendExp > values.exp ? values.exp : mendExp;
+                mNowExp.SetText(shownExp.ToString() + "/<color=#488b95>" + values.exp.ToString() + "</color>");
             }
         }
 
