@@ -143,12 +143,12 @@ namespace DRALEBEX
             tipParam.PanelType = 0;
             tipParam.BtnTips = 43.GetStringById();
             tipParam.ShowCancelBtn = true;
-            TBL.X_Rune.Data.Values temp;
+            TBL.X_Rune.Data.Values runeConfig;
             string notestr = 30463.GetStringById();
             // If the rune id has no table row, no confirm dialog opens and the click does nothing.
-            if (TBL.X_Rune.Data.map.TryGetValue(CurSelectRuneId, out temp))
+            if (TBL.X_Rune.Data.map.TryGetValue(CurSelectRuneId, out runeConfig))
             {
-                notestr = string.Format(notestr,temp.name.GetStringById());
+                notestr = string.Format(notestr,runeConfig.name.GetStringById());
                 tipParam.NoteContent = notestr;
                 PanelTipsWithBtn panel = UIPanelManager.ShowTipsWithBtn(tipParam);
                 // The sell request goes out only when the confirm button is pressed, not on this
@@ -280,24 +280,24 @@ namespace DRALEBEX
             int haveRune = param.HaveNum;
             mBuyRuneView.SetActive2(false);
             mSellOrBuyView.SetActive2(true);
-            TBL.X_Rune.Data.Values temp;
-            if (TBL.X_Rune.Data.map.TryGetValue(runeId, out temp))
+            TBL.X_Rune.Data.Values runeConfig;
+            if (TBL.X_Rune.Data.map.TryGetValue(runeId, out runeConfig))
             {
                 // All state below is set only when the rune exists in the table. An unknown id
                 // leaves the previous values and UI untouched.
                 CurSelectRuneId = runeId;
-                CurSellPrice = temp.price2;
-                CurBuyPrice = temp.price1;
+                CurSellPrice = runeConfig.price2;
+                CurBuyPrice = runeConfig.price1;
                 // mBuyCost is set equal to one unit price, which is correct while mBuyNum is 1.
                 // OnHide resets mBuyNum to 1.
                 mBuyCost = CurBuyPrice;
                 mTotalNum.SetText(mBuyNum);
                 mTotalPrice.SetText(mBuyCost);
                 mTittle.SetTextById(30427);
-                mTipRuneName.SetTextById(temp.name);
+                mTipRuneName.SetTextById(runeConfig.name);
                 mTipRuneNum.SetText(string.Format(30454.GetStringById(),haveRune));
                 mTipRuneAttributeDesc.SetTextById(30418);
-                mTipBuyPrice.SetText(temp.price1.ToString());
+                mTipBuyPrice.SetText(runeConfig.price1.ToString());
                 int playerRune = SimpleSingleton<DataManager>.Instance.PlayerInfo.RoleInfo.basic_info.rune_chip;
                 // When one unit is unaffordable, the buy button is greyed and its handlers are
                 // cleared. Otherwise a handler is added on top of the one InitEvent registered.
@@ -313,7 +313,7 @@ namespace DRALEBEX
                     mTipBuyPrice.SetColor(0xd1fcffff);
                     UGUIClickHandler.Get(mBtnBuy).onPointerClick += OnBuyRuneClick;
                 }
-                mTipSellPrice.SetText(temp.price2.ToString());
+                mTipSellPrice.SetText(runeConfig.price2.ToString());
                 mTipBuyTip.SetTextByUpperChar(30420, false);
                 mTipSellTip.SetTextByUpperChar(30421, false);
                 // With no copies owned, selling is disabled. When copies are owned, the handlers
@@ -334,22 +334,22 @@ namespace DRALEBEX
                 // The loop runs over fn_value's length, so fn_value_type, fn_type and
                 // fn_desciption must have at least that many entries. Their UI slots are numbered
                 // from 1.
-                for (; i < temp.fn_value.Length; i++)
+                for (; i < runeConfig.fn_value.Length; i++)
                 {
                     // These fields are reassigned to the per-slot text objects on every show.
                     // After the loop they point at the last slot used.
                     mTipRuneAttribute = this.GetChildUIScript<Text>("BuyRuneTip/RuneAttributeDesc" + (i + 1));
                     mTipRuneValue = this.GetChildUIScript<Text>("BuyRuneTip/RuneAttributeValue" + (i + 1));
 
-                    float fn_value_type = temp.fn_value_type[i];//符石属性类型
-                    float fn_value = temp.fn_value[i];//符石属性值
-                    float fn_type = temp.fn_type[i];
+                    float fn_value_type = runeConfig.fn_value_type[i];//符石属性类型
+                    float fn_value = runeConfig.fn_value[i];//符石属性值
+                    float fn_type = runeConfig.fn_type[i];
                     // A value type of 0 marks an empty slot, and its row is hidden.
                     if (fn_value_type != 0)
                     {
                         mTipRuneAttribute.gameObject.SetActive(true);
                         mTipRuneValue.gameObject.SetActive(true);
-                        mTipRuneAttribute.SetTextById(temp.fn_desciption[i]);
+                        mTipRuneAttribute.SetTextById(runeConfig.fn_desciption[i]);
                         var strValue = UIGlobalFunction.Instance.GetRuneAttruibuteStr((int)fn_value_type,(int)fn_type,fn_value);
 
                       

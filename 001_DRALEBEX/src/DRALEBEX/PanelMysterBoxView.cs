@@ -564,13 +564,13 @@ namespace DRALEBEX
                 {
                     mMysterGroup.Rotate(Vector3.down * 0.8f);
                     //TotalAngle -10
-                    float temp = TotalAngle - 10f;
-                    bool CanFlag = temp < 0;
+                    float stopAngle = TotalAngle - 10f;
+                    bool wrapped = stopAngle < 0;
 
-                    temp = CanFlag ? temp + 360f : temp;
-                    if (CanFlag)
+                    stopAngle = wrapped ? stopAngle + 360f : stopAngle;
+                    if (wrapped)
                     {
-                        if (CurAngle <= temp && CurAngle > TotalAngle)
+                        if (CurAngle <= stopAngle && CurAngle > TotalAngle)
                         {
                             isFirstAdjust = true;
                             isFanalRotations = false;
@@ -578,7 +578,7 @@ namespace DRALEBEX
                     }
                     else
                     {
-                        if (CurAngle <= temp)
+                        if (CurAngle <= stopAngle)
                         {
                             isFirstAdjust = true;
                             isFanalRotations = false;
@@ -589,12 +589,12 @@ namespace DRALEBEX
                 {
                     mMysterGroup.Rotate(Vector3.up * 0.3f);
                     //TotalAngle +10
-                    float temp = TotalAngle + 10f;
-                    bool CanFlag = temp > 360f;
-                    temp = CanFlag ? temp - 360f : temp;
-                    if (CanFlag)
+                    float stopAngle = TotalAngle + 10f;
+                    bool wrapped = stopAngle > 360f;
+                    stopAngle = wrapped ? stopAngle - 360f : stopAngle;
+                    if (wrapped)
                     {
-                        if (CurAngle >= temp && CurAngle < TotalAngle)
+                        if (CurAngle >= stopAngle && CurAngle < TotalAngle)
                         {
                             isSecondAdjust = true;
                             isFirstAdjust = false;
@@ -602,7 +602,7 @@ namespace DRALEBEX
                     }
                     else
                     {
-                        if (CurAngle >= temp)
+                        if (CurAngle >= stopAngle)
                         {
                             isSecondAdjust = true;
                             isFirstAdjust = false;
@@ -638,8 +638,8 @@ namespace DRALEBEX
                     if (curRotateTimes >= RotateTimes)
                     {
                         //计算加速度
-                        float temp = speed + acceleration * Time.deltaTime;
-                        mMysterGroup.Rotate(Vector3.up * temp);
+                        float stepAngle = speed + acceleration * Time.deltaTime;
+                        mMysterGroup.Rotate(Vector3.up * stepAngle);
                     }
                     else
                     {
@@ -881,10 +881,10 @@ namespace DRALEBEX
         /// </summary>
         private float GetAngleByIndex(int index)
         {
-            int temp = CurFirstItemIndex - index;
-            temp = temp < 0 ? temp + 14 : temp;
+            int steps = CurFirstItemIndex - index;
+            steps = steps < 0 ? steps + 14 : steps;
 
-            float angle = temp * SpacingAngle + CurFiestAngle;
+            float angle = steps * SpacingAngle + CurFiestAngle;
 
             // Only one 360 is taken off, which is enough because steps stay below 14 and the
             // previous angle stays at or below 360.

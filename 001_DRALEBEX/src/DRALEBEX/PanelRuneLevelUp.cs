@@ -338,9 +338,9 @@ namespace DRALEBEX
             NumList.Add(mid);
             NumList.Add(mid);
 
-            int temp = TotalLev % 5;
+            int remainder = TotalLev % 5;
 
-            for (int i = 0; i < temp; i++)
+            for (int i = 0; i < remainder; i++)
             {
                 NumList[i]++;
             }
@@ -400,9 +400,9 @@ namespace DRALEBEX
             // count of levels added, not the target level.
             for (int i = CurLev; i < RUNE_MAX_LEVEL; i++)
             {
-                X_RuneV3LevelUp.Data.Values temp = runeUpConfigList[i];
-                curCost += temp.level_up_cost;
-                totalCurrencyCost += temp.level_up_cost_item_count;
+                X_RuneV3LevelUp.Data.Values levelConfig = runeUpConfigList[i];
+                curCost += levelConfig.level_up_cost;
+                totalCurrencyCost += levelConfig.level_up_cost_item_count;
 
                 if (curCost <= totalToken && totalCurrencyCost <= costItem)
                 {
@@ -478,9 +478,9 @@ namespace DRALEBEX
             mTotalCurrencyText.SetText(totalCurrency);
             //设置颜色
             mTotalCurrencyText.color = currencyCost > totalCurrency ? Color.red : Color.white;
-            Sprite temp = UIGlobalFunction.Instance.GetIconByItemId(id);
-            mTotalCurrencyImage.sprite = temp;
-            mCostCurrencyImage.sprite = temp;
+            Sprite currencyIcon = UIGlobalFunction.Instance.GetIconByItemId(id);
+            mTotalCurrencyImage.sprite = currencyIcon;
+            mCostCurrencyImage.sprite = currencyIcon;
             mCostCurrencyText.SetText(currencyCost);
         }
 
@@ -679,19 +679,19 @@ namespace DRALEBEX
         /// <param name="runeType">符文Icon对应的type</param>  符文碎钻的type是0  红色是1 绿色是2  蓝色是3
         private void UpdateRuneByType(int runeType)
         {
-            List<int> temp = GetRuneLevelList(CurLev);
+            List<int> gemLevels = GetRuneLevelList(CurLev);
 
-            for (int i = 0, len = temp.Count; i < len; i++)
+            for (int i = 0, len = gemLevels.Count; i < len; i++)
             {
-                int tempLevel = temp[i];
+                int gemLevel = gemLevels[i];
 
                 Image RuneImg = mRuneList[i].GetComponent<Image>();
                 Text NumText = mRuneTextList[i];
-                NumText.SetText(tempLevel);
+                NumText.SetText(gemLevel);
 
                 // A gem at level 0 hides its number and keeps the plain colour icon. Only gems
                 // above 0 take their icon from the config row for their level.
-                NumText.gameObject.SetActive2(tempLevel > 0);
+                NumText.gameObject.SetActive2(gemLevel > 0);
 
                 // Any type other than red or blue falls back to green.
                 Color tempColor = runeType == RUNE_RED_TYPE ? redColor :
@@ -703,9 +703,9 @@ namespace DRALEBEX
                 string iconName = CurColorType == RUNE_RED_TYPE ? "rune_icon_red" :
                     CurColorType == RUNE_BLUE_TYPE ? "rune_icon_blue" : "rune_icon_green";
 
-                if (tempLevel > 0)
+                if (gemLevel > 0)
                 {
-                    var row = RuneConfigExt.GetRuneOccupationConfig(CurOccupaTionType, runeType, tempLevel);
+                    var row = RuneConfigExt.GetRuneOccupationConfig(CurOccupaTionType, runeType, gemLevel);
                     iconName = row.rune_icon;
                 }
 

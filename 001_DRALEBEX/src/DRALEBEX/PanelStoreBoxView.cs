@@ -454,20 +454,20 @@ namespace DRALEBEX
             var dictionayList = this.mItemIdObjDic.GetList();
             for (int i=0,max= dictionayList.Count; i<max;i++)
             {
-                var temp = dictionayList[i];
-                if (temp.Key==ItemId)
+                var itemPair = dictionayList[i];
+                if (itemPair.Key==ItemId)
                 {
                     isBigOrSmall = xmysteryconfData.background == Gold_Type || xmysteryconfData.background == Silver_Type;
                     eUIEffectType continerBigOrSmallAddType = xmysteryconfData.background == Gold_Type ? eUIEffectType.BoxGoldEffect : eUIEffectType.BoxSilverEffect;
-                    GameObject CbTemp = temp.Value;
-                    var script = CbTemp.GetComponent<StoreDrawItemDesc>();
+                    GameObject itemObj = itemPair.Value;
+                    var script = itemObj.GetComponent<StoreDrawItemDesc>();
                     script.BlackBg.SetActive2(true);
                     script.RemoveTag.SetActive2(true);
                     if (isBigOrSmall)//是否是大小抽
                     {
                         GameObject.Destroy(script.mCanvasItem.gameObject.GetComponent<GraphicRaycaster>());
                         GameObject.Destroy(script.mCanvasItem.gameObject.GetComponent<Canvas>());
-                        SimpleSingleton<UIEffectManager>.Instance.StopEffect(CbTemp.transform,continerBigOrSmallAddType);
+                        SimpleSingleton<UIEffectManager>.Instance.StopEffect(itemObj.transform,continerBigOrSmallAddType);
                     }
 
                    
@@ -485,8 +485,8 @@ namespace DRALEBEX
         /// </summary>
         private void OnRemoveDrawItem(int DrawId, int itemID)
         {
-            GameObject CbTemp;
-            if (this.mItemIdObjDic.TryGetValue(DrawId, out CbTemp))
+            GameObject itemObj;
+            if (this.mItemIdObjDic.TryGetValue(DrawId, out itemObj))
             {
                 bool isSuccess = false;
                 // The count is checked before the config lookup, so once four are marked, any
@@ -503,7 +503,7 @@ namespace DRALEBEX
                 {
                     if (xmysteryconfData.if_can_remove==1)
                     {
-                        this.SetDrawItemBlack(CbTemp, true, DrawId);
+                        this.SetDrawItemBlack(itemObj, true, DrawId);
                         this.mRemoveItemIdList.Add(DrawId);
                         this.mRemoveItemList.Add(itemID);
                         isSuccess = true;
@@ -781,15 +781,15 @@ namespace DRALEBEX
         //取出开始到成功的剩余数量
         private int GetIndexLenth(int CurIndex, int SuccessIndex)
         {
-            int num = 0;
+            int undrawnCount = 0;
             if (CurIndex < SuccessIndex)
             {
-                num = GetUnDrawNum(CurIndex, SuccessIndex);
+                undrawnCount = GetUnDrawNum(CurIndex, SuccessIndex);
             }
             else
             {
 
-                num = GetUnDrawNum(CurIndex, mItemList.Count);
+                undrawnCount = GetUnDrawNum(CurIndex, mItemList.Count);
                 // The wrap-around part counts from SuccessIndex down to 1; slot 0 is never counted
                 // in this part.
                 for (int s = SuccessIndex; s > 0; s--)//从眼前的选着到头一个
@@ -800,19 +800,19 @@ namespace DRALEBEX
                     {
                         continue;
                     }
-                    num++;
+                    undrawnCount++;
                 }
             }
-            return num;
+            return undrawnCount;
 
         }
         /// <summary>
-        /// Counts undrawn slots in the half-open range [k, m).
+        /// Counts undrawn slots in the half-open range [start, end).
         /// </summary>
-        private int GetUnDrawNum(int k, int m)
+        private int GetUnDrawNum(int start, int end)
         {
-            int num = 0;
-            for (int s = k; s < m; s++)//从眼前的选着到尾一个
+            int undrawnCount = 0;
+            for (int s = start; s < end; s++)//从眼前的选着到尾一个
             {
                 GameObject obj = mItemList[s];
                 var curDrawId = UIGlobalFunction.Instance.GetDataByObj(obj, "DrawId");
@@ -820,10 +820,10 @@ namespace DRALEBEX
                 {
                     continue;
                 }
-                num++;
+                undrawnCount++;
 
             }
-            return num;
+            return undrawnCount;
         }
 
         /// <summary>
@@ -837,10 +837,10 @@ namespace DRALEBEX
             for (var i = CurEffectIndex + 1; i < mItemList.Count; i++)
             {
 
-                var temp = mItemList[i];
-                var curDrawId = UIGlobalFunction.Instance.GetDataByObj(temp, "DrawId");
-                var curItemId = UIGlobalFunction.Instance.GetDataByObj(temp, "DrawItemId");
-                var curItemId1 = UIGlobalFunction.Instance.GetDataByObj(temp, "DrawItemId1");
+                var slotObj = mItemList[i];
+                var curDrawId = UIGlobalFunction.Instance.GetDataByObj(slotObj, "DrawId");
+                var curItemId = UIGlobalFunction.Instance.GetDataByObj(slotObj, "DrawItemId");
+                var curItemId1 = UIGlobalFunction.Instance.GetDataByObj(slotObj, "DrawItemId1");
                 this.CurEffectIndex = i;
 
                 // On the last slot the index resets to -1, so the next call starts from slot 0 and
@@ -874,7 +874,7 @@ namespace DRALEBEX
                     this.RotationInitTime += (6 - length) * 0.02f;
                 }
 
-                this.mRotationEffect.transform.SetParent(temp.transform);
+                this.mRotationEffect.transform.SetParent(slotObj.transform);
                 this.mRotationEffect.transform.SetLocalPositionX(0);
                 this.mRotationEffect.transform.SetLocalPositionY(0);
                 this.mRotationEffect.SetActive2(true);
@@ -887,8 +887,8 @@ namespace DRALEBEX
                     {
                         this.SetUpdate_mUpdateRotationItem(false);
                         this.mRotationEffect.SetActive2(false);
-                        SimpleSingleton<UIEffectManager>.Instance.CreateEffect(eUIEffectType.BoxDrawItemEffect, temp.transform,default(Vector3),default(Vector3),default(Vector3),String.Empty,true,false);
-                        this.CurHitEffectObj = temp;
+                        SimpleSingleton<UIEffectManager>.Instance.CreateEffect(eUIEffectType.BoxDrawItemEffect, slotObj.transform,default(Vector3),default(Vector3),default(Vector3),String.Empty,true,false);
+                        this.CurHitEffectObj = slotObj;
                         // The hit effect stays for 3 seconds before OnRotationEnd shows the prize.
                         GlobalLogic.gTimer.SetTimeout(this.OnRotationEnd, 3f);
                     }
@@ -1101,9 +1101,9 @@ namespace DRALEBEX
             this.mUnUseDrawItemList = data.GetUnDrawItemList();
             for (int i=0,max= this.mItemList.Count;i<max;i++)
             {
-                GameObject CbTemp = mItemList[i];
-                var script = CbTemp.GetComponent<StoreDrawItemDesc>();
-                var drawId= UIGlobalFunction.Instance.GetDataByObj(CbTemp, "DrawId");
+                GameObject itemObj = mItemList[i];
+                var script = itemObj.GetComponent<StoreDrawItemDesc>();
+                var drawId= UIGlobalFunction.Instance.GetDataByObj(itemObj, "DrawId");
                 bool isInDraw = this.mUnUseDrawItemList.Contains((uint)drawId);
                 bool isBlack = mServerRemoveItemList.Contains((uint) drawId);
                 script.BlackBg.SetActive2(!isInDraw);

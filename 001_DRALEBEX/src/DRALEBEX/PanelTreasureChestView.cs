@@ -184,7 +184,7 @@ namespace DRALEBEX
             box1Desc.SetText(string.Format(9608.GetStringById(), maxNum));
             // Remainder fills the progress bar and the quotient is the count of openable chests,
             // e.g. 250 keys at 100 per chest gives 50/100 and 2 chests.
-            var num = keyNum % maxNum;
+            var leftoverKeys = keyNum % maxNum;
             var chestNum = keyNum / maxNum;
             // During the guide, one extra silver chest is granted once per panel instance so the
             // player can open a chest without keys; Init resets the flag.
@@ -193,8 +193,8 @@ namespace DRALEBEX
                 chestNum ++;
                 isBuyGuideFinish = true;
             }
-            Box1Slider.value = (float)num / maxNum;
-            Box1Progress.SetText(num + "/" + maxNum);
+            Box1Slider.value = (float)leftoverKeys / maxNum;
+            Box1Progress.SetText(leftoverKeys + "/" + maxNum);
             box1Red.SetActive2(chestNum > 0);
             // The badge shows at most one digit; ten or more chests read "9+".
             box1Text.SetText(chestNum > 9 ? "9+" : chestNum.ToString());
@@ -211,10 +211,10 @@ namespace DRALEBEX
                 maxNum = mallData.initialbuy_cnt[0];
             }
             box2Desc.SetText(string.Format(9610.GetStringById(), maxNum));
-            num = keyNum % maxNum;
+            leftoverKeys = keyNum % maxNum;
             chestNum = keyNum / maxNum;
-            Box2Slider.value = (float)num / maxNum;
-            Box2Progress.SetText(num + "/" + maxNum);
+            Box2Slider.value = (float)leftoverKeys / maxNum;
+            Box2Progress.SetText(leftoverKeys + "/" + maxNum);
             box2Red.SetActive2(chestNum > 0);
             box2Text.SetText(chestNum > 9 ? "9+" : chestNum.ToString());
             var box2State = chestNum > 0 ? BtnStateController.E_BtnState.NORMAL : BtnStateController.E_BtnState.THIRD_STATE;
