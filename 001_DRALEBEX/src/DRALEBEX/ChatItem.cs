@@ -397,15 +397,15 @@ namespace DRALEBEX
         /// </summary>
         private void CreatPhizs()
         {
-            ChatPhizItem tmp;
+            ChatPhizItem phizItem;
             for (int i = 0, len = mListPhizsInfo.Count; i < len; i++)
             {
                 MenuChat.PhizInfo info = mListPhizsInfo[i];
-                tmp = new ChatPhizItem(info.id, null);
-                tmp.Container.SetParent(mMsg.transform);
-                tmp.Container.localPosition = new Vector3(info.posX, info.posY, 0);
-                tmp.Container.localScale = Vector3.one;
-                mListPhizsItem.Add(tmp);
+                phizItem = new ChatPhizItem(info.id, null);
+                phizItem.Container.SetParent(mMsg.transform);
+                phizItem.Container.localPosition = new Vector3(info.posX, info.posY, 0);
+                phizItem.Container.localScale = Vector3.one;
+                mListPhizsItem.Add(phizItem);
             }
         }
 

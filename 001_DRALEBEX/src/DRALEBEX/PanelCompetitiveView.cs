@@ -859,14 +859,14 @@ namespace DRALEBEX
             // mReqRankDataDetalTime starts at DateTime.MinValue, so the first call always passes
             // the 60 s check.
             var deltaTime = (DateTime.Now - mReqRankDataDetalTime).TotalSeconds;
-            var flag = deltaTime > 60 && !mDataCompetitive.IsUnderMaintenance || needToReq;
-            if (flag)
+            var canRequest = deltaTime > 60 && !mDataCompetitive.IsUnderMaintenance || needToReq;
+            if (canRequest)
             {
                 // The timestamp moves only when a request is allowed. Calls refused by the
                 // throttle do not restart the 60 s window.
                 mReqRankDataDetalTime = DateTime.Now;
             }
-            return flag;
+            return canRequest;
         }
 
         public bool CheckNeedToReqRankData(bool needToReq = false)

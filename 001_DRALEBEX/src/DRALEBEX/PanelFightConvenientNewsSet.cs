@@ -346,9 +346,9 @@ namespace DRALEBEX
             {
                 for (int i = 0, max = this.mChangeNewsItemList.Count; i < max; i++)
                 {
-                    var temp = this.mChangeNewsItemList[i];
-                    temp.viewClickCallBack = null;
-                    temp.removeEvent();
+                    var newsItem = this.mChangeNewsItemList[i];
+                    newsItem.viewClickCallBack = null;
+                    newsItem.removeEvent();
                 }
                 this.mChangeNewsItemList.Clear();
             }
@@ -374,10 +374,10 @@ namespace DRALEBEX
             UGUIClickHandler.Get(this.mBtnBack).RemoveAllHandler();
             for (int i = 0; i < this.mArrUserNewsItem.Count; i++)
             {
-                ChatUserNewsItem temp = this.mArrUserNewsItem[i];
-                if (temp != null)
+                ChatUserNewsItem newsItem = this.mArrUserNewsItem[i];
+                if (newsItem != null)
                 {
-                    temp.Dispose();
+                    newsItem.Dispose();
                 }
             }
             this.mArrUserNewsItem = null;
@@ -386,10 +386,10 @@ namespace DRALEBEX
             // ensures through ChangeType(1).
             for (int i = 0; i < this.mChangeNewsItemList.Count; i++)
             {
-                ChatChangeNewsItem temp = this.mChangeNewsItemList[i];
-                if (temp != null)
+                ChatChangeNewsItem newsItem = this.mChangeNewsItemList[i];
+                if (newsItem != null)
                 {
-                    temp.Dispose();
+                    newsItem.Dispose();
                 }
             }
             this.mChangeNewsItemList = null;

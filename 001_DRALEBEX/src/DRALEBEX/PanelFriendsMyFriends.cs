@@ -318,8 +318,8 @@ namespace DRALEBEX
             {
                 for (int i = 0, iCount = friendsList.Count; i < iCount; i++)
                 {
-                    PbRoleIconInfo temp = friendsList[i];
-                    uint unReadCnt = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, temp.uid);
+                    PbRoleIconInfo friendInfo = friendsList[i];
+                    uint unReadCnt = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, friendInfo.uid);
                     haveUnReadChat |= (unReadCnt > 0);
                 }
             }
@@ -376,8 +376,8 @@ namespace DRALEBEX
         private void SetFriendItemData(UIScrollIndex tranItem, int index)
         {
             Transform trans = tranItem.transform;
-            PbRoleIconInfo temp = mFriendsList[index];
-            if (temp == null)
+            PbRoleIconInfo friendInfo = mFriendsList[index];
+            if (friendInfo == null)
                 return;
             BtnStateController btnStateController = trans.GetComponent<BtnStateController>();
             // The scroller item is the key, so a reused row keeps one entry. The assignment after
@@ -388,16 +388,16 @@ namespace DRALEBEX
             }
             mDicBtnToStateController[tranItem] = btnStateController;
             FriendListItemDesc desc = trans.GetComponent<FriendListItemDesc>();
-            desc.Icon.sprite = UIGlobalFunction.Instance.GetPlayerHeadIconByItemId((int)temp.image_id);
-            desc.Level.SetText(temp.level);
-            desc.Name.SetText(UIGlobalFunction.Instance.GetEffectiveStr(desc.Name, temp.name));
-            SetRankData(desc, temp);
-            uint unReadCnt = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, temp.uid);
+            desc.Icon.sprite = UIGlobalFunction.Instance.GetPlayerHeadIconByItemId((int)friendInfo.image_id);
+            desc.Level.SetText(friendInfo.level);
+            desc.Name.SetText(UIGlobalFunction.Instance.GetEffectiveStr(desc.Name, friendInfo.name));
+            SetRankData(desc, friendInfo);
+            uint unReadCnt = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, friendInfo.uid);
             desc.BtnChatRedPointer.SetActive2(unReadCnt > 0);
             // The online and offline branches each set the offline mark, the last-online label,
             // the icon grey state and the button state. Both branches must keep setting all four,
             // or a reused row would keep the other state's look.
-            if (temp.is_online)
+            if (friendInfo.is_online)
             {
                 desc.OffLine.SetActive2(false);
                 desc.LastOnLineNote.gameObject.SetActive2(false);
@@ -406,7 +406,7 @@ namespace DRALEBEX
                 mDicBtnToStateController[tranItem].SetState(BtnStateController.E_BtnState.PRESSED);
                 // When cur_action is 1, string 163 replaces the online text (string 144) set just
                 // above. The order of these two SetText calls matters.
-                if(temp.cur_action == 1)
+                if(friendInfo.cur_action == 1)
                 {
                     desc.LastOnLineTime.SetText(ExtensionMethods.GetStringById(163));
                 }
@@ -414,7 +414,7 @@ namespace DRALEBEX
             else
             {
                 desc.OffLine.SetActive2(true);
-                string lastOnlineTime = TimeUtil.LastLoginString((int)temp.last_online_time);
+                string lastOnlineTime = TimeUtil.LastLoginString((int)friendInfo.last_online_time);
                 desc.LastOnLineNote.gameObject.SetActive2(true);
                 desc.LastOnLineNote.SetTextById(145);
                 desc.LastOnLineTime.SetText(lastOnlineTime);
@@ -445,29 +445,29 @@ namespace DRALEBEX
             // is written again on every bind, so a reused row points to its new friend.
             if (!mDicItem2UID.ContainsKey(desc.BtnChat.gameObject))
             {
-                mDicItem2UID.Add(desc.BtnChat.gameObject, temp.uid);
+                mDicItem2UID.Add(desc.BtnChat.gameObject, friendInfo.uid);
             }
-            mDicItem2UID[desc.BtnChat.gameObject] = temp.uid;
+            mDicItem2UID[desc.BtnChat.gameObject] = friendInfo.uid;
             if (!mDicItem2UID.ContainsKey(desc.BtnDelete.gameObject))
             {
-                mDicItem2UID.Add(desc.BtnDelete.gameObject, temp.uid);
+                mDicItem2UID.Add(desc.BtnDelete.gameObject, friendInfo.uid);
             }
-            mDicItem2UID[desc.BtnDelete.gameObject] = temp.uid;
+            mDicItem2UID[desc.BtnDelete.gameObject] = friendInfo.uid;
             if (!mDicItem2UID.ContainsKey(desc.BtnGift.gameObject))
             {
-                mDicItem2UID.Add(desc.BtnGift.gameObject, temp.uid);
+                mDicItem2UID.Add(desc.BtnGift.gameObject, friendInfo.uid);
             }
-            mDicItem2UID[desc.BtnGift.gameObject] = temp.uid;
+            mDicItem2UID[desc.BtnGift.gameObject] = friendInfo.uid;
             if (!mDicItem2UID.ContainsKey(desc.BtnInfo.gameObject))
             {
-                mDicItem2UID.Add(desc.BtnInfo.gameObject, temp.uid);
+                mDicItem2UID.Add(desc.BtnInfo.gameObject, friendInfo.uid);
             }
-            mDicItem2UID[desc.BtnInfo.gameObject] = temp.uid;
+            mDicItem2UID[desc.BtnInfo.gameObject] = friendInfo.uid;
             if (!mDicItem2UID.ContainsKey(desc.Icon.gameObject))
             {
-                mDicItem2UID.Add(desc.Icon.gameObject, temp.uid);
+                mDicItem2UID.Add(desc.Icon.gameObject, friendInfo.uid);
             }
-            mDicItem2UID[desc.Icon.gameObject] = temp.uid;
+            mDicItem2UID[desc.Icon.gameObject] = friendInfo.uid;
         }
 
         /// <summary>
@@ -509,11 +509,11 @@ namespace DRALEBEX
         private void SetBlackListItemData(Transform trans, int index)
         {
             FriendListItemDesc desc = trans.GetComponent<FriendListItemDesc>();
-            PbRoleIconInfo temp = mBlackList[index];
+            PbRoleIconInfo blockedInfo = mBlackList[index];
 
-            desc.Icon.sprite = UIGlobalFunction.Instance.GetPlayerHeadIconByItemId((int)temp.image_id);
-            desc.Level.SetText(temp.level);
-            desc.Name.SetText(temp.name);
+            desc.Icon.sprite = UIGlobalFunction.Instance.GetPlayerHeadIconByItemId((int)blockedInfo.image_id);
+            desc.Level.SetText(blockedInfo.level);
+            desc.Name.SetText(blockedInfo.name);
         }
 
         /// <summary>
@@ -691,35 +691,35 @@ namespace DRALEBEX
         private void SetApListItem(Transform trans, int index)
         {
             FriendListItemDesc desc = trans.GetComponent<FriendListItemDesc>();
-            PbRoleIconInfo temp = mInvitationList[index];
-            if (temp == null)
+            PbRoleIconInfo inviterInfo = mInvitationList[index];
+            if (inviterInfo == null)
                 return;
 
-            desc.Level.SetText(temp.level);
-            desc.Name.SetText(temp.name);
+            desc.Level.SetText(inviterInfo.level);
+            desc.Name.SetText(inviterInfo.name);
             string descStr = "<Color=#91AEB2FF>{0}{1} </Color><Color=#FFFFFFFF>{2}</Color>";
             string profession = ExtensionMethods.GetStringById(398);
             descStr = string.Format(descStr, profession, ExtensionMethods.GetStringById(64), ExtensionMethods.GetStringById(30033));
             desc.Desc.SetText(descStr);
-            desc.Icon.sprite = UIGlobalFunction.Instance.GetPlayerHeadIconByItemId((int)temp.image_id);
+            desc.Icon.sprite = UIGlobalFunction.Instance.GetPlayerHeadIconByItemId((int)inviterInfo.image_id);
             ExtensionMethods.SetTextById(desc.BtnAgreeText, 394);
             ExtensionMethods.SetTextById(desc.BtnDefendText, 393);
 
             if (!mDicItem2UID.ContainsKey(desc.BtnAgree.gameObject))
             {
-                mDicItem2UID.Add(desc.BtnAgree.gameObject, temp.uid);
+                mDicItem2UID.Add(desc.BtnAgree.gameObject, inviterInfo.uid);
             }
-            mDicItem2UID[desc.BtnAgree.gameObject] = temp.uid;
+            mDicItem2UID[desc.BtnAgree.gameObject] = inviterInfo.uid;
             if (!mDicItem2UID.ContainsKey(desc.BtnDelete.gameObject))
             {
-                mDicItem2UID.Add(desc.BtnDelete.gameObject, temp.uid);
+                mDicItem2UID.Add(desc.BtnDelete.gameObject, inviterInfo.uid);
             }
-            mDicItem2UID[desc.BtnDelete.gameObject] = temp.uid;
+            mDicItem2UID[desc.BtnDelete.gameObject] = inviterInfo.uid;
             if (!mDicItem2UID.ContainsKey(desc.Icon.gameObject))
             {
-                mDicItem2UID.Add(desc.Icon.gameObject, temp.uid);
+                mDicItem2UID.Add(desc.Icon.gameObject, inviterInfo.uid);
             }
-            mDicItem2UID[desc.Icon.gameObject] = temp.uid;
+            mDicItem2UID[desc.Icon.gameObject] = inviterInfo.uid;
 
 
 

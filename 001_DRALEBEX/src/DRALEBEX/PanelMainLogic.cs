@@ -700,7 +700,7 @@ namespace DRALEBEX
 
         private int GetOwnSkinNum(List<PbHero> heroList)
         {
-            int num = 0;
+            int ownedSkins = 0;
             for (int i = 0, cnt = heroList.Count; i < cnt; i++)
             {
                 List<PbSkin> skinList = heroList[i].skin_list;
@@ -709,25 +709,25 @@ namespace DRALEBEX
                     PbSkin skin = skinList[j];
                     if (skin.get_time > 0)
                     {
-                        num++;
+                        ownedSkins++;
                     }
                 }
             }
-            return num;
+            return ownedSkins;
         }
 
         private int GetOwnHeroNum(List<PbHero> heroList)
         {
-            int num = 0;
+            int ownedHeroes = 0;
             for (int i = 0, cnt = heroList.Count; i < cnt; i++)
             {
                 PbHero hero = heroList[i];
                 if (hero.get_time > 0)
                 {
-                    num++;
+                    ownedHeroes++;
                 }
             }
-            return num;
+            return ownedHeroes;
         }
 
         /// <summary>
@@ -876,11 +876,11 @@ namespace DRALEBEX
         {
             // Uses realtimeSinceStartup rather than the delta passed in, so the countdown is
             // unaffected by Time.timeScale and by how often the timer calls this handler.
-            float tmp = Time.realtimeSinceStartup - CurCdTime;
+            float elapsed = Time.realtimeSinceStartup - CurCdTime;
 
-            if(tmp >= 1f)
+            if(elapsed >= 1f)
             {
-                DailyWinTime -= (int)tmp;
+                DailyWinTime -= (int)elapsed;
                 // The fractional remainder is dropped here: with 3.7 s elapsed, 3 is subtracted
                 // and the next step measures from now, so about 0.7 s is lost on each such step.
                 CurCdTime = Time.realtimeSinceStartup;
@@ -943,9 +943,9 @@ namespace DRALEBEX
 
         bool UpdateFreeGeroNextTime(float t)
         {
-            float tmp = Time.realtimeSinceStartup - CurFreeHeroTime;
+            float elapsed = Time.realtimeSinceStartup - CurFreeHeroTime;
 
-            if(tmp >= 1f)
+            if(elapsed >= 1f)
             {
                 FreeHeroNextTime--;
                 CurFreeHeroTime = Time.realtimeSinceStartup;

@@ -205,10 +205,10 @@ namespace DRALEBEX
             var mDicBtnControllerList = mDicBtnController.GetList();
             for (int i = 0; i < mDicBtnControllerList.Count; i++)
             {
-                var temp = mDicBtnControllerList[i];
-                if (null != temp.Value)
+                var btnPair = mDicBtnControllerList[i];
+                if (null != btnPair.Value)
                 {
-                    temp.Value.Dispose();
+                    btnPair.Value.Dispose();
                 }
             }
             mHeadItem = null;
@@ -367,10 +367,10 @@ namespace DRALEBEX
             X_Item.Data.Values item;
             UIDescInfo icon = trans.GetComponent<UIDescInfo>();
 
-            UIGlobalFunction temp = UIGlobalFunction.Instance;
+            UIGlobalFunction uiFunction = UIGlobalFunction.Instance;
             // The head id is stored on the cell so OnHeadClick can read it back, since recycled
             // cells change content.
-            temp.AddObj2IdData(trans.gameObject, "HeadId", value.id);
+            uiFunction.AddObj2IdData(trans.gameObject, "HeadId", value.id);
 
             if (CurSelectId == value.id)
             {
@@ -399,7 +399,7 @@ namespace DRALEBEX
                     icon.UnActiveTag.SetActive2(isTry);
                     icon.ActiveTag.SetActive((isActive>0));
                     Color color = (canUse ? new Color(1.0f, 1.0f, 1.0f) : new Color(0.0f, 0.0f, 0.0f));
-                    icon.Icon.sprite = temp.GetPlayerHeadIconByItemId(value.id);
+                    icon.Icon.sprite = uiFunction.GetPlayerHeadIconByItemId(value.id);
 
                     if (value.id == CurSelectId)
                     { 
@@ -608,14 +608,14 @@ namespace DRALEBEX
             XList<KeyValuePair<GameObject, BtnStateController1>> list = mDicBtnController.GetList();
             for (int i = 0; i < list.Count; i++)
             {
-                var temp = list[i];
-                if (temp.Key == obj)
+                var btnPair = list[i];
+                if (btnPair.Key == obj)
                 {
-                    temp.Value.SetState(BtnStateController1.E_BtnState.PRESSED);
+                    btnPair.Value.SetState(BtnStateController1.E_BtnState.PRESSED);
                 }
                 else
                 {
-                    temp.Value.SetState(BtnStateController1.E_BtnState.NORMAL);
+                    btnPair.Value.SetState(BtnStateController1.E_BtnState.NORMAL);
                 }
             }
         }

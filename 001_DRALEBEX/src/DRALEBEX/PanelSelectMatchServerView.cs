@@ -236,7 +236,7 @@ namespace DRALEBEX
                 return false;
             }
 
-            bool flag = false; //是否需要重排序
+            bool needResort = false; //是否需要重排序
 
             // Accumulates frame time and refreshes the icons about once a second; the remainder
             // carries over into the next second.
@@ -259,11 +259,11 @@ namespace DRALEBEX
                     // positive ping.
                     if (!mSortedServers)
                     {
-                        flag |= (ping > 0);
+                        needResort |= (ping > 0);
                     }
                 }
 
-                if (flag)
+                if (needResort)
                 {
                     mMatchServers = SimpleSingleton<DataManager>.Instance.GlobalData.MatchServers;
                     mSortedServers = true;

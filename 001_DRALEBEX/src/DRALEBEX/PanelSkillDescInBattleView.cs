@@ -219,16 +219,16 @@ namespace DRALEBEX
             // Skills missing from the skill table leave the item untouched.
             if (X_Skill.Data.map.TryGetValue(skillId, out skillValue))
             {
-                HeroSkillListItemDesc temp = obj.GetComponent<HeroSkillListItemDesc>();
-                if (null != temp)
+                HeroSkillListItemDesc skillItem = obj.GetComponent<HeroSkillListItemDesc>();
+                if (null != skillItem)
                 {
                     var globalIns = UIGlobalFunction.Instance;
-                    temp.mSkillName.SetText(globalIns.GetSkillNameById(skillId));
+                    skillItem.mSkillName.SetText(globalIns.GetSkillNameById(skillId));
                     string descInfo = globalIns.GetSkillDescInfo(skillId);
                     // Newlines are flattened to spaces so the description fits the single text
                     // area.
                     descInfo = descInfo.Replace('\n', ' ');
-                    temp.mDescText.SetText(descInfo);
+                    skillItem.mDescText.SetText(descInfo);
                     string skillCDString = string.Empty;
                     string development = string.Empty;
                     int iconType = 617;
@@ -238,10 +238,10 @@ namespace DRALEBEX
                     if (skillValue.skill_style == 2)
                     {
                         skillCDString = ExtensionMethods.GetStringById(265);
-                        temp.Bgs[2].SetActive2(true);
-                        temp.BottomLine.SetActive2(false);
-                        temp.mCD.gameObject.SetActive2(true);
-                        temp.mSkillImageRect.sizeDelta = 100 * Vector2.one;
+                        skillItem.Bgs[2].SetActive2(true);
+                        skillItem.BottomLine.SetActive2(false);
+                        skillItem.mCD.gameObject.SetActive2(true);
+                        skillItem.mSkillImageRect.sizeDelta = 100 * Vector2.one;
                         iconType = 61;
                         
                     }
@@ -250,28 +250,28 @@ namespace DRALEBEX
                         skillCDString = skillValue.cd.ToString();
                         if (skillValue.skill_style == 1)
                         {
-                            temp.Bgs[0].SetActive2(true);
+                            skillItem.Bgs[0].SetActive2(true);
                         }
                         else
                         {
-                            temp.Bgs[1].SetActive2(true);
+                            skillItem.Bgs[1].SetActive2(true);
                         }
-                        temp.mSkillImageRect.sizeDelta = 83 * Vector2.one;
-                        temp.BottomLine.SetActive2(true);
-                        temp.mCD.gameObject.SetActive2(true);
+                        skillItem.mSkillImageRect.sizeDelta = 83 * Vector2.one;
+                        skillItem.BottomLine.SetActive2(true);
+                        skillItem.mCD.gameObject.SetActive2(true);
                     }
-                    temp.mCD.SetTextById(iconType, skillCDString);
+                    skillItem.mCD.SetTextById(iconType, skillCDString);
                     if(Player != null)
                     {
                         int heroId = Player.Model.UiInfo.HeroId;
-                        temp.mSkillImage.sprite = globalIns.GetSkillSpriteByID(heroId, skillId);
+                        skillItem.mSkillImage.sprite = globalIns.GetSkillSpriteByID(heroId, skillId);
                     }
                     // Button icons are 1-based against input_key; only the icon whose position
                     // equals input_key is shown, and an input_key outside the range hides them
                     // all.
-                    for(int i = 1;i <= temp.mSkillBtnIcon.Length;i++)
+                    for(int i = 1;i <= skillItem.mSkillBtnIcon.Length;i++)
                     {
-                        var btnGo = temp.mSkillBtnIcon[(i - 1)];
+                        var btnGo = skillItem.mSkillBtnIcon[(i - 1)];
                         if (i == skillValue.input_key){
                             btnGo.SetActive2(true);
                         }

@@ -265,10 +265,10 @@ namespace DRALEBEX
             // closes.
             if (str != string.Empty)
             {
-                InappFeedbackReq tmp = new InappFeedbackReq();
-                tmp.msg = str;
+                InappFeedbackReq feedbackReq = new InappFeedbackReq();
+                feedbackReq.msg = str;
                 //发送client to server
-                NetworkManagerSend.Instance.SendCmd(131184u, 131185u, tmp);
+                NetworkManagerSend.Instance.SendCmd(131184u, 131185u, feedbackReq);
             }
             UIPanelManager.ShowTipsWithText(2048.GetStringById());
             mServerPanel.SetActive(false);
@@ -538,10 +538,10 @@ namespace DRALEBEX
                     mBtnQuit.SetActive2(true);
                     if (!ismove)
                     {
-                        Vector3 tmp = mBtnQuit.transform.localPosition;
-                        tmp.x = 0.4f;
-                        tmp.y = 115.0f;
-                        mBtnQuit.transform.localPosition = tmp;
+                        Vector3 quitPos = mBtnQuit.transform.localPosition;
+                        quitPos.x = 0.4f;
+                        quitPos.y = 115.0f;
+                        mBtnQuit.transform.localPosition = quitPos;
                         ismove = true;
                     }
                 }

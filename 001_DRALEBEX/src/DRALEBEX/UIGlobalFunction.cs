@@ -779,41 +779,41 @@ namespace DRALEBEX
 
 		public string Arabic2LatinNumbers(int num)
 		{
-			string flag = string.Empty;
+			string roman = string.Empty;
 			switch (num)
 			{
 				case 1:
-					flag = "I";
+					roman = "I";
 					break;
 				case 2:
-					flag = "II";
+					roman = "II";
 					break;
 				case 3:
-					flag = "III";
+					roman = "III";
 					break;
 				case 4:
-					flag = "IV";
+					roman = "IV";
 					break;
 				case 5:
-					flag = "V";
+					roman = "V";
 					break;
 				case 6:
-					flag = "VI";
+					roman = "VI";
 					break;
 				case 7:
-					flag = "VII";
+					roman = "VII";
 					break;
 				case 8:
-					flag = "VIII";
+					roman = "VIII";
 					break;
 				case 9:
-					flag = "IX";
+					roman = "IX";
 					break;
 				case 10:
-					flag = "X";
+					roman = "X";
 					break;
 			}
-			return flag;
+			return roman;
         }
         public void ClearItem2IdData()
         {
