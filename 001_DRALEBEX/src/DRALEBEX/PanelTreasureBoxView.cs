@@ -309,8 +309,7 @@ namespace DRALEBEX{
         {
             TBL.X_TreasureChest.Data.Values data;
             TBL.X_TreasureChest.Data.map.TryGetValue(BoxID, out data);
-            int price = data.price;
-            return price;
+            return data.price;
         }
 
         /// <summary>

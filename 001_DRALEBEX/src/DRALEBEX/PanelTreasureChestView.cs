@@ -245,8 +245,7 @@ namespace DRALEBEX
             {
                 return 1;
             }
-            int num = keyNum / conf.initialbuy_cnt[0];
-            return num;
+            return keyNum / conf.initialbuy_cnt[0];
         }
 
         /// <summary>

@@ -314,8 +314,7 @@ namespace DRALEBEX
 		public string GetRuneAttruibuteStr(int runeType, int valueType, float value)
 		{
 			 string note = System.Math.Round(value,2).ToString();
-			 string str= GetAttributeValueNote(valueType, runeType,note);
-			 return str;
+			 return GetAttributeValueNote(valueType, runeType,note);
 		}
 
 		/// <summary>
@@ -3158,8 +3157,7 @@ namespace DRALEBEX
             {
                 return null;
             }
-            string str = GetTextByComponentWidth(nameText, name);
-            return str;
+            return GetTextByComponentWidth(nameText, name);
         }
 
         /// <summary>
