@@ -147,7 +147,7 @@ namespace DRALEBEX
         void InitInfo()
         {
             mTxtTitle.SetTextByUpperChar(250119, false);
-            mTxtInfo.SetTextById((int)250120);
+            mTxtInfo.SetTextById(250120);
             mTxtBtnMax.SetTextById(3035);
             mTxtNowLv.text = mCurLv.ToString();
             mTxtNum.text = mCurAddLv.ToString();
