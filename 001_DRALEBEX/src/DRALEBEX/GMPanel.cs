@@ -580,12 +580,12 @@ namespace DRALEBEX
 		/// <param name="txt"></param>
 		private void OnSlowCameraInputChange(string txt)
 		{
-			int num;
+			int percent;
 			// Input that is not an integer, or that arrives while the slow-camera toggle is off,
 			// changes nothing.
-			if (slowCamera.isOn && int.TryParse(txt, out num))
+			if (slowCamera.isOn && int.TryParse(txt, out percent))
 			{
-				DoSlowCamera(num);
+				DoSlowCamera(percent);
 			}
 		}
 
@@ -691,12 +691,12 @@ namespace DRALEBEX
 		/// <summary>
 		/// 设置时间倍率
 		/// </summary>
-		/// <param name="num"></param>
-		private void DoSlowCamera(int num)
+		/// <param name="percent"></param>
+		private void DoSlowCamera(int percent)
 		{
 			// The input is read as a percent: 50 gives 0.5x speed, 100 gives normal speed and 0
 			// freezes scaled time.
-			float ratio = num / 100f;
+			float ratio = percent / 100f;
 			Time.timeScale = ratio;
 		}
 

@@ -501,26 +501,26 @@ namespace DRALEBEX
         /// </summary>
         private bool CloseOtherPanel()
         {
-            bool flag = false;
+            bool handled = false;
             int firstPanelId = UIPanelManager.GetFirstPanelId();
             // 67 is compared directly to the top panel ID; a match is handled as the skill
             // description panel.
             if (67 == firstPanelId)
             {
                 OpenOrCloseDescPanel();
-                flag = true;
+                handled = true;
             }
             else if ((int)(EPanelType.PANEL_SYSTEM_SETTING) == firstPanelId)
             {
                 OpenOrCloseSettingPanel();
-                flag = true;
+                handled = true;
             }
             else if (mPersonalBattle != null && mPersonalBattle.activeSelf)
             {
                 OpenOrCloseResultPanel();
-                flag = true;
+                handled = true;
             }
-            return flag;
+            return handled;
         }
 
         #endregion 战斗死亡显示

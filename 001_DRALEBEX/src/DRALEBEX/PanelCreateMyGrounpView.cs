@@ -511,18 +511,18 @@ namespace DRALEBEX
         /// </summary>
         void InviteFriend(ulong uid)
         {
-            bool flag = false;
+            bool canInvite = false;
             if (!mInvitateCd.ContainsKey(uid))
             {
                 mInvitateCd.Add(uid, 10);
-                flag = true;
+                canInvite = true;
             }
             else
             {
-                flag = mInvitateCd[uid] <= 0;
+                canInvite = mInvitateCd[uid] <= 0;
 
             }
-            if (flag)
+            if (canInvite)
             {
                 SendInviteFriendCmd(uid);
             }
@@ -542,8 +542,8 @@ namespace DRALEBEX
             if (null != friend)
             {
                 uint mine_zoneid = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetCurMatchServerZoneid();      //当前进入匹配服的zoneid
-                bool flag = friend.zone != mine_zoneid;              //不对应跨服处理
-                if (flag)
+                bool crossZone = friend.zone != mine_zoneid;              //不对应跨服处理
+                if (crossZone)
                 {
                     var note_view = UIPanelManager.ShowTipsWithBtn(new PanelTipsWithBtn.TipParams()
                     {

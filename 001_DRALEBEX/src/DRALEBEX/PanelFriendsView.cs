@@ -380,14 +380,14 @@ namespace DRALEBEX
 			List<KeyValuePair<GameObject, BtnStateController1>> list = mDicBtnStateController.GetList();
 			for (int i = 0; i < list.Count; i++)
 			{
-				KeyValuePair<GameObject, BtnStateController1> tmp = list[i];
-				if (tmp.Key.Equals(obj))
+				KeyValuePair<GameObject, BtnStateController1> btnPair = list[i];
+				if (btnPair.Key.Equals(obj))
 				{
-					mDicBtnStateController[tmp.Key].SetState(BtnStateController1.E_BtnState.PRESSED);
+					mDicBtnStateController[btnPair.Key].SetState(BtnStateController1.E_BtnState.PRESSED);
 				}
 				else
 				{
-					mDicBtnStateController[tmp.Key].SetState(BtnStateController1.E_BtnState.NORMAL);
+					mDicBtnStateController[btnPair.Key].SetState(BtnStateController1.E_BtnState.NORMAL);
 				}
 			}
 		}
@@ -463,10 +463,10 @@ namespace DRALEBEX
 			List<KeyValuePair<GameObject, BtnStateController1>> list = mDicBtnStateController.GetList();
 			for (int i = 0; i < list.Count; i++)
 			{
-				KeyValuePair<GameObject, BtnStateController1> tmp = list[i];
-				if (null != tmp.Value)
+				KeyValuePair<GameObject, BtnStateController1> btnPair = list[i];
+				if (null != btnPair.Value)
 				{
-					tmp.Value.Dispose();
+					btnPair.Value.Dispose();
 				}
 			}
 

@@ -370,8 +370,8 @@ namespace DRALEBEX
             runeLevelList.Add(curLevel);
             runeLevelList.Add(curLevel);
             runeLevelList.Add(curLevel);
-            int temp = TotalLev % 5;
-            for (int i = 0; i < temp; i++)
+            int remainder = TotalLev % 5;
+            for (int i = 0; i < remainder; i++)
             {
                 runeLevelList[i]++;
             }
@@ -483,17 +483,17 @@ namespace DRALEBEX
             uint curLevel = GetRuneLevelByType(runeType);
             List<int> oldLevelList = UIGlobalFunction.Instance.GetRuneLevelList(curLevel, false);
             int minLevel = oldLevelList[0];
-            int num = 0;
+            int beginIndex = 0;
             for (int i = 0, count = oldLevelList.Count; i < count; i++)
             {
                 int runeLevel = oldLevelList[i];
                 if (minLevel > runeLevel)
                 {
-                    num = i;
+                    beginIndex = i;
                     break;
                 }
             }
-            return num;
+            return beginIndex;
         }
 
         /// <summary>

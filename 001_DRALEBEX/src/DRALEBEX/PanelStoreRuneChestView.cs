@@ -56,16 +56,16 @@ namespace DRALEBEX
 
         void SortChestList()
         {
-            mChestList.Sort((item1, Item2) =>
+            mChestList.Sort((item1, item2) =>
             {
                 UIGlobalFunction UI = UIGlobalFunction.Instance;
                 // Chests open today are sorted first, then by configured order ascending.
                 int item1Value = UI.CalculateWeekDayByTimeStamp(item1.open_weekday) ? 1 : 0;
-                int item2Value = UI.CalculateWeekDayByTimeStamp(Item2.open_weekday) ? 1 : 0;
+                int item2Value = UI.CalculateWeekDayByTimeStamp(item2.open_weekday) ? 1 : 0;
                 if (item1Value != item2Value)
                     return item2Value - item1Value;
 
-                return item1.order - Item2.order;
+                return item1.order - item2.order;
             });
         }
 
@@ -80,9 +80,9 @@ namespace DRALEBEX
             mIsDisposed = true;
             for (int i = 0, imax = mChestGoList.Count; i < imax; i++)
             {
-                GameObject temp = mChestGoList[i];
-                if (temp != null)
-                    UGUIClickHandler.Get(temp).RemoveAllHandler(true);
+                GameObject chestGo = mChestGoList[i];
+                if (chestGo != null)
+                    UGUIClickHandler.Get(chestGo).RemoveAllHandler(true);
             }
 
             mChestMult = mChestMult.TryDispose();

@@ -268,7 +268,7 @@ namespace DRALEBEX
         /// <summary>
         /// One 4-byte buffer reused so Decode(StreamTool) does not allocate per call.
         /// </summary>
-        private byte[] tmp;
+        private byte[] readBuffer;
         public int FramesCount
         {
             get { return frame_id; }
@@ -291,14 +291,14 @@ namespace DRALEBEX
 
         public void Decode(StreamTool st)
         {
-            if (tmp == null)
+            if (readBuffer == null)
             {
-                tmp = new byte[4];
+                readBuffer = new byte[4];
             }
 
             // Consumes 4 bytes from the stream.
-            st.In.Read(tmp, 0, tmp.Length);
-            Decode(tmp);
+            st.In.Read(readBuffer, 0, readBuffer.Length);
+            Decode(readBuffer);
         }
 
         public override void Decode(byte[] data)
