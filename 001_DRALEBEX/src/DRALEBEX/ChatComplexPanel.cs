@@ -139,7 +139,7 @@ namespace DRALEBEX
             InfoRoleIconInfoMGetReq cmd = new InfoRoleIconInfoMGetReq();
             cmd.is_account_friend = true;
             cmd.uid_list.Add(mCurSelectedPlayerUID);
-            NetworkManager.Instance.SendCmd(655360u, cmd);
+            NetworkManager.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, cmd);
         }
 
         /// <summary>

@@ -176,7 +176,7 @@ namespace DRALEBEX
             {
                 proto.ChatReadOfflineMsgReq req = new proto.ChatReadOfflineMsgReq();
                 req.friend_uid = friendUid;
-                NetworkManager.Instance.SendCmd(720904u, req);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.CHAT_READ_OFFLINE_MSG_REQ, req);
             }
         }
 

@@ -236,7 +236,7 @@ namespace DRALEBEX
                         InfoRoleIconInfoMGetReq infoUseReq = new InfoRoleIconInfoMGetReq();
                         infoUseReq.is_account_friend = true;
                         infoUseReq.uid_list.Add(userInfo.uid);
-                        NetworkManagerSend.Instance.SendCmd(655360u, 655361u, infoUseReq);
+                        NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_RSP, infoUseReq);
                         userInfo.is_online = true;
                     }
 

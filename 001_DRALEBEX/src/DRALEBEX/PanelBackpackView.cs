@@ -742,7 +742,7 @@ namespace DRALEBEX
             req.item_count = item_cnt;
             // The first number is the sale request command and the second is the reply expected
             // for it.
-            NetworkManagerSend.Instance.SendCmd(131122u, 131123u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INVENTORY_SALE_REQ, E_NetZoneCmd.INVENTORY_SALE_RSP, req);
         }
 
         private bool OnUseItem(GameObject obj, PointerEventData data)
@@ -785,7 +785,7 @@ namespace DRALEBEX
             req.item_id = (uint)mCurItemId;
             req.item_count = cnt;
             // The use request and its reply use a command pair next to the sale pair.
-            NetworkManagerSend.Instance.SendCmd(131120u, 131121u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INVENTORY_USE_REQ, E_NetZoneCmd.INVENTORY_USE_RSP, req);
         }
 
         private void SetBtnState(GameObject obj)

@@ -665,7 +665,7 @@ namespace DRALEBEX
                     for (int j = 0, len = statList.Count; j < len; ++j)
                     {
                         var stat = statList[j];
-                        if (stat.DataType == 11)
+                        if (stat.DataType == PanelBattleResultRankLogic.DataType.DIED_NUM)
                         {
                             deaths = stat.Data;
                             break;

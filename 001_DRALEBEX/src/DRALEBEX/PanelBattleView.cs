@@ -503,9 +503,9 @@ namespace DRALEBEX
         {
             bool handled = false;
             int firstPanelId = UIPanelManager.GetFirstPanelId();
-            // 67 is compared directly to the top panel ID; a match is handled as the skill
-            // description panel.
-            if (67 == firstPanelId)
+            // SkillDescInBattlePanel (67) is compared directly to the top panel ID; a match is
+            // handled as the skill description panel.
+            if ((int)EPanelType.SkillDescInBattlePanel == firstPanelId)
             {
                 OpenOrCloseDescPanel();
                 handled = true;

@@ -537,7 +537,7 @@ namespace DRALEBEX
 					if (mCompetitiveView.RankInfo != null && mCompetitiveView.RankInfo.rank_unclaimed_season_list.Count > 0)
 					{
 						RedeemRankSettlementsReq getServerReward = new RedeemRankSettlementsReq();
-						SimpleSingleton<NetworkManager>.Instance.SendCmd(131214u, getServerReward);
+						SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_REDEEM_RANK_SETTLEMENTS_REQ, getServerReward);
 					}
 				}
 			}

@@ -163,7 +163,7 @@ namespace DRALEBEX
         private bool StartGameOn(GameObject obj, PointerEventData data)
         {
             MainGetGameonTournamentListReq req = new MainGetGameonTournamentListReq();
-            NetworkManagerSend.Instance.SendCmd(131448u, 131449u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.GET_GAMEON_LIST_REQ, E_NetZoneCmd.GET_GAMEON_LIST_RSP, req);
             return true;
         }
 
@@ -879,7 +879,7 @@ namespace DRALEBEX
                 // rank.
                 req.end_rank = E_ConstantValue.GetIntValue(E_ConstantType.E_ConstantShowRankTopX);
                 req.need_self_rank = true;
-                NetworkManagerSend.Instance.SendCmd(131346u, 131347u, req);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.GET_RANK_INFO_REQ, E_NetZoneCmd.GET_RANK_INFO_RSP, req);
                 UIGlobalFunction.Instance.ReqFriendDetailData(false);
                 return true;
             }
@@ -900,13 +900,13 @@ namespace DRALEBEX
             if (!RankInfo.has_already_received_week_rewards)
             {
                 RedeemRankWeekRewardsReq weekReq = new RedeemRankWeekRewardsReq();
-                SimpleSingleton<NetworkManager>.Instance.SendCmd(131220u, weekReq);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_REDEEM_RANK_WEEK_REWARDS_REQ, weekReq);
                 Debug.Log("  if 给服务器 发   E_NetZoneCmd.MAIN_REDEEM_RANK_WEEK_REWARDS_REQ");
             }
             else if (RankInfo.rank_unclaimed_season_list.Count > 0)
             {
                 RedeemRankSettlementsReq settlementsReq = new RedeemRankSettlementsReq();
-                SimpleSingleton<NetworkManager>.Instance.SendCmd(131214u, settlementsReq);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_REDEEM_RANK_SETTLEMENTS_REQ, settlementsReq);
                 Debug.Log("给服务器 发MAIN_REDEEM_RANK_SETTLEMENTS_REQ");
             }
         }

@@ -159,12 +159,12 @@ namespace DRALEBEX
             req.gender = isMan ? 1 : 2;
             req.channel = (int) VersionInfo.LoginChannel;
 
-            NetworkManagerSend.Instance.SendCmd(131362u, 131363u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.SET_NAME_REQ, E_NetZoneCmd.SET_NAME_RSP, req);
 			
 			SetImageReq imageSetReq = new SetImageReq();
 			imageSetReq.image_id = isMan ? maleImageID : femaleImageID;
 
-            NetworkManagerSend.Instance.SendCmd(131380u, 131381u, imageSetReq);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.SET_IMAGE_REQ, E_NetZoneCmd.SET_IMAGE_RSP, imageSetReq);
 
             return true;
         }
@@ -241,7 +241,7 @@ namespace DRALEBEX
                     req.names.Add(name);
             }
 
-            NetworkManagerSend.Instance.SendCmd(131366u, 131367u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.QUERY_NAME_DUPLICATION_REQ, E_NetZoneCmd.QUERY_NAME_DUPLICATION_RSP, req);
         }
 
         /// <summary>

@@ -301,7 +301,7 @@ namespace DRALEBEX
                 DailyMissionRedeemRewardReq req = new DailyMissionRedeemRewardReq();
                 req.conf_id = mDailyDescInfo[itemIndex].conf_id;
                 req.slot_id = mDailyDescInfo[itemIndex].slot_id;
-                NetworkManager.Instance.SendCmd(131428u, req);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.MAIN_DAILY_MISSION_REDEEM_REWARD_REQ, req);
             }
             return true;
         }
@@ -339,7 +339,7 @@ namespace DRALEBEX
                 {
                     DailyMissionRefreshReq req = new DailyMissionRefreshReq();
                     req.slot_id = mDailyDescInfo[index].slot_id;
-                    NetworkManager.Instance.SendCmd(131430u, req);
+                    NetworkManager.Instance.SendCmd(E_NetZoneCmd.MAIN_DAILY_MISSION_REFRESH_REQ, req);
                 }
             };
 

@@ -156,7 +156,7 @@ namespace DRALEBEX
             PayRedeemFirstPayRewardReq req = new PayRedeemFirstPayRewardReq();
             HidePanel();
             req.reward_item_id = (uint)E_ConstantValue.GetIntValue(E_ConstantParam.first_recharge_colon_reward_hero_ID);
-            NetworkManager.Instance.SendCmd(131168u, req);
+            NetworkManager.Instance.SendCmd(E_NetZoneCmd.PAY_REDEEM_FIRST_PAY_REWARD_REQ, req);
             return true;
         }
 

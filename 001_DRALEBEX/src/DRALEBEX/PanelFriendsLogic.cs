@@ -257,7 +257,7 @@ namespace DRALEBEX
                     IconInfoReq.uid_list.Add(invitation.uid);
                 }
                 IconInfoReq.is_account_friend = true;
-                NetworkManager.Instance.SendCmd(655360u, IconInfoReq);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, IconInfoReq);
                 
                 
                 InfoRoleIconInfoMGetReq platIconInfoReq = new InfoRoleIconInfoMGetReq();
@@ -269,7 +269,7 @@ namespace DRALEBEX
                     platIconInfoReq.is_account_friend = false;
                     platIconInfoReq.uid_list.Add(rolePlatFriend.uid);
                 }
-                NetworkManager.Instance.SendCmd(655360u, platIconInfoReq);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, platIconInfoReq);
             }
             else
                 UIPanelManager.ShowTipsWithText(ExtensionMethods.GetErrorNoteStringById(rps.ret));
@@ -437,7 +437,7 @@ namespace DRALEBEX
         private void ReacquireSocailInfo()
         {
             GetSocialInfoReq socialInfoReq = new GetSocialInfoReq();
-            NetworkManager.Instance.SendCmd(786432u, socialInfoReq);
+            NetworkManager.Instance.SendCmd(E_NetZoneCmd.GET_SOCIAL_INFO_REQ, socialInfoReq);
         }
 
         private void Open(ref EventArguments e)

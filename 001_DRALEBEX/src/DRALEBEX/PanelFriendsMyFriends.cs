@@ -749,7 +749,7 @@ namespace DRALEBEX
                 //发消息
                 ConfirmFriendReq agreeData = new ConfirmFriendReq();
                 agreeData.friend_uid = curId;
-                NetworkManagerSend.Instance.SendCmd(786436u, 786437u, agreeData);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.CONFIRM_FRIEND_REQ, E_NetZoneCmd.CONFIRM_FRIEND_RSP, agreeData);
                 // The local invitation list is not changed after sending. A count of 1 or less
                 // means the request just handled was the last one, so the view is closed at once.
                 if (mInvitationList.Count <= 1)
@@ -779,7 +779,7 @@ namespace DRALEBEX
                 refuseData.is_reject = true;
                 refuseData.friend_uid = curId;
                 refuseData.from_name = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetPlayerName();
-                NetworkManagerSend.Instance.SendCmd(786436u, 786437u, refuseData);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.CONFIRM_FRIEND_REQ, E_NetZoneCmd.CONFIRM_FRIEND_RSP, refuseData);
                 // The same rule as for accepting: handling the last pending request closes the
                 // view.
                 if (mInvitationList.Count <= 1)
@@ -888,7 +888,7 @@ namespace DRALEBEX
             // packet.
             SetInvisibleBySearchReq packet = new SetInvisibleBySearchReq();
             packet.forbid_search = value;
-            SimpleSingleton<NetworkManager>.Instance.SendCmd(131364u, packet);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.SET_INVISIBLE_BY_SEARCH_REQ, packet);
 
         }
 

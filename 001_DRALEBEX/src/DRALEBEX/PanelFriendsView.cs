@@ -357,7 +357,7 @@ namespace DRALEBEX
 					GetSocialInfoReq login = new GetSocialInfoReq();
 					// A request is sent each time the countdown reaches zero, and the countdown
 					// then starts again from the full interval.
-					SimpleSingleton<NetworkManager>.Instance.SendCmd(786432u, login);
+					SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.GET_SOCIAL_INFO_REQ, login);
 				}
 			}
 

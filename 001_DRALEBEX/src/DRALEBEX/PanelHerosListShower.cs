@@ -227,7 +227,7 @@ namespace DRALEBEX
                 // Uses the global value saved above, which at this point equals heroId.
                 req.item_id = (uint)SimpleSingleton<DataManager>.Instance.GlobalData.CurHeroSystemSelectedHeroID;
                 req.system_id = 1u; //英雄系统对应的红点操作
-                SimpleSingleton<NetworkManager>.Instance.SendCmd(131096u, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_TOUCH_REQ, req);
             }
 
             return true;

@@ -59,7 +59,7 @@ namespace DRALEBEX
 		
 		public override int GetPanelID()
 		{
-			return 12;
+			return (int)EPanelType.HERO_PANEL;
 		}
 		
 		public override void Init()

@@ -98,7 +98,7 @@ namespace DRALEBEX
             req.uid_list.Add(Rsp.from_uid);
             // The view is refreshed again when the icon info comes back through
             // RECEIVE_ROLE_ICON_INFO, so it can first be drawn without the inviter's details.
-            SimpleSingleton<NetworkManager>.Instance.SendCmd(655360u, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
 
             //打开UI界面
             if (mView != null && mView.IsOpen())
@@ -251,7 +251,7 @@ namespace DRALEBEX
             if (req.uid_list.Count > 0)
             {
                 req.is_account_friend = true; // 开启跨区查询
-                SimpleSingleton<NetworkManager>.Instance.SendCmd(655360u, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
             }
         }
 

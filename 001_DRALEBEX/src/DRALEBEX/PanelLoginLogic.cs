@@ -162,7 +162,7 @@ namespace DRALEBEX
         private void LoadMailInfo()
         {
             GetMailListReq req = new GetMailListReq();
-            SimpleSingleton<NetworkManager>.Instance.SendCmd(196614u, req);
+            SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIL_GET_MAIL_LIST_REQ, req);
         }
 
         //更新菜单按钮活动红点
@@ -180,7 +180,7 @@ namespace DRALEBEX
             // asks for the player's own rank.
             req.end_rank = E_ConstantValue.GetIntValue(78);
             req.need_self_rank = true;
-            NetworkManagerSend.Instance.SendCmd(131346u, 131347u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.GET_RANK_INFO_REQ, E_NetZoneCmd.GET_RANK_INFO_RSP, req);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace DRALEBEX
             {
                 MatchGameGetPingSvrReq msg = new MatchGameGetPingSvrReq();
                 msg.language = (uint)ExtensionMethods.sLan;
-                SimpleSingleton<NetworkManager>.Instance.SendCmd(393220u, msg);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MATCH_GAME_GET_PING_SVR_REQ, msg);
             }
         }
 

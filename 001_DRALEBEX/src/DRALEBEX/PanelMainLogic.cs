@@ -70,7 +70,7 @@ namespace DRALEBEX
             
             //刷新社交数据
             GetSocialInfoReq req = new GetSocialInfoReq();
-            NetworkManager.Instance.SendCmd(786432, req);
+            NetworkManager.Instance.SendCmd(E_NetZoneCmd.GET_SOCIAL_INFO_REQ, req);
 
             // A call with the full interval makes the accumulated time reach the threshold at
             // once, so the server is asked about the match state right away whenever the lobby
@@ -386,7 +386,7 @@ namespace DRALEBEX
             {
                 mTimeHelper = 0;
                 MatchCheckMatchingReq req = new MatchCheckMatchingReq();
-                NetworkManager.Instance.SendCmd(393218u, req);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.MATCH_CHECK_MATCHING_REQ, req);
             }
             return false;
         }

@@ -686,7 +686,7 @@ namespace DRALEBEX
             selectedBtnIndex = (int)PanelMainViewBottomBtnEnum.ButtomBtn_Friend;
             GetSocialInfoReq req = new GetSocialInfoReq();
             // Asks the server for social data when the friend view opens.
-            NetworkManagerSend.Instance.SendCmd(786432u, 786433u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.GET_SOCIAL_INFO_REQ, E_NetZoneCmd.GET_SOCIAL_INFO_RSP, req);
         }
 
         /// <summary>

@@ -341,7 +341,7 @@ namespace DRALEBEX
                 var req = new TouchReq();
                 req.item_id = (uint)batterData.id;
                 req.system_id = 3;
-                NetworkManager.Instance.SendCmd(131096u, req);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.MAIN_TOUCH_REQ, req);
             }
             return true;
         }
@@ -364,7 +364,7 @@ namespace DRALEBEX
                 var req = new MainUseEffectReq();
                 req.effect_id = battleConfigData.id;
                 req.oper_type = 0;
-                NetworkManager.Instance.SendCmd(131409u, req);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.MAIN_USE_EFFECT_REQ, req);
             }
             return true;
         }

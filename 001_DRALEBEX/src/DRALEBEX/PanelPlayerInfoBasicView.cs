@@ -556,7 +556,7 @@ namespace DRALEBEX
             request.use_coupon = isUseCoupon;
             // The first id is the request command and the second is the reply command it waits
             // for.
-            NetworkManagerSend.Instance.SendCmd(131362u, 131363u, request);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.SET_NAME_REQ, E_NetZoneCmd.SET_NAME_RSP, request);
         }
 
         /// <summary>

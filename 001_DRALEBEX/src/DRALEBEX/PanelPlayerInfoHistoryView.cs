@@ -388,7 +388,7 @@ namespace DRALEBEX
             {
                 GetGameRecordByUniversalIDReq req = new GetGameRecordByUniversalIDReq();
                 req.universal_id = gameUniversalId;
-                SimpleSingleton<NetworkManager>.Instance.SendCmd(131188u, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.GET_GAME_RECORD_BY_UNIVERSAL_ID_REQ, req);
             }
 
             return true;

@@ -218,7 +218,7 @@ namespace DRALEBEX {
                 req.item_id = (uint)this.CurCardId;
                 // Both buy buttons send the same command pair. Only consume_index and the currency
                 // and count tell them apart.
-                NetworkManagerSend.Instance.SendCmd(131124u, 131125u, req);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MALL_BUY_REQ, E_NetZoneCmd.MALL_BUY_RSP, req);
                 UIPanelManager.HidePanelByType(this);
                 return true;
             }
@@ -247,7 +247,7 @@ namespace DRALEBEX {
                 req.consume_item_count = crystalPrice;
                 req.consume_item_id = (uint)this.crystalType;
                 req.item_id = (uint)this.CurCardId;
-                NetworkManagerSend.Instance.SendCmd(131124u, 131125u, req);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MALL_BUY_REQ, E_NetZoneCmd.MALL_BUY_RSP, req);
                 UIPanelManager.HidePanelByType(this);
                 return true;
             }

@@ -626,7 +626,7 @@ namespace DRALEBEX
                 req.profession = (uint)CurOccupaTionType;
                 // Sends the number of levels to add, not the target level.
                 req.added_level = AddLevel;
-                NetworkManagerSend.Instance.SendCmd(131156u, 131157u, req);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.RUNE_V3_LEVEL_UP_REQ, E_NetZoneCmd.RUNE_V3_LEVEL_UP_RSP, req);
             }
             else
             {

@@ -215,7 +215,7 @@ namespace DRALEBEX
             req.hero_id = (uint)mParam.Heroid;
             req.page = (uint)mParam.PageIndex;
             req.rune_color = (uint)mParam.RuneColorType;
-            NetworkManagerSend.Instance.SendCmd(131160u, 131161u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.RUNE_V3_USE_OR_DISCARD_NEW_SUPER_RUNE_REQ, E_NetZoneCmd.RUNE_V3_USE_OR_DISCARD_NEW_SUPER_RUNE_RSP, req);
             return true;
         }
 
@@ -280,7 +280,7 @@ namespace DRALEBEX
             req.hero_id = (uint)mParam.Heroid;
             req.page = (uint)mParam.PageIndex;
             req.rune_color = (uint)mParam.RuneColorType;
-            NetworkManagerSend.Instance.SendCmd(131160u, 131161u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.RUNE_V3_USE_OR_DISCARD_NEW_SUPER_RUNE_REQ, E_NetZoneCmd.RUNE_V3_USE_OR_DISCARD_NEW_SUPER_RUNE_RSP, req);
             OnHide();
         }
 
@@ -328,7 +328,7 @@ namespace DRALEBEX
             req.hero_id = (uint)mParam.Heroid;
             req.page = (uint)mParam.PageIndex;
             req.rune_color = (uint)mParam.RuneColorType;
-            NetworkManagerSend.Instance.SendCmd(131158u, 131159u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.RUNE_V3_REFRESH_SUPRER_RUNE_REQ, E_NetZoneCmd.RUNE_V3_REFRESH_SUPRER_RUNE_RSP, req);
         }
 
         /// <summary>

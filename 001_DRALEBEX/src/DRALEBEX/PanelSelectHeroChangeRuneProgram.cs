@@ -234,7 +234,7 @@ namespace DRALEBEX
                     hero_id = (uint)mCurHeroId,
                     page_index = (uint)mRuneItemBtn2Index[obj].Index
                 };
-                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(1024u, param);
+                SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_RUNE_V3_PAGE, param);
             }
             else
             {

@@ -528,12 +528,12 @@ namespace DRALEBEX
                     mHaveSendedMakeSureCmd = true;
                     GameConfig.ForceBeginInTestMode = false;
                     GameSelectHeroConfirm Req = new GameSelectHeroConfirm();
-                    SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(1026, Req);
+                    SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_HERO_CONFIRM_V2, Req);
                 }
                 else
                 {
                     GameSelectHeroUnConfirmV2 Req = new GameSelectHeroUnConfirmV2();
-                    SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(11026, Req);
+                    SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_HERO_UNCONFIRM_V2, Req);
                     mMySelfReady = false;
                     isConfirm = false;
                     mBtnStartTrans.GetComponentInChildren<Text>().SetTextById(24);
@@ -596,7 +596,7 @@ namespace DRALEBEX
 		{
 			GameSelectHero Req = new GameSelectHero();
 			Req.hero_id = CurSelectedHeroId;
-			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(1025, Req);
+			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_HERO_V2, Req);
 		}
 
 		/// <summary>

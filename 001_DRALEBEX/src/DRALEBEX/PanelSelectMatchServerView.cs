@@ -197,7 +197,7 @@ namespace DRALEBEX
             }
             SetUserZoneReq req = new SetUserZoneReq();
             req.zone = mCurServerZoneId;
-            NetworkManagerSend.Instance.SendCmd(131411u, 131412u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MAIN_SET_USER_ZONE_REQ, E_NetZoneCmd.MAIN_SET_USER_ZONE_RSP, req);
             return true;
         }
 

@@ -707,7 +707,7 @@ namespace DRALEBEX
                 UIGlobalFunction.Instance.SetPanelReceiveClickEvent("PanelTopView", false);
                 DrawRaffleItemReq req = new DrawRaffleItemReq();
                 req.group_id = CurGroupId;
-                SimpleSingleton<NetworkManager>.Instance.SendCmd(131212u, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.MAIN_DRAW_RAFFLE_ITEM_REQ, req);
                 ReqCDTool.Instance.AddCDTime(131212u, 3f);
             }
             return true;

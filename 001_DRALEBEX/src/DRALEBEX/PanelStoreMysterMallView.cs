@@ -191,7 +191,7 @@ namespace DRALEBEX
             MysteryMallRefreshReq req = new MysteryMallRefreshReq();
             // The request has no fields; the server works out the cost from its own refresh count,
             // so the client tier lookup is only for display and confirmation.
-            NetworkManager.Instance.SendCmd(131216u, req);
+            NetworkManager.Instance.SendCmd(E_NetZoneCmd.MYSTERY_MALL_REFRESH_REQ, req);
         }
 
         /// <summary>

@@ -268,7 +268,7 @@ namespace DRALEBEX
                 InappFeedbackReq feedbackReq = new InappFeedbackReq();
                 feedbackReq.msg = str;
                 //发送client to server
-                NetworkManagerSend.Instance.SendCmd(131184u, 131185u, feedbackReq);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.INAPP_FEEDBACK_REQ, E_NetZoneCmd.INAPP_FEEDBACK_RSP, feedbackReq);
             }
             UIPanelManager.ShowTipsWithText(2048.GetStringById());
             mServerPanel.SetActive(false);
@@ -571,7 +571,7 @@ namespace DRALEBEX
 
         public override int GetPanelID()
         {
-            return 6;
+            return (int)EPanelType.PANEL_SYSTEM_SETTING;
         }
 
         private bool OnUrlBtnClick(GameObject obj, PointerEventData data)

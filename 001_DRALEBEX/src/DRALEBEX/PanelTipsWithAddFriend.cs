@@ -77,7 +77,7 @@ namespace DRALEBEX
 			confirmFriend.is_reject = true;
 			confirmFriend.friend_uid = FriendUid;
 			confirmFriend.from_name = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetPlayerName();
-			NetworkManagerSend.Instance.SendCmd(786436u, 786437u, confirmFriend);
+			NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.CONFIRM_FRIEND_REQ, E_NetZoneCmd.CONFIRM_FRIEND_RSP, confirmFriend);
 			if(mToggle.isOn)
 			{
 				// Checked toggle stores a day boundary; unchecked removes it, so each answer
@@ -97,7 +97,7 @@ namespace DRALEBEX
 			
 			proto.ConfirmFriendReq confirmFriend = new proto.ConfirmFriendReq();
 			confirmFriend.friend_uid = FriendUid;
-			NetworkManagerSend.Instance.SendCmd(786436u, 786437u, confirmFriend);
+			NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.CONFIRM_FRIEND_REQ, E_NetZoneCmd.CONFIRM_FRIEND_RSP, confirmFriend);
 			if(mToggle.isOn)
 			{
 				PlayerPrefs.SetInt("PanelTipsWithAddFriendTime", GetCurrentDayTimeUnix());
