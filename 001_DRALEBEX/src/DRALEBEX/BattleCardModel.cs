@@ -270,10 +270,10 @@ namespace DRALEBEX
             }
             else
             {
-                uint num = ActivityEndTime - nowServerTime;
+                uint secondsLeft = ActivityEndTime - nowServerTime;
                 // Partial days round up: 90000 seconds give 2 days. The clamp keeps any time left
                 // at 1 day or more.
-                int ret = Mathf.CeilToInt((float)num / 86400f);
+                int ret = Mathf.CeilToInt((float)secondsLeft / 86400f);
 
                 if (ret < 1)
                     ret = 1;

@@ -162,10 +162,10 @@ namespace DRALEBEX
             mSelectedTag.transform.parent = obj.transform;
             mSelectedTag.transform.SetAnchoridPosition(new Vector3(7, 0, 0));
 
-            var temp = obj.GetComponent<UIScrollIndex>();
-            if (null != temp)
+            var scrollIndex = obj.GetComponent<UIScrollIndex>();
+            if (null != scrollIndex)
             {
-                temp.AddChildObj(mSelectedTag);
+                scrollIndex.AddChildObj(mSelectedTag);
             }
         }
 

@@ -264,7 +264,7 @@ namespace DRALEBEX
             isUpgrade = (expCur - expGet <= 0);
             if (isUpgrade)
             {
-                int temp = 0;
+                int costSum = 0;
 
                 /// <summary>
                 /// 升级 之前的经验值
@@ -284,9 +284,9 @@ namespace DRALEBEX
 
                     beforeLevel = cardinfo.level - n; //等级
 
-                    temp += CompareExp;
+                    costSum += CompareExp;
 
-                    exp = expCur + temp - expGet;
+                    exp = expCur + costSum - expGet;
 
                     addLevel = n;
 

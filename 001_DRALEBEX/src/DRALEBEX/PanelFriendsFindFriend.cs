@@ -304,19 +304,19 @@ namespace DRALEBEX
                     UIPanelManager.ShowTipsWithText(ExtensionMethods.GetStringById(0xb0));
                     return false;
                 }
-                bool flag2 = false;
+                bool canInvite = false;
                 // The first invite to a uid sends at once and starts a 10-second cooldown. Clicks
                 // during the cooldown show a tip with the remaining seconds instead of sending.
                 if (!this.mInvitateCd.ContainsKey(uid))
                 {
                     this.mInvitateCd.Add(uid, 10);
-                    flag2 = true;
+                    canInvite = true;
                 }
                 else
                 {
-                    flag2 = this.mInvitateCd[uid] <= 0;
+                    canInvite = this.mInvitateCd[uid] <= 0;
                 }
-                if (flag2)
+                if (canInvite)
                 {
                     SimpleSingleton<GlobalFunction>.Instance.SendAddFriendCmd(info, false);
                 }

@@ -202,15 +202,15 @@ namespace DRALEBEX
         {
             SimpleSingleton<UIEffectManager>.Instance.StopEffect(mOpenChestPanel.transform, eUIEffectType.ShowRuneBgEffect);
 
-            TBL.X_Item.Data.Values temp;
+            TBL.X_Item.Data.Values itemConfig;
             eUIEffectType effectType = eUIEffectType.RuneOpenEffext;
             // Quality 5 uses the legend effect and waits 1.5 s. All others wait 1.2 s, which is
             // also the case when the item is not in the table.
             float t1 = 1.2f;
-            if (TBL.X_Item.Data.map.TryGetValue(CurItemid, out temp))
+            if (TBL.X_Item.Data.map.TryGetValue(CurItemid, out itemConfig))
             {
-                effectType = temp.quality == 5 ? eUIEffectType.RuneOpenEffextLegend : effectType;
-                t1 = temp.quality == 5 ? 1.5f : 1.2f;
+                effectType = itemConfig.quality == 5 ? eUIEffectType.RuneOpenEffextLegend : effectType;
+                t1 = itemConfig.quality == 5 ? 1.5f : 1.2f;
             }
             SimpleSingleton<UIEffectManager>.Instance.CreateEffect(effectType, this.mOpenChestPanel.transform, Vector3.zero);
 

@@ -258,7 +258,7 @@ namespace DRALEBEX
         private bool GetCardIsFinish(int cardId, HeroCardListItemDesc desc)
         {
             dataconfig.x_mall_conf heroCfgData = null;
-            bool flag = true;
+            bool canBuy = true;
             List<dataconfig.x_mall_conf> conf = MallConfigExt.GetMallConfigListByItemId(cardId);
             if (conf != null && conf.Count > 0)
             {
@@ -269,12 +269,12 @@ namespace DRALEBEX
             {
                 int descTaskNum = heroCfgData.initialbuy_desc[0];
                 desc.TipsText.text = descTaskNum.GetStringById();
-                flag = false;
+                canBuy = false;
             }
-            desc.TipsText.gameObject.SetActive2(!flag);
+            desc.TipsText.gameObject.SetActive2(!canBuy);
 
-            desc.PriceObj.SetActive2(flag);
-            return flag;
+            desc.PriceObj.SetActive2(canBuy);
+            return canBuy;
         }
 
         /// <summary>

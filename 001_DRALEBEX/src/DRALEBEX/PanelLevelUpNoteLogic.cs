@@ -85,8 +85,8 @@ namespace DRALEBEX
                 ulong uid = (ulong) SimpleSingleton<NetworkManager>.Instance.GetDecoder().RecvHead.uid;
                 if (SimpleSingleton<DataManager>.Instance.PlayerInfo != null)
                 {
-                    ulong num2 = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetMyUID();
-                    if (uid == num2)
+                    ulong myUid = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetMyUID();
+                    if (uid == myUid)
                     {
                         ClientPushAddLevel level = Rsp as ClientPushAddLevel;
                         if (level != null)

@@ -168,12 +168,12 @@ namespace DRALEBEX
                     }
                     this.mLastGrooveCount = levelUpNoteData.old_rune_slot_count;
                     this.mCurGrooveCount = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetRurnGrooveCount();
-                    bool flag = FuncOpenUtils.IsOpen(E_BlockFuncion.RUNE);
+                    bool runeOpen = FuncOpenUtils.IsOpen(E_BlockFuncion.RUNE);
                     // The rune line appears only when the rune feature is open and the slot count
                     // went up, for example old 2 and current 3. An equal or lower count hides it.
-                    bool flag2 = flag && (this.mCurGrooveCount > this.mLastGrooveCount);
-                    this.mRuneNoteObj.SetActive2(flag2);
-                    if (flag2)
+                    bool showRuneNote = runeOpen && (this.mCurGrooveCount > this.mLastGrooveCount);
+                    this.mRuneNoteObj.SetActive2(showRuneNote);
+                    if (showRuneNote)
                     {
                         this.mLevelUpTips1.transform.localPosition = this.mNote1Pos;
                         this.mLevelUpTips2.transform.localPosition = this.mNote2Pos;

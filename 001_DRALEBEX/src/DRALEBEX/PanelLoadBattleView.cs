@@ -631,9 +631,9 @@ namespace DRALEBEX
                     {
                         mListRobotSid.Add(item.mGameRole.match_role.sid);
                     }
-                    string str1 = 7010.GetStringById("100");
-                    string str2 = 7010.GetStringById("0");  //7010　载入中%
-                    string finalSetStr = VMConfig.NetworkMode ? str2 : str1;
+                    string fullText = 7010.GetStringById("100");
+                    string zeroText = 7010.GetStringById("0");  //7010　载入中%
+                    string finalSetStr = VMConfig.NetworkMode ? zeroText : fullText;
                     loadSliderNotes[i].SetText(finalSetStr);
                 }
                 else

@@ -842,12 +842,12 @@ namespace DRALEBEX
         /// </summary>
         private bool NeedToGrayFristWinObj(bool isGray)
         {
-            int num = isGray ? 1 : 0;
-            if (mIsFristWinGray == num)
+            int grayState = isGray ? 1 : 0;
+            if (mIsFristWinGray == grayState)
             {
                 return false;
             }
-            mIsFristWinGray = num;
+            mIsFristWinGray = grayState;
             return true;
         }
 

@@ -272,14 +272,14 @@ namespace DRALEBEX
                 item.mCardIcon.gameObject.SetActive2(cardFunctionOpen);
                 item.mCardIconFrame.gameObject.SetActive2(cardFunctionOpen);
 
-                var obj1 = item.mTalentLevel.gameObject;
-                if (!mTalentIconList.Contains(obj1))
+                var talentObj = item.mTalentLevel.gameObject;
+                if (!mTalentIconList.Contains(talentObj))
                 {
-                    mTalentIconList.Add(obj1);
+                    mTalentIconList.Add(talentObj);
                 }
 
                 //天赋。
-                RegistShowTalentDescInfoTipsHandler(obj1, record.hero_id, record.talent_list);
+                RegistShowTalentDescInfoTipsHandler(talentObj, record.hero_id, record.talent_list);
             }
         }
 

@@ -275,8 +275,8 @@ public class PanelStoreGiftView : BasePanelSubPageView
                 }
             }
             int limitNum = data.buy_limit_num;
-            string str2 = string.Format(txt, buyNum + "/" + limitNum);
-            script.mTimeLimitText.SetText(str2);
+            string limitText = string.Format(txt, buyNum + "/" + limitNum);
+            script.mTimeLimitText.SetText(limitText);
             uiFunc.AddObj2IdData(trans.gameObject, "LimitNum", limitNum);
             uiFunc.AddObj2IdData(trans.gameObject, "BuyNum", buyNum);
 

@@ -352,8 +352,8 @@ namespace DRALEBEX
 					desc.mPriceText.SetText (discount.ToString ());
 					desc.mInitPriceText.SetText (initialbuy.ToString ());
 					desc.mInitPriceText.gameObject.SetActive (true);
-					float tmp = ((float)discount / (float)initialbuy);
-					int disCountInt = Mathf.FloorToInt (tmp * 100);
+					float discountRatio = ((float)discount / (float)initialbuy);
+					int disCountInt = Mathf.FloorToInt (discountRatio * 100);
 					disCountInt = 100 - disCountInt;
 					discountStr = string.Format (30326.GetStringById (), disCountInt.ToString ());
 					bDiscount = true;

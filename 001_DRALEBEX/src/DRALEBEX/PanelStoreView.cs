@@ -579,12 +579,12 @@ namespace DRALEBEX
         {
             // FindIndex returns -1 when the type has no tab, so a missing type leaves the current
             // page unchanged.
-            int temp = btnInt.FindIndex(item => item == type);
-            if (btnList == null || temp >= btnList.Count || temp < 0)
+            int tabIndex = btnInt.FindIndex(item => item == type);
+            if (btnList == null || tabIndex >= btnList.Count || tabIndex < 0)
             {
                 return;
             }
-            var obj = btnList[temp].gameObject;
+            var obj = btnList[tabIndex].gameObject;
             if (mCurPage != null)
             {
                 mCurPage.OnHide();

@@ -133,9 +133,9 @@ namespace DRALEBEX
                 // the maximum value.
                 leftTime--;
 
-                string temp = TimeUtil.FormatTime(leftTime);
-                temp = string.Format(mNote, temp);
-                mNotice.text = temp;
+                string noticeText = TimeUtil.FormatTime(leftTime);
+                noticeText = string.Format(mNote, noticeText);
+                mNotice.text = noticeText;
 
                 if (leftTime <= 0)
                 {

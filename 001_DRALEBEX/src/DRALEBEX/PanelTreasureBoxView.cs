@@ -289,16 +289,16 @@ namespace DRALEBEX{
         /// </summary>
         private bool TryOpenBox(int _BoxId)
         {
-            bool flag = false;
+            bool canOpen = false;
 
             Debug.Log("检查ID号为:" + _BoxId.ToString() + "的宝箱是否能够开启");
 
             if (GetPlayerGameCurrencyWealthById(_BoxId) >= GetOpenBoxPriceByID(_BoxId))
             {
-                flag = true;
+                canOpen = true;
             }
 
-            return flag;
+            return canOpen;
         }
 
         /// <summary>
