@@ -83,7 +83,7 @@ namespace DRALEBEX
 				{
 					var useSkinInfo = new HeroUseSkinReq();
 					useSkinInfo.skin_id = (uint)x_mall_conf.itemid;//store the skin id for use
-					NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MAIN_HERO_USE_SKIN_REQ, (uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, useSkinInfo);
+					NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MAIN_HERO_USE_SKIN_REQ, E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, useSkinInfo);
 				}
 			}
 			//购买道具返回时关闭购买界面
@@ -115,7 +115,7 @@ namespace DRALEBEX
 					useSkinInfo.skin_id = buyRsp.item.id;//store the skin id for use
 					// The equip request is sent right after a successful purchase, with the bought
 					// item id as the skin id.
-					NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MAIN_HERO_USE_SKIN_REQ, (uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, useSkinInfo);
+					NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MAIN_HERO_USE_SKIN_REQ, E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, useSkinInfo);
 				}
 				else
 				{

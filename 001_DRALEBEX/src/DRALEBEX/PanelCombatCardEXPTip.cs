@@ -416,13 +416,13 @@ namespace DRALEBEX
         {
             UGUIClickHandler.Get(mBtnClose).onPointerClick += new UGUIClickHandler.PointerEvetCallBackFunc(Close);
 
-            SimpleSingleton<BridgeMatch>.Instance.Regist((ushort)E_NetMatchCmd.GAME_NOTIFY_GAME_END, GetSettlementData);
+            SimpleSingleton<BridgeMatch>.Instance.Regist(E_NetMatchCmd.GAME_NOTIFY_GAME_END, GetSettlementData);
         }
 
         private void RemoveEvents()
         {
             UGUIClickHandler.Get(mBtnClose).RemoveAllHandler(true);
-            SimpleSingleton<BridgeMatch>.Instance.Remove((ushort)E_NetMatchCmd.GAME_NOTIFY_GAME_END, GetSettlementData);
+            SimpleSingleton<BridgeMatch>.Instance.Remove(E_NetMatchCmd.GAME_NOTIFY_GAME_END, GetSettlementData);
         }
 
 

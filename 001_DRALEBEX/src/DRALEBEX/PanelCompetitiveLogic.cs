@@ -43,26 +43,26 @@ namespace DRALEBEX
         public override void InitEvent()
         {
             PanelEvents.notifier.Regist("PANEL_COMPETITIVE_OPEN", Open);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.GET_RANK_INFO_RSP, OnGetRankInfoRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.GET_RANK_INFO_RSP, OnGetRankInfoRsp);
             PanelEvents.notifier.Regist("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
             // The season settlement response goes to GetDivitionData; registration and removal
             // have to list the same handler for each message.
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_REDEEM_RANK_SETTLEMENTS_RSP, GetDivitionData);            
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_REDEEM_RANK_WEEK_REWARDS_RSP, GetWeekRewardRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.GET_GAMEON_LIST_RSP, getGameOnListRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.BIND_TWITCH_RSP, bindTwitchRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.JOIN_TOURNAMENT_RSP, JoinTournamentRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MAIN_REDEEM_RANK_SETTLEMENTS_RSP, GetDivitionData);            
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MAIN_REDEEM_RANK_WEEK_REWARDS_RSP, GetWeekRewardRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.GET_GAMEON_LIST_RSP, getGameOnListRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.BIND_TWITCH_RSP, bindTwitchRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.JOIN_TOURNAMENT_RSP, JoinTournamentRsp);
         }
         public void RemoveEvent()
         {
             PanelEvents.notifier.Remove("PANEL_COMPETITIVE_OPEN", Open);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.GET_RANK_INFO_RSP, OnGetRankInfoRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.GET_RANK_INFO_RSP, OnGetRankInfoRsp);
             PanelEvents.notifier.Remove("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_REDEEM_RANK_WEEK_REWARDS_RSP, GetWeekRewardRsp);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_REDEEM_RANK_SETTLEMENTS_RSP, GetDivitionData);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.GET_GAMEON_LIST_RSP, getGameOnListRsp);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.BIND_TWITCH_RSP, bindTwitchRsp);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.JOIN_TOURNAMENT_RSP, JoinTournamentRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MAIN_REDEEM_RANK_WEEK_REWARDS_RSP, GetWeekRewardRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MAIN_REDEEM_RANK_SETTLEMENTS_RSP, GetDivitionData);
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.GET_GAMEON_LIST_RSP, getGameOnListRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.BIND_TWITCH_RSP, bindTwitchRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.JOIN_TOURNAMENT_RSP, JoinTournamentRsp);
         }
 
         public void getGameOnListRsp(IExtensible rsp)
@@ -164,7 +164,7 @@ namespace DRALEBEX
                 {
                     proto.MainLinkTwitchAccountReq request = new proto.MainLinkTwitchAccountReq();
                     request.code = code;
-                    NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.BIND_TWITCH_REQ, (uint)E_NetZoneCmd.BIND_TWITCH_RSP, request);
+                    NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.BIND_TWITCH_REQ, E_NetZoneCmd.BIND_TWITCH_RSP, request);
                 }
             });
         }
@@ -198,7 +198,7 @@ namespace DRALEBEX
                     proto.MainActiveGameOnTournamentReq request = new proto.MainActiveGameOnTournamentReq();
                     request.password = this.password;
                     request.tournament_id = tournamentInfo.tournament_id;
-                    NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.JOIN_TOURNAMENT_REQ, (uint)E_NetZoneCmd.JOIN_TOURNAMENT_RSP, request);
+                    NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.JOIN_TOURNAMENT_REQ, E_NetZoneCmd.JOIN_TOURNAMENT_RSP, request);
                 }
             });
         }

@@ -66,7 +66,7 @@ namespace DRALEBEX
     /// </summary>
     XDictionary<GameObject, ulong> mDicItem2UID = new XDictionary<GameObject, ulong>(); // get userid by button event data
 
-    int mCurPageIndex = (int)RankPageType.FRIEND_RANK;
+    int mCurPageIndex = RankPageType.FRIEND_RANK;
     bool mIsOpen = false;
     float mAddFriendDetalTime = 0.0f;
     private const int SuperLevel = 7;
@@ -151,7 +151,7 @@ namespace DRALEBEX
       {
         OnHideRankView();
       });
-      mCurPageIndex = (int)RankPageType.FRIEND_RANK;
+      mCurPageIndex = RankPageType.FRIEND_RANK;
       SetBtnsState(mBtnFriend);
 
       // When the parent is going to request fresh data, drawing waits for UpdateRankData.
@@ -195,7 +195,7 @@ namespace DRALEBEX
         if (mListRankData != null)
         {
           mCurPageRankData.Clear();
-          if (mCurPageIndex == (int)RankPageType.GLOBAL_RANK)
+          if (mCurPageIndex == RankPageType.GLOBAL_RANK)
           {
             mCurPageRankData.AddRangeNoAlloc(mListRankData);
           }
@@ -376,7 +376,7 @@ namespace DRALEBEX
     //自己的排名
     private void SetMySelfRankIndex()
     {
-        if (mCurPageIndex == (int)RankPageType.GLOBAL_RANK)
+        if (mCurPageIndex == RankPageType.GLOBAL_RANK)
         {
             // A self_rank of 0, or one past the end of the list, shows the no-rank text and an
             // empty note.
@@ -419,10 +419,10 @@ namespace DRALEBEX
     private bool ShowGlobalRank(GameObject obj, PointerEventData data)
     {
       // A click on the tab that is already active, or with no object, does nothing.
-      if (mCurPageIndex == (int)RankPageType.GLOBAL_RANK || null == obj)
+      if (mCurPageIndex == RankPageType.GLOBAL_RANK || null == obj)
         return true;
 
-      mCurPageIndex = (int)RankPageType.GLOBAL_RANK;
+      mCurPageIndex = RankPageType.GLOBAL_RANK;
 
       SetBtnsState(obj);
       UpdateRankView();
@@ -431,10 +431,10 @@ namespace DRALEBEX
 
     private bool ShowFriendsRank(GameObject obj, PointerEventData data)
     {
-      if (mCurPageIndex == (int)RankPageType.FRIEND_RANK || null == obj)
+      if (mCurPageIndex == RankPageType.FRIEND_RANK || null == obj)
         return true;
 
-      mCurPageIndex = (int)RankPageType.FRIEND_RANK;
+      mCurPageIndex = RankPageType.FRIEND_RANK;
       SetBtnsState(obj);
       UpdateRankView();
       return true;

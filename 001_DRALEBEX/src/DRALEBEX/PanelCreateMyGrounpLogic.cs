@@ -35,12 +35,12 @@ namespace DRALEBEX
 
             // Every server command registered here must also be removed in Dispose, or the
             // singleton keeps calling into a disposed logic.
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.TEAM_MATCH_INVITE_RSP, OnInviteRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.CLIENT_TEAM_MATCH_JOIN_NOTIFY, OnTeamMatchJoinNotify);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.TEAM_MATCH_KICKOUT_RSP, OnTeamMatchKickOutRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.TEAM_MATCH_RESET_RSP, OnTeamMatchResetRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.TEAM_MATCH_CANCEL_RSP, OnTeamMatchCancelRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.TEAM_MATCH_QUIT_RSP, OnTeamMatchQuitRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.TEAM_MATCH_INVITE_RSP, OnInviteRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.CLIENT_TEAM_MATCH_JOIN_NOTIFY, OnTeamMatchJoinNotify);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.TEAM_MATCH_KICKOUT_RSP, OnTeamMatchKickOutRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.TEAM_MATCH_RESET_RSP, OnTeamMatchResetRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.TEAM_MATCH_CANCEL_RSP, OnTeamMatchCancelRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.TEAM_MATCH_QUIT_RSP, OnTeamMatchQuitRsp);
 
             PanelEvents.notifier.Regist("GET_CHAT_MESSAGE", OnMsgBack);
         }
@@ -310,7 +310,7 @@ namespace DRALEBEX
             {
                 iRspCmd.is_account_friend = true;
 
-                SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, iRspCmd);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, iRspCmd);
             }
         }
 
@@ -446,12 +446,12 @@ namespace DRALEBEX
 
             if (SimpleSingleton<BridgeZone>.HasInstance())
             {
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.TEAM_MATCH_INVITE_RSP, OnInviteRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.CLIENT_TEAM_MATCH_JOIN_NOTIFY, OnTeamMatchJoinNotify);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.TEAM_MATCH_KICKOUT_RSP, OnTeamMatchKickOutRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.TEAM_MATCH_CANCEL_RSP, OnTeamMatchCancelRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.TEAM_MATCH_QUIT_RSP, OnTeamMatchQuitRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.TEAM_MATCH_RESET_RSP, OnTeamMatchResetRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.TEAM_MATCH_INVITE_RSP, OnInviteRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.CLIENT_TEAM_MATCH_JOIN_NOTIFY, OnTeamMatchJoinNotify);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.TEAM_MATCH_KICKOUT_RSP, OnTeamMatchKickOutRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.TEAM_MATCH_CANCEL_RSP, OnTeamMatchCancelRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.TEAM_MATCH_QUIT_RSP, OnTeamMatchQuitRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.TEAM_MATCH_RESET_RSP, OnTeamMatchResetRsp);
             }
 
         }

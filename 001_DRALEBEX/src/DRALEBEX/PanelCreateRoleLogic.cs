@@ -31,8 +31,8 @@ namespace DRALEBEX
 
             PanelEvents.notifier.Regist("PANEL_CREATE_ROLE_OPEN", Open);
 
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.SET_NAME_RSP, OnSetPlayerNameRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.QUERY_NAME_DUPLICATION_RSP, OnQueryNameRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.SET_NAME_RSP, OnSetPlayerNameRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.QUERY_NAME_DUPLICATION_RSP, OnQueryNameRsp);
 
         }
 
@@ -41,8 +41,8 @@ namespace DRALEBEX
 
             PanelEvents.notifier.Remove("PANEL_CREATE_ROLE_OPEN", Open);
 
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.SET_NAME_RSP, OnSetPlayerNameRsp);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.QUERY_NAME_DUPLICATION_RSP, OnQueryNameRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.SET_NAME_RSP, OnSetPlayerNameRsp);
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.QUERY_NAME_DUPLICATION_RSP, OnQueryNameRsp);
 
         }
 

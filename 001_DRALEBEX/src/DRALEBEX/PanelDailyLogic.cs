@@ -26,8 +26,8 @@ namespace DRALEBEX
             PanelEvents.notifier.Regist("PANEL_DAILY_OPEN", Open);
 
             //每日事件回包
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_DAILY_MISSION_REDEEM_REWARD_RSP, OnRedeemEventRewardRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_DAILY_MISSION_REFRESH_RSP, OnRefreshDailyRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MAIN_DAILY_MISSION_REDEEM_REWARD_RSP, OnRedeemEventRewardRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MAIN_DAILY_MISSION_REFRESH_RSP, OnRefreshDailyRsp);
 
             PanelEvents.notifier.Regist("UPDATE_PLAYER_INFO", UpdateView);
 
@@ -126,8 +126,8 @@ namespace DRALEBEX
 
             if (SimpleSingleton<BridgeZone>.HasInstance())
             {
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_DAILY_MISSION_REDEEM_REWARD_RSP, OnRedeemEventRewardRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_DAILY_MISSION_REFRESH_RSP, OnRefreshDailyRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MAIN_DAILY_MISSION_REDEEM_REWARD_RSP, OnRedeemEventRewardRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MAIN_DAILY_MISSION_REFRESH_RSP, OnRefreshDailyRsp);
             }
 
         }

@@ -216,7 +216,7 @@ namespace DRALEBEX
             }
             SetRankData(friendItemUI, friendData);
             //红点
-            uint msgCount = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt((EChatType)EChatType.E_CHAT_TYPE_FRIEND, friendData.uid);
+            uint msgCount = SimpleSingleton<ChatModel>.Instance.GetUnReadMsgCnt(EChatType.E_CHAT_TYPE_FRIEND, friendData.uid);
             friendItemUI.BtnChatRedPointer.SetActive2((0 != msgCount));
             // PRESSED is the default state for every item. Only the offline branch below switches
             // it to NORMAL.

@@ -29,10 +29,10 @@ namespace DRALEBEX
             PanelEvents.notifier.Regist("PANEL_HERO_DETAILINFO_OPEN", OnOpen);
 
 
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_CARD_LEVEL_UP_RSP, OnLevelUpCardRsp);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_CARD_USE_CARD_RSP, OnUseCardRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MAIN_CARD_LEVEL_UP_RSP, OnLevelUpCardRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MAIN_CARD_USE_CARD_RSP, OnUseCardRsp);
 
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, OnUseSKinRsp);
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, OnUseSKinRsp);
 
 
             PanelEvents.notifier.Regist("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
@@ -114,10 +114,10 @@ namespace DRALEBEX
             }
             if (SimpleSingleton<BridgeZone>.HasInstance())
             {
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_CARD_LEVEL_UP_RSP, OnLevelUpCardRsp);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_CARD_USE_CARD_RSP, OnUseCardRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MAIN_CARD_LEVEL_UP_RSP, OnLevelUpCardRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MAIN_CARD_USE_CARD_RSP, OnUseCardRsp);
 
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, OnUseSKinRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, OnUseSKinRsp);
             }
         }
     }

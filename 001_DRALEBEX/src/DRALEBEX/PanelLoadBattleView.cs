@@ -649,7 +649,7 @@ namespace DRALEBEX
                 var req = new InfoRoleIconInfoMGetReq();
                 req.is_account_friend = true;
                 req.uid_list.AddRange(findUid);
-                SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
                 findUid.Clear();
             }
         }

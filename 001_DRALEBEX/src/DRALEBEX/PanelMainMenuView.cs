@@ -91,7 +91,7 @@ namespace DRALEBEX
             if (SimpleSingleton<NetworkManager>.Instance.NetworkOK)
             {
                 GameForceLeave forceLeave = new GameForceLeave();
-                NetworkManagerMatch.Instance.SendCmd((ushort)E_NetMatchCmd.GAME_FORCE_LEAVE, forceLeave);
+                NetworkManagerMatch.Instance.SendCmd(E_NetMatchCmd.GAME_FORCE_LEAVE, forceLeave);
                 NetworkManagerMatch.Instance.ManualFlush();
             }
             // The game id is reset and DataManager cleared before the scene switch, so the next

@@ -144,7 +144,7 @@ public class PanelReadyToEnterGameView : BasePanel
 						//匹配确认阶段玩家未确认进入游戏，强制上报服务器踢除
 						ClientReportGameNotConfirmJoinRep reqData = new ClientReportGameNotConfirmJoinRep ();
 
-						SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.CLIENT_REPORT_GAME_NOT_CONFIRM_JOIN_REQ, reqData);
+						SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.CLIENT_REPORT_GAME_NOT_CONFIRM_JOIN_REQ, reqData);
 
 					}
 				}
@@ -235,7 +235,7 @@ public class PanelReadyToEnterGameView : BasePanel
 		mIsSendReadyCmd = true;
 
 		GamePrepare reqMsg = new GamePrepare ();
-		SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((uint)E_NetMatchCmd.GAME_PREPARE, reqMsg);
+		SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_PREPARE, reqMsg);
 
 		return true;
 	}
@@ -243,13 +243,13 @@ public class PanelReadyToEnterGameView : BasePanel
 	{
 		mIsSendReadyCmd = true;
 		GamePrepare reqMsg = new GamePrepare ();
-		SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((uint)E_NetMatchCmd.GAME_PREPARE, reqMsg);
+		SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_PREPARE, reqMsg);
 	}
 
 	private bool OnCancelBtnClickCallBack(GameObject go, PointerEventData data)
 	{
 		GameCancelPrepare reqMsg = new GameCancelPrepare ();
-		SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((uint)E_NetMatchCmd.GAME_CANCEL_PREPARE, reqMsg);
+		SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_CANCEL_PREPARE, reqMsg);
 		return true;
 	}
 

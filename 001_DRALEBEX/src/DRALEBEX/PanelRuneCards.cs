@@ -448,7 +448,7 @@ namespace DRALEBEX
                 sendData.item_count = 1;
                 sendData.consume_item_count = CurPrice;
                 sendData.consume_item_id = (uint)CurBuyType;
-                NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.MALL_BUY_REQ, (uint)E_NetZoneCmd.MALL_BUY_RSP, sendData);
+                NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MALL_BUY_REQ, E_NetZoneCmd.MALL_BUY_RSP, sendData);
                 return true;
             }
             else

@@ -31,11 +31,11 @@ namespace DRALEBEX
             }
 
             PanelEvents.notifier.Regist(PanelEvents.PANEL_RUNE_OPEN, Open);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.RUNE_V3_LEVEL_UP_RSP, LevelUpRsp);              //升级符文
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.RUNE_V3_LEVEL_UP_RSP, LevelUpRsp);              //升级符文
             PanelEvents.notifier.Regist(PanelEvents.UPDATE_PLAYER_INFO, OnUpdatePlayerInfo);
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.RUNE_V3_REFRESH_SUPRER_RUNE_RSP, OnRefreshRsp);  //刷新洗练出来的终极符文属性
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.RUNE_V3_USE_OR_DISCARD_NEW_SUPER_RUNE_RSP, OnDisposeNewRuneAttribute);  //遗弃或使用洗练好的属性
-            SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.RUNE_V3_BUY_PAGE_RSP, OnBuyRunePageRsp);                        //购买符文页
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.RUNE_V3_REFRESH_SUPRER_RUNE_RSP, OnRefreshRsp);  //刷新洗练出来的终极符文属性
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.RUNE_V3_USE_OR_DISCARD_NEW_SUPER_RUNE_RSP, OnDisposeNewRuneAttribute);  //遗弃或使用洗练好的属性
+            SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.RUNE_V3_BUY_PAGE_RSP, OnBuyRunePageRsp);                        //购买符文页
         }
 
         private void Open(ref EventArguments e)
@@ -171,10 +171,10 @@ namespace DRALEBEX
 
             PanelEvents.notifier.Remove(PanelEvents.PANEL_RUNE_OPEN, Open);
             PanelEvents.notifier.Remove(PanelEvents.UPDATE_PLAYER_INFO, OnUpdatePlayerInfo);
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.RUNE_V3_LEVEL_UP_RSP, LevelUpRsp);              //升级符文
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.RUNE_V3_REFRESH_SUPRER_RUNE_RSP, OnRefreshRsp); //刷新洗练出来的终极符文属性
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.RUNE_V3_USE_OR_DISCARD_NEW_SUPER_RUNE_RSP, OnDisposeNewRuneAttribute);  //遗弃或使用洗练好的属性
-            SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.RUNE_V3_BUY_PAGE_RSP, OnBuyRunePageRsp);                        //购买符文页
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.RUNE_V3_LEVEL_UP_RSP, LevelUpRsp);              //升级符文
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.RUNE_V3_REFRESH_SUPRER_RUNE_RSP, OnRefreshRsp); //刷新洗练出来的终极符文属性
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.RUNE_V3_USE_OR_DISCARD_NEW_SUPER_RUNE_RSP, OnDisposeNewRuneAttribute);  //遗弃或使用洗练好的属性
+            SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.RUNE_V3_BUY_PAGE_RSP, OnBuyRunePageRsp);                        //购买符文页
         }
 
         public override void Dispose()

@@ -69,8 +69,8 @@ namespace DRALEBEX
             b.Add((uint)E_NetMatchCmd.GAME_FINAL_KING, OnKingResultRes);
 
             PanelEventSystem.BZRecord portal_bridge = mES.GetBridge(SimpleSingleton<BridgeZone>.Instance);
-            portal_bridge.Add((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseTarilRsp);
-            portal_bridge.Add((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
+            portal_bridge.Add(E_NetZoneCmd.INVENTORY_USE_RSP, OnUseTarilRsp);
+            portal_bridge.Add(E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
             PanelEvents.notifier.Regist("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
         }
 
@@ -93,8 +93,8 @@ namespace DRALEBEX
             b.Remove((uint)E_NetMatchCmd.GAME_FINAL_KING, OnKingResultRes);
 
             PanelEventSystem.BZRecord portal_bridge = mES.GetBridge(SimpleSingleton<BridgeZone>.Instance);
-            portal_bridge.Remove((uint)E_NetZoneCmd.INVENTORY_USE_RSP, OnUseTarilRsp);
-            portal_bridge.Remove((uint)E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
+            portal_bridge.Remove(E_NetZoneCmd.INVENTORY_USE_RSP, OnUseTarilRsp);
+            portal_bridge.Remove(E_NetZoneCmd.MALL_BUY_RSP, OnBuyItemRsp);
             PanelEvents.notifier.Remove("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
         }
 
@@ -232,13 +232,13 @@ namespace DRALEBEX
                     {
                         GameSelectSkin skinChangeMsg = new GameSelectSkin();
                         skinChangeMsg.skin_id = (uint)itemConfig.itemid;
-                        SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd((uint)E_NetMatchCmd.GAME_SELECT_SKIN, skinChangeMsg);
+                        SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_SKIN, skinChangeMsg);
                     }
                     else
                     {
                         HeroUseSkinReq msg = new HeroUseSkinReq();
                         msg.skin_id = (uint)itemConfig.itemid;
-                        NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_REQ, (uint)E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, msg);
+                        NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MAIN_HERO_USE_SKIN_REQ, E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, msg);
                     }
                 }
             }
@@ -514,7 +514,7 @@ namespace DRALEBEX
             req.begin_rank = 1;
             req.end_rank = E_ConstantValue.GetIntValue(E_ConstantType.E_ConstantShowRankTopX);
             req.need_self_rank = true;
-            NetworkManagerSend.Instance.SendCmd((uint)E_NetZoneCmd.GET_RANK_INFO_REQ, (uint)E_NetZoneCmd.GET_RANK_INFO_RSP, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.GET_RANK_INFO_REQ, E_NetZoneCmd.GET_RANK_INFO_RSP, req);
         }
 
         private void OnNotifyCardSelected(IExtensible rspt) //通知可以发送选择英雄消息

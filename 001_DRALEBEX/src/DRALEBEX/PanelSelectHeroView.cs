@@ -13,7 +13,7 @@ namespace DRALEBEX
 		private List<uint> mDicHeroID;
 
 		private UnityEngine.UI.Image mLastCdImg = null;
-		private Image[] mSkillItems = new Image[(int)GameConfig.PLAYER_SKILL_COUNT];
+		private Image[] mSkillItems = new Image[GameConfig.PLAYER_SKILL_COUNT];
 		private Text mModeTitle = null;
 		public Text mCdLabel = null;
 		private Text mModeName = null;
@@ -1131,7 +1131,7 @@ namespace DRALEBEX
 			UGUIDragHandler.Get(mScrollArea).RemoveAllHandler(true);
 			UGUIClickHandler.Get(mBtnBack).RemoveAllHandler(true);
 			GlobalLogic.gTimer.RemoveUpdateHandler(PlayCdAudio);
-			for (int i = 0; i < (int)GameConfig.PLAYER_SKILL_COUNT; i++)
+			for (int i = 0; i < GameConfig.PLAYER_SKILL_COUNT; i++)
 			{
 				UGUIUpDownHandler.Get(mSkillItems[i].gameObject).RemoveAllHandler(true);
 			}
@@ -1218,7 +1218,7 @@ namespace DRALEBEX
 			UGUIClickHandler.Get(mBtnBack).RemoveAllHandler(true);
 			GlobalLogic.gTimer.RemoveUpdateHandler(PlayCdAudio);
 			UGUIClickHandler.Get(mBtnRune).RemoveAllHandler(true);
-			for (int i = 0; i < (int)GameConfig.PLAYER_SKILL_COUNT; i++)
+			for (int i = 0; i < GameConfig.PLAYER_SKILL_COUNT; i++)
 			{
 				UGUIUpDownHandler.Get(mSkillItems[i].gameObject).RemoveAllHandler(true);
 			}

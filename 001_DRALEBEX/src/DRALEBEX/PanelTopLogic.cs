@@ -38,7 +38,7 @@ namespace DRALEBEX
             {
                 mAddedEvents = true;
                 PanelEvents.notifier.Regist("PANEL_TOP_OPEN", Open);
-                SimpleSingleton<BridgeZone>.Instance.Regist((uint)E_NetZoneCmd.MAIN_TOUCH_RSP, OnTouchRsp);
+                SimpleSingleton<BridgeZone>.Instance.Regist(E_NetZoneCmd.MAIN_TOUCH_RSP, OnTouchRsp);
                 PanelEvents.notifier.Regist("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
                 PanelEvents.notifier.Regist("REFRESH_PANEL_TOP_OPEN", RefreshTopView);
             }
@@ -50,7 +50,7 @@ namespace DRALEBEX
             {
                 mAddedEvents = false;
                 PanelEvents.notifier.Remove("PANEL_TOP_OPEN", Open);
-                SimpleSingleton<BridgeZone>.Instance.Remove((uint)E_NetZoneCmd.MAIN_TOUCH_RSP, OnTouchRsp);
+                SimpleSingleton<BridgeZone>.Instance.Remove(E_NetZoneCmd.MAIN_TOUCH_RSP, OnTouchRsp);
                 PanelEvents.notifier.Remove("UPDATE_PLAYER_INFO", OnUpdatePlayerInfo);
                 PanelEvents.notifier.Remove("REFRESH_PANEL_TOP_OPEN", RefreshTopView);
             }
