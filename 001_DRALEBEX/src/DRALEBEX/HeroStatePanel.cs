@@ -158,50 +158,50 @@ namespace DRALEBEX
 				HeroUiInfo info = model.UiInfo;
 
 				TBL.X_Hero.Data.Values values = TBL.X_Hero.Data.map[info.HeroId];
-				string info2 = "-----------BaseInfos-----------";
-				info2 += "\nHeroName: " + values.hero_name;
-				info2 += "\nHeroFiring: " + model.AngleInfo.Firing;
-				info2 += "\nMoving: " + model.AngleInfo.Moving;
-				info2 += "\nUpAct: " + animCtrl.mUpAct;
-				info2 += "\nLowAct: " + animCtrl.mLowAct;
-				info2 += "\nUpAngle: " + animCtrl.UpAngle;
-				info2 += "\nLowAngle: " + animCtrl.LowAngle;
-				info2 += "\nEntityAngle: " + animCtrl.EntityAngle;
-				info2 += "\nFireAngle: " + model.AngleInfo.FireAngle;
-				info2 += "\nMoveAngle: " + model.AngleInfo.MoveAngle;
-				info2 += "\n";
+				string stateText = "-----------BaseInfos-----------";
+				stateText += "\nHeroName: " + values.hero_name;
+				stateText += "\nHeroFiring: " + model.AngleInfo.Firing;
+				stateText += "\nMoving: " + model.AngleInfo.Moving;
+				stateText += "\nUpAct: " + animCtrl.mUpAct;
+				stateText += "\nLowAct: " + animCtrl.mLowAct;
+				stateText += "\nUpAngle: " + animCtrl.UpAngle;
+				stateText += "\nLowAngle: " + animCtrl.LowAngle;
+				stateText += "\nEntityAngle: " + animCtrl.EntityAngle;
+				stateText += "\nFireAngle: " + model.AngleInfo.FireAngle;
+				stateText += "\nMoveAngle: " + model.AngleInfo.MoveAngle;
+				stateText += "\n";
 
 				//如果能选不是玩家对象，则优先显示Buff信息
 				if (entity.Model.Uid != playerUid)
 				{
-					info2 += "\n-----------BuffList-----------";
+					stateText += "\n-----------BuffList-----------";
 					var l = entity.Model.UiInfo.BuffList;
 					foreach (var id in l)
 					{
-						info2 += "\n" + id;
+						stateText += "\n" + id;
 					}
-					info2 += "\n";
+					stateText += "\n";
 				}
 
-				info2 += "\n-----------SkillInfos-----------";
+				stateText += "\n-----------SkillInfos-----------";
 
 				List<VSkillInfo> skills = info.SkillsInfo;
 				foreach (VSkillInfo skillInfo in skills)
 				{
 					var skillId = skillInfo.SkillID;
 					TBL.X_Skill.Data.Values skillValues = TBL.X_Skill.Data.map[skillId];
-					info2 += "\nSkillName：" + skillValues.name;
-					info2 += "\nCd：" + skillInfo.CDPercent;
-					info2 += "\nEnabled：" + skillInfo.SkillEnabled;
-					info2 += "\nGrayMode：" + skillInfo.GrayMode;
-					info2 += "\nFiring：" + skillInfo.Firing;
-					info2 += "\nFireStateUI：" + skillInfo.FireStateUI;
-					info2 += "\nSettingDir：" + skillInfo.SettingDir;
-					info2 += "\nShowBorder：" + skillInfo.ShowBorder;
-					info2 += "\nUseMark：" + skillInfo.UseMark;
-					info2 += "\n";
+					stateText += "\nSkillName：" + skillValues.name;
+					stateText += "\nCd：" + skillInfo.CDPercent;
+					stateText += "\nEnabled：" + skillInfo.SkillEnabled;
+					stateText += "\nGrayMode：" + skillInfo.GrayMode;
+					stateText += "\nFiring：" + skillInfo.Firing;
+					stateText += "\nFireStateUI：" + skillInfo.FireStateUI;
+					stateText += "\nSettingDir：" + skillInfo.SettingDir;
+					stateText += "\nShowBorder：" + skillInfo.ShowBorder;
+					stateText += "\nUseMark：" + skillInfo.UseMark;
+					stateText += "\n";
 
-					msgTxt.text = info2;
+					msgTxt.text = stateText;
 				}
 			}
 			else

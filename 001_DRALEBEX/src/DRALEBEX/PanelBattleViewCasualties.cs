@@ -760,8 +760,8 @@ namespace DRALEBEX
                             int count = list.Count;
                             for (int index = 0; index < count; index++)
                             {
-                                X_KillNote.Data.Values data2 = list[index];
-                                switch (data2.type)
+                                X_KillNote.Data.Values row = list[index];
+                                switch (row.type)
                                 {
                                     // Type 0 is the first enemy kill of the match. The flag is
                                     // cleared as soon as a type 0 row is seen, even if another row
@@ -771,16 +771,16 @@ namespace DRALEBEX
                                         if (this.mKillFirstEnemy)
                                         {
                                             this.mKillFirstEnemy = false;
-                                            this.GetConfigData(data2, ref bestPriority, ref configData);
+                                            this.GetConfigData(row, ref bestPriority, ref configData);
                                         }
                                         break;
 
                                     case 1:
                                         // Multi kill rows match an exact count, so a table with
                                         // rows for 2, 3 and 4 gives no multi kill message at 5.
-                                        if (deadMsg.MultiplyKillCount == data2.kill_count)
+                                        if (deadMsg.MultiplyKillCount == row.kill_count)
                                         {
-                                            this.GetConfigData(data2, ref bestPriority, ref configData);
+                                            this.GetConfigData(row, ref bestPriority, ref configData);
                                         }
                                         break;
 
@@ -788,23 +788,23 @@ namespace DRALEBEX
                                         // Streak rows match any count at or above their threshold,
                                         // so several can match at once and priority decides; at 7
                                         // kills, rows for 3 and 5 both match.
-                                        if (deadMsg.ContinueKillCount >= data2.kill_count)
+                                        if (deadMsg.ContinueKillCount >= row.kill_count)
                                         {
-                                            this.GetConfigData(data2, ref bestPriority, ref configData);
+                                            this.GetConfigData(row, ref bestPriority, ref configData);
                                         }
                                         break;
 
                                     case 3:
                                         if (deadMsg.Shutdown)
                                         {
-                                            this.GetConfigData(data2, ref bestPriority, ref configData);
+                                            this.GetConfigData(row, ref bestPriority, ref configData);
                                         }
                                         break;
 
                                     // Type 4 is the plain kill and always matches, so it acts as
                                     // the fallback when nothing with a better priority applies.
                                     case 4:
-                                        this.GetConfigData(data2, ref bestPriority, ref configData);
+                                        this.GetConfigData(row, ref bestPriority, ref configData);
                                         break;
                                 }
                             }

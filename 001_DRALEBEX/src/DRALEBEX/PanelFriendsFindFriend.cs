@@ -235,10 +235,10 @@ namespace DRALEBEX
                 component.Name.SetText(UIGlobalFunction.Instance.GetEffectiveStr(component.Name, info.name));
                 component.BtnAgreeText.SetTextById(0x175);
                 this.SetRankData(component, info);
-                UIDescInfo info2 = component.BtnAgree.gameObject.GetComponent<UIDescInfo>();
-                if (null == info2)
+                UIDescInfo agreeDesc = component.BtnAgree.gameObject.GetComponent<UIDescInfo>();
+                if (null == agreeDesc)
                 {
-                    info2 = component.BtnAgree.gameObject.AddComponent<UIDescInfo>();
+                    agreeDesc = component.BtnAgree.gameObject.AddComponent<UIDescInfo>();
                 }
                 if (!this.mDicObj2Data.ContainsKey(component.BtnAgree.gameObject))
                 {

@@ -206,17 +206,17 @@ namespace DRALEBEX
             eUIEffectType effectType = eUIEffectType.RuneOpenEffext;
             // Quality 5 uses the legend effect and waits 1.5 s. All others wait 1.2 s, which is
             // also the case when the item is not in the table.
-            float t1 = 1.2f;
+            float showDelay = 1.2f;
             if (TBL.X_Item.Data.map.TryGetValue(CurItemid, out itemConfig))
             {
                 effectType = itemConfig.quality == 5 ? eUIEffectType.RuneOpenEffextLegend : effectType;
-                t1 = itemConfig.quality == 5 ? 1.5f : 1.2f;
+                showDelay = itemConfig.quality == 5 ? 1.5f : 1.2f;
             }
             SimpleSingleton<UIEffectManager>.Instance.CreateEffect(effectType, this.mOpenChestPanel.transform, Vector3.zero);
 
             GlobalLogic.gTimer.RemoveTimeout(mShowRuneList);
             this.mShowRuneList = ShowRuneList;
-            GlobalLogic.gTimer.SetTimeout(this.mShowRuneList, t1);
+            GlobalLogic.gTimer.SetTimeout(this.mShowRuneList, showDelay);
         }
         Action<TimeoutInfo> mShowRuneList;
         private void ShowRuneList(TimeoutInfo t)

@@ -709,8 +709,8 @@ namespace DRALEBEX
 			        if(rank <= UIGlobalFunction.Instance.GetWorldRankingsTheFirstFew(10103)){
                         playerNameNode.mSeasonRank_text.SetText(rank.ToString());
                         playerNameNode.mSeasonRank.SetActive2(true);
-                        DataPlayerInfo info1 = SimpleSingleton<DataManager>.Instance.PlayerInfo;
-                        if (info1 != null)
+                        DataPlayerInfo playerInfo = SimpleSingleton<DataManager>.Instance.PlayerInfo;
+                        if (playerInfo != null)
                         {
                             if(user != null){
                                 int grandMasterRank = UIGlobalFunction.Instance.GetRankMaxRank();

@@ -330,25 +330,25 @@ namespace DRALEBEX
             int killer = model.LastAttacker;
             // The killer is removed from the list of offenders, so it never appears again as an
             // assist. Duplicate ids in OffensiveIds are kept, and so can fill both slots.
-            List<int> list1 = new List<int>();
+            List<int> assistIds = new List<int>();
             for (int i = 0, length = list.Count; i < length; i++)
             {
                 int t = list[i];
                 if (t != killer)
                 {
-                    list1.Add(t);
+                    assistIds.Add(t);
                 }
             }
-            if (list1.Count > 0)
+            if (assistIds.Count > 0)
             {
                 // The killer block moves left when there are assists, making room for the assist
                 // slots. With no assists it sits at x = 180.
                 SetAssitsPos(true);
                 // At most two assists are shown, because there are only two assist slots.
-                int length = list1.Count > 2 ? 2 : list1.Count;
+                int length = assistIds.Count > 2 ? 2 : assistIds.Count;
                 for (int i=0;i< length;i++)
                 {
-                    SetAssitsInfo(i, list1[i]);
+                    SetAssitsInfo(i, assistIds[i]);
                 }
             }
             else

@@ -110,29 +110,29 @@ public class PanelReadyToEnterGameView : BasePanel
 			mTimerHelper += t;
 			if (mTimerHelper >= 1.0f) {
 				mTimerHelper -= 1.0f;
-				// t2 is the seconds left, counted from the server's match success time rather than
+				// secondsLeft is the seconds left, counted from the server's match success time rather than
 				// from when the panel opened. It goes negative once the deadline passes. For
-				// example, with mCurCdTime 15 and 20 seconds since the match, t2 is -5.
-				var t2 = mCurCdTime - TimeUtil.GetCdTimeByServerTime (mMatchSuccessDateTime);
-				mTextCdTime.SetText(TimeUtil.FormatTime(t2, 1));
+				// example, with mCurCdTime 15 and 20 seconds since the match, secondsLeft is -5.
+				var secondsLeft = mCurCdTime - TimeUtil.GetCdTimeByServerTime (mMatchSuccessDateTime);
+				mTextCdTime.SetText(TimeUtil.FormatTime(secondsLeft, 1));
 				
 				// Five seconds past the deadline with no result, the panel closes and the client
 				// logs in again.
-				if (t2 == -5) 
+				if (secondsLeft == -5) 
 				{
 					UIPanelManager.HidePanelByTypeFromStack(this, true);
 					GameLogic.Instance.mReconnector.ReLoginServer();
 					return true;
 				}
 				else 
-				if (t2 <= -GameConfig.AUTO_RECONNECT_TIME && t2 % GameConfig.AUTO_RECONNECT_TIME == 0)
+				if (secondsLeft <= -GameConfig.AUTO_RECONNECT_TIME && secondsLeft % GameConfig.AUTO_RECONNECT_TIME == 0)
 				{
 					UIPanelManager.HidePanelByTypeFromStack (this, true);
 					GameLogic.Instance.mReconnector.ReLoginServer ();
 					return true;
 				}
 				else
-				if (t2 == 0)
+				if (secondsLeft == 0)
 				{
 					GrayUtils.SetObjAndChildsGray(mBtnStart.gameObject, true);
 					UGUIClickHandler.Get (mBtnStart).RemoveAllHandler();

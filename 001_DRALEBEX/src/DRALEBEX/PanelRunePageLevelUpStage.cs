@@ -599,8 +599,8 @@ namespace DRALEBEX
         /// </summary>
         private bool UpdateRotationItem(float t)
         {
-            var t2 = Time.realtimeSinceStartup - CurCdTime;
-            if (t2 >= RotationInitTime)
+            var elapsed = Time.realtimeSinceStartup - CurCdTime;
+            if (elapsed >= RotationInitTime)
             {
                 ShowLevelUpEffect();
                 CurCdTime = Time.realtimeSinceStartup;
