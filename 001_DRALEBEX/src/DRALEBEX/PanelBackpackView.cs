@@ -775,7 +775,7 @@ namespace DRALEBEX
             // nothing here.
             if (X_Item.Data.map.TryGetValue((int)itemId, out useItem) && useItem.features_type == 17)
             {
-                mGetgiftitems.ShowAllItem((int)mCurItemId, null, null, null, false);
+                mGetgiftitems.ShowAllItem(mCurItemId, null, null, null, false);
             }
         }
 

@@ -184,7 +184,7 @@ namespace DRALEBEX
           // Only the global list comes from the response. The friend page is built from local
           // friend data.
           mListRankData = rsp.role_list;
-          mMySelfZoneRankIndex = (int)rsp.self_rank;
+          mMySelfZoneRankIndex = rsp.self_rank;
           UpdateRankView();
         }
     }
@@ -242,10 +242,10 @@ namespace DRALEBEX
         desc.LevelText.SetTextById(30114, data.level.ToString());
         desc.PlayerName.SetText(data.name);
         //添加赛季数据判断
-        TBLX_Rank.Values rD = uiGlobalFunction.GetRankData((int)data.rank_level);
+        TBLX_Rank.Values rD = uiGlobalFunction.GetRankData(data.rank_level);
         if (null != rD)
         {
-          string RankName = UIGlobalFunction.Instance.GetDivitionName((int)data.rank_level);
+          string RankName = UIGlobalFunction.Instance.GetDivitionName(data.rank_level);
           desc.RankName.SetText(RankName);
           if (null != desc.RankIcon)
           {

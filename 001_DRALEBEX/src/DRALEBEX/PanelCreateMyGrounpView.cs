@@ -878,7 +878,7 @@ namespace DRALEBEX
                     PbRoleDescInfo playerInfo = SimpleSingleton<DataManager>.Instance.PlayerInfo.GetPlayerRoleDescInfo();
                     roleInfo.name = playerInfo.name;
                     roleInfo.gender = (int)playerInfo.gender;
-                    roleInfo.image_id = (uint)playerInfo.image_id;
+                    roleInfo.image_id = playerInfo.image_id;
                     desc.BtnFrame.gameObject.SetActive2(false);         //不显示未加入边框
                     desc.BtnFrame2.gameObject.SetActive2(true);
                     desc.Name.SetColor(0xFEC14CFF);

@@ -134,7 +134,7 @@ namespace DRALEBEX
             mBattleData.GameBrginTime = (int)Rsp.game_data.begin_time;
             mBattleData.GameEndTime = (int)Rsp.game_data.end_time;
             mBattleData.GameMode = (int)Rsp.game_data.game_mode;
-            mBattleData.WinTeamID = (int)Rsp.game_data.win_team_id;
+            mBattleData.WinTeamID = Rsp.game_data.win_team_id;
 
 		    List<RecordConsistentData> rcdList =  Rsp.game_data.record_consistent_data;
             // With no records, both team lists stay empty while the times, mode and winner still
