@@ -162,10 +162,10 @@ namespace DRALEBEX
             mSelectedTag.transform.parent = obj.transform;
             mSelectedTag.transform.SetAnchoridPosition(new Vector3(7, 0, 0));
 
-            var temp = obj.GetComponent<UIScrollIndex>();
-            if (null != temp)
+            var scrollIndex = obj.GetComponent<UIScrollIndex>();
+            if (null != scrollIndex)
             {
-                temp.AddChildObj(mSelectedTag);
+                scrollIndex.AddChildObj(mSelectedTag);
             }
         }
 
@@ -176,7 +176,7 @@ namespace DRALEBEX
             {
                 proto.ChatReadOfflineMsgReq req = new proto.ChatReadOfflineMsgReq();
                 req.friend_uid = friendUid;
-                NetworkManager.Instance.SendCmd(720904u, req);
+                NetworkManager.Instance.SendCmd(E_NetZoneCmd.CHAT_READ_OFFLINE_MSG_REQ, req);
             }
         }
 

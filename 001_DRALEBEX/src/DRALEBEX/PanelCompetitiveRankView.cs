@@ -66,7 +66,7 @@ namespace DRALEBEX
     /// </summary>
     XDictionary<GameObject, ulong> mDicItem2UID = new XDictionary<GameObject, ulong>(); // get userid by button event data
 
-    int mCurPageIndex = (int)RankPageType.FRIEND_RANK;
+    int mCurPageIndex = RankPageType.FRIEND_RANK;
     bool mIsOpen = false;
     float mAddFriendDetalTime = 0.0f;
     private const int SuperLevel = 7;
@@ -151,7 +151,7 @@ namespace DRALEBEX
       {
         OnHideRankView();
       });
-      mCurPageIndex = (int)RankPageType.FRIEND_RANK;
+      mCurPageIndex = RankPageType.FRIEND_RANK;
       SetBtnsState(mBtnFriend);
 
       // When the parent is going to request fresh data, drawing waits for UpdateRankData.
@@ -184,7 +184,7 @@ namespace DRALEBEX
           // Only the global list comes from the response. The friend page is built from local
           // friend data.
           mListRankData = rsp.role_list;
-          mMySelfZoneRankIndex = (int)rsp.self_rank;
+          mMySelfZoneRankIndex = rsp.self_rank;
           UpdateRankView();
         }
     }
@@ -195,7 +195,7 @@ namespace DRALEBEX
         if (mListRankData != null)
         {
           mCurPageRankData.Clear();
-          if (mCurPageIndex == (int)RankPageType.GLOBAL_RANK)
+          if (mCurPageIndex == RankPageType.GLOBAL_RANK)
           {
             mCurPageRankData.AddRangeNoAlloc(mListRankData);
           }
@@ -242,10 +242,10 @@ namespace DRALEBEX
         desc.LevelText.SetTextById(30114, data.level.ToString());
         desc.PlayerName.SetText(data.name);
         //添加赛季数据判断
-        TBLX_Rank.Values rD = uiGlobalFunction.GetRankData((int)data.rank_level);
+        TBLX_Rank.Values rD = uiGlobalFunction.GetRankData(data.rank_level);
         if (null != rD)
         {
-          string RankName = UIGlobalFunction.Instance.GetDivitionName((int)data.rank_level);
+          string RankName = UIGlobalFunction.Instance.GetDivitionName(data.rank_level);
           desc.RankName.SetText(RankName);
           if (null != desc.RankIcon)
           {
@@ -376,7 +376,7 @@ namespace DRALEBEX
     //自己的排名
     private void SetMySelfRankIndex()
     {
-        if (mCurPageIndex == (int)RankPageType.GLOBAL_RANK)
+        if (mCurPageIndex == RankPageType.GLOBAL_RANK)
         {
             // A self_rank of 0, or one past the end of the list, shows the no-rank text and an
             // empty note.
@@ -419,10 +419,10 @@ namespace DRALEBEX
     private bool ShowGlobalRank(GameObject obj, PointerEventData data)
     {
       // A click on the tab that is already active, or with no object, does nothing.
-      if (mCurPageIndex == (int)RankPageType.GLOBAL_RANK || null == obj)
+      if (mCurPageIndex == RankPageType.GLOBAL_RANK || null == obj)
         return true;
 
-      mCurPageIndex = (int)RankPageType.GLOBAL_RANK;
+      mCurPageIndex = RankPageType.GLOBAL_RANK;
 
       SetBtnsState(obj);
       UpdateRankView();
@@ -431,10 +431,10 @@ namespace DRALEBEX
 
     private bool ShowFriendsRank(GameObject obj, PointerEventData data)
     {
-      if (mCurPageIndex == (int)RankPageType.FRIEND_RANK || null == obj)
+      if (mCurPageIndex == RankPageType.FRIEND_RANK || null == obj)
         return true;
 
-      mCurPageIndex = (int)RankPageType.FRIEND_RANK;
+      mCurPageIndex = RankPageType.FRIEND_RANK;
       SetBtnsState(obj);
       UpdateRankView();
       return true;

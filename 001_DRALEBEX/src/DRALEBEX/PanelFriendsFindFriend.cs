@@ -235,10 +235,10 @@ namespace DRALEBEX
                 component.Name.SetText(UIGlobalFunction.Instance.GetEffectiveStr(component.Name, info.name));
                 component.BtnAgreeText.SetTextById(0x175);
                 this.SetRankData(component, info);
-                UIDescInfo info2 = component.BtnAgree.gameObject.GetComponent<UIDescInfo>();
-                if (null == info2)
+                UIDescInfo agreeDesc = component.BtnAgree.gameObject.GetComponent<UIDescInfo>();
+                if (null == agreeDesc)
                 {
-                    info2 = component.BtnAgree.gameObject.AddComponent<UIDescInfo>();
+                    agreeDesc = component.BtnAgree.gameObject.AddComponent<UIDescInfo>();
                 }
                 if (!this.mDicObj2Data.ContainsKey(component.BtnAgree.gameObject))
                 {
@@ -304,19 +304,19 @@ namespace DRALEBEX
                     UIPanelManager.ShowTipsWithText(ExtensionMethods.GetStringById(0xb0));
                     return false;
                 }
-                bool flag2 = false;
+                bool canInvite = false;
                 // The first invite to a uid sends at once and starts a 10-second cooldown. Clicks
                 // during the cooldown show a tip with the remaining seconds instead of sending.
                 if (!this.mInvitateCd.ContainsKey(uid))
                 {
                     this.mInvitateCd.Add(uid, 10);
-                    flag2 = true;
+                    canInvite = true;
                 }
                 else
                 {
-                    flag2 = this.mInvitateCd[uid] <= 0;
+                    canInvite = this.mInvitateCd[uid] <= 0;
                 }
-                if (flag2)
+                if (canInvite)
                 {
                     SimpleSingleton<GlobalFunction>.Instance.SendAddFriendCmd(info, false);
                 }

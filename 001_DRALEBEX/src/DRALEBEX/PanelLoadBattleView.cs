@@ -631,9 +631,9 @@ namespace DRALEBEX
                     {
                         mListRobotSid.Add(item.mGameRole.match_role.sid);
                     }
-                    string str1 = 7010.GetStringById("100");
-                    string str2 = 7010.GetStringById("0");  //7010　载入中%
-                    string finalSetStr = VMConfig.NetworkMode ? str2 : str1;
+                    string fullText = 7010.GetStringById("100");
+                    string zeroText = 7010.GetStringById("0");  //7010　载入中%
+                    string finalSetStr = VMConfig.NetworkMode ? zeroText : fullText;
                     loadSliderNotes[i].SetText(finalSetStr);
                 }
                 else
@@ -649,7 +649,7 @@ namespace DRALEBEX
                 var req = new InfoRoleIconInfoMGetReq();
                 req.is_account_friend = true;
                 req.uid_list.AddRange(findUid);
-                SimpleSingleton<NetworkManager>.Instance.SendCmd((uint)E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
                 findUid.Clear();
             }
         }
@@ -709,8 +709,8 @@ namespace DRALEBEX
 			        if(rank <= UIGlobalFunction.Instance.GetWorldRankingsTheFirstFew(10103)){
                         playerNameNode.mSeasonRank_text.SetText(rank.ToString());
                         playerNameNode.mSeasonRank.SetActive2(true);
-                        DataPlayerInfo info1 = SimpleSingleton<DataManager>.Instance.PlayerInfo;
-                        if (info1 != null)
+                        DataPlayerInfo playerInfo = SimpleSingleton<DataManager>.Instance.PlayerInfo;
+                        if (playerInfo != null)
                         {
                             if(user != null){
                                 int grandMasterRank = UIGlobalFunction.Instance.GetRankMaxRank();

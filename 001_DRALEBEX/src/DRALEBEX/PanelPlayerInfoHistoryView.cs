@@ -272,14 +272,14 @@ namespace DRALEBEX
                 item.mCardIcon.gameObject.SetActive2(cardFunctionOpen);
                 item.mCardIconFrame.gameObject.SetActive2(cardFunctionOpen);
 
-                var obj1 = item.mTalentLevel.gameObject;
-                if (!mTalentIconList.Contains(obj1))
+                var talentObj = item.mTalentLevel.gameObject;
+                if (!mTalentIconList.Contains(talentObj))
                 {
-                    mTalentIconList.Add(obj1);
+                    mTalentIconList.Add(talentObj);
                 }
 
                 //天赋。
-                RegistShowTalentDescInfoTipsHandler(obj1, record.hero_id, record.talent_list);
+                RegistShowTalentDescInfoTipsHandler(talentObj, record.hero_id, record.talent_list);
             }
         }
 
@@ -388,7 +388,7 @@ namespace DRALEBEX
             {
                 GetGameRecordByUniversalIDReq req = new GetGameRecordByUniversalIDReq();
                 req.universal_id = gameUniversalId;
-                SimpleSingleton<NetworkManager>.Instance.SendCmd(131188u, req);
+                SimpleSingleton<NetworkManager>.Instance.SendCmd(E_NetZoneCmd.GET_GAME_RECORD_BY_UNIVERSAL_ID_REQ, req);
             }
 
             return true;

@@ -13,7 +13,7 @@ namespace DRALEBEX
 		private List<uint> mDicHeroID;
 
 		private UnityEngine.UI.Image mLastCdImg = null;
-		private Image[] mSkillItems = new Image[(int)GameConfig.PLAYER_SKILL_COUNT];
+		private Image[] mSkillItems = new Image[GameConfig.PLAYER_SKILL_COUNT];
 		private Text mModeTitle = null;
 		public Text mCdLabel = null;
 		private Text mModeName = null;
@@ -528,12 +528,12 @@ namespace DRALEBEX
                     mHaveSendedMakeSureCmd = true;
                     GameConfig.ForceBeginInTestMode = false;
                     GameSelectHeroConfirm Req = new GameSelectHeroConfirm();
-                    SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(1026, Req);
+                    SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_HERO_CONFIRM_V2, Req);
                 }
                 else
                 {
                     GameSelectHeroUnConfirmV2 Req = new GameSelectHeroUnConfirmV2();
-                    SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(11026, Req);
+                    SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_HERO_UNCONFIRM_V2, Req);
                     mMySelfReady = false;
                     isConfirm = false;
                     mBtnStartTrans.GetComponentInChildren<Text>().SetTextById(24);
@@ -596,7 +596,7 @@ namespace DRALEBEX
 		{
 			GameSelectHero Req = new GameSelectHero();
 			Req.hero_id = CurSelectedHeroId;
-			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(1025, Req);
+			SimpleSingleton<NetworkManagerMatch>.Instance.SendCmd(E_NetMatchCmd.GAME_SELECT_HERO_V2, Req);
 		}
 
 		/// <summary>
@@ -1131,7 +1131,7 @@ namespace DRALEBEX
 			UGUIDragHandler.Get(mScrollArea).RemoveAllHandler(true);
 			UGUIClickHandler.Get(mBtnBack).RemoveAllHandler(true);
 			GlobalLogic.gTimer.RemoveUpdateHandler(PlayCdAudio);
-			for (int i = 0; i < (int)GameConfig.PLAYER_SKILL_COUNT; i++)
+			for (int i = 0; i < GameConfig.PLAYER_SKILL_COUNT; i++)
 			{
 				UGUIUpDownHandler.Get(mSkillItems[i].gameObject).RemoveAllHandler(true);
 			}
@@ -1218,7 +1218,7 @@ namespace DRALEBEX
 			UGUIClickHandler.Get(mBtnBack).RemoveAllHandler(true);
 			GlobalLogic.gTimer.RemoveUpdateHandler(PlayCdAudio);
 			UGUIClickHandler.Get(mBtnRune).RemoveAllHandler(true);
-			for (int i = 0; i < (int)GameConfig.PLAYER_SKILL_COUNT; i++)
+			for (int i = 0; i < GameConfig.PLAYER_SKILL_COUNT; i++)
 			{
 				UGUIUpDownHandler.Get(mSkillItems[i].gameObject).RemoveAllHandler(true);
 			}

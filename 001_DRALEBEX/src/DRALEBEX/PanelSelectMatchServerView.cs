@@ -197,7 +197,7 @@ namespace DRALEBEX
             }
             SetUserZoneReq req = new SetUserZoneReq();
             req.zone = mCurServerZoneId;
-            NetworkManagerSend.Instance.SendCmd(131411u, 131412u, req);
+            NetworkManagerSend.Instance.SendCmd(E_NetZoneCmd.MAIN_SET_USER_ZONE_REQ, E_NetZoneCmd.MAIN_SET_USER_ZONE_RSP, req);
             return true;
         }
 
@@ -236,7 +236,7 @@ namespace DRALEBEX
                 return false;
             }
 
-            bool flag = false; //是否需要重排序
+            bool needResort = false; //是否需要重排序
 
             // Accumulates frame time and refreshes the icons about once a second; the remainder
             // carries over into the next second.
@@ -259,11 +259,11 @@ namespace DRALEBEX
                     // positive ping.
                     if (!mSortedServers)
                     {
-                        flag |= (ping > 0);
+                        needResort |= (ping > 0);
                     }
                 }
 
-                if (flag)
+                if (needResort)
                 {
                     mMatchServers = SimpleSingleton<DataManager>.Instance.GlobalData.MatchServers;
                     mSortedServers = true;

@@ -289,16 +289,16 @@ namespace DRALEBEX{
         /// </summary>
         private bool TryOpenBox(int _BoxId)
         {
-            bool flag = false;
+            bool canOpen = false;
 
             Debug.Log("检查ID号为:" + _BoxId.ToString() + "的宝箱是否能够开启");
 
             if (GetPlayerGameCurrencyWealthById(_BoxId) >= GetOpenBoxPriceByID(_BoxId))
             {
-                flag = true;
+                canOpen = true;
             }
 
-            return flag;
+            return canOpen;
         }
 
         /// <summary>
@@ -309,8 +309,7 @@ namespace DRALEBEX{
         {
             TBL.X_TreasureChest.Data.Values data;
             TBL.X_TreasureChest.Data.map.TryGetValue(BoxID, out data);
-            int price = data.price;
-            return price;
+            return data.price;
         }
 
         /// <summary>

@@ -314,8 +314,7 @@ namespace DRALEBEX
 		public string GetRuneAttruibuteStr(int runeType, int valueType, float value)
 		{
 			 string note = System.Math.Round(value,2).ToString();
-			 string str= GetAttributeValueNote(valueType, runeType,note);
-			 return str;
+			 return GetAttributeValueNote(valueType, runeType,note);
 		}
 
 		/// <summary>
@@ -779,41 +778,41 @@ namespace DRALEBEX
 
 		public string Arabic2LatinNumbers(int num)
 		{
-			string flag = string.Empty;
+			string roman = string.Empty;
 			switch (num)
 			{
 				case 1:
-					flag = "I";
+					roman = "I";
 					break;
 				case 2:
-					flag = "II";
+					roman = "II";
 					break;
 				case 3:
-					flag = "III";
+					roman = "III";
 					break;
 				case 4:
-					flag = "IV";
+					roman = "IV";
 					break;
 				case 5:
-					flag = "V";
+					roman = "V";
 					break;
 				case 6:
-					flag = "VI";
+					roman = "VI";
 					break;
 				case 7:
-					flag = "VII";
+					roman = "VII";
 					break;
 				case 8:
-					flag = "VIII";
+					roman = "VIII";
 					break;
 				case 9:
-					flag = "IX";
+					roman = "IX";
 					break;
 				case 10:
-					flag = "X";
+					roman = "X";
 					break;
 			}
-			return flag;
+			return roman;
         }
         public void ClearItem2IdData()
         {
@@ -3158,8 +3157,7 @@ namespace DRALEBEX
             {
                 return null;
             }
-            string str = GetTextByComponentWidth(nameText, name);
-            return str;
+            return GetTextByComponentWidth(nameText, name);
         }
 
         /// <summary>
