@@ -52,10 +52,9 @@ namespace client {
       // A null list and an empty list both write nothing, and each reads back as the default the
       // constructor gives, not necessarily null.
       if (a.heros != null) {
-        global::System.Collections.Generic.List<global::proto.PbGameHeroStat> i = a.heros;
         // Each element is written as its own length-delimited field 200 rather than as one packed
         // block, which is the only form allowed for message elements.
-        foreach (global::proto.PbGameHeroStat j in i) {
+        foreach (global::proto.PbGameHeroStat j in a.heros) {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(200, global::ProtoBuf.WireType.String, b);
           // The start token must be passed to the matching end call so the writer can back-fill
           // this element's length prefix; a mismatched or skipped end call corrupts every byte
@@ -88,8 +87,7 @@ namespace client {
           }
           // A later occurrence of the same field overwrites an earlier one, following protobuf's
           // last-value-wins rule for scalars.
-          int e = b.ReadInt32();
-          a.season = e;
+          a.season = b.ReadInt32();
         } else {
           if (c == 2) {
             if (a == null) {
@@ -97,8 +95,7 @@ namespace client {
               global::ProtoBuf.ProtoReader.NoteObject(d, b);
               a = d;
             }
-            int i = b.ReadInt32();
-            a.rank_level = i;
+            a.rank_level = b.ReadInt32();
           } else {
             if (c == 3) {
               if (a == null) {
@@ -106,8 +103,7 @@ namespace client {
                 global::ProtoBuf.ProtoReader.NoteObject(d, b);
                 a = d;
               }
-              int j = b.ReadInt32();
-              a.rank_max_level = j;
+              a.rank_max_level = b.ReadInt32();
             } else {
               if (c == 100) {
                 if (a == null) {
@@ -115,8 +111,7 @@ namespace client {
                   global::ProtoBuf.ProtoReader.NoteObject(d, b);
                   a = d;
                 }
-                int k = b.ReadInt32();
-                a.played_rounds = k;
+                a.played_rounds = b.ReadInt32();
               } else {
                 if (c == 101) {
                   if (a == null) {
@@ -124,8 +119,7 @@ namespace client {
                     global::ProtoBuf.ProtoReader.NoteObject(d, b);
                     a = d;
                   }
-                  int l = b.ReadInt32();
-                  a.won_rounds = l;
+                  a.won_rounds = b.ReadInt32();
                 } else {
                   if (c == 102) {
                     if (a == null) {
@@ -133,8 +127,7 @@ namespace client {
                       global::ProtoBuf.ProtoReader.NoteObject(d, b);
                       a = d;
                     }
-                    int m = b.ReadInt32();
-                    a.top_win_streak = m;
+                    a.top_win_streak = b.ReadInt32();
                   } else {
                     if (c == 200) {
                       if (a == null) {
@@ -153,13 +146,12 @@ namespace client {
                       // number, otherwise it leaves the header for the outer loop.
                       int o = b.FieldNumber;
                       do {
-                        global::System.Collections.Generic.List<global::proto.PbGameHeroStat> p = n;
                         global::ProtoBuf.SubItemToken q = global::ProtoBuf.ProtoReader.StartSubItem(b);
                         // Each element is read into a fresh object because null is passed, so
                         // elements are never merged with earlier ones.
                         global::proto.PbGameHeroStat r = global::client.serializer.Read((global::proto.PbGameHeroStat)null, b);
                         global::ProtoBuf.ProtoReader.EndSubItem(q, b);
-                        p.Add(r);
+                        n.Add(r);
                       } while (b.TryReadFieldHeader(o));
                     } else {
                       // An unknown field number is kept as extension data instead of being
@@ -217,8 +209,7 @@ namespace client {
             global::ProtoBuf.ProtoReader.NoteObject(d, b);
             a = d;
           }
-          uint e = b.ReadUInt32();
-          a.season_id = e;
+          a.season_id = b.ReadUInt32();
         } else {
           if (c == 2) {
             if (a == null) {
@@ -226,8 +217,7 @@ namespace client {
               global::ProtoBuf.ProtoReader.NoteObject(d, b);
               a = d;
             }
-            uint i = b.ReadUInt32();
-            a.reward_level = i;
+            a.reward_level = b.ReadUInt32();
           } else {
             if (a == null) {
               global::proto.PbRankRewardSeasonInfo d = new global::proto.PbRankRewardSeasonInfo();
@@ -282,8 +272,7 @@ namespace client {
         global::ProtoBuf.ProtoWriter.EndSubItem(i, b);
       }
       if (a.activity_operation != null) {
-        global::System.Collections.Generic.List<global::proto.PbRoleMission> j = a.activity_operation;
-        foreach (global::proto.PbRoleMission k in j) {
+        foreach (global::proto.PbRoleMission k in a.activity_operation) {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.String, b);
           global::ProtoBuf.SubItemToken l = global::ProtoBuf.ProtoWriter.StartSubItem(k, b);
           global::client.serializer.Write(k, b);
@@ -298,8 +287,7 @@ namespace client {
         global::ProtoBuf.ProtoWriter.EndSubItem(n, b);
       }
       if (a.battle_card_list != null) {
-        global::System.Collections.Generic.List<global::proto.PbBattleCard> o = a.battle_card_list;
-        foreach (global::proto.PbBattleCard p in o) {
+        foreach (global::proto.PbBattleCard p in a.battle_card_list) {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.String, b);
           global::ProtoBuf.SubItemToken q = global::ProtoBuf.ProtoWriter.StartSubItem(p, b);
           global::client.serializer.Write(p, b);
@@ -312,8 +300,7 @@ namespace client {
         global::ProtoBuf.ProtoWriter.WriteUInt64(r, b);
       }
       if (a.activity_operation_ex != null) {
-        global::System.Collections.Generic.List<global::proto.PbRoleMission> s = a.activity_operation_ex;
-        foreach (global::proto.PbRoleMission t in s) {
+        foreach (global::proto.PbRoleMission t in a.activity_operation_ex) {
           global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.String, b);
           global::ProtoBuf.SubItemToken u = global::ProtoBuf.ProtoWriter.StartSubItem(t, b);
           global::client.serializer.Write(t, b);
@@ -369,8 +356,7 @@ namespace client {
                 global::ProtoBuf.ProtoReader.NoteObject(d, b);
                 a = d;
               }
-              uint k = b.ReadUInt32();
-              a.red_point = k;
+              a.red_point = b.ReadUInt32();
             } else {
               if (c == 4) {
                 if (a == null) {
@@ -401,11 +387,10 @@ namespace client {
                   }
                   int p = b.FieldNumber;
                   do {
-                    global::System.Collections.Generic.List<global::proto.PbRoleMission> q = o;
                     global::ProtoBuf.SubItemToken r = global::ProtoBuf.ProtoReader.StartSubItem(b);
                     global::proto.PbRoleMission s = global::client.serializer.Read((global::proto.PbRoleMission)null, b);
                     global::ProtoBuf.ProtoReader.EndSubItem(r, b);
-                    q.Add(s);
+                    o.Add(s);
                   } while (b.TryReadFieldHeader(p));
                 } else {
                   if (c == 6) {
@@ -434,11 +419,10 @@ namespace client {
                       }
                       int x = b.FieldNumber;
                       do {
-                        global::System.Collections.Generic.List<global::proto.PbBattleCard> y = w;
                         global::ProtoBuf.SubItemToken z = global::ProtoBuf.ProtoReader.StartSubItem(b);
                         global::proto.PbBattleCard aa = global::client.serializer.Read((global::proto.PbBattleCard)null, b);
                         global::ProtoBuf.ProtoReader.EndSubItem(z, b);
-                        y.Add(aa);
+                        w.Add(aa);
                       } while (b.TryReadFieldHeader(x));
                     } else {
                       if (c == 8) {
@@ -447,8 +431,7 @@ namespace client {
                           global::ProtoBuf.ProtoReader.NoteObject(d, b);
                           a = d;
                         }
-                        ulong aa = b.ReadUInt64();
-                        a.activity_operation_red_point = aa;
+                        a.activity_operation_red_point = b.ReadUInt64();
                       } else {
                         if (c == 9) {
                           if (a == null) {
@@ -462,11 +445,10 @@ namespace client {
                           }
                           int ac = b.FieldNumber;
                           do {
-                            global::System.Collections.Generic.List<global::proto.PbRoleMission> ad = ab;
                             global::ProtoBuf.SubItemToken ae = global::ProtoBuf.ProtoReader.StartSubItem(b);
                             global::proto.PbRoleMission af = global::client.serializer.Read((global::proto.PbRoleMission)null, b);
                             global::ProtoBuf.ProtoReader.EndSubItem(ae, b);
-                            ad.Add(af);
+                            ab.Add(af);
                           } while (b.TryReadFieldHeader(ac));
                         } else {
                           if (c == 10) {
@@ -475,8 +457,7 @@ namespace client {
                               global::ProtoBuf.ProtoReader.NoteObject(d, b);
                               a = d;
                             }
-                            ulong ag = b.ReadUInt64();
-                            a.activity_operation_ex_red_point = ag;
+                            a.activity_operation_ex_red_point = b.ReadUInt64();
                           } else {
                             if (a == null) {
                               global::proto.PbRoleActivityInfo d = new global::proto.PbRoleActivityInfo();
