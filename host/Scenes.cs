@@ -61,10 +61,10 @@ namespace Host
 				List<GameObject> backdrops = new List<GameObject>();
 				for (int i = 0; i < 5; i++)
 				{
-					GameObject b = new GameObject("Scene" + i);
-					b.transform.SetParent(bg.transform, false);
-					b.SetActive(false);
-					backdrops.Add(b);
+					GameObject backdrop = new GameObject("Scene" + i);
+					backdrop.transform.SetParent(bg.transform, false);
+					backdrop.SetActive(false);
+					backdrops.Add(backdrop);
 				}
 				new GameObject("character_position");
 				Component change = Add(bg, "ChangeScene");
