@@ -7,19 +7,19 @@ namespace GameServer
 	public class Account
 	{
 		// The client's GameConfig.GOLD_ID and DIAMOND_ID: the currencies, held as items.
-		public const uint GOLD_ID = 9000;
-		public const uint DIAMOND_ID = 9001;
+		public const uint GOLD_ID = DRALEBEX.GameConfig.GOLD_ID;
+		public const uint DIAMOND_ID = DRALEBEX.GameConfig.DIAMOND_ID;
 		// The other currencies of the role's basic info (GameConfig's REEL_ID, RUNE_MONEY, SLIVER_KEY, GOLD_KEY,
 		// ENERGY, ESSENCE and UNIVERSE_TOKEN), held as items too.
-		public const uint COUPON_ID = 9002;
-		public const uint RUNE_CHIP_ID = 9004;
-		public const uint SILVER_KEY_ID = 9041;
-		public const uint GOLD_KEY_ID = 9042;
-		public const uint ENERGY_ID = 9043;
-		public const uint ESSENCE_ID = 9044;
-		public const uint UNIVERSE_TOKEN_ID = 9033;
+		public const uint COUPON_ID = DRALEBEX.GameConfig.REEL_ID;
+		public const uint RUNE_CHIP_ID = DRALEBEX.GameConfig.RUNE_MONEY;
+		public const uint SILVER_KEY_ID = DRALEBEX.GameConfig.SLIVER_KEY;
+		public const uint GOLD_KEY_ID = DRALEBEX.GameConfig.GOLD_KEY;
+		public const uint ENERGY_ID = DRALEBEX.GameConfig.ENERGY;
+		public const uint ESSENCE_ID = DRALEBEX.GameConfig.ESSENCE;
+		public const uint UNIVERSE_TOKEN_ID = DRALEBEX.GameConfig.UNIVERSE_TOKEN;
 		// The rename card (the player info's change-name view counts it).
-		public const uint RENAME_CARD_ID = 6000;
+		public const uint RENAME_CARD_ID = (uint)ESpecialItemID.ITEM_ID_NAME_CHANGE_CARD;
 
 		public ulong Uid;
 		public uint AccountType;
