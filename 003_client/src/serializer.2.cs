@@ -21,13 +21,13 @@ namespace client
 			global::proto.CMD.MainSvrCmd result = default(proto.CMD.MainSvrCmd);;
 			// A single read consumes the whole value. The switch then sees the full 32-bit number,
 			// so codes up to 172371 need no extra handling.
-			int num = reader.ReadInt32();
+			int code = reader.ReadInt32();
 		// Every case casts back the number it matched, so the switch translates nothing. It only
 		// decides which codes are admitted, and the wire value must equal the underlying value of
 		// the enum member. A member added to MainSvrCmd is still refused here until a matching
 		// case is added. The order of the cases does not change behaviour, and a repeated label
 		// fails to compile.
-		switch(num)
+		switch(code)
 		{
 			case 131072:
 				result = (global::proto.CMD.MainSvrCmd)131072;
@@ -955,7 +955,7 @@ namespace client
 		// inside the listed runs. The enum type and the raw number are passed on, so the error
 		// names the exact code that was refused.
 		default:
-				reader.ThrowEnumException(typeof(global::proto.CMD.MainSvrCmd), num);
+				reader.ThrowEnumException(typeof(global::proto.CMD.MainSvrCmd), code);
 				break;
 		}
 
