@@ -23,7 +23,7 @@ namespace proto {
         /// <summary>
         /// Unsigned, so a negative duration cannot be carried; a zero duration is not written.
         /// </summary>
-        private uint _game_duration = (uint)0;
+        private uint _game_duration = 0;
 
         [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name = @"game_duration", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]

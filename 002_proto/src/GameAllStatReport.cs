@@ -17,7 +17,7 @@ namespace proto {
         /// Because the member is optional and the initializer matches DefaultValue, protobuf-net
         /// skips writing a zero, so a missing field and an explicit zero read back the same.
         /// </summary>
-        private uint _kill = (uint)0;
+        private uint _kill = 0;
 
         /// <summary>
         /// TwosComplement on a uint is a plain unsigned varint, so small counts take one byte, for
@@ -34,7 +34,7 @@ namespace proto {
             }
         }
 
-        private uint _dead = (uint)0;
+        private uint _dead = 0;
 
         [global::ProtoBuf.ProtoMember(12, IsRequired = false, Name = @"dead", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -47,7 +47,7 @@ namespace proto {
             }
         }
 
-        private uint _assist = (uint)0;
+        private uint _assist = 0;
 
         [global::ProtoBuf.ProtoMember(13, IsRequired = false, Name = @"assist", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -60,7 +60,7 @@ namespace proto {
             }
         }
 
-        private uint _total_damage = (uint)0;
+        private uint _total_damage = 0;
 
         [global::ProtoBuf.ProtoMember(14, IsRequired = false, Name = @"total_damage", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -73,7 +73,7 @@ namespace proto {
             }
         }
 
-        private uint _total_cure = (uint)0;
+        private uint _total_cure = 0;
 
         [global::ProtoBuf.ProtoMember(15, IsRequired = false, Name = @"total_cure", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -86,7 +86,7 @@ namespace proto {
             }
         }
 
-        private uint _total_damaged = (uint)0;
+        private uint _total_damaged = 0;
 
         [global::ProtoBuf.ProtoMember(16, IsRequired = false, Name = @"total_damaged", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -103,7 +103,7 @@ namespace proto {
         /// Unsigned like the other totals here, so a negative value cannot be carried; what unit or
         /// scale the rate uses is not fixed by this contract.
         /// </summary>
-        private uint _join_battle_rate = (uint)0;
+        private uint _join_battle_rate = 0;
 
         [global::ProtoBuf.ProtoMember(17, IsRequired = false, Name = @"join_battle_rate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -120,10 +120,10 @@ namespace proto {
         /// From this field on the stats are signed int. TwosComplement encodes a negative int as a
         /// ten-byte varint, so -1 costs ten bytes while 1 costs one.
         /// </summary>
-        private int _objective_time = (int)0;
+        private int _objective_time = 0;
 
         [global::ProtoBuf.ProtoMember(18, IsRequired = false, Name = @"objective_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int objective_time {
             get {
                 return _objective_time;
@@ -133,10 +133,10 @@ namespace proto {
             }
         }
 
-        private int _professional_data = (int)0;
+        private int _professional_data = 0;
 
         [global::ProtoBuf.ProtoMember(19, IsRequired = false, Name = @"professional_data", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int professional_data {
             get {
                 return _professional_data;
@@ -146,10 +146,10 @@ namespace proto {
             }
         }
 
-        private int _occupied = (int)0;
+        private int _occupied = 0;
 
         [global::ProtoBuf.ProtoMember(20, IsRequired = false, Name = @"occupied", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int occupied {
             get {
                 return _occupied;
@@ -159,10 +159,10 @@ namespace proto {
             }
         }
 
-        private int _tower_destroyed = (int)0;
+        private int _tower_destroyed = 0;
 
         [global::ProtoBuf.ProtoMember(21, IsRequired = false, Name = @"tower_destroyed", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int tower_destroyed {
             get {
                 return _tower_destroyed;
@@ -188,10 +188,10 @@ namespace proto {
             }
         }
 
-        private int _conti_kill = (int)0;
+        private int _conti_kill = 0;
 
         [global::ProtoBuf.ProtoMember(23, IsRequired = false, Name = @"conti_kill", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int conti_kill {
             get {
                 return _conti_kill;
@@ -201,10 +201,10 @@ namespace proto {
             }
         }
 
-        private int _lowest_hp_on_kill = (int)0;
+        private int _lowest_hp_on_kill = 0;
 
         [global::ProtoBuf.ProtoMember(24, IsRequired = false, Name = @"lowest_hp_on_kill", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int lowest_hp_on_kill {
             get {
                 return _lowest_hp_on_kill;
@@ -214,10 +214,10 @@ namespace proto {
             }
         }
 
-        private int _boss_summoned = (int)0;
+        private int _boss_summoned = 0;
 
         [global::ProtoBuf.ProtoMember(25, IsRequired = false, Name = @"boss_summoned", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int boss_summoned {
             get {
                 return _boss_summoned;
@@ -227,10 +227,10 @@ namespace proto {
             }
         }
 
-        private int _convoyed = (int)0;
+        private int _convoyed = 0;
 
         [global::ProtoBuf.ProtoMember(26, IsRequired = false, Name = @"convoyed", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int convoyed {
             get {
                 return _convoyed;
@@ -240,10 +240,10 @@ namespace proto {
             }
         }
 
-        private int _supply_destroyed = (int)0;
+        private int _supply_destroyed = 0;
 
         [global::ProtoBuf.ProtoMember(27, IsRequired = false, Name = @"supply_destroyed", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int supply_destroyed {
             get {
                 return _supply_destroyed;
@@ -287,7 +287,7 @@ namespace proto {
         public class SkillStat : global::ProtoBuf.IExtensible {
             private global::ProtoBuf.IExtension extensionObject;
 
-            private uint _skill_id = (uint)0;
+            private uint _skill_id = 0;
 
             [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"skill_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
             [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -317,7 +317,7 @@ namespace proto {
                 }
             }
 
-            private uint _use_times = (uint)0;
+            private uint _use_times = 0;
 
             [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"use_times", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
             [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -330,7 +330,7 @@ namespace proto {
                 }
             }
 
-            private uint _damage = (uint)0;
+            private uint _damage = 0;
 
             [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"damage", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
             [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -343,7 +343,7 @@ namespace proto {
                 }
             }
 
-            private uint _cure = (uint)0;
+            private uint _cure = 0;
 
             [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name = @"cure", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
             [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -360,7 +360,7 @@ namespace proto {
             /// Kept as an unsigned integer; the contract fixes no scale, so writers and readers
             /// have to agree on one.
             /// </summary>
-            private uint _hit_rate = (uint)0;
+            private uint _hit_rate = 0;
 
             [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name = @"hit_rate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
             [global::System.ComponentModel.DefaultValue((uint)0)]

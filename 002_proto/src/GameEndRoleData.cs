@@ -12,7 +12,7 @@ namespace proto {
         /// <summary>
         /// ulong is written as an unsigned varint; large identifiers take up to ten bytes.
         /// </summary>
-        private ulong _uid = (ulong)0;
+        private ulong _uid = 0;
 
         [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name = @"uid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((ulong)0)]
@@ -28,10 +28,10 @@ namespace proto {
         /// <summary>
         /// Signed int; a negative value costs ten bytes on the wire under TwosComplement.
         /// </summary>
-        private int _medal = (int)0;
+        private int _medal = 0;
 
         [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name = @"medal", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int medal {
             get {
                 return _medal;
@@ -45,10 +45,10 @@ namespace proto {
         /// Kept as a raw int, not an enum, so any value a sender writes decodes without error; the
         /// meaning of each value lies outside this contract.
         /// </summary>
-        private int _game_result = (int)0;
+        private int _game_result = 0;
 
         [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name = @"game_result", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int game_result {
             get {
                 return _game_result;
@@ -58,7 +58,7 @@ namespace proto {
             }
         }
 
-        private uint _team_id = (uint)0;
+        private uint _team_id = 0;
 
         [global::ProtoBuf.ProtoMember(5, IsRequired = false, Name = @"team_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -71,7 +71,7 @@ namespace proto {
             }
         }
 
-        private uint _hero_id = (uint)0;
+        private uint _hero_id = 0;
 
         [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name = @"hero_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -84,7 +84,7 @@ namespace proto {
             }
         }
 
-        private uint _skin_id = (uint)0;
+        private uint _skin_id = 0;
 
         [global::ProtoBuf.ProtoMember(7, IsRequired = false, Name = @"skin_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -97,7 +97,7 @@ namespace proto {
             }
         }
 
-        private uint _client_sid = (uint)0;
+        private uint _client_sid = 0;
 
         [global::ProtoBuf.ProtoMember(8, IsRequired = false, Name = @"client_sid", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -110,7 +110,7 @@ namespace proto {
             }
         }
 
-        private uint _card_id = (uint)0;
+        private uint _card_id = 0;
 
         [global::ProtoBuf.ProtoMember(9, IsRequired = false, Name = @"card_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -123,7 +123,7 @@ namespace proto {
             }
         }
 
-        private uint _talent_level = (uint)0;
+        private uint _talent_level = 0;
 
         [global::ProtoBuf.ProtoMember(10, IsRequired = false, Name = @"talent_level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -186,10 +186,10 @@ namespace proto {
         /// The ranks use default zero, so a rank of zero and an unset rank cannot be told apart
         /// after decoding.
         /// </summary>
-        private int _mvp_rank = (int)0;
+        private int _mvp_rank = 0;
 
         [global::ProtoBuf.ProtoMember(102, IsRequired = false, Name = @"mvp_rank", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int mvp_rank {
             get {
                 return _mvp_rank;
@@ -199,10 +199,10 @@ namespace proto {
             }
         }
 
-        private int _mvp_score = (int)0;
+        private int _mvp_score = 0;
 
         [global::ProtoBuf.ProtoMember(103, IsRequired = false, Name = @"mvp_score", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int mvp_score {
             get {
                 return _mvp_score;
@@ -216,7 +216,7 @@ namespace proto {
         /// This band of counters starts at 200. Several names repeat ones in GameAllStatReport but
         /// with other field numbers, so the two messages are not wire-compatible with each other.
         /// </summary>
-        private uint _kill_and_assist = (uint)0;
+        private uint _kill_and_assist = 0;
 
         [global::ProtoBuf.ProtoMember(200, IsRequired = false, Name = @"kill_and_assist", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -229,7 +229,7 @@ namespace proto {
             }
         }
 
-        private uint _death = (uint)0;
+        private uint _death = 0;
 
         [global::ProtoBuf.ProtoMember(201, IsRequired = false, Name = @"death", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -242,7 +242,7 @@ namespace proto {
             }
         }
 
-        private uint _assist = (uint)0;
+        private uint _assist = 0;
 
         [global::ProtoBuf.ProtoMember(202, IsRequired = false, Name = @"assist", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -255,7 +255,7 @@ namespace proto {
             }
         }
 
-        private uint _total_damage = (uint)0;
+        private uint _total_damage = 0;
 
         [global::ProtoBuf.ProtoMember(203, IsRequired = false, Name = @"total_damage", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -268,7 +268,7 @@ namespace proto {
             }
         }
 
-        private uint _total_cure = (uint)0;
+        private uint _total_cure = 0;
 
         [global::ProtoBuf.ProtoMember(204, IsRequired = false, Name = @"total_cure", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -281,7 +281,7 @@ namespace proto {
             }
         }
 
-        private uint _total_damaged = (uint)0;
+        private uint _total_damaged = 0;
 
         [global::ProtoBuf.ProtoMember(205, IsRequired = false, Name = @"total_damaged", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -294,7 +294,7 @@ namespace proto {
             }
         }
 
-        private uint _join_battle_rate = (uint)0;
+        private uint _join_battle_rate = 0;
 
         [global::ProtoBuf.ProtoMember(206, IsRequired = false, Name = @"join_battle_rate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -307,10 +307,10 @@ namespace proto {
             }
         }
 
-        private int _objective_time = (int)0;
+        private int _objective_time = 0;
 
         [global::ProtoBuf.ProtoMember(207, IsRequired = false, Name = @"objective_time", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int objective_time {
             get {
                 return _objective_time;
@@ -320,10 +320,10 @@ namespace proto {
             }
         }
 
-        private int _professional_data = (int)0;
+        private int _professional_data = 0;
 
         [global::ProtoBuf.ProtoMember(208, IsRequired = false, Name = @"professional_data", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int professional_data {
             get {
                 return _professional_data;
@@ -333,10 +333,10 @@ namespace proto {
             }
         }
 
-        private int _occupied = (int)0;
+        private int _occupied = 0;
 
         [global::ProtoBuf.ProtoMember(209, IsRequired = false, Name = @"occupied", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int occupied {
             get {
                 return _occupied;
@@ -346,10 +346,10 @@ namespace proto {
             }
         }
 
-        private int _tower_destroyed = (int)0;
+        private int _tower_destroyed = 0;
 
         [global::ProtoBuf.ProtoMember(210, IsRequired = false, Name = @"tower_destroyed", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int tower_destroyed {
             get {
                 return _tower_destroyed;
@@ -359,7 +359,7 @@ namespace proto {
             }
         }
 
-        private uint _cure_teammate = (uint)0;
+        private uint _cure_teammate = 0;
 
         [global::ProtoBuf.ProtoMember(211, IsRequired = false, Name = @"cure_teammate", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
         [global::System.ComponentModel.DefaultValue((uint)0)]
@@ -372,10 +372,10 @@ namespace proto {
             }
         }
 
-        private int _conti_kill = (int)0;
+        private int _conti_kill = 0;
 
         [global::ProtoBuf.ProtoMember(212, IsRequired = false, Name = @"conti_kill", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int conti_kill {
             get {
                 return _conti_kill;
@@ -389,10 +389,10 @@ namespace proto {
         /// Signed int, unlike the unsigned totals above it; a negative value is carried on the
         /// wire, not rejected.
         /// </summary>
-        private int _hp_50_kill = (int)0;
+        private int _hp_50_kill = 0;
 
         [global::ProtoBuf.ProtoMember(213, IsRequired = false, Name = @"hp_50_kill", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int hp_50_kill {
             get {
                 return _hp_50_kill;
@@ -402,10 +402,10 @@ namespace proto {
             }
         }
 
-        private int _boss_summoned = (int)0;
+        private int _boss_summoned = 0;
 
         [global::ProtoBuf.ProtoMember(214, IsRequired = false, Name = @"boss_summoned", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int boss_summoned {
             get {
                 return _boss_summoned;
@@ -415,10 +415,10 @@ namespace proto {
             }
         }
 
-        private int _convoyed = (int)0;
+        private int _convoyed = 0;
 
         [global::ProtoBuf.ProtoMember(215, IsRequired = false, Name = @"convoyed", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int convoyed {
             get {
                 return _convoyed;
@@ -428,10 +428,10 @@ namespace proto {
             }
         }
 
-        private int _supply_destroyed = (int)0;
+        private int _supply_destroyed = 0;
 
         [global::ProtoBuf.ProtoMember(216, IsRequired = false, Name = @"supply_destroyed", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int supply_destroyed {
             get {
                 return _supply_destroyed;
@@ -441,10 +441,10 @@ namespace proto {
             }
         }
 
-        private int _legendary = (int)0;
+        private int _legendary = 0;
 
         [global::ProtoBuf.ProtoMember(217, IsRequired = false, Name = @"legendary", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int legendary {
             get {
                 return _legendary;
@@ -454,10 +454,10 @@ namespace proto {
             }
         }
 
-        private int _triple_kill = (int)0;
+        private int _triple_kill = 0;
 
         [global::ProtoBuf.ProtoMember(218, IsRequired = false, Name = @"triple_kill", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int triple_kill {
             get {
                 return _triple_kill;
@@ -467,10 +467,10 @@ namespace proto {
             }
         }
 
-        private int _quadra_kill = (int)0;
+        private int _quadra_kill = 0;
 
         [global::ProtoBuf.ProtoMember(219, IsRequired = false, Name = @"quadra_kill", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int quadra_kill {
             get {
                 return _quadra_kill;
@@ -480,10 +480,10 @@ namespace proto {
             }
         }
 
-        private int _penta_kill = (int)0;
+        private int _penta_kill = 0;
 
         [global::ProtoBuf.ProtoMember(220, IsRequired = false, Name = @"penta_kill", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int penta_kill {
             get {
                 return _penta_kill;
@@ -493,10 +493,10 @@ namespace proto {
             }
         }
 
-        private int _damage_to_tower = (int)0;
+        private int _damage_to_tower = 0;
 
         [global::ProtoBuf.ProtoMember(221, IsRequired = false, Name = @"damage_to_tower", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int damage_to_tower {
             get {
                 return _damage_to_tower;
@@ -509,10 +509,10 @@ namespace proto {
         /// <summary>
         /// Per-stat rank band starting at 300. An unset rank reads back as zero.
         /// </summary>
-        private int _rank_kill_and_assist = (int)0;
+        private int _rank_kill_and_assist = 0;
 
         [global::ProtoBuf.ProtoMember(300, IsRequired = false, Name = @"rank_kill_and_assist", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int rank_kill_and_assist {
             get {
                 return _rank_kill_and_assist;
@@ -522,10 +522,10 @@ namespace proto {
             }
         }
 
-        private int _rank_death = (int)0;
+        private int _rank_death = 0;
 
         [global::ProtoBuf.ProtoMember(301, IsRequired = false, Name = @"rank_death", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int rank_death {
             get {
                 return _rank_death;
@@ -535,10 +535,10 @@ namespace proto {
             }
         }
 
-        private int _rank_damage = (int)0;
+        private int _rank_damage = 0;
 
         [global::ProtoBuf.ProtoMember(302, IsRequired = false, Name = @"rank_damage", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int rank_damage {
             get {
                 return _rank_damage;
@@ -548,10 +548,10 @@ namespace proto {
             }
         }
 
-        private int _rank_damaged = (int)0;
+        private int _rank_damaged = 0;
 
         [global::ProtoBuf.ProtoMember(303, IsRequired = false, Name = @"rank_damaged", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int rank_damaged {
             get {
                 return _rank_damaged;
@@ -561,10 +561,10 @@ namespace proto {
             }
         }
 
-        private int _rank_heal = (int)0;
+        private int _rank_heal = 0;
 
         [global::ProtoBuf.ProtoMember(304, IsRequired = false, Name = @"rank_heal", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-        [global::System.ComponentModel.DefaultValue((int)0)]
+        [global::System.ComponentModel.DefaultValue(0)]
         public int rank_heal {
             get {
                 return _rank_heal;

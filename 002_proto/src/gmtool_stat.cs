@@ -195,7 +195,7 @@ namespace proto
 		/// back from this constructor. Changing only one of the two values breaks that match: a
 		/// sender could then omit a value the receiver does not fill in the same way.
 		/// </summary>
-		private int _active = (int)1;
+		private int _active = 1;
 		private int _end_flag = default(int);
 
 		public GMAddMallConfInfoReq() {}
@@ -366,7 +366,7 @@ namespace proto
 		/// sent and stands apart from the unset case, while an explicit 1 looks the same as leaving
 		/// it unset.
 		/// </summary>
-		[global::ProtoBuf.ProtoMember(28, IsRequired = false, Name=@"active", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue((int)1)]
+		[global::ProtoBuf.ProtoMember(28, IsRequired = false, Name=@"active", DataFormat = global::ProtoBuf.DataFormat.TwosComplement), global::System.ComponentModel.DefaultValue(1)]
 		public int active
 		{
 			get { return _active; }

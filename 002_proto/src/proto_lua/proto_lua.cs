@@ -1085,7 +1085,7 @@ namespace proto_lua
         /// A null default means nothing is written while ret is unset, and a null message member is
         /// skipped on serialization.
         /// </summary>
-        [ProtoBuf.ProtoMember(1, IsRequired=false, Name="ret", DataFormat=ProtoBuf.DataFormat.Default), DefaultValue((string) null)]
+        [ProtoBuf.ProtoMember(1, IsRequired=false, Name="ret", DataFormat=ProtoBuf.DataFormat.Default), DefaultValue(null)]
         public Ret ret
         {
             get
