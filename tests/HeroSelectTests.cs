@@ -21,14 +21,14 @@ public class HeroSelectTests : ZoneTestBase
 
 		GameSelectHero echo = null;
 		uint sid = 0;
-		BridgeMatch.Instance.Regist((ushort)1025, (Action<IExtensible>)delegate (IExtensible rsp)
+		BridgeMatch.Instance.Regist(1025, delegate (IExtensible rsp)
 		{
 			echo = rsp as GameSelectHero;
 			sid = (uint)NetworkManagerMatch.Instance.GetDecoder().GetHead().sid;
 		});
 		GameSelectHero pick = new GameSelectHero();
 		pick.hero_id = 1001;
-		NetworkManagerMatch.Instance.SendCmd((ushort)1025, pick);
+		NetworkManagerMatch.Instance.SendCmd(1025, pick);
 		Assert.True(StepUntil(() => echo != null));
 		Assert.Equal(1001u, echo.hero_id);
 		Assert.Equal(me.match_role.sid, sid);

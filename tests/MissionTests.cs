@@ -34,7 +34,7 @@ public class MissionTests : ZoneTestBase
 		{
 			GameEnd end = new GameEnd();
 			end.win_team = me.match_role.team_id;
-			NetworkManagerMatch.Instance.SendCmd((ushort)1006, end);
+			NetworkManagerMatch.Instance.SendCmd(1006, end);
 			Assert.True(StepUntil(() => syncs == 1));
 			Assert.Equal(DAILY_MISSION.COMPLETE, role.daily_mission_info.mission_list.Find(m => m.conf_id == 2).state);
 

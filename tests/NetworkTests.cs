@@ -39,8 +39,8 @@ public class NetworkTests : ZoneTestBase
 		bool heartBeat = false;
 		bool prepare = false;
 		E_NetMsg.sPipe.Regist("CONNECTED_MATCH", delegate (ref PipeMsg msg) { matchUp = true; });
-		BridgeMatch.Instance.Regist((ushort)1000, (Action<IExtensible>)delegate (IExtensible rsp) { heartBeat = rsp is GameHeartBeat; });
-		BridgeMatch.Instance.Regist((ushort)11020, (Action<IExtensible>)delegate (IExtensible rsp) { prepare = rsp is GamePrepareNotify; });
+		BridgeMatch.Instance.Regist(1000, delegate (IExtensible rsp) { heartBeat = rsp is GameHeartBeat; });
+		BridgeMatch.Instance.Regist(11020, delegate (IExtensible rsp) { prepare = rsp is GamePrepareNotify; });
 		VMConfig.BattleServer = new ServerInfo("BattleServer", notify.ip, (int)notify.port);
 		NetworkManagerMatch.Instance.LoginServer();
 		Assert.True(StepUntil(() => matchUp && heartBeat && prepare));
