@@ -30,24 +30,24 @@ namespace TBL.X_AI
         {			
             if ( System.IO.File.Exists( fileName ) )
             {
-                bool is_replace = true;
+                bool isSame = true;
                 System.IO.BinaryReader oldfilestream = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
                 System.IO.BinaryReader newfilestream = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
                 // A length mismatch alone is enough to replace the file, and it skips the
                 // byte-by-byte loop.
                 if(oldfilestream.BaseStream.Length != newfilestream.BaseStream.Length){
-                    is_replace = false;
+                    isSame = false;
                 }
-                while((is_replace == true) && (oldfilestream.BaseStream.Length > oldfilestream.BaseStream.Position))
+                while((isSame == true) && (oldfilestream.BaseStream.Length > oldfilestream.BaseStream.Position))
                 {
                     if(oldfilestream.ReadByte() != newfilestream.ReadByte()){
-                        is_replace = false;
+                        isSame = false;
                         break;
                     }
                 }
                 oldfilestream.BaseStream.Close();
                 newfilestream.BaseStream.Close();
-                if(is_replace == false)
+                if(isSame == false)
                 {
                     System.IO.File.Copy(tempFileName, fileName, true);
                 }

@@ -35,7 +35,7 @@ namespace TBL.X_AIName
             // file and timestamp.
             if (System.IO.File.Exists(fileName))
             {
-                bool replace = true;
+                bool isSame = true;
 
                 BinaryReader br1 = new BinaryReader(System.IO.File.OpenRead(fileName));
                 BinaryReader br2 = new BinaryReader(System.IO.File.OpenRead(tempFileName));
@@ -43,14 +43,14 @@ namespace TBL.X_AIName
                 // A length mismatch skips the byte loop and forces a copy.
                 if (br1.BaseStream.Length != br2.BaseStream.Length)
                 {
-                    replace = false;
+                    isSame = false;
                 }
 
-                while (replace && br1.BaseStream.Length > br1.BaseStream.Position)
+                while (isSame && br1.BaseStream.Length > br1.BaseStream.Position)
                 {
                     if (br1.ReadByte() != br2.ReadByte())
                     {
-                        replace = false;
+                        isSame = false;
                         break;
                     }
                 }
@@ -58,9 +58,9 @@ namespace TBL.X_AIName
                 br1.BaseStream.Close();
                 br2.BaseStream.Close();
 
-                // replace true means the two files are identical; a copy happens only when they
+                // isSame true means the two files are identical; a copy happens only when they
                 // differ.
-                if (false == replace)
+                if (false == isSame)
                     System.IO.File.Copy(tempFileName, fileName, true);
             }
             else

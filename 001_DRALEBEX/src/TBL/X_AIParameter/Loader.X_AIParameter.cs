@@ -33,7 +33,7 @@ namespace TBL.X_AIParameter
             // The target file is replaced only when new content differs from it byte for byte.
             if (System.IO.File.Exists(fileName))
             {
-                bool replace = true;
+                bool isSame = true;
 
                 BinaryReader br1 = new BinaryReader(System.IO.File.OpenRead(fileName));
                 BinaryReader br2 = new BinaryReader(System.IO.File.OpenRead(tempFileName));
@@ -41,15 +41,15 @@ namespace TBL.X_AIParameter
                 // Different lengths mean different content, so the byte loop is skipped.
                 if (br1.BaseStream.Length != br2.BaseStream.Length)
                 {
-                    replace = false;
+                    isSame = false;
                 }
 
                 // Once the lengths match, a single bounds check on br1 also covers br2.
-                while (replace && br1.BaseStream.Length > br1.BaseStream.Position)
+                while (isSame && br1.BaseStream.Length > br1.BaseStream.Position)
                 {
                     if (br1.ReadByte() != br2.ReadByte())
                     {
-                        replace = false;
+                        isSame = false;
                         break;
                     }
                 }
@@ -57,7 +57,7 @@ namespace TBL.X_AIParameter
                 br1.BaseStream.Close();
                 br2.BaseStream.Close();
 
-                if (false == replace)
+                if (false == isSame)
                     System.IO.File.Copy(tempFileName, fileName, true);
             }
             else

@@ -33,22 +33,22 @@ namespace TBL.X_Activity
             // A changed table replaces the old file; an identical one leaves it untouched.
             if (System.IO.File.Exists(fileName))
             {
-                bool replace = true;
+                bool isSame = true;
 
                 BinaryReader br1 = new BinaryReader(System.IO.File.OpenRead(fileName));
                 BinaryReader br2 = new BinaryReader(System.IO.File.OpenRead(tempFileName));
 
                 if (br1.BaseStream.Length != br2.BaseStream.Length)
                 {
-                    replace = false;
+                    isSame = false;
                 }
 
                 // This loop runs only when both files have the same length.
-                while (replace && br1.BaseStream.Length > br1.BaseStream.Position)
+                while (isSame && br1.BaseStream.Length > br1.BaseStream.Position)
                 {
                     if (br1.ReadByte() != br2.ReadByte())
                     {
-                        replace = false;
+                        isSame = false;
                         break;
                     }
                 }
@@ -57,7 +57,7 @@ namespace TBL.X_Activity
                 br2.BaseStream.Close();
 
                 // A copy happens only after a length or byte difference was found.
-                if (false == replace)
+                if (false == isSame)
                     System.IO.File.Copy(tempFileName, fileName, true);
             }
             else

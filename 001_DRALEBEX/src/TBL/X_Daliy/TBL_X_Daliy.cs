@@ -54,21 +54,21 @@ namespace TBL.X_Daliy
             // timestamp alone.
             if (File.Exists(fileName) == true)
             {
-                bool bReplace = true;
+                bool isSame = true;
 
                 BinaryReader br = new BinaryReader(File.OpenRead(fileName));
                 BinaryReader tbr = new BinaryReader(File.OpenRead(tempFileName));
                 // A length mismatch alone marks the file as changed; the byte loop then never
                 // runs.
                 if (br.BaseStream.Length != tbr.BaseStream.Length)
-                    bReplace = false;
+                    isSame = false;
                 // Lengths are equal by now, so reading both streams in step never runs one past
                 // its end.
-                while( bReplace && br.BaseStream.Length > br.BaseStream.Position )
+                while( isSame && br.BaseStream.Length > br.BaseStream.Position )
                 {
                     if( br.ReadByte( ) != tbr.ReadByte( ) )
                     {
-                        bReplace = false;
+                        isSame = false;
                         break;
                     }
                 }
@@ -76,7 +76,7 @@ namespace TBL.X_Daliy
                 // still-open target.
                 br.BaseStream.Close( );
                 tbr.BaseStream.Close( );
-                if (bReplace == false)
+                if (isSame == false)
                     File.Copy(tempFileName, fileName, true);
             }
             else

@@ -48,23 +48,23 @@ namespace TBL.X_Demo
         {
             if (File.Exists(fileName) == true)
             {
-                bool bReplace = true;
+                bool isSame = true;
 
                 BinaryReader br = new BinaryReader(File.OpenRead(fileName));
                 BinaryReader tbr = new BinaryReader(File.OpenRead(tempFileName));
                 if (br.BaseStream.Length != tbr.BaseStream.Length)
-                    bReplace = false;
-                while( bReplace && br.BaseStream.Length > br.BaseStream.Position )
+                    isSame = false;
+                while( isSame && br.BaseStream.Length > br.BaseStream.Position )
                 {
                     if( br.ReadByte( ) != tbr.ReadByte( ) )
                     {
-                        bReplace = false;
+                        isSame = false;
                         break;
                     }
                 }
                 br.BaseStream.Close( );
                 tbr.BaseStream.Close( );
-                if (bReplace == false)
+                if (isSame == false)
                     File.Copy(tempFileName, fileName, true);
             }
             else

@@ -50,25 +50,25 @@ namespace TBL.X_DropItem
             // keeps the old file.
             if (File.Exists(fileName) == true)
             {
-                bool bReplace = true;
+                bool isSame = true;
 
                 BinaryReader br = new BinaryReader(File.OpenRead(fileName));
                 BinaryReader tbr = new BinaryReader(File.OpenRead(tempFileName));
                 // Different lengths mean changed content, so the byte compare is skipped.
                 if (br.BaseStream.Length != tbr.BaseStream.Length)
-                    bReplace = false;
-                while( bReplace && br.BaseStream.Length > br.BaseStream.Position )
+                    isSame = false;
+                while( isSame && br.BaseStream.Length > br.BaseStream.Position )
                 {
                     if( br.ReadByte( ) != tbr.ReadByte( ) )
                     {
-                        bReplace = false;
+                        isSame = false;
                         break;
                     }
                 }
                 // Closes both streams before any copy so the target file is not still held open.
                 br.BaseStream.Close( );
                 tbr.BaseStream.Close( );
-                if (bReplace == false)
+                if (isSame == false)
                     File.Copy(tempFileName, fileName, true);
             }
             else

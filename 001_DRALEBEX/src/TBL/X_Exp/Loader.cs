@@ -23,28 +23,28 @@ namespace TBL.X_Exp {
 		{
 			if(System.IO.File.Exists(fileName))
 			{
-				bool bCopy = true;
+				bool isSame = true;
 				System.IO.BinaryReader orgFile = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 				System.IO.BinaryReader newFile = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 				if(orgFile.BaseStream.Length != newFile.BaseStream.Length)
 				{
-					bCopy = false;
+					isSame = false;
 				}
 				// Lengths are known to match here, so reading newFile in step with orgFile never
 				// runs past its end.
-				while(bCopy && orgFile.BaseStream.Length > orgFile.BaseStream.Position)
+				while(isSame && orgFile.BaseStream.Length > orgFile.BaseStream.Position)
 				{
 					byte data1 = orgFile.ReadByte();
 					byte data2 = newFile.ReadByte();
 					if(data1 != data2)
 					{
-						bCopy = false;
+						isSame = false;
 						break;
 					}
 				}
 				orgFile.BaseStream.Close();
 				newFile.BaseStream.Close();
-				if(!bCopy)
+				if(!isSame)
 				{
 					System.IO.File.Copy(tempFileName,fileName,true);
 				}

@@ -32,19 +32,19 @@ namespace TBL.X_GameSeason
         {
             if (System.IO.File.Exists(fileName))
             {
-                bool update = true;
+                bool isSame = true;
 
                 BinaryReader org = new BinaryReader(File.OpenRead(fileName));
                 BinaryReader temp = new BinaryReader(File.OpenRead(tempFileName));
                 // Files of different length always differ, so the byte loop is skipped.
                 if (org.BaseStream.Length != temp.BaseStream.Length)
-                    update = false;
+                    isSame = false;
 
-                while (update && org.BaseStream.Length > org.BaseStream.Position)
+                while (isSame && org.BaseStream.Length > org.BaseStream.Position)
                 {
                     if (org.ReadByte() != temp.ReadByte())
                     {
-                        update = false;
+                        isSame = false;
                         break;
                     }
                 }
@@ -52,7 +52,7 @@ namespace TBL.X_GameSeason
                 // is overwritten.
                 org.BaseStream.Close();
                 temp.BaseStream.Close();
-                if (!update)
+                if (!isSame)
                     File.Copy(tempFileName, fileName, true);
             }
             else

@@ -29,27 +29,27 @@ namespace TBL.X_KillNote
         }
         /// <summary>
         /// Copies the temp file over fileName only when it is missing, differs in length, or
-        /// differs at some byte, which keeps an unchanged file's timestamp. In this method diff ==
+        /// differs at some byte, which keeps an unchanged file's timestamp. In this method isSame ==
         /// false means "different".
         /// </summary>
         public void CheckReplaceFile(string tempFileName, string fileName)
         {
             if (File.Exists(fileName) == true)
             {
-                bool diff = true;
+                bool isSame = true;
                 BinaryReader fl = new BinaryReader(File.OpenRead(fileName));
                 BinaryReader ft = new BinaryReader(File.OpenRead(tempFileName));
                 if (fl.BaseStream.Length != ft.BaseStream.Length)
                 {
-                    diff = false;
+                    isSame = false;
                 }
 
                 // The lengths are equal when this loop runs, so reading ft never passes its end.
-                while (diff == true && fl.BaseStream.Length > fl.BaseStream.Position)
+                while (isSame == true && fl.BaseStream.Length > fl.BaseStream.Position)
                 {
                     if (fl.ReadByte() != ft.ReadByte())
                     {
-                        diff = false;
+                        isSame = false;
                         break;
                     }
                 }
@@ -57,7 +57,7 @@ namespace TBL.X_KillNote
                 // overwriting fileName.
                 fl.BaseStream.Close();
                 ft.BaseStream.Close();
-                if (diff == false)
+                if (isSame == false)
                 {
                     File.Copy(tempFileName, fileName, true);
                 }

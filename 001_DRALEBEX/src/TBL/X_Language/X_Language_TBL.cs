@@ -27,32 +27,32 @@ namespace TBL.X_Language
         }
         /// <summary>
         /// Replaces fileName only when the bytes differ or it does not exist yet; in this method
-        /// diff == false means "different".
+        /// isSame == false means "different".
         /// </summary>
         public void CheckReplaceFile(string tempFileName, string fileName)
         {
             if (File.Exists(fileName) == true)
             {
-                bool diff = true;
+                bool isSame = true;
                 BinaryReader fl = new BinaryReader(File.OpenRead(fileName));
                 BinaryReader ft = new BinaryReader(File.OpenRead(tempFileName));
                 if (fl.BaseStream.Length != ft.BaseStream.Length)
                 {
-                    diff = false;
+                    isSame = false;
                 }
 
-                while (diff == true && fl.BaseStream.Length > fl.BaseStream.Position)
+                while (isSame == true && fl.BaseStream.Length > fl.BaseStream.Position)
                 {
                     if (fl.ReadByte() != ft.ReadByte())
                     {
-                        diff = false;
+                        isSame = false;
                         break;
                     }
                 }
                 // Closes both files before File.Copy may overwrite fileName.
                 fl.BaseStream.Close();
                 ft.BaseStream.Close();
-                if (diff == false)
+                if (isSame == false)
                 {
                     File.Copy(tempFileName, fileName, true);
                 }

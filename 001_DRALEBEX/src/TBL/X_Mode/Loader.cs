@@ -20,17 +20,17 @@ namespace TBL.X_Mode {
     /// </summary>
     public void CheckReplaceFile(string tempFileName, string fileName) {
       if (System.IO.File.Exists(fileName) == true) {
-        bool isReplace = true;
+        bool isSame = true;
         System.IO.BinaryReader originReader = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
         System.IO.BinaryReader tempReader = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
         if (originReader.BaseStream.Length != tempReader.BaseStream.Length) {
-          isReplace = false;
+          isSame = false;
         }
         // The lengths are already known to be equal when this loop runs, so reading from
         // tempReader stays in step with originReader.
-        while (isReplace && originReader.BaseStream.Length > originReader.BaseStream.Position) {
+        while (isSame && originReader.BaseStream.Length > originReader.BaseStream.Position) {
           if (originReader.ReadByte() != tempReader.ReadByte()) {
-            isReplace = false;
+            isSame = false;
             break;
           }
         }
@@ -38,7 +38,7 @@ namespace TBL.X_Mode {
         // it is still open.
         originReader.BaseStream.Close();
         tempReader.BaseStream.Close();
-        if (!isReplace) {
+        if (!isSame) {
           System.IO.File.Copy(tempFileName, fileName, true);
         }
       }

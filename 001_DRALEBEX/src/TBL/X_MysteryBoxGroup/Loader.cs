@@ -26,27 +26,27 @@ namespace TBL.X_MysteryBoxGroup
 		{
 			if (System.IO.File.Exists(fileName))
 			{
-				bool IsRename = true;
+				bool isSame = true;
 				System.IO.BinaryReader oldFile = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 				System.IO.BinaryReader newFile = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 				// When the lengths differ, the files are different and the byte loop is skipped.
 				if (oldFile.BaseStream.Length != newFile.BaseStream.Length)
 				{
-					IsRename = false;
+					isSame = false;
 				}  
 				// Only the old file's position is checked; the lengths are already known to be
 				// equal here, so both readers reach the end together.
-				while(IsRename && oldFile.BaseStream.Length > oldFile.BaseStream.Position) 
+				while(isSame && oldFile.BaseStream.Length > oldFile.BaseStream.Position) 
 				{  
 					if ( oldFile.ReadByte() != newFile.ReadByte())
 					{
-						IsRename = false;
+						isSame = false;
 						break;
 					}
 				}
 				oldFile.BaseStream.Close();	
 				newFile.BaseStream.Close();	
-				if (IsRename)
+				if (isSame)
 				{
 					return;
 				}

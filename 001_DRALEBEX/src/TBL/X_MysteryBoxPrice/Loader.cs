@@ -25,26 +25,26 @@ namespace TBL.X_MysteryBoxPrice
 		{
 			if (System.IO.File.Exists(fileName))
 			{
-				bool IsRename = true;
+				bool isSame = true;
 				System.IO.BinaryReader oldFile = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 				System.IO.BinaryReader newFile = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 				if (oldFile.BaseStream.Length != newFile.BaseStream.Length)
 				{
-					IsRename = false;
+					isSame = false;
 				}  
 				// The lengths are already equal at this point, so checking the old file's position
 				// is enough for both.
-				while(IsRename && oldFile.BaseStream.Length > oldFile.BaseStream.Position) 
+				while(isSame && oldFile.BaseStream.Length > oldFile.BaseStream.Position) 
 				{  
 					if ( oldFile.ReadByte() != newFile.ReadByte())
 					{
-						IsRename = false;
+						isSame = false;
 						break;
 					}
 				}
 				oldFile.BaseStream.Close();	
 				newFile.BaseStream.Close();	
-				if (IsRename)
+				if (isSame)
 				{
 					return;
 				}

@@ -26,26 +26,26 @@ namespace TBL.X_MysteryMall
 		{
 			if (System.IO.File.Exists(fileName))
 			{
-				bool IsRename = true;
+				bool isSame = true;
 				System.IO.BinaryReader oldFile = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 				System.IO.BinaryReader newFile = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 				if (oldFile.BaseStream.Length != newFile.BaseStream.Length)
 				{
-					IsRename = false;
+					isSame = false;
 				}  
 				// Runs only when the lengths match, so stopping at the old file's end covers both
 				// files.
-				while(IsRename && oldFile.BaseStream.Length > oldFile.BaseStream.Position) 
+				while(isSame && oldFile.BaseStream.Length > oldFile.BaseStream.Position) 
 				{  
 					if ( oldFile.ReadByte() != newFile.ReadByte())
 					{
-						IsRename = false;
+						isSame = false;
 						break;
 					}
 				}
 				oldFile.BaseStream.Close();	
 				newFile.BaseStream.Close();	
-				if (IsRename)
+				if (isSame)
 				{
 					return;
 				}

@@ -24,29 +24,29 @@ namespace TBL.X_RaffleItemController {
 		}
 		/// <summary>
 		/// The target is overwritten only when it is missing or differs in length or any byte, so
-		/// an unchanged table leaves the file's timestamp alone. Despite its name, change is true
+		/// an unchanged table leaves the file's timestamp alone. isSame is true
 		/// when the files are identical.
 		/// </summary>
 		public void CheckReplaceFile(string tempFileName, string fileName) {
 			if( System.IO.File.Exists(fileName)) {
-				bool change = true;
+				bool isSame = true;
 				BinaryReader befReader = new BinaryReader(File.OpenRead(fileName));
 				BinaryReader aftReader = new BinaryReader(File.OpenRead(tempFileName));
 				 if (befReader.BaseStream.Length != aftReader.BaseStream.Length) {
-					 change = false;
+					 isSame = false;
 				 }
 				 // Lengths were already checked equal before this loop, so reading both files in
 				 // step never runs past the end of either.
-				 while (change && befReader.BaseStream.Length > befReader.BaseStream.Position) {
+				 while (isSame && befReader.BaseStream.Length > befReader.BaseStream.Position) {
 					 if (befReader.ReadByte() != aftReader.ReadByte()) {
-						 change = false;
+						 isSame = false;
 						break;
 					 }
 				 }
 				 befReader.BaseStream.Close();
 				 aftReader.BaseStream.Close();
  
-				 if (!change) {
+				 if (!isSame) {
 					 File.Copy(tempFileName,fileName,true);
 				 }
 			}else {

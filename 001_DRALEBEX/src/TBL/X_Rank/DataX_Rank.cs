@@ -24,22 +24,22 @@ namespace TBL.X_Rank {
 		/// </summary>
 		public void CheckReplaceFile(string tempFileName, string fileName) {
 			if( System.IO.File.Exists(fileName)) {
-				bool change = true;
+				bool isSame = true;
 				BinaryReader befReader = new BinaryReader(File.OpenRead(fileName));
 				BinaryReader aftReader = new BinaryReader(File.OpenRead(tempFileName));
 				 if (befReader.BaseStream.Length != aftReader.BaseStream.Length) {
-					 change = false;
+					 isSame = false;
 				 }
-				 while (change && befReader.BaseStream.Length > befReader.BaseStream.Position) {
+				 while (isSame && befReader.BaseStream.Length > befReader.BaseStream.Position) {
 					 if (befReader.ReadByte() != aftReader.ReadByte()) {
-						 change = false;
+						 isSame = false;
 						break;
 					 }
 				 }
 				 befReader.BaseStream.Close();
 				 aftReader.BaseStream.Close();
  
-				 if (!change) {
+				 if (!isSame) {
 					 File.Copy(tempFileName,fileName,true);
 				 }
 			}else {

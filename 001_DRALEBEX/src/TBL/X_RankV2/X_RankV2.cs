@@ -38,18 +38,18 @@ namespace TBL.X_RankV2
 		{
 			if (System.IO.File.Exists(fileName))
 			{
-				bool modified = true;
+				bool isSame = true;
 				System.IO.BinaryReader src = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 				System.IO.BinaryReader tmp = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 				if (src.BaseStream.Length != tmp.BaseStream.Length)
-					modified = false;
+					isSame = false;
 				// This loop runs only when the lengths match, so reading both files byte for byte
 				// stays in step.
-				while(modified && src.BaseStream.Length > src.BaseStream.Position)
+				while(isSame && src.BaseStream.Length > src.BaseStream.Position)
 				{
 					if (src.ReadByte() != tmp.ReadByte())
 					{
-						modified = false;
+						isSame = false;
 						break;
 					}
 				}
@@ -57,7 +57,7 @@ namespace TBL.X_RankV2
 				// overwritten while it is still open here.
 				src.BaseStream.Close();
 				tmp.BaseStream.Close();
-				if (modified == false)
+				if (isSame == false)
 					System.IO.File.Copy(tempFileName, fileName, true);
 			}
 			else

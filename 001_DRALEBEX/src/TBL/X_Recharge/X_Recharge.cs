@@ -37,24 +37,24 @@ namespace TBL.X_Recharge
 		{
 			if (System.IO.File.Exists(fileName))
 			{
-				bool modified = true;
+				bool isSame = true;
 				System.IO.BinaryReader src = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 				System.IO.BinaryReader tmp = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 				// A different length sends the method straight to the copy without comparing
 				// bytes.
 				if (src.BaseStream.Length != tmp.BaseStream.Length)
-					modified = false;
-				while(modified && src.BaseStream.Length > src.BaseStream.Position)
+					isSame = false;
+				while(isSame && src.BaseStream.Length > src.BaseStream.Position)
 				{
 					if (src.ReadByte() != tmp.ReadByte())
 					{
-						modified = false;
+						isSame = false;
 						break;
 					}
 				}
 				src.BaseStream.Close();
 				tmp.BaseStream.Close();
-				if (modified == false)
+				if (isSame == false)
 					System.IO.File.Copy(tempFileName, fileName, true);
 			}
 			else

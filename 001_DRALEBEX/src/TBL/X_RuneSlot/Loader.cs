@@ -30,22 +30,22 @@ public class Loader : ILoader
 		
 		if( System.IO.File.Exists(fileName) )
 		{
-			bool copy = true;
+			bool isSame = true;
 			System.IO.BinaryReader rfs = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 			System.IO.BinaryReader rHfs = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 			if (rfs.BaseStream.Length != rHfs.BaseStream.Length)
-				copy = false;
-			while(copy && rfs.BaseStream.Length > rfs.BaseStream.Position)
+				isSame = false;
+			while(isSame && rfs.BaseStream.Length > rfs.BaseStream.Position)
 			{
 				if(rfs.ReadByte() != rHfs.ReadByte())
 				{
-					copy = false;
+					isSame = false;
 					break;
 				}
 			}
 			rfs.BaseStream.Close();
 			rHfs.BaseStream.Close();
-			if(copy == false)
+			if(isSame == false)
 				System.IO.File.Copy(tempFileName, fileName, true);
 		}
 		else

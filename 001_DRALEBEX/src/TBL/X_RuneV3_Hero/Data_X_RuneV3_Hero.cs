@@ -28,19 +28,19 @@ namespace TBL.X_RuneV3_Hero {
 		/// </summary>
 		public void CheckReplaceFile(string tempFileName, string fileName) {
 			if (System.IO.File.Exists(fileName)) {
-				bool replace = true;
+				bool isSame = true;
 				System.IO.BinaryReader reaFile1 = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 				System.IO.BinaryReader reaFile2 = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 				if (reaFile1.BaseStream.Length != reaFile2.BaseStream.Length) {
-					replace = false;
+					isSame = false;
 				} else {
 					// Lengths are equal here, so reading both files byte by byte in step never
 					// runs past the end of either.
-					while (replace && reaFile1.BaseStream.Length > reaFile1.BaseStream.Position) {
+					while (isSame && reaFile1.BaseStream.Length > reaFile1.BaseStream.Position) {
 						byte byPkData1 = reaFile1.ReadByte();
 						byte byPkData2 = reaFile2.ReadByte();
 						if (byPkData1 != byPkData2) {
-							replace = false;
+							isSame = false;
 							break;
 						}
 					}
@@ -49,7 +49,7 @@ namespace TBL.X_RuneV3_Hero {
 				// block File.Copy overwriting it.
 				reaFile1.BaseStream.Close();
 				reaFile2.BaseStream.Close();
-				if (replace == false) {
+				if (isSame == false) {
 					System.IO.File.Copy(tempFileName, fileName, true);
 				}
 			} else {

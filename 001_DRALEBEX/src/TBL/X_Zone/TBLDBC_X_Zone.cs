@@ -34,21 +34,21 @@ namespace TBL.X_Zone
         {
             if (File.Exists(fileName))
             {
-                bool replace = true;
+                bool isSame = true;
 
                 BinaryReader fileBr = new BinaryReader(File.OpenRead(fileName));
                 BinaryReader tempBr = new BinaryReader(File.OpenRead(tempFileName));
 
                 if (fileBr.BaseStream.Length != tempBr.BaseStream.Length)
                 {
-                    replace = false;
+                    isSame = false;
                 }
 
-                while (replace && fileBr.BaseStream.Length > fileBr.BaseStream.Position)
+                while (isSame && fileBr.BaseStream.Length > fileBr.BaseStream.Position)
                 {
                     if (fileBr.ReadByte() != tempBr.ReadByte())
                     {
-                        replace = false;
+                        isSame = false;
                         break;
                     }
                 }
@@ -57,7 +57,7 @@ namespace TBL.X_Zone
                 tempBr.BaseStream.Close();
 
                 // 갱신하는 파일이 바뀐 경우만 반영한다.
-                if (!replace)
+                if (!isSame)
                 {
                     File.Copy(tempFileName, fileName, true);
                 }
