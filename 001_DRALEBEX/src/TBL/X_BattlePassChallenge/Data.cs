@@ -189,8 +189,8 @@ namespace TBL.X_BattlePassChallenge
 		/// </summary>
 		public static void ExcelLoad(string path)
 		{
-			int num = 0;
-			int num2 = 0;
+			int row = 0;
+			int col = 0;
 			ExcelImporter excelImporter = new ExcelImporter();
 			try
 			{
@@ -199,30 +199,30 @@ namespace TBL.X_BattlePassChallenge
 				// Only list is cleared here, not map; map entries from an earlier load stay unless
 				// Loader.Init ran first.
 				Data.list.Clear();
-				for (num = 3; num < sheet.GetLength(0); num++)
+				for (row = 3; row < sheet.GetLength(0); row++)
 				{
-					num2 = 0;
+					col = 0;
 					Data.Values values = new Data.Values();
 					// Checked before any conversion so a terminator row never reaches
 					// Convert.ToInt32.
-					if (sheet[num, 0].ToUpper() == "EOF" || sheet[num, 0].Length == 0)
+					if (sheet[row, 0].ToUpper() == "EOF" || sheet[row, 0].Length == 0)
 					{
 						break;
 					}
-					values.ID = System.Convert.ToInt32(sheet[num, 0]);
-					num2++;
-					values.Season_ID = System.Convert.ToInt32(sheet[num, 1]);
-					num2++;
-					values.Challenge_Level = System.Convert.ToInt32(sheet[num, 2]);
-					num2++;
-					values.Challenge_Des = System.Convert.ToInt32(sheet[num, 3]);
-					num2++;
-					values.Rule_ID = System.Convert.ToInt32(sheet[num, 4]);
-					num2++;
-					values.Event_Param = System.Convert.ToInt32(sheet[num, 5]);
-					num2++;
-					values.Max_progress = System.Convert.ToInt32(sheet[num, 6]);
-					num2++;
+					values.ID = System.Convert.ToInt32(sheet[row, 0]);
+					col++;
+					values.Season_ID = System.Convert.ToInt32(sheet[row, 1]);
+					col++;
+					values.Challenge_Level = System.Convert.ToInt32(sheet[row, 2]);
+					col++;
+					values.Challenge_Des = System.Convert.ToInt32(sheet[row, 3]);
+					col++;
+					values.Rule_ID = System.Convert.ToInt32(sheet[row, 4]);
+					col++;
+					values.Event_Param = System.Convert.ToInt32(sheet[row, 5]);
+					col++;
+					values.Max_progress = System.Convert.ToInt32(sheet[row, 6]);
+					col++;
 					// Duplicates are only logged, not rejected; the row is still added.
 					foreach (Data.Values values2 in Data.list)
 					{
@@ -241,15 +241,15 @@ namespace TBL.X_BattlePassChallenge
 			}
 			catch (System.Exception ex)
 			{
-				// num2 counts the columns already converted, so num2 + 65 gives the failing column
-				// letter: num2 = 2 gives 'C'. Rows are reported 1-based, so index 3 prints as row
+				// col counts the columns already converted, so col + 65 gives the failing column
+				// letter: col = 2 gives 'C'. Rows are reported 1-based, so index 3 prints as row
 				// 4.
 				throw new System.Exception(string.Concat(new string[]
 				{
 					" convert failure : excel(X_BattlePassChallenge).sheet(Data) row:",
-					(num + 1).ToString(),
+					(row + 1).ToString(),
 					" col:",
-					System.Convert.ToChar(num2 + 65).ToString(),
+					System.Convert.ToChar(col + 65).ToString(),
 					"\n",
 					ex.ToString()
 				}));

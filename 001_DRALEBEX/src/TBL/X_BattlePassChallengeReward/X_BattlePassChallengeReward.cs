@@ -33,26 +33,26 @@ namespace TBL.X_BattlePassChallengeReward
 		{
 			if (File.Exists(fileName))
 			{
-				bool flag = true;
-				BinaryReader binaryReader = new BinaryReader(File.OpenRead(fileName));
-				BinaryReader binaryReader2 = new BinaryReader(File.OpenRead(tempFileName));
+				bool isSame = true;
+				BinaryReader fileReader = new BinaryReader(File.OpenRead(fileName));
+				BinaryReader tempReader = new BinaryReader(File.OpenRead(tempFileName));
 				// A length mismatch skips the byte loop entirely; equal lengths let the loop read
 				// both streams in step without running past either end.
-				if (binaryReader.BaseStream.Length != binaryReader2.BaseStream.Length)
+				if (fileReader.BaseStream.Length != tempReader.BaseStream.Length)
 				{
-					flag = false;
+					isSame = false;
 				}
-				while (flag && binaryReader.BaseStream.Length > binaryReader.BaseStream.Position)
+				while (isSame && fileReader.BaseStream.Length > fileReader.BaseStream.Position)
 				{
-					if (binaryReader.ReadByte() != binaryReader2.ReadByte())
+					if (fileReader.ReadByte() != tempReader.ReadByte())
 					{
-						flag = false;
+						isSame = false;
 						break;
 					}
 				}
-				binaryReader.BaseStream.Close();
-				binaryReader2.BaseStream.Close();
-				if (!flag)
+				fileReader.BaseStream.Close();
+				tempReader.BaseStream.Close();
+				if (!isSame)
 				{
 					// Overwrite is true, so an existing target is replaced in place.
 					File.Copy(tempFileName, fileName, true);
@@ -94,19 +94,19 @@ namespace TBL.X_BattlePassChallengeReward
 			}
 			// Reads in 1024-byte chunks; PacketBuffer carries partial packets across chunk
 			// boundaries, so a record split between two reads is still decoded.
-			byte[] array = new byte[1024];
+			byte[] buffer = new byte[1024];
 			ReaL.Packet packet = new ReaL.Packet();
 			ReaL.PacketBuffer packetBuffer = new ReaL.PacketBuffer();
 			packetBuffer.Init();
-			int num = 1;
-			// num starts at 1 only to enter the loop; a read of 0 bytes ends it after the final
+			int readSize = 1;
+			// readSize starts at 1 only to enter the loop; a read of 0 bytes ends it after the final
 			// chunk is fed to the buffer.
-			while (num > 0)
+			while (readSize > 0)
 			{
 				try
 				{
-					num = stream.Read(array, 0, array.GetLength(0));
-					packetBuffer.addBuffer(array, num);
+					readSize = stream.Read(buffer, 0, buffer.GetLength(0));
+					packetBuffer.addBuffer(buffer, readSize);
 					while (packetBuffer.readPacket(ref packet))
 					{
 						ReaL.Protocol protocol = ReaL.ProtocolBroker.createProtocol(packet);
@@ -116,19 +116,19 @@ namespace TBL.X_BattlePassChallengeReward
 							// loop still reads the next one.
 							break;
 						}
-						string text = protocol.repository_id();
+						string repositoryId = protocol.repository_id();
 						// Packets of other tables are skipped, so only records with this
 						// repository id reach Data.
-						if (text != null && text == "TBL.X_BattlePassChallengeReward.Data")
+						if (repositoryId != null && repositoryId == "TBL.X_BattlePassChallengeReward.Data")
 						{
 							Data.Add((protocol as Data.Values));
 						}
 					}
 				}
-				catch (System.Exception value)
+				catch (System.Exception e)
 				{
-					System.Console.WriteLine(value);
-					num = 0;
+					System.Console.WriteLine(e);
+					readSize = 0;
 				}
 			}
 			stream.Close();
@@ -312,36 +312,36 @@ namespace TBL.X_BattlePassChallengeReward
 		/// </summary>
 		public static void ExcelLoad(string path)
 		{
-			int num = 0;
-			int num2 = 0;
+			int row = 0;
+			int col = 0;
 			ExcelImporter excelImporter = new ExcelImporter();
 			try
 			{
 				excelImporter.Open(path);
 				string[,] sheet = excelImporter.GetSheet("Data");
 				Data.list.Clear();
-				for (num = 3; num < sheet.GetLength(0); num++)
+				for (row = 3; row < sheet.GetLength(0); row++)
 				{
-					num2 = 0;
+					col = 0;
 					Data.Values values = new Data.Values();
-					if (sheet[num, 0].ToUpper() == "EOF" || sheet[num, 0].Length == 0)
+					if (sheet[row, 0].ToUpper() == "EOF" || sheet[row, 0].Length == 0)
 					{
 						break;
 					}
-					values.ID = System.Convert.ToInt32(sheet[num, 0]);
-					num2++;
-					values.Season_ID = System.Convert.ToInt32(sheet[num, 1]);
-					num2++;
-					values.Challenge_Level = System.Convert.ToInt32(sheet[num, 2]);
-					num2++;
-					values.Unlock_Level = System.Convert.ToInt32(sheet[num, 3]);
-					num2++;
-					values.Challenge_Name = System.Convert.ToInt32(sheet[num, 4]);
-					num2++;
-					values.Reward_Type = System.Convert.ToInt32(sheet[num, 5]);
-					num2++;
-					values.Reward_Count = System.Convert.ToInt32(sheet[num, 6]);
-					num2++;
+					values.ID = System.Convert.ToInt32(sheet[row, 0]);
+					col++;
+					values.Season_ID = System.Convert.ToInt32(sheet[row, 1]);
+					col++;
+					values.Challenge_Level = System.Convert.ToInt32(sheet[row, 2]);
+					col++;
+					values.Unlock_Level = System.Convert.ToInt32(sheet[row, 3]);
+					col++;
+					values.Challenge_Name = System.Convert.ToInt32(sheet[row, 4]);
+					col++;
+					values.Reward_Type = System.Convert.ToInt32(sheet[row, 5]);
+					col++;
+					values.Reward_Count = System.Convert.ToInt32(sheet[row, 6]);
+					col++;
 					foreach (Data.Values values2 in Data.list)
 					{
 						if (values2.ID == values.ID)
@@ -364,9 +364,9 @@ namespace TBL.X_BattlePassChallengeReward
 				throw new System.Exception(string.Concat(new string[]
 				{
 					" convert failure : excel(X_BattlePassChallengeReward).sheet(Data) row:",
-					(num + 1).ToString(),
+					(row + 1).ToString(),
 					" col:",
-					System.Convert.ToChar(num2 + 65).ToString(),
+					System.Convert.ToChar(col + 65).ToString(),
 					"\n",
 					ex.ToString()
 				}));

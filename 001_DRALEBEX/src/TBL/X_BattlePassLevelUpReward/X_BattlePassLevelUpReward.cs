@@ -29,24 +29,24 @@ namespace TBL.X_BattlePassLevelUpReward
 		{
 			if (File.Exists(fileName))
 			{
-				bool flag = true;
-				BinaryReader binaryReader = new BinaryReader(File.OpenRead(fileName));
-				BinaryReader binaryReader2 = new BinaryReader(File.OpenRead(tempFileName));
-				if (binaryReader.BaseStream.Length != binaryReader2.BaseStream.Length)
+				bool isSame = true;
+				BinaryReader fileReader = new BinaryReader(File.OpenRead(fileName));
+				BinaryReader tempReader = new BinaryReader(File.OpenRead(tempFileName));
+				if (fileReader.BaseStream.Length != tempReader.BaseStream.Length)
 				{
-					flag = false;
+					isSame = false;
 				}
-				while (flag && binaryReader.BaseStream.Length > binaryReader.BaseStream.Position)
+				while (isSame && fileReader.BaseStream.Length > fileReader.BaseStream.Position)
 				{
-					if (binaryReader.ReadByte() != binaryReader2.ReadByte())
+					if (fileReader.ReadByte() != tempReader.ReadByte())
 					{
-						flag = false;
+						isSame = false;
 						break;
 					}
 				}
-				binaryReader.BaseStream.Close();
-				binaryReader2.BaseStream.Close();
-				if (!flag)
+				fileReader.BaseStream.Close();
+				tempReader.BaseStream.Close();
+				if (!isSame)
 				{
 					File.Copy(tempFileName, fileName, true);
 				}
@@ -77,17 +77,17 @@ namespace TBL.X_BattlePassLevelUpReward
 			if (language.Length > 0)
 			{
 			}
-			byte[] array = new byte[1024];
+			byte[] buffer = new byte[1024];
 			ReaL.Packet packet = new ReaL.Packet();
 			ReaL.PacketBuffer packetBuffer = new ReaL.PacketBuffer();
 			packetBuffer.Init();
-			int num = 1;
-			while (num > 0)
+			int readSize = 1;
+			while (readSize > 0)
 			{
 				try
 				{
-					num = stream.Read(array, 0, array.GetLength(0));
-					packetBuffer.addBuffer(array, num);
+					readSize = stream.Read(buffer, 0, buffer.GetLength(0));
+					packetBuffer.addBuffer(buffer, readSize);
 					while (packetBuffer.readPacket(ref packet))
 					{
 						ReaL.Protocol protocol = ReaL.ProtocolBroker.createProtocol(packet);
@@ -95,17 +95,17 @@ namespace TBL.X_BattlePassLevelUpReward
 						{
 							break;
 						}
-						string text = protocol.repository_id();
-						if (text != null && text == "TBL.X_BattlePassLevelUpReward.Data")
+						string repositoryId = protocol.repository_id();
+						if (repositoryId != null && repositoryId == "TBL.X_BattlePassLevelUpReward.Data")
 						{
 							Data.Add((protocol as Data.Values));
 						}
 					}
 				}
-				catch (System.Exception value)
+				catch (System.Exception e)
 				{
-					System.Console.WriteLine(value);
-					num = 0;
+					System.Console.WriteLine(e);
+					readSize = 0;
 				}
 			}
 			stream.Close();
@@ -278,14 +278,14 @@ namespace TBL.X_BattlePassLevelUpReward
 					ReaL.Protocol.Write(packet, value);
 				}
 				ReaL.Protocol.Write(packet, arg.Premium_RewardCount.Length);
-				foreach (int value2 in arg.Premium_RewardCount)
+				foreach (int value in arg.Premium_RewardCount)
 				{
-					ReaL.Protocol.Write(packet, value2);
+					ReaL.Protocol.Write(packet, value);
 				}
 				ReaL.Protocol.Write(packet, arg.FxID.Length);
-				foreach (int value3 in arg.FxID)
+				foreach (int value in arg.FxID)
 				{
-					ReaL.Protocol.Write(packet, value3);
+					ReaL.Protocol.Write(packet, value);
 				}
 				ReaL.Protocol.Write(packet, arg.BackgroundID);
 			}
@@ -304,21 +304,21 @@ namespace TBL.X_BattlePassLevelUpReward
 				ReaL.Protocol.Read(packet, ref arg.Normal_RewardCount);
 				// Each count is read immediately before its elements; the three arrays must be
 				// read in the same order they were written.
-				int num = 0;
-				ReaL.Protocol.Read(packet, ref num);
-				for (int i = 0; i < num; i++)
+				int premiumRewardTypeSize = 0;
+				ReaL.Protocol.Read(packet, ref premiumRewardTypeSize);
+				for (int i = 0; i < premiumRewardTypeSize; i++)
 				{
 					ReaL.Protocol.Read(packet, ref arg.Premium_RewardType[i]);
 				}
-				int num2 = 0;
-				ReaL.Protocol.Read(packet, ref num2);
-				for (int j = 0; j < num2; j++)
+				int premiumRewardCountSize = 0;
+				ReaL.Protocol.Read(packet, ref premiumRewardCountSize);
+				for (int j = 0; j < premiumRewardCountSize; j++)
 				{
 					ReaL.Protocol.Read(packet, ref arg.Premium_RewardCount[j]);
 				}
-				int num3 = 0;
-				ReaL.Protocol.Read(packet, ref num3);
-				for (int k = 0; k < num3; k++)
+				int fxIdSize = 0;
+				ReaL.Protocol.Read(packet, ref fxIdSize);
+				for (int k = 0; k < fxIdSize; k++)
 				{
 					ReaL.Protocol.Read(packet, ref arg.FxID[k]);
 				}
@@ -381,76 +381,76 @@ namespace TBL.X_BattlePassLevelUpReward
 		/// </summary>
 		public static void ExcelLoad(string path)
 		{
-			int num = 0;
-			int num2 = 0;
+			int row = 0;
+			int col = 0;
 			ExcelImporter excelImporter = new ExcelImporter();
 			try
 			{
 				excelImporter.Open(path);
 				string[,] sheet = excelImporter.GetSheet("Data");
 				Data.list.Clear();
-				for (num = 3; num < sheet.GetLength(0); num++)
+				for (row = 3; row < sheet.GetLength(0); row++)
 				{
-					num2 = 0;
+					col = 0;
 					Data.Values values = new Data.Values();
 					// Empty or "EOF" in column 0 ends the table before any cell of that row is
 					// converted.
-					if (sheet[num, 0].ToUpper() == "EOF" || sheet[num, 0].Length == 0)
+					if (sheet[row, 0].ToUpper() == "EOF" || sheet[row, 0].Length == 0)
 					{
 						break;
 					}
-					values.Id = System.Convert.ToInt32(sheet[num, 0]);
-					num2++;
-					values.Season_Id = System.Convert.ToInt32(sheet[num, 1]);
-					num2++;
-					values.Level = System.Convert.ToInt32(sheet[num, 2]);
-					num2++;
-					values.LevelUp_Exp = System.Convert.ToInt32(sheet[num, 3]);
-					num2++;
-					values.Normal_RewardType = System.Convert.ToInt32(sheet[num, 4]);
-					num2++;
-					values.Normal_RewardCount = System.Convert.ToInt32(sheet[num, 5]);
-					num2++;
-					values.Premium_RewardType[0] = System.Convert.ToInt32(sheet[num, 6]);
-					num2++;
-					values.Premium_RewardCount[0] = System.Convert.ToInt32(sheet[num, 7]);
-					num2++;
-					values.FxID[0] = System.Convert.ToInt32(sheet[num, 8]);
-					num2++;
-					values.Premium_RewardType[1] = System.Convert.ToInt32(sheet[num, 9]);
-					num2++;
-					values.Premium_RewardCount[1] = System.Convert.ToInt32(sheet[num, 10]);
-					num2++;
-					values.FxID[1] = System.Convert.ToInt32(sheet[num, 11]);
-					num2++;
-					values.Premium_RewardType[2] = System.Convert.ToInt32(sheet[num, 12]);
-					num2++;
-					values.Premium_RewardCount[2] = System.Convert.ToInt32(sheet[num, 13]);
-					num2++;
-					values.FxID[2] = System.Convert.ToInt32(sheet[num, 14]);
-					num2++;
-					values.Premium_RewardType[3] = System.Convert.ToInt32(sheet[num, 15]);
-					num2++;
-					values.Premium_RewardCount[3] = System.Convert.ToInt32(sheet[num, 16]);
-					num2++;
-					values.FxID[3] = System.Convert.ToInt32(sheet[num, 17]);
-					num2++;
-					values.Premium_RewardType[4] = System.Convert.ToInt32(sheet[num, 18]);
-					num2++;
-					values.Premium_RewardCount[4] = System.Convert.ToInt32(sheet[num, 19]);
-					num2++;
-					values.FxID[4] = System.Convert.ToInt32(sheet[num, 20]);
-					num2++;
-					values.Premium_RewardType[5] = System.Convert.ToInt32(sheet[num, 21]);
-					num2++;
-					values.Premium_RewardCount[5] = System.Convert.ToInt32(sheet[num, 22]);
-					num2++;
-					values.FxID[5] = System.Convert.ToInt32(sheet[num, 23]);
-					num2++;
+					values.Id = System.Convert.ToInt32(sheet[row, 0]);
+					col++;
+					values.Season_Id = System.Convert.ToInt32(sheet[row, 1]);
+					col++;
+					values.Level = System.Convert.ToInt32(sheet[row, 2]);
+					col++;
+					values.LevelUp_Exp = System.Convert.ToInt32(sheet[row, 3]);
+					col++;
+					values.Normal_RewardType = System.Convert.ToInt32(sheet[row, 4]);
+					col++;
+					values.Normal_RewardCount = System.Convert.ToInt32(sheet[row, 5]);
+					col++;
+					values.Premium_RewardType[0] = System.Convert.ToInt32(sheet[row, 6]);
+					col++;
+					values.Premium_RewardCount[0] = System.Convert.ToInt32(sheet[row, 7]);
+					col++;
+					values.FxID[0] = System.Convert.ToInt32(sheet[row, 8]);
+					col++;
+					values.Premium_RewardType[1] = System.Convert.ToInt32(sheet[row, 9]);
+					col++;
+					values.Premium_RewardCount[1] = System.Convert.ToInt32(sheet[row, 10]);
+					col++;
+					values.FxID[1] = System.Convert.ToInt32(sheet[row, 11]);
+					col++;
+					values.Premium_RewardType[2] = System.Convert.ToInt32(sheet[row, 12]);
+					col++;
+					values.Premium_RewardCount[2] = System.Convert.ToInt32(sheet[row, 13]);
+					col++;
+					values.FxID[2] = System.Convert.ToInt32(sheet[row, 14]);
+					col++;
+					values.Premium_RewardType[3] = System.Convert.ToInt32(sheet[row, 15]);
+					col++;
+					values.Premium_RewardCount[3] = System.Convert.ToInt32(sheet[row, 16]);
+					col++;
+					values.FxID[3] = System.Convert.ToInt32(sheet[row, 17]);
+					col++;
+					values.Premium_RewardType[4] = System.Convert.ToInt32(sheet[row, 18]);
+					col++;
+					values.Premium_RewardCount[4] = System.Convert.ToInt32(sheet[row, 19]);
+					col++;
+					values.FxID[4] = System.Convert.ToInt32(sheet[row, 20]);
+					col++;
+					values.Premium_RewardType[5] = System.Convert.ToInt32(sheet[row, 21]);
+					col++;
+					values.Premium_RewardCount[5] = System.Convert.ToInt32(sheet[row, 22]);
+					col++;
+					values.FxID[5] = System.Convert.ToInt32(sheet[row, 23]);
+					col++;
 					// Column 24 is taken as text, so BackgroundID keeps the cell content without
 					// numeric conversion.
-					values.BackgroundID = System.Convert.ToString(sheet[num, 24]);
-					num2++;
+					values.BackgroundID = System.Convert.ToString(sheet[row, 24]);
+					col++;
 					foreach (Data.Values values2 in Data.list)
 					{
 						if (values2.Id == values.Id)
@@ -468,14 +468,14 @@ namespace TBL.X_BattlePassLevelUpReward
 			}
 			catch (System.Exception ex)
 			{
-				// num2 reaches up to 25 columns here, so the reported letter runs from 'A' to 'Y';
+				// col reaches up to 25 columns here, so the reported letter runs from 'A' to 'Y';
 				// column index 24 shows as 'Y'.
 				throw new System.Exception(string.Concat(new string[]
 				{
 					" convert failure : excel(X_BattlePassLevelUpReward).sheet(Data) row:",
-					(num + 1).ToString(),
+					(row + 1).ToString(),
 					" col:",
-					System.Convert.ToChar(num2 + 65).ToString(),
+					System.Convert.ToChar(col + 65).ToString(),
 					"\n",
 					ex.ToString()
 				}));

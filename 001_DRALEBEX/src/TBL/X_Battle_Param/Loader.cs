@@ -33,24 +33,24 @@ namespace TBL.X_Battle_Param
 		{
 			if (File.Exists(fileName))
 			{
-				bool flag = true;
-				BinaryReader binaryReader = new BinaryReader(File.OpenRead(fileName));
-				BinaryReader binaryReader2 = new BinaryReader(File.OpenRead(tempFileName));
-				if (binaryReader.BaseStream.Length != binaryReader2.BaseStream.Length)
+				bool isSame = true;
+				BinaryReader fileReader = new BinaryReader(File.OpenRead(fileName));
+				BinaryReader tempReader = new BinaryReader(File.OpenRead(tempFileName));
+				if (fileReader.BaseStream.Length != tempReader.BaseStream.Length)
 				{
-					flag = false;
+					isSame = false;
 				}
-				while (flag && binaryReader.BaseStream.Length > binaryReader.BaseStream.Position)
+				while (isSame && fileReader.BaseStream.Length > fileReader.BaseStream.Position)
 				{
-					if (binaryReader.ReadByte() != binaryReader2.ReadByte())
+					if (fileReader.ReadByte() != tempReader.ReadByte())
 					{
-						flag = false;
+						isSame = false;
 						break;
 					}
 				}
-				binaryReader.BaseStream.Close();
-				binaryReader2.BaseStream.Close();
-				if (!flag)
+				fileReader.BaseStream.Close();
+				tempReader.BaseStream.Close();
+				if (!isSame)
 				{
 					File.Copy(tempFileName, fileName, true);
 				}
@@ -84,19 +84,19 @@ namespace TBL.X_Battle_Param
 			if (language.Length > 0)
 			{
 			}
-			byte[] array = new byte[1024];
+			byte[] buffer = new byte[1024];
 			ReaL.Packet packet = new ReaL.Packet();
 			ReaL.PacketBuffer packetBuffer = new ReaL.PacketBuffer();
 			packetBuffer.Init();
-			int num = 1;
-			// Loops until a read returns 0 or an exception sets num to 0; records decoded before a
+			int readSize = 1;
+			// Loops until a read returns 0 or an exception sets readSize to 0; records decoded before a
 			// failure stay loaded.
-			while (num > 0)
+			while (readSize > 0)
 			{
 				try
 				{
-					num = stream.Read(array, 0, array.GetLength(0));
-					packetBuffer.addBuffer(array, num);
+					readSize = stream.Read(buffer, 0, buffer.GetLength(0));
+					packetBuffer.addBuffer(buffer, readSize);
 					while (packetBuffer.readPacket(ref packet))
 					{
 						ReaL.Protocol protocol = ReaL.ProtocolBroker.createProtocol(packet);
@@ -104,19 +104,19 @@ namespace TBL.X_Battle_Param
 						{
 							break;
 						}
-						string text = protocol.repository_id();
+						string repositoryId = protocol.repository_id();
 						// Only packets with this table's repository id are added; others in the
 						// stream are passed over.
-						if (text != null && text == "TBL.X_Battle_Param.Data")
+						if (repositoryId != null && repositoryId == "TBL.X_Battle_Param.Data")
 						{
 							Data.Add((protocol as Data.Values));
 						}
 					}
 				}
-				catch (System.Exception value)
+				catch (System.Exception e)
 				{
-					System.Console.WriteLine(value);
-					num = 0;
+					System.Console.WriteLine(e);
+					readSize = 0;
 				}
 			}
 			stream.Close();
