@@ -65,10 +65,10 @@ namespace TBL.X_AI
 
                     // A duplicate id is only logged, not rejected; Add still stores it and map
                     // keeps the last one.
-                    foreach (Data.Values item2 in list)
+                    foreach (Data.Values existing in list)
                     {
-                        if (item2.id == item.id)
-                            Console.WriteLine("Data.id:" + item2.id.ToString() + ") Duplicated!!");
+                        if (existing.id == item.id)
+                            Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
                     }
 
                     Add(item);

@@ -189,10 +189,10 @@ namespace TBL.X_AIName
                     item.name = Convert.ToString(sheet[row, 1]); col++;
 
                     // Duplicates are only logged; map keeps the last row with that id.
-                    foreach (Data.Values item2 in list)
+                    foreach (Data.Values existing in list)
                     {
-                        if (item2.id == item.id)
-                            Console.WriteLine("Data.id:" + item2.id.ToString() + ") Duplicated!!");
+                        if (existing.id == item.id)
+                            Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
                     }
 
                     Add(item);

@@ -189,10 +189,10 @@ namespace TBL.X_AIParameter
 
                     // Scanning the whole list per row makes duplicate checking quadratic, and
                     // duplicates are still added.
-                    foreach (Data.Values item2 in list)
+                    foreach (Data.Values existing in list)
                     {
-                        if (item2.id == item.id)
-                            Console.WriteLine("Data.id:" + item2.id.ToString() + ") Duplicated!!");
+                        if (existing.id == item.id)
+                            Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
                     }
 
                     Add(item);

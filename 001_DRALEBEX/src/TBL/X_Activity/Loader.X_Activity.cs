@@ -194,10 +194,10 @@ namespace TBL.X_Activity
                     // name is read as an int, so a text name in column N fails the import.
                     item.name = Convert.ToInt32(sheet[row, 13]); col++;
 
-                    foreach (Data.Values item2 in list)
+                    foreach (Data.Values existing in list)
                     {
-                        if (item2.id == item.id)
-                            Console.WriteLine("Data.id:" + item2.id.ToString() + ") Duplicated!!");
+                        if (existing.id == item.id)
+                            Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
                     }
 
                     Add(item);

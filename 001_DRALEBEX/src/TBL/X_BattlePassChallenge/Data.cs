@@ -224,14 +224,14 @@ namespace TBL.X_BattlePassChallenge
 					values.Max_progress = System.Convert.ToInt32(sheet[row, 6]);
 					col++;
 					// Duplicates are only logged, not rejected; the row is still added.
-					foreach (Data.Values values2 in Data.list)
+					foreach (Data.Values existing in Data.list)
 					{
-						if (values2.ID == values.ID)
+						if (existing.ID == values.ID)
 						{
 							System.Console.WriteLine(string.Concat(new string[]
 							{
 								"Data.ID:",
-								values2.ID.ToString(),
+								existing.ID.ToString(),
 								") Duplicated!!"
 							}));
 						}

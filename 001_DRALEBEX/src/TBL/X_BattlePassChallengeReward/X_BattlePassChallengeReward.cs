@@ -342,14 +342,14 @@ namespace TBL.X_BattlePassChallengeReward
 					col++;
 					values.Reward_Count = System.Convert.ToInt32(sheet[row, 6]);
 					col++;
-					foreach (Data.Values values2 in Data.list)
+					foreach (Data.Values existing in Data.list)
 					{
-						if (values2.ID == values.ID)
+						if (existing.ID == values.ID)
 						{
 							System.Console.WriteLine(string.Concat(new string[]
 							{
 								"Data.ID:",
-								values2.ID.ToString(),
+								existing.ID.ToString(),
 								") Duplicated!!"
 							}));
 						}

@@ -451,14 +451,14 @@ namespace TBL.X_BattlePassLevelUpReward
 					// numeric conversion.
 					values.BackgroundID = System.Convert.ToString(sheet[row, 24]);
 					col++;
-					foreach (Data.Values values2 in Data.list)
+					foreach (Data.Values existing in Data.list)
 					{
-						if (values2.Id == values.Id)
+						if (existing.Id == values.Id)
 						{
 							System.Console.WriteLine(string.Concat(new string[]
 							{
 								"Data.Id:",
-								values2.Id.ToString(),
+								existing.Id.ToString(),
 								") Duplicated!!"
 							}));
 						}

@@ -200,10 +200,10 @@ namespace TBL.X_EntityType {
 				
 					// A duplicate id is only printed; the row is still added, so list holds both
 					// and map keeps the later one.
-					foreach (Values tmp in list)
+					foreach (Values existing in list)
 					{
-						if (tmp.id == row_data.id) {
-							Console.WriteLine("Data.id:" + tmp.id + ") Duplicated!!");
+						if (existing.id == row_data.id) {
+							Console.WriteLine("Data.id:" + existing.id + ") Duplicated!!");
 						}
 					}
 				

@@ -144,10 +144,10 @@ namespace TBL.X_EventActivity {
 					currCol += 1;
 				
 					// A duplicate Activity is only printed; nothing stops the load.
-					foreach (Values tmp in list)
+					foreach (Values existing in list)
 					{
-						if (tmp.Activity == row_data.Activity) {
-							Console.WriteLine("Data.Activity:" + tmp.Activity + ") Duplicated!!");
+						if (existing.Activity == row_data.Activity) {
+							Console.WriteLine("Data.Activity:" + existing.Activity + ") Duplicated!!");
 						}
 					}
 				

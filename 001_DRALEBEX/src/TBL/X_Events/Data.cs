@@ -145,10 +145,10 @@ namespace TBL.X_Events {
 				
 					// A duplicate id is printed but the row is still added; map keeps the last
 					// one.
-					foreach (Values tmp in list)
+					foreach (Values existing in list)
 					{
-						if (tmp.id == row_data.id) {
-							Console.WriteLine("Data.id:" + tmp.id + ") Duplicated!!");
+						if (existing.id == row_data.id) {
+							Console.WriteLine("Data.id:" + existing.id + ") Duplicated!!");
 						}
 					}
 				

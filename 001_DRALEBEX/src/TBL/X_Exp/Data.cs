@@ -203,10 +203,10 @@ namespace TBL.X_Exp {
 					currCol += 1;
 				
 					// Duplicate ids are only printed; list keeps every row and map keeps the last.
-					foreach (Values tmp in list)
+					foreach (Values existing in list)
 					{
-						if (tmp.id == row_data.id) {
-							Console.WriteLine("Data.id:" + tmp.id + ") Duplicated!!");
+						if (existing.id == row_data.id) {
+							Console.WriteLine("Data.id:" + existing.id + ") Duplicated!!");
 						}
 					}
 				

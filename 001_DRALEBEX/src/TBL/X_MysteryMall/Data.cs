@@ -195,7 +195,7 @@ namespace TBL.X_MysteryMall {
 
 					// A duplicate id is only logged and still added, which scans the whole list
 					// once per row.
-					foreach( Values tmp in list ) if( tmp.id == item.id ) Console.WriteLine( "Data.id:" + tmp.id.ToString() + ") Duplicated!!" );
+					foreach( Values existing in list ) if( existing.id == item.id ) Console.WriteLine( "Data.id:" + existing.id.ToString() + ") Duplicated!!" );
 					Add( item );
 				}
 			} catch( Exception e ) {

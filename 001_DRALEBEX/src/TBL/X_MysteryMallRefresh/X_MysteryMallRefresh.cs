@@ -258,7 +258,7 @@ namespace TBL.X_MysteryMallRefresh {
 
 
 					// Duplicates are only logged, never rejected.
-					foreach( Values tmp in list ) if( tmp.id == item.id ) Console.WriteLine( "Data.id:" + tmp.id.ToString() + ") Duplicated!!" );
+					foreach( Values existing in list ) if( existing.id == item.id ) Console.WriteLine( "Data.id:" + existing.id.ToString() + ") Duplicated!!" );
 					Add( item );
 				}
 			} catch( Exception e ) {

@@ -247,11 +247,11 @@ skill_id = arg.skill_id;
 					item.id = Convert.ToInt32( arr[row, 0] ); ++col;
 					item.name = Convert.ToString( arr[row, 1] ); ++col;
 					item.skill_id = Convert.ToInt32( arr[row, 2] ); ++col;
-					foreach (Values item_item in list)
+					foreach (Values existing in list)
 					{
-						if (item_item.id == item.id)
+						if (existing.id == item.id)
 						{
-							Console.WriteLine("Data.id:" + item_item.id.ToString() + ") Duplicated!!");
+							Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
 						}
 					}
 					Add(item);

@@ -254,11 +254,11 @@ item_id = arg.item_id;
 					item.group_id = Convert.ToInt32( arr[row, 1] ); ++col;
 					item.sequence = Convert.ToInt32( arr[row, 2] ); ++col;
 					item.item_id = Convert.ToInt32( arr[row, 3] ); ++col;
-					foreach (Values item_item in list)
+					foreach (Values existing in list)
 					{
-						if (item_item.id == item.id)
+						if (existing.id == item.id)
 						{
-							Console.WriteLine("Data.id:" + item_item.id.ToString() + ") Duplicated!!");
+							Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
 						}
 					}
 					Add(item);

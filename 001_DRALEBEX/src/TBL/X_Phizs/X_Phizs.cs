@@ -240,11 +240,11 @@ desciption = arg.desciption;
 		 
 					item.id = Convert.ToString( arr[row, 0] ); ++col;
 					item.desciption = Convert.ToString( arr[row, 1] ); ++col;
-					foreach (Values item_item in list)
+					foreach (Values existing in list)
 					{
-						if (item_item.id == item.id)
+						if (existing.id == item.id)
 						{
-							Console.WriteLine("Data.id:" + item_item.id.ToString() + ") Duplicated!!");
+							Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
 						}
 					}
 					Add(item);

@@ -261,11 +261,11 @@ repeat_restore_num = arg.repeat_restore_num;
 					item.season_expire = Convert.ToInt32( arr[row, 3] ); ++col;
 					item.repeat_restore_item = Convert.ToInt32( arr[row, 4] ); ++col;
 					item.repeat_restore_num = Convert.ToInt32( arr[row, 5] ); ++col;
-					foreach (Values item_item in list)
+					foreach (Values existing in list)
 					{
-						if (item_item.id == item.id)
+						if (existing.id == item.id)
 						{
-							Console.WriteLine("Data.id:" + item_item.id.ToString() + ") Duplicated!!");
+							Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
 						}
 					}
 					Add(item);

@@ -167,9 +167,9 @@ namespace TBL.X_RaffleItem {
 					u.weight =  System.Convert.ToInt32 ( t[row, 5]);col++;
 					u.background =  System.Convert.ToInt32 ( t[row, 6]);col++;
 					// Duplicates are only reported to the console; the row is still added.
-					foreach( Data.Values tttt in list ) {
-						if( tttt.id == u.id ) {
-							Console.WriteLine( "Data.id:" + tttt.id.ToString() + ") Duplicated!!"); 
+					foreach( Data.Values existing in list ) {
+						if( existing.id == u.id ) {
+							Console.WriteLine( "Data.id:" + existing.id.ToString() + ") Duplicated!!"); 
 						}
 					}
 					Add( u );

@@ -239,9 +239,9 @@ namespace TBL.X_RaffleItemController {
 					u.start_time_dt =  System.Convert.ToString ( t[row, 1]);col++;
 					u.end_time_dt =  System.Convert.ToString ( t[row, 2]);col++;
 					// Duplicate group_ids are reported but still added.
-					foreach( Data.Values tttt in list ) {
-						if( tttt.group_id == u.group_id ) {
-							Console.WriteLine( "Data.group_id:" + tttt.group_id.ToString() + ") Duplicated!!"); 
+					foreach( Data.Values existing in list ) {
+						if( existing.group_id == u.group_id ) {
+							Console.WriteLine( "Data.group_id:" + existing.group_id.ToString() + ") Duplicated!!"); 
 						}
 					}
 					Add( u );

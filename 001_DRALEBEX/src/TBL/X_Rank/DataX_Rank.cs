@@ -346,9 +346,9 @@ namespace TBL.X_Rank {
 					u.week_reward_count[1] =  System.Convert.ToInt32 ( t[row, 16]);col++;
 					u.reset_index_id =  System.Convert.ToInt32 ( t[row, 17]);col++;
 					// Duplicate ids are only logged; the row is still kept.
-					foreach( Data.Values tttt in list ) {
-						if( tttt.id == u.id ) {
-							Console.WriteLine( "Data.id:" + tttt.id.ToString() + ") Duplicated!!"); 
+					foreach( Data.Values existing in list ) {
+						if( existing.id == u.id ) {
+							Console.WriteLine( "Data.id:" + existing.id.ToString() + ") Duplicated!!"); 
 						}
 					}
 					Add( u );

@@ -476,10 +476,10 @@ namespace TBL.X_Skin
 						
 					// Duplicates are only logged. The row is still added, so loading does not stop
 					// on a repeated id.
-					foreach (Data.Values lit in list)
+					foreach (Data.Values existing in list)
 					{
-						if (lit.id == item.id)
-							Console.WriteLine("Data.id:" + lit.id.ToString() + ") Duplicated!!");
+						if (existing.id == item.id)
+							Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
 					}
 					
 					Add (item);

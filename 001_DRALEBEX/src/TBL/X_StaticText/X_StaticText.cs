@@ -416,10 +416,10 @@ namespace TBL.X_StaticText
 					col++;
 						
 					// A repeated id is logged but still added, and map keeps the later row.
-					foreach (Data.Values lit in list)
+					foreach (Data.Values existing in list)
 					{
-						if (lit.id == item.id)
-							Console.WriteLine("Data.id:" + lit.id.ToString() + ") Duplicated!!");
+						if (existing.id == item.id)
+							Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
 					}
 					
 					Add (item);

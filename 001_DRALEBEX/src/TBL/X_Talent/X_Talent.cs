@@ -339,10 +339,10 @@ namespace TBL.X_Talent
 						
 					// Duplicate ids are logged only. The later row wins in map, while list keeps
 					// both.
-					foreach (Data.Values lit in list)
+					foreach (Data.Values existing in list)
 					{
-						if (lit.id == item.id)
-							Console.WriteLine("Data.id:" + lit.id.ToString() + ") Duplicated!!");
+						if (existing.id == item.id)
+							Console.WriteLine("Data.id:" + existing.id.ToString() + ") Duplicated!!");
 					}
 					
 					Add (item);
