@@ -61,12 +61,12 @@ namespace TBL.X_FunctionOpen
 			/// </summary>
 			public bool Compare(Values arg)
 			{
-				bool b = true;
-				b &= this.mode_id == arg.mode_id;
-				b &= this.level == arg.level;
-				b &= this.condition[0] == arg.condition[0];
-				b &= this.condition[1] == arg.condition[1];
-				return b;
+				bool isSame = true;
+				isSame &= this.mode_id == arg.mode_id;
+				isSame &= this.level == arg.level;
+				isSame &= this.condition[0] == arg.condition[0];
+				isSame &= this.condition[1] == arg.condition[1];
+				return isSame;
 			}
 			public override void WritePacket(Packet packet)
 			{

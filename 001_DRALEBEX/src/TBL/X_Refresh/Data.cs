@@ -96,16 +96,16 @@ public class Data
 			refresh_price = arg.refresh_price;
 		}
 		/// <summary>
-		/// Returns true only when every field matches, despite the variable name.
+		/// Returns true only when every field matches.
 		/// </summary>
 		public bool Compare( Values arg )
 		{
-			bool isDif = true;
-			isDif &= (id == arg.id);
-			isDif &= (type == arg.type);
-			isDif &= (refresh_time == arg.refresh_time);
-			isDif &= (refresh_price == arg.refresh_price);
-			return isDif;
+			bool isSame = true;
+			isSame &= (id == arg.id);
+			isSame &= (type == arg.type);
+			isSame &= (refresh_time == arg.refresh_time);
+			isSame &= (refresh_price == arg.refresh_price);
+			return isSame;
 		}
 		/// <summary>
 		/// The base protocol data is written before the fields, and Read expects the fields in

@@ -234,17 +234,17 @@ public class Data
 		/// </summary>
 		public bool Compare( Values arg )
 		{
-			bool isDif = true;
-			isDif &= (id == arg.id);
-			isDif &= (man_name_1_CNH == arg.man_name_1_CNH);
-			isDif &= (man_name_2_CNH == arg.man_name_2_CNH);
-			isDif &= (man_name_1_EN == arg.man_name_1_EN);
-			isDif &= (man_name_2_EN == arg.man_name_2_EN);
-			isDif &= (female_name_1_CNH == arg.female_name_1_CNH);
-			isDif &= (female_name_2_CNH == arg.female_name_2_CNH);
-			isDif &= (female_name_1_EN == arg.female_name_1_EN);
-			isDif &= (female_name_2_EN == arg.female_name_2_EN);
-			return isDif;
+			bool isSame = true;
+			isSame &= (id == arg.id);
+			isSame &= (man_name_1_CNH == arg.man_name_1_CNH);
+			isSame &= (man_name_2_CNH == arg.man_name_2_CNH);
+			isSame &= (man_name_1_EN == arg.man_name_1_EN);
+			isSame &= (man_name_2_EN == arg.man_name_2_EN);
+			isSame &= (female_name_1_CNH == arg.female_name_1_CNH);
+			isSame &= (female_name_2_CNH == arg.female_name_2_CNH);
+			isSame &= (female_name_1_EN == arg.female_name_1_EN);
+			isSame &= (female_name_2_EN == arg.female_name_2_EN);
+			return isSame;
 		}
 		/// <summary>
 		/// The base protocol data comes first, then the fields in the same order that Read consumes

@@ -244,29 +244,29 @@ public class Data
 		/// </summary>
 		public bool Compare( Values arg )
 		{
-			bool isDif = true;
-			isDif &= (id == arg.id);
-			isDif &= (name == arg.name);
-			isDif &= (desciption == arg.desciption);
-			isDif &= (type == arg.type);
-			isDif &= (level == arg.level);
-			isDif &= (type2 == arg.type2);
-			isDif &= (fn_type[0] == arg.fn_type[0]);
-			isDif &= (fn_type[1] == arg.fn_type[1]);
-			isDif &= (fn_type[2] == arg.fn_type[2]);
-			isDif &= (fn_value[0] == arg.fn_value[0]);
-			isDif &= (fn_value[1] == arg.fn_value[1]);
-			isDif &= (fn_value[2] == arg.fn_value[2]);
-			isDif &= (fn_value_type[0] == arg.fn_value_type[0]);
-			isDif &= (fn_value_type[1] == arg.fn_value_type[1]);
-			isDif &= (fn_value_type[2] == arg.fn_value_type[2]);
-			isDif &= (fn_desciption[0] == arg.fn_desciption[0]);
-			isDif &= (fn_desciption[1] == arg.fn_desciption[1]);
-			isDif &= (fn_desciption[2] == arg.fn_desciption[2]);
-			isDif &= (price1 == arg.price1);
-			isDif &= (price2 == arg.price2);
-			isDif &= (icon == arg.icon);
-			return isDif;
+			bool isSame = true;
+			isSame &= (id == arg.id);
+			isSame &= (name == arg.name);
+			isSame &= (desciption == arg.desciption);
+			isSame &= (type == arg.type);
+			isSame &= (level == arg.level);
+			isSame &= (type2 == arg.type2);
+			isSame &= (fn_type[0] == arg.fn_type[0]);
+			isSame &= (fn_type[1] == arg.fn_type[1]);
+			isSame &= (fn_type[2] == arg.fn_type[2]);
+			isSame &= (fn_value[0] == arg.fn_value[0]);
+			isSame &= (fn_value[1] == arg.fn_value[1]);
+			isSame &= (fn_value[2] == arg.fn_value[2]);
+			isSame &= (fn_value_type[0] == arg.fn_value_type[0]);
+			isSame &= (fn_value_type[1] == arg.fn_value_type[1]);
+			isSame &= (fn_value_type[2] == arg.fn_value_type[2]);
+			isSame &= (fn_desciption[0] == arg.fn_desciption[0]);
+			isSame &= (fn_desciption[1] == arg.fn_desciption[1]);
+			isSame &= (fn_desciption[2] == arg.fn_desciption[2]);
+			isSame &= (price1 == arg.price1);
+			isSame &= (price2 == arg.price2);
+			isSame &= (icon == arg.icon);
+			return isSame;
 		}
 		public override void WritePacket( ReaL.Packet packet )
 		{
