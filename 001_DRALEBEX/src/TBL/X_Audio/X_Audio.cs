@@ -207,15 +207,15 @@ namespace TBL.X_Audio
             }
             public static void Write(ReaL.Packet packet, TBL.X_Audio.Data.Values arg)
             {
-                int tmp;
+                int pathCount;
                 ReaL.Protocol.Write(packet, arg.id);
                 ReaL.Protocol.Write(packet, arg.Description);
                 ReaL.Protocol.Write(packet, arg.Audio_Count);
                 ReaL.Protocol.Write(packet, arg.Audio_mode);
                 // The array length is written before the items, and Read depends on that count to
                 // know how many strings follow.
-                tmp = arg.Path.Length;
-                ReaL.Protocol.Write(packet, tmp);
+                pathCount = arg.Path.Length;
+                ReaL.Protocol.Write(packet, pathCount);
                 foreach (var val in arg.Path)
                 {
                     ReaL.Protocol.Write(packet, val);
@@ -223,16 +223,16 @@ namespace TBL.X_Audio
             }
             public static void Read(ReaL.Packet packet, ref TBL.X_Audio.Data.Values arg)
             {
-                int tmp;
+                int pathCount;
                 ReaL.Protocol.Read(packet, ref arg.id);
                 ReaL.Protocol.Read(packet, ref arg.Description);
                 ReaL.Protocol.Read(packet, ref arg.Audio_Count);
                 ReaL.Protocol.Read(packet, ref arg.Audio_mode);
-                tmp = 0;
-                ReaL.Protocol.Read(packet, ref tmp);
+                pathCount = 0;
+                ReaL.Protocol.Read(packet, ref pathCount);
                 // The count comes from the file, but Path always holds five slots, so a count
                 // above 5 would index past the array.
-                for (int i = 0; i < tmp; i++)
+                for (int i = 0; i < pathCount; i++)
                 {
                     ReaL.Protocol.Read(packet, ref arg.Path[i]);
                 }

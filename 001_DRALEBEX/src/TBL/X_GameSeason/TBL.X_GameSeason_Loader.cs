@@ -35,14 +35,14 @@ namespace TBL.X_GameSeason
                 bool isSame = true;
 
                 BinaryReader org = new BinaryReader(File.OpenRead(fileName));
-                BinaryReader temp = new BinaryReader(File.OpenRead(tempFileName));
+                BinaryReader tempReader = new BinaryReader(File.OpenRead(tempFileName));
                 // Files of different length always differ, so the byte loop is skipped.
-                if (org.BaseStream.Length != temp.BaseStream.Length)
+                if (org.BaseStream.Length != tempReader.BaseStream.Length)
                     isSame = false;
 
                 while (isSame && org.BaseStream.Length > org.BaseStream.Position)
                 {
-                    if (org.ReadByte() != temp.ReadByte())
+                    if (org.ReadByte() != tempReader.ReadByte())
                     {
                         isSame = false;
                         break;
@@ -51,7 +51,7 @@ namespace TBL.X_GameSeason
                 // Both streams are closed before File.Copy, so the target is not held open when it
                 // is overwritten.
                 org.BaseStream.Close();
-                temp.BaseStream.Close();
+                tempReader.BaseStream.Close();
                 if (!isSame)
                     File.Copy(tempFileName, fileName, true);
             }
@@ -60,14 +60,14 @@ namespace TBL.X_GameSeason
         }
         public void WriteFile(string path)
         {
-            string temp = Path.GetTempFileName();
-            FileStream stream = new FileStream(temp, FileMode.Create);
+            string tempFileName = Path.GetTempFileName();
+            FileStream stream = new FileStream(tempFileName, FileMode.Create);
 			TBL.X_GameSeason.Data.WriteFile(stream);
             stream.Close();
             // Adding a backslash makes GetDirectoryName return path itself, so the file is written
             // inside that folder.
-            CheckReplaceFile(temp, Path.GetDirectoryName(path + @"\") + @"\X_GameSeason.bytes");
-            File.Delete(temp);
+            CheckReplaceFile(tempFileName, Path.GetDirectoryName(path + @"\") + @"\X_GameSeason.bytes");
+            File.Delete(tempFileName);
         }
 
         public string GetFileName()

@@ -297,8 +297,8 @@ public class Data
 		}
 		public override void ReadPacket(ReaL.Packet packet)
 		{
-			Values temp = this;
-			Read(packet, ref temp);
+			Values self = this;
+			Read(packet, ref self);
 		}
 		/// <summary>
 		/// Field order is the wire format: Read must follow it exactly, and each array is preceded

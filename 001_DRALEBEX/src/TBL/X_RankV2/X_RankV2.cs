@@ -40,14 +40,14 @@ namespace TBL.X_RankV2
 			{
 				bool isSame = true;
 				System.IO.BinaryReader src = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
-				System.IO.BinaryReader tmp = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
-				if (src.BaseStream.Length != tmp.BaseStream.Length)
+				System.IO.BinaryReader tempReader = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
+				if (src.BaseStream.Length != tempReader.BaseStream.Length)
 					isSame = false;
 				// This loop runs only when the lengths match, so reading both files byte for byte
 				// stays in step.
 				while(isSame && src.BaseStream.Length > src.BaseStream.Position)
 				{
-					if (src.ReadByte() != tmp.ReadByte())
+					if (src.ReadByte() != tempReader.ReadByte())
 					{
 						isSame = false;
 						break;
@@ -56,7 +56,7 @@ namespace TBL.X_RankV2
 				// Both streams are closed before the copy, because the target file cannot be
 				// overwritten while it is still open here.
 				src.BaseStream.Close();
-				tmp.BaseStream.Close();
+				tempReader.BaseStream.Close();
 				if (isSame == false)
 					System.IO.File.Copy(tempFileName, fileName, true);
 			}

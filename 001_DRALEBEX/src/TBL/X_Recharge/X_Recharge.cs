@@ -39,21 +39,21 @@ namespace TBL.X_Recharge
 			{
 				bool isSame = true;
 				System.IO.BinaryReader src = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
-				System.IO.BinaryReader tmp = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
+				System.IO.BinaryReader tempReader = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 				// A different length sends the method straight to the copy without comparing
 				// bytes.
-				if (src.BaseStream.Length != tmp.BaseStream.Length)
+				if (src.BaseStream.Length != tempReader.BaseStream.Length)
 					isSame = false;
 				while(isSame && src.BaseStream.Length > src.BaseStream.Position)
 				{
-					if (src.ReadByte() != tmp.ReadByte())
+					if (src.ReadByte() != tempReader.ReadByte())
 					{
 						isSame = false;
 						break;
 					}
 				}
 				src.BaseStream.Close();
-				tmp.BaseStream.Close();
+				tempReader.BaseStream.Close();
 				if (isSame == false)
 					System.IO.File.Copy(tempFileName, fileName, true);
 			}

@@ -37,19 +37,19 @@ namespace TBL.X_Refresh
 			{
 				bool isSame = true;
 				System.IO.BinaryReader src = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
-				System.IO.BinaryReader tmp = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
-				if (src.BaseStream.Length != tmp.BaseStream.Length)
+				System.IO.BinaryReader tempReader = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
+				if (src.BaseStream.Length != tempReader.BaseStream.Length)
 					isSame = false;
 				while(isSame && src.BaseStream.Length > src.BaseStream.Position)
 				{
-					if (src.ReadByte() != tmp.ReadByte())
+					if (src.ReadByte() != tempReader.ReadByte())
 					{
 						isSame = false;
 						break;
 					}
 				}
 				src.BaseStream.Close();
-				tmp.BaseStream.Close();
+				tempReader.BaseStream.Close();
 				if (isSame == false)
 					System.IO.File.Copy(tempFileName, fileName, true);
 			}

@@ -65,7 +65,7 @@ public class Loader : ReaL.ILoader {
 	public void ReadFile(System.IO.Stream stream, string language) {
 		if(language.Length > 0) {
 		}
-		byte[] temp = new byte[1024];
+		byte[] buffer = new byte[1024];
 		ReaL.Packet packet = new ReaL.Packet();
 		ReaL.PacketBuffer packet_buffer = new ReaL.PacketBuffer();
 		packet_buffer.Init();
@@ -76,8 +76,8 @@ public class Loader : ReaL.ILoader {
 			{
 				// Reading stops when Read returns 0; a packet cut across two reads is finished
 				// from the next read.
-				length = stream.Read(temp, 0, temp.GetLength(0));
-				packet_buffer.addBuffer(temp,length);
+				length = stream.Read(buffer, 0, buffer.GetLength(0));
+				packet_buffer.addBuffer(buffer,length);
 				while(packet_buffer.readPacket(ref packet))
 				{
 					ReaL.Protocol protocol = ReaL.ProtocolBroker.createProtocol(packet);		

@@ -58,7 +58,7 @@ public class Loader : ReaL.ILoader {
 	public void ReadFile(System.IO.Stream stream, string language) {
 		if(language.Length > 0) {
 		}
-		byte[] temp = new byte[1024];
+		byte[] buffer = new byte[1024];
 		ReaL.Packet packet = new ReaL.Packet();
 		ReaL.PacketBuffer packet_buffer = new ReaL.PacketBuffer();
 		packet_buffer.Init();
@@ -69,8 +69,8 @@ public class Loader : ReaL.ILoader {
 			{
 				// Partial packets wait in packet_buffer until the rest arrives; a read of 0 ends
 				// the loop.
-				length = stream.Read(temp, 0, temp.GetLength(0));
-				packet_buffer.addBuffer(temp,length);
+				length = stream.Read(buffer, 0, buffer.GetLength(0));
+				packet_buffer.addBuffer(buffer,length);
 				while(packet_buffer.readPacket(ref packet))
 				{
 					ReaL.Protocol protocol = ReaL.ProtocolBroker.createProtocol(packet);		
