@@ -31,9 +31,7 @@ public class LongLongList
         for(int i = 0; i < arg.elementVector.Count; ++i)
         {
             System.Int64 element = arg.elementVector[i];
-            System.Int64 temp = 0;
-            temp = element;
-            elementVector.Add(temp);
+            elementVector.Add(element);
         }
     }
     
@@ -108,9 +106,7 @@ public class FloatList
         for(int i = 0; i < arg.elementVector.Count; ++i)
         {
             System.Single element = arg.elementVector[i];
-            System.Single temp = 0;
-            temp = element;
-            elementVector.Add(temp);
+            elementVector.Add(element);
         }
     }
     
@@ -184,9 +180,7 @@ public class DoubleList
         for(int i = 0; i < arg.elementVector.Count; ++i)
         {
             System.Double element = arg.elementVector[i];
-            System.Double temp = 0;
-            temp = element;
-            elementVector.Add(temp);
+            elementVector.Add(element);
         }
     }
     
@@ -445,9 +439,9 @@ public class SystemDateTimeList
         for(int i = 0; i < arg.elementVector.Count; ++i)
         {
             SystemDateTime element = arg.elementVector[i];
-            SystemDateTime temp = new SystemDateTime();
-            temp.CopyFrom(element);
-            elementVector.Add(temp);
+            SystemDateTime copy = new SystemDateTime();
+            copy.CopyFrom(element);
+            elementVector.Add(copy);
         }
     }
     
