@@ -35,10 +35,10 @@ public class LifeBarPowerBar : MonoBehaviour,IDisposable
 
         PowerBar_Purple.gameObject.SetActive2(false);
 
-        TBL.X_Hero.Data.Values tmp;
-        if (TBL.X_Hero.Data.map.TryGetValue(heroID, out tmp))
+        TBL.X_Hero.Data.Values heroData;
+        if (TBL.X_Hero.Data.map.TryGetValue(heroID, out heroData))
         {
-            mSpecailPowerPercent = tmp.strength_power_percent;
+            mSpecailPowerPercent = heroData.strength_power_percent;
         }
 
         if (entity.Model.IsPlayer())

@@ -46,11 +46,11 @@ namespace LBehaviorTree
                     continue;
                 }
                 // Handle
-                var tmp = (buff.Center - position).fastSqrMagnitude;
-                if (tmp < distance)
+                var sqrDistance = (buff.Center - position).fastSqrMagnitude;
+                if (sqrDistance < distance)
                 {
                     target = buff;
-                    distance = tmp;
+                    distance = sqrDistance;
                 }
             }
 

@@ -156,11 +156,11 @@ namespace LBehaviorTree
                 {
                     // Squared distances are enough for a comparison and avoid a square root; for
                     // example offsets of 3 and 4 compare as 9 and 16.
-                    DRALEBEX.LFixed tmp = (this.resultList[i].OccupyPointPos - self.Transform.position).fastSqrMagnitude;
-                    if (tmp < dis)
+                    DRALEBEX.LFixed sqrDistance = (this.resultList[i].OccupyPointPos - self.Transform.position).fastSqrMagnitude;
+                    if (sqrDistance < dis)
                     {
                         result_pos = this.resultList[i].OccupyPointPos;
-                        dis = tmp;
+                        dis = sqrDistance;
                     }
                 }
             }
@@ -171,11 +171,11 @@ namespace LBehaviorTree
                 DRALEBEX.LFixed dis = DRALEBEX.LFixed.minValue;
                 for (int i = 0; i < this.resultList.Count; ++i)
                 {
-                    DRALEBEX.LFixed tmp = (this.resultList[i].OccupyPointPos - self.Transform.position).fastSqrMagnitude;
-                    if (tmp > dis)
+                    DRALEBEX.LFixed sqrDistance = (this.resultList[i].OccupyPointPos - self.Transform.position).fastSqrMagnitude;
+                    if (sqrDistance > dis)
                     {
                         result_pos = this.resultList[i].OccupyPointPos;
-                        dis = tmp;
+                        dis = sqrDistance;
                     }
                 }
             }
