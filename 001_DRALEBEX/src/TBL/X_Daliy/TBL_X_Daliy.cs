@@ -461,7 +461,7 @@ namespace TBL.X_Daliy
             /// 
             public override void ReadPacket(Packet packet)
             {
-                TBL.X_Daliy.Data.Values _self_ = (TBL.X_Daliy.Data.Values)this;
+                TBL.X_Daliy.Data.Values _self_ = this;
                 Read(packet, ref _self_);
             }
 

@@ -385,7 +385,7 @@ namespace TBL.X_Demo
             /// 
             public override void ReadPacket(Packet packet)
             {
-                TBL.X_Demo.Data.Values _self_ = (TBL.X_Demo.Data.Values)this;
+                TBL.X_Demo.Data.Values _self_ = this;
                 Read(packet, ref _self_);
             }
 

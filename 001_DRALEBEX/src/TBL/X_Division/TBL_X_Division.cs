@@ -380,7 +380,7 @@ namespace TBL.X_Division
             /// 
             public override void ReadPacket(Packet packet)
             {
-                TBL.X_Division.Data.Values _self_ = (TBL.X_Division.Data.Values)this;
+                TBL.X_Division.Data.Values _self_ = this;
                 Read(packet, ref _self_);
             }
 

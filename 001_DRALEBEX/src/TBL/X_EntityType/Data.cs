@@ -106,12 +106,12 @@ namespace TBL.X_EntityType {
 			public override void WritePacket(ReaL.Packet packet)
 			{
 				ReaL.Protocol.Write(packet, (ReaL.Protocol)this);
-				Write((ReaL.Packet)packet, (TBL.X_EntityType.Data.Values)this);
+				Write(packet, this);
 			}
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				TBL.X_EntityType.Data.Values arg = (TBL.X_EntityType.Data.Values)this;
-				Read((ReaL.Packet)packet, ref arg);
+				TBL.X_EntityType.Data.Values arg = this;
+				Read(packet, ref arg);
 			}
 			/// <summary>
 			/// Layout: id, then the immune count, then one Int32 per element. With 11 slots that is

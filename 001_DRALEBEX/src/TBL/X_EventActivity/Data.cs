@@ -73,12 +73,12 @@ namespace TBL.X_EventActivity {
 			public override void WritePacket(ReaL.Packet packet)
 			{
 				ReaL.Protocol.Write(packet, (ReaL.Protocol)this);
-				Write((ReaL.Packet)packet, (TBL.X_EventActivity.Data.Values)this);
+				Write(packet, this);
 			}
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				TBL.X_EventActivity.Data.Values arg = (TBL.X_EventActivity.Data.Values)this;
-				Read((ReaL.Packet)packet, ref arg);
+				TBL.X_EventActivity.Data.Values arg = this;
+				Read(packet, ref arg);
 			}
 			/// <summary>
 			/// Field order here must match Read exactly; the stream carries no field names.

@@ -79,12 +79,12 @@ namespace TBL.X_Events {
 			public override void WritePacket(ReaL.Packet packet)
 			{
 				ReaL.Protocol.Write(packet, (ReaL.Protocol)this);
-				Write((ReaL.Packet)packet, (TBL.X_Events.Data.Values)this);
+				Write(packet, this);
 			}
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				TBL.X_Events.Data.Values arg = (TBL.X_Events.Data.Values)this;
-				Read((ReaL.Packet)packet, ref arg);
+				TBL.X_Events.Data.Values arg = this;
+				Read(packet, ref arg);
 			}
 			/// <summary>
 			/// Order is id, desciption, icon; Read must keep this order.

@@ -100,12 +100,12 @@ namespace TBL.X_Exp {
 			public override void WritePacket(ReaL.Packet packet)
 			{
 				ReaL.Protocol.Write(packet, (ReaL.Protocol)this);
-				Write((ReaL.Packet)packet, (TBL.X_Exp.Data.Values)this);
+				Write(packet, this);
 			}
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				TBL.X_Exp.Data.Values arg = (TBL.X_Exp.Data.Values)this;
-				Read((ReaL.Packet)packet, ref arg);
+				TBL.X_Exp.Data.Values arg = this;
+				Read(packet, ref arg);
 			}
 			/// <summary>
 			/// Nine Int32 fields in this fixed order; Read must match it field for field.

@@ -72,12 +72,12 @@ namespace TBL.X_FleePunish {
 			public override void WritePacket(ReaL.Packet packet)
 			{
 				ReaL.Protocol.Write(packet, (ReaL.Protocol)this);
-				Write((ReaL.Packet)packet, (TBL.X_FleePunish.Data.Values)this);
+				Write(packet, this);
 			}
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				TBL.X_FleePunish.Data.Values arg = (TBL.X_FleePunish.Data.Values)this;
-				Read((ReaL.Packet)packet, ref arg);
+				TBL.X_FleePunish.Data.Values arg = this;
+				Read(packet, ref arg);
 			}
 			/// <summary>
 			/// Layout is desciption then param; Read must keep this order.

@@ -179,7 +179,7 @@ namespace TBL.X_Mall
 			
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				Values vo = (Values)this;
+				Values vo = this;
 				Read(packet, ref vo);
 			}
 	

@@ -201,7 +201,7 @@ namespace TBL.X_MallQuotaReset
 			
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				Values vo = (Values)this;
+				Values vo = this;
 				Read(packet, ref vo);
 			}
 	

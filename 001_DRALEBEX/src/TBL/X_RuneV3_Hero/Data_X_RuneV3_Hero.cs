@@ -212,7 +212,7 @@ namespace TBL.X_RuneV3_Hero {
 			}
 
 			public override void ReadPacket(ReaL.Packet packet) {
-				Data.Values info = (Data.Values)this;
+				Data.Values info = this;
 				Read(packet, ref info);
 			}
 			

@@ -158,7 +158,7 @@ namespace TBL.X_RuneV3_attri_des {
 			}
 
 			public override void ReadPacket(ReaL.Packet packet) {
-				Data.Values info = (Data.Values)this;
+				Data.Values info = this;
 				Read(packet, ref info);
 			}
 			
