@@ -30,9 +30,9 @@ public class SectorCtrl : MonoBehaviour
     /// One vertex per whole degree: the rim keeps an outer ring (0..359) and an inner ring
     /// (360..719), and the fill keeps a centre plus 360 points.
     /// </summary>
-    private const int number = 360;
+    private const int ringVertexCount = 360;
 
-    private const float numberF = 360;
+    private const float ringVertexCountF = 360;
 
     /// <summary>
     /// Builds the three meshes once, on the first SetData that changes anything; the Set methods
@@ -58,16 +58,16 @@ public class SectorCtrl : MonoBehaviour
         // The first 360 UVs sit on v=1 for the outer ring and the next 360 on v=0 for the inner
         // ring; u = i/360, so vertex 90 gets u=0.25.
         List<Vector2> SectorRimUv = new List<Vector2>();
-        for(int i = 0; i < number; i++)
+        for(int i = 0; i < ringVertexCount; i++)
         {
-            SectorRimUv.Add(new Vector2(i / numberF, 1));
+            SectorRimUv.Add(new Vector2(i / ringVertexCountF, 1));
         }
-        for(int i = 0; i < number; i++)
+        for(int i = 0; i < ringVertexCount; i++)
         {
-            SectorRimUv.Add(new Vector2(i / numberF, 0));
+            SectorRimUv.Add(new Vector2(i / ringVertexCountF, 0));
         }
 
-        SectorRimVertices = new Vector3[2 * number];
+        SectorRimVertices = new Vector3[2 * ringVertexCount];
         for (int i = 0, Length = SectorRimVertices.Length; i < Length; i++)
         {
             SectorRimVertices[i] = Vector3.zero;
@@ -75,7 +75,7 @@ public class SectorCtrl : MonoBehaviour
 
         // Room for two triangles per degree, 2160 indices. All-zero indices make every triangle
         // degenerate, so nothing draws until SetData.
-        SectorRimTriangles = new int[number * 2 * 3];
+        SectorRimTriangles = new int[ringVertexCount * 2 * 3];
         for (int i = 0, Length = SectorRimTriangles.Length; i < Length; i++)
         {
             SectorRimTriangles[i] = 0;
@@ -94,8 +94,8 @@ public class SectorCtrl : MonoBehaviour
 
         // Index 0 is the centre and 1..360 are the points at degrees 0..359, so there are at most
         // 360 triangles.
-        SectorFillVertices = new Vector3[number + 1];
-        SectorFillTriangles = new int[number * 3];
+        SectorFillVertices = new Vector3[ringVertexCount + 1];
+        SectorFillTriangles = new int[ringVertexCount * 3];
         for (int i = 0, Length = SectorFillTriangles.Length; i < Length; i++)
         {
             SectorFillTriangles[i] = 0;
@@ -209,7 +209,7 @@ public class SectorCtrl : MonoBehaviour
         }
         float fireRadiusBack = fireRadius - 1.0f;
         Vector3 v1 = Vector3.forward * fireRadius;
-        for (int i = 0; i < number; i++)
+        for (int i = 0; i < ringVertexCount; i++)
         {
             Quaternion q = Quaternion.Euler(0, i, 0);
             Vector3 v = q * v1;
@@ -217,11 +217,11 @@ public class SectorCtrl : MonoBehaviour
         }
 
         Vector3 v2 = Vector3.forward * (fireRadius - 1.0f);
-        for (int i = 0; i < number; i++)
+        for (int i = 0; i < ringVertexCount; i++)
         {
             Quaternion q = Quaternion.Euler(0, i, 0);
             Vector3 v = q * v2;
-            SectorRimVertices[number + i] = v;
+            SectorRimVertices[ringVertexCount + i] = v;
         }
 
         // This writes 12 indices per unit of Angle, so Angle must not exceed 180 to fit the 2160
@@ -237,16 +237,16 @@ public class SectorCtrl : MonoBehaviour
             SectorRimTriangles[index] = i + 1;
             index++;
 
-            SectorRimTriangles[index] = i + number;
+            SectorRimTriangles[index] = i + ringVertexCount;
             index++;
 
             SectorRimTriangles[index] = i + 1;
             index++;
 
-            SectorRimTriangles[index] = i + number + 1;
+            SectorRimTriangles[index] = i + ringVertexCount + 1;
             index++;
 
-            SectorRimTriangles[index] = i + number;
+            SectorRimTriangles[index] = i + ringVertexCount;
             index++;
 
         }
@@ -258,7 +258,7 @@ public class SectorCtrl : MonoBehaviour
         SectorRimTriangles[index] = 0;
         index++;
 
-        SectorRimTriangles[index] = 2 * number - 1;
+        SectorRimTriangles[index] = 2 * ringVertexCount - 1;
         index++;
 
         SectorRimTriangles[index] = 0;
@@ -274,22 +274,22 @@ public class SectorCtrl : MonoBehaviour
         // already covers 359..360.
         for (int i = 2; i <= Angle; i++)
         {
-            SectorRimTriangles[index] = number - i;
+            SectorRimTriangles[index] = ringVertexCount - i;
             index++;
 
-            SectorRimTriangles[index] = number - i + 1;
+            SectorRimTriangles[index] = ringVertexCount - i + 1;
             index++;
 
-            SectorRimTriangles[index] = 2 * number - i;
+            SectorRimTriangles[index] = 2 * ringVertexCount - i;
             index++;
 
-            SectorRimTriangles[index] = number - i + 1;
+            SectorRimTriangles[index] = ringVertexCount - i + 1;
             index++;
 
-            SectorRimTriangles[index] = 2 * number - i + 1;
+            SectorRimTriangles[index] = 2 * ringVertexCount - i + 1;
             index++;
 
-            SectorRimTriangles[index] = 2 * number - i;
+            SectorRimTriangles[index] = 2 * ringVertexCount - i;
             index++;
         }
 
@@ -316,7 +316,7 @@ public class SectorCtrl : MonoBehaviour
 
         SectorFillVertices[0] = Vector3.zero;
         Vector3 v1 = Vector3.forward * fireRadius;
-        for (int i = 0; i < number; i++)
+        for (int i = 0; i < ringVertexCount; i++)
         {
             Quaternion q = Quaternion.Euler(0, i, 0);
             Vector3 v = q * v1;
@@ -340,12 +340,12 @@ public class SectorCtrl : MonoBehaviour
             SectorFillTriangles[index] = 0;
             index++;
 
-            SectorFillTriangles[index] = number - i;
+            SectorFillTriangles[index] = ringVertexCount - i;
             index++;
 
             // For i = 0 this gives (360 % 360) + 1 = 1, the degree-0 vertex; without the modulo it
             // would be 361, past the end.
-            SectorFillTriangles[index] = (number - i) % number + 1;
+            SectorFillTriangles[index] = (ringVertexCount - i) % ringVertexCount + 1;
             index++;
         }
 
