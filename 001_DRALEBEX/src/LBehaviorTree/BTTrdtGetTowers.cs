@@ -66,15 +66,15 @@ namespace LBehaviorTree
                 case TowerType.Main:
                     // For sameTeam, A is used when its TeamID matches the hero's, otherwise B. For
                     // enemies it is the reverse.
-                    KernalEntity target1 = gameMode.MainTowerA.TowerEntity;//(主塔_A)
-                    KernalEntity target2 = gameMode.MainTowerB.TowerEntity;//(主塔_B)
+                    KernalEntity mainTowerA = gameMode.MainTowerA.TowerEntity;//(主塔_A)
+                    KernalEntity mainTowerB = gameMode.MainTowerB.TowerEntity;//(主塔_B)
                     if (sameTeam)
                     {
-                        tree.SetVarible(containerId, hero.Model.TeamID == target1.Model.TeamID ? target1 : target2);
+                        tree.SetVarible(containerId, hero.Model.TeamID == mainTowerA.Model.TeamID ? mainTowerA : mainTowerB);
                     }
                     else
                     {
-                        tree.SetVarible(containerId, hero.Model.TeamID == target1.Model.TeamID ? target2 : target1);
+                        tree.SetVarible(containerId, hero.Model.TeamID == mainTowerA.Model.TeamID ? mainTowerB : mainTowerA);
                     }
                     break;
                 case TowerType.RandomSub:
