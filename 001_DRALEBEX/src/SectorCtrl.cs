@@ -252,7 +252,7 @@ public class SectorCtrl : MonoBehaviour
         }
         // Quad across forward, joining degree 359 to degree 0 (outer 359 and 0, inner 719 and
         // 360).
-        SectorRimTriangles[index] = 359;
+        SectorRimTriangles[index] = ringVertexCount - 1;
         index++;
 
         SectorRimTriangles[index] = 0;
@@ -264,10 +264,10 @@ public class SectorCtrl : MonoBehaviour
         SectorRimTriangles[index] = 0;
         index++;
 
-        SectorRimTriangles[index] = 360;
+        SectorRimTriangles[index] = ringVertexCount;
         index++;
 
-        SectorRimTriangles[index] = 719;
+        SectorRimTriangles[index] = 2 * ringVertexCount - 1;
         index++;
 
         // Negative side, from degree 358 down to 360-Angle. It starts at 2 because the quad above
