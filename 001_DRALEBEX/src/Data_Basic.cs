@@ -50,7 +50,6 @@ public class CTableBase
 
     public CTableBase()
     {
-        int a = 0;a++;
     }
     /// <summary>
     /// Looks up by position in m_vecTable, not by key; any index outside the range gives null.
