@@ -95,8 +95,7 @@ namespace UnityEngine.UI
 
         private float ClampValue(float input)
         {
-            float newValue = Mathf.Clamp(input, 0, 1f);
-            return newValue;
+            return Mathf.Clamp(input, 0, 1f);
         }
 
         public void ChangeProgress(float value)
