@@ -106,12 +106,12 @@ namespace TBL.X_EntityType {
 			public override void WritePacket(ReaL.Packet packet)
 			{
 				ReaL.Protocol.Write(packet, (ReaL.Protocol)this);
-				Write((ReaL.Packet)packet, (TBL.X_EntityType.Data.Values)this);
+				Write(packet, this);
 			}
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				TBL.X_EntityType.Data.Values arg = (TBL.X_EntityType.Data.Values)this;
-				Read((ReaL.Packet)packet, ref arg);
+				TBL.X_EntityType.Data.Values arg = this;
+				Read(packet, ref arg);
 			}
 			/// <summary>
 			/// Layout: id, then the immune count, then one Int32 per element. With 11 slots that is
@@ -200,10 +200,10 @@ namespace TBL.X_EntityType {
 				
 					// A duplicate id is only printed; the row is still added, so list holds both
 					// and map keeps the later one.
-					foreach (Values tmp in list)
+					foreach (Values existing in list)
 					{
-						if (tmp.id == row_data.id) {
-							Console.WriteLine("Data.id:" + tmp.id + ") Duplicated!!");
+						if (existing.id == row_data.id) {
+							Console.WriteLine("Data.id:" + existing.id + ") Duplicated!!");
 						}
 					}
 				

@@ -100,12 +100,12 @@ namespace TBL.X_Exp {
 			public override void WritePacket(ReaL.Packet packet)
 			{
 				ReaL.Protocol.Write(packet, (ReaL.Protocol)this);
-				Write((ReaL.Packet)packet, (TBL.X_Exp.Data.Values)this);
+				Write(packet, this);
 			}
 			public override void ReadPacket(ReaL.Packet packet)
 			{
-				TBL.X_Exp.Data.Values arg = (TBL.X_Exp.Data.Values)this;
-				Read((ReaL.Packet)packet, ref arg);
+				TBL.X_Exp.Data.Values arg = this;
+				Read(packet, ref arg);
 			}
 			/// <summary>
 			/// Nine Int32 fields in this fixed order; Read must match it field for field.
@@ -203,10 +203,10 @@ namespace TBL.X_Exp {
 					currCol += 1;
 				
 					// Duplicate ids are only printed; list keeps every row and map keeps the last.
-					foreach (Values tmp in list)
+					foreach (Values existing in list)
 					{
-						if (tmp.id == row_data.id) {
-							Console.WriteLine("Data.id:" + tmp.id + ") Duplicated!!");
+						if (existing.id == row_data.id) {
+							Console.WriteLine("Data.id:" + existing.id + ") Duplicated!!");
 						}
 					}
 				

@@ -24,29 +24,29 @@ namespace TBL.X_RaffleItemController {
 		}
 		/// <summary>
 		/// The target is overwritten only when it is missing or differs in length or any byte, so
-		/// an unchanged table leaves the file's timestamp alone. Despite its name, change is true
+		/// an unchanged table leaves the file's timestamp alone. isSame is true
 		/// when the files are identical.
 		/// </summary>
 		public void CheckReplaceFile(string tempFileName, string fileName) {
 			if( System.IO.File.Exists(fileName)) {
-				bool change = true;
+				bool isSame = true;
 				BinaryReader befReader = new BinaryReader(File.OpenRead(fileName));
 				BinaryReader aftReader = new BinaryReader(File.OpenRead(tempFileName));
 				 if (befReader.BaseStream.Length != aftReader.BaseStream.Length) {
-					 change = false;
+					 isSame = false;
 				 }
 				 // Lengths were already checked equal before this loop, so reading both files in
 				 // step never runs past the end of either.
-				 while (change && befReader.BaseStream.Length > befReader.BaseStream.Position) {
+				 while (isSame && befReader.BaseStream.Length > befReader.BaseStream.Position) {
 					 if (befReader.ReadByte() != aftReader.ReadByte()) {
-						 change = false;
+						 isSame = false;
 						break;
 					 }
 				 }
 				 befReader.BaseStream.Close();
 				 aftReader.BaseStream.Close();
  
-				 if (!change) {
+				 if (!isSame) {
 					 File.Copy(tempFileName,fileName,true);
 				 }
 			}else {
@@ -239,9 +239,9 @@ namespace TBL.X_RaffleItemController {
 					u.start_time_dt =  System.Convert.ToString ( t[row, 1]);col++;
 					u.end_time_dt =  System.Convert.ToString ( t[row, 2]);col++;
 					// Duplicate group_ids are reported but still added.
-					foreach( Data.Values tttt in list ) {
-						if( tttt.group_id == u.group_id ) {
-							Console.WriteLine( "Data.group_id:" + tttt.group_id.ToString() + ") Duplicated!!"); 
+					foreach( Data.Values existing in list ) {
+						if( existing.group_id == u.group_id ) {
+							Console.WriteLine( "Data.group_id:" + existing.group_id.ToString() + ") Duplicated!!"); 
 						}
 					}
 					Add( u );

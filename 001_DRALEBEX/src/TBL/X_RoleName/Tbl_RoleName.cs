@@ -35,17 +35,17 @@ public class Loader : ILoader
 		
 		if( System.IO.File.Exists(fileName) )
 		{
-			bool copy = true;
+			bool isSame = true;
 			System.IO.BinaryReader rfs = new System.IO.BinaryReader(System.IO.File.OpenRead(fileName));
 			System.IO.BinaryReader rHfs = new System.IO.BinaryReader(System.IO.File.OpenRead(tempFileName));
 			// Only equal lengths reach the byte loop, so both streams run out together.
 			if (rfs.BaseStream.Length != rHfs.BaseStream.Length)
-				copy = false;
-			while(copy && rfs.BaseStream.Length > rfs.BaseStream.Position)
+				isSame = false;
+			while(isSame && rfs.BaseStream.Length > rfs.BaseStream.Position)
 			{
 				if(rfs.ReadByte() != rHfs.ReadByte())
 				{
-					copy = false;
+					isSame = false;
 					break;
 				}
 			}
@@ -53,7 +53,7 @@ public class Loader : ILoader
 			// when it is overwritten.
 			rfs.BaseStream.Close();
 			rHfs.BaseStream.Close();
-			if(copy == false)
+			if(isSame == false)
 				System.IO.File.Copy(tempFileName, fileName, true);
 		}
 		else
@@ -234,17 +234,17 @@ public class Data
 		/// </summary>
 		public bool Compare( Values arg )
 		{
-			bool isDif = true;
-			isDif &= (id == arg.id);
-			isDif &= (man_name_1_CNH == arg.man_name_1_CNH);
-			isDif &= (man_name_2_CNH == arg.man_name_2_CNH);
-			isDif &= (man_name_1_EN == arg.man_name_1_EN);
-			isDif &= (man_name_2_EN == arg.man_name_2_EN);
-			isDif &= (female_name_1_CNH == arg.female_name_1_CNH);
-			isDif &= (female_name_2_CNH == arg.female_name_2_CNH);
-			isDif &= (female_name_1_EN == arg.female_name_1_EN);
-			isDif &= (female_name_2_EN == arg.female_name_2_EN);
-			return isDif;
+			bool isSame = true;
+			isSame &= (id == arg.id);
+			isSame &= (man_name_1_CNH == arg.man_name_1_CNH);
+			isSame &= (man_name_2_CNH == arg.man_name_2_CNH);
+			isSame &= (man_name_1_EN == arg.man_name_1_EN);
+			isSame &= (man_name_2_EN == arg.man_name_2_EN);
+			isSame &= (female_name_1_CNH == arg.female_name_1_CNH);
+			isSame &= (female_name_2_CNH == arg.female_name_2_CNH);
+			isSame &= (female_name_1_EN == arg.female_name_1_EN);
+			isSame &= (female_name_2_EN == arg.female_name_2_EN);
+			return isSame;
 		}
 		/// <summary>
 		/// The base protocol data comes first, then the fields in the same order that Read consumes
