@@ -77,18 +77,18 @@ namespace X_GameSeason {
 			/// </summary>
 			public bool Compare(TBL.X_GameSeason.Data.Values arg)
 			{
-				bool flag = true;
-				flag &= (this.id == arg.id);
-				flag &= (this.Name == arg.Name);
-				flag &= (this.BeginTime == arg.BeginTime);
-				flag &= (this.EndTime == arg.EndTime);
-				flag &= (this.ShowRes == arg.ShowRes);
-				flag &= (this.RewardId[0] == arg.RewardId[0]);
-				flag &= (this.RewardCnt[0] == arg.RewardCnt[0]);
-				flag &= (this.RewardId[1] == arg.RewardId[1]);
-				flag &= (this.RewardCnt[1] == arg.RewardCnt[1]);
-				flag &= (this.MinDivistion == arg.MinDivistion);
-				return flag;
+				bool isSame = true;
+				isSame &= (this.id == arg.id);
+				isSame &= (this.Name == arg.Name);
+				isSame &= (this.BeginTime == arg.BeginTime);
+				isSame &= (this.EndTime == arg.EndTime);
+				isSame &= (this.ShowRes == arg.ShowRes);
+				isSame &= (this.RewardId[0] == arg.RewardId[0]);
+				isSame &= (this.RewardCnt[0] == arg.RewardCnt[0]);
+				isSame &= (this.RewardId[1] == arg.RewardId[1]);
+				isSame &= (this.RewardCnt[1] == arg.RewardCnt[1]);
+				isSame &= (this.MinDivistion == arg.MinDivistion);
+				return isSame;
 			}
 
 			public override void WritePacket(ReaL.Packet packet)

@@ -25,26 +25,26 @@ namespace X_GrowthFund
 			// unchanged table keeps its file and timestamp.
 			if( File.Exists(fileName) )
 			{
-				bool bReplace = true;
+				bool isSame = true;
 				BinaryReader fullFile = new BinaryReader(File.OpenRead(fileName));
 				BinaryReader tempFile = new BinaryReader(File.OpenRead(tempFileName));
 
 				// A difference in length already means the file must be replaced, so the byte loop
 				// is skipped.
 				if( fullFile.BaseStream.Length != tempFile.BaseStream.Length )
-					bReplace = false;
-				while( bReplace && fullFile.BaseStream.Length > fullFile.BaseStream.Position )
+					isSame = false;
+				while( isSame && fullFile.BaseStream.Length > fullFile.BaseStream.Position )
 				{
 					if( fullFile.ReadByte() != tempFile.ReadByte() )
 					{
-						bReplace = false;
+						isSame = false;
 						break;
 					}
 				}
 				fullFile.BaseStream.Close();
 				tempFile.BaseStream.Close();
 
-				if( false == bReplace )
+				if( false == isSame )
 					File.Copy(tempFileName, fileName, true);
 			}
 			else

@@ -33,24 +33,24 @@ namespace X_Hero
 		{
 			if( File.Exists(fileName) )
 			{
-				bool bReplace = true;
+				bool isSame = true;
 				BinaryReader fullFile = new BinaryReader(File.OpenRead(fileName));
 				BinaryReader tempFile = new BinaryReader(File.OpenRead(tempFileName));
 
 				if( fullFile.BaseStream.Length != tempFile.BaseStream.Length )
-					bReplace = false;
-				while( bReplace && fullFile.BaseStream.Length > fullFile.BaseStream.Position )
+					isSame = false;
+				while( isSame && fullFile.BaseStream.Length > fullFile.BaseStream.Position )
 				{
 					if( fullFile.ReadByte() != tempFile.ReadByte() )
 					{
-						bReplace = false;
+						isSame = false;
 						break;
 					}
 				}
 				fullFile.BaseStream.Close();
 				tempFile.BaseStream.Close();
 
-				if( false == bReplace )
+				if( false == isSame )
 					File.Copy(tempFileName, fileName, true);
 			}
 			else

@@ -22,14 +22,14 @@ public class Loader: ReaL.ILoader {
     /// </summary>
     public void CheckReplaceFile(string tempFileName, string fileName) {
         if (File.Exists(fileName)) {
-            bool diff = true;
+            bool isSame = true;
             BinaryReader origin = new BinaryReader(File.OpenRead(fileName));
             BinaryReader temp = new BinaryReader(File.OpenRead(tempFileName));
             // A different length marks the files as different without comparing bytes.
-            if(origin.BaseStream.Length != temp.BaseStream.Length) diff = false;
-            while(diff && origin.BaseStream.Length > origin.BaseStream.Position) {
+            if(origin.BaseStream.Length != temp.BaseStream.Length) isSame = false;
+            while(isSame && origin.BaseStream.Length > origin.BaseStream.Position) {
                 if(origin.ReadByte() != temp.ReadByte()) {
-                    diff = false;
+                    isSame = false;
                     break;
                 }
             }
@@ -37,7 +37,7 @@ public class Loader: ReaL.ILoader {
             origin.BaseStream.Close();
             temp.BaseStream.Close();
             
-            if(!diff) {
+            if(!isSame) {
                 File.Copy(tempFileName, fileName, true);
             }
         } else {
