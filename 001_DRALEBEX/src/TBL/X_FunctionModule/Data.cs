@@ -75,7 +75,7 @@ namespace TBL
 				}
 				public override void ReadPacket(ReaL.Packet packet)
 				{
-					Data.Values d = (Data.Values)this;
+					Data.Values d = this;
 					Data.Values.Read(packet, ref d);
 				}
 				public static void Write(ReaL.Packet packet, Data.Values arg)
@@ -172,7 +172,7 @@ namespace TBL
 
 						// A duplicate id is only logged; the row is still added and replaces the
 						// earlier one in the map.
-						foreach( Data.Values temp in list ){ if( temp.id == item.id ) System.Console.WriteLine("Data.id:" + temp.id + ") Duplicated!!"); }
+						foreach( Data.Values existing in list ){ if( existing.id == item.id ) System.Console.WriteLine("Data.id:" + existing.id + ") Duplicated!!"); }
 						Add(item);
 					}
 				}
