@@ -873,7 +873,7 @@ namespace DRALEBEX
                     AccountFriendInfo item = RolePlatInfo[i];
                     // Platform friends already present as game friends are not added a second
                     // time.
-                    int findIdx = res.FindIndex(item1 => { return item1.uid == item.uid; });
+                    int findIdx = res.FindIndex(friendInfo => { return friendInfo.uid == item.uid; });
                     if (findIdx < 0)
                     {
                         PbRoleIconInfo player = mPlayersIconPlatInfoList.Find(delegate(PbRoleIconInfo it)
@@ -1021,16 +1021,16 @@ namespace DRALEBEX
         public int GetOnlineFriendsCount()
         {
             List<PbRoleIconInfo> friends = GetAllFriendsInfo();
-            int num = 0;
+            int onlineCount = 0;
             for (int i = 0, count = friends.Count; i < count; ++i)
             {
                 PbRoleIconInfo item = friends[i];
                 if (item.is_online)
                 {
-                    ++num;
+                    ++onlineCount;
                 }
             }
-            return num;
+            return onlineCount;
         }
 
         public PbRoleIconInfo GetRoleDetailsByUid(ulong uid)
@@ -2313,15 +2313,15 @@ namespace DRALEBEX
             if (mClientPushAddLevel == null)
             {
                 ulong flags = mRoleInfo.rune_info.slot_opened_flags;
-                ulong num = 0;
+                ulong openedSlotCount = 0;
                 // This counts the set bits of slot_opened_flags. Each step clears the lowest set
                 // bit, so the loop runs once per opened slot. For example, flags 0b1011 gives 3
                 // slots.
-                for (num = 0; flags > 0; flags &= flags - 1, ++num)
+                for (openedSlotCount = 0; flags > 0; flags &= flags - 1, ++openedSlotCount)
                 {
                 }
 
-                groove_count = (int)num;
+                groove_count = (int)openedSlotCount;
             }
             else
             {

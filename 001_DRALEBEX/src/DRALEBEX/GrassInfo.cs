@@ -267,9 +267,9 @@ namespace DRALEBEX
         {
             BinaryReader Reader = st.In;
             this.GrassID = Reader.ReadInt32();
-            int num = Reader.ReadInt32();
+            int recordCount = Reader.ReadInt32();
             this.GrassList.Clear();
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < recordCount; i++)
             {
                 GrassRecord record = new GrassRecord();
                 record.Decode(st);

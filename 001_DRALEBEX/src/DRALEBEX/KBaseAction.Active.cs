@@ -219,7 +219,7 @@ namespace DRALEBEX
             // A DisappearTime near zero means trail pieces never expire on their own. They are
             // released only in Reset.
             if (Model.DisappearTime < LFixed.kEpsilon) return;
-            int num = 0;
+            int expiredCount = 0;
             // mCreateTime is appended in creation order, so it is sorted ascending. The scan stops
             // at the first entry that has not yet expired, and only a prefix of the list is ever
             // removed.
@@ -227,16 +227,16 @@ namespace DRALEBEX
             {
                 if (mTotalTimer - mCreateTime[i] > Model.DisappearTime)
                 {
-                    ++num;
+                    ++expiredCount;
                 }
                 else
                 {
                     break;
                 }
             }
-            if(num > 0)
+            if(expiredCount > 0)
             {
-                for (int i = 0; i < num; ++i)
+                for (int i = 0; i < expiredCount; ++i)
                 {
                     var e = mEffectList[i];
                     // The effect's pixels are cleared from the checker before it is released. This
@@ -247,8 +247,8 @@ namespace DRALEBEX
                 }
                 // mEffectList and mCreateTime are kept index-aligned. Both must lose the same
                 // prefix, or the times stop matching their effects.
-                mEffectList.RemoveRange(0, num);
-                mCreateTime.RemoveRange(0, num);
+                mEffectList.RemoveRange(0, expiredCount);
+                mCreateTime.RemoveRange(0, expiredCount);
             }
         }
 

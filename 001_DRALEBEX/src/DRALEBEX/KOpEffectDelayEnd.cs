@@ -84,9 +84,9 @@ namespace DRALEBEX
                 // 0.1 s per frame gives 0.2 per frame.
                 if (mScaleGap != 0)
                 {
-                    // An end time of zero makes num zero and the next division by zero.
-                    int num = (mEndTime / GameConfig.FTime).ceil;
-                    mScaleGap /= num.ToFix();
+                    // An end time of zero makes frameCount zero and the next division by zero.
+                    int frameCount = (mEndTime / GameConfig.FTime).ceil;
+                    mScaleGap /= frameCount.ToFix();
                     mTempScale = Model.StartScale.ToFix();
                 }
             }

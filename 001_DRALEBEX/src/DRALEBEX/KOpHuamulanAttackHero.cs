@@ -44,9 +44,9 @@ namespace DRALEBEX
             // The current stack count is read before RemoveBuff, because removing the buff loses
             // it.
             KOpBuff curBuff = Datas.GetBuff(buffID);
-            int num = curBuff == null ? 0 : curBuff.OverLyingCount;
+            int stackCount = curBuff == null ? 0 : curBuff.OverLyingCount;
 
-            if (num >= Model.TierLimit)
+            if (stackCount >= Model.TierLimit)
             {
                 EventTiming((int)E_Execute.HaveBuff);
                 return buffCount;
@@ -56,7 +56,7 @@ namespace DRALEBEX
             // Removing and adding again restarts the buff, and the new buff gets the old count
             // plus one. For example, 2 stacks become 3.
             KOpBuff newBuff = KActionRoot.Current.AddBuff(buffID, targetEntity, null);
-            newBuff.SetOverLyingCount(num + 1);
+            newBuff.SetOverLyingCount(stackCount + 1);
             EventTiming((int)E_Execute.Start);
             return buffCount;
         

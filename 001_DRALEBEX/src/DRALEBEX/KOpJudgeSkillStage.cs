@@ -66,12 +66,12 @@ namespace DRALEBEX
                 Assert(mList.Count % 2 == 0, "TriggerList必须是双数");
                 // With an odd count, the last unpaired entry is ignored because of the integer
                 // division.
-                int num = mList.Count / 2;
+                int pairCount = mList.Count / 2;
                 KBuffData allBuffs = mTargetEntity.Model.AllBuffs;
                 bool check = false;
                 // Buff data is refreshed first so that the lookups below see the current buffs.
                 allBuffs.Update();
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < pairCount; i++)
                 {
                     
                     int buffID = mList[i * 2];

@@ -33,15 +33,15 @@ namespace DRALEBEX
             this.SetParamValue<List<KernalEntity>>(parent, Model.TargetList,out targetList);
             if (targetList != null && targetList.Count > 0)
             {
-                int num = Model.ChooseCount;
+                int chooseCount = Model.ChooseCount;
                 if (Model.TalentChange)
                 {
                     KUserStatus statusCache = SkillInfo.GetUserStatus();
                     // A non-zero TalentChange status replaces the count, and its fraction is
                     // truncated.
-                    LFixed tmp = statusCache.TryGetFiexed("TalentChange");
-                    if (tmp != LFixed.zero)
-                        num = (int)tmp;
+                    LFixed talentChange = statusCache.TryGetFiexed("TalentChange");
+                    if (talentChange != LFixed.zero)
+                        chooseCount = (int)talentChange;
                 }
                 // The loop runs at least once, so a count of 0 or less still picks one target; the
                 // picks are removed from the shared list.
@@ -53,8 +53,8 @@ namespace DRALEBEX
                     EventTiming(1);
 
                     targetList.RemoveAt(index);
-                    num--;
-                } while (num > 0 && targetList.Count > 0);
+                    chooseCount--;
+                } while (chooseCount > 0 && targetList.Count > 0);
             }
             else
             {

@@ -103,8 +103,8 @@ namespace DRALEBEX {
             // must bound by this length.
             mSkills = new KSkillActionList[skillCount];
             mSkillInfos = new KSkillInfo[skillCount];
-            int num = mSkillInfos.Length;
-            for( int i = 0; i < num; i++ )
+            int slotCount = mSkillInfos.Length;
+            for( int i = 0; i < slotCount; i++ )
             {
                 int skillID = conf.skill[i];
                 // A zero ID or a missing table row leaves the slot null, and later loops must skip
@@ -133,7 +133,7 @@ namespace DRALEBEX {
             InitCDList();
             InitPowerOwer();
             // Skips null slots left by a zero or missing skill ID.
-            for( int i = 0; i < num; i++ )
+            for( int i = 0; i < slotCount; i++ )
             {
                 if( mSkillInfos[i] == null )
                     continue;
@@ -151,10 +151,10 @@ namespace DRALEBEX {
             int skillCount = record.Skills.Count;
             mSkills = new KSkillActionList[skillCount];
             mSkillInfos = new KSkillInfo[skillCount];
-            int num = mSkillInfos.Length;
+            int slotCount = mSkillInfos.Length;
 
             // first iteration
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < slotCount; i++)
             {
                 int skillID = record.Skills[i];
                 mSkillInfos[i] = null;
@@ -189,7 +189,7 @@ namespace DRALEBEX {
                 }
             }
             // second iteration
-            for( int i = 0; i < num; i++ )
+            for( int i = 0; i < slotCount; i++ )
             {
                 // Null slots left by a zero or unknown ID are skipped.
                 if (i < mSkillInfos.Length && mSkillInfos[i] != null) {
@@ -752,8 +752,8 @@ namespace DRALEBEX {
         public void InitPassivitySkills(IList<int> pSkills) {
             PassivitySkills = new List<KSkillInfo>();
 
-            int num = pSkills.Count;
-            for (int i = 0; i < num; i++) {
+            int skillCount = pSkills.Count;
+            for (int i = 0; i < skillCount; i++) {
                 int skillID = pSkills[i];
                 if (skillID == 0)
                     continue;
