@@ -164,18 +164,18 @@ namespace DRALEBEX
 		public override short ReflectAngle(Vec3 origin, Vec3 hitPoint)
 		{
 			Vec3 vec = hitPoint - origin;
-			short num = (short)Tr.Angle(vec.x, vec.z);
+			short inAngle = (short)Tr.Angle(vec.x, vec.z);
 			Vec3 vec2;
 			if (!MyPhys.CrossoverLineAndCirle(origin, hitPoint, this.center, this.radius, out vec2))
 			{
-				return num;
+				return inAngle;
 			}
 			Vec3 vec3 = this.center - vec2;
-			short num2 = (short)Tr.Angle(vec3.x, vec3.z);
+			short normalAngle = (short)Tr.Angle(vec3.x, vec3.z);
 			// Mirrors the incoming angle about the normal: r = 2n - i + 180, which is then
 			// clamped. For example, i=0 and n=90 give 360.
-			short num3 = (short)((int)num2 * 2 - (int)num + 180);
-			return num3 = ShortExt.ClampAngle(num3);
+			short reflected = (short)((int)normalAngle * 2 - (int)inAngle + 180);
+			return reflected = ShortExt.ClampAngle(reflected);
 		}
 
 		/// <summary>

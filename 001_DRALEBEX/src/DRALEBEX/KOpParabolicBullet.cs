@@ -445,8 +445,8 @@ namespace DRALEBEX
 
                 // This is a parabola with y(0) = a and y(d) = 0 for any b: b·d² + (−b·d − a/d)·d +
                 // a = 0. ParamA only shapes the curve between the two ends.
-                LFixed param1 = -b * d - a / d;
-                LFixed y      = b * x * x + param1 * x + a;
+                LFixed linear = -b * d - a / d;
+                LFixed y      = b * x * x + linear * x + a;
                 return y;
             }
         }
@@ -471,19 +471,19 @@ namespace DRALEBEX
                 return;
             }
             KStringSplitManager manager = KernalCache.Instance.SplitManager;
-            List<LFixed> temp1 = manager.GetListLFixed(Model.GroundPercentRanges);
-            List<LFixed> temp2 = manager.GetListLFixed(Model.SpeedDecreaseInfos);
-            List<LFixed> temp3 = manager.GetListLFixed(Model.GroundSpeed);
+            List<LFixed> percentRanges = manager.GetListLFixed(Model.GroundPercentRanges);
+            List<LFixed> speedDecreases = manager.GetListLFixed(Model.SpeedDecreaseInfos);
+            List<LFixed> groundSpeeds = manager.GetListLFixed(Model.GroundSpeed);
             // The first range whose upper percent is not below the aim ratio chooses the decrease
             // and the ground speed. The three lists are read by the same index, so they need to be
             // the same length; if no range matches, both stay zero.
-            for (int i = 0, max = temp1.Count; i < max; ++i)
+            for (int i = 0, max = percentRanges.Count; i < max; ++i)
             {
-                LFixed percent = temp1[i];
+                LFixed percent = percentRanges[i];
                 if (SkillInfo.CircleRatio <= percent)
                 {
-                    mGroundDecrease = temp2[i];
-                    mGroundSpeed = temp3[i];
+                    mGroundDecrease = speedDecreases[i];
+                    mGroundSpeed = groundSpeeds[i];
                     break;
                 }
             }

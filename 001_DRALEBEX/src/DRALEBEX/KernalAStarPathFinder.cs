@@ -888,18 +888,18 @@ namespace DRALEBEX
 
                 if (dirX != 0 && dirY != 0)//斜向移动
                 {
-                    KAstarNode tmp1 = gridInfo[x - dirX, y];
-                    KAstarNode tmp2 = gridInfo[x - dirX, y + dirY];
-                    if (tmp1 == null || !tmp1.CanWalk(mask))
+                    KAstarNode side1 = gridInfo[x - dirX, y];
+                    KAstarNode forced1 = gridInfo[x - dirX, y + dirY];
+                    if (side1 == null || !side1.CanWalk(mask))
                     {
-                        if (tmp2 != null && tmp2.CanWalk(mask)) return neighbourNode;
+                        if (forced1 != null && forced1.CanWalk(mask)) return neighbourNode;
                     }
 
-                    KAstarNode tmp3 = gridInfo[x, y - dirY];
-                    KAstarNode tmp4 = gridInfo[x + dirX, y - dirY];
-                    if (tmp3 == null || !tmp3.CanWalk(mask))
+                    KAstarNode side2 = gridInfo[x, y - dirY];
+                    KAstarNode forced2 = gridInfo[x + dirX, y - dirY];
+                    if (side2 == null || !side2.CanWalk(mask))
                     {
-                        if (tmp4 != null && tmp4.CanWalk(mask)) return neighbourNode;
+                        if (forced2 != null && forced2.CanWalk(mask)) return neighbourNode;
                     }
 
                     // A diagonal cell is also a jump point when a straight scan along either of
@@ -915,34 +915,34 @@ namespace DRALEBEX
                 {
                     if (dirX != 0)
                     {
-                        KAstarNode tmp1 = gridInfo[x, y + 1];
-                        KAstarNode tmp2 = gridInfo[x + dirX, y + 1];
-                        if (tmp1 == null || !tmp1.CanWalk(mask))
+                        KAstarNode side1 = gridInfo[x, y + 1];
+                        KAstarNode forced1 = gridInfo[x + dirX, y + 1];
+                        if (side1 == null || !side1.CanWalk(mask))
                         {
-                            if (tmp2 != null && tmp2.CanWalk(mask)) return neighbourNode;
+                            if (forced1 != null && forced1.CanWalk(mask)) return neighbourNode;
                         }
 
-                        KAstarNode tmp3 = gridInfo[x, y - 1];
-                        KAstarNode tmp4 = gridInfo[x + dirX, y - 1];
-                        if (tmp3 == null || !tmp3.CanWalk(mask))
+                        KAstarNode side2 = gridInfo[x, y - 1];
+                        KAstarNode forced2 = gridInfo[x + dirX, y - 1];
+                        if (side2 == null || !side2.CanWalk(mask))
                         {
-                            if (tmp4 != null && tmp4.CanWalk(mask)) return neighbourNode;
+                            if (forced2 != null && forced2.CanWalk(mask)) return neighbourNode;
                         }
                     }
                     else
                     {
-                        KAstarNode tmp1 = gridInfo[x + 1, y];
-                        KAstarNode tmp2 = gridInfo[x + 1, y + dirY];
-                        if (tmp1 == null || !tmp1.CanWalk(mask))
+                        KAstarNode side1 = gridInfo[x + 1, y];
+                        KAstarNode forced1 = gridInfo[x + 1, y + dirY];
+                        if (side1 == null || !side1.CanWalk(mask))
                         {
-                            if (tmp2 != null && tmp2.CanWalk(mask)) return neighbourNode;
+                            if (forced1 != null && forced1.CanWalk(mask)) return neighbourNode;
                         }
 
-                        KAstarNode tmp3 = gridInfo[x - 1, y];
-                        KAstarNode tmp4 = gridInfo[x - 1, y + dirY];
-                        if (tmp3 == null || !tmp3.CanWalk(mask))
+                        KAstarNode side2 = gridInfo[x - 1, y];
+                        KAstarNode forced2 = gridInfo[x - 1, y + dirY];
+                        if (side2 == null || !side2.CanWalk(mask))
                         {
-                            if (tmp4 != null && tmp4.CanWalk(mask)) return neighbourNode;
+                            if (forced2 != null && forced2.CanWalk(mask)) return neighbourNode;
                         }
                     }
                 }

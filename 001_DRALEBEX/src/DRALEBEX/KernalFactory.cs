@@ -180,10 +180,10 @@ namespace DRALEBEX
 			{
 				model.BattleEffectsInfo.InitBattleEffectPath(matchRecord.SvrInfo.game_role.current_effect_ids);
 			}
-			int num = (int)matchRecord.BattleInfo.skin_id;
+			int skinId = (int)matchRecord.BattleInfo.skin_id;
 			TBL.X_Skin.Data.Values values;
 			LFixed lfixed = LFixed.zero;
-			if (X_Skin.Data.map.TryGetValue(num, out values) && values.rune_addition != 0)
+			if (X_Skin.Data.map.TryGetValue(skinId, out values) && values.rune_addition != 0)
 			{
 				// rune_addition is in ten-thousandths, e.g. 500 gives 0.05.
 				lfixed = Fix.ToFix(values.rune_addition) / LFixed._10000;
@@ -222,7 +222,7 @@ namespace DRALEBEX
 			model.AIInfo.IsRobot = record.IsRobot;
 			model.AIInfo.AILevel = record.AILevel;
 			kernalEntity.KAI.Init();
-			model.SetSkinID(num);
+			model.SetSkinID(skinId);
 			KernalCache.Instance.EntitiesManager.AddEntity(kernalEntity);
 			return kernalEntity;
 		}
@@ -348,8 +348,8 @@ namespace DRALEBEX
 		public KernalEntity CreateSupply(int teamID, int uid, int index)
 		{
 			// Supplies always use hero config 500001.
-			int num = 500001;
-			TBL.X_Hero.Data.Values values = X_Hero.Data.map[num];
+			int heroId = 500001;
+			TBL.X_Hero.Data.Values values = X_Hero.Data.map[heroId];
 			KernalEntity kernalEntity = this.SupplyFactory.Make();
 			KernalEntityModel model = kernalEntity.Model;
 			kernalEntity.CreateNotifier();
@@ -379,8 +379,8 @@ namespace DRALEBEX
 
 		public KernalEntity CreatePowerPoint(int uid)
 		{
-			int num = 500003;
-			TBL.X_Hero.Data.Values values = X_Hero.Data.map[num];
+			int heroId = 500003;
+			TBL.X_Hero.Data.Values values = X_Hero.Data.map[heroId];
 			KernalEntity kernalEntity = this.PowerPointFactory.Make();
 			KernalEntityModel model = kernalEntity.Model;
 			kernalEntity.CreateNotifier();
@@ -402,8 +402,8 @@ namespace DRALEBEX
 
 		public KernalEntity CreatePowerPack(Vec3 pos)
 		{
-			int num = 500004;
-			X_Hero.Data.Values values = X_Hero.Data.map[num];
+			int heroId = 500004;
+			X_Hero.Data.Values values = X_Hero.Data.map[heroId];
 			KernalEntity kernalEntity = this.PowerPackFactory.Make();
 			kernalEntity.Model.ConfigData.SetHeroConfig(values);
 			kernalEntity.Transform.position = pos;
@@ -424,9 +424,9 @@ namespace DRALEBEX
 		/// </summary>
 		public KernalEntity CreateStone(Vec3 startPos)
 		{
-			int num = 500002;
+			int heroId = 500002;
             STONE_INDEX++;
-			TBL.X_Hero.Data.Values values = X_Hero.Data.map[num];
+			TBL.X_Hero.Data.Values values = X_Hero.Data.map[heroId];
 			KernalEntity kernalEntity = this.StoneFactory.Make();
 			KernalEntityModel model = kernalEntity.Model;
 			model.SetID(2001 + STONE_INDEX);

@@ -130,10 +130,10 @@ namespace DRALEBEX
                 {
                     if (Input.GetKeyDown((KeyCode)keyCode))
                     {
-                        int num = (int)keyCode;
+                        int keyValue = (int)keyCode;
                         // Codes 323-329 are the mouse buttons, so the click that selects the box
                         // is not taken as a binding.
-                        if (num >= 323 && num <= 329) return;
+                        if (keyValue >= 323 && keyValue <= 329) return;
                         SetInputFileValeuChange((KeyCode)keyCode);
                         break;
                     }
@@ -227,9 +227,9 @@ namespace DRALEBEX
         private string GetKeycodeToString(KeyCode key)
         {
             string temstr = null;
-            int num = (int)key;
+            int keyValue = (int)key;
             // 将数字键码换成数字
-            if (num >= (int)KeyCode.Alpha0 && num <= (int)KeyCode.Alpha9)
+            if (keyValue >= (int)KeyCode.Alpha0 && keyValue <= (int)KeyCode.Alpha9)
             {
                 // Alpha keys show as their digit, e.g. Alpha3 shows "3" instead of "Alpha3".
                 temstr = ((int)key - (int)KeyCode.Alpha0).ToString();

@@ -124,8 +124,8 @@ namespace DRALEBEX
             st.In.Read(DebugList2, 0, DebugList2.Length);
             st.Position = test;
 
-            string tmp1 = XByteArray.PrintRawData(DebugList, DebugList.Length);
-            string tmp2 = XByteArray.PrintRawData(DebugList2, DebugList2.Length);
+            string rawText = XByteArray.PrintRawData(DebugList, DebugList.Length);
+            string rawText2 = XByteArray.PrintRawData(DebugList2, DebugList2.Length);
         }
 
         public void SetDelayMS(int val)
