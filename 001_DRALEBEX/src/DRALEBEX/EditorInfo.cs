@@ -456,11 +456,11 @@ namespace DRALEBEX
 					foreach (var v in AddBuffList)
 					{
 						i = v;
-						var tmp = dict[v];
-						if (StringExt.Filled(tmp.atr_effect))
+						var buffData = dict[v];
+						if (StringExt.Filled(buffData.atr_effect))
 						{
-							this.mSkillRes.Add(tmp.atr_effect);
-							this.AddSkillEffectConfig(tmp.atr_effect);
+							this.mSkillRes.Add(buffData.atr_effect);
+							this.AddSkillEffectConfig(buffData.atr_effect);
 						}
 					}
 				}

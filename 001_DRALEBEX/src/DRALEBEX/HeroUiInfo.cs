@@ -333,19 +333,19 @@ namespace DRALEBEX
 		/// </summary>
 		public bool IsCanMouseDir()
 		{
-			bool flag = true;
+			bool canMouseDir = true;
 			if (this.BuffList != null)
 			{
 				for (int i = 0; i < this.BuffList.Count; ++i)
 				{
 					if (BuffList[i] == 105 || BuffList[i] == 49)
 					{
-						flag = false;
+						canMouseDir = false;
 						break;
 					}
 				}
 			}
-			return flag;
+			return canMouseDir;
 		}
 
 

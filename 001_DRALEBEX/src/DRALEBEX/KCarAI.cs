@@ -983,8 +983,8 @@ namespace DRALEBEX
             {
                 // A buff_param of 1 chooses SS_Skill. Any other number chooses SS_Some. A
                 // non-numeric value throws here.
-                int temp = int.Parse(data.buff_param);
-                mSkillStyle = temp == 1 ? (int)E_SkillStyle.SS_Skill : (int)E_SkillStyle.SS_Some;
+                int styleParam = int.Parse(data.buff_param);
+                mSkillStyle = styleParam == 1 ? (int)E_SkillStyle.SS_Skill : (int)E_SkillStyle.SS_Some;
             }
             else
             {

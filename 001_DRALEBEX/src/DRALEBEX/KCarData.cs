@@ -99,10 +99,10 @@ namespace DRALEBEX
                 }
             }
             val = mCurPathIdx;
-            KBezierPointList temp = bpd.GetList(val);
-            if (temp != null)
+            KBezierPointList curPathList = bpd.GetList(val);
+            if (curPathList != null)
             {
-                ret = ret + temp.PathDistance * CurPathRatio;
+                ret = ret + curPathList.PathDistance * CurPathRatio;
             }
         }
 

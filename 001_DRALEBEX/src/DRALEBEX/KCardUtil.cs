@@ -806,22 +806,22 @@ namespace DRALEBEX
 
         void RemoveBuffForList(List<KOpBuff> list, int buffID)
         {
-            KOpBuff temp = null;
+            KOpBuff found = null;
             int i = 0;
             for (int cnt = list.Count; i < cnt; ++i)
             {
                 KOpBuff kb = list[i];
                 if (kb.BuffId == buffID)
                 {
-                    temp = kb;
+                    found = kb;
                     break;
                 }
             }
-            if (temp != null)
+            if (found != null)
             {
-                temp.ForceStop();
+                found.ForceStop();
                 list.RemoveAt(i);
-                temp = null;
+                found = null;
             }
         }
 

@@ -674,7 +674,7 @@ namespace DRALEBEX
 				XFragmentList<KOpBuff> list = buffLogic.GetBuffByType(BuffFunType.LowestHp);
 				if (list != null && list.Count > 0)
 				{
-					var temp = Current;
+					var hpFloor = Current;
 					for (int i = 0; i < list.Count; i++)
 					{
 						KOpBuff buff = list[i];
@@ -683,14 +683,14 @@ namespace DRALEBEX
 							continue;
 						}
 						var value = Fix.ToFix(buff.mBuffInfo.instant_value);
-						if (value > temp)
+						if (value > hpFloor)
 						{
-							temp = value;
+							hpFloor = value;
 						}
 					}
-					if (Current < temp)
+					if (Current < hpFloor)
 					{
-						Current = temp;
+						Current = hpFloor;
 					}
 				}
 			}

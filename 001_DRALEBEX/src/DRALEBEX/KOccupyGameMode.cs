@@ -116,11 +116,11 @@ namespace DRALEBEX
             var heroList = KCache.EntitiesManager.Heros.GetList();
             var evData = KCache.DataPool.ResetGameControlDataPool.Get();
             // Only the first hero gets the reset event, so at least one hero must exist.
-            KernalEntity temp = heroList[0].value;
+            KernalEntity firstHero = heroList[0].value;
             evData.SetType(E_EventDataType.ResetGameControl);
-            evData.SetEntityId(temp.Model.ID);
+            evData.SetEntityId(firstHero.Model.ID);
 
-            temp.Model.EventCache.Add(evData);
+            firstHero.Model.EventCache.Add(evData);
         }
 
         public override void Dispose()

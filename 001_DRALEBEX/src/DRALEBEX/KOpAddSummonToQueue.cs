@@ -36,17 +36,17 @@ namespace DRALEBEX
 
             KSharedStatus vo = this.SkillInfo.mParent.GetVO() as KSharedStatus;
 
-            object obj1 = vo["SummonList"];
+            object stored = vo["SummonList"];
             // The list is stored only if the slot is empty; a value of another type gives a null
             // list.
-            if (obj1==null)
+            if (stored==null)
             {
                 sList = new SummonList();
                 vo["SummonList"] = sList;
             }
             else
             {
-                sList = obj1 as SummonList;
+                sList = stored as SummonList;
             }        
             KernalEntity summon = null;
             if (Model.ParamSummon.Filled())

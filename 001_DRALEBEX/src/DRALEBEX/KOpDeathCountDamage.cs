@@ -34,7 +34,7 @@ namespace DRALEBEX
             SetParamValue_Vec3(parent, Model.CircleCenter, out casterPos);
             // Distance is measured from the circle center to the target.
             LFixed dis = (targetInfo.Transform.position - casterPos).fastMagnitude;
-            int temp = BuffInstantValueHelper.GetBuffTableInstantValue(Model.BuffID, SkillInfo.CasterEntity, SkillInfo);
+            int baseDamage = BuffInstantValueHelper.GetBuffTableInstantValue(Model.BuffID, SkillInfo.CasterEntity, SkillInfo);
 			LFixed fv = Model.LossHpCoefficient;      //损失血量百分比系数
             if (Model.LossHpCoefficientTalentIDList != null && Model.LossHpCoefficientTalentIDList.Count>0)
             {
@@ -62,18 +62,18 @@ namespace DRALEBEX
             }
 
 
-			// Example: temp 100, dis 0, radius 5, DistanceCoefficient 0.5 gives 150. HPAbs adds
+			// Example: baseDamage 100, dis 0, radius 5, DistanceCoefficient 0.5 gives 150. HPAbs adds
 			// lost HP × fv, for example 400 × 0.1 = 40, for 190 in total. Otherwise it multiplies
 			// by 1 + lost ratio × fv, for example 1.05, giving 157. At dis = radius the distance
 			// factor is 1.
 			if (Model.HPAbs) {
 				damage = (int)( 
-					temp
+					baseDamage
 					* ((1 - dis / Model.CircleRadius) * Model.DistanceCoefficient + 1)		//距离占比 * 距离系数 + 1
 					+ ((targetInfo.Model.HP.GetBaseTotal() - targetInfo.Model.HP.Current) * fv).round );	//血量占比 * 损失血量系数
 			} else {
 				damage = (int)(
-                    temp
+                    baseDamage
 					* ((1 - dis / Model.CircleRadius) * Model.DistanceCoefficient + 1)		//距离占比 * 距离系数 + 1
 					* ( 1 + (1 - targetInfo.Model.HP.GetRatio ()) * fv ) );	//血量占比 * 损失血量系数
 			}

@@ -101,17 +101,17 @@ namespace DRALEBEX
             {
                 if (paList.Count > 0)
                 {
-                    bool flag = false;
+                    bool paired = false;
                     for (int i = 0, count = paList.Count; i < count; i++)
                     {
                         DrogozAssailableBulletPair att = paList[i];
                         if (att.bullet == assailableEntity.mTarget)
                         {
-                            flag = true;
+                            paired = true;
                         }
                     }
 
-                    if (!flag)
+                    if (!paired)
                     {
                         // Pairs come from a shared pool and are returned to it by the shutdown
                         // action.

@@ -71,17 +71,17 @@ namespace DRALEBEX
             {
                 if (paList.Count > 0)
                 {
-                    bool flag = false;
+                    bool paired = false;
                     for (int i = 0, count = paList.Count; i < count; i++)
                     {
                         DrogozAttackBulletPair att2 = paList[i];
                         if (att2.bullet == mChecker.mChecker)
                         {
-                            flag = true;
+                            paired = true;
                         }
                     }
 
-                    if (!flag)
+                    if (!paired)
                     {
                         var pa = KernalCache.Instance.AttackBulletPairPool.Get();
                         pa.bullet = mChecker.mChecker;

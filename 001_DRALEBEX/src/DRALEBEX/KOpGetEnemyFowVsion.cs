@@ -34,11 +34,11 @@ namespace DRALEBEX
             // fires no event.
             if (Model.target.Filled())
             {
-                KernalEntity temp = null;
-                SetParamValue(parent, Model.target, out temp);
-                if (temp != null)
+                KernalEntity targetEntity = null;
+                SetParamValue(parent, Model.target, out targetEntity);
+                if (targetEntity != null)
                 {
-                    KFogOfWarLogic.SetEntityProvideVisionForEnemy(temp, Model.getVisionDuration, Model.getVisionRange);
+                    KFogOfWarLogic.SetEntityProvideVisionForEnemy(targetEntity, Model.getVisionDuration, Model.getVisionRange);
                 }
             }
         }

@@ -55,17 +55,17 @@ namespace DRALEBEX {
             // The count drops on every start, the first included. Example: EndCount 3 gives 2
             // after the first press.
             SkillInfo.PhaseInfo.RemainCount--;
-            KSkillStatusInfo.AbstractValue tmp;
+            KSkillStatusInfo.AbstractValue signSlot;
             // The sign buff id is stored in the first parent slot, which is created when the list
             // is empty.
             if (SkillInfo.mParent.mItems.Count == 0) {
-                tmp = new KSkillStatusInfo.AbstractValue();
-                SkillInfo.mParent.mItems.Add(tmp);
+                signSlot = new KSkillStatusInfo.AbstractValue();
+                SkillInfo.mParent.mItems.Add(signSlot);
             } else {
-                tmp = SkillInfo.mParent.mItems[0];
+                signSlot = SkillInfo.mParent.mItems[0];
             }
-            tmp.i = Model.SignBuffId;
-            SkillInfo.mParent.mItems[0] = tmp;
+            signSlot.i = Model.SignBuffId;
+            SkillInfo.mParent.mItems[0] = signSlot;
         }
 
         private int GetEndCount() {
@@ -85,11 +85,11 @@ namespace DRALEBEX {
             SkillInfo.PhaseFinished = true;
             if (StringExt.Filled2(Model.TriggerEventType)) {
                 var fsn = SkillInfo.Parent.SkillStatusInfo.GetVO();
-                var tmp = mTmpValue;
+                var eventValue = mTmpValue;
                 // The event value is set only for the duration of the event call and then cleared,
                 // so later readers do not see it.
-                tmp.value = 10;
-                fsn[Model.TriggerEventType] = tmp;
+                eventValue.value = 10;
+                fsn[Model.TriggerEventType] = eventValue;
                 EventTiming((int)EventWhen.ON_SIGN_BUFF_REMOVE);
                 fsn[Model.TriggerEventType] = null;
             } else {

@@ -98,10 +98,10 @@ namespace DRALEBEX
             {
                 // Except holds several parameter names separated by '|'; names that resolve to
                 // null are skipped.
-                var tmp = KernalCache.Instance.SplitManager.GetListString(Model.Except, '|');
-                for (int i = 0,iend = tmp.Length; i < iend; i++)
+                var exceptNames = KernalCache.Instance.SplitManager.GetListString(Model.Except, '|');
+                for (int i = 0,iend = exceptNames.Length; i < iend; i++)
                 {
-                    var expt = tmp[i];
+                    var expt = exceptNames[i];
                     KernalEntity tdk = null;
                     SetParamValue<KernalEntity>(parent,expt,out tdk);
                     if (tdk != null)

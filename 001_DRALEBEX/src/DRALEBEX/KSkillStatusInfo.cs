@@ -264,7 +264,7 @@ namespace DRALEBEX {
         //相应用的全局API IsOnShield
         public bool IsOnShield()
         {
-            bool flag = false;
+            bool onShield = false;
             if( mSkillInfos != null )
             {
                 for( int i = 0, len = mSkillInfos.Length; i < len; i++ )
@@ -274,12 +274,12 @@ namespace DRALEBEX {
                         continue;
                     if( info.mOnShield )
                     {
-                        flag = true;
+                        onShield = true;
                         break;
                     }
                 }
             }
-            return flag;
+            return onShield;
         }
         #region 回复指定英雄的CD值
         /// <summary>

@@ -28,12 +28,12 @@ namespace DRALEBEX
                 {
                     string[] tSplitStrArr = key.Split(splitKey);
 
-                    byte temp;
+                    byte parsed;
                     foreach (string data in tSplitStrArr)
                     {
-                        if (byte.TryParse(data, out temp))
+                        if (byte.TryParse(data, out parsed))
                         {
-                            tList.Add(temp);
+                            tList.Add(parsed);
                         }
                         else
                         {
@@ -63,13 +63,13 @@ namespace DRALEBEX
                 {
                     string[] tSplitStrArr = key.Split(splitKey);
 
-                    int temp = 0;
+                    int parsed = 0;
                     for (int i = 0, n = tSplitStrArr.Length; i < n; i++)
                     {
                         string data = tSplitStrArr[i];
-                        if (int.TryParse(data, out temp))
+                        if (int.TryParse(data, out parsed))
                         {
-                            tList.Add(temp);
+                            tList.Add(parsed);
                         }
                         else
                         {
@@ -169,13 +169,13 @@ namespace DRALEBEX
                 {
                     string[] tSplitStrArr = key.Split(splitKey);
 
-                    float temp = 0f;
+                    float parsed = 0f;
                     for (int i = 0, n = tSplitStrArr.Length; i < n; i++)
                     {
                         string data = tSplitStrArr[i];
-                        if (data.Filled() && float.TryParse(data, out temp))
+                        if (data.Filled() && float.TryParse(data, out parsed))
                         {
-                            tList.Add(Fix.ToFix(temp));
+                            tList.Add(Fix.ToFix(parsed));
                         }
                         else
                         {

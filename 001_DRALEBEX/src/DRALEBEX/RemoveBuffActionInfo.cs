@@ -57,8 +57,8 @@ namespace DRALEBEX
                 string[] split = RemoveBuffs.Split(new char[]{ ',' }, System.StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0, imax = split.Length; i < imax; i++)
                 {
-                    string tmp = split[ i ];
-                    RemoveBuffsIDList.Add(int.Parse(tmp));
+                    string idText = split[ i ];
+                    RemoveBuffsIDList.Add(int.Parse(idText));
                 }
             }
             return RemoveBuffsIDList;

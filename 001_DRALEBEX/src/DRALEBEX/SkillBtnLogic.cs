@@ -673,10 +673,10 @@ namespace DRALEBEX
                 else
                 {
                     // Energy beyond whole charges drives the ring. For example, PowerCurrent 250
-                    // and PowerCost 100 give temp 50, a ratio of 0.5 (shown as 50) and a charge
+                    // and PowerCost 100 give remainder 50, a ratio of 0.5 (shown as 50) and a charge
                     // count of 2.
-                    double temp = skillInfo.PowerCurrent % skillInfo.PowerCost;
-                    double skillRatio = temp / skillInfo.PowerCost;
+                    double remainder = skillInfo.PowerCurrent % skillInfo.PowerCost;
+                    double skillRatio = remainder / skillInfo.PowerCost;
                     this.timelabelType = TimeLabelType.ShowEnergy;
 
                     if (this.TimeLabelTool != null)
