@@ -551,7 +551,7 @@ namespace DRALEBEX
             mEffect = KCache.Factory.CreateSkillEntity(effectName, (string)null, SkillInfo.GetCasterSkinID, mSkillEntity.Model.TeamID, mSkillEntity, true, false, false, false, false);
             mEffect.SetUseGrassCheck(false);
             AttachInfo attachInfo = mEffect.AttachData;
-            attachInfo.SetAttachID(1);
+            attachInfo.SetAttachID(AttachPointConvertor.FIRE);
             int selfID = mSkillEntity.Model.ID;
             // The fly time comes from the distance between the caster, raised to height mMaxY, and
             // endPos, divided by BulletSpeed. For example, a distance of 12 at speed 6 gives 2. A

@@ -120,7 +120,7 @@ namespace DRALEBEX
                 AttachPointConvertor.ToInt(E_AttachPoint.BODY_6));
             // Attach type 5 is kept as configured; changing it changes how the chain follows the
             // hook.
-            mChainEffect.AttachData.SetAttachType(5);
+            mChainEffect.AttachData.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
 
             // 即使配错了, 至少还不抛Exception
             if (target != null)

@@ -57,8 +57,8 @@ namespace DRALEBEX
                 localTransform.SetAttachEntityID(mEntityModel.ID);
                 localTransform.SetPos(Vec3.zero);
                 localTransform.Angle = 0;
-                localTransform.SetAttachID(1);
-                localTransform.SetAttachType(5);
+                localTransform.SetAttachID(AttachPointConvertor.FIRE);
+                localTransform.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
             // 创建火焰缩放特效
             AttachScaledFlameEffect();
@@ -70,8 +70,8 @@ namespace DRALEBEX
                 localTransform.SetAttachEntityID(mEntityModel.ID);
                 localTransform.SetPos(Vec3.zero);
                 localTransform.Angle = 0;
-                localTransform.SetAttachID(1);
-                localTransform.SetAttachType(5);
+                localTransform.SetAttachID(AttachPointConvertor.FIRE);
+                localTransform.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
 
             PlayAction();
@@ -109,8 +109,8 @@ namespace DRALEBEX
                 localTransform.SetAttachEntityID(mEntityModel.ID);
                 localTransform.SetPos(Vec3.zero);
                 localTransform.Angle = 0;
-                localTransform.SetAttachID(1);
-                localTransform.SetAttachType(5);
+                localTransform.SetAttachID(AttachPointConvertor.FIRE);
+                localTransform.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
         }
 

@@ -243,7 +243,7 @@ namespace DRALEBEX
                 mBulletEffect.Transform.rotation = bulletRot;
                 if (!Model.BulletNotAttach)
                 {
-                    mBulletEffect.AttachTo(SkillInfo.Entity, Vec3.zero, Rot.identity, Model.UseBulletAttachPoint ? (byte)Model.BulletAttachPoint : AttachPointConvertor.ToInt(E_AttachPoint.FIRE), (byte)4);
+                    mBulletEffect.AttachTo(SkillInfo.Entity, Vec3.zero, Rot.identity, Model.UseBulletAttachPoint ? (byte)Model.BulletAttachPoint : AttachPointConvertor.ToInt(E_AttachPoint.FIRE), AttachInfo.CREATE_FOLLOW_WIDOUT_Y);
                 }
                 mBulletEffect.SetTraceTarget(null);
                 if (mBulletEffect != null)

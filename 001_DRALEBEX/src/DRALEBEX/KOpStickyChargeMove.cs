@@ -475,7 +475,7 @@ namespace DRALEBEX
                 // The attach offset keeps only the whole-number part of the height difference.
                 Vec3 vLocalPos = new Vec3(0, (int)dwHeight, 0);
                 Rot localRot = CasterEntity.Transform.rotation * entity.Transform.rotation.Inverse();
-                CasterEntity.AttachTo(entity, vLocalPos, localRot, AttachPointConvertor.ToInt(E_AttachPoint.BODY_3), (byte)5);
+                CasterEntity.AttachTo(entity, vLocalPos, localRot, AttachPointConvertor.ToInt(E_AttachPoint.BODY_3), AttachInfo.CREATE_FOLLOW_TARGET);
                 CasterEntity.SetTraceTarget(entity.Transform);
                 // This runs before StickTarget changes, so AddAdhereRecord can still remove this
                 // bomb from the previous target's list.

@@ -118,7 +118,7 @@ namespace DRALEBEX
                 AttachData.SetAttachEntityID(entity1.Model.ID);
                 AttachData.SetPos(Vec3.zero);
                 AttachData.Angle = 0;
-                AttachData.SetAttachType(0);
+                AttachData.SetAttachType(AttachInfo.ATTACH_TO_PARENT);
             }
             else
             {
@@ -135,7 +135,7 @@ namespace DRALEBEX
                 AttachData2.SetAttachEntityID(entity2.Model.ID);
                 AttachData2.SetPos(Vec3.zero);
                 AttachData2.Angle = 0;
-                AttachData2.SetAttachType(0);
+                AttachData2.SetAttachType(AttachInfo.ATTACH_TO_PARENT);
             }
             else
             {
@@ -159,7 +159,7 @@ namespace DRALEBEX
 			AttachData2.SetAttachEntityID(entity2.Model.ID);
 			AttachData2.SetPos(Vec3.zero);
 			AttachData2.Angle = 0;
-			AttachData2.SetAttachType(0);
+			AttachData2.SetAttachType(AttachInfo.ATTACH_TO_PARENT);
 		}
 
         /// <summary>

@@ -133,7 +133,7 @@ namespace DRALEBEX
                         int keyValue = (int)keyCode;
                         // Codes 323-329 are the mouse buttons, so the click that selects the box
                         // is not taken as a binding.
-                        if (keyValue >= 323 && keyValue <= 329) return;
+                        if (keyValue >= (int)KeyCode.Mouse0 && keyValue <= (int)KeyCode.Mouse6) return;
                         SetInputFileValeuChange((KeyCode)keyCode);
                         break;
                     }
