@@ -53,12 +53,12 @@ namespace DRALEBEX
                     , false, false, false, false);
                 // All three effects attach to the caster's model with zero offset and zero angle,
                 // and are turned each frame by AdjustToCorrectAngle.
-                var localTransform = mStartEffect.AttachData;
-                localTransform.SetAttachEntityID(mEntityModel.ID);
-                localTransform.SetPos(Vec3.zero);
-                localTransform.Angle = 0;
-                localTransform.SetAttachID(AttachPointConvertor.FIRE);
-                localTransform.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
+                var attachData = mStartEffect.AttachData;
+                attachData.SetAttachEntityID(mEntityModel.ID);
+                attachData.SetPos(Vec3.zero);
+                attachData.Angle = 0;
+                attachData.SetAttachID(AttachPointConvertor.FIRE);
+                attachData.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
             // 创建火焰缩放特效
             AttachScaledFlameEffect();
@@ -66,12 +66,12 @@ namespace DRALEBEX
             {
                 mTargetEffect = Factory.CreateSkillEntity(Model.Effect_Target, null, casterSkinID, -1, SkillInfo.Entity, true
                     , false, false, false, false);
-                var localTransform = mTargetEffect.AttachData;
-                localTransform.SetAttachEntityID(mEntityModel.ID);
-                localTransform.SetPos(Vec3.zero);
-                localTransform.Angle = 0;
-                localTransform.SetAttachID(AttachPointConvertor.FIRE);
-                localTransform.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
+                var attachData = mTargetEffect.AttachData;
+                attachData.SetAttachEntityID(mEntityModel.ID);
+                attachData.SetPos(Vec3.zero);
+                attachData.Angle = 0;
+                attachData.SetAttachID(AttachPointConvertor.FIRE);
+                attachData.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
 
             PlayAction();
@@ -105,12 +105,12 @@ namespace DRALEBEX
                 mScaleEffect = Factory.CreateSkillEntity(effectName,
                     null, SkillInfo.GetCasterSkinID, -1, SkillInfo.Entity, true,
                     false, false, false, false);
-                var localTransform = mScaleEffect.AttachData;
-                localTransform.SetAttachEntityID(mEntityModel.ID);
-                localTransform.SetPos(Vec3.zero);
-                localTransform.Angle = 0;
-                localTransform.SetAttachID(AttachPointConvertor.FIRE);
-                localTransform.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
+                var attachData = mScaleEffect.AttachData;
+                attachData.SetAttachEntityID(mEntityModel.ID);
+                attachData.SetPos(Vec3.zero);
+                attachData.Angle = 0;
+                attachData.SetAttachID(AttachPointConvertor.FIRE);
+                attachData.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
         }
 
