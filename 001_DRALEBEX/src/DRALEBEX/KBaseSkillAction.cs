@@ -173,11 +173,11 @@ namespace DRALEBEX {
             if (skill != null) {
                 KernalEntity emt = skill.mSkillInfo.CasterEntity;
                 if (emt != null) {
-                    bool hasVertigoState = emt.Model.AllBuffs.HasBuffType((int)E_BuffType.VERTIGO);
+                    bool hasVertigoState = emt.Model.AllBuffs.HasBuffType(E_BuffType.VERTIGO);
                     if (hasVertigoState) {
                         // Having the stun buff is not enough on its own. EntityStateInfo can still
                         // allow this skill under stun.
-                        return !emt.Model.EntityStateInfo.CanUseInControl(skill.mSkillID, (int)E_BuffType.VERTIGO);
+                        return !emt.Model.EntityStateInfo.CanUseInControl(skill.mSkillID, E_BuffType.VERTIGO);
                     }
                     else {
                         return false;
@@ -191,9 +191,9 @@ namespace DRALEBEX {
             if (skill != null) {
                 KernalEntity emt = skill.mSkillInfo.CasterEntity;
                 if (emt != null) {
-                    bool hasPetrifactionState = emt.Model.AllBuffs.HasBuffType((int)E_BuffType.PETRIFACTION);//石化
+                    bool hasPetrifactionState = emt.Model.AllBuffs.HasBuffType(E_BuffType.PETRIFACTION);//石化
                     if (hasPetrifactionState) {//石化不能释放技能
-                        return !emt.Model.EntityStateInfo.CanUseInControl(skill.mSkillID, (int)E_BuffType.PETRIFACTION);
+                        return !emt.Model.EntityStateInfo.CanUseInControl(skill.mSkillID, E_BuffType.PETRIFACTION);
                     } else {
                         return false;
                     }
@@ -216,7 +216,7 @@ namespace DRALEBEX {
 
                     KBuffData buffInfo = emt.Model.AllBuffs;
                     //处理静魔状态
-                    buffInfo.GetBuffsByType((int)E_BuffType.DISABLED_ALl_SKILL, list);
+                    buffInfo.GetBuffsByType(E_BuffType.DISABLED_ALl_SKILL, list);
                     if (list.Count > 0) {
                         for (int i = 0, iMax = list.Count; i < iMax; i++) {
                             KOpBuff buff = list[i];
@@ -238,7 +238,7 @@ namespace DRALEBEX {
                     if (!ret) {
                         // The same pooled list is refilled here. This assumes GetBuffsByType
                         // replaces the contents rather than appending to them.
-                        buffInfo.GetBuffsByType((int)E_BuffType.LOCK_SKILL, list);
+                        buffInfo.GetBuffsByType(E_BuffType.LOCK_SKILL, list);
                         if (list.Count > 0) {
                             for (int i = 0, iMax = list.Count; i < iMax; i++) {
                                 KOpBuff buff = list[i];
@@ -253,7 +253,7 @@ namespace DRALEBEX {
                     }
 
                     if (!ret) {
-                        buffInfo.GetBuffsByType((int)E_BuffType.LOCK_SKILL_STYLE, list);
+                        buffInfo.GetBuffsByType(E_BuffType.LOCK_SKILL_STYLE, list);
                         if (list.Count > 0) {
                             for (int i = 0, iMax = list.Count; i < iMax; i++) {
                                 KOpBuff buff = list[i];
@@ -267,7 +267,7 @@ namespace DRALEBEX {
                         }
                     }
                     if (!ret) {
-                        buffInfo.GetBuffsByType((int)E_BuffType.NotContinousAttack, list);
+                        buffInfo.GetBuffsByType(E_BuffType.NotContinousAttack, list);
 
                         for (int i = 0, iMax = list.Count; i < iMax; i++) {
                             KOpBuff buff = list[i];
@@ -288,9 +288,9 @@ namespace DRALEBEX {
             if (skill != null) {
                 KernalEntity emt = skill.mSkillInfo.CasterEntity;
                 if (emt != null) {
-                    bool hasFearState = emt.Model.AllBuffs.HasBuffType((int)E_BuffType.FEAR);
+                    bool hasFearState = emt.Model.AllBuffs.HasBuffType(E_BuffType.FEAR);
                     if (hasFearState) {
-                        return !emt.Model.EntityStateInfo.CanUseInControl(skill.mSkillID, (int)E_BuffType.FEAR);
+                        return !emt.Model.EntityStateInfo.CanUseInControl(skill.mSkillID, E_BuffType.FEAR);
                     }
                     else {
                         return false;
@@ -304,9 +304,9 @@ namespace DRALEBEX {
             if (skill != null) {
                 KernalEntity emt = skill.mSkillInfo.CasterEntity;
                 if (emt != null) {
-                    bool hasState = emt.Model.AllBuffs.HasBuffType((int)E_BuffType.ESCAPE);
+                    bool hasState = emt.Model.AllBuffs.HasBuffType(E_BuffType.ESCAPE);
                     if (hasState) {
-                        return !emt.Model.EntityStateInfo.CanUseInControl(skill.mSkillID, (int)E_BuffType.ESCAPE);
+                        return !emt.Model.EntityStateInfo.CanUseInControl(skill.mSkillID, E_BuffType.ESCAPE);
                     }
                     else {
                         return false;
@@ -322,7 +322,7 @@ namespace DRALEBEX {
                 if (emt != null) {
                     // A fly-like state blocks skills with no per-skill exception, unlike stun or
                     // fear.
-                    return emt.Model.AllBuffs.HasBuffType((int)E_BuffType.FLY);
+                    return emt.Model.AllBuffs.HasBuffType(E_BuffType.FLY);
                 }
             }
             return false;
@@ -332,7 +332,7 @@ namespace DRALEBEX {
             if (skill != null) {
                 KernalEntity emt = skill.mSkillInfo.CasterEntity;
                 if (emt != null) {
-                    return emt.Model.AllBuffs.HasBuffType((int)E_BuffType.BLOW_DRAG_BUFF);
+                    return emt.Model.AllBuffs.HasBuffType(E_BuffType.BLOW_DRAG_BUFF);
                 }
 
             }

@@ -277,8 +277,8 @@ namespace DRALEBEX
             int POW = mPow + mPowAdd;
 
             //暴击被动技能增加概率和伤害
-            XFragmentList<KOpBuff> mBeginCriticalHit = mBuffList.GetBuffByType((int)E_BuffType.BeginCriticalHit);
-            XFragmentList<KOpBuff> mBeginCritical_DamageHit = mBuffList.GetBuffByType((int)E_BuffType.BeginCriticalHit_Damage);
+            XFragmentList<KOpBuff> mBeginCriticalHit = mBuffList.GetBuffByType(E_BuffType.BeginCriticalHit);
+            XFragmentList<KOpBuff> mBeginCritical_DamageHit = mBuffList.GetBuffByType(E_BuffType.BeginCriticalHit_Damage);
 
             if (mBeginCriticalHit != null && mBeginCriticalHit != null && mBeginCriticalHit.Count > 0)
             {
@@ -494,7 +494,7 @@ namespace DRALEBEX
             LFixed Dps = mBaseVal + Current;
             KBuffData buffData = Parent.AllBuffs;
 
-            XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType((int)E_BuffType.INCREASE_DPS);//攻速提升
+            XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType(E_BuffType.INCREASE_DPS);//攻速提升
             if (highDpsBuff != null && highDpsBuff.Count > 0)//可以在x2上下浮动
             {
                 for (int i = 0; i < highDpsBuff.Count; i++)
@@ -505,7 +505,7 @@ namespace DRALEBEX
                     Dps += Fix.ToFix(buff.mBuffValue) / LFixed._1000;
                 }
             }
-            XFragmentList<KOpBuff> lowDpsBuff = buffData.GetBuffByType((int)E_BuffType.DECREASE_SPEED);//减速
+            XFragmentList<KOpBuff> lowDpsBuff = buffData.GetBuffByType(E_BuffType.DECREASE_SPEED);//减速
             if (lowDpsBuff != null && lowDpsBuff.Count > 0)//只能1x的上下浮动
             {
                 for (int i = 0; i < lowDpsBuff.Count; i++)
@@ -524,7 +524,7 @@ namespace DRALEBEX
             LFixed dps = Current;
             KBuffData buffData = Parent.AllBuffs;
 
-            XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType((int)E_BuffType.INCREASE_DPS);//攻速提升
+            XFragmentList<KOpBuff> highDpsBuff = buffData.GetBuffByType(E_BuffType.INCREASE_DPS);//攻速提升
             if (highDpsBuff != null && highDpsBuff.Count > 0)//可以在x2上下浮动
             {
                 for (int i = 0; i < highDpsBuff.Count; i++)
@@ -536,7 +536,7 @@ namespace DRALEBEX
             }
 
             LFixed mul = LFixed.one;
-            XFragmentList<KOpBuff> lowDpsBuff = buffData.GetBuffByType((int)E_BuffType.DECREASE_SPEED);//减速
+            XFragmentList<KOpBuff> lowDpsBuff = buffData.GetBuffByType(E_BuffType.DECREASE_SPEED);//减速
             if (lowDpsBuff != null && lowDpsBuff.Count > 0)//只能1x的上下浮动
             {
                 for (int i = 0; i < lowDpsBuff.Count; i++)

@@ -116,7 +116,7 @@ namespace DRALEBEX
                                     }
 
                                     //加速BUFF需要做特出处理
-                                    if (buffCfg.buff_type == (int)E_BuffType.MODIFY_MOVE_SPEED)
+                                    if (buffCfg.buff_type == E_BuffType.MODIFY_MOVE_SPEED)
                                     {
                                         this.Entity.Model.AllBuffs.HasBronSpeedBuff = true;
                                     }

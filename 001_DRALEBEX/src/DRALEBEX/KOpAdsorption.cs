@@ -123,10 +123,10 @@ namespace DRALEBEX
         public bool IsFilterContition()
         {
             if (
-                KOpBuff.BuffImmune.CanImmuneBuffType(mCurTarget, (int)E_BuffType.F_ANTIADSORB) ||//不可吸附状态
-                mCurTarget.Model.AllBuffs.HasBuffType((int)E_BuffType.F_MASSIVEBEAT) ||
-                mCurTarget.Model.AllBuffs.HasBuffType((int)E_BuffType.F_FREEZE) ||//冰冻
-                mCurTarget.Model.AllBuffs.HasBuffType((int)E_BuffType.F_SLEEP)//睡眠
+                KOpBuff.BuffImmune.CanImmuneBuffType(mCurTarget, E_BuffType.F_ANTIADSORB) ||//不可吸附状态
+                mCurTarget.Model.AllBuffs.HasBuffType(E_BuffType.F_MASSIVEBEAT) ||
+                mCurTarget.Model.AllBuffs.HasBuffType(E_BuffType.F_FREEZE) ||//冰冻
+                mCurTarget.Model.AllBuffs.HasBuffType(E_BuffType.F_SLEEP)//睡眠
                 )
             {
                 return true;

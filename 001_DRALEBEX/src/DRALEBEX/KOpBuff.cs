@@ -102,7 +102,7 @@ public class KOpBuff : KBaseAction {
         //控制buff时长减免 目前控制buff 从装备、符文、天赋来减免
         //控制类BUFF 减免
         if (E_BuffType.IsCtrl(BuffType)) {
-            LFixed reduceCtrlPercent = mTarget.Model.AllBuffs.GetValueByType((int)E_BuffType.ReduceCtrlTime) / LFixed._100;  //装备减免控制buff时间
+            LFixed reduceCtrlPercent = mTarget.Model.AllBuffs.GetValueByType(E_BuffType.ReduceCtrlTime) / LFixed._100;  //装备减免控制buff时间
             //符文减免
             KRuneInfo runeInfo = mTarget.Model.RuneInfo;
             if (runeInfo != null) {
@@ -191,7 +191,7 @@ public class KOpBuff : KBaseAction {
     private LFixed mAcceleratedSpeed;
 
     private void HandleCliffKill() {
-        if (BuffType == (int)E_BuffType.CLIFF_KILL && mTarget != null) {
+        if (BuffType == E_BuffType.CLIFF_KILL && mTarget != null) {
             mTarget.Model.HP.SetCurrent(LFixed.zero);
             TargetDead = true;
             PowerOnKill();
@@ -237,8 +237,8 @@ public class KOpBuff : KBaseAction {
         }
 
         BuffType = mBuffInfo.buff_type;
-        if (BuffType == (int)E_BuffType.MiscActionModify ||
-            BuffType == (int)E_BuffType.MiscDamageToIdleAction) {
+        if (BuffType == E_BuffType.MiscActionModify ||
+            BuffType == E_BuffType.MiscDamageToIdleAction) {
             RemoveByDead = false;
         }
         mValueType = mBuffInfo.value_type;
@@ -270,7 +270,7 @@ public class KOpBuff : KBaseAction {
             SuckRatio = Fix.ToFix(mBuffInfo.suck_ratio);
         }
 
-        if (BuffType == (int)E_BuffType.SkillAmpDamage || BuffType == (int)E_BuffType.IncreaseOutDamage) {
+        if (BuffType == E_BuffType.SkillAmpDamage || BuffType == E_BuffType.IncreaseOutDamage) {
             if (StringExt.Filled(mBuffInfo.buff_param)) {
                 // An amp count of 0 in the table means one use; an empty param also means one use;
                 // a non-numeric param leaves zero uses.
@@ -283,7 +283,7 @@ public class KOpBuff : KBaseAction {
             mAMPDamageTimes = 0;
         }
 
-        if (BuffType == (int)E_BuffType.ADD_CRITICLE_RAND) {
+        if (BuffType == E_BuffType.ADD_CRITICLE_RAND) {
             if (StringExt.Filled(mBuffInfo.buff_param)) {
                 if (int.TryParse(mBuffInfo.buff_param, out mMaxAddCriticleRandTimes)) {
                     mMaxAddCriticleRandTimes = mMaxAddCriticleRandTimes == 0 ? 1 : mMaxAddCriticleRandTimes;
@@ -294,12 +294,12 @@ public class KOpBuff : KBaseAction {
             mAddCriticleRandTimes = 0;
         }
 
-        if (BuffType == (int)E_BuffType.ImmuneControl) {
+        if (BuffType == E_BuffType.ImmuneControl) {
             mMaxImmuneControlTimes = mBuffInfo.instant_value;
             mImmuneControlTimes = 0;
         }
 
-        if (BuffType == (int)E_BuffType.BuffOrBuffChk) {
+        if (BuffType == E_BuffType.BuffOrBuffChk) {
             // BuffOrBuffChk param format: use count, checked buff id, buff id to add. At least
             // three entries are needed.
             List<int> buffIncident = KernalCache.Instance.SplitManager.GetListInt(mBuffInfo.buff_param, ',');
@@ -311,17 +311,17 @@ public class KOpBuff : KBaseAction {
 
         // This path uses SkillInfo without a null check. The crit bonus added here is taken off
         // again in OnBeforeReset.
-        if (BuffType == (int)E_BuffType.IncreaseCriticalPercent && mTarget.Model.CriticleInfo != null) {  //增加暴击概率BUFF
+        if (BuffType == E_BuffType.IncreaseCriticalPercent && mTarget.Model.CriticleInfo != null) {  //增加暴击概率BUFF
             increasedCriticalPercent = BuffInstantValueHelper.GetBuffTableInstantValue(mBuffInfo.id, SkillInfo.CasterEntity, SkillInfo, this);
             mTarget.Model.CriticleInfo.AddRand(increasedCriticalPercent);
         }
 
-        if (BuffType == (int)E_BuffType.IncreaseCriticalMultiplier && mTarget.Model.CriticleInfo != null) {//增加暴击伤害BUFF
+        if (BuffType == E_BuffType.IncreaseCriticalMultiplier && mTarget.Model.CriticleInfo != null) {//增加暴击伤害BUFF
             increasedCriticalMultiplier = BuffInstantValueHelper.GetBuffTableInstantValue(mBuffInfo.id, SkillInfo.CasterEntity, SkillInfo, this);
             mTarget.Model.CriticleInfo.AddPow(increasedCriticalMultiplier);
         }
 
-        if (BuffType == (int)E_BuffType.INCREASE_SPEED) {
+        if (BuffType == E_BuffType.INCREASE_SPEED) {
             if (StringExt.Filled(mBuffInfo.buff_param)) {
                 mAcceleratedSpeed = LFixed.Parse(mBuffInfo.buff_param);
             } else {
@@ -331,11 +331,11 @@ public class KOpBuff : KBaseAction {
 
         ExecuteImpactSkills();
         ExecuteNagativeLogic();
-        if (BuffType == (int)E_BuffType.ImmuneControl) {
+        if (BuffType == E_BuffType.ImmuneControl) {
             ExecuteImmuneBuffList();
         }
 
-        if (BuffType == (int)E_BuffType.MinimunCureValueBuff) {
+        if (BuffType == E_BuffType.MinimunCureValueBuff) {
             if (mTarget != null) {
                 KHpInfo hpInfo = mTarget.Model.HP;
                 if (hpInfo != null) {
@@ -357,11 +357,11 @@ public class KOpBuff : KBaseAction {
             mTarget.KNotifier.DispatchCmd(E_CMD.GET_HURT);
         }
         // A Damage buff with zero duration is treated as a single bullet hit.
-        if (mTarget.KNotifier != null && BuffType == (int)E_BuffType.DEMAGE && mBuffDuring == 0) {
+        if (mTarget.KNotifier != null && BuffType == E_BuffType.DEMAGE && mBuffDuring == 0) {
             mTarget.KNotifier.DispatchCmd(E_CMD.GET_BULLET_HURT);
         }
 
-        if (BuffType == (int)E_BuffType.DEATH_IMMEDIATELY && mTarget != null) {
+        if (BuffType == E_BuffType.DEATH_IMMEDIATELY && mTarget != null) {
             // An elected king survives DirectKill unless the apply type is InstantKill.
             if (!mTarget.Model.IsElectedKing || mBuffInfo.apply_type == (int)E_BuffApplyType.InstantKill) {
                 mTarget.Model.HP.SetCurrent(LFixed.zero);
@@ -426,7 +426,7 @@ public class KOpBuff : KBaseAction {
 
         if (SkillInfo != null && SkillInfo.Parent != null) {
             List<KOpBuff> buffs = KernalCache.Instance.PoolManager.KOpBuffList_Pool.Get();
-            SkillInfo.Parent.AllBuffs.GetBuffsByType((int)E_BuffType.BuffOrBuffChk, buffs);
+            SkillInfo.Parent.AllBuffs.GetBuffsByType(E_BuffType.BuffOrBuffChk, buffs);
             for (int i = 0, count = buffs.Count; i < count; ++i) {
                 KOpBuff validInfo = buffs[i];
                 // Only the first matching BuffOrBuffChk buff on the caster fires, and it spends
@@ -512,17 +512,17 @@ public class KOpBuff : KBaseAction {
 
         //根据BUFF类型去移除技能
         switch (BuffType) {
-        case (int)E_BuffType.LOCK_SKILL:
-        case (int)E_BuffType.BanSkillToIdl:
-        case (int)E_BuffType.BanSkillCrazy:
-        case (int)E_BuffType.BanSkillFear:
-        case (int)E_BuffType.BanBruteForce:
-        case (int)E_BuffType.BanMoveToFear:
-        case (int)E_BuffType.TargetNoAction:
-        case (int)E_BuffType.EscapeAttack:
-        case (int)E_BuffType.MiscStealthWithReturn: {
+        case E_BuffType.LOCK_SKILL:
+        case E_BuffType.BanSkillToIdl:
+        case E_BuffType.BanSkillCrazy:
+        case E_BuffType.BanSkillFear:
+        case E_BuffType.BanBruteForce:
+        case E_BuffType.BanMoveToFear:
+        case E_BuffType.TargetNoAction:
+        case E_BuffType.EscapeAttack:
+        case E_BuffType.MiscStealthWithReturn: {
                 DisabledAllSkill();
-                if (BuffType == (int)E_BuffType.MiscStealthWithReturn) {  //目标动画静止
+                if (BuffType == E_BuffType.MiscStealthWithReturn) {  //目标动画静止
                     StopAnimtor();
                     int changeType = 0;
                     if (StringExt.Filled(mBuffInfo.buff_param) && int.TryParse(mBuffInfo.buff_param, out changeType)) {
@@ -533,15 +533,15 @@ public class KOpBuff : KBaseAction {
                         }
                     }
                 }
-                if (BuffType == (int)E_BuffType.BanSkillToIdl) { //沉睡 动画状态更改为IDLE状态
+                if (BuffType == E_BuffType.BanSkillToIdl) { //沉睡 动画状态更改为IDLE状态
                     PlayIdleAction();
                 }
-                if (BuffType == (int)E_BuffType.EscapeAttack) {
+                if (BuffType == E_BuffType.EscapeAttack) {
                     ReportHeroHurt(0);
                 }
                 break;
             }
-        case (int)E_BuffType.LOCK_SKILL_STYLE:
+        case E_BuffType.LOCK_SKILL_STYLE:
             DisabledSkillStyle();
             break;
         }
@@ -600,18 +600,18 @@ public class KOpBuff : KBaseAction {
             case E_KernalEntityType.Base:
             case E_KernalEntityType.SHIELD:
                 switch (mBuffInfo.buff_type) {
-                case (int)E_BuffType.Surrozyte:
-                case (int)E_BuffType.IncreaseHighestDamage:
-                case (int)E_BuffType.DamagePerSecond:
-                case (int)E_BuffType.OutDamage:
-                case (int)E_BuffType.Binding:
-                case (int)E_BuffType.TargetNoAction:
-                case (int)E_BuffType.Sacrifice:
-                case (int)E_BuffType.DEMAGE:
-                case (int)E_BuffType.OutDamagePerSecond:
-                case (int)E_BuffType.AbsorbHPCure:
-                case (int)E_BuffType.SkillAmpDamageValueByCaster:
-                case (int)E_BuffType.INCREASE_HP_UPPER:
+                case E_BuffType.Surrozyte:
+                case E_BuffType.IncreaseHighestDamage:
+                case E_BuffType.DamagePerSecond:
+                case E_BuffType.OutDamage:
+                case E_BuffType.Binding:
+                case E_BuffType.TargetNoAction:
+                case E_BuffType.Sacrifice:
+                case E_BuffType.DEMAGE:
+                case E_BuffType.OutDamagePerSecond:
+                case E_BuffType.AbsorbHPCure:
+                case E_BuffType.SkillAmpDamageValueByCaster:
+                case E_BuffType.INCREASE_HP_UPPER:
                     return false;
                 default:
                     return true;
@@ -684,7 +684,7 @@ public class KOpBuff : KBaseAction {
         if (DefenderInfo == null || DefenderInfo.Model == null) {
             return;
         }
-        if (BuffType != (int)E_BuffType.INCREASE_HP_UPPER) {
+        if (BuffType != E_BuffType.INCREASE_HP_UPPER) {
             return;
         }
         KHpInfo hpInfo = DefenderInfo.Model.HP;
@@ -899,8 +899,8 @@ public class KOpBuff : KBaseAction {
                 realCastModel = argumentsEntity.ParentEntity.Lock().Model;
             }
             if (realCastModel != null) {    //BUFF施法者有治疗BUFF
-                if (realCastModel.AllBuffs.HasBuffType((int)E_BuffType.ADD_CURE_EFFECT)) {
-                    KPropertyValue pr = realCastModel.AllBuffs.GetPropertyValueByType((int)E_BuffType.ADD_CURE_EFFECT);
+                if (realCastModel.AllBuffs.HasBuffType(E_BuffType.ADD_CURE_EFFECT)) {
+                    KPropertyValue pr = realCastModel.AllBuffs.GetPropertyValueByType(E_BuffType.ADD_CURE_EFFECT);
                     pr.SetBaseValue(Fix.ToFix(val));
                     val = pr.Result;
                     KPropertyValue.Release(ref pr);
@@ -950,7 +950,7 @@ public class KOpBuff : KBaseAction {
         }
 
         switch (buffType) {
-        case (int)E_BuffType.OutDamageCrazy: {  //破防
+        case E_BuffType.OutDamageCrazy: {  //破防
                 if (targetModel == null || targetModel.HP == null) {
                     return;
                 }
@@ -959,7 +959,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.ExplodeDamage: {    //引爆
+        case E_BuffType.ExplodeDamage: {    //引爆
                 if (targetModel == null || targetModel.HP == null) {
                     return;
                 }
@@ -969,8 +969,8 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.DEMAGE:     //伤害
-        case (int)E_BuffType.DamagePerSecond: {   //伤血 每秒固定伤害（单体）
+        case E_BuffType.DEMAGE:     //伤害
+        case E_BuffType.DamagePerSecond: {   //伤血 每秒固定伤害（单体）
                 if (targetModel == null || targetModel.HP == null) {
                     return;
                 }
@@ -985,7 +985,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.Sacrifice: {     //牺牲(百分伤)
+        case E_BuffType.Sacrifice: {     //牺牲(百分伤)
                 if(!targetModel.HP.IsDead && value > 0) {
                     KEntityStateInfo entityStateInfo = targetModel.EntityStateInfo;
                     if(entityStateInfo.InvincibleHit || entityStateInfo.Invincible) {
@@ -1003,7 +1003,7 @@ public class KOpBuff : KBaseAction {
                 }                
                 break;
             }
-        case (int)E_BuffType.CURE: {    //治疗
+        case E_BuffType.CURE: {    //治疗
                 if (!targetModel.HP.IsDead) {
                     PowerOnCure(MathX.Abs(value));
 
@@ -1016,7 +1016,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.AbsorbHPCure: {   //全缺失生命
+        case E_BuffType.AbsorbHPCure: {   //全缺失生命
                 if (targetModel.ResurgenceInfo.IsAlive) {
                     // Heals a percent of missing base HP. At 400 of 1000 HP with value 50, 300
                     // goes into the cure ratios.
@@ -1027,7 +1027,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.CURE_BY_CONSTANT_PERCENTAGES: {   //基础生命值百分比治疗
+        case E_BuffType.CURE_BY_CONSTANT_PERCENTAGES: {   //基础生命值百分比治疗
                 if (!targetModel.HP.IsDead) {
                     // value is a percent of base total HP. 10 with 2000 HP gives 200.
                     value = (int)(targetModel.HP.GetBaseTotal() * value / LFixed._100);
@@ -1038,7 +1038,7 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.PurifyByType: {  //根据BUFF类型进行移除
+        case E_BuffType.PurifyByType: {  //根据BUFF类型进行移除
                 if (mBuffInfo != null && StringExt.Filled2(mBuffInfo.buff_param)) {
                     List<int> purifyBuffTypes = KernalCache.Instance.SplitManager.GetListInt(mBuffInfo.buff_param, ',');
                     targetModel.AllBuffs.RemoveBuffByTypeList(purifyBuffTypes);
@@ -1047,17 +1047,17 @@ public class KOpBuff : KBaseAction {
                 }
                 break;
             }
-        case (int)E_BuffType.AddSpecialPower: {  //增加特殊类型的充能值BUFF 默认小技能 参数填1 生命相关技能填 2
+        case E_BuffType.AddSpecialPower: {  //增加特殊类型的充能值BUFF 默认小技能 参数填1 生命相关技能填 2
                 ExecuteAddPower();
                 break;
             }
-        case (int)E_BuffType.INCREASE_HP_UPPER: //增加生命值上限
+        case E_BuffType.INCREASE_HP_UPPER: //增加生命值上限
             ExecuteIncreaseHpUpper(true); break;
-        case (int)E_BuffType.ExtraEffectBuff: { //额外同时效果BUFF
+        case E_BuffType.ExtraEffectBuff: { //额外同时效果BUFF
                 NormalAddBuff();
                 break;
             }
-        case (int)E_BuffType.FEIGN_DEATH: {//伪死
+        case E_BuffType.FEIGN_DEATH: {//伪死
                 if (targetModel.HP != null) {
                     targetModel.HP.SetFeignDead(true);
                 } 
@@ -1071,16 +1071,16 @@ public class KOpBuff : KBaseAction {
 
         //根据结果类型进行结果判定  BUFF造成的伤害和治疗测试
         switch (buffType) {
-        case (int)E_BuffType.DEMAGE:
-        case (int)E_BuffType.Sacrifice:
-        case (int)E_BuffType.OutDamageCrazy:
-        case (int)E_BuffType.ExplodeDamage: {
+        case E_BuffType.DEMAGE:
+        case E_BuffType.Sacrifice:
+        case E_BuffType.OutDamageCrazy:
+        case E_BuffType.ExplodeDamage: {
                 // Shield targets never start the dead action from here.
                 if (mTarget.EntityType == E_KernalEntityType.SHIELD) {
                     return;
                 }
                 if (isHurtDeadHero && targetModel.HP.IsRealDead) {
-                    if (targetModel.AllBuffs.HasBuffType((int)E_BuffType.SaveMe)) {
+                    if (targetModel.AllBuffs.HasBuffType(E_BuffType.SaveMe)) {
                         targetModel.HP.Current = LFixed.one;
                     } else {
                         MakeDeadAction(mTarget);
@@ -1160,7 +1160,7 @@ public class KOpBuff : KBaseAction {
 
         KernalEntityModel parentGm = SkillInfo.Parent;
         // 如果有增加伤害上限的性状BUFF
-        if (parentGm.AllBuffs.HasBuffType((int)E_BuffType.IncreaseHighestDamage)) {
+        if (parentGm.AllBuffs.HasBuffType(E_BuffType.IncreaseHighestDamage)) {
             int dynamicHighestDamage = GetChangeDamageValue(parentGm, SkillInfo);
             if (mBuffInfo != null && mBuffInfo.hurt_add_power == 1) {
                 PowerOnHurt(dynamicHighestDamage);
@@ -1178,7 +1178,7 @@ public class KOpBuff : KBaseAction {
             // Each AddRandCriticle buff that matches the skill spends one use and adds its value
             // to the crit roll. Uses are spent even when the crit roll fails or the buff's
             // criticle flag is off.
-            atkModel.AllBuffs.GetBuffsByType((int)E_BuffType.ADD_CRITICLE_RAND, buffs);
+            atkModel.AllBuffs.GetBuffsByType(E_BuffType.ADD_CRITICLE_RAND, buffs);
             for (int i = 0, count = buffs.Count; i < count; ++i) {
                 KOpBuff test = buffs[i];
                 if (test.CheckImpactSkill(SkillInfo.SkillID) && test.CanAddCriticleRand() ) {
@@ -1195,7 +1195,7 @@ public class KOpBuff : KBaseAction {
         LFixed qRatio = LFixed.one;
 
         int _skillId = SkillInfo.SkillID;
-        parentGm.AllBuffs.CalABCD(out x, out y, out z, out qRatio, (int)E_BuffType.OutDamage, true, _skillId, 0);
+        parentGm.AllBuffs.CalABCD(out x, out y, out z, out qRatio, E_BuffType.OutDamage, true, _skillId, 0);
         LFixed rate = LFixed.one;
         if(mBuffInfo != null && mBuffInfo.criticle == 1) {
             KCriticleInfo cInfo = parentGm.CriticleInfo;
@@ -1266,7 +1266,7 @@ public class KOpBuff : KBaseAction {
     //获得承受伤害增加BUFF里 加成最高的一个数值
     private int GetChangeDamageValue(KernalEntityModel gm, KSkillInfo skillInfo) {
         int valueScript = 0;
-        XFragmentList<KOpBuff> buffs = gm.AllBuffs.GetBuffByType((int)E_BuffType.IncreaseHighestDamage);
+        XFragmentList<KOpBuff> buffs = gm.AllBuffs.GetBuffByType(E_BuffType.IncreaseHighestDamage);
         for (int i = 0; i < buffs.Count; ++i) {
             KOpBuff buff = buffs[i];
             if (buff == null) {
@@ -1319,8 +1319,8 @@ public class KOpBuff : KBaseAction {
 
         LFixed distance = Vec3.Distance(targetPosition,skillCenter);
         KBuffData allBuffs = mTargetModel.AllBuffs;
-        if (allBuffs.HasBuffType((int)E_BuffType.DifferenceSkillHurt)) {
-            XFragmentList<KOpBuff> buffs = allBuffs.GetBuffByType((int)E_BuffType.DifferenceSkillHurt);
+        if (allBuffs.HasBuffType(E_BuffType.DifferenceSkillHurt)) {
+            XFragmentList<KOpBuff> buffs = allBuffs.GetBuffByType(E_BuffType.DifferenceSkillHurt);
             if (buffs != null) {
                 for (int i = 0; i < buffs.Count; i++) {
                     KOpBuff buff = buffs[i];
@@ -1425,7 +1425,7 @@ public class KOpBuff : KBaseAction {
             if (atModel != null) {
                 LFixed addValue = LFixed.zero;
                 List<KOpBuff> buffs = KernalCache.Instance.PoolManager.KOpBuffList_Pool.Get();
-                atModel.AllBuffs.GetBuffsByType((int)E_BuffType.SkillAmpDamage, buffs);
+                atModel.AllBuffs.GetBuffsByType(E_BuffType.SkillAmpDamage, buffs);
                 for (int i = 0, imax = buffs.Count; i < imax; ++i) {
                     KOpBuff ti = buffs[i];
                     if (ti.CheckImpactSkill(skillInfo.SkillID) && ti.CanAmpDamage()) {
@@ -1518,13 +1518,13 @@ public class KOpBuff : KBaseAction {
         }
         // AddSuckBlood is stored in ten-thousandths and lowers outgoing damage: 2000 means 20%, so
         // 100 becomes 80.
-        if (skillInfo != null && skillInfo.Parent.AllBuffs.HasBuffType((int)E_BuffType.AddSuckBlood)) {
-            LFixed buffPercent = skillInfo.Parent.AllBuffs.GetValueByType((int)E_BuffType.AddSuckBlood);
+        if (skillInfo != null && skillInfo.Parent.AllBuffs.HasBuffType(E_BuffType.AddSuckBlood)) {
+            LFixed buffPercent = skillInfo.Parent.AllBuffs.GetValueByType(E_BuffType.AddSuckBlood);
             value = (int)(value*(LFixed.one - buffPercent/LFixed._10000));
         }
         // SelfDamageAMP is also in ten-thousandths: 1500 means 100 becomes 115.
-        if (targetModel != null && targetModel.AllBuffs.HasBuffType((int)E_BuffType.ADD_SELF_HURT)) {
-            LFixed addPercent = targetModel.AllBuffs.GetValueByType((int)E_BuffType.ADD_SELF_HURT);
+        if (targetModel != null && targetModel.AllBuffs.HasBuffType(E_BuffType.ADD_SELF_HURT)) {
+            LFixed addPercent = targetModel.AllBuffs.GetValueByType(E_BuffType.ADD_SELF_HURT);
             value = (int)(value*(LFixed.one+addPercent/LFixed._10000));
         }
         // Substract returns the HP actually lost. That amount, not the computed damage, drives
@@ -1723,7 +1723,7 @@ public class KOpBuff : KBaseAction {
         // buff_param, when filled, lists the skill ids that trigger the bonus. Values add up as
         // percents of base total HP: 5 with 2000 HP adds 100.
         if (SkillInfo != null && mTarget != null && mTarget.Model != null) {
-            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.EXTRA_MAX_HP_PERCENT_HURT);
+            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType(E_BuffType.EXTRA_MAX_HP_PERCENT_HURT);
             var splitM = KernalCache.Instance.SplitManager;
             if (buffs != null && buffs.Count > 0) {
                 int perVal = 0;
@@ -1758,7 +1758,7 @@ public class KOpBuff : KBaseAction {
     /// </summary>
     private LFixed ExtraHurt() {
         if (SkillInfo != null && SkillInfo.Parent != null) {
-            XFragmentList<KOpBuff> buffs = SkillInfo.Parent.AllBuffs.GetBuffByType((int)E_BuffType.IncreaseOutDamage);
+            XFragmentList<KOpBuff> buffs = SkillInfo.Parent.AllBuffs.GetBuffByType(E_BuffType.IncreaseOutDamage);
             var splitM = KernalCache.Instance.SplitManager;
             if (buffs != null && buffs.Count > 0) {
                 LFixed totalPercent = LFixed.zero;
@@ -1782,7 +1782,7 @@ public class KOpBuff : KBaseAction {
     private LFixed ExtraCurrentHpPercentHurt() {
         // Same as the max-HP version but against current HP: 10 at 800 HP adds 80.
         if (SkillInfo != null && mTarget != null && mTarget.Model != null) {
-            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType((int)E_BuffType.EXTRA_CURRENT_HP_PERCENT_HURT);
+            XFragmentList<KOpBuff> buffs = mTarget.Model.AllBuffs.GetBuffByType(E_BuffType.EXTRA_CURRENT_HP_PERCENT_HURT);
             var splitM = KernalCache.Instance.SplitManager;
             if (buffs != null && buffs.Count > 0) {
                 LFixed perVal = LFixed.zero;
@@ -1819,7 +1819,7 @@ public class KOpBuff : KBaseAction {
             KernalEntityModel targetModel = DefenderInfo.Model;
             if (targetModel != null) {
                 KStringSplitManager splitM = KernalCache.Instance.SplitManager;
-                XFragmentList<KOpBuff> buffs = targetModel.AllBuffs.GetBuffByType((int)E_BuffType.SkillAmpDamageValueByCaster);
+                XFragmentList<KOpBuff> buffs = targetModel.AllBuffs.GetBuffByType(E_BuffType.SkillAmpDamageValueByCaster);
                 if (buffs != null && buffs.Count > 0) {
                     for (int i = 0; i < buffs.Count; i++) {
                         KOpBuff buff = buffs[i];
@@ -1943,8 +1943,8 @@ public class KOpBuff : KBaseAction {
         }
         // A SetSuckBlood buff on the caster overwrites SuckRatio, and that new value stays on this
         // buff for later hits.
-        if (parentModel.AllBuffs.HasBuffType((int)E_BuffType.SetSuckBlood)) {
-            SuckRatio = parentModel.AllBuffs.GetValueByType((int)E_BuffType.SetSuckBlood);
+        if (parentModel.AllBuffs.HasBuffType(E_BuffType.SetSuckBlood)) {
+            SuckRatio = parentModel.AllBuffs.GetValueByType(E_BuffType.SetSuckBlood);
         }
         // SuckRatio is a percent and the rune ratio is a fraction. Rune 0.05 plus ratio 10 gives
         // 0.15, so 200 damage heals 30.
@@ -1979,16 +1979,16 @@ public class KOpBuff : KBaseAction {
             return;
         }
         KPropertyValue pr = targetModel.AllTalents.GetPropertyValueByType((int)E_Talent.PlusBeCuredRatio);
-        pr = targetModel.AllBuffs.GetPropertyValueByTypeAndSkillID((int)E_BuffType.BeCuredValueRatio, BuffId, pr, false);
-        if(targetModel.AllBuffs.HasBuffType((int)E_BuffType.UpdateReceiveHealValue)) {
-            int buffValue = (targetModel.AllBuffs.GetValueByType((int)E_BuffType.UpdateReceiveHealValue)/LFixed._100).round;
+        pr = targetModel.AllBuffs.GetPropertyValueByTypeAndSkillID(E_BuffType.BeCuredValueRatio, BuffId, pr, false);
+        if(targetModel.AllBuffs.HasBuffType(E_BuffType.UpdateReceiveHealValue)) {
+            int buffValue = (targetModel.AllBuffs.GetValueByType(E_BuffType.UpdateReceiveHealValue)/LFixed._100).round;
             // UpdateReceiveHealValue is divided by 100 before it is taken off the multiplier sum.
             pr.MinusAdditiveValue(buffValue, 2);
         }
         pr.SetBaseValue(value);
         LFixed savedHP = pr.Result;
         KPropertyValue.Release(ref pr);
-        if (targetModel.AllBuffs.HasBuffType((int)E_BuffType.ForbidReceiveHealValue)) {
+        if (targetModel.AllBuffs.HasBuffType(E_BuffType.ForbidReceiveHealValue)) {
             // ForbidReceiveHealValue zeroes the heal, but the floating text and the report still
             // run with zero.
             savedHP = savedHP*LFixed.zero;
@@ -2100,8 +2100,8 @@ public class KOpBuff : KBaseAction {
             DefenderInfo.KCmdQueue.SubLock();
         }
         if (mListBelong != null && mBuffInfo != null) {
-            if ((mBuffInfo.buff_type == (int)E_BuffType.DECREASE_SPEED) ||
-                (mBuffInfo.buff_type == (int)E_BuffType.Binding)) {
+            if ((mBuffInfo.buff_type == E_BuffType.DECREASE_SPEED) ||
+                (mBuffInfo.buff_type == E_BuffType.Binding)) {
                 mListBelong.Remove(this);
             }
             mListBelong = null;
@@ -2183,12 +2183,12 @@ public class KOpBuff : KBaseAction {
         }
         if (mNeedContinueUpdate) {
             mElapsedTime += deltaTime;
-            if (BuffType == (int)E_BuffType.INCREASE_SPEED && mAcceleratedSpeed != LFixed.zero) {
+            if (BuffType == E_BuffType.INCREASE_SPEED && mAcceleratedSpeed != LFixed.zero) {
                 SetBuffValue(mBuffValue + mAcceleratedSpeed * deltaTime);
             }
             // The max-stack event fires on every update frame while the stack count stays at or
             // above MaxOverlyingCount, not only once when it is reached.
-            if (BuffType == (int)E_BuffType.OverlyingCount && mBuffInfo != null && MaxOverlyingCount > 0 && OverLyingCount >= MaxOverlyingCount) {
+            if (BuffType == E_BuffType.OverlyingCount && mBuffInfo != null && MaxOverlyingCount > 0 && OverLyingCount >= MaxOverlyingCount) {
                 KernalEntity curSkillEntity = SkillInfo.Parent.Entity;
                 if (curSkillEntity.EntityType == E_KernalEntityType.SKILL) {
                     curSkillEntity = curSkillEntity.GetParentEntity();
@@ -2200,11 +2200,11 @@ public class KOpBuff : KBaseAction {
             Tick();
             if (mElapsedTime >= mBuffDuring) {
                 // 转移伤害结束触发事件
-                if (BuffType == (int)E_BuffType.TransferDamage) {
+                if (BuffType == E_BuffType.TransferDamage) {
                     SkillInfo.Entity.KNotifier.DispatchCmd(E_CMD.DEFENSE_DAMAGE,mTarget);
                 }
                 // 媚眼结束转移宿主的技能值
-                if (BuffType == (int)E_BuffType.DebuffTransHost) {
+                if (BuffType == E_BuffType.DebuffTransHost) {
                     SkillInfo.Entity.KNotifier.DispatchCmd(E_CMD.AMORE_POSUI,mTarget);
                 }
                 return KActionResult.FINISHED;
@@ -2226,7 +2226,7 @@ public class KOpBuff : KBaseAction {
             if (mTarget != null && mTarget.Model.EntityStateInfo.InvincibleHit && EffectType ==  E_EffectType.BT_DeBuff) {
                 return;
             }
-            if (mTarget != null && BuffType == (int)E_BuffType.ExtraEffectBuff) {
+            if (mTarget != null && BuffType == E_BuffType.ExtraEffectBuff) {
                 NormalAddBuff();
                 return;
             }
@@ -2385,28 +2385,28 @@ public class KOpBuff : KBaseAction {
             buffs.Remove(this);
         }
         switch (BuffType) {
-        case (int)E_BuffType.BanSkillFear:
-        case (int)E_BuffType.BanMoveToFear:
+        case E_BuffType.BanSkillFear:
+        case E_BuffType.BanMoveToFear:
             StopFearMove(); break;
-        case (int)E_BuffType.IncreaseCriticalPercent:
+        case E_BuffType.IncreaseCriticalPercent:
             if (mTarget != null && mTarget.Model != null && mTarget.Model.CriticleInfo != null) {
                 mTarget.Model.CriticleInfo.RemoveRand(increasedCriticalPercent);
             }
             break;
-        case (int)E_BuffType.IncreaseCriticalMultiplier:
+        case E_BuffType.IncreaseCriticalMultiplier:
             if (mTarget != null && mTarget.Model != null && mTarget.Model.CriticleInfo != null) {
                 mTarget.Model.CriticleInfo.RemovePow(increasedCriticalMultiplier);
             }
             break;
-        case (int)E_BuffType.INCREASE_HP_UPPER:  //增加生命值上限
+        case E_BuffType.INCREASE_HP_UPPER:  //增加生命值上限
             ExecuteIncreaseHpUpper(false); break;
-        case (int)E_BuffType.FEIGN_DEATH: {  //伪死
+        case E_BuffType.FEIGN_DEATH: {  //伪死
                 if (mTarget != null && mTarget.Model != null && mTarget.Model.HP != null) {
-                    mTarget.Model.HP.SetFeignDead(mTarget.Model.AllBuffs.HasBuffType((int)E_BuffType.FEIGN_DEATH));
+                    mTarget.Model.HP.SetFeignDead(mTarget.Model.AllBuffs.HasBuffType(E_BuffType.FEIGN_DEATH));
                 }
                 break;
             }
-        case (int)E_BuffType.MiscStealthWithReturn: {
+        case E_BuffType.MiscStealthWithReturn: {
                 if (mTarget != null) {
                     if (mTarget.KAnim != null) {
                         mTarget.KAnim.SetAnimatorEnable(true);

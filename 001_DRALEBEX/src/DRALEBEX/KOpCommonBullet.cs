@@ -286,7 +286,7 @@ namespace DRALEBEX
                         
                         // A special-arrow buff turns off the random spread so such shots fly
                         // straight.
-                        var mBuffs = SkillInfo.Parent.AllBuffs.GetBuffByType((int)E_BuffType.SPECIAL_ARROW);
+                        var mBuffs = SkillInfo.Parent.AllBuffs.GetBuffByType(E_BuffType.SPECIAL_ARROW);
                         if((mBuffs == null || mBuffs.Count == 0) && Model.RandomRangeValue > 0)
                         {
                             LFixed randomFixed = Fix.ToFix(Model.RandomRangeValue);
@@ -351,7 +351,7 @@ namespace DRALEBEX
 						bulletRot = new Rot(angle);
 						startPos += bulletRot * bulletOffset;
 
-						var mBuffs = SkillInfo.Parent.AllBuffs.GetBuffByType((int)E_BuffType.SPECIAL_ARROW);
+						var mBuffs = SkillInfo.Parent.AllBuffs.GetBuffByType(E_BuffType.SPECIAL_ARROW);
 						if((mBuffs == null || mBuffs.Count == 0) && Model.RandomRangeValue > 0)
 						{
 							LFixed randomFixed = Fix.ToFix(Model.RandomRangeValue);
@@ -1298,7 +1298,7 @@ namespace DRALEBEX
 										// out at once: UpdateSelf returns FINISHED on the next
 										// frame, and it counts as a hero hit, so MISSHITTARGET is
 										// not raised.
-										if (desc.Model != null && desc.Model.AllBuffs.HasBuffType((int)E_BuffType.NO_MAGIC_DAMAGE))
+										if (desc.Model != null && desc.Model.AllBuffs.HasBuffType(E_BuffType.NO_MAGIC_DAMAGE))
 										{
 											IsSlake = true;
 											mHasHitHero = true;

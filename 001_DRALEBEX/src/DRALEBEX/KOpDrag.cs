@@ -162,12 +162,12 @@ namespace DRALEBEX
                 else if(target != null && target.Model != null)
                 {
                     //开始拖拽时，要判断是否满足drag条件
-                    if (KOpBuff.BuffImmune.CanImmuneBuffType(target, (int)E_BuffType.ELEMENT_DRAG) 
-                    || target.Model.AllBuffs.HasBuffType((int)E_BuffType.ELEMENT_BOUND))
+                    if (KOpBuff.BuffImmune.CanImmuneBuffType(target, E_BuffType.ELEMENT_DRAG) 
+                    || target.Model.AllBuffs.HasBuffType(E_BuffType.ELEMENT_BOUND))
                     {
                         target = null;
                     }
-                    else if (target.Model.AllBuffs.IsImmune((int)E_BuffType.ELEMENT_DRAG))
+                    else if (target.Model.AllBuffs.IsImmune(E_BuffType.ELEMENT_DRAG))
                     {
                         target = null;
                     }

@@ -80,7 +80,7 @@ namespace DRALEBEX
             tempVar.Clear();
             // A DontHide buff on the skill owner that covers this skill cancels the hide before it
             // starts.
-            SkillInfo.Entity.Model.AllBuffs.GetBuffsByType((int)E_BuffType.BUFF_DontHide, tempVar);
+            SkillInfo.Entity.Model.AllBuffs.GetBuffsByType(E_BuffType.BUFF_DontHide, tempVar);
             for (int i = 0, count = tempVar.Count; i < count; ++i)
             {
                 KOpBuff buff = tempVar[i];
