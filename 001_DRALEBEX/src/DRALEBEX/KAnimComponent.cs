@@ -34,7 +34,7 @@ namespace DRALEBEX
         /// Used only while isLockAutoState is set and MoveState is a walk or run state; it forces
         /// the walk or run clip regardless of the actual speed.
         /// </summary>
-        public int lockedAutoState = (int)E_MoveState.WALK;
+        public int lockedAutoState = E_MoveState.WALK;
         //是否自动下
         bool mAutoLow = false;
 
@@ -280,13 +280,13 @@ namespace DRALEBEX
             }
             if(mAutoLow)
             {
-                if (this.isLockAutoState && (this.MoveState == (int)E_MoveState.RUN || MoveState == (int)E_MoveState.RUN_SP || MoveState == (int)E_MoveState.WALK || MoveState == (int)E_MoveState.WALK_SP))
+                if (this.isLockAutoState && (this.MoveState == E_MoveState.RUN || MoveState == E_MoveState.RUN_SP || MoveState == E_MoveState.WALK || MoveState == E_MoveState.WALK_SP))
                 {
-                    if (this.lockedAutoState == (int)E_MoveState.WALK)
+                    if (this.lockedAutoState == E_MoveState.WALK)
                     {
                         this.PlayLow(this.CUR_WALK);
                     }
-                    else if (this.lockedAutoState == (int)E_MoveState.RUN)
+                    else if (this.lockedAutoState == E_MoveState.RUN)
                     {
                         this.PlayLow(this.CUR_RUN);
                     }
@@ -295,7 +295,7 @@ namespace DRALEBEX
                 {
                     switch (this.MoveState)
                     {
-                        case (int)E_MoveState.IDLE:
+                        case E_MoveState.IDLE:
                             if (!flyhit)
                             {
                                 PlayLow(this.CUR_IDLE);
@@ -305,7 +305,7 @@ namespace DRALEBEX
                                 PlayLow("Hit");
                             }
                             break;
-                        case (int)E_MoveState.IDLE_SP:
+                        case E_MoveState.IDLE_SP:
                             if (!flyhit)
                             {
                                 PlayLow(this.CUR_IDLE);
@@ -315,16 +315,16 @@ namespace DRALEBEX
                                 PlayLow("Hit");
                             }
                             break;
-                        case (int)E_MoveState.RUN:
+                        case E_MoveState.RUN:
                             PlayLow(this.CUR_RUN);
                             break;
-                        case (int)E_MoveState.RUN_SP:
+                        case E_MoveState.RUN_SP:
                             PlayLow(this.CUR_RUN);
                             break;
-                        case (int)E_MoveState.WALK:
+                        case E_MoveState.WALK:
                             PlayLow(this.CUR_WALK);
                             break;
-                        case (int)E_MoveState.WALK_SP:
+                        case E_MoveState.WALK_SP:
                             PlayLow(this.CUR_WALK);
                             break;
                     }
@@ -332,13 +332,13 @@ namespace DRALEBEX
             }
             if (mAutoUp)
             {
-                if (this.isLockAutoState && (this.MoveState == (int)E_MoveState.RUN || MoveState == (int)E_MoveState.RUN_SP || MoveState == (int)E_MoveState.WALK || MoveState == (int)E_MoveState.WALK_SP))
+                if (this.isLockAutoState && (this.MoveState == E_MoveState.RUN || MoveState == E_MoveState.RUN_SP || MoveState == E_MoveState.WALK || MoveState == E_MoveState.WALK_SP))
                 {
-                    if (this.lockedAutoState == (int)E_MoveState.WALK)
+                    if (this.lockedAutoState == E_MoveState.WALK)
                     {
                         this.PlayUp(this.CUR_WALK);
                     }
-                    else if (this.lockedAutoState == (int)E_MoveState.RUN)
+                    else if (this.lockedAutoState == E_MoveState.RUN)
                     {
                         this.PlayUp(this.CUR_RUN);
                     }
@@ -347,7 +347,7 @@ namespace DRALEBEX
                 {
                     switch (this.MoveState)
                     {
-                        case (int)E_MoveState.IDLE:
+                        case E_MoveState.IDLE:
                             if (!flyhit)
                             {
                                 PlayUp(this.CUR_IDLE);
@@ -357,7 +357,7 @@ namespace DRALEBEX
                                 PlayUp("Hit");
                             }
                             break;
-                        case (int)E_MoveState.IDLE_SP:
+                        case E_MoveState.IDLE_SP:
                             if (!flyhit)
                             {
                                 PlayUp(this.CUR_IDLE_SP);
@@ -367,16 +367,16 @@ namespace DRALEBEX
                                 PlayUp("Hit");
                             }
                             break;
-                        case (int)E_MoveState.RUN:
+                        case E_MoveState.RUN:
                             PlayUp(this.CUR_RUN);
                             break;
-                        case (int)E_MoveState.RUN_SP:
+                        case E_MoveState.RUN_SP:
                             PlayUp(this.CUR_RUN_F_SP);
                             break;
-                        case (int)E_MoveState.WALK:
+                        case E_MoveState.WALK:
                             PlayUp(this.CUR_WALK);
                             break;
-                        case (int)E_MoveState.WALK_SP:
+                        case E_MoveState.WALK_SP:
                             PlayUp(this.CUR_WALK_F_SP);
                             break;
                     }

@@ -219,7 +219,7 @@ namespace DRALEBEX
                     TBL.X_Skin.Data.Values v = null;
                     if (TBL.X_Skin.Data.map.TryGetValue(skinID, out v))
                     {
-                        component.mEntity.KDisplay.PlayAudio(v.reload_audio, (int)AudioType.SE);
+                        component.mEntity.KDisplay.PlayAudio(v.reload_audio, AudioType.SE);
                     }
                 }
 

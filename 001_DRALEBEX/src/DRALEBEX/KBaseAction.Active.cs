@@ -377,14 +377,14 @@ namespace DRALEBEX
                         {
                             continue;
                         }
-                        if (mLastCheckEntity.EntityType == (byte)E_KernalEntityType.SUMMON)
+                        if (mLastCheckEntity.EntityType == E_KernalEntityType.SUMMON)
                         {
                             if (!Model.HitSummon)
                             {
                                 continue;
                             }
                         }
-                        else if(mLastCheckEntity.EntityType != (byte)E_KernalEntityType.HERO)
+                        else if(mLastCheckEntity.EntityType != E_KernalEntityType.HERO)
                         {
                             continue;
                         }
@@ -402,14 +402,14 @@ namespace DRALEBEX
                         {
                             continue;
                         }
-                        if (mLastCheckEntity.EntityType == (byte)E_KernalEntityType.SUMMON)
+                        if (mLastCheckEntity.EntityType == E_KernalEntityType.SUMMON)
                         {
                             if (!Model.HitSummon)
                             {
                                 continue;
                             }
                         }
-                        else if (mLastCheckEntity.EntityType != (byte)E_KernalEntityType.HERO)
+                        else if (mLastCheckEntity.EntityType != E_KernalEntityType.HERO)
                         {
                             continue;
                         }

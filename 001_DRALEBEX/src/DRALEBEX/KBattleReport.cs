@@ -69,7 +69,7 @@ namespace DRALEBEX
 
         public override int Type
         {
-            get { return (int)E_KGameSceneComponentType.KBattleReport; }
+            get { return E_KGameSceneComponentType.KBattleReport; }
         }
 
         public override bool NeedUpdate

@@ -25,7 +25,7 @@ namespace DRALEBEX
 
         public override int Type
         {
-            get { return (int)E_KGameSceneComponentType.KCreateHeroEntities; }
+            get { return E_KGameSceneComponentType.KCreateHeroEntities; }
         }
 
         public override void Dispose()

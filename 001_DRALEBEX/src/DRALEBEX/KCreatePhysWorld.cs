@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public override int Type
         {
-            get { return (int)E_KGameSceneComponentType.KCreatePhysWorld; }
+            get { return E_KGameSceneComponentType.KCreatePhysWorld; }
         }
 
         public override void Dispose()

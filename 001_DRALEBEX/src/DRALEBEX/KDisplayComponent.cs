@@ -323,7 +323,7 @@ namespace DRALEBEX
                 Dictionary<string, X_SkillResConfig.Data.Values> tableMap = X_SkillResConfig.Data.map;
                 if (tableMap.ContainsKey(subEffectResName))
                 {
-                    PlayAudio(audioID, (int)AudioType.Effect);
+                    PlayAudio(audioID, AudioType.Effect);
                 }
             }
         }

@@ -180,7 +180,7 @@ namespace DRALEBEX
 		public KBattleReport mBattleReport{
 			get{
 				if(_mBattleReport == null){
-					_mBattleReport = Get((int)E_KGameSceneComponentType.KBattleReport) as KBattleReport;
+					_mBattleReport = Get(E_KGameSceneComponentType.KBattleReport) as KBattleReport;
 				}
 				return _mBattleReport;
 			}

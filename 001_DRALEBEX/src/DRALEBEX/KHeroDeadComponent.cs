@@ -74,7 +74,7 @@ namespace DRALEBEX
                 X_Skin.Data.Values skinCfg = null;
                 if (X_Skin.Data.map.TryGetValue(skinId, out skinCfg))
                 {
-                    en.KDisplay.PlayAudio(skinCfg.dead_audio, (int)AudioType.Skill);
+                    en.KDisplay.PlayAudio(skinCfg.dead_audio, AudioType.Skill);
                 }
             }
         }

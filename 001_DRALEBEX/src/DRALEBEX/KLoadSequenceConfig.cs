@@ -149,7 +149,7 @@ namespace DRALEBEX
 
         public override int Type
         {
-            get { return (int)E_KGameSceneComponentType.KLoadSequenceConfig; }
+            get { return E_KGameSceneComponentType.KLoadSequenceConfig; }
         }
     }
 }

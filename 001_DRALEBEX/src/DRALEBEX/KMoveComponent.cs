@@ -765,7 +765,7 @@ namespace DRALEBEX
         /// </summary>
         public void GetOutOfBarrier()
         {
-            if(mGModel.ConfigData.HeroConfig.TypeID == (int)ENTITY_TYPE.BUILDING || mGModel.ConfigData.HeroConfig.TypeID == (int)ENTITY_TYPE.CORE)
+            if(mGModel.ConfigData.HeroConfig.TypeID == ENTITY_TYPE.BUILDING || mGModel.ConfigData.HeroConfig.TypeID == ENTITY_TYPE.CORE)
             {
                 return;
             }
@@ -782,7 +782,7 @@ namespace DRALEBEX
         /// </summary>
         public void GetOutOfBarrier(LFixed maxDis, LFixed step)
         {
-            if (mGModel.ConfigData.HeroConfig.TypeID == (int)ENTITY_TYPE.BUILDING)
+            if (mGModel.ConfigData.HeroConfig.TypeID == ENTITY_TYPE.BUILDING)
             {
                 return;
             }

@@ -210,7 +210,7 @@ namespace DRALEBEX
         {
             KernalEntityModel model = null;
             // For an AVATOR_SKILL entity the cards are read from the parent entity's model.
-            if (SkillInfo.Entity.EntityType == (byte)E_KernalEntityType.SKILL)
+            if (SkillInfo.Entity.EntityType == E_KernalEntityType.SKILL)
             {
                 model = SkillInfo.Entity.ParentEntity.Lock().Model;
             }

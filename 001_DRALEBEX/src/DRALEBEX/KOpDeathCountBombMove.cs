@@ -118,7 +118,7 @@ namespace DRALEBEX
                         {
                             // SELF means the hero whose model is the model of the skill owner's
                             // parent entity.
-                            if (entity.EntityType == (byte)E_KernalEntityType.HERO && SkillInfo.Parent.Entity.GetParentEntity() != null
+                            if (entity.EntityType == E_KernalEntityType.HERO && SkillInfo.Parent.Entity.GetParentEntity() != null
                                 && entity.Model == SkillInfo.Parent.Entity.GetParentEntity().Model)
                             {
                                 result = entity;
@@ -128,7 +128,7 @@ namespace DRALEBEX
                         else if (team == FRIEND)
                         {
                             // FRIEND means a same-team hero other than that parent.
-                            if ((entity.Model.TeamID == SkillInfo.Parent.TeamID) && (entity.EntityType == (byte)E_KernalEntityType.HERO)
+                            if ((entity.Model.TeamID == SkillInfo.Parent.TeamID) && (entity.EntityType == E_KernalEntityType.HERO)
                                 && SkillInfo.Parent.Entity.GetParentEntity() != null && entity.Model != SkillInfo.Parent.Entity.GetParentEntity().Model)
                             {
                                 result = entity;
@@ -138,7 +138,7 @@ namespace DRALEBEX
                         else if (team == ENEMY)
                         {
                             // ENEMY means any hero on another team.
-                            if (entity.Model.TeamID != SkillInfo.Parent.TeamID && entity.EntityType == (byte)E_KernalEntityType.HERO)
+                            if (entity.Model.TeamID != SkillInfo.Parent.TeamID && entity.EntityType == E_KernalEntityType.HERO)
                             {
                                 result = entity;
                                 break;

@@ -41,7 +41,7 @@ namespace DRALEBEX
                 int talentId = Model.LossHpCoefficientTalentIDList[0];
                 KernalEntityModel m;
                 // A flyer reads talents from its parent entity's model.
-                if (SkillInfo.Entity.EntityType == (byte)E_KernalEntityType.Flyer)
+                if (SkillInfo.Entity.EntityType == E_KernalEntityType.Flyer)
                 {
                     m = SkillInfo.Entity.GetParentEntity().Model;
                 }

@@ -16,7 +16,7 @@ namespace DRALEBEX
         {
             get
             {
-                return (int)E_KGameSceneComponentType.KPromotion;
+                return E_KGameSceneComponentType.KPromotion;
             }
         }
 

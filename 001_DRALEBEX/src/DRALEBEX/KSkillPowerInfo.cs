@@ -462,12 +462,12 @@ namespace DRALEBEX
 
         #region 逻辑
 
-        public const int HURT = (int)KPowerLogicType.Hurt;
-        public const int CURE = (int)KPowerLogicType.Cure;
-        public const int HIT = (int)KPowerLogicType.Hit;
-        public const int TIME = (int)KPowerLogicType.Time;
-        public const int KILL = (int)KPowerLogicType.KillEnemy;
-        public const int RELOAD = (int)KPowerLogicType.Reload;
+        public const int HURT = KPowerLogicType.Hurt;
+        public const int CURE = KPowerLogicType.Cure;
+        public const int HIT = KPowerLogicType.Hit;
+        public const int TIME = KPowerLogicType.Time;
+        public const int KILL = KPowerLogicType.KillEnemy;
+        public const int RELOAD = KPowerLogicType.Reload;
 
         KPowerLogicHurt mHurtLogic;
         KPowerLogicCure mCureLogic;
