@@ -15,7 +15,7 @@ namespace DRALEBEX
         /// </summary>
         public DeadActionInfo() : base()
         {
-            mId = (int)E_SkillAction.Dead_Skill_Action;
+            mId = E_SkillAction.Dead_Skill_Action;
             DeadActionName = string.Empty;
             DeadEffect = string.Empty;
             DeadDuration = Fix.ToFix(2);

@@ -12,7 +12,7 @@ namespace DRALEBEX
         public DropActionInfo()
         {
             // Drop atom; only its one effect is collected on save.
-            mId = (int)E_SkillAction.Drop_Skill_Action;
+            mId = E_SkillAction.Drop_Skill_Action;
             DropEffect = string.Empty;
         }
         [Action("掉落阶段挂载特效", "designer", "DropEffect", EditType: E_EditType.EFFECT)]

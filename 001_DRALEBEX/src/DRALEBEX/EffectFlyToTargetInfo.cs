@@ -12,7 +12,7 @@ namespace DRALEBEX
         /// </summary>
         public EffectFlyToTargetInfo()
         {
-            mId = (int)E_SkillAction.EffectFlyToTarget_Skill_Action;
+            mId = E_SkillAction.EffectFlyToTarget_Skill_Action;
         }
         public override string[] opportunityExplain
         {

@@ -13,7 +13,7 @@ namespace DRALEBEX
         {
             // Explosion atom; the range starts at zero and the effect attaches at FIRE until
             // someone edits them.
-            mId = (int)E_SkillAction.Explosion_Skill_Action;
+            mId = E_SkillAction.Explosion_Skill_Action;
             Effect = string.Empty;
             EffectAttachPoint = E_AttachPoint.FIRE;
             ExplosionRange = LFixed.zero;

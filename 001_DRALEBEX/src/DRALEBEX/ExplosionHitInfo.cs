@@ -13,7 +13,7 @@ namespace DRALEBEX
         {
             // Reaction of units inside the explosion; by default no hit animation plays and the
             // next stage time is zero.
-            mId = (int)E_SkillAction.ExplosionHit_Skill_Action;
+            mId = E_SkillAction.ExplosionHit_Skill_Action;
             IsPlayHitAction = false;
             HitEffect = string.Empty;
             CreateNextTime = LFixed.zero;

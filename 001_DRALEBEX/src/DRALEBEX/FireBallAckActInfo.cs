@@ -15,7 +15,7 @@ namespace DRALEBEX
         /// </summary>
         public FireBallAckActInfo()
         {
-            mId = (int)E_SkillAction.FireBallAck_Skill_Action;
+            mId = E_SkillAction.FireBallAck_Skill_Action;
             AttackActionName = string.Empty;
             AttackEffect = string.Empty;
             CreateNextTime = LFixed.zero;

@@ -94,7 +94,7 @@ namespace DRALEBEX
         {
             KernalCache.Instance.Factory.ReleaseSkillEntity(ref mDeadEffect);
             mBossEntity.KDisplay.SetActive(false);
-            KOpResurgence op = KernalCache.Instance.ActionReflector.Get((int)E_ActionType.RESURGENCE) as KOpResurgence;
+            KOpResurgence op = KernalCache.Instance.ActionReflector.Get(E_ActionType.RESURGENCE) as KOpResurgence;
             op.Defender = mGE;
             op.NeedResetHitCircle = false;
             op.NeedShowLifeBar = false;

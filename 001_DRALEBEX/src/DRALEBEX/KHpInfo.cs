@@ -651,7 +651,7 @@ namespace DRALEBEX
 				// Bleed can kill without a source, so the death action is started here.
 				if (IsRealDead)
 				{
-					KOpDead opDead = (KOpDead)KernalCache.Instance.ActionReflector.Get((int)ActionType.Dead);
+					KOpDead opDead = (KOpDead)KernalCache.Instance.ActionReflector.Get(ActionType.Dead);
 					opDead.SetSkillInfo(null);
 					opDead.DeadEntity = Parent.Entity;
 					KernalCache.Instance.ActionRoot.AddToList(opDead);

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
     public static void SetUp(KActionReflector R)
     {
-      R.Regist<KOpBastionBomb>((int)E_NodeType.KOpBastionBomb, "塔轰炸寻找目标");
+      R.Regist<KOpBastionBomb>(E_NodeType.KOpBastionBomb, "塔轰炸寻找目标");
     }
 
     protected override void OnEditorInfoChange()

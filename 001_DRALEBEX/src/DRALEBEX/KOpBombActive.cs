@@ -10,7 +10,7 @@ namespace DRALEBEX {
     }
 
     public static void SetUp(KActionReflector R) {
-      R.Regist<KOpBombActive>( (int)E_NodeType.KOpBombActive, "炸弹爆炸(炸弹王卡牌粘性炸弹)" );
+      R.Regist<KOpBombActive>( E_NodeType.KOpBombActive, "炸弹爆炸(炸弹王卡牌粘性炸弹)" );
     }
 
     protected override void OnEditorInfoChange() {

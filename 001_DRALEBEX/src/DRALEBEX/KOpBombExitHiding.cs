@@ -11,7 +11,7 @@ namespace DRALEBEX {
     }
 
     public static void SetUp(KActionReflector R) {
-      R.Regist<KOpBombExitHiding>( (int)(int)E_NodeType.KOpBombExitHiding, "炸弹脱隐(炸弹王粘性卡牌)" );
+      R.Regist<KOpBombExitHiding>( E_NodeType.KOpBombExitHiding, "炸弹脱隐(炸弹王粘性卡牌)" );
     }
     protected override void OnEditorInfoChange() {
       Model = this.EditorInfo as BombExitHidingInfo;

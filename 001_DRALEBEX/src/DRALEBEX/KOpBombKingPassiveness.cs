@@ -14,7 +14,7 @@ namespace DRALEBEX
 
     public static void SetUp(KActionReflector R)
     {
-      R.Regist<KOpBombKingPassiveness>((int)E_NodeType.KOpBombKingPassiveness,"OpBombKingPassiveness阶段");
+      R.Regist<KOpBombKingPassiveness>(E_NodeType.KOpBombKingPassiveness,"OpBombKingPassiveness阶段");
     }
 
     protected override void OnEditorInfoChange()

@@ -129,7 +129,7 @@ public class KOpBuff : KBaseAction {
 
     #region public methond
     public static void SetUp(KActionReflector Reflector) {
-        Reflector.Regist<KOpBuff>((int)E_ActionType.Buff, "技能BUFF阶段");
+        Reflector.Regist<KOpBuff>(E_ActionType.Buff, "技能BUFF阶段");
     }
 
     public bool CheckIsImmune(int buffType) {
@@ -2072,7 +2072,7 @@ public class KOpBuff : KBaseAction {
             }
             return;
         }
-        KOpDead op = (KOpDead)KCache.ActionReflector.Get((int)E_ActionType.Dead);
+        KOpDead op = (KOpDead)KCache.ActionReflector.Get(E_ActionType.Dead);
         op.SetSkillInfo(SkillInfo);
         if(SkillInfo != null) {
             KBattleEffectsInfo battleEffects = SkillInfo.Entity.Model.BattleEffectsInfo;

@@ -76,7 +76,7 @@ namespace DRALEBEX
 
 		public static void SetUp(KActionReflector R)
 		{
-			R.Regist<KOpCircleRange>((int)VmCommonActionIdEnum.COMMON_ID_1004, "圆形范围选择目标");
+			R.Regist<KOpCircleRange>(VmCommonActionIdEnum.COMMON_ID_1004, "圆形范围选择目标");
 		}
 
 		protected override void OnEditorInfoChange()
@@ -627,7 +627,7 @@ namespace DRALEBEX
                     value = mCircleScale;
                     break;
                 // Id 99 is the shared id used to return the absolute bullet value.
-                case (int)VmCommonActionIdEnum.COMMON_ID_99:
+                case VmCommonActionIdEnum.COMMON_ID_99:
 					value = mAbsBulletValue;
 					break;
                 default:

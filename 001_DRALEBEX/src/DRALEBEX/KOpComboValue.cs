@@ -25,7 +25,7 @@ namespace DRALEBEX
 		
 		public static void SetUp(KActionReflector R)
 		{
-			R.Regist<KOpComboValue>((int)VmCommonActionIdEnum.COMMON_ID_1047, "根据combo计算值");
+			R.Regist<KOpComboValue>(VmCommonActionIdEnum.COMMON_ID_1047, "根据combo计算值");
 		}
 		
 		protected override void Start(KBaseAction parent)

@@ -42,7 +42,7 @@ namespace DRALEBEX
 
 		public static void SetUp(KActionReflector R)
 		{
-			R.Regist<KOpCommonAcceptEvent>((int)VmCommonActionIdEnum.COMMON_ID_4002, "通用接收被动事件");
+			R.Regist<KOpCommonAcceptEvent>(VmCommonActionIdEnum.COMMON_ID_4002, "通用接收被动事件");
 		}
 
         protected override void OnEditorInfoChange()

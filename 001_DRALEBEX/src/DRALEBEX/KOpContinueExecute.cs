@@ -39,7 +39,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpContinueExecute>((int)E_ActionTag.KOp_ContinueExecute, "持续执行原子");
+            R.Regist<KOpContinueExecute>(E_ActionTag.KOp_ContinueExecute, "持续执行原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -16,7 +16,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpConvertParent>((int)E_ActionTag.KOp_ConvertParent, "转换驱动parent");
+            R.Regist<KOpConvertParent>(E_ActionTag.KOp_ConvertParent, "转换驱动parent");
         }
 
         protected override void OnEditorInfoChange()

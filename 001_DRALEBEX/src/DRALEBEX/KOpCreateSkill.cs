@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCreateSkill>((int)E_ActionTag.KOp_CreateSkill, "创建技能原子");
+            R.Regist<KOpCreateSkill>(E_ActionTag.KOp_CreateSkill, "创建技能原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCreateSummon>((int)E_ActionTag.KOp_CreateSummon, "创建召唤物");
+            R.Regist<KOpCreateSummon>(E_ActionTag.KOp_CreateSummon, "创建召唤物");
         }
 
         protected override void OnEditorInfoChange()

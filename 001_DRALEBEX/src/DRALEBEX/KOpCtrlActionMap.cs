@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCtrlActionMap>((int)E_ActionTag.KOp_CtrlActionMap, "操作ActionMap");
+            R.Regist<KOpCtrlActionMap>(E_ActionTag.KOp_CtrlActionMap, "操作ActionMap");
         }
 
         protected override void OnEditorInfoChange()

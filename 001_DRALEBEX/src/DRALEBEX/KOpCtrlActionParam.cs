@@ -16,7 +16,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCtrlActionParam>((int)E_ActionTag.KOp_CtrlActionParam, "操作SkillContext ActionParam");
+            R.Regist<KOpCtrlActionParam>(E_ActionTag.KOp_CtrlActionParam, "操作SkillContext ActionParam");
         }
 
         protected override void OnEditorInfoChange()

@@ -26,7 +26,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpDamagePercentValue>((int)E_ActionTag.KOp_DamagePercentValue, "通过伤害计算数值");
+            R.Regist<KOpDamagePercentValue>(E_ActionTag.KOp_DamagePercentValue, "通过伤害计算数值");
         }
 
         protected override void OnEditorInfoChange()

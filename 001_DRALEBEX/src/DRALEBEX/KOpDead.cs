@@ -34,7 +34,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector Reflector)
         {
-            Reflector.Regist<KOpDead>((int)E_ActionTag.KOp_Dead, "受击者死亡阶段");
+            Reflector.Regist<KOpDead>(E_ActionTag.KOp_Dead, "受击者死亡阶段");
         }
 
         protected override void Start(KBaseAction prevNode)

@@ -41,7 +41,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpDeathCountBombMove>((int)E_ActionTag.KOp_DeathCountBombMove, "KOpDeathCountBombMove阶段");
+            R.Regist<KOpDeathCountBombMove>(E_ActionTag.KOp_DeathCountBombMove, "KOpDeathCountBombMove阶段");
         }
 
         protected override void OnEditorInfoChange()

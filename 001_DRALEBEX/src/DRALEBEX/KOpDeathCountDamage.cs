@@ -18,7 +18,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpDeathCountDamage>((int)E_ActionTag.KOp_DeathCountDemage, "根据距离以及目标当前血量来计算伤害");
+            R.Regist<KOpDeathCountDamage>(E_ActionTag.KOp_DeathCountDemage, "根据距离以及目标当前血量来计算伤害");
         }
 
         protected override void OnEditorInfoChange()

@@ -16,7 +16,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpDescInfoPosition>((int)E_ActionTag.KOp_DescInfoPosition, "获得DescInfo的位置");
+            R.Regist<KOpDescInfoPosition>(E_ActionTag.KOp_DescInfoPosition, "获得DescInfo的位置");
         }
 
         protected override void OnEditorInfoChange()

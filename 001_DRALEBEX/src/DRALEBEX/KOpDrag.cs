@@ -41,7 +41,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpDrag>((int)E_ActionFactoryID.DRAG_CONTROL_ID, "拖拽阶段");
+            R.Regist<KOpDrag>(E_ActionFactoryID.DRAG_CONTROL_ID, "拖拽阶段");
         }
 
         protected override void OnEditorInfoChange()

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector reflector)
         {
-            reflector.Regist<KOpDrogozAssailableBullet>((int)E_ActionFactoryID.DROGOZ_ASSAILABLE_BULLET_ID, "被攻击打爆子弹");
+            reflector.Regist<KOpDrogozAssailableBullet>(E_ActionFactoryID.DROGOZ_ASSAILABLE_BULLET_ID, "被攻击打爆子弹");
         }
 
         protected override void OnEditorInfoChange()

@@ -20,7 +20,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector reflector)
         {
-            reflector.Regist<KOpDrogozAttackBullet>((int)E_ActionFactoryID.DROGOZ_ATTACK_BULLET_ID, "打爆其他子弹原子检测");
+            reflector.Regist<KOpDrogozAttackBullet>(E_ActionFactoryID.DROGOZ_ATTACK_BULLET_ID, "打爆其他子弹原子检测");
         }
 
         protected override void OnEditorInfoChange()

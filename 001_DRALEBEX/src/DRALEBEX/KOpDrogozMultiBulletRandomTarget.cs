@@ -40,7 +40,7 @@ namespace DRALEBEX
 
 		public static void SetUp(KActionReflector reflector)
         {
-            reflector.Regist<KOpDrogozMultiBulletRandomTarget>((int)E_ActionFactoryID.DROGOZ_MULTI_BULLET_RANDOM_TARGET_ID, "卓格斯多个弹道 随机位置目标位置");
+            reflector.Regist<KOpDrogozMultiBulletRandomTarget>(E_ActionFactoryID.DROGOZ_MULTI_BULLET_RANDOM_TARGET_ID, "卓格斯多个弹道 随机位置目标位置");
         }
 
         protected override void OnEditorInfoChange()

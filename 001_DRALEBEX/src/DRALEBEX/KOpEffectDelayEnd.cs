@@ -36,7 +36,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpEffectDelayEnd>((int)E_ActionFactoryID.EFFECT_DELAY_END, "特效播放延时结束");
+            R.Regist<KOpEffectDelayEnd>(E_ActionFactoryID.EFFECT_DELAY_END, "特效播放延时结束");
         }
 
         protected override void OnEditorInfoChange()

@@ -62,7 +62,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRangleChecker>((int)E_AtomType.AT_RANGLE_CHECKER,"KOpRangleChecker阶段");
+            R.Regist<KOpRangleChecker>(E_AtomType.AT_RANGLE_CHECKER,"KOpRangleChecker阶段");
         }
 
         protected override void OnEditorInfoChange()

@@ -38,7 +38,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRangleCheckerExt>((int) E_AtomType.AT_KRANGLE_CHECKER_EXT, "KOpRangleCheckerExt阶段");
+            R.Regist<KOpRangleCheckerExt>(E_AtomType.AT_KRANGLE_CHECKER_EXT, "KOpRangleCheckerExt阶段");
         }
 
         protected override void OnEditorInfoChange()

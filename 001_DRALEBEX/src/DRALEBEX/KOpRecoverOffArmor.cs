@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRecoverOffArmor>((int)E_AtomType.AT_RECOVER_OFFARMOR, "技能原子");
+            R.Regist<KOpRecoverOffArmor>(E_AtomType.AT_RECOVER_OFFARMOR, "技能原子");
         }
 
         private KernalEntity targetInfo;

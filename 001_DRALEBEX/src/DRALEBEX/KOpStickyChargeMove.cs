@@ -100,7 +100,7 @@ namespace DRALEBEX
         }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStickyChargeMove>((int)E_ActionType.A_CHARGE_MOVE,"炸弹王粘性炸弹抛出移动");
+            R.Regist<KOpStickyChargeMove>(E_ActionType.A_CHARGE_MOVE,"炸弹王粘性炸弹抛出移动");
         }
         protected override void OnEditorInfoChange()
         {

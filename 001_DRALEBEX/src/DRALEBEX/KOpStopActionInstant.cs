@@ -16,7 +16,7 @@ namespace DRALEBEX
         }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStopActionInstant>((int)E_ActionType.A_STOPACTION,"停止动作");
+            R.Regist<KOpStopActionInstant>(E_ActionType.A_STOPACTION,"停止动作");
         }
         protected override void OnEditorInfoChange()
         {

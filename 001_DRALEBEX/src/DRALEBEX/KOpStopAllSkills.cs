@@ -21,7 +21,7 @@ namespace DRALEBEX
         }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStopAllSkills>((int)E_ActionType.A_STOP_ALL_SKILL, "停止目标所有的技能");
+            R.Regist<KOpStopAllSkills>(E_ActionType.A_STOP_ALL_SKILL, "停止目标所有的技能");
         }
         protected override void OnEditorInfoChange()
         {

@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStopAudio>((int)E_ActionType.A_STOP_AUDIO,"停止音效");
+            R.Regist<KOpStopAudio>(E_ActionType.A_STOP_AUDIO,"停止音效");
         }
 
         protected override void OnEditorInfoChange()

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStopSkill>((int)E_ActionType.A_STOP_SKILL,"停止技能");
+            R.Regist<KOpStopSkill>(E_ActionType.A_STOP_SKILL,"停止技能");
         }
 
         protected override void OnEditorInfoChange()

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStorage>((int)E_ActionType.A_STORAGE,"蓄力");
+            R.Regist<KOpStorage>(E_ActionType.A_STORAGE,"蓄力");
         }
 
         protected override void OnEditorInfoChange()

@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStrixSkillChange>((int)E_ActionType.A_Strix_SKILL_CHANGE, "检测strix 技能改变");
+            R.Regist<KOpStrixSkillChange>(E_ActionType.A_Strix_SKILL_CHANGE, "检测strix 技能改变");
         }
 
         protected override void OnEditorInfoChange()

@@ -12,7 +12,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpSummonDeactive>((int)E_ActionType.A_SUMMON_DEACTIVE,"召唤物反激活自身");
+            R.Regist<KOpSummonDeactive>(E_ActionType.A_SUMMON_DEACTIVE,"召唤物反激活自身");
         }
 
         protected override void OnEditorInfoChange()

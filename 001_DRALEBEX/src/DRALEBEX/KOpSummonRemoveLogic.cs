@@ -31,7 +31,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpSummonRemoveLogic>((int)E_ActionType.A_SUMMON_REMOVE_LOGIC,"延迟移除召唤物逻辑");
+            R.Regist<KOpSummonRemoveLogic>(E_ActionType.A_SUMMON_REMOVE_LOGIC,"延迟移除召唤物逻辑");
         }
 
         protected override void OnEditorInfoChange()

@@ -16,7 +16,7 @@ namespace DRALEBEX.Fernado
         /// </summary>
         public EternalInfo()
         {
-            this.mId = (int)E_SkillAction.Eternal_Skill_Action;
+            this.mId = E_SkillAction.Eternal_Skill_Action;
             Effect_0 = string.Empty;
             CasterBuff = string.Empty;
             HitHero = true;

@@ -14,7 +14,7 @@ namespace DRALEBEX.Fernado
         /// </summary>
         public FireBallInfo()
         {
-            mId = (int)E_SkillAction.Fireball_Skill_Action;
+            mId = E_SkillAction.Fireball_Skill_Action;
             AppearEffect = string.Empty;
             BullectEffect = string.Empty;
             DisappearEffect = string.Empty;

@@ -43,7 +43,7 @@ namespace DRALEBEX.Fernado
         /// </summary>
         public FireSpearInfo()
         {
-            mId = (int)E_SkillAction.FireSpear_Skill_Action;
+            mId = E_SkillAction.FireSpear_Skill_Action;
             MaxAttackRange = Fix.ToFix(4);
 
             Effect_Str = string.Empty;

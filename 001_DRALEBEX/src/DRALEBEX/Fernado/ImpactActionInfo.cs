@@ -20,7 +20,7 @@ namespace DRALEBEX.Fernado
         /// </summary>
         public ImpactActionInfo()
         {
-            mId = (int)E_SkillAction.Impact_Skill_Action;
+            mId = E_SkillAction.Impact_Skill_Action;
             ActionName = string.Empty;
             Effect = string.Empty;
             EffectAttachPoint = E_AttachPoint.BODY_3;

@@ -15,7 +15,7 @@ namespace DRALEBEX.Fernado
         /// </summary>
         public ShieldActionInfo()
         {
-            mId = (int)E_SkillAction.Shield_Skill_Action;
+            mId = E_SkillAction.Shield_Skill_Action;
             ActionName = string.Empty;
             Effect = string.Empty;
             EffectAttachPoint = E_AttachPoint.BODY_3;
