@@ -175,7 +175,7 @@ namespace DRALEBEX
 			// Mirrors the incoming angle about the normal: r = 2n - i + 180, which is then
 			// clamped. For example, i=0 and n=90 give 360.
 			short reflected = (short)((int)normalAngle * 2 - (int)inAngle + 180);
-			return reflected = ShortExt.ClampAngle(reflected);
+			return ShortExt.ClampAngle(reflected);
 		}
 
 		/// <summary>

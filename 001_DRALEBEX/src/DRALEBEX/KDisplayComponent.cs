@@ -408,8 +408,8 @@ namespace DRALEBEX
             RandomBulletMoveData.SetFlyTime(0f);
             RandomBulletMoveData.SetStartPos(UnityEngine.Vector3.zero);
             RandomBulletMoveData.SetTargetPos(UnityEngine.Vector3.zero);
-            RandomBulletMoveData.SetYOffset((float)0f);
-            RandomBulletMoveData.SetYOffset((float)0f);
+            RandomBulletMoveData.SetYOffset(0f);
+            RandomBulletMoveData.SetYOffset(0f);
 
             this.Entity.Model.EventCache.Add(RandomBulletMoveData);
         }

@@ -484,7 +484,7 @@ namespace DRALEBEX
         /// </summary>
         private void SetDirectParentInfo(ViewEntityModel viewData, KernalEntity ent)
         {
-            int parentId = (int) -1;
+            int parentId = -1;
             if (viewData == null || ent == null || ent.ParentEntity == null)
                 return;
 

@@ -18,7 +18,7 @@ namespace DRALEBEX
 
         XDictionary<int, TimeoutInfo> mMap = new XDictionary<int, TimeoutInfo>();
 
-        int mOrder = (int)1;
+        int mOrder = 1;
 
         public class TimeoutInfo : ITimeoutInfo
         {
