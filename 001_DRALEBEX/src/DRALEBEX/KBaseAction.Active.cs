@@ -14,7 +14,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpEffectFlyToTarget>(1062, "飞向某人的特效");
+            R.Regist<KOpEffectFlyToTarget>(E_KActionType.KOpEffectFlyToTarget, "飞向某人的特效");
         }
 
         protected override void OnEditorInfoChange()
@@ -479,7 +479,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpEffectToTarget>(1064, "有角度的弹道");
+            R.Regist<KOpEffectToTarget>(E_KActionType.KOpEffectToTarget, "有角度的弹道");
         }
 
         protected override void OnEditorInfoChange()
@@ -684,7 +684,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpExAtkWhenMarked>(1071, "技能原子");
+            R.Regist<KOpExAtkWhenMarked>(E_KActionType.KOpExAtkWhenMarked, "技能原子");
         }
 
         protected override void OnEditorInfoChange()
@@ -1227,7 +1227,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpFindFireDirection>(1068, "技能原子");
+            R.Regist<KOpFindFireDirection>(E_KActionType.KOpFindFireDirection, "技能原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -31,7 +31,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAccordingHurt>(1048, "记录伤害阶段");
+            R.Regist<KOpAccordingHurt>(E_KActionType.KOpAccordingHurt, "记录伤害阶段");
         }
 
         protected override void Start(KBaseAction parent)

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpActiveCountDown>(1028, "激活状态倒计时");
+            R.Regist<KOpActiveCountDown>(E_KActionType.KOpActiveCountDown, "激活状态倒计时");
         }
 
         protected override void OnEditorInfoChange()

@@ -29,7 +29,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAdsorption>(1056, "吸附原子");
+            R.Regist<KOpAdsorption>(E_KActionType.KOpAdsorption, "吸附原子");
         }
 
         protected override void OnEditorInfoChange()

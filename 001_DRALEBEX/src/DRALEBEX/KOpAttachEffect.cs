@@ -95,7 +95,7 @@ namespace DRALEBEX
 		
 		public static void SetUp(KActionReflector R)
 		{
-			R.Regist<KOpAttachEffect>( 30, "挂接特效" );
+			R.Regist<KOpAttachEffect>( E_KActionType.KOpAttachEffect, "挂接特效" );
 		}
 		protected override void Reset()
 		{

@@ -26,7 +26,7 @@ namespace DRALEBEX
 
 		public static void SetUp(KActionReflector R)
 		{
-            R.Regist<KOpChainEffectBack>(1049, "链条回收阶段");
+            R.Regist<KOpChainEffectBack>(E_KActionType.KOpChainEffectBack, "链条回收阶段");
         }
 
 		private Vec3 dargPos

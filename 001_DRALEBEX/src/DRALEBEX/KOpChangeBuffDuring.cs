@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpChangeBuffDuring>(1058, "改变buff的持续时间");
+            R.Regist<KOpChangeBuffDuring>(E_KActionType.KOpChangeBuffDuring, "改变buff的持续时间");
         }
 
         protected override void Start(KBaseAction parent)

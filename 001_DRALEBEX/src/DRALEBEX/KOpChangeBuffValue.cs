@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpChangeBuffValue>(1046, "改变buff值");
+            R.Regist<KOpChangeBuffValue>(E_KActionType.KOpChangeBuffValue, "改变buff值");
         }
 
         protected override void Start(KBaseAction parent)

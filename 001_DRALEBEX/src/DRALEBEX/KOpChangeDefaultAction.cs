@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpChangeDefaultAction>(1035, "改变默认动作");
+            R.Regist<KOpChangeDefaultAction>(E_KActionType.KOpChangeDefaultAction, "改变默认动作");
         }
 
         protected override void OnEditorInfoChange()

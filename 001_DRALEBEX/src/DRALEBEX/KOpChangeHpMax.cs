@@ -23,7 +23,7 @@ namespace DRALEBEX
 
 		public static void SetUp(KActionReflector R)
 		{
-			R.Regist<KOpChangeHpMax>(1034, "改变血量上限");
+			R.Regist<KOpChangeHpMax>(E_KActionType.KOpChangeHpMax, "改变血量上限");
 
 		}
 

@@ -20,7 +20,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpChangePowerCostRatio>(1055, "修改扣能量比例");
+            R.Regist<KOpChangePowerCostRatio>(E_KActionType.KOpChangePowerCostRatio, "修改扣能量比例");
         }
 
         protected override void OnEditorInfoChange()

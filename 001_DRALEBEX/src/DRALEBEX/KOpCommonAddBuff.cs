@@ -59,7 +59,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonAddBuff>(1003, "添加buff");
+            R.Regist<KOpCommonAddBuff>(E_KActionType.KOpCommonAddBuff, "添加buff");
         }
 
         protected override void OnEditorInfoChange()

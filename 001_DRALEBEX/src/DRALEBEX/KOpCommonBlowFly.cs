@@ -70,7 +70,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonBlowFly>(1023, "通用击飞原子");
+            R.Regist<KOpCommonBlowFly>(E_KActionType.KOpCommonBlowFly, "通用击飞原子");
         }
 
         protected override void Start(KBaseAction prevNode)

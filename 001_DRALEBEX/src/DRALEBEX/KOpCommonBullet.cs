@@ -75,7 +75,7 @@ namespace DRALEBEX
 
 		public static void SetUp(KActionReflector R)
 		{
-			R.Regist<KOpCommonBullet>(1002, "技能弹道阶段");
+			R.Regist<KOpCommonBullet>(E_KActionType.KOpCommonBullet, "技能弹道阶段");
 		}
 
 		protected override void OnEditorInfoChange()

@@ -33,7 +33,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonCountDown>(1016, "倒计时阶段");
+            R.Regist<KOpCommonCountDown>(E_KActionType.KOpCommonCountDown, "倒计时阶段");
         }
 
         protected override void OnEditorInfoChange()

@@ -34,7 +34,7 @@ namespace DRALEBEX
         }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonDisplacement>(1041, "位移原子（瞬间）");
+            R.Regist<KOpCommonDisplacement>(E_KActionType.KOpCommonDisplacement, "位移原子（瞬间）");
         }
 
         protected override void OnEditorInfoChange()

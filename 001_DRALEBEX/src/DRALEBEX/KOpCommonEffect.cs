@@ -41,7 +41,7 @@ namespace DRALEBEX
         #region Static Function
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonEffect>(1006, "显示特效");
+            R.Regist<KOpCommonEffect>(E_KActionType.KOpCommonEffect, "显示特效");
         }
         #endregion
 

@@ -35,7 +35,7 @@ namespace DRALEBEX
         #region Static Function
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonPluralAction>(1005, "复数原子");
+            R.Regist<KOpCommonPluralAction>(E_KActionType.KOpCommonPluralAction, "复数原子");
         }
 
         #endregion

@@ -29,7 +29,7 @@ namespace DRALEBEX
         #region Static Function
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonResurgence>(1053, "复活");
+            R.Regist<KOpCommonResurgence>(E_KActionType.KOpCommonResurgence, "复活");
         }
 
         #endregion

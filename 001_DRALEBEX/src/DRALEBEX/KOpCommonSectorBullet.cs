@@ -29,7 +29,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonSectorBullet>(1059, "扇形弹道");
+            R.Regist<KOpCommonSectorBullet>(E_KActionType.KOpCommonSectorBullet, "扇形弹道");
         }
 
         protected override void OnEditorInfoChange()

@@ -47,7 +47,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonShield>(1014, "护盾施放阶段");
+            R.Regist<KOpCommonShield>(E_KActionType.KOpCommonShield, "护盾施放阶段");
         }
 
         protected override void OnEditorInfoChange()

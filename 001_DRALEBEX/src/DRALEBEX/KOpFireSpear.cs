@@ -17,7 +17,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFireSpear的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFireSpear>(20, "火焰长矛的喷火阶段");
+            R.Regist<KOpFireSpear>(E_KActionType.KOpFireSpear, "火焰长矛的喷火阶段");
         }
         /// ---Reflector END.
         protected override void Start(KBaseAction parent)

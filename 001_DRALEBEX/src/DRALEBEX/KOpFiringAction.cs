@@ -16,7 +16,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFiringAction的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFiringAction>(1045, "OpFiringAction阶段");
+            R.Regist<KOpFiringAction>(E_KActionType.KOpFiringAction, "OpFiringAction阶段");
         }
         /// ---Reflector END.
         /// <summary>

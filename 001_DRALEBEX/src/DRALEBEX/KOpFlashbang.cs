@@ -16,7 +16,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFlashbang的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFlashbang>(1057, "闪光弹特效参数，纯表现用");
+            R.Regist<KOpFlashbang>(E_KActionType.KOpFlashBang, "闪光弹特效参数，纯表现用");
         }
         /// ---Reflector END.
         /// <summary>

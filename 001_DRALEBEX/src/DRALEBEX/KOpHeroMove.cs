@@ -72,7 +72,7 @@ namespace DRALEBEX
 
         static public void SetUp(KActionReflector R)
         {
-            R.Regist<KOpHeroMove>(1010, "英雄位移阶段");
+            R.Regist<KOpHeroMove>(E_KActionType.KOpHeroMove, "英雄位移阶段");
         }
 
         protected override void OnEditorInfoChange()

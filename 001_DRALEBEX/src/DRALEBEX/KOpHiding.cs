@@ -40,7 +40,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpHiding>(1038, "隐身原子");
+            R.Regist<KOpHiding>(E_KActionType.KOpHiding, "隐身原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -20,7 +20,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpJudgeSkillStage>(1067, "判断状态原子");
+            R.Regist<KOpJudgeSkillStage>(E_KActionType.KOpJudgeSkillStage, "判断状态原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -38,7 +38,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpJump>(1066, "跳高原子");
+            R.Regist<KOpJump>(E_KActionType.KOpJump, "跳高原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -26,7 +26,7 @@ namespace DRALEBEX
     
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpLaserEffect>(1011, "激光效果");
+            R.Regist<KOpLaserEffect>(E_KActionType.KOpLaserEffect, "激光效果");
         }
 
         protected override void OnEditorInfoChange()

@@ -29,7 +29,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpLastHitAction>(1070, "技能原子");
+            R.Regist<KOpLastHitAction>(E_KActionType.KOpLastHitAction, "技能原子");
         }
 
         protected override void OnEditorInfoChange()

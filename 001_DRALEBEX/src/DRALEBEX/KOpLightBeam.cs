@@ -58,7 +58,7 @@ public class KOpLightBeam : KBaseAction
     }
     public static void SetUp(KActionReflector R)
     {
-        R.Regist<KOpLightBeam>(1021, "光束阶段");
+        R.Regist<KOpLightBeam>(E_KActionType.KOpLightBeam, "光束阶段");
     }
     protected override void OnEditorInfoChange()
     {

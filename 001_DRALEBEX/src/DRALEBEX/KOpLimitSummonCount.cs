@@ -18,7 +18,7 @@ public class KOpLimitSummonCount : KBaseAction
     }
     public static void SetUp(KActionReflector R)
     {
-        R.Regist<KOpLimitSummonCount>(1022, "超过最大数量则移除最早的实例");
+        R.Regist<KOpLimitSummonCount>(E_KActionType.KOpLimitSummonCount, "超过最大数量则移除最早的实例");
     }
     protected override void OnEditorInfoChange()
     {

@@ -20,7 +20,7 @@ namespace DRALEBEX {
 
         //行动名创建注册
         public static void SetUp(KActionReflector R) {
-            R.Regist<KOpModelEffect>(1007, "模型效果阶段");
+            R.Regist<KOpModelEffect>(E_KActionType.KOpModelEffect, "模型效果阶段");
         }
 
         protected override void OnEditorInfoChange() {

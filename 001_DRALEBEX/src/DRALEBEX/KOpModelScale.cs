@@ -22,7 +22,7 @@ namespace DRALEBEX {
 
         //行动名创建注册
         public static void SetUp(KActionReflector R) {
-            R.Regist<KOpModelScale>(1036, "模型缩放");
+            R.Regist<KOpModelScale>(E_KActionType.KOpModelScale, "模型缩放");
         }
 
         protected override void OnEditorInfoChange() {

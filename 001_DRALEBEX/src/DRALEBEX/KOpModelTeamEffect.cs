@@ -21,7 +21,7 @@ namespace DRALEBEX {
 
         //行动名创建注册
         public static void SetUp(KActionReflector R) {
-            R.Regist<KOpModelTeamEffect>(1037, "区分敌我的模型效果");
+            R.Regist<KOpModelTeamEffect>(E_KActionType.KOpModelTeamEffect, "区分敌我的模型效果");
         }
 
         protected override void OnEditorInfoChange() {

@@ -17,7 +17,7 @@ namespace DRALEBEX {
 
         // 行动名创建注册
         public static void SetUp(KActionReflector R) {
-            R.Regist<KOpModifyArmor>(1060, "改变buff值");
+            R.Regist<KOpModifyArmor>(E_KActionType.KOpModifyArmor, "改变buff值");
         }
 
         protected override void Start(KBaseAction parent) {

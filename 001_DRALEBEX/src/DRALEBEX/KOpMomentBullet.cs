@@ -26,7 +26,7 @@ namespace DRALEBEX {
 
         //行动名创建注册
         public static void SetUp(KActionReflector R) {
-            R.Regist<KOpMomentBullet>(1008, "瞬间指向弹道");
+            R.Regist<KOpMomentBullet>(E_KActionType.KOpMomentBullet, "瞬间指向弹道");
         }
 
         protected override void OnEditorInfoChange() {

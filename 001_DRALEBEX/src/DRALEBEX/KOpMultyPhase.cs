@@ -15,7 +15,7 @@ namespace DRALEBEX {
 
         //行动名创建注册
         public static void SetUp(KActionReflector R) {
-            R.Regist<KOpMultyPhase>(1012, "多个阶段计算");
+            R.Regist<KOpMultyPhase>(E_KActionType.KOpMultyPhase, "多个阶段计算");
         }
 
         protected override void OnEditorInfoChange() {

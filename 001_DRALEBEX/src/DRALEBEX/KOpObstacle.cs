@@ -36,7 +36,7 @@ namespace DRALEBEX
         /// </summary>
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpObstacle>(1031, "释放一个障碍");
+            R.Regist<KOpObstacle>(E_KActionType.KOpObstacle, "释放一个障碍");
         }
 
         protected override void OnEditorInfoChange()

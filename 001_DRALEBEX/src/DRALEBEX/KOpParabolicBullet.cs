@@ -60,7 +60,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpParabolicBullet>(1017, "抛物线弹道");
+            R.Regist<KOpParabolicBullet>(E_KActionType.KOpParabolicBullet, "抛物线弹道");
         }
 
         protected override void OnEditorInfoChange()

@@ -30,7 +30,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpPlayAction>(1013, "播放动作");
+            R.Regist<KOpPlayAction>(E_KActionType.KOpPlayAction, "播放动作");
         }
 
         protected override void OnEditorInfoChange()

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpPullUpCamera>(1042, "拉高摄像机");
+            R.Regist<KOpPullUpCamera>(E_KActionType.KOpPullUpCamera, "拉高摄像机");
         }
 
         protected override void OnEditorInfoChange()

@@ -46,7 +46,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRectangleRange>(1054, "矩形范围选择目标");
+            R.Regist<KOpRectangleRange>(E_KActionType.KOpRectangleRange, "矩形范围选择目标");
         }
 
         protected override void OnEditorInfoChange()

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpResetDefaultAction>(1069, "重置所有动作原子");
+            R.Regist<KOpResetDefaultAction>(E_KActionType.KOpResetDefaultAction, "重置所有动作原子");
         }
 
         protected override void OnEditorInfoChange()

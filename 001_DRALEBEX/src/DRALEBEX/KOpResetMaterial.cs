@@ -16,7 +16,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpResetMaterial>(1025, "OpResetMaterial阶段");
+            R.Regist<KOpResetMaterial>(E_KActionType.KOpResetMaterial, "OpResetMaterial阶段");
         }
 
         protected override void OnEditorInfoChange()

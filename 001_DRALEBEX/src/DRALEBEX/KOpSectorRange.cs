@@ -47,7 +47,7 @@ namespace DRALEBEX
         }
 
         public static new void SetUp(KActionReflector R)
-        { R.Regist<KOpSectorRange>(1033, "扇形范围选择目标"); }
+        { R.Regist<KOpSectorRange>(E_KActionType.KOpSectorRange, "扇形范围选择目标"); }
 
         protected override void OnEditorInfoChange()
         {

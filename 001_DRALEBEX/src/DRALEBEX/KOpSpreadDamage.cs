@@ -23,7 +23,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpSpreadDamage>(1065, "平摊免伤值");
+            R.Regist<KOpSpreadDamage>(E_KActionType.KOpSpreadDamage, "平摊免伤值");
         }
 
         protected override void OnEditorInfoChange()

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStartChangeMaterial>(1024, "OpStartChangeMaterial阶段");
+            R.Regist<KOpStartChangeMaterial>(E_KActionType.KOpStartChangeMaterial, "OpStartChangeMaterial阶段");
         }
 
         protected override void OnEditorInfoChange()
