@@ -773,7 +773,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpExecuteIAction>(2046, "执行实现了IAction接口的函数");
+            R.Regist<KOpExecuteIAction>(E_KActionType.KOpExecuteIAction, "执行实现了IAction接口的函数");
         }
 
         protected override void OnEditorInfoChange()
@@ -939,7 +939,7 @@ namespace DRALEBEX
         public KOpExitHidingAttack() { Model = new ExitHidingAttackInfo(); SetEditorInfo(Model); }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpExitHidingAttack>(2082, "破隐一击");
+            R.Regist<KOpExitHidingAttack>(E_KActionType.KOpExitHidingAttack, "破隐一击");
         }
         protected override void OnEditorInfoChange()
         {
@@ -1033,7 +1033,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpFindEntityInRange>(2070, "OpFindEntityInRange原子");
+            R.Regist<KOpFindEntityInRange>(E_KActionType.KOpFindEntityInRange, "OpFindEntityInRange原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOPAnimationSpeedAdaptMoveSpeed>(2087, "角色动画播放速度是否匹配角色的移动速度");
+            R.Regist<KOPAnimationSpeedAdaptMoveSpeed>(E_KActionType.KOPAnimationSpeedAdaptMoveSpeed, "角色动画播放速度是否匹配角色的移动速度");
         }
 
         protected override void OnEditorInfoChange()

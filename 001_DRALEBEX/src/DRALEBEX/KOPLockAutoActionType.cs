@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOPLockAutoActionType>(2086, "锁定角色自动播放时移动的动画类型");
+            R.Regist<KOPLockAutoActionType>(E_KActionType.KOPLockAutoActionType, "锁定角色自动播放时移动的动画类型");
         }
 
         protected override void OnEditorInfoChange()

@@ -13,7 +13,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAddPower>(2038, "触发恢复能量");
+            R.Regist<KOpAddPower>(E_KActionType.KOpAddPower, "触发恢复能量");
         }
 
         protected override void OnEditorInfoChange()

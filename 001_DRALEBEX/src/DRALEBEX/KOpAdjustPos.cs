@@ -24,7 +24,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAdjustPos>(2023, "调整位置");
+            R.Regist<KOpAdjustPos>(E_KActionType.KOpAdjustPos, "调整位置");
         }
 
         protected override void OnEditorInfoChange()

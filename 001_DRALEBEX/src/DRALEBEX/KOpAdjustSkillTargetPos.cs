@@ -14,7 +14,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAdjustSkillTargetPos>(2075, "调整技能目标位置");
+            R.Regist<KOpAdjustSkillTargetPos>(E_KActionType.KOpAdjustSkillTargetPos, "调整技能目标位置");
         }
 
         protected override void OnEditorInfoChange()

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpChangeAdaptiveFiltList>(2093, "设置技能指示器碰撞过滤类型");
+            R.Regist<KOpChangeAdaptiveFiltList>(E_KActionType.KOpChangeAdaptiveFiltList, "设置技能指示器碰撞过滤类型");
         }
 
         protected override void OnEditorInfoChange()

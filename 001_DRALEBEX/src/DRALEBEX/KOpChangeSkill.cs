@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpChangeSkill>(2047, "触发替换技能");
+            R.Regist<KOpChangeSkill>(E_KActionType.KOpChangeSkill, "触发替换技能");
         }
 
         protected override void OnEditorInfoChange()

@@ -22,7 +22,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCheckHaveCard>(2042, "检测卡牌存在");
+            R.Regist<KOpCheckHaveCard>(E_KActionType.KOpCheckHaveCard, "检测卡牌存在");
         }
 
         protected override void OnEditorInfoChange()

@@ -20,7 +20,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCheckHaveTalent>(2083, "检测天赋");
+            R.Regist<KOpCheckHaveTalent>(E_KActionType.KOpCheckHaveTalent, "检测天赋");
         }
 
         protected override void OnEditorInfoChange()

@@ -20,7 +20,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCheckHiding>(2096, "检测隐身");
+            R.Regist<KOpCheckHiding>(E_KActionType.KOpCheckHiding, "检测隐身");
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonBlink>(2062, "闪烁原子");
+            R.Regist<KOpCommonBlink>(E_KActionType.KOpCommonBlink, "闪烁原子");
         }
 
         protected override void OnEditorInfoChange()

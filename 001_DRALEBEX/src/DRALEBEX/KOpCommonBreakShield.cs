@@ -31,7 +31,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonBreakShield>(2041, "通用破盾原子");
+            R.Regist<KOpCommonBreakShield>(E_KActionType.KOpCommonBreakShield, "通用破盾原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -16,7 +16,7 @@ namespace DRALEBEX
         }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonBulletCount>(2040, "检测子弹数量");
+            R.Regist<KOpCommonBulletCount>(E_KActionType.KOpCommonBulletCount, "检测子弹数量");
         }
 
         protected override void OnEditorInfoChange()

@@ -28,7 +28,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonCaluculateHit>(2012, "动态计算伤害");
+            R.Regist<KOpCommonCaluculateHit>(E_KActionType.KOpCommonCalculateHit, "动态计算伤害");
         }
 
         protected override void OnEditorInfoChange()

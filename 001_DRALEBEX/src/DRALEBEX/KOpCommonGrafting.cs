@@ -21,7 +21,7 @@ namespace DRALEBEX
         #region Static Function
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonGrafting>(2019, "嫁接原子");
+            R.Regist<KOpCommonGrafting>(E_KActionType.KOpCommonGrafting, "嫁接原子");
         }
         #endregion
 

@@ -22,7 +22,7 @@ namespace DRALEBEX
         #region Static Function
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonIsDead>(2018, "检测人物是否死亡");
+            R.Regist<KOpCommonIsDead>(E_KActionType.KOpCommonIsDead, "检测人物是否死亡");
         }
         #endregion
 

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCompareNumber>(2033, "比较前置原子传过来的数是否大于某值");
+            R.Regist<KOpCompareNumber>(E_KActionType.KOpCompareNumber, "比较前置原子传过来的数是否大于某值");
         }
 
         protected override void OnEditorInfoChange()

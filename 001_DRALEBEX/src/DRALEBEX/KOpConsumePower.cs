@@ -18,7 +18,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpConsumePower>(2008, "使用技能扣除能量");
+            R.Regist<KOpConsumePower>(E_KActionType.KOpConsumePower, "使用技能扣除能量");
         }
 
         protected override void OnEditorInfoChange()

@@ -19,7 +19,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFindHp的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFindHp>(2002, "依据血量寻找目标");
+            R.Regist<KOpFindHp>(E_KActionType.KOpFindHp, "依据血量寻找目标");
         }
         /// ---Reflector END.
         /// <summary>

@@ -18,7 +18,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFindNearest的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFindNearest>(2001, "寻找最近的目标");
+            R.Regist<KOpFindNearest>(E_KActionType.KOpFindNearest, "寻找最近的目标");
         }
         /// ---Reflector END.
         /// <summary>

@@ -21,7 +21,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFindTarget的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFindTarget>(2063, "找一次目标原子");
+            R.Regist<KOpFindTarget>(E_KActionType.KOpFindTarget, "找一次目标原子");
         }
         /// ---Reflector END.
         /// <summary>

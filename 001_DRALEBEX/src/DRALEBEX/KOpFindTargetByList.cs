@@ -25,7 +25,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFindTargetByList的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFindTargetByList>(2071, "OpFindTargetByList原子");
+            R.Regist<KOpFindTargetByList>(E_KActionType.KOpFindTargetByList, "OpFindTargetByList原子");
         }
         /// ---Reflector END.
         /// <summary>

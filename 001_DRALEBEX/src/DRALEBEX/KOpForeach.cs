@@ -38,7 +38,7 @@ namespace DRALEBEX
 
         static public void SetUp(KActionReflector R)
         {
-            R.Regist<KOpForeach>(2027, "一定范围内搜目标并回调");
+            R.Regist<KOpForeach>(E_KActionType.KOpForeach, "一定范围内搜目标并回调");
         }
 
         protected override void OnEditorInfoChange()

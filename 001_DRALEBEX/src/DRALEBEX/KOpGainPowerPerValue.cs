@@ -16,7 +16,7 @@ namespace DRALEBEX
 
         static public void SetUp(KActionReflector R)
         {
-            R.Regist<KOpGainPowerPerValue>(2078, "获得标记");
+            R.Regist<KOpGainPowerPerValue>(E_KActionType.KOpGainPowerPerValue, "获得标记");
         }
 
         protected override void OnEditorInfoChange()

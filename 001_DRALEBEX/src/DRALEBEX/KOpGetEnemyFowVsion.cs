@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         static public void SetUp(KActionReflector R)
         {
-            R.Regist<KOpGetEnemyFowVsion>(2089, "获取敌人迷雾视野");
+            R.Regist<KOpGetEnemyFowVsion>(E_KActionType.KOpGetEnemyFowVision, "获取敌人迷雾视野");
         }
 
         protected override void OnEditorInfoChange()

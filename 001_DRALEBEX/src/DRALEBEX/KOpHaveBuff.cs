@@ -20,7 +20,7 @@ namespace DRALEBEX
 
         static public void SetUp(KActionReflector R)
         {
-            R.Regist<KOpHaveBuff>(2014, "判断buff是否存在");
+            R.Regist<KOpHaveBuff>(E_KActionType.KOpHaveBuff, "判断buff是否存在");
         }
 
         protected override void OnEditorInfoChange()

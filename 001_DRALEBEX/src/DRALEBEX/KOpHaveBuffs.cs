@@ -26,7 +26,7 @@ namespace DRALEBEX
 
         static public void SetUp(KActionReflector R)
         {
-            R.Regist<KOpHaveBuffs>(2091, "处理buff列表信息");
+            R.Regist<KOpHaveBuffs>(E_KActionType.KOpHaveBuffs, "处理buff列表信息");
         }
 
         protected override void OnEditorInfoChange()

@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpHpPercentValue>(2031, "通过血量百分比计算数值");
+            R.Regist<KOpHpPercentValue>(E_KActionType.KOpHpPercentValue, "通过血量百分比计算数值");
         }
 
         protected override void OnEditorInfoChange()

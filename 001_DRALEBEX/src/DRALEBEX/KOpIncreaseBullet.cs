@@ -18,7 +18,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpIncreaseBullet>(2088, "单次增强子弹伤害");
+            R.Regist<KOpIncreaseBullet>(E_KActionType.KOpIncreaseBullet, "单次增强子弹伤害");
         }
 
         protected override void OnEditorInfoChange()

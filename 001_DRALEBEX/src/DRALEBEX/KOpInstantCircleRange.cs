@@ -23,7 +23,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpInstantCircleRange>(2076, "即时圆形范围选择目标");
+            R.Regist<KOpInstantCircleRange>(E_KActionType.KOpInstantCircleRange, "即时圆形范围选择目标");
         }
 
         protected override void OnEditorInfoChange()

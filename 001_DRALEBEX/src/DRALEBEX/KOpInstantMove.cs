@@ -20,7 +20,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpInstantMove>(2077, "即时移动");
+            R.Regist<KOpInstantMove>(E_KActionType.KOpInstantMove, "即时移动");
         }
 
         protected override void OnEditorInfoChange()

@@ -20,7 +20,7 @@ public class KOpLimitDamage : KInstantAction
     }
     public static void SetUp(KActionReflector R)
     {
-        R.Regist<KOpLimitDamage>(2085, "单次技能限制伤害");
+        R.Regist<KOpLimitDamage>(E_KActionType.KOpLimitDamage, "单次技能限制伤害");
     }
     protected override void OnEditorInfoChange()
     {

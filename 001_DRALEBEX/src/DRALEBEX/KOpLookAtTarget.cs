@@ -20,7 +20,7 @@ public class KOpLookAtTarget : KInstantAction
     }
     public static void SetUp(KActionReflector R)
     {
-        R.Regist<KOpLookAtTarget>(2029, "计算并设置朝向");
+        R.Regist<KOpLookAtTarget>(E_KActionType.KOpLookAtTarget, "计算并设置朝向");
     }
     protected override void OnEditorInfoChange()
     {

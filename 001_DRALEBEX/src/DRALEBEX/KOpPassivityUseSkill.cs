@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpPassivityUseSkill>(2039, "被动触发技能");
+            R.Regist<KOpPassivityUseSkill>(E_KActionType.KOpPassivityUseSkill, "被动触发技能");
         }
 
         protected override void OnEditorInfoChange()

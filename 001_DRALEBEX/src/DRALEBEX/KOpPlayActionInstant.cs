@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpPlayActionInstant>(2010, "播放动作");
+            R.Regist<KOpPlayActionInstant>(E_KActionType.KOpPlayActionInstant, "播放动作");
         }
 
         protected override void OnEditorInfoChange()

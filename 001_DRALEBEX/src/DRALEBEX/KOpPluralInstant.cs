@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpPluralInstant>(2026, "复数原子");
+            R.Regist<KOpPluralInstant>(E_KActionType.KOpPluralInstant, "复数原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -18,7 +18,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRandomChoose>(2003, "在目标列表中随机选择");
+            R.Regist<KOpRandomChoose>(E_KActionType.KOpRandomChoose, "在目标列表中随机选择");
         }
 
         protected override void OnEditorInfoChange()

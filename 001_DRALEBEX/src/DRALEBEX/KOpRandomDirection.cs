@@ -18,7 +18,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRandomDirection>(2025, "根据一个方向和浮动范围，随机一个方向");
+            R.Regist<KOpRandomDirection>(E_KActionType.KOpRandomDirection, "根据一个方向和浮动范围，随机一个方向");
         }
 
         protected override void OnEditorInfoChange()

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRandomTrigger>(2074, "KOpRandomTrigger");
+            R.Regist<KOpRandomTrigger>(E_KActionType.KOpRandomTrigger, "KOpRandomTrigger");
         }
 
         protected override void OnEditorInfoChange()

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpReduceCD>(2032, "减少技能CD原子");
+            R.Regist<KOpReduceCD>(E_KActionType.KOpReduceCD, "减少技能CD原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -16,7 +16,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRemoveBuff>(2007, "通用移除buff");
+            R.Regist<KOpRemoveBuff>(E_KActionType.KOpRemoveBuff, "通用移除buff");
         }
 
         protected override void OnEditorInfoChange()

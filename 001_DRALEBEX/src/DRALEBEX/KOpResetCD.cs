@@ -16,7 +16,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpResetCD>(2009, "停止或重置CD");
+            R.Regist<KOpResetCD>(E_KActionType.KOpResetCD, "停止或重置CD");
         }
 
         protected override void OnEditorInfoChange()

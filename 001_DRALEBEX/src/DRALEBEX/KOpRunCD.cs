@@ -16,7 +16,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRunCD>(2064, "开始进入冷却");
+            R.Regist<KOpRunCD>(E_KActionType.KOpRunCD, "开始进入冷却");
         }
 
         protected override void OnEditorInfoChange()

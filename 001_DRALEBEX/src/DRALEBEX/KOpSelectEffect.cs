@@ -35,7 +35,7 @@ namespace DRALEBEX
         }
 
         public static new void SetUp(KActionReflector R)
-        { R.Regist<KOpSelectEffect>(2092, "根据条件选择一个特效"); }
+        { R.Regist<KOpSelectEffect>(E_KActionType.KOpSelectEffect, "根据条件选择一个特效"); }
 
         protected override void OnEditorInfoChange()
         {

@@ -19,7 +19,7 @@ namespace DRALEBEX
         }
 
         public static new void SetUp(KActionReflector R)
-        { R.Regist<KOpSelectSurroundPos>(2028, "选择前后左右中可以放分身的位置"); }
+        { R.Regist<KOpSelectSurroundPos>(E_KActionType.KOpSelectSurroundPos, "选择前后左右中可以放分身的位置"); }
 
         protected override void OnEditorInfoChange()
         {

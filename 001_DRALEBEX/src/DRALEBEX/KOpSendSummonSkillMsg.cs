@@ -20,7 +20,7 @@ namespace DRALEBEX
         }
 
         public static new void SetUp(KActionReflector R)
-        { R.Regist<KOpSendSummonSkillMsg>(2021, "通知召唤物使用技能"); }
+        { R.Regist<KOpSendSummonSkillMsg>(E_KActionType.KOpSendSummonSkillMsg, "通知召唤物使用技能"); }
 
         protected override void OnEditorInfoChange()
         {

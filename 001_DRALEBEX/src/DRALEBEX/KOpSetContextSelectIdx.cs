@@ -14,7 +14,7 @@ namespace DRALEBEX
         }
 
         public static new void SetUp(KActionReflector R)
-        { R.Regist<KOpSetContextSelectIdx>(2050, "设置技能上下文中SelectTypeIdx"); }
+        { R.Regist<KOpSetContextSelectIdx>(E_KActionType.KOpSetContextSelectIdx, "设置技能上下文中SelectTypeIdx"); }
 
         protected override void OnEditorInfoChange()
         {

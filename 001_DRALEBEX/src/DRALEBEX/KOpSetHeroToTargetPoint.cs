@@ -17,7 +17,7 @@ namespace DRALEBEX
         }
 
         public static new void SetUp(KActionReflector R)
-        { R.Regist<KOpSetHeroToTargetPoint>(2045, "直接把角色丢到某一点上"); }
+        { R.Regist<KOpSetHeroToTargetPoint>(E_KActionType.KOpSetHeroToTargetPoint, "直接把角色丢到某一点上"); }
 
         protected override void OnEditorInfoChange()
         {

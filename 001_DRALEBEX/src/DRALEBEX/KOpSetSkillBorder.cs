@@ -12,7 +12,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpSetSkillBorder>(2066, "设置技能Border状态");
+            R.Regist<KOpSetSkillBorder>(E_KActionType.KOpSetSkillBorder, "设置技能Border状态");
         }
 
         protected override void OnEditorInfoChange()

@@ -32,7 +32,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpSetStatusCommon>(2099, "操作缓存");
+            R.Regist<KOpSetStatusCommon>(E_KActionType.KOpSetStatusCommon, "操作缓存");
         }
 
         public KOpSetStatusCommon()

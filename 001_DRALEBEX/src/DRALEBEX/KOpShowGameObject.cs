@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpShowGameObject>(2017, "隐藏或展示特殊部位");
+            R.Regist<KOpShowGameObject>(E_KActionType.KOpShowGameObject, "隐藏或展示特殊部位");
         }
 
         protected override void OnEditorInfoChange()

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpSkillKillHero>(2037, "过滤杀人信息(被动原子使用)");
+            R.Regist<KOpSkillKillHero>(E_KActionType.KOpSkillKillHero, "过滤杀人信息(被动原子使用)");
         }
 
         protected override void OnEditorInfoChange()
