@@ -825,7 +825,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpExecuteSubActions>(4009, "执行子节点");
+            R.Regist<KOpExecuteSubActions>(E_KActionType.KOpExecuteSubActions, "执行子节点");
         }
 
         protected override void OnEditorInfoChange()
@@ -976,7 +976,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpFalconHide>(3020, "KOpFalconHide阶段");
+            R.Regist<KOpFalconHide>(E_KActionType.KOpFalconHide, "KOpFalconHide阶段");
         }
 
         protected override void OnEditorInfoChange()

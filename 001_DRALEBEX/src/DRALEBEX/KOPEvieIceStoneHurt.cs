@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOPEvieIceStoneHurt>(3035, "随冰冻时间增加伤害");
+            R.Regist<KOPEvieIceStoneHurt>(E_KActionType.KOpEvieIceStoneHurt, "随冰冻时间增加伤害");
         }
 
         protected override void OnEditorInfoChange()

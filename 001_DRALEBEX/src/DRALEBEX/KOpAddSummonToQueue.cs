@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAddSummonToQueue>(3003, "将分身数据添加到队列中");
+            R.Regist<KOpAddSummonToQueue>(E_KActionType.KOpAddSummonToQueue, "将分身数据添加到队列中");
         }
 
         protected override void OnEditorInfoChange()

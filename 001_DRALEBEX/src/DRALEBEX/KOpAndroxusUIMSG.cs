@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAndroxusUIMSG>(3001, "OpAndroxusUIMSG阶段");
+            R.Regist<KOpAndroxusUIMSG>(E_KActionType.KOpAndroxusUIMSG, "OpAndroxusUIMSG阶段");
         }
 
         protected override void OnEditorInfoChange()

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAshAccumulateTime>(3036, "艾什蓄力数值计算");
+            R.Regist<KOpAshAccumulateTime>(E_KActionType.KOpAshAccumulateTime, "艾什蓄力数值计算");
         }
 
         protected override void OnEditorInfoChange()

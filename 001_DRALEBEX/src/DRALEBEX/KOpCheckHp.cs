@@ -27,7 +27,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCheckHp>(4008, "检测血量");
+            R.Regist<KOpCheckHp>(E_KActionType.KOpCheckHp, "检测血量");
         }
 
         protected override void Start(KBaseAction parent)

@@ -32,7 +32,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCheckIsInDistance>(3050, "检测两者是否在距离内");
+            R.Regist<KOpCheckIsInDistance>(E_KActionType.KOpCheckIsInDistance, "检测两者是否在距离内");
         }
 
         protected override void OnEditorInfoChange()

@@ -22,7 +22,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonDispatchEvent>(4004, "通用原子内派发事件");
+            R.Regist<KOpCommonDispatchEvent>(E_KActionType.KOpCommonDispatchEvent, "通用原子内派发事件");
         }
 
         protected override void OnEditorInfoChange()

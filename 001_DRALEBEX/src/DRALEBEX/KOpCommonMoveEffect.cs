@@ -44,7 +44,7 @@ namespace DRALEBEX
         #region Static Function
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonMoveEffect>(3034, "显示移动特效");
+            R.Regist<KOpCommonMoveEffect>(E_KActionType.KOpCommonMoveEffect, "显示移动特效");
         }
 
         #endregion

@@ -21,7 +21,7 @@ namespace DRALEBEX
         #region Static Function
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpCommonPassive>(4001, "通用被动原子入口");
+            R.Regist<KOpCommonPassive>(E_KActionType.KOpCommonPassive, "通用被动原子入口");
         }
         #endregion
 

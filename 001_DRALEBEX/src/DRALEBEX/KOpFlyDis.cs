@@ -23,7 +23,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFlyDis的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFlyDis>(3048, "KOpFlyDis原子");
+            R.Regist<KOpFlyDis>(E_KActionType.KOpFlyDis, "KOpFlyDis原子");
         }
         /// ---Reflector END.
         /// <summary>

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         static public void SetUp(KActionReflector R)
         {
-            R.Regist<KOpGetStatus>(3016, "获取状态");
+            R.Regist<KOpGetStatus>(E_KActionType.KOpGetStatus, "获取状态");
         }
 
         protected override void OnEditorInfoChange()

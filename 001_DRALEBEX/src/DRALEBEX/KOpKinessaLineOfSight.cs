@@ -31,7 +31,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpKinessaLineOfSight>(3031, "凯妮莎瞄准线");
+            R.Regist<KOpKinessaLineOfSight>(E_KActionType.KOpKinessaLineOfSight, "凯妮莎瞄准线");
         }
 
         protected override void OnEditorInfoChange()

@@ -24,7 +24,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpKinessaSinpeHurt>(3030, "凯妮莎伤害计算（独立原子）");
+            R.Regist<KOpKinessaSinpeHurt>(E_KActionType.KOpKinessaSinpeHurt, "凯妮莎伤害计算（独立原子）");
         }
 
         protected override void OnEditorInfoChange()

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpKinessaSnipeConsumePower>(4007, "凯妮莎狙击扣除能量逻辑");
+            R.Regist<KOpKinessaSnipeConsumePower>(E_KActionType.KOpKinessaSnipeConsumePower, "凯妮莎狙击扣除能量逻辑");
         }
 
         protected override void OnEditorInfoChange()

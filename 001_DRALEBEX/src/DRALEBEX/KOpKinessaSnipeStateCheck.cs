@@ -28,7 +28,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpKinessaSnipeStateCheck>(4005, "凯妮莎狙击状态检测");
+            R.Regist<KOpKinessaSnipeStateCheck>(E_KActionType.KOpKinessaSnipeStateCheck, "凯妮莎狙击状态检测");
         }
 
         protected override void OnEditorInfoChange()

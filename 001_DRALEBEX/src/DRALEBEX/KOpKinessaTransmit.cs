@@ -38,7 +38,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpKinessaTransmit>(3029, "凯妮莎群体传送特殊原子");
+            R.Regist<KOpKinessaTransmit>(E_KActionType.KOpKinessaTransmit, "凯妮莎群体传送特殊原子");
         }
 
         protected override void OnEditorInfoChange()

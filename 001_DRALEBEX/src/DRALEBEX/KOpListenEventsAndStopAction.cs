@@ -18,7 +18,7 @@ public class KOpListenEventsAndStopAction : KBaseAction
 
     public static void SetUp(KActionReflector R)
     {
-        R.Regist<KOpListenEventsAndStopAction>(4016, "监听特殊事件原子");
+        R.Regist<KOpListenEventsAndStopAction>(E_KActionType.KOpListenEventsAndStopAction, "监听特殊事件原子");
     }
 
     protected override void OnEditorInfoChange()

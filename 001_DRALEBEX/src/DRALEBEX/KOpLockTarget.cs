@@ -19,7 +19,7 @@ public class KOpLockTarget : KBaseAction
     }
     public static void SetUp(KActionReflector R)
     {
-        R.Regist<KOpLockTarget>(3015, "在一定时间内根据目标设朝向");
+        R.Regist<KOpLockTarget>(E_KActionType.KOpLockTarget, "在一定时间内根据目标设朝向");
     }
     protected override void OnEditorInfoChange()
     {

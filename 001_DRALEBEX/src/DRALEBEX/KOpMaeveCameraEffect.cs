@@ -18,7 +18,7 @@ namespace DRALEBEX
         //行动名创建注册
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpMaeveCameraEffect>(3032, "OpMaeveCameraEffect阶段");
+            R.Regist<KOpMaeveCameraEffect>(E_KActionType.KOpMaeveCameraEffect, "OpMaeveCameraEffect阶段");
         }
 
         //初始化

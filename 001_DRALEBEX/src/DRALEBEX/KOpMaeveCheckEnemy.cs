@@ -23,7 +23,7 @@ namespace DRALEBEX
         //行动名创建注册
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpMaeveCheckEnemy>(4010, "梅芙被动检测");
+            R.Regist<KOpMaeveCheckEnemy>(E_KActionType.KOpMaeveCheckEnemy, "梅芙被动检测");
         }
 
         //初始化

@@ -35,7 +35,7 @@ namespace DRALEBEX {
 
         //行动名创建注册
         public static void SetUp(KActionReflector R) {
-            R.Regist<KOpMoveToTarget>(3006, "影分身移动分身");
+            R.Regist<KOpMoveToTarget>(E_KActionType.KOpMoveToTarget, "影分身移动分身");
         }
 
         protected override void OnEditorInfoChange() {

@@ -14,7 +14,7 @@ namespace DRALEBEX
         public static void SetUp(KActionReflector R)
         {
             // Registered as node 3028 in the action reflector.
-            R.Regist<KOpOppressorMove>(3028, "凯尼沙压制陷阱移动");
+            R.Regist<KOpOppressorMove>(E_KActionType.KOpOppressorMove, "凯尼沙压制陷阱移动");
         }
 
         protected override void OnEditorInfoChange()

@@ -24,7 +24,7 @@ namespace DRALEBEX
         }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpPersistentlyCircleChecking>(3009, "持续做圆形检测阶段");
+            R.Regist<KOpPersistentlyCircleChecking>(E_KActionType.KOpPersistentlyCircleChecking, "持续做圆形检测阶段");
         }
         protected override void OnEditorInfoChange()
         {

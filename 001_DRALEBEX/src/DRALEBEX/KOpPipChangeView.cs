@@ -23,7 +23,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpPipChangeView>(3026, "KOpPipChangeView阶段");
+            R.Regist<KOpPipChangeView>(E_KActionType.KOpPipChangeView, "KOpPipChangeView阶段");
         }
 
         protected override void OnEditorInfoChange()

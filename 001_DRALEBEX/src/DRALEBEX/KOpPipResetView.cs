@@ -17,7 +17,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpPipResetView>(3027, "KOpPipResetView阶段");
+            R.Regist<KOpPipResetView>(E_KActionType.KOpPipResetView, "KOpPipResetView阶段");
         }
 
         protected override void OnEditorInfoChange()

@@ -15,7 +15,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRemoveFirstSummonFromQueue>(3005, "移除召唤物信息");
+            R.Regist<KOpRemoveFirstSummonFromQueue>(E_KActionType.KOpRemoveFirstSummonFromQueue, "移除召唤物信息");
         }
 
         protected override void OnEditorInfoChange()

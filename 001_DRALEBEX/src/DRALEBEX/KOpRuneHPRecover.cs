@@ -23,7 +23,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpRuneHPRecover>(4003, "OpRuneHPRecover阶段");
+            R.Regist<KOpRuneHPRecover>(E_KActionType.KOpRuneHPRecover, "OpRuneHPRecover阶段");
         }
 
         protected override void OnEditorInfoChange()

@@ -42,7 +42,7 @@ namespace DRALEBEX
         }
 
         public static new void SetUp(KActionReflector R)
-        { R.Regist<KOpSearchTarget>(3010, "在一定时间内持续搜索目标"); }
+        { R.Regist<KOpSearchTarget>(E_KActionType.KOpSearchTarget, "在一定时间内持续搜索目标"); }
 
         protected override void OnEditorInfoChange()
         {

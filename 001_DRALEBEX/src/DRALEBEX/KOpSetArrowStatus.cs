@@ -16,7 +16,7 @@ namespace DRALEBEX
         }
 
         public static new void SetUp(KActionReflector R)
-        { R.Regist<KOpSetArrowStatus>(3017, "设置箭头位置"); }
+        { R.Regist<KOpSetArrowStatus>(E_KActionType.KOpSetArrowStatus, "设置箭头位置"); }
 
         protected override void OnEditorInfoChange()
         {

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpSetStatus>(3011, "OpSetStatus阶段");
+            R.Regist<KOpSetStatus>(E_KActionType.KOpSetStatus, "OpSetStatus阶段");
         }
         
         protected override void OnEditorInfoChange()

@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpSetYingMaterials>(3012, "设置材质(樱专用)");
+            R.Regist<KOpSetYingMaterials>(E_KActionType.KOpSetYingMaterials, "设置材质(樱专用)");
         }
 
         protected override void OnEditorInfoChange()
