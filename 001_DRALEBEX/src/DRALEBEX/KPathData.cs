@@ -71,14 +71,14 @@ namespace DRALEBEX
             {
                 stepLength = target.SpeedData.CurrentSpeed * deltaTime;
             }
-            Step2(stepLength);
+            MoveTowardWaypoint(stepLength);
             return false;
         }
         /// <summary>
         /// Needs SetTarget to have run first, because target and targetMoveComp are used without a
         /// null check.
         /// </summary>
-        void Step2(LFixed stepLength)
+        void MoveTowardWaypoint(LFixed stepLength)
         {
             Vec3 currentPoint = target.Entity.Transform.position;
             Vec3 targetPoint = pathData[index];
