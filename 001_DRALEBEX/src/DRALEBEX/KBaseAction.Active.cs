@@ -14,7 +14,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpEffectFlyToTarget>(1062, "飞向某人的特效");
+            R.Regist<KOpEffectFlyToTarget>(E_KActionType.KOpEffectFlyToTarget, "飞向某人的特效");
         }
 
         protected override void OnEditorInfoChange()
@@ -219,7 +219,7 @@ namespace DRALEBEX
             // A DisappearTime near zero means trail pieces never expire on their own. They are
             // released only in Reset.
             if (Model.DisappearTime < LFixed.kEpsilon) return;
-            int num = 0;
+            int expiredCount = 0;
             // mCreateTime is appended in creation order, so it is sorted ascending. The scan stops
             // at the first entry that has not yet expired, and only a prefix of the list is ever
             // removed.
@@ -227,16 +227,16 @@ namespace DRALEBEX
             {
                 if (mTotalTimer - mCreateTime[i] > Model.DisappearTime)
                 {
-                    ++num;
+                    ++expiredCount;
                 }
                 else
                 {
                     break;
                 }
             }
-            if(num > 0)
+            if(expiredCount > 0)
             {
-                for (int i = 0; i < num; ++i)
+                for (int i = 0; i < expiredCount; ++i)
                 {
                     var e = mEffectList[i];
                     // The effect's pixels are cleared from the checker before it is released. This
@@ -247,8 +247,8 @@ namespace DRALEBEX
                 }
                 // mEffectList and mCreateTime are kept index-aligned. Both must lose the same
                 // prefix, or the times stop matching their effects.
-                mEffectList.RemoveRange(0, num);
-                mCreateTime.RemoveRange(0, num);
+                mEffectList.RemoveRange(0, expiredCount);
+                mCreateTime.RemoveRange(0, expiredCount);
             }
         }
 
@@ -377,14 +377,14 @@ namespace DRALEBEX
                         {
                             continue;
                         }
-                        if (mLastCheckEntity.EntityType == (byte)E_KernalEntityType.SUMMON)
+                        if (mLastCheckEntity.EntityType == E_KernalEntityType.SUMMON)
                         {
                             if (!Model.HitSummon)
                             {
                                 continue;
                             }
                         }
-                        else if(mLastCheckEntity.EntityType != (byte)E_KernalEntityType.HERO)
+                        else if(mLastCheckEntity.EntityType != E_KernalEntityType.HERO)
                         {
                             continue;
                         }
@@ -402,14 +402,14 @@ namespace DRALEBEX
                         {
                             continue;
                         }
-                        if (mLastCheckEntity.EntityType == (byte)E_KernalEntityType.SUMMON)
+                        if (mLastCheckEntity.EntityType == E_KernalEntityType.SUMMON)
                         {
                             if (!Model.HitSummon)
                             {
                                 continue;
                             }
                         }
-                        else if (mLastCheckEntity.EntityType != (byte)E_KernalEntityType.HERO)
+                        else if (mLastCheckEntity.EntityType != E_KernalEntityType.HERO)
                         {
                             continue;
                         }
@@ -479,7 +479,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpEffectToTarget>(1064, "有角度的弹道");
+            R.Regist<KOpEffectToTarget>(E_KActionType.KOpEffectToTarget, "有角度的弹道");
         }
 
         protected override void OnEditorInfoChange()
@@ -551,7 +551,7 @@ namespace DRALEBEX
             mEffect = KCache.Factory.CreateSkillEntity(effectName, (string)null, SkillInfo.GetCasterSkinID, mSkillEntity.Model.TeamID, mSkillEntity, true, false, false, false, false);
             mEffect.SetUseGrassCheck(false);
             AttachInfo attachInfo = mEffect.AttachData;
-            attachInfo.SetAttachID(1);
+            attachInfo.SetAttachID(AttachPointConvertor.FIRE);
             int selfID = mSkillEntity.Model.ID;
             // The fly time comes from the distance between the caster, raised to height mMaxY, and
             // endPos, divided by BulletSpeed. For example, a distance of 12 at speed 6 gives 2. A
@@ -684,7 +684,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpExAtkWhenMarked>(1071, "技能原子");
+            R.Regist<KOpExAtkWhenMarked>(E_KActionType.KOpExAtkWhenMarked, "技能原子");
         }
 
         protected override void OnEditorInfoChange()
@@ -773,7 +773,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpExecuteIAction>(2046, "执行实现了IAction接口的函数");
+            R.Regist<KOpExecuteIAction>(E_KActionType.KOpExecuteIAction, "执行实现了IAction接口的函数");
         }
 
         protected override void OnEditorInfoChange()
@@ -825,7 +825,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpExecuteSubActions>(4009, "执行子节点");
+            R.Regist<KOpExecuteSubActions>(E_KActionType.KOpExecuteSubActions, "执行子节点");
         }
 
         protected override void OnEditorInfoChange()
@@ -939,7 +939,7 @@ namespace DRALEBEX
         public KOpExitHidingAttack() { Model = new ExitHidingAttackInfo(); SetEditorInfo(Model); }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpExitHidingAttack>(2082, "破隐一击");
+            R.Regist<KOpExitHidingAttack>(E_KActionType.KOpExitHidingAttack, "破隐一击");
         }
         protected override void OnEditorInfoChange()
         {
@@ -976,7 +976,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpFalconHide>(3020, "KOpFalconHide阶段");
+            R.Regist<KOpFalconHide>(E_KActionType.KOpFalconHide, "KOpFalconHide阶段");
         }
 
         protected override void OnEditorInfoChange()
@@ -1033,7 +1033,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpFindEntityInRange>(2070, "OpFindEntityInRange原子");
+            R.Regist<KOpFindEntityInRange>(E_KActionType.KOpFindEntityInRange, "OpFindEntityInRange原子");
         }
 
         protected override void OnEditorInfoChange()
@@ -1227,7 +1227,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpFindFireDirection>(1068, "技能原子");
+            R.Regist<KOpFindFireDirection>(E_KActionType.KOpFindFireDirection, "技能原子");
         }
 
         protected override void OnEditorInfoChange()

@@ -323,7 +323,7 @@ namespace DRALEBEX
                 Dictionary<string, X_SkillResConfig.Data.Values> tableMap = X_SkillResConfig.Data.map;
                 if (tableMap.ContainsKey(subEffectResName))
                 {
-                    PlayAudio(audioID, (int)AudioType.Effect);
+                    PlayAudio(audioID, AudioType.Effect);
                 }
             }
         }
@@ -408,8 +408,8 @@ namespace DRALEBEX
             RandomBulletMoveData.SetFlyTime(0f);
             RandomBulletMoveData.SetStartPos(UnityEngine.Vector3.zero);
             RandomBulletMoveData.SetTargetPos(UnityEngine.Vector3.zero);
-            RandomBulletMoveData.SetYOffset((float)0f);
-            RandomBulletMoveData.SetYOffset((float)0f);
+            RandomBulletMoveData.SetYOffset(0f);
+            RandomBulletMoveData.SetYOffset(0f);
 
             this.Entity.Model.EventCache.Add(RandomBulletMoveData);
         }

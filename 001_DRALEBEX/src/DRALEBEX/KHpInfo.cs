@@ -651,7 +651,7 @@ namespace DRALEBEX
 				// Bleed can kill without a source, so the death action is started here.
 				if (IsRealDead)
 				{
-					KOpDead opDead = (KOpDead)KernalCache.Instance.ActionReflector.Get((int)ActionType.Dead);
+					KOpDead opDead = (KOpDead)KernalCache.Instance.ActionReflector.Get(ActionType.Dead);
 					opDead.SetSkillInfo(null);
 					opDead.DeadEntity = Parent.Entity;
 					KernalCache.Instance.ActionRoot.AddToList(opDead);
@@ -674,7 +674,7 @@ namespace DRALEBEX
 				XFragmentList<KOpBuff> list = buffLogic.GetBuffByType(BuffFunType.LowestHp);
 				if (list != null && list.Count > 0)
 				{
-					var temp = Current;
+					var hpFloor = Current;
 					for (int i = 0; i < list.Count; i++)
 					{
 						KOpBuff buff = list[i];
@@ -683,14 +683,14 @@ namespace DRALEBEX
 							continue;
 						}
 						var value = Fix.ToFix(buff.mBuffInfo.instant_value);
-						if (value > temp)
+						if (value > hpFloor)
 						{
-							temp = value;
+							hpFloor = value;
 						}
 					}
-					if (Current < temp)
+					if (Current < hpFloor)
 					{
-						Current = temp;
+						Current = hpFloor;
 					}
 				}
 			}

@@ -21,7 +21,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpAddSummonToQueue>(3003, "将分身数据添加到队列中");
+            R.Regist<KOpAddSummonToQueue>(E_KActionType.KOpAddSummonToQueue, "将分身数据添加到队列中");
         }
 
         protected override void OnEditorInfoChange()
@@ -36,17 +36,17 @@ namespace DRALEBEX
 
             KSharedStatus vo = this.SkillInfo.mParent.GetVO() as KSharedStatus;
 
-            object obj1 = vo["SummonList"];
+            object stored = vo["SummonList"];
             // The list is stored only if the slot is empty; a value of another type gives a null
             // list.
-            if (obj1==null)
+            if (stored==null)
             {
                 sList = new SummonList();
                 vo["SummonList"] = sList;
             }
             else
             {
-                sList = obj1 as SummonList;
+                sList = stored as SummonList;
             }        
             KernalEntity summon = null;
             if (Model.ParamSummon.Filled())

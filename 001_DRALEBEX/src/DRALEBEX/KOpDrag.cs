@@ -41,7 +41,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpDrag>((int)E_ActionFactoryID.DRAG_CONTROL_ID, "拖拽阶段");
+            R.Regist<KOpDrag>(E_ActionFactoryID.DRAG_CONTROL_ID, "拖拽阶段");
         }
 
         protected override void OnEditorInfoChange()
@@ -120,7 +120,7 @@ namespace DRALEBEX
                 AttachPointConvertor.ToInt(E_AttachPoint.BODY_6));
             // Attach type 5 is kept as configured; changing it changes how the chain follows the
             // hook.
-            mChainEffect.AttachData.SetAttachType(5);
+            mChainEffect.AttachData.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
 
             // 即使配错了, 至少还不抛Exception
             if (target != null)
@@ -162,12 +162,12 @@ namespace DRALEBEX
                 else if(target != null && target.Model != null)
                 {
                     //开始拖拽时，要判断是否满足drag条件
-                    if (KOpBuff.BuffImmune.CanImmuneBuffType(target, (int)E_BuffType.ELEMENT_DRAG) 
-                    || target.Model.AllBuffs.HasBuffType((int)E_BuffType.ELEMENT_BOUND))
+                    if (KOpBuff.BuffImmune.CanImmuneBuffType(target, E_BuffType.ELEMENT_DRAG) 
+                    || target.Model.AllBuffs.HasBuffType(E_BuffType.ELEMENT_BOUND))
                     {
                         target = null;
                     }
-                    else if (target.Model.AllBuffs.IsImmune((int)E_BuffType.ELEMENT_DRAG))
+                    else if (target.Model.AllBuffs.IsImmune(E_BuffType.ELEMENT_DRAG))
                     {
                         target = null;
                     }

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector reflector)
         {
-            reflector.Regist<KOpDrogozAssailableBullet>((int)E_ActionFactoryID.DROGOZ_ASSAILABLE_BULLET_ID, "被攻击打爆子弹");
+            reflector.Regist<KOpDrogozAssailableBullet>(E_ActionFactoryID.DROGOZ_ASSAILABLE_BULLET_ID, "被攻击打爆子弹");
         }
 
         protected override void OnEditorInfoChange()
@@ -101,17 +101,17 @@ namespace DRALEBEX
             {
                 if (paList.Count > 0)
                 {
-                    bool flag = false;
+                    bool paired = false;
                     for (int i = 0, count = paList.Count; i < count; i++)
                     {
                         DrogozAssailableBulletPair att = paList[i];
                         if (att.bullet == assailableEntity.mTarget)
                         {
-                            flag = true;
+                            paired = true;
                         }
                     }
 
-                    if (!flag)
+                    if (!paired)
                     {
                         // Pairs come from a shared pool and are returned to it by the shutdown
                         // action.

@@ -20,7 +20,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector reflector)
         {
-            reflector.Regist<KOpDrogozAttackBullet>((int)E_ActionFactoryID.DROGOZ_ATTACK_BULLET_ID, "打爆其他子弹原子检测");
+            reflector.Regist<KOpDrogozAttackBullet>(E_ActionFactoryID.DROGOZ_ATTACK_BULLET_ID, "打爆其他子弹原子检测");
         }
 
         protected override void OnEditorInfoChange()
@@ -71,17 +71,17 @@ namespace DRALEBEX
             {
                 if (paList.Count > 0)
                 {
-                    bool flag = false;
+                    bool paired = false;
                     for (int i = 0, count = paList.Count; i < count; i++)
                     {
                         DrogozAttackBulletPair att2 = paList[i];
                         if (att2.bullet == mChecker.mChecker)
                         {
-                            flag = true;
+                            paired = true;
                         }
                     }
 
-                    if (!flag)
+                    if (!paired)
                     {
                         var pa = KernalCache.Instance.AttackBulletPairPool.Get();
                         pa.bullet = mChecker.mChecker;

@@ -17,7 +17,7 @@ namespace DRALEBEX
         /// /public/("/原子在编辑器内的ID//", /原子在编辑器内显示的名称})
         ///||似乎有问题，直接贴到类型为KOpFireSpear的代码中了||
 		public static void SetUp(KActionReflector R) {
-            R.Regist<KOpFireSpear>(20, "火焰长矛的喷火阶段");
+            R.Regist<KOpFireSpear>(E_KActionType.KOpFireSpear, "火焰长矛的喷火阶段");
         }
         /// ---Reflector END.
         protected override void Start(KBaseAction parent)
@@ -53,12 +53,12 @@ namespace DRALEBEX
                     , false, false, false, false);
                 // All three effects attach to the caster's model with zero offset and zero angle,
                 // and are turned each frame by AdjustToCorrectAngle.
-                var localTransform = mStartEffect.AttachData;
-                localTransform.SetAttachEntityID(mEntityModel.ID);
-                localTransform.SetPos(Vec3.zero);
-                localTransform.Angle = 0;
-                localTransform.SetAttachID(1);
-                localTransform.SetAttachType(5);
+                var attachData = mStartEffect.AttachData;
+                attachData.SetAttachEntityID(mEntityModel.ID);
+                attachData.SetPos(Vec3.zero);
+                attachData.Angle = 0;
+                attachData.SetAttachID(AttachPointConvertor.FIRE);
+                attachData.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
             // 创建火焰缩放特效
             AttachScaledFlameEffect();
@@ -66,12 +66,12 @@ namespace DRALEBEX
             {
                 mTargetEffect = Factory.CreateSkillEntity(Model.Effect_Target, null, casterSkinID, -1, SkillInfo.Entity, true
                     , false, false, false, false);
-                var localTransform = mTargetEffect.AttachData;
-                localTransform.SetAttachEntityID(mEntityModel.ID);
-                localTransform.SetPos(Vec3.zero);
-                localTransform.Angle = 0;
-                localTransform.SetAttachID(1);
-                localTransform.SetAttachType(5);
+                var attachData = mTargetEffect.AttachData;
+                attachData.SetAttachEntityID(mEntityModel.ID);
+                attachData.SetPos(Vec3.zero);
+                attachData.Angle = 0;
+                attachData.SetAttachID(AttachPointConvertor.FIRE);
+                attachData.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
 
             PlayAction();
@@ -105,12 +105,12 @@ namespace DRALEBEX
                 mScaleEffect = Factory.CreateSkillEntity(effectName,
                     null, SkillInfo.GetCasterSkinID, -1, SkillInfo.Entity, true,
                     false, false, false, false);
-                var localTransform = mScaleEffect.AttachData;
-                localTransform.SetAttachEntityID(mEntityModel.ID);
-                localTransform.SetPos(Vec3.zero);
-                localTransform.Angle = 0;
-                localTransform.SetAttachID(1);
-                localTransform.SetAttachType(5);
+                var attachData = mScaleEffect.AttachData;
+                attachData.SetAttachEntityID(mEntityModel.ID);
+                attachData.SetPos(Vec3.zero);
+                attachData.Angle = 0;
+                attachData.SetAttachID(AttachPointConvertor.FIRE);
+                attachData.SetAttachType(AttachInfo.CREATE_FOLLOW_TARGET);
             }
         }
 

@@ -19,7 +19,7 @@ namespace DRALEBEX
 
         static public void SetUp(KActionReflector R)
         {
-            R.Regist<KOpGetEnemyFowVsion>(2089, "获取敌人迷雾视野");
+            R.Regist<KOpGetEnemyFowVsion>(E_KActionType.KOpGetEnemyFowVision, "获取敌人迷雾视野");
         }
 
         protected override void OnEditorInfoChange()
@@ -34,11 +34,11 @@ namespace DRALEBEX
             // fires no event.
             if (Model.target.Filled())
             {
-                KernalEntity temp = null;
-                SetParamValue(parent, Model.target, out temp);
-                if (temp != null)
+                KernalEntity targetEntity = null;
+                SetParamValue(parent, Model.target, out targetEntity);
+                if (targetEntity != null)
                 {
-                    KFogOfWarLogic.SetEntityProvideVisionForEnemy(temp, Model.getVisionDuration, Model.getVisionRange);
+                    KFogOfWarLogic.SetEntityProvideVisionForEnemy(targetEntity, Model.getVisionDuration, Model.getVisionRange);
                 }
             }
         }

@@ -40,7 +40,7 @@ namespace DRALEBEX
 
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpHiding>(1038, "隐身原子");
+            R.Regist<KOpHiding>(E_KActionType.KOpHiding, "隐身原子");
         }
 
         protected override void OnEditorInfoChange()
@@ -80,7 +80,7 @@ namespace DRALEBEX
             tempVar.Clear();
             // A DontHide buff on the skill owner that covers this skill cancels the hide before it
             // starts.
-            SkillInfo.Entity.Model.AllBuffs.GetBuffsByType((int)E_BuffType.BUFF_DontHide, tempVar);
+            SkillInfo.Entity.Model.AllBuffs.GetBuffsByType(E_BuffType.BUFF_DontHide, tempVar);
             for (int i = 0, count = tempVar.Count; i < count; ++i)
             {
                 KOpBuff buff = tempVar[i];

@@ -100,7 +100,7 @@ namespace DRALEBEX
         }
         public static void SetUp(KActionReflector R)
         {
-            R.Regist<KOpStickyChargeMove>((int)E_ActionType.A_CHARGE_MOVE,"炸弹王粘性炸弹抛出移动");
+            R.Regist<KOpStickyChargeMove>(E_ActionType.A_CHARGE_MOVE,"炸弹王粘性炸弹抛出移动");
         }
         protected override void OnEditorInfoChange()
         {
@@ -475,7 +475,7 @@ namespace DRALEBEX
                 // The attach offset keeps only the whole-number part of the height difference.
                 Vec3 vLocalPos = new Vec3(0, (int)dwHeight, 0);
                 Rot localRot = CasterEntity.Transform.rotation * entity.Transform.rotation.Inverse();
-                CasterEntity.AttachTo(entity, vLocalPos, localRot, AttachPointConvertor.ToInt(E_AttachPoint.BODY_3), (byte)5);
+                CasterEntity.AttachTo(entity, vLocalPos, localRot, AttachPointConvertor.ToInt(E_AttachPoint.BODY_3), AttachInfo.CREATE_FOLLOW_TARGET);
                 CasterEntity.SetTraceTarget(entity.Transform);
                 // This runs before StickTarget changes, so AddAdhereRecord can still remove this
                 // bomb from the previous target's list.
