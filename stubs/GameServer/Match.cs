@@ -222,17 +222,17 @@ namespace GameServer
 		{
 			switch (cmd)
 			{
-				case 1000:
+				case E_NetMatchCmd.GAME_HEART_BEAT:
 					{
 						GameHeartBeat req = Wire.Decode<GameHeartBeat>(body);
 						GameHeartBeat rsp = new GameHeartBeat();
 						rsp.time_ms = req.time_ms;
-						SendTo(r, r.Sid, 1000, Wire.Encode(rsp));
+						SendTo(r, r.Sid, E_NetMatchCmd.GAME_HEART_BEAT, Wire.Encode(rsp));
 					}
 					break;
 				case 1020:
 				case 1030:
-					r.Prepared = cmd == 1020;
+					r.Prepared = cmd == E_NetMatchCmd.GAME_PREPARE;
 					Broadcast(11020, PrepareNotify());
 					if (Status == PREPARE && All(x => x.Prepared))
 					{
@@ -242,7 +242,7 @@ namespace GameServer
 						SetStatus(SELECT);
 					}
 					break;
-				case 1025:
+				case E_NetMatchCmd.GAME_SELECT_HERO_V2:
 					{
 						GameSelectHero req = Wire.Decode<GameSelectHero>(body);
 						r.HeroId = req.hero_id;
@@ -251,18 +251,18 @@ namespace GameServer
 						Broadcast(r.Sid, cmd, body);
 					}
 					break;
-				case 1026:
-				case 11026:
-					r.Confirmed = cmd == 1026;
+				case E_NetMatchCmd.GAME_SELECT_HERO_CONFIRM_V2:
+				case E_NetMatchCmd.GAME_SELECT_HERO_UNCONFIRM_V2:
+					r.Confirmed = cmd == E_NetMatchCmd.GAME_SELECT_HERO_CONFIRM_V2;
 					Broadcast(r.Sid, cmd, body);
 					// Once every hero is confirmed: the line-up, then the confirm stage (card, rune page and skin), then the load.
 					if (Status == SELECT && All(x => x.Confirmed) && mTicker == null)
 					{
-						Broadcast(1027, HeroSelected());
+						Broadcast(E_NetMatchCmd.GAME_NOTIFY_HERO_SELECTED_V2, HeroSelected());
 						mTicker = new Timer(EndConfirmStage, null, ConfirmStageMs(), Timeout.Infinite);
 					}
 					break;
-				case 1028:
+				case E_NetMatchCmd.GAME_SELECT_CARD_V2:
 					{
 						GameSelectCardV2 req = Wire.Decode<GameSelectCardV2>(body);
 						r.HeroId = req.hero_id;
@@ -273,38 +273,38 @@ namespace GameServer
 						GameNotifyCardSelectedV2 n = new GameNotifyCardSelectedV2();
 						foreach (Role x in Roles)
 							n.role_list.Add(BattleRole(x));
-						Broadcast(r.Sid, 1029, Wire.Encode(n));
+						Broadcast(r.Sid, E_NetMatchCmd.GAME_NOTIFY_CARD_SELECTED_V2, Wire.Encode(n));
 					}
 					break;
 				// Rune page, king and skin choices, load progress and chat in the match go to every player as they are.
 				case 1024:
-				case 1023:
+				case E_NetMatchCmd.GAME_SELECT_KING:
 				case 1013:
-				case 1003:
+				case E_NetMatchCmd.GAME_LOAD_SCENE_PROGRASS:
 					Broadcast(r.Sid, cmd, body);
 					break;
 				case 3000:
 					Broadcast(r.Sid, 13000, body);
 					break;
-				case 1004:
+				case E_NetMatchCmd.GAME_LOAD_FINISH:
 					r.Loaded = true;
 					if (Status == LOAD && All(x => x.Loaded))
 					{
-						Broadcast(11004, new GameNotifyGameBegin());
+						Broadcast(E_NetMatchCmd.GAME_NOTIFY_GAME_BEGIN, new GameNotifyGameBegin());
 						SetStatus(BATTLE);
 						mTicker = new Timer(Tick, null, mServer.Settings.FrameMs, mServer.Settings.FrameMs);
 					}
 					break;
-				case 1006:
+				case E_NetMatchCmd.GAME_END:
 					{
 						GameEnd req = Wire.Decode<GameEnd>(body);
 						End(req.round_id, req.win_team);
 					}
 					break;
-				case 1010:
+				case E_NetMatchCmd.GAME_END_REPORT:
 					End(0, 0);
 					break;
-				case 1008:
+				case E_NetMatchCmd.GAME_FORCE_LEAVE:
 					r.Left = true;
 					if (All(x => false))
 						End(0, 0);
@@ -382,7 +382,7 @@ namespace GameServer
 			GameNotifyLoadBegin n = new GameNotifyLoadBegin();
 			foreach (Role x in Roles)
 				n.role_list.Add(BattleRole(x));
-			Broadcast(11002, n);
+			Broadcast(E_NetMatchCmd.GAME_NOTIFY_LOAD_BEGIN, n);
 			SetStatus(LOAD);
 		}
 
@@ -423,7 +423,7 @@ namespace GameServer
 			n.win_team = winTeam;
 			n.is_final = 1;
 			n.real_player_num = (uint)Roles.FindAll(x => !x.IsRobot).Count;
-			Broadcast(11006, n);
+			Broadcast(E_NetMatchCmd.GAME_NOTIFY_GAME_END, n);
 			EndTime = Now();
 			WinTeam = winTeam;
 			foreach (Role x in Roles)
@@ -453,7 +453,7 @@ namespace GameServer
 				foreach (Role x in Roles)
 				{
 					if (!x.IsRobot && x.Account.Session != null)
-						x.Account.Session.Send(12299, report);
+						x.Account.Session.Send(E_NetZoneCmd.CLIENT_GAME_FINAL_REPORT, report);
 				}
 			}
 		}
