@@ -63,7 +63,7 @@ namespace GameServer
 				Account.Give(rsp.real_productions);
 				rsp.ret = Ok();
 			}
-			Send(131127, rsp);
+			Send(E_NetZoneCmd.MISSION_REDEEM_REWARD_RSP, rsp);
 			SyncRole();
 		}
 
@@ -86,7 +86,7 @@ namespace GameServer
 				Account.Give(rsp.items);
 				rsp.ret = Ok();
 			}
-			Send(131429, rsp);
+			Send(E_NetZoneCmd.MAIN_DAILY_MISSION_REDEEM_REWARD_RSP, rsp);
 			SyncRole();
 		}
 
@@ -111,7 +111,7 @@ namespace GameServer
 			}
 			// The view redraws from the role on the answer: the role first.
 			SyncRole();
-			Send(131431, rsp);
+			Send(E_NetZoneCmd.MAIN_DAILY_MISSION_REFRESH_RSP, rsp);
 		}
 	}
 }

@@ -111,7 +111,7 @@ namespace GameServer
 				Account.SkinInUse[(uint)skin.heroId] = req.skin_id;
 				rsp.ret = Ok();
 			}
-			Send(131093, rsp);
+			Send(E_NetZoneCmd.MAIN_HERO_USE_SKIN_RSP, rsp);
 			SyncRole();
 		}
 
@@ -151,7 +151,7 @@ namespace GameServer
 				rsp.ret = Ok();
 			}
 			SyncRole();
-			Send(131217, rsp);
+			Send(E_NetZoneCmd.MYSTERY_MALL_REFRESH_RSP, rsp);
 		}
 
 		/// <summary>
@@ -184,7 +184,7 @@ namespace GameServer
 				rsp.ret = Ok();
 			}
 			SyncRole();
-			Send(131219, rsp);
+			Send(E_NetZoneCmd.MYSTERY_MALL_BUY_RSP, rsp);
 		}
 
 		/// <summary>
@@ -208,7 +208,7 @@ namespace GameServer
 				Account.Recharges.Add((uint)row.id);
 				rsp.ret = Ok();
 			}
-			Send(0x100003, rsp);
+			Send(E_NetZoneCmd.ANDROID_PAY_RSP, rsp);
 			SyncRole();
 		}
 	}

@@ -93,28 +93,28 @@ namespace GameServer
 		{
 			switch (cmd)
 			{
-				case 0xF0002: CreateTourist(Wire.Decode<AccountCreateTouristAccountReq>(body)); break;
-				case 0xF0004: GetUid(Wire.Decode<AccountGetUidByAccountReq>(body)); break;
-				case 0xF0006: CreateUid(Wire.Decode<AccountCreateUidByAccountReq>(body)); break;
-				case 131072: Login(Wire.Decode<LoginReq>(body)); break;
-				case 131076: HeartBeat(Wire.Decode<HeartBeatReq>(body)); break;
-				case 131388:
+				case E_NetZoneCmd.ACCOUNT_CREATE_TOURIST_ACCOUNT_REQ: CreateTourist(Wire.Decode<AccountCreateTouristAccountReq>(body)); break;
+				case E_NetZoneCmd.ACCOUNT_GET_UID_BY_ACCOUNT_REQ: GetUid(Wire.Decode<AccountGetUidByAccountReq>(body)); break;
+				case E_NetZoneCmd.ACCOUNT_CREATE_UID_BY_ACCOUNT_REQ: CreateUid(Wire.Decode<AccountCreateUidByAccountReq>(body)); break;
+				case E_NetZoneCmd.MAIN_LOGIN_REQ: Login(Wire.Decode<LoginReq>(body)); break;
+				case E_NetZoneCmd.MAIN_HEARTBEAT_REQ: HeartBeat(Wire.Decode<HeartBeatReq>(body)); break;
+				case E_NetZoneCmd.GET_MALL_CONF_LIST_REQ:
 					{
 						ClientGetMallConfListRsp rsp = new ClientGetMallConfListRsp();
 						rsp.ret = Ok();
 						rsp.mall_conf_list.AddRange(Sheet.Read<dataconfig.x_mall_conf>("X_Mall"));
-						Send(131389, rsp);
+						Send(E_NetZoneCmd.GET_MALL_CONF_LIST_RSP, rsp);
 					}
 					break;
-				case 131206:
+				case E_NetZoneCmd.MYSTERYBOX_GET_CONF_REQ:
 					{
 						MysteryBoxGetConfRsp rsp = new MysteryBoxGetConfRsp();
 						rsp.ret = Ok();
 						rsp.confs.AddRange(Sheet.Read<dataconfig.x_mysterybox_conf>("X_MysteryBox"));
-						Send(131207, rsp);
+						Send(E_NetZoneCmd.MYSTERYBOX_GET_CONF_RSP, rsp);
 					}
 					break;
-				case 131434:
+				case E_NetZoneCmd.MAIN_GET_FLOW_MODE2_CONF_LIST_REQ:
 					{
 						// The mode select's entrances: each open mode of X_GameMode, in order, holds a slot of its own.
 						ClientGetFlowMode2ConfListRsp rsp = new ClientGetFlowMode2ConfListRsp();
@@ -126,36 +126,36 @@ namespace GameServer
 							slot.mode_list.Add(row.id);
 							rsp.items.Add(slot);
 						}
-						Send(131435, rsp);
+						Send(E_NetZoneCmd.MAIN_GET_FLOW_MODE2_CONF_LIST_RSP, rsp);
 					}
 					break;
-				case 131346: Rank(Wire.Decode<GetRankInfoReq>(body)); break;
-				case 131334: TeamInvite(Wire.Decode<TeamMatchInviteReq>(body)); break;
-				case 131338: TeamAccept(Wire.Decode<TeamMatchAcceptInviteReq>(body)); break;
-				case 131336:
+				case E_NetZoneCmd.GET_RANK_INFO_REQ: Rank(Wire.Decode<GetRankInfoReq>(body)); break;
+				case E_NetZoneCmd.TEAM_MATCH_INVITE_REQ: TeamInvite(Wire.Decode<TeamMatchInviteReq>(body)); break;
+				case E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_REQ: TeamAccept(Wire.Decode<TeamMatchAcceptInviteReq>(body)); break;
+				case E_NetZoneCmd.TEAM_MATCH_KICKOUT_REQ:
 					{
 						// The leader takes a member out; every member, the one taken out too, hears the team left.
 						ulong uid = Wire.Decode<TeamMatchKickoutReq>(body).kickout_uid;
 						TeamMatchKickoutRsp rsp = new TeamMatchKickoutRsp();
 						bool ok = Account != null && Account.Team != null && Account.Team[0] == Account.Uid && uid != Account.Uid && Account.Team.Contains(uid);
 						rsp.ret = ok ? Ok() : Error(ERR_NO_SUCH, "no such member");
-						Send(131337, rsp);
+						Send(E_NetZoneCmd.TEAM_MATCH_KICKOUT_RSP, rsp);
 						if (ok)
 							LeaveTeam(mServer.Accounts.ByUid(uid), uid);
 					}
 					break;
-				case 131342:
+				case E_NetZoneCmd.TEAM_MATCH_QUIT_REQ:
 					{
 						// A member leaves; the others hear the team left.
 						TeamMatchQuitRsp rsp = new TeamMatchQuitRsp();
 						rsp.ret = Account != null && Account.Team != null ? Ok() : Error(ERR_NO_SUCH, "in no team");
-						Send(131343, rsp);
+						Send(E_NetZoneCmd.TEAM_MATCH_QUIT_RSP, rsp);
 						if (Account != null && Account.Team != null)
 							LeaveTeam(Account, Account.Uid);
 					}
 					break;
-				case 131340:
-				case 131344:
+				case E_NetZoneCmd.TEAM_MATCH_CANCEL_REQ:
+				case E_NetZoneCmd.TEAM_MATCH_RESET_REQ:
 					{
 						// The leader breaks the team up (cancel: the members hear an empty team; reset: the leader alone).
 						bool ok = Account != null && Account.Team != null && Account.Team[0] == Account.Uid;
@@ -172,21 +172,21 @@ namespace GameServer
 									NotifyTeam(member, Account.Uid, new List<ulong>());
 							}
 						}
-						if (cmd == 131340)
+						if (cmd == E_NetZoneCmd.TEAM_MATCH_CANCEL_REQ)
 						{
 							TeamMatchCancelRsp rsp = new TeamMatchCancelRsp();
 							rsp.ret = ret;
-							Send(131341, rsp);
+							Send(E_NetZoneCmd.TEAM_MATCH_CANCEL_RSP, rsp);
 						}
 						else
 						{
 							TeamMatchResetRsp rsp = new TeamMatchResetRsp();
 							rsp.ret = ret;
-							Send(131345, rsp);
+							Send(E_NetZoneCmd.TEAM_MATCH_RESET_RSP, rsp);
 						}
 					}
 					break;
-				case 131188:
+				case E_NetZoneCmd.GET_GAME_RECORD_BY_UNIVERSAL_ID_REQ:
 					{
 						// A finished match of the server's, by its universal id.
 						ulong id = Wire.Decode<GetGameRecordByUniversalIDReq>(body).universal_id;
@@ -194,27 +194,27 @@ namespace GameServer
 						GetGameRecordByUniversalIDRsp rsp = new GetGameRecordByUniversalIDRsp();
 						rsp.ret = m != null ? Ok() : Error(ERR_NO_SUCH, "no such game");
 						rsp.game_data = m != null ? m.RecordData() : new RecordGameData();
-						Send(131189, rsp);
+						Send(E_NetZoneCmd.GET_GAME_RECORD_BY_UNIVERSAL_ID_RSP, rsp);
 					}
 					break;
-				case 393220: PingServers(); break;
-				case 196614: MailList(); break;
-				case 196608: ReadMail(Wire.Decode<ReadMailReq>(body)); break;
-				case 196610: MailAttach(Wire.Decode<MailAttachReq>(body)); break;
-				case 196612: DelMail(Wire.Decode<DelMailReq>(body)); break;
-				case 131584: Lua(Wire.Decode<proto_lua.LuaReq>(body)); break;
-				case 131362: SetName(Wire.Decode<SetNameReq>(body)); break;
-				case 131380:
+				case E_NetZoneCmd.MATCH_GAME_GET_PING_SVR_REQ: PingServers(); break;
+				case E_NetZoneCmd.MAIL_GET_MAIL_LIST_REQ: MailList(); break;
+				case E_NetZoneCmd.READ_MAIL_REQ: ReadMail(Wire.Decode<ReadMailReq>(body)); break;
+				case E_NetZoneCmd.GET_MAIL_ATTACH_REQ: MailAttach(Wire.Decode<MailAttachReq>(body)); break;
+				case E_NetZoneCmd.DEL_MAIL_REQ: DelMail(Wire.Decode<DelMailReq>(body)); break;
+				case E_NetZoneCmd.LUA_REQ: Lua(Wire.Decode<proto_lua.LuaReq>(body)); break;
+				case E_NetZoneCmd.SET_NAME_REQ: SetName(Wire.Decode<SetNameReq>(body)); break;
+				case E_NetZoneCmd.SET_IMAGE_REQ:
 					{
 						SetImageReq req = Wire.Decode<SetImageReq>(body);
 						SetImageRsp rsp = new SetImageRsp();
 						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
 						if (Account != null)
 							Account.ImageId = req.image_id;
-						Send(131381, rsp);
+						Send(E_NetZoneCmd.SET_IMAGE_RSP, rsp);
 					}
 					break;
-				case 131386:
+				case E_NetZoneCmd.GET_MY_ACCOUNTS_REQ:
 					{
 						// The accounts this role signs in with: only the one it was made with (nothing else is bound here).
 						GetMyAccountsRsp rsp = new GetMyAccountsRsp();
@@ -226,26 +226,26 @@ namespace GameServer
 							key.account_id = Account.Login;
 							rsp.account_keys.Add(key);
 						}
-						Send(131387, rsp);
+						Send(E_NetZoneCmd.GET_MY_ACCOUNTS_RSP, rsp);
 					}
 					break;
-				case 131366: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
-				case 131124: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
-				case 131092: HeroUseSkin(Wire.Decode<HeroUseSkinReq>(body)); break;
-				case 131216: MysteryMallRefresh(); break;
-				case 131218: MysteryMallBuy(Wire.Decode<MysteryMallBuyReq>(body)); break;
-				case 131202: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
-				case 131392: LuckyWheel(Wire.Decode<DrawLuckyWheelReq>(body)); break;
-				case 131208: FreeHeroDraw(); break;
-				case 131212: RaffleDraw(Wire.Decode<DrawRaffleItemReq>(body)); break;
-				case 131413: BattlePassReward(Wire.Decode<GetBattleCardRewardsReq>(body)); break;
-				case 131120: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
-				case 131126: AchievementClaim(Wire.Decode<MissionRedeemRewardReq>(body)); break;
-				case 131428: DailyClaim(Wire.Decode<DailyMissionRedeemRewardReq>(body)); break;
-				case 131430: DailySwap(Wire.Decode<DailyMissionRefreshReq>(body)); break;
-				case 131156: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
-				case 720896: Chat(Wire.Decode<ChatReq>(body)); break;
-				case 720898:
+				case E_NetZoneCmd.QUERY_NAME_DUPLICATION_REQ: QueryNames(Wire.Decode<QueryNameDuplicationReq>(body)); break;
+				case E_NetZoneCmd.MALL_BUY_REQ: MallBuy(Wire.Decode<MallBuyReq>(body)); break;
+				case E_NetZoneCmd.MAIN_HERO_USE_SKIN_REQ: HeroUseSkin(Wire.Decode<HeroUseSkinReq>(body)); break;
+				case E_NetZoneCmd.MYSTERY_MALL_REFRESH_REQ: MysteryMallRefresh(); break;
+				case E_NetZoneCmd.MYSTERY_MALL_BUY_REQ: MysteryMallBuy(Wire.Decode<MysteryMallBuyReq>(body)); break;
+				case E_NetZoneCmd.MYSTERYBOX_LUCKY_DRAW_REQ: MysteryDraw(Wire.Decode<MysteryBoxLuckyDrawReq>(body)); break;
+				case E_NetZoneCmd.MAIN_DRAW_LUCKY_WHEEL_REQ: LuckyWheel(Wire.Decode<DrawLuckyWheelReq>(body)); break;
+				case E_NetZoneCmd.DRAW_FREE_HERO_REQ: FreeHeroDraw(); break;
+				case E_NetZoneCmd.MAIN_DRAW_RAFFLE_ITEM_REQ: RaffleDraw(Wire.Decode<DrawRaffleItemReq>(body)); break;
+				case E_NetZoneCmd.MAIN_GET_BATTLE_CARD_REWARDS_REQ: BattlePassReward(Wire.Decode<GetBattleCardRewardsReq>(body)); break;
+				case E_NetZoneCmd.INVENTORY_USE_REQ: UseItem(Wire.Decode<InventoryUseReq>(body)); break;
+				case E_NetZoneCmd.MISSION_REDEEM_REWARD_REQ: AchievementClaim(Wire.Decode<MissionRedeemRewardReq>(body)); break;
+				case E_NetZoneCmd.MAIN_DAILY_MISSION_REDEEM_REWARD_REQ: DailyClaim(Wire.Decode<DailyMissionRedeemRewardReq>(body)); break;
+				case E_NetZoneCmd.MAIN_DAILY_MISSION_REFRESH_REQ: DailySwap(Wire.Decode<DailyMissionRefreshReq>(body)); break;
+				case E_NetZoneCmd.RUNE_V3_LEVEL_UP_REQ: RuneLevelUp(Wire.Decode<RuneV3LevelUpReq>(body)); break;
+				case E_NetZoneCmd.CHAT_REQ: Chat(Wire.Decode<ChatReq>(body)); break;
+				case E_NetZoneCmd.CHAT_GET_OFFLINE_MSG_REQ:
 					{
 						ChatGetOfflineMsgRsp rsp = new ChatGetOfflineMsgRsp();
 						rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
@@ -255,70 +255,70 @@ namespace GameServer
 							rsp.chat_info.chat_list.AddRange(Account.OfflineChat);
 							Account.OfflineChat.Clear();
 						}
-						Send(720899, rsp);
+						Send(E_NetZoneCmd.CHAT_GET_OFFLINE_MSG_RSP, rsp);
 					}
 					break;
-				case 720902:
+				case E_NetZoneCmd.CHAT_GET_TYPEALL_MSG_REQ:
 					{
 						ChatGetTypeAllMsgRsp rsp = new ChatGetTypeAllMsgRsp();
 						rsp.ret = Ok();
 						rsp.msg_list.AddRange(mServer.ChatLog);
-						Send(720903, rsp);
+						Send(E_NetZoneCmd.CHAT_GET_TYPEALL_MSG_RSP, rsp);
 					}
 					break;
-				case 131328: MatchRequest(); break;
-				case 131411: SetZone(Wire.Decode<SetUserZoneReq>(body)); break;
-				case 131094:
+				case E_NetZoneCmd.MAIN_MATCH_REQ: MatchRequest(); break;
+				case E_NetZoneCmd.MAIN_SET_USER_ZONE_REQ: SetZone(Wire.Decode<SetUserZoneReq>(body)); break;
+				case E_NetZoneCmd.MAIN_SETTING_REQ:
 					// Kept for the next login's setting_info; the client expects no reply.
 					foreach (Setting setting in Wire.Decode<SettingReq>(body).setting_list)
 						if (Account != null) Account.Settings[setting.id] = (uint)setting.value;
 					break;
-				case 131130:
+				case E_NetZoneCmd.SET_NOVICE_GUIDE_REQ:
 					if (Account != null) Account.NoviceGuide = Wire.Decode<SetNoviceGuideReq>(body).novice_guide;
 					break;
-				case 131384:
+				case E_NetZoneCmd.MAIN_CLIENT_GET_TIPS_URL_LIST_REQ:
 					{
 						// No news pages are kept here: the tips list is empty.
 						ClientGetTipsUrlListRsp rsp = new ClientGetTipsUrlListRsp();
 						rsp.ret = Ok();
-						Send(131385, rsp);
+						Send(E_NetZoneCmd.MAIN_CLIENT_GET_TIPS_URL_LIST_RSP, rsp);
 					}
 					break;
-				case 393218:
+				case E_NetZoneCmd.MATCH_CHECK_MATCHING_REQ:
 					{
 						MatchCheckMatchingRsp rsp = new MatchCheckMatchingRsp();
 						rsp.ret = Ok();
 						rsp.is_matching = Account != null && Account.Match != null && !Account.Match.Ended;
-						Send(393219, rsp);
+						Send(E_NetZoneCmd.MATCH_CHECK_MATCHING_RSP, rsp);
 					}
 					break;
-				case 786432: SocialInfo(); break;
-				case 786434: AddFriend(Wire.Decode<AddFriendReq>(body)); break;
-				case 786436: ConfirmFriend(Wire.Decode<ConfirmFriendReq>(body)); break;
-				case 786440: SearchRole(Wire.Decode<SearchRoleReq>(body)); break;
-				case 655360: Icons(Wire.Decode<InfoRoleIconInfoMGetReq>(body)); break;
+				case E_NetZoneCmd.GET_SOCIAL_INFO_REQ: SocialInfo(); break;
+				case E_NetZoneCmd.ADD_FRIEND_REQ: AddFriend(Wire.Decode<AddFriendReq>(body)); break;
+				case E_NetZoneCmd.CONFIRM_FRIEND_REQ: ConfirmFriend(Wire.Decode<ConfirmFriendReq>(body)); break;
+				case E_NetZoneCmd.SEARCH_ROLE_REQ: SearchRole(Wire.Decode<SearchRoleReq>(body)); break;
+				case E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ: Icons(Wire.Decode<InfoRoleIconInfoMGetReq>(body)); break;
 				// Payments: nothing is charged here, so every other payment answers unpaid.
-				case 131168:
+				case E_NetZoneCmd.PAY_REDEEM_FIRST_PAY_REWARD_REQ:
 					{
 						PayRedeemFirstPayRewardRsp rsp = new PayRedeemFirstPayRewardRsp();
 						rsp.ret = Error(ERR_UNPAID, "unpaid");
-						Send(131169, rsp);
+						Send(E_NetZoneCmd.PAY_REDEEM_FIRST_PAY_REWARD_RSP, rsp);
 					}
 					break;
-				case 0x100000:
+				case E_NetZoneCmd.IOS_PAY_REQ:
 					{
 						IosPayRsp rsp = new IosPayRsp();
 						rsp.ret = Error(ERR_UNPAID, "unpaid");
-						Send(0x100001, rsp);
+						Send(E_NetZoneCmd.IOS_PAY_RSP, rsp);
 					}
 					break;
-				case 0x100002: AndroidPay(Wire.Decode<AndroidPayReq>(body)); break;
-				case 131106: ClientLog(Wire.Decode<ClientCriticalLog>(body)); break;
-				case 0x100008:
+				case E_NetZoneCmd.ANDROID_PAY_REQ: AndroidPay(Wire.Decode<AndroidPayReq>(body)); break;
+				case E_NetZoneCmd.CLIENT_CRITICAL_LOG: ClientLog(Wire.Decode<ClientCriticalLog>(body)); break;
+				case E_NetZoneCmd.STEAM_PAY_REQ:
 					{
 						SteamPayRsp rsp = new SteamPayRsp();
 						rsp.ret = Error(ERR_UNPAID, "unpaid");
-						Send(0x100009, rsp);
+						Send(E_NetZoneCmd.STEAM_PAY_RSP, rsp);
 					}
 					break;
 				default:
@@ -336,7 +336,7 @@ namespace GameServer
 			rsp.ret = Ok();
 			rsp.account = account;
 			rsp.uid = a.Uid;
-			Send(0xF0003, rsp);
+			Send(E_NetZoneCmd.ACCOUNT_CREATE_TOURIST_ACCOUNT_RSP, rsp);
 		}
 
 		void GetUid(AccountGetUidByAccountReq req)
@@ -348,7 +348,7 @@ namespace GameServer
 			rsp.account = auth.account;
 			rsp.account_type = auth.account_type;
 			rsp.uid = a != null ? a.Uid : 0;
-			Send(0xF0005, rsp);
+			Send(E_NetZoneCmd.ACCOUNT_GET_UID_BY_ACCOUNT_RSP, rsp);
 		}
 
 		void CreateUid(AccountCreateUidByAccountReq req)
@@ -361,7 +361,7 @@ namespace GameServer
 			rsp.account = account;
 			rsp.account_type = auth.account_type;
 			rsp.uid = a.Uid;
-			Send(0xF0007, rsp);
+			Send(E_NetZoneCmd.ACCOUNT_CREATE_UID_BY_ACCOUNT_RSP, rsp);
 		}
 
 		/// <summary>
@@ -381,7 +381,7 @@ namespace GameServer
 			if (a == null)
 			{
 				rsp.ret = Error(ERR_NO_ACCOUNT, "no such account");
-				Send(131073, rsp);
+				Send(E_NetZoneCmd.MAIN_LOGIN_RSP, rsp);
 				return;
 			}
 			if (a.Session != null && a.Session != this)
@@ -395,7 +395,7 @@ namespace GameServer
 			rsp.app_version = mServer.AppVersion;
 			rsp.current_rank_season = 1;
 			rsp.next_update_rank_season_time = Now() + 7 * 24 * 3600;
-			Send(131073, rsp);
+			Send(E_NetZoneCmd.MAIN_LOGIN_RSP, rsp);
 		}
 
 		PbRoleInfo Role(Account a)
@@ -541,7 +541,7 @@ namespace GameServer
 			HeartBeatRsp rsp = new HeartBeatRsp();
 			rsp.time_ms = req.time_ms;
 			rsp.time_now = Now();
-			Send(131077, rsp);
+			Send(E_NetZoneCmd.MAIN_HEARTBEAT_RSP, rsp);
 		}
 
 		void Rank(GetRankInfoReq req)
@@ -554,7 +554,7 @@ namespace GameServer
 			for (int r = begin; r <= end && r <= list.Count; r++)
 				rsp.role_list.Add(list[r - 1].Icon());
 			rsp.self_rank = Account != null ? list.IndexOf(Account) + 1 : 0;
-			Send(131347, rsp);
+			Send(E_NetZoneCmd.GET_RANK_INFO_RSP, rsp);
 		}
 
 		void SocialInfo()
@@ -573,7 +573,7 @@ namespace GameServer
 				}
 				rsp.social_info.invitation_list.AddRange(Account.Invitations);
 			}
-			Send(786433, rsp);
+			Send(E_NetZoneCmd.GET_SOCIAL_INFO_RSP, rsp);
 		}
 
 		/// <summary>
@@ -587,7 +587,7 @@ namespace GameServer
 			if (Account == null || other == null || other == Account)
 			{
 				rsp.ret = Error(ERR_NO_ACCOUNT, "no such player");
-				Send(786435, rsp);
+				Send(E_NetZoneCmd.ADD_FRIEND_RSP, rsp);
 				return;
 			}
 			rsp.ret = Ok();
@@ -596,11 +596,11 @@ namespace GameServer
 				Account.Friends.Remove(other.Uid);
 				other.Friends.Remove(Account.Uid);
 				rsp.is_del_friend = true;
-				Send(786435, rsp);
+				Send(E_NetZoneCmd.ADD_FRIEND_RSP, rsp);
 				NotifySocial(other, null);
 				return;
 			}
-			Send(786435, rsp);
+			Send(E_NetZoneCmd.ADD_FRIEND_RSP, rsp);
 			if (!other.Invitations.Exists(i => i.uid == Account.Uid))
 			{
 				PbSocialInvitation inv = new PbSocialInvitation();
@@ -622,7 +622,7 @@ namespace GameServer
 			if (Account == null || other == null || Account.Invitations.RemoveAll(i => i.uid == req.friend_uid) == 0)
 			{
 				rsp.ret = Error(ERR_NO_ACCOUNT, "no such invitation");
-				Send(786437, rsp);
+				Send(E_NetZoneCmd.CONFIRM_FRIEND_RSP, rsp);
 				return;
 			}
 			rsp.ret = Ok();
@@ -631,14 +631,14 @@ namespace GameServer
 				if (!Account.Friends.Contains(other.Uid)) Account.Friends.Add(other.Uid);
 				if (!other.Friends.Contains(Account.Uid)) other.Friends.Add(Account.Uid);
 			}
-			Send(786437, rsp);
+			Send(E_NetZoneCmd.CONFIRM_FRIEND_RSP, rsp);
 			if (req.is_reject)
 			{
 				if (other.Session != null)
 				{
 					ClientPushFriendRejectNotify reject = new ClientPushFriendRejectNotify();
 					reject.from_name = Account.Name;
-					other.Session.Send(12300, reject);
+					other.Session.Send(E_NetZoneCmd.CLIENT_PUSH_FRIEND_REJECT_NOTIFY, reject);
 				}
 			}
 			else
@@ -651,7 +651,7 @@ namespace GameServer
 				return;
 			ClientUpdateSocialInfoNotify notify = new ClientUpdateSocialInfoNotify();
 			notify.new_friend_inv = newInvitation;
-			to.Session.Send(12294, notify);
+			to.Session.Send(E_NetZoneCmd.CLIENT_UPDATE_SOCIAL_INFO_NOTIFY, notify);
 		}
 
 		/// <summary>
@@ -667,7 +667,7 @@ namespace GameServer
 				if (a != Account && text.Length > 0 && (a.Name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || a.Uid.ToString() == text))
 					rsp.role_list.Add(a.Icon());
 			}
-			Send(786441, rsp);
+			Send(E_NetZoneCmd.SEARCH_ROLE_RSP, rsp);
 		}
 
 		void Icons(InfoRoleIconInfoMGetReq req)
@@ -681,7 +681,7 @@ namespace GameServer
 				if (a != null)
 					rsp.role_list.Add(a.Icon());
 			}
-			Send(655361, rsp);
+			Send(E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_RSP, rsp);
 		}
 
 		void SetZone(SetUserZoneReq req)
@@ -697,7 +697,7 @@ namespace GameServer
 				rsp.ret = Ok();
 			}
 			rsp.zone = req.zone;
-			Send(131412, rsp);
+			Send(E_NetZoneCmd.MAIN_SET_USER_ZONE_RSP, rsp);
 		}
 
 		void PingServers()
@@ -715,7 +715,7 @@ namespace GameServer
 				zone.recommend = rsp.zone_list.Count == 0;
 				rsp.zone_list.Add(zone);
 			}
-			Send(393221, rsp);
+			Send(E_NetZoneCmd.MATCH_GAME_GET_PING_SVR_RSP, rsp);
 		}
 
 		void MailList()
@@ -738,7 +738,7 @@ namespace GameServer
 					}
 				}
 			}
-			Send(196615, rsp);
+			Send(E_NetZoneCmd.MAIL_GET_MAIL_LIST_RSP, rsp);
 		}
 
 		void ReadMail(ReadMailReq req)
@@ -749,7 +749,7 @@ namespace GameServer
 			rsp.ret = mail != null ? Ok() : Error(ERR_NO_ACCOUNT, "no such mail");
 			if (mail != null)
 				mail.is_read = true;
-			Send(196609, rsp);
+			Send(E_NetZoneCmd.READ_MAIL_RSP, rsp);
 		}
 
 		/// <summary>
@@ -771,7 +771,7 @@ namespace GameServer
 					rsp.mail_list.Add(id);
 				}
 			}
-			Send(196611, rsp);
+			Send(E_NetZoneCmd.GET_MAIL_ATTACH_RSP, rsp);
 			SyncRole();
 		}
 
@@ -787,7 +787,7 @@ namespace GameServer
 						rsp.mail_list.Add(id);
 				}
 			}
-			Send(196613, rsp);
+			Send(E_NetZoneCmd.DEL_MAIL_RSP, rsp);
 		}
 
 		/// <summary>
@@ -800,7 +800,7 @@ namespace GameServer
 			proto_lua.LuaRsp rsp = new proto_lua.LuaRsp();
 			rsp.lua_cmd = req.lua_cmd + 1;
 			rsp.data = new byte[0];
-			Send(131585, rsp);
+			Send(E_NetZoneCmd.LUA_RSP, rsp);
 			if (req.lua_cmd != 16650 || Account == null)
 				return;
 			proto_lua.OperationActivityNotify activities = new proto_lua.OperationActivityNotify();
@@ -811,7 +811,7 @@ namespace GameServer
 			proto_lua.LuaNotify notify = new proto_lua.LuaNotify();
 			notify.lua_cmd = 16648;
 			notify.data = Wire.Encode(activities);
-			Send(12301, notify);
+			Send(E_NetZoneCmd.LUA_NOTIFY, notify);
 		}
 
 		void SetName(SetNameReq req)
@@ -833,7 +833,7 @@ namespace GameServer
 				Account.NameSet = true;
 				rsp.ret = Ok();
 			}
-			Send(131363, rsp);
+			Send(E_NetZoneCmd.SET_NAME_RSP, rsp);
 			// The role's new name reaches the client's own role info (the team view's own seat reads it).
 			if (rsp.ret.ret == 0)
 				SyncRole();
@@ -855,7 +855,7 @@ namespace GameServer
 				if (!mServer.Accounts.NameTaken(name, Account))
 					rsp.valid_names.Add(name);
 			}
-			Send(131367, rsp);
+			Send(E_NetZoneCmd.QUERY_NAME_DUPLICATION_RSP, rsp);
 		}
 
 		/// <summary>
@@ -880,7 +880,7 @@ namespace GameServer
 				Give(req.item_id, (int)Math.Max(1u, req.item_count));
 				rsp.ret = Ok();
 			}
-			Send(131125, rsp);
+			Send(E_NetZoneCmd.MALL_BUY_RSP, rsp);
 			SyncRole();
 		}
 
@@ -912,7 +912,7 @@ namespace GameServer
 				rsp.mystery_box_conf_ids.Add(prize.id);
 				rsp.ret = Ok();
 			}
-			Send(131203, rsp);
+			Send(E_NetZoneCmd.MYSTERYBOX_LUCKY_DRAW_RSP, rsp);
 			SyncRole();
 		}
 
@@ -945,7 +945,7 @@ namespace GameServer
 			}
 			// The role first: the wheel redraws its price from the turns on hearing the answer.
 			SyncRole();
-			Send(131393, rsp);
+			Send(E_NetZoneCmd.MAIN_DRAW_LUCKY_WHEEL_RSP, rsp);
 		}
 
 		/// <summary>
@@ -978,7 +978,7 @@ namespace GameServer
 				rsp.is_free_hero_activity_over = left.Count == 1;
 				rsp.ret = Ok();
 			}
-			Send(131209, rsp);
+			Send(E_NetZoneCmd.DRAW_FREE_HERO_RSP, rsp);
 			SyncRole();
 		}
 
@@ -1019,7 +1019,7 @@ namespace GameServer
 				rsp.is_raffle_item_activity_over = left.Count == 1;
 				rsp.ret = Ok();
 			}
-			Send(131213, rsp);
+			Send(E_NetZoneCmd.MAIN_DRAW_RAFFLE_ITEM_RSP, rsp);
 			SyncRole();
 		}
 
@@ -1047,7 +1047,7 @@ namespace GameServer
 				rsp.real_rewards.Add(item);
 				rsp.ret = Ok();
 			}
-			Send(131414, rsp);
+			Send(E_NetZoneCmd.MAIN_GET_BATTLE_CARD_REWARDS_RSP, rsp);
 			SyncRole();
 		}
 
@@ -1101,7 +1101,7 @@ namespace GameServer
 				}
 				rsp.ret = Ok();
 			}
-			Send(131121, rsp);
+			Send(E_NetZoneCmd.INVENTORY_USE_RSP, rsp);
 			SyncRole();
 		}
 
@@ -1138,7 +1138,7 @@ namespace GameServer
 				return;
 			ClientSyncUserData sync = new ClientSyncUserData();
 			sync.role_info = Role(Account);
-			Send(12292, sync);
+			Send(E_NetZoneCmd.CLIENT_SYNC_USER_DATA, sync);
 		}
 
 		/// <summary>
@@ -1178,7 +1178,7 @@ namespace GameServer
 					rsp.ret = Ok();
 				}
 			}
-			Send(131157, rsp);
+			Send(E_NetZoneCmd.RUNE_V3_LEVEL_UP_RSP, rsp);
 			SyncRole();
 		}
 
@@ -1190,7 +1190,7 @@ namespace GameServer
 		{
 			ChatRsp rsp = new ChatRsp();
 			rsp.ret = Account != null ? Ok() : Error(ERR_NO_ACCOUNT, "not logged in");
-			Send(720897, rsp);
+			Send(E_NetZoneCmd.CHAT_RSP, rsp);
 			if (Account == null)
 				return;
 			ClientPushChat push = new ClientPushChat();
@@ -1200,14 +1200,14 @@ namespace GameServer
 			push.dist_uid_list.AddRange(req.dist_uid_list);
 			if (req.dist_uid_list.Count > 0)
 			{
-				Send(12293, push);
+				Send(E_NetZoneCmd.CLIENT_PUSH_CHAT, push);
 				foreach (ulong uid in req.dist_uid_list)
 				{
 					Account to = mServer.Accounts.ByUid(uid);
 					if (to == null || to == Account)
 						continue;
 					if (to.Session != null)
-						to.Session.Send(12293, push);
+						to.Session.Send(E_NetZoneCmd.CLIENT_PUSH_CHAT, push);
 					else
 						to.OfflineChat.Add(push);
 				}
@@ -1223,7 +1223,7 @@ namespace GameServer
 			foreach (ZoneSession s in mServer.Sessions.ToArray())
 			{
 				if (s.Account != null)
-					s.Send(12293, push);
+					s.Send(E_NetZoneCmd.CLIENT_PUSH_CHAT, push);
 			}
 		}
 
@@ -1241,7 +1241,7 @@ namespace GameServer
 				rsp.ret = Error(ERR_NO_SUCH, "no room");
 			else
 				rsp.ret = Ok();
-			Send(131335, rsp);
+			Send(E_NetZoneCmd.TEAM_MATCH_INVITE_RSP, rsp);
 			if (rsp.ret.ret != 0)
 				return;
 			if (Account.Team == null)
@@ -1251,7 +1251,7 @@ namespace GameServer
 			n.game_mode = req.game_mode;
 			n.match_group_leader_uid = Account.Team[0];
 			n.team_max_cnt = req.team_max_cnt;
-			friend.Session.Send(12295, n);
+			friend.Session.Send(E_NetZoneCmd.CLIENT_INVITE_MATCH_NOTIFY, n);
 		}
 
 		/// <summary>
@@ -1267,13 +1267,13 @@ namespace GameServer
 			if (Account == null || team == null || (!req.is_reject && Account.Team != null))
 			{
 				rsp.ret = Error(ERR_NO_SUCH, "no such team");
-				Send(131339, rsp);
+				Send(E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_RSP, rsp);
 				return;
 			}
 			rsp.ret = Ok();
 			if (req.is_reject)
 			{
-				Send(131339, rsp);
+				Send(E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_RSP, rsp);
 				ClientTeamMatchJoinNofity n = new ClientTeamMatchJoinNofity();
 				n.from_uid = Account.Uid;
 				n.is_reject = true;
@@ -1281,13 +1281,13 @@ namespace GameServer
 				n.team_member_list.AddRange(team);
 				Account from = mServer.Accounts.ByUid(req.from_uid);
 				if (from != null && from.Session != null)
-					from.Session.Send(12296, n);
+					from.Session.Send(E_NetZoneCmd.CLIENT_TEAM_MATCH_JOIN_NOTIFY, n);
 				return;
 			}
 			team.Add(Account.Uid);
 			Account.Team = team;
 			rsp.team_member_list.AddRange(team);
-			Send(131339, rsp);
+			Send(E_NetZoneCmd.TEAM_MATCH_ACCEPT_INVITE_RSP, rsp);
 			foreach (ulong uid in team)
 			{
 				Account member = mServer.Accounts.ByUid(uid);
@@ -1323,7 +1323,7 @@ namespace GameServer
 			ClientTeamMatchJoinNofity n = new ClientTeamMatchJoinNofity();
 			n.from_uid = from;
 			n.team_member_list.AddRange(team);
-			to.Session.Send(12296, n);
+			to.Session.Send(E_NetZoneCmd.CLIENT_TEAM_MATCH_JOIN_NOTIFY, n);
 		}
 
 		/// <summary>
@@ -1336,17 +1336,17 @@ namespace GameServer
 			if (Account == null)
 			{
 				rsp.ret = Error(ERR_NO_ACCOUNT, "not logged in");
-				Send(131329, rsp);
+				Send(E_NetZoneCmd.MAIN_MATCH_RSP, rsp);
 				return;
 			}
 			if (Account.Match != null && !Account.Match.Ended)
 			{
 				rsp.ret = Error(ERR_IN_MATCH, "already in a match");
-				Send(131329, rsp);
+				Send(E_NetZoneCmd.MAIN_MATCH_RSP, rsp);
 				return;
 			}
 			rsp.ret = Ok();
-			Send(131329, rsp);
+			Send(E_NetZoneCmd.MAIN_MATCH_RSP, rsp);
 			// A team's leader brings the whole team (the members online and in no match) into the match.
 			List<Account> players = new List<Account> { Account };
 			if (Account.Team != null && Account.Team[0] == Account.Uid)
@@ -1362,7 +1362,7 @@ namespace GameServer
 			mServer.Matches.Add(m);
 			Server.Log("match " + m.GameId + ": " + string.Join(", ", players.ConvertAll(p => p.Name)) + " and " + (m.Roles.Count - players.Count) + " robots");
 			foreach (Account p in players)
-				p.Session.Send(12288, m.FindMatchNotify());
+				p.Session.Send(E_NetZoneCmd.CLIENT_FIND_MATCH_NOTIFY, m.FindMatchNotify());
 		}
 	}
 }
