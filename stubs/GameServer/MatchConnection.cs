@@ -11,7 +11,7 @@ namespace GameServer
 		public static void Run(Server server, TcpClient client)
 		{
 			NetworkStream stream = client.GetStream();
-			Wire.Send(stream, Wire.MatchFrame(0, 1000, 0, Wire.Encode(new GameHeartBeat())));
+			Wire.Send(stream, Wire.MatchFrame(0, E_NetMatchCmd.GAME_HEART_BEAT, 0, Wire.Encode(new GameHeartBeat())));
 			Role role = null;
 			Match match = null;
 			ushort sid;
@@ -32,7 +32,7 @@ namespace GameServer
 							{
 								Server.Log("match: no match for sid " + sid);
 								// Asked after its match, the client hears there is none.
-								if (cmd == 1103)
+								if (cmd == E_NetMatchCmd.GAME_GET_INIT_INFO)
 								{
 									GameGetInitInfoRsp none = new GameGetInitInfoRsp();
 									none.ret = new Ret();

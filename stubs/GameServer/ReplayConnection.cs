@@ -51,7 +51,7 @@ namespace GameServer
 									Wire.Send(stream, Wire.MatchFrame(0, 1003, 0, frames));
 								}
 								break;
-							case 1006:
+							case E_NetMatchCmd.GAME_END:
 								Server.Log("replay: played to the end");
 								break;
 							default:
