@@ -28,8 +28,7 @@ public class Loader: ReaL.ILoader {
             bool isSame = true;
             BinaryReader origin = new BinaryReader(File.OpenRead(fileName));
             BinaryReader temp = new BinaryReader(File.OpenRead(tempFileName));
-            // Here isSame stays true only while the files match; different lengths skip the byte
-            // loop.
+            // Different lengths skip the byte loop.
             if(origin.BaseStream.Length != temp.BaseStream.Length) isSame = false;
             while(isSame && origin.BaseStream.Length > origin.BaseStream.Position) {
                 if(origin.ReadByte() != temp.ReadByte()) {

@@ -26,8 +26,7 @@ namespace TBL.X_Language
             TBL.X_Language.Data.ExcelLoad(path);
         }
         /// <summary>
-        /// Replaces fileName only when the bytes differ or it does not exist yet; in this method
-        /// isSame == false means "different".
+        /// Replaces fileName only when the bytes differ or it does not exist yet.
         /// </summary>
         public void CheckReplaceFile(string tempFileName, string fileName)
         {

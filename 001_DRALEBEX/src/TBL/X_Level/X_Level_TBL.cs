@@ -23,8 +23,7 @@ namespace TBL.X_Level
             TBL.X_Level.Data.ExcelLoad(path);
         }
         /// <summary>
-        /// Copies the temp file only when the content changed or fileName is missing; in this
-        /// method isSame == false means "different".
+        /// Copies the temp file only when the content changed or fileName is missing.
         /// </summary>
         public void CheckReplaceFile(string tempFileName, string fileName)
         {

@@ -24,8 +24,7 @@ namespace TBL.X_RaffleItemController {
 		}
 		/// <summary>
 		/// The target is overwritten only when it is missing or differs in length or any byte, so
-		/// an unchanged table leaves the file's timestamp alone. isSame is true
-		/// when the files are identical.
+		/// an unchanged table leaves the file's timestamp alone.
 		/// </summary>
 		public void CheckReplaceFile(string tempFileName, string fileName) {
 			if( System.IO.File.Exists(fileName)) {
