@@ -198,12 +198,11 @@ namespace DRALEBEX
                     LFixed range = info.MaxAttackRange;
                     LFixed visionRange = Fix.ToFix(curEntity.Model.Vision.BaseVisionRange);
                     // The search radius is the smaller of attack range and vision. In manual mode
-                    // only range is replaced, and it is not passed to Find, so mRange has no
-                    // effect here.
+                    // mRange replaces it, as the search range does in KCommonChangeDir.
                     LFixed vision = range > visionRange ? visionRange : range;
                     if (mManualMode)
                     {
-                        range = mRange;
+                        vision = mRange;
                     }
 
                     bool useVision = this.IsUseVisionRange(action);
