@@ -75,5 +75,21 @@ namespace Tests
             Assert.Same(phys.GetStaticRectByIndex(0), hits[0].Target);
             hits.Release();
         }
+
+        [Fact]
+        public void BuffMissingFromTheTableKillsNoOneWhateverTypeThePoolLeft()
+        {
+            KernalCache.CreateInstance();
+            KernalEntity target = new KernalEntity();
+            target.Model.CreateHp().SetCurrent(Fix.ToFix(100d));
+            KOpBuff buff = new KOpBuff();
+            buff.BuffId = 990038;
+            // The type a pooled buff keeps from its last use.
+            buff.BuffType = E_BuffType.CLIFF_KILL;
+            buff.DefenderInfo = target;
+            buff.InvokeStart(null);
+            Assert.False(buff.TargetDead);
+            Assert.Equal(Fix.ToFix(100d), target.Model.HP.Current);
+        }
     }
 }

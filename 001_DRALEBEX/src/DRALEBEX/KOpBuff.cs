@@ -214,7 +214,6 @@ public class KOpBuff : KBaseAction {
     /// </summary>
     protected override void Start(KBaseAction parent) {
         base.Start(parent);
-        HandleCliffKill();
 
         //初始化状态
         ForceRemove = false;
@@ -237,6 +236,7 @@ public class KOpBuff : KBaseAction {
         }
 
         BuffType = mBuffInfo.buff_type;
+        HandleCliffKill();
         if (BuffType == E_BuffType.MiscActionModify ||
             BuffType == E_BuffType.MiscDamageToIdleAction) {
             RemoveByDead = false;
