@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DRALEBEX;
 using Xunit;
 
@@ -90,6 +91,30 @@ namespace Tests
             buff.InvokeStart(null);
             Assert.False(buff.TargetDead);
             Assert.Equal(Fix.ToFix(100d), target.Model.HP.Current);
+        }
+
+        // A caster with a skill as the ops read it: the caster's model, an empty action sequence.
+        static KSkillInfo Skill(KernalEntity caster)
+        {
+            KernalCache.CreateInstance();
+            KSkillInfo skill = new KSkillInfo();
+            skill.Parent = caster.Model;
+            skill.SetSkillSequence(new KBaseSequence());
+            return skill;
+        }
+
+        [Fact]
+        public void AcceptEventEndsWhenAnyListedCardIsMissing()
+        {
+            KernalEntity caster = new KernalEntity();
+            caster.Model.CardInfo = new KCardInfo();
+            caster.Model.CardInfo.Cards.Add(new KBattleCardRecord { CardID = 2 });
+            KOpCommonAcceptEvent op = new KOpCommonAcceptEvent();
+            op.Model.CardID = "1,2";
+            op.Model.CardIds = new List<int> { 1, 2 };
+            op.SetSkillInfo(Skill(caster));
+            op.InvokeStart(null);
+            Assert.Equal(KActionResult.FINISHED, op.Update());
         }
     }
 }

@@ -131,8 +131,7 @@ namespace DRALEBEX
 			if (Model.CardID.Filled() && Model.CardIds != null && Model.CardIds.Count > 0)
 			{
 				bool has = true;
-				// The result reflects only the last card id in the list, because each pass
-				// overwrites has.
+				// The first card id that the caster lacks decides; later ids are not checked.
 				foreach (int id in Model.CardIds)
 				{
 					if (mCasterModel.Entity.EntityType == (int)E_KernalEntityType.BOMB)
@@ -143,6 +142,8 @@ namespace DRALEBEX
 					{
 						has = !mCasterModel.CardInfo.CheckHasCardByCardID(id);
 					}
+					if (has)
+						break;
 				}
 				return has;
 			}
