@@ -116,5 +116,28 @@ namespace Tests
             op.InvokeStart(null);
             Assert.Equal(KActionResult.FINISHED, op.Update());
         }
+
+        [Fact]
+        public void MultyPhasePressWithSignBuffAndNoWindowLeftOpensAFullWindow()
+        {
+            TBL.X_Buff.Data.Values sign = new TBL.X_Buff.Data.Values();
+            sign.id = 990037;
+            TBL.X_Buff.Data.Add(sign);
+            KernalEntity caster = new KernalEntity();
+            KOpBuff buff = new KOpBuff();
+            buff.BuffId = sign.id;
+            caster.Model.CreateBuffData().Add(buff);
+            KOpMultyPhase op = new KOpMultyPhase();
+            op.Model.SignBuffId = sign.id;
+            op.Model.EndCount = 3;
+            op.Model.IntervalTime = LFixed.one;
+            KSkillInfo skill = Skill(caster);
+            skill.mParent = new KSkillStatusInfo();
+            op.SetSkillInfo(skill);
+            op.InvokeStart(null);
+            Assert.Equal(KActionResult.CONTINUE, op.Update());
+            Assert.True(skill.PhaseInfo.RemainTime > LFixed.zero);
+        }
+    
     }
 }

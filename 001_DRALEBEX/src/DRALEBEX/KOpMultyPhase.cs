@@ -40,8 +40,9 @@ namespace DRALEBEX {
 
         private void PhaseStart(bool isFirstStart) {
             SkillInfo.PhaseFinished = false;
-            // Later presses reuse the previous interval unless IsResetSignBuff recomputes it.
-            if (isFirstStart || Model.IsResetSignBuff) {
+            // Later presses reuse the previous interval unless IsResetSignBuff recomputes it, or
+            // none is left because the previous window finished.
+            if (isFirstStart || Model.IsResetSignBuff || mIntervalTime <= LFixed.kEpsilon) {
                 mIntervalTime = GetIntervalTime();
                 if (isFirstStart) {
                     SkillInfo.PhaseInfo.RemainCount = GetEndCount();
