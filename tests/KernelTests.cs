@@ -138,6 +138,5 @@ namespace Tests
             Assert.Equal(KActionResult.CONTINUE, op.Update());
             Assert.True(skill.PhaseInfo.RemainTime > LFixed.zero);
         }
-    
     }
 }
