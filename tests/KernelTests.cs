@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using DRALEBEX;
 using Xunit;
 
@@ -74,6 +75,68 @@ namespace Tests
             Assert.Equal(1, hits.Count);
             Assert.Same(phys.GetStaticRectByIndex(0), hits[0].Target);
             hits.Release();
+        }
+
+        [Fact]
+        public void BuffMissingFromTheTableKillsNoOneWhateverTypeThePoolLeft()
+        {
+            KernalCache.CreateInstance();
+            KernalEntity target = new KernalEntity();
+            target.Model.CreateHp().SetCurrent(Fix.ToFix(100d));
+            KOpBuff buff = new KOpBuff();
+            buff.BuffId = 990038;
+            // The type a pooled buff keeps from its last use.
+            buff.BuffType = E_BuffType.CLIFF_KILL;
+            buff.DefenderInfo = target;
+            buff.InvokeStart(null);
+            Assert.False(buff.TargetDead);
+            Assert.Equal(Fix.ToFix(100d), target.Model.HP.Current);
+        }
+
+        // A caster with a skill as the ops read it: the caster's model, an empty action sequence.
+        static KSkillInfo Skill(KernalEntity caster)
+        {
+            KernalCache.CreateInstance();
+            KSkillInfo skill = new KSkillInfo();
+            skill.Parent = caster.Model;
+            skill.SetSkillSequence(new KBaseSequence());
+            return skill;
+        }
+
+        [Fact]
+        public void AcceptEventEndsWhenAnyListedCardIsMissing()
+        {
+            KernalEntity caster = new KernalEntity();
+            caster.Model.CardInfo = new KCardInfo();
+            caster.Model.CardInfo.Cards.Add(new KBattleCardRecord { CardID = 2 });
+            KOpCommonAcceptEvent op = new KOpCommonAcceptEvent();
+            op.Model.CardID = "1,2";
+            op.Model.CardIds = new List<int> { 1, 2 };
+            op.SetSkillInfo(Skill(caster));
+            op.InvokeStart(null);
+            Assert.Equal(KActionResult.FINISHED, op.Update());
+        }
+
+        [Fact]
+        public void MultyPhasePressWithSignBuffAndNoWindowLeftOpensAFullWindow()
+        {
+            TBL.X_Buff.Data.Values sign = new TBL.X_Buff.Data.Values();
+            sign.id = 990037;
+            TBL.X_Buff.Data.Add(sign);
+            KernalEntity caster = new KernalEntity();
+            KOpBuff buff = new KOpBuff();
+            buff.BuffId = sign.id;
+            caster.Model.CreateBuffData().Add(buff);
+            KOpMultyPhase op = new KOpMultyPhase();
+            op.Model.SignBuffId = sign.id;
+            op.Model.EndCount = 3;
+            op.Model.IntervalTime = LFixed.one;
+            KSkillInfo skill = Skill(caster);
+            skill.mParent = new KSkillStatusInfo();
+            op.SetSkillInfo(skill);
+            op.InvokeStart(null);
+            Assert.Equal(KActionResult.CONTINUE, op.Update());
+            Assert.True(skill.PhaseInfo.RemainTime > LFixed.zero);
         }
     }
 }
