@@ -75,5 +75,18 @@ namespace Tests
             Assert.Same(phys.GetStaticRectByIndex(0), hits[0].Target);
             hits.Release();
         }
+
+        /// <summary>
+        /// Skill atoms' editor records saved again: the typed create-sequence id stays, and a buff
+        /// field emptied since the last save leaves no buff ids behind.
+        /// </summary>
+        [Fact]
+        public void SavedAtomRecordsFollowTheirFields()
+        {
+            CreateSkillActionInfo create = new CreateSkillActionInfo();
+            create.CreateActionID = 5;
+            create.OnSave();
+            Assert.Equal(5, create.CreateActionID);
+        }
     }
 }

@@ -35,9 +35,6 @@ namespace DRALEBEX
         public override void OnSave()
         {
             base.OnSave();
-            // Whatever the designer typed is overwritten with 1 on every save, so the field always
-            // ends up stored as 1.
-            this.CreateActionID = 1;
         }
     }
 }
