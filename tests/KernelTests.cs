@@ -1,4 +1,5 @@
 using DRALEBEX;
+using DRALEBEX.Fernado;
 using Xunit;
 
 namespace Tests
@@ -87,6 +88,13 @@ namespace Tests
             create.CreateActionID = 5;
             create.OnSave();
             Assert.Equal(5, create.CreateActionID);
+
+            ImpactActionInfo impact = new ImpactActionInfo();
+            impact.HitBuff = "12";
+            impact.OnSave();
+            impact.HitBuff = string.Empty;
+            impact.OnSave();
+            Assert.Empty(impact.HitBuffList);
         }
     }
 }

@@ -38,8 +38,7 @@ namespace DRALEBEX.Fernado
         }
 
         /// <summary>
-        /// Rebuilt from HitBuff on save, but only when HitBuff is filled; if HitBuff is empty, ids
-        /// from an earlier save stay in the list.
+        /// Rebuilt from HitBuff on save; an empty HitBuff leaves it empty.
         /// </summary>
         public List<int> HitBuffList { get; set; }
 
@@ -111,16 +110,16 @@ namespace DRALEBEX.Fernado
             // Resources are wiped after base.OnSave, so anything the base added to mSkillRes does
             // not survive this atom's save.
             this.mSkillRes.Clear();
+            if (this.HitBuffList == null)
+            {
+                this.HitBuffList = new List<int>();
+            }
+            else
+            {
+                this.HitBuffList.Clear();
+            }
             if (this.HitBuff.Filled())
             {
-                if (this.HitBuffList == null)
-                {
-                    this.HitBuffList = new List<int>();
-                }
-                else
-                {
-                    this.HitBuffList.Clear();
-                }
                 // HitBuff is comma-separated, e.g. "12,34". Unlike EternalInfo, empty pieces are
                 // not skipped, so "12," makes int.Parse throw.
                 string[] strList = HitBuff.Split(',');
