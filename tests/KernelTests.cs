@@ -95,6 +95,13 @@ namespace Tests
             impact.HitBuff = string.Empty;
             impact.OnSave();
             Assert.Empty(impact.HitBuffList);
+
+            FireBallBullectHitInfo fireBall = new FireBallBullectHitInfo();
+            fireBall.DelayBuff = "101,102";
+            fireBall.OnSave();
+            fireBall.DelayBuff = string.Empty;
+            fireBall.OnSave();
+            Assert.Empty(fireBall.DelayBuffIdList);
         }
     }
 }

@@ -46,12 +46,11 @@ namespace DRALEBEX {
                 AddSkillEffectConfig(HitEffect);
             }
 
-            // When DelayBuff is empty, the list is left as it is and keeps any IDs it already
-            // holds.
+            // Clearing first stops repeated saves from adding the same IDs again, and leaves the
+            // list empty when DelayBuff is empty.
+            DelayBuffIdList.Clear();
             if (StringExt.Filled(DelayBuff))
             {
-                // Clearing first stops repeated saves from adding the same IDs again.
-                DelayBuffIdList.Clear();
                 // The format is comma-separated IDs, such as "101,102" giving [101, 102].
                 // int.Parse throws on an entry that is not a number, including the empty entry
                 // left by a trailing comma.
