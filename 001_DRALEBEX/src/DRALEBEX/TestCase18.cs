@@ -1,18 +1,19 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace DRALEBEX
 {
     /// <summary>
-    /// Packs files into chunk buffers of at most 5 MB each. Each record is written as path, length,
-    /// then bytes. Each chunk is saved as "&lt;i&gt;.bytes" under the streaming assets folder,
-    /// prefixed with its record count.
+    /// Packs the files under the persistent data folder into chunk buffers of at most 5 MB each.
+    /// Each record is written as path, length, then bytes. Each chunk is saved as "&lt;i&gt;.bytes"
+    /// under the streaming assets folder, prefixed with its record count.
     /// </summary>
     public class TestCase18 : MonoBehaviour
     {
         void Start()
         {
-            string[] paths = null;
+            string[] paths = Directory.GetFiles(Application.persistentDataPath, "*", SearchOption.AllDirectories);
             int index = 0;
             int size = 5 * 1024 * 1024;
             List<StreamTool> records = new List<StreamTool>();
@@ -26,8 +27,9 @@ namespace DRALEBEX
                 int length = data.Length;
                 // A file is written if it fits in the current chunk or the chunk is still empty.
                 // Otherwise the chunk is closed out and the same index is tried again in a fresh
-                // buffer. The fit test counts only the data bytes, not the path and length written with them.
-                if (recordN == 0 || target.BytesAvaliable + length <= size)
+                // buffer. The fit test counts the bytes already in the chunk and the new data bytes,
+                // not the path and length written with them.
+                if (recordN == 0 || target.Position + length <= size)
                 {
                     target.Out.Write(path);
                     target.Out.Write(data.Length);
@@ -46,6 +48,12 @@ namespace DRALEBEX
                     target = new StreamTool(size);
                     recordN = 0;
                 }
+            }
+            // The last chunk is closed out too, unless no file went into it.
+            if (recordN > 0)
+            {
+                records.Add(target);
+                recordNs.Add(recordN);
             }
 
             string root = Application.streamingAssetsPath;
