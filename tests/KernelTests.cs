@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DRALEBEX;
+using DRALEBEX.Fernado;
 using Xunit;
 
 namespace Tests
@@ -137,6 +138,33 @@ namespace Tests
             op.InvokeStart(null);
             Assert.Equal(KActionResult.CONTINUE, op.Update());
             Assert.True(skill.PhaseInfo.RemainTime > LFixed.zero);
+        }
+
+        /// <summary>
+        /// Skill atoms' editor records saved again: the typed create-sequence id stays, and a buff
+        /// field emptied since the last save leaves no buff ids behind.
+        /// </summary>
+        [Fact]
+        public void SavedAtomRecordsFollowTheirFields()
+        {
+            CreateSkillActionInfo create = new CreateSkillActionInfo();
+            create.CreateActionID = 5;
+            create.OnSave();
+            Assert.Equal(5, create.CreateActionID);
+
+            ImpactActionInfo impact = new ImpactActionInfo();
+            impact.HitBuff = "12";
+            impact.OnSave();
+            impact.HitBuff = string.Empty;
+            impact.OnSave();
+            Assert.Empty(impact.HitBuffList);
+
+            FireBallBullectHitInfo fireBall = new FireBallBullectHitInfo();
+            fireBall.DelayBuff = "101,102";
+            fireBall.OnSave();
+            fireBall.DelayBuff = string.Empty;
+            fireBall.OnSave();
+            Assert.Empty(fireBall.DelayBuffIdList);
         }
     }
 }
