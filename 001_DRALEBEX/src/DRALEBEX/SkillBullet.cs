@@ -94,10 +94,6 @@ namespace DRALEBEX {
             {
                 mSendComponent = VMCache.Instance.CurScene.Get<VControlComponent>(E_VGameSceneComponent.VControlComponent);
             }
-            // The reload command is sent before the checks below, so the notes only inform the
-            // player and do not block the command.
-            mSendComponent.SendReloadCmd();
-
             // SkillsInfo index 1 holds the ammunition power compared against its maximum.
             VSkillInfo fanDan = player.Model.UiInfo.SkillsInfo[1];
             bool isBulletFullEnough = (fanDan.PowerCurrent == fanDan.PowerMax ? true : false);
@@ -111,6 +107,7 @@ namespace DRALEBEX {
                 PanelEvents.notifier.DispatchCmdInt("SHOW_NOTE_IN_BATTLE", 947);
                 return;
             }
+            mSendComponent.SendReloadCmd();
             PanelEvents.notifier.DispatchCmd("POINTERUP_BULLET_KEY", null);
         }
 
