@@ -75,5 +75,22 @@ namespace Tests
             Assert.Same(phys.GetStaticRectByIndex(0), hits[0].Target);
             hits.Release();
         }
+
+        // The car mode's view snapshot: the current segment's distance and the whole path's, each from its own field.
+        [Fact]
+        public void CarSnapshotKeepsSegmentAndTotalDistanceApart()
+        {
+            KernalCache.CreateInstance();
+            KernalEntity car = new KernalEntity();
+            car.Model.CarData = new KCarData();
+            car.Model.CarData.mCurPathDistance = Fix.ToFix(30d);
+            car.Model.CarData.mTotalPathDistance = Fix.ToFix(90d);
+            KernalCache.Instance.SetCarEntity(car);
+            VMCarSceneData data = new VMCarSceneData();
+            data.CopyFrom(new KOccupyGameMode());
+            KernalCache.Instance.SetCarEntity(null);
+            Assert.Equal(30f, data.SingleDistance);
+            Assert.Equal(90f, data.TotalDistance);
+        }
     }
 }

@@ -79,9 +79,7 @@ namespace DRALEBEX
                     info.DefenderCount = carData.DefenderList.Count;
                     info.PathResidue = (float)carData.mPathResidue;
                     info.AdditionalTime = (float)carData.mAdditionalTime;
-                    // SingleDistance and TotalDistance both come from mTotalPathDistance, so the
-                    // two always carry the same value after a copy.
-                    info.SingleDistance = (float)carData.mTotalPathDistance;
+                    info.SingleDistance = (float)carData.mCurPathDistance;
                     info.TotalDistance = (float)carData.mTotalPathDistance;
                 }
             }
