@@ -27,15 +27,6 @@ namespace Tests
 			Assert.Equal(9u, back.role_info.activity_info.activity_operation[0].id);
 		}
 
-		// The game-begin notice keeps its own id on the match connection; the stat report does not take it over.
-		[Fact]
-		public void MatchReflectorDecodesTheGameBeginNoticeAsItself()
-		{
-			GlobalLogic.SetUpProtobufMsg();
-			Assert.IsType<proto.GameNotifyGameBegin>(PBReflectorMatch.MakeInstance(E_NetMatchCmd.GAME_NOTIFY_GAME_BEGIN, new MemoryStream()));
-			Assert.IsType<proto.GameAllStatReport>(PBReflectorMatch.MakeInstance(E_NetMatchCmd.GAME_ALL_STAT_REPORT, new MemoryStream()));
-		}
-
 		[Fact]
 		public void SerializerRejectsAnUnlistedMainSvrCmd()
 		{

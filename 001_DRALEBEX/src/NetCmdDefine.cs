@@ -73,7 +73,7 @@ public struct E_NetMatchCmd
     public const uint GAME_NOTIFY_SYNC_INIT_INFO = 11103;
     public const uint GAME_CHAT = 3000;
     public const uint GAME_NOTIFY_CHAT = 13000;
-    public const uint GAME_ALL_STAT_REPORT = 1104;
+    public const uint GAME_ALL_STAT_REPORT = 11004;
     public const uint GAME_CHECK_INFO_REPORT = 1005;
     /// <summary>
     /// Each status-check request/response pair differs by 10000 (1107 and 11107). The king pair,

@@ -52,6 +52,11 @@ namespace proto
             [ProtoEnum(Name = @"GAME_LOAD_FINISH", Value = 1004)]
             GAME_LOAD_FINISH = 1004,
 
+            /// <summary>
+            /// 11004 is also used by CmdGameStatusSync.GAME_ALL_STAT_REPORT; the two enums are
+            /// separate types, so a handler must know which enum a code belongs to before mapping
+            /// it.
+            /// </summary>
             [ProtoEnum(Name = @"GAME_NOTIFY_GAME_BEGIN", Value = 11004)]
             GAME_NOTIFY_GAME_BEGIN = 11004,
 
@@ -221,8 +226,11 @@ namespace proto
             [ProtoEnum(Name = @"GAME_GET_INIT_INFO_RSP", Value = 11103)]
             GAME_GET_INIT_INFO_RSP = 11103,
 
-            [ProtoEnum(Name = @"GAME_ALL_STAT_REPORT", Value = 1104)]
-            GAME_ALL_STAT_REPORT = 1104,
+            /// <summary>
+            /// Shares value 11004 with CmdGameControl.GAME_NOTIFY_GAME_BEGIN.
+            /// </summary>
+            [ProtoEnum(Name = @"GAME_ALL_STAT_REPORT", Value = 11004)]
+            GAME_ALL_STAT_REPORT = 11004,
 
             [ProtoEnum(Name = @"GAME_STATUS_CHECK_REQ", Value = 1107)]
             GAME_STATUS_CHECK_REQ = 1107,

@@ -117,7 +117,7 @@ namespace DRALEBEX
             PBReflectorMatch.Regist<proto.GameEndReport>(1010);     //#*
             PBReflectorMatch.Regist<proto.GameNotifyGameEnd>(11006);    //#*
 
-            PBReflectorMatch.Regist<proto.GameAllStatReport>(1104);    //#*
+            PBReflectorMatch.Regist<proto.GameAllStatReport>(11004);    //#*
             PBReflectorMatch.Regist<proto.GameChat>(3000);  //#*
             PBReflectorMatch.Regist<proto.GameNotifyChat>(13000);   //#*
             PBReflectorMatch.Regist<proto.GameGetFrame>(1102);  //#
