@@ -27,6 +27,14 @@ namespace Tests
 			Assert.Equal(9u, back.role_info.activity_info.activity_operation[0].id);
 		}
 
+		// The game-begin notice keeps its own id on the match connection; the stat report, which shares it, does not take it over.
+		[Fact]
+		public void MatchReflectorDecodesTheGameBeginNoticeAsItself()
+		{
+			GlobalLogic.SetUpProtobufMsg();
+			Assert.IsType<proto.GameNotifyGameBegin>(PBReflectorMatch.MakeInstance(E_NetMatchCmd.GAME_NOTIFY_GAME_BEGIN, new MemoryStream()));
+		}
+
 		[Fact]
 		public void SerializerRejectsAnUnlistedMainSvrCmd()
 		{

@@ -101,6 +101,9 @@ namespace DRALEBEX
             PBReflectorMatch.Regist<proto.GameSelectHeroUnConfirmV2>(11026);   //#
             PBReflectorMatch.Regist<proto.GameNotifyLoadBegin>(11002);     //#
             PBReflectorMatch.Regist<proto.GameNotifyLoadFinish>(1004); //#
+            // The stat report shares 11004 with the game-begin notice; the notice, which BattleToMainSceneLogic
+            // handles under 11004, is registered after it, so a received 11004 decodes as the notice.
+            PBReflectorMatch.Regist<proto.GameAllStatReport>(11004);    //#*
             PBReflectorMatch.Regist<proto.GameNotifyGameBegin>(11004);//#
             PBReflectorMatch.Regist<proto.GameNotifyHeroSelected>(1027);//#
             PBReflectorMatch.Regist<proto.GameNotifyCardSelectedV2>(1029);//#
@@ -117,7 +120,6 @@ namespace DRALEBEX
             PBReflectorMatch.Regist<proto.GameEndReport>(1010);     //#*
             PBReflectorMatch.Regist<proto.GameNotifyGameEnd>(11006);    //#*
 
-            PBReflectorMatch.Regist<proto.GameAllStatReport>(11004);    //#*
             PBReflectorMatch.Regist<proto.GameChat>(3000);  //#*
             PBReflectorMatch.Regist<proto.GameNotifyChat>(13000);   //#*
             PBReflectorMatch.Regist<proto.GameGetFrame>(1102);  //#
