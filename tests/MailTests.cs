@@ -20,6 +20,9 @@ public class MailTests : ZoneTestBase
 	{
 		Connect();
 		Assert.NotNull(TouristLogin());
+		// The client fetches the list at login, and its model shows the texts that the mails name from that first list on.
+		Assert.True(StepUntil(() => MailModel.Instance.listMailInfo.Count == 2));
+		Assert.Equal("Welcome", MailModel.Instance.listMailInfo.Find(m => m.reward.Count > 0).title);
 		GetMailListRsp list = Mails();
 		Assert.Equal(2, list.mail_list.Count);
 		PbMail gift = list.mail_list.Find(m => m.attach_list.Count > 0);

@@ -82,15 +82,15 @@ namespace DRALEBEX
         {
             mListMailInfo.Clear();
 
+            if (mailInfo.text_conf != null)
+                mTextConf = mailInfo.text_conf.items;
+
             List<PbMail> temps = mailInfo.mail_list;
             for (int i = 0, imax = temps.Count; i < imax; i++)
             {
                 PbMail vo = temps[i];
                 mListMailInfo.Add(GetMailInfoBySever(vo));
             }
-
-            if (mailInfo.text_conf != null)
-                mTextConf = mailInfo.text_conf.items;
         }
 
 
