@@ -63,6 +63,10 @@ public class SettingsTests : ZoneTestBase
 		Assert.True(substitute.isOn);
 		Click(substitute.gameObject);
 		Assert.False(substitute.isOn);
+		// The particle slider moved short of its end: the particle quality snaps to medium, the view quality stays high.
+		view.GetChildUIScript<Slider>("SubPanelContainer/PanelBaseSet/BaseScrollView/ScroContains/ParticleSlider").value = 0.3f;
+		Assert.Equal(1u, SystemSetModel.ins().getSystemSetInfoByID(13u).value);
+		Assert.Equal(2u, SystemSetModel.ins().getSystemSetInfoByID(12u).value);
 		UIPanelManager.BackPanel();
 
 		// The login view's Log In, on the same zone connection: the server's answer holds the choice under the id that the

@@ -475,7 +475,8 @@ namespace DRALEBEX
                 mParticleSlider.value = 1;
             }
 
-            SystemSetModel.ins().setInfoByID((int)eSetType.eGraphics, (uint)value);
+            // The stops 0, 0.5 and 1 are stored as the particle quality's low, medium and high (0, 1, 2).
+            SystemSetModel.ins().setInfoByID(SystemSetLogic.ESystemSetInfoID.PARTICLE_QUALITY, (uint)(mParticleSlider.value * 2));
         }
 
         private void onTeamValueChange(bool b)
