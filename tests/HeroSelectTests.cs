@@ -1,6 +1,8 @@
 // Hero select on the match connection: the client's own NetworkManagerMatch, its decoder and BridgeMatch against the stand-in
 // game server, started in-process on loopback.
 using System;
+using System.Collections.Generic;
+using System.IO;
 using ProtoBuf;
 using UnityEngine;
 using DRALEBEX;
@@ -32,5 +34,28 @@ public class HeroSelectTests : ZoneTestBase
 		Assert.True(StepUntil(() => echo != null));
 		Assert.Equal(1001u, echo.hero_id);
 		Assert.Equal(me.match_role.sid, sid);
+	}
+
+	// A hero got is shown with its card, which pops in and later flies off, once the model is up.
+	[Fact]
+	public void HeroShownGotShowsItsCard()
+	{
+		string unpacked = Path.Combine(Path.GetTempPath(), "heroes-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(unpacked);
+		for (int i = 1; File.Exists(DirTool.StreamingPath + "/" + i + ".bytes"); i++)
+			MergeLogic.Record.Unpack(File.ReadAllBytes(DirTool.StreamingPath + "/" + i + ".bytes"), unpacked);
+		TBL.X_Hero.Loader table = new TBL.X_Hero.Loader();
+		table.Init();
+		table.ReadFile(new MemoryStream(Encryption.DecodeFile(unpacked + "/X_Hero.bytes")), string.Empty);
+		Directory.Delete(unpacked, true);
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001 }, 0 });
+		Transform card = logic.mView.FindChildObj("AllCards/CardItem").transform;
+		Assert.True(StepUntil(() => card.localScale != Vector3.one, 5));
+		UIPanelManager.BackPanel();
+		logic.Dispose();
 	}
 }

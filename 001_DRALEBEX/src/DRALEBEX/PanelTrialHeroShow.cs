@@ -384,7 +384,7 @@ namespace DRALEBEX
             param.callBack = null;
             param.LoadResOverCallBack = LoadHeroModeCallBack;
 
-            mTI_ShowHeroDefaultGettedCard = null;
+            mTI_ShowHeroDefaultGettedCard = GlobalLogic.gTimer.SetTimeout(ShowHeroDefaultGettedCard, 1.0f);
 
             bool inSummon = ModelActiveConfig.IsCardFunctionOpen;
 
