@@ -45,4 +45,19 @@ public class NetworkTests : ZoneTestBase
 		NetworkManagerMatch.Instance.LoginServer();
 		Assert.True(StepUntil(() => matchUp && heartBeat && prepare));
 	}
+
+	[Fact]
+	public void KernelStreamHandlerGetsEachBufferedMessage()
+	{
+		// Two stream messages arrive before the kernel's tick: its handler gets each of them, in order.
+		var got = new System.Collections.Generic.List<byte>();
+		Action<StreamTool> fn = delegate (StreamTool st) { st.Position = 0; got.Add(st.In.ReadByte()); };
+		BridgeMatch bridge = BridgeMatch.Instance;
+		bridge.RegistKernal(60001, fn);
+		bridge.Invoke(60001, new StreamTool(new byte[] { 1 }));
+		bridge.Invoke(60001, new StreamTool(new byte[] { 2 }));
+		bridge.UpdateKernalCache(0);
+		bridge.RemoveKernal(60001, fn);
+		Assert.Equal(new byte[] { 1, 2 }, got);
+	}
 }

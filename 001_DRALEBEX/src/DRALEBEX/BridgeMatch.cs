@@ -64,13 +64,13 @@ namespace DRALEBEX
                 }
 
                 XFnList<System.Action<StreamTool>> fnList2 = null;
+                this.mCachedDataStream.Position = 0;
                 for (int i = 0, imax = this.mCachedCmdSteam.Count; i < imax; i++)
                 {
                     ushort cmd = this.mCachedCmdSteam[i];
                     // Kernel stream handlers receive mCachedSwap, cleared before each copy, rather
                     // than the buffer itself.
                     this.mCachedSwap.Clear();
-                    this.mCachedDataStream.Position = 0;
                     int count = this.mCachedDataStream.In.ReadInt32();
                     this.mCachedDataStream.CopyTo(this.mCachedSwap, count, this.mSwap);
                     if (this.mMap4.TryGetValue(cmd, out fnList2))
