@@ -50,6 +50,8 @@ public class HeroSelectTests : ZoneTestBase
 		Directory.Delete(unpacked, true);
 		Connect();
 		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		// The show opens on the main screen; a test before may have left the player in a battle or a team.
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
 
 		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
 		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001 }, 0 });
