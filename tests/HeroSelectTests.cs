@@ -2,7 +2,6 @@
 // game server, started in-process on loopback.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using ProtoBuf;
 using UnityEngine;
 using DRALEBEX;
@@ -40,14 +39,7 @@ public class HeroSelectTests : ZoneTestBase
 	[Fact]
 	public void HeroShownGotShowsItsCard()
 	{
-		string unpacked = Path.Combine(Path.GetTempPath(), "heroes-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(unpacked);
-		for (int i = 1; File.Exists(DirTool.StreamingPath + "/" + i + ".bytes"); i++)
-			MergeLogic.Record.Unpack(File.ReadAllBytes(DirTool.StreamingPath + "/" + i + ".bytes"), unpacked);
-		TBL.X_Hero.Loader table = new TBL.X_Hero.Loader();
-		table.Init();
-		table.ReadFile(new MemoryStream(Encryption.DecodeFile(unpacked + "/X_Hero.bytes")), string.Empty);
-		Directory.Delete(unpacked, true);
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
 		Connect();
 		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
 		// The show opens on the main screen; a test before may have left the player in a battle or a team.

@@ -40,13 +40,18 @@ public abstract class ZoneTestBase : IDisposable
 	// The shipped settings table, unpacked as the client unpacks it.
 	protected static void LoadSettingsTable()
 	{
-		string unpacked = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
+		LoadShippedTable(new TBL.X_Settings.Loader(), "X_Settings.bytes");
+	}
+
+	// A shipped table, unpacked from the streaming packs as the client unpacks them and read by its own loader.
+	protected static void LoadShippedTable(ReaL.ILoader table, string fileName)
+	{
+		string unpacked = Path.Combine(Path.GetTempPath(), "tables-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(unpacked);
 		for (int i = 1; File.Exists(DirTool.StreamingPath + "/" + i + ".bytes"); i++)
 			MergeLogic.Record.Unpack(File.ReadAllBytes(DirTool.StreamingPath + "/" + i + ".bytes"), unpacked);
-		TBL.X_Settings.Loader table = new TBL.X_Settings.Loader();
 		table.Init();
-		table.ReadFile(new MemoryStream(Encryption.DecodeFile(unpacked + "/X_Settings.bytes")), string.Empty);
+		table.ReadFile(new MemoryStream(Encryption.DecodeFile(unpacked + "/" + fileName)), string.Empty);
 		Directory.Delete(unpacked, true);
 	}
 
