@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.CompilerServices;
 using DRALEBEX;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -61,6 +63,34 @@ namespace Tests
 					if (kept[i] == null) PlayerPrefs.DeleteKey(keys[i]); else PlayerPrefs.SetString(keys[i], kept[i]);
 				}
 			}
+		}
+
+		// A trigger guide step with no skill position and no target ends as it starts; what it registered must not keep it.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static WeakReference EndedAtStart<T>() where T : BaseViewGuideObserve, new()
+		{
+			T guide = new T();
+			var row = new TBL.X_NewGuide.Data.Values();
+			row.Init();
+			row.guide_type = (int)GuideManager.Guide_Type.TRIGGER_GUIDE;
+			row.level_max = 999;
+			guide.Setup(row);
+			guide.StartGuide();
+			return new WeakReference(guide);
+		}
+
+		static bool Released(WeakReference guide)
+		{
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			GC.Collect();
+			return !guide.IsAlive;
+		}
+
+		[Fact]
+		public void JoystickGuideEndedAtStartKeepsNoJoystickListener()
+		{
+			Assert.True(Released(EndedAtStart<JoystickGuideObserve>()));
 		}
 	}
 }

@@ -45,14 +45,14 @@ namespace DRALEBEX
         }
 
         /// <summary>
-        /// Finds the target before registering. If it is missing, EndGuide runs first and the
-        /// registration made afterwards stays active.
+        /// Registers before finding the target, so that if it is missing, the EndGuide that runs
+        /// then removes the registration again.
         /// </summary>
         protected override void DoGuide()
         {
-            FindGuideTarget();
             // 移动摇杆拨动后关闭当前教程
             PanelEvents.notifier.Regist("MOVE_JOYSTICK_CTRL", OnJoyStickCtrl);
+            FindGuideTarget();
         }
 
         protected override void FindGuideTarget()

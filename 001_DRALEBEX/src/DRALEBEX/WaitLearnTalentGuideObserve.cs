@@ -19,6 +19,9 @@ namespace DRALEBEX
 
         protected override void DoGuide()
         {
+            // Registered first, on both paths, so the EndGuide that base.DoGuide runs on a missing
+            // target removes it again.
+            E_BattleEvent.sNotifier.Regist("RECV_TALENT_CMD", OnLearnedTalent);
             if (SystemSetModel.IsSteam)
             {
                 NewGuideHeadTips.ShowTips(20113);
@@ -28,8 +31,6 @@ namespace DRALEBEX
                 base.DoGuide();
 
             }
-            // Registered on both paths, so the step can only finish through OnLearnedTalent.
-            E_BattleEvent.sNotifier.Regist("RECV_TALENT_CMD", OnLearnedTalent);
         }
 
         void OnLearnedTalent(ref EventArguments e)
