@@ -88,6 +88,12 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DragBlockingSkillGuideEndedAtStartKeepsNoSkillListener()
+		{
+			Assert.True(Released(EndedAtStart<SkillGuideDIsableDragObserve>()));
+		}
+
+		[Fact]
 		public void JoystickGuideEndedAtStartKeepsNoJoystickListener()
 		{
 			Assert.True(Released(EndedAtStart<JoystickGuideObserve>()));

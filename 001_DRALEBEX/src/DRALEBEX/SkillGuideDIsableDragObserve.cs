@@ -49,9 +49,9 @@ namespace DRALEBEX
             // Stored before FindGuideTarget, which may call EndGuide at once and reads islock
             // there.
             islock = mConfig.is_lock;
-            this.FindGuideTarget();
             E_BattleEvent.sNotifier.Regist("BATTLE_USE_SKILL", OnExecuteSkill);
             E_BattleEvent.sNotifier.Regist("BATTLE_FORCE_STOP_SKILL", OnExecuteSkill);
+            this.FindGuideTarget();
         }
 
         protected override void FindGuideTarget()
