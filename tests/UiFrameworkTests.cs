@@ -88,6 +88,12 @@ namespace Tests
 		}
 
 		[Fact]
+		public void UseSkillGuideEndedAtStartKeepsNoSkillListener()
+		{
+			Assert.True(Released(EndedAtStart<UseSkillGuideObserve>()));
+		}
+
+		[Fact]
 		public void DragBlockingSkillGuideEndedAtStartKeepsNoSkillListener()
 		{
 			Assert.True(Released(EndedAtStart<SkillGuideDIsableDragObserve>()));

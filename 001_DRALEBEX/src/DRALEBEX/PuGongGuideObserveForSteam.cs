@@ -32,9 +32,9 @@ namespace DRALEBEX
         }
         protected override void DoGuide()
         {
-            FindGuideTarget();
             E_BattleEvent.sNotifier.Regist("BATTLE_USE_SKILL", OnExecuteSkill);
             E_BattleEvent.sNotifier.Regist("BATTLE_FORCE_STOP_SKILL", OnExecuteSkill);
+            FindGuideTarget();
         }
 
         protected override void FindGuideTarget()

@@ -35,6 +35,8 @@ namespace DRALEBEX
 		{
 			// Stored before target lookup, which may call EndGuide at once and reads islock there.
 			islock = mConfig.is_lock;
+			E_BattleEvent.sNotifier.Regist("BATTLE_USE_SKILL", OnExecuteSkill);
+			E_BattleEvent.sNotifier.Regist("BATTLE_FORCE_STOP_SKILL", OnExecuteSkill);
 			if (SystemSetModel.IsSteam)
             {
 				findGuideTargeForSteam();
@@ -43,9 +45,6 @@ namespace DRALEBEX
             {
 				FindGuideTarget();
 			}
-			
-			E_BattleEvent.sNotifier.Regist("BATTLE_USE_SKILL", OnExecuteSkill);
-			E_BattleEvent.sNotifier.Regist("BATTLE_FORCE_STOP_SKILL", OnExecuteSkill);
 		}
         private void findGuideTargeForSteam()
         {
