@@ -104,5 +104,23 @@ namespace Tests
 		{
 			Assert.True(Released(EndedAtStart<JoystickGuideObserve>()));
 		}
+
+		[Fact]
+		public void JoyStickWithoutBgObjTakesPressDragAndRelease()
+		{
+			GameObject root = new GameObject("Stick", typeof(RectTransform));
+			JoyStick stick = root.AddComponent<JoyStick>();
+			stick.sTouchBtn = new GameObject("Btn", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+			stick.sTouchArea = new GameObject("Area", typeof(RectTransform), typeof(Image)).GetComponent<Image>();
+			stick.RotSign = new GameObject("RotSign");
+			stick.Init(JoyStickType.MOVE_JOYSTICK);
+			PointerEventData touch = new PointerEventData(EventSystem.current) { position = new Vector2(30, 40) };
+			stick.OnPointerDown(touch);
+			touch.position = new Vector2(60, 80);
+			stick.OnDrag(touch);
+			stick.OnPointerUp(touch);
+			Assert.Equal(Vector3.zero, stick.sTouchBtn.transform.localPosition);
+			UnityEngine.Object.Destroy(root);
+		}
 	}
 }

@@ -202,6 +202,8 @@ namespace DRALEBEX
             joyStickType = type;
             selfTransform = sTouchBtn.GetComponent<RectTransform>();
             BgTransform = sTouchArea.GetComponent<RectTransform>();
+            // Without the optional BgObj the touch area is the background the knob is read against.
+            BgTransform2 = BgTransform;
             if (BgObj != null)
             {
                 BgTransform2 = BgObj.GetComponent<RectTransform>();
@@ -277,11 +279,10 @@ namespace DRALEBEX
                     if (joyStickType == JoyStickType.ATTACK_JOYSTICK)
                     {
                         // Recentres the background on the knob so the first press reads as zero
-                        // offset; only the attack stick moves its outer ring.
+                        // offset; only the attack stick moves its outer ring here, and any stick
+                        // below when there is no BgObj.
                         BgTransform.position = selfTransform.position;
                     }
-                    // BgTransform2 has no null check here even though Init allows BgObj to be
-                    // null.
                     BgTransform2.position = selfTransform.position;
                     OnJoyStickTouchBegin?.Invoke(TouchedAxis);
                 }
