@@ -9,7 +9,7 @@ namespace DRALEBEX
 		private	static System.DateTime    m_startTime		  = new System.DateTime(1970, 1, 1).ToLocalTime();
 		private static int                _offset             = 0;
 		public  static int                iTimeDifference     = 0;
-        public static uint UtcOffset = (uint)System.Math.Ceiling((System.DateTime.Now - System.DateTime.UtcNow).TotalSeconds);
+        public static int UtcOffset = (int)System.Math.Ceiling((System.DateTime.Now - System.DateTime.UtcNow).TotalSeconds);
 
 		public static long GetNowTimeTotalSeconds()
 		{
