@@ -88,20 +88,10 @@ namespace Tests
 		}
 
 		[Fact]
-		public void UseSkillGuideEndedAtStartKeepsNoSkillListener()
+		public void GuideStepsEndedAtStartKeepNoListener()
 		{
 			Assert.True(Released(EndedAtStart<UseSkillGuideObserve>()));
-		}
-
-		[Fact]
-		public void DragBlockingSkillGuideEndedAtStartKeepsNoSkillListener()
-		{
 			Assert.True(Released(EndedAtStart<SkillGuideDIsableDragObserve>()));
-		}
-
-		[Fact]
-		public void JoystickGuideEndedAtStartKeepsNoJoystickListener()
-		{
 			Assert.True(Released(EndedAtStart<JoystickGuideObserve>()));
 		}
 
