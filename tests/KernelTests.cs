@@ -167,6 +167,21 @@ namespace Tests
             Assert.Empty(fireBall.DelayBuffIdList);
         }
 
+        // An update action that joined the command pipe leaves it when it goes back to its pool.
+        [Fact]
+        public void UpdateActionLeavesTheCommandPipeWhenRemoved()
+        {
+            KSkillStatusInfo status = new KSkillStatusInfo();
+            KSkUpdate update = new KSkUpdate();
+            update.UpdateCmd = true;
+            update.mStatus = status;
+            update.mPool = new XPool<KSkUpdate>();
+            update.InvokeStart();
+            update.InvokeRemove();
+            status.mPipe.Dispatch(new CmdSkillCtrl());
+            Assert.DoesNotContain(update, status.mPipe.mMap[(int)ESkillPerformCtrlState.UPDATE]);
+        }
+
         // The car mode's view snapshot: the current segment's distance and the whole path's, each from its own field.
         [Fact]
         public void CarSnapshotKeepsSegmentAndTotalDistanceApart()

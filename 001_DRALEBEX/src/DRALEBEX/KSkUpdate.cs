@@ -52,6 +52,14 @@ namespace DRALEBEX
             }
         }
 
+        protected override void Reset()
+        {
+            if (UpdateCmd)
+            {
+                mStatus.mPipe.Remove(this);
+            }
+        }
+
         public void OnCmdRecv(CmdSkillCtrl cmd)
         {
             if (UpdateCmd)
