@@ -182,6 +182,23 @@ namespace Tests
             Assert.DoesNotContain(update, status.mPipe.mMap[(int)ESkillPerformCtrlState.UPDATE]);
         }
 
+        // A disposed action root is ticked no more: the recycle list it would empty keeps its action.
+        [Fact]
+        public void DisposedActionRootLeavesTheDriverTimer()
+        {
+            MapConfigData.mapInfo = new MapInfo(); // the walk grid SetUp's path finder reads
+            KernalCache.CreateInstance();
+            KernalCache.Instance.SetUp(E_GAME_MODE.TRAINED, null, null);
+            KernalCache.Instance.ActionRoot.Dispose();
+            KBaseAction recycled = new KBaseAction();
+            recycled.mPool = new XPool<KBaseAction>();
+            KernalCache.Instance.CycleList.Add(recycled);
+            ((IUpdateItemLogic)KernalCache.Instance.DriverTimer).OnUpdate();
+            Assert.Single(KernalCache.Instance.CycleList);
+            KernalCache.Instance.CycleList.Clear();
+            KActionRoot.Create();
+        }
+
         // The car mode's view snapshot: the current segment's distance and the whole path's, each from its own field.
         [Fact]
         public void CarSnapshotKeepsSegmentAndTotalDistanceApart()

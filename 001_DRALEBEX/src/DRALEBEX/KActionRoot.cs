@@ -14,8 +14,8 @@ namespace DRALEBEX
         private KActionRoot() { }
 
         /// <summary>
-        /// A second Dispose call does nothing; the first only clears the cached root and does not
-        /// remove it from the timer or the FSM manager.
+        /// A second Dispose call does nothing; the first removes the root from the timer and the
+        /// FSM manager and clears the cached root.
         /// </summary>
         public void Dispose()
         {
@@ -24,6 +24,8 @@ namespace DRALEBEX
             else
                 return;
             KernalCache KC = KernalCache.Instance;
+            KC.DriverTimer.Remove(this);
+            KC.SkillFsmMgr.Remove(this);
             KC.SetActionRoot(null);
         }
 
