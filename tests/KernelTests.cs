@@ -199,6 +199,15 @@ namespace Tests
             KActionRoot.Create();
         }
 
+        // The power controller the local player's factory creates is the one handed back.
+        [Fact]
+        public void CreateVPowerCtrlReturnsThePowerController()
+        {
+            ViewEntity.Cache.VPowerCtrlPool = new XPool<VPowerCtrl>();
+            ViewEntity entity = new ViewEntity();
+            Assert.Same(entity.CreateVPowerCtrl(), entity.mVPowerCtrl);
+        }
+
         // The car mode's view snapshot: the current segment's distance and the whole path's, each from its own field.
         [Fact]
         public void CarSnapshotKeepsSegmentAndTotalDistanceApart()

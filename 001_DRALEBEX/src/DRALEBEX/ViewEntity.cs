@@ -780,7 +780,7 @@ namespace DRALEBEX
             return mVDetailCtrl;
         }
 
-        public VDetailCtrl CreateVPowerCtrl()
+        public VPowerCtrl CreateVPowerCtrl()
         {
             if (mVPowerCtrl == null)
             {
@@ -788,7 +788,7 @@ namespace DRALEBEX
                 mVPowerCtrl.Init(this);
                 mUpdateListComponents.Add(mVPowerCtrl);
             }
-            return mVDetailCtrl;
+            return mVPowerCtrl;
         }
 
         public VAnimCtrl CreateVAmimCtrl()
