@@ -1767,7 +1767,7 @@ public class KOpBuff : KBaseAction {
                     if (buff == null) {
                         continue;
                     }
-                    if (buff != null && buff.mBuffInfo != null && buff.CanAmpDamage() && buff.CheckImpactSkill(SkillInfo.SkillID)) {
+                    if (buff != null && buff.mBuffInfo != null && buff.CheckImpactSkill(SkillInfo.SkillID) && buff.CanAmpDamage()) {
                         totalPercent += buff.mBuffValue;
                     }
                 }
