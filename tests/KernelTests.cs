@@ -167,6 +167,47 @@ namespace Tests
             Assert.Empty(fireBall.DelayBuffIdList);
         }
 
+        // An update action that joined the command pipe leaves it when it goes back to its pool.
+        [Fact]
+        public void UpdateActionLeavesTheCommandPipeWhenRemoved()
+        {
+            KSkillStatusInfo status = new KSkillStatusInfo();
+            KSkUpdate update = new KSkUpdate();
+            update.UpdateCmd = true;
+            update.mStatus = status;
+            update.mPool = new XPool<KSkUpdate>();
+            update.InvokeStart();
+            update.InvokeRemove();
+            status.mPipe.Dispatch(new CmdSkillCtrl());
+            Assert.DoesNotContain(update, status.mPipe.mMap[(int)ESkillPerformCtrlState.UPDATE]);
+        }
+
+        // A disposed action root is ticked no more: the recycle list it would empty keeps its action.
+        [Fact]
+        public void DisposedActionRootLeavesTheDriverTimer()
+        {
+            MapConfigData.mapInfo = new MapInfo(); // the walk grid SetUp's path finder reads
+            KernalCache.CreateInstance();
+            KernalCache.Instance.SetUp(E_GAME_MODE.TRAINED, null, null);
+            KernalCache.Instance.ActionRoot.Dispose();
+            KBaseAction recycled = new KBaseAction();
+            recycled.mPool = new XPool<KBaseAction>();
+            KernalCache.Instance.CycleList.Add(recycled);
+            ((IUpdateItemLogic)KernalCache.Instance.DriverTimer).OnUpdate();
+            Assert.Single(KernalCache.Instance.CycleList);
+            KernalCache.Instance.CycleList.Clear();
+            KActionRoot.Create();
+        }
+
+        // The power controller the local player's factory creates is the one handed back.
+        [Fact]
+        public void CreateVPowerCtrlReturnsThePowerController()
+        {
+            ViewEntity.Cache.VPowerCtrlPool = new XPool<VPowerCtrl>();
+            ViewEntity entity = new ViewEntity();
+            Assert.Same(entity.CreateVPowerCtrl(), entity.mVPowerCtrl);
+        }
+
         // The car mode's view snapshot: the current segment's distance and the whole path's, each from its own field.
         [Fact]
         public void CarSnapshotKeepsSegmentAndTotalDistanceApart()
