@@ -90,9 +90,44 @@ public class TeamTests : ZoneTestBase
 		{
 			leader.Close();
 			reader.Join();
+			// The logic's dispose leaves its view with the panel manager: a later test's view is a new one.
+			UIPanelManager.DestroyPanel("PanelCreateMyGrounpView");
 			team.Dispose();
-			UIPanelManager.HidePanelByName("PanelCreateMyGrounpView");
 			UIPanelManager.HidePanelByName("PanelTopView");
+		}
+	}
+
+	// The leader's team view with a member in settlement before one who is not: the start stays blocked.
+	[Fact]
+	public void AnySettlingMemberBlocksTheLeadersStart()
+	{
+		PanelCreateMyGrounpLogic team = new PanelCreateMyGrounpLogic();
+		team.InitEvent();
+		ulong uid = GameConfig.uid;
+		try
+		{
+			Connect();
+			DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+			GameConfig.uid = mAccount.uid;
+			PbRoleIconInfo settling = new PbRoleIconInfo();
+			settling.uid = 1001;
+			settling.cur_action = (uint)EUserAction.GameEndEnter;
+			PbRoleIconInfo idle = new PbRoleIconInfo();
+			idle.uid = 1002;
+			DataManager.Instance.PlayerInfo.UpdatePlayersDetails(new List<PbRoleIconInfo> { settling, idle });
+			DataManager.Instance.GlobalData.TeamerMaxCount = 3;
+			DataManager.Instance.GlobalData.MyTeamMembers = new List<ulong> { mAccount.uid, 1001, 1002 };
+			UIPanelManager.HideAllPanelInCanvas();
+			PanelEvents.notifier.DispatchCmd("PANEL_CREATE_GROUNP_OPEN", null);
+
+			Assert.Null(UGUIClickHandler.Get(UIPanelManager.GetPanel("PanelCreateMyGrounpView").FindChildObj("Left/BtnStart")).onPointerClick);
+		}
+		finally
+		{
+			GameConfig.uid = uid;
+			UIPanelManager.DestroyPanel("PanelCreateMyGrounpView");
+			UIPanelManager.HidePanelByName("PanelTopView");
+			team.Dispose();
 		}
 	}
 }

@@ -791,6 +791,7 @@ namespace DRALEBEX
         /// </summary>
         public void UpdateTeamItems()
         {
+            isjiesuan = false;
             if (mListMyTeamer.Count == 0)
             {
                 if (null != mMultplyItemMyTeam)
@@ -811,7 +812,7 @@ namespace DRALEBEX
 
             mBtnStartMatchDisable.SetActive2(!isLeader);
 
-            // isjiesuan was just set by SetMyTeamItem from the last non-self member checked. While
+            // isjiesuan was just set by SetMyTeamItem if any other member is in settlement. While
             // it is true, the start button is grayed and has no click handler, even for the
             // leader.
             GrayUtils.SetObjAndChildsGray(mBtnStartMatch, isjiesuan);
@@ -915,8 +916,9 @@ namespace DRALEBEX
                         req.uid_list.Add(uid);
                         SimpleSingleton<NetworkManager>.Instance.SendCmd((int)E_NetZoneCmd.INFO_ROLE_ICON_INFO_MGET_REQ, req);
                     }
-                    // Each other member overwrites isjiesuan and the disable overlay, so only the
-                    // last member processed decides the state. Line 840 then resets the overlay to
+                    // A member in settlement sets isjiesuan, which UpdateTeamItems cleared before the
+                    // seats were filled, so any one such member blocks the start. Each other member
+                    // overwrites the disable overlay; the end of this method then resets it to
                     // follow leadership alone.
                     if (null != roleInfo && roleInfo.cur_action == (uint)EUserAction.GameEndEnter)
                     {
@@ -926,7 +928,6 @@ namespace DRALEBEX
                     else
                     {
                         mBtnStartMatchDisable.SetActive2(false);
-                        isjiesuan = false;
                     }
                 }
 
