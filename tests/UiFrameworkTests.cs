@@ -1,3 +1,5 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using DRALEBEX;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -60,6 +62,23 @@ namespace Tests
 				{
 					if (kept[i] == null) PlayerPrefs.DeleteKey(keys[i]); else PlayerPrefs.SetString(keys[i], kept[i]);
 				}
+			}
+		}
+
+		// A battle view set up with no input module keeps a null talent component, so each pick's call throws (and is
+		// swallowed): the picks stay open.
+		[Fact]
+		public void TalentPickWhoseCallThrowsLeavesPicksOpen()
+		{
+			PanelTalentOperatView view = (PanelTalentOperatView)RuntimeHelpers.GetUninitializedObject(typeof(PanelTalentOperatView));
+			BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+			typeof(PanelTalentOperatView).GetField("mCurCanLearnTalentLevel", own).SetValue(view, 2);
+			FieldInfo canLearn = typeof(PanelTalentOperatView).GetField("mCanLearnTalent", own);
+			canLearn.SetValue(view, true);
+			foreach (string pick in new string[] { "LearnTalent1" })
+			{
+				typeof(PanelTalentOperatView).GetMethod(pick, own).Invoke(view, new object[] { null, null });
+				Assert.True((bool)canLearn.GetValue(view), pick);
 			}
 		}
 	}

@@ -232,16 +232,16 @@ namespace DRALEBEX
         /// </summary>
         private bool LearnTalent1(UnityEngine.GameObject obj, UnityEngine.EventSystems.PointerEventData data)
         {
-            // Exceptions are swallowed, so a failing Click leaves mCanLearnTalent false until the
-            // timeout, if one was set, clears it.
+            // Exceptions are swallowed. The guard is set only once Click has returned, so a failing
+            // Click leaves mCanLearnTalent true and a later pick can try again.
             try
             {
                 if (mCurCanLearnTalentLevel > 0 && mCanLearnTalent)
                 {
+                    talentComp.Click(1, mCurCanLearnTalentLevel);
                     // This blocks a repeat pick until ResetLearnTag runs 0.5 s later, so a double
                     // click or a key plus a click sends only one request.
                     mCanLearnTalent = false;
-                    talentComp.Click(1, mCurCanLearnTalentLevel);
                     // Any earlier pending reset is dropped first, so only one reset timeout is
                     // tracked at a time.
                     CancelTimer();
