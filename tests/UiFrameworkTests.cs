@@ -66,7 +66,7 @@ namespace Tests
 		}
 
 		// A battle view set up with no input module keeps a null talent component, so each pick's call throws (and is
-		// swallowed): the picks stay open.
+		// swallowed): the picks stay open, for talent 1 and talent 2.
 		[Fact]
 		public void TalentPickWhoseCallThrowsLeavesPicksOpen()
 		{
@@ -75,7 +75,7 @@ namespace Tests
 			typeof(PanelTalentOperatView).GetField("mCurCanLearnTalentLevel", own).SetValue(view, 2);
 			FieldInfo canLearn = typeof(PanelTalentOperatView).GetField("mCanLearnTalent", own);
 			canLearn.SetValue(view, true);
-			foreach (string pick in new string[] { "LearnTalent1" })
+			foreach (string pick in new string[] { "LearnTalent1", "LearnTalent2" })
 			{
 				typeof(PanelTalentOperatView).GetMethod(pick, own).Invoke(view, new object[] { null, null });
 				Assert.True((bool)canLearn.GetValue(view), pick);

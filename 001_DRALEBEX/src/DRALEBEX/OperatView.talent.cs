@@ -265,8 +265,8 @@ namespace DRALEBEX
                 // sent differs.
                 if (mCurCanLearnTalentLevel > 0 && mCanLearnTalent)
                 {
-                    mCanLearnTalent = false;
                     talentComp.Click(2, mCurCanLearnTalentLevel);
+                    mCanLearnTalent = false;
                     CancelTimer();
                     mTalentUpdate = ResetLearnTag;
                     mResetLearnTagTimeout = SimpleSingleton<BattleTimer>.Instance.Timer.SetTimeout(mTalentUpdate, (float)Fix.ToFix(0.5));
