@@ -81,5 +81,18 @@ namespace Tests
 				Assert.True((bool)canLearn.GetValue(view), pick);
 			}
 		}
+
+		// The battle start's forced close of the matching panel closes it.
+		[Fact]
+		public void MatchingPanelForcedHideCloses()
+		{
+			if (GameLogic.Instance == null)
+				new GameObject("GameLogic").AddComponent<GameLogic>();
+			UIPanelManager.Init();
+			UIPanelManager.PopPanel("PanelMatchingView");
+			Assert.True(UIPanelManager.IsOpen("PanelMatchingView"));
+			PanelMatchingView.ForceHidePanel();
+			Assert.False(UIPanelManager.IsOpen("PanelMatchingView"));
+		}
 	}
 }

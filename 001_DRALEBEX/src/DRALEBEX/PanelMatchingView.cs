@@ -170,8 +170,8 @@ namespace DRALEBEX
         /// </summary>
         public static void ForceHidePanel()
         {
-            // Only a cancel request is sent here; closing the panel is left to the response.
-            GlobalFunction.Instance.SendMatchReq((int)EMatchCmd.MATCH_CMD_CANCEL);
+            // Only the panel is closed here; the match goes on.
+            UIPanelManager.HidePanelByNameFromStack("PanelMatchingView", true);
         }
         #endregion
         #region 清理
