@@ -63,7 +63,7 @@ public class MainScreenTests : IClassFixture<MainScreenTests.LoggedIn>
 	}
 
 	// A row of the backpack other than the first is selected by its click (its own click handler, which the view adds
-	// to each row), and the item it shows is the one used.
+	// to each row), without batch use (no X_BatchUse row lists it), and the item it shows is the one used.
 	[Fact]
 	public void BackpacksSecondItemSelectedByItsClickIsUsed()
 	{
@@ -75,6 +75,7 @@ public class MainScreenTests : IClassFixture<MainScreenTests.LoggedIn>
 
 		mHost.Send("click " + row);
 		Assert.True(WaitShown("ItemDetailInfo/Content/Count", count.Replace("text=\"", "text=\"x ")), "the second row is not selected:\n" + mHost.Output);
+		Assert.True(Shown("BtnsUse/BtnUseMultiple") == null, "batch use offered for an item the batch table does not list:\n" + mHost.Output);
 		mHost.Send("click UIRoot/Canvas/PanelBackpackView/ItemDetailInfo/Content/BtnsUse/BtnUseSingle");
 		int left = int.Parse(count.Split('"')[1]) - 1;
 		Assert.True(WaitShown("Container/Item2/Count", "text=\"" + left + "\""), "the selected item is not used:\n" + mHost.Output);

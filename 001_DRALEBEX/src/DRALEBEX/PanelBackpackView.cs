@@ -644,8 +644,8 @@ namespace DRALEBEX
                     // table allows it for this features_type. Example: a count of 1 hides the
                     // button even if batch use is allowed.
                     isShowMultipleBtn = itemCount > 1 && values.can_batch_use == 1;
-                    mBtnItemDetailUseMultiple.SetActive2(isShowMultipleBtn);
                 }
+                mBtnItemDetailUseMultiple.SetActive2(isShowMultipleBtn);
                 // Use-only items show the can't-sell note in place of the price.
                 mBtnsForUse.SetActive2(true);
                 mBtnItemDetailUseSingle.SetActive2(true);
