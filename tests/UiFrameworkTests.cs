@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using DRALEBEX;
 using UnityEngine;
@@ -111,6 +112,36 @@ namespace Tests
 			stick.OnPointerUp(touch);
 			Assert.Equal(Vector3.zero, stick.sTouchBtn.transform.localPosition);
 			UnityEngine.Object.Destroy(root);
+		}
+
+		// A battle view set up with no input module keeps a null talent component, so each pick's call throws (and is
+		// swallowed): the picks stay open, for talent 1 and talent 2.
+		[Fact]
+		public void TalentPickWhoseCallThrowsLeavesPicksOpen()
+		{
+			PanelTalentOperatView view = (PanelTalentOperatView)RuntimeHelpers.GetUninitializedObject(typeof(PanelTalentOperatView));
+			BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+			typeof(PanelTalentOperatView).GetField("mCurCanLearnTalentLevel", own).SetValue(view, 2);
+			FieldInfo canLearn = typeof(PanelTalentOperatView).GetField("mCanLearnTalent", own);
+			canLearn.SetValue(view, true);
+			foreach (string pick in new string[] { "LearnTalent1", "LearnTalent2" })
+			{
+				typeof(PanelTalentOperatView).GetMethod(pick, own).Invoke(view, new object[] { null, null });
+				Assert.True((bool)canLearn.GetValue(view), pick);
+			}
+		}
+
+		// The battle start's forced close of the matching panel closes it.
+		[Fact]
+		public void MatchingPanelForcedHideCloses()
+		{
+			if (GameLogic.Instance == null)
+				new GameObject("GameLogic").AddComponent<GameLogic>();
+			UIPanelManager.Init();
+			UIPanelManager.PopPanel("PanelMatchingView");
+			Assert.True(UIPanelManager.IsOpen("PanelMatchingView"));
+			PanelMatchingView.ForceHidePanel();
+			Assert.False(UIPanelManager.IsOpen("PanelMatchingView"));
 		}
 	}
 }
