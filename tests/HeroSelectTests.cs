@@ -50,6 +50,34 @@ public class HeroSelectTests : ZoneTestBase
 		Transform card = logic.mView.FindChildObj("AllCards/CardItem").transform;
 		Assert.True(StepUntil(() => card.localScale != Vector3.one, 5));
 		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
+
+	// Back to a hero after a skin shows that hero in its own skin: the skin before it (a world cup one here) is not kept.
+	[Fact]
+	public void LaterHeroInShowDropsTheSkinBefore()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Skin.Loader(), "X_Skin.bytes");
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		int bg = -1;
+		Notifier.Eventhandler onBg = delegate (ref EventArguments e) { bg = (int)(e.param as IntValue); };
+		PanelEvents.notifier.Regist("CHANGE_MAIN_SCENE_BG", onBg);
+		GameConfig.WorldCupSkins.Add(100101);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 100101, 1002 }, 0 });
+		GameObject back = logic.mView.FindChildObj("BtnBack");
+		Assert.True(StepUntil(() => bg == 1 && back.activeSelf, 5));
+		Click(back); // the first back closes the card panel
+		Click(back);
+		Assert.True(StepUntil(() => bg == 0, 5));
+		GameConfig.WorldCupSkins.Remove(100101);
+		PanelEvents.notifier.Remove("CHANGE_MAIN_SCENE_BG", onBg);
+		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
 		logic.Dispose();
 	}
 }

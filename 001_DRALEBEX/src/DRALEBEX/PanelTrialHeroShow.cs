@@ -510,6 +510,7 @@ namespace DRALEBEX
                     int shareID = tempId;
                     if (SimpleSingleton<GlobalFunction>.Instance.IsHeroById(tempId))
                     {
+                        mCurSkinId = 0;
                         mCurHeroData = GetCurHeroData(tempId);
                         ShowHero(mCurHeroData);
                     }
@@ -517,6 +518,7 @@ namespace DRALEBEX
                     {
                         TBL.X_Skin.Data.Values skinInfo = UIGlobalFunction.Instance.GetSkinInfoById(tempId);
                         mCurHeroData = GetCurHeroData(skinInfo.heroId);
+                        mCurSkinId = tempId;
                         shareID = skinInfo.heroId;
                         ShowHero(mCurHeroData);
                     }
