@@ -1116,7 +1116,7 @@ namespace DRALEBEX
         /// <summary>
         /// Coroutine that drains the loading queues one step per yield. Each yielded bool reports
         /// whether the last resource step succeeded; a failed resource is still counted and the
-        /// loop moves on, because CurrentResLoaded is incremented before pool creation. Progress
+        /// loop moves on, because CurrentResLoaded is incremented before the load. Progress
         /// runs from 0 to 1, but while pre-rendering is on, the voice phase reports its share minus
         /// preRenderReserveProgress, and the last jump to 1 happens only after pre-rendering ends.
         /// </summary>
@@ -1171,6 +1171,9 @@ namespace DRALEBEX
             {
                 bool errorOccured = false;
                 string path = this.mLoadingQueue[this.CurrentResLoaded];
+                // Counted before the load, so progress moves forward and the loop goes on to the
+                // next path even if loading it or creating its instances below throws.
+                this.CurrentResLoaded++;
                 try
                 {
                     // mCached counts how many skill references asked for this path. It multiplies
@@ -1216,9 +1219,6 @@ namespace DRALEBEX
                     ResLoader loader = this.mResManager.Load(resFullPath, false);
                     loader.DisposeFalse();
                     loader.Retain(this);
-                    // Counted before the instances are built, so progress moves forward even if
-                    // creating instances below throws.
-                    this.CurrentResLoaded++;
                     float progress = ((float) this.CurrentResLoaded) / ((float) allCount);
                     this.DisplayProgress(progress);
                     Creator target = new Creator(loader.mMainAsset) {
