@@ -144,6 +144,7 @@ namespace DRALEBEX
             SimpleSingleton<BridgeZone>.Instance.Remove(720903u, OnGetZoneOffLineMsg);
             SimpleSingleton<BridgeZone>.Instance.Remove(12308u, OnPushItemMsg);
             PanelEvents.notifier.Remove("RECEIVE_ROLE_ICON_INFO", ReqGetOffLineMsg);
+            E_NetMsg.sPipe.Remove("DISCONNECTED_ZONE", OnZoneConnectionStop);
             PanelEvents.notifier.Remove("PANEL_SHOW_MENU_CHAT", OnShowMenuChat);
             PanelEvents.notifier.Remove("PANEL_OPEN_MAIN_CHAT", OnOpenMainChat);
         }
