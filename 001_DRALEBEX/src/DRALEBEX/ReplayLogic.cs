@@ -416,7 +416,7 @@ public class ReplayLogic: IDisposable
         {
             mDisposed = true;
             // Disposes NetworkManagerReplay first, then the buffered and pooled streams, then
-            // drops the handlers registered in Start.
+            // drops the handlers registered in Start and on scene ready.
             if (NetworkManagerReplay.HasInstance())
             {
                 NetworkManagerReplay.Instance.Dispose();
@@ -443,6 +443,11 @@ public class ReplayLogic: IDisposable
             mPool.Clear();
             E_NetMsg.sPipe.Remove("CONNECTED_REPLAY", OnConnectServer);
             E_GameEvent.sNotifier.Remove("BATTLE_SCENE_READY", BattleSceneReady);
+            if (BattleTimer.HasInstance())
+            {
+                BattleTimer.Instance.FrameTimer.RemoveUpdateHandler(mOnFrameUpdate);
+                BattleTimer.Instance.LateTimer.RemoveUpdateHandler(mOnLateUpdate);
+            }
             BridgeReplay.Instance.Remove(1001, OnGameInfoRsp);
             BridgeReplay.Instance.Remove(1003, OnRsp);
         }
