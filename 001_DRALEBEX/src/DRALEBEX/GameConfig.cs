@@ -842,11 +842,11 @@ namespace DRALEBEX
         {
             if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
             {
-                Windows = true;
+                Windows = false;
             }
             else
             {
-                Windows = false;
+                Windows = true;
             }
         }
 
