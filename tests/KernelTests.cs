@@ -183,5 +183,31 @@ namespace Tests
             Assert.Equal(30f, data.SingleDistance);
             Assert.Equal(90f, data.TotalDistance);
         }
+
+        // A hunter that moved onto a prey since the last tick meets it there: the last sample is its new position.
+        [Fact]
+        public void GridHunterMeetsPreyAtItsNewPosition()
+        {
+            KPhys phys = new KPhys();
+            phys.Min = new Vec3(-10, 0, -10);
+            phys.mRows = phys.mCols = 4;
+            KGrid grid = new KGrid(new[] { new KGrid.TriggerInfo(0, new[] { 1 }) }, null);
+            KernalEntity bullet = new KernalEntity();
+            bullet.CreateTransform();
+            KernalEntity target = new KernalEntity();
+            target.CreateTransform().position = new Vec3(2, 0, 0);
+            int hits = 0;
+            KGrid.AbstractHunter hunter = new KGrid.AbstractHunter();
+            hunter.Init(bullet, LFixed.half, (prey, at) => hits++);
+            hunter.SetTag(0);
+            grid.GetHunters().Add(hunter);
+            KGrid.AbstractPrey victim = new KGrid.AbstractPrey();
+            victim.Init(target, LFixed.half, (other, at) => hits++);
+            victim.SetTag(1);
+            grid.GetPreys().Add(victim);
+            bullet.Transform.position = new Vec3(2, 0, 0);
+            grid.Tick();
+            Assert.Equal(2, hits);
+        }
     }
 }

@@ -472,7 +472,7 @@ namespace DRALEBEX
                 int count = 0, stepCount = step + 1;
                 for (; count <= step; ++count)
                 {
-                    if(count == stepCount)
+                    if(count + 1 == stepCount)
                     {
                         pos = hunterPos;
                     }
