@@ -36,18 +36,7 @@ namespace Tests
             }
             Encryption.EncodeFile(file);
 
-            // The map's walk grid, which MapConfigData.LoadMapConfig loads before the kernel is set up.
-            MapInfo grid = new MapInfo();
-            grid.boxSize = MapInfo.BOX_SIZE;
-            grid.mapName = map;
-            grid.nCols = 10;
-            grid.nRows = 10;
-            for (int i = 0; i < grid.nCols * grid.nRows; i++)
-            {
-                grid.mList.Add(new MapInfo.Record(grid, i));
-            }
-            MapConfigData.mapInfo = grid;
-
+            WalkGrid(map);
             KernalCache.CreateInstance();
             KernalCache.Instance.SetUp(E_GAME_MODE.TRAINED, null, null);
             KGameScene scene = new KGameScene();
@@ -76,6 +65,21 @@ namespace Tests
             Assert.Equal(1, hits.Count);
             Assert.Same(phys.GetStaticRectByIndex(0), hits[0].Target);
             hits.Release();
+        }
+
+        // The map's walk grid, which MapConfigData.LoadMapConfig loads before the kernel is set up.
+        static void WalkGrid(string map)
+        {
+            MapInfo grid = new MapInfo();
+            grid.boxSize = MapInfo.BOX_SIZE;
+            grid.mapName = map;
+            grid.nCols = 10;
+            grid.nRows = 10;
+            for (int i = 0; i < grid.nCols * grid.nRows; i++)
+            {
+                grid.mList.Add(new MapInfo.Record(grid, i));
+            }
+            MapConfigData.mapInfo = grid;
         }
 
         [Fact]
@@ -208,6 +212,59 @@ namespace Tests
             bullet.Transform.position = new Vec3(2, 0, 0);
             grid.Tick();
             Assert.Equal(2, hits);
+        }
+
+        // The kernel's physics world, its pools set up, for the range ops' Check.
+        static KPhys World()
+        {
+            WalkGrid("kerneltest");
+            KernalCache.Instance.SetUp(E_GAME_MODE.TRAINED, null, null);
+            KPhys phys = new KPhys();
+            KernalCache.Instance.SetPhys(phys);
+            return phys;
+        }
+
+        // An entity standing in the kernel's physics world: a dynamic circle at x, as the factories register it.
+        static KernalEntity InWorld(KPhys phys, byte type, int team, int x)
+        {
+            KernalEntity entity = new KernalEntity();
+            entity.SetEntityType(type);
+            entity.Model.TeamID = team;
+            entity.CreateTransform().position = new Vec3(x, 0, 0);
+            KCircleInfo circle = KCircleInfo.Get();
+            circle.SetEntity(entity);
+            circle.SetTransform(entity.Transform);
+            circle.SetTag(E_TagI.ENTITY);
+            circle.SetEnabled(true);
+            circle.radius = LFixed.half;
+            circle.CalculatePoints();
+            phys.mDynamicCircleItems.Add(circle);
+            return entity;
+        }
+
+        // The ids of the events an op fires, in order.
+        class EventLog : List<int>, IKActionEventHandle
+        {
+            public void EventTiming(KBaseAction action, int actionId, int eventId) { Add(eventId); }
+        }
+
+        // An enemy hero in the circle is a hero hit and an enemy hit, not a monster hit.
+        [Fact]
+        public void CircleRangeEnemyHeroIsNoMonsterHit()
+        {
+            KernalEntity caster = new KernalEntity();
+            KSkillInfo skill = Skill(caster);
+            skill.Record = new TBL.X_Skill.Data.Values { select_radius = 5 };
+            InWorld(World(), E_KernalEntityType.HERO, 1, 1);
+            KOpInstantCircleRangeForEvie op = new KOpInstantCircleRangeForEvie();
+            op.Model.CircleRadius = Fix.ToFix(5d);
+            op.Model.PierceSheld = true;
+            op.Model.HitEnemyHero = true;
+            EventLog events = new EventLog();
+            op.SetEventHandle(events);
+            op.SetSkillInfo(skill);
+            op.InvokeStart(null);
+            Assert.Equal(new[] { (int)E_Execute.Hit_Hero, (int)E_Execute.Hit_Enemy }, events);
         }
     }
 }

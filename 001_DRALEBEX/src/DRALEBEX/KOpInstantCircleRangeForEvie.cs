@@ -160,7 +160,7 @@ namespace DRALEBEX
                             {
                                 EventTiming((int)E_Execute.Hit_Summon);
                             }
-                            else
+                            else if (entity.EntityType != (int)E_KernalEntityType.HERO && entity.EntityType != (int)E_KernalEntityType.SHIELD)
                             {
                                 EventTiming((int)E_Execute.Hit_Monster);
                             }
