@@ -266,5 +266,18 @@ namespace Tests
             op.InvokeStart(null);
             Assert.Equal(new[] { (int)E_Execute.Hit_Hero, (int)E_Execute.Hit_Enemy }, events);
         }
+
+        // Index 0 with no earlier instance creates no effect; a node after it still reads param 1.
+        [Fact]
+        public void SelectEffectWithoutEffectAnswersItsPosition()
+        {
+            KSkillInfo skill = Skill(new KernalEntity());
+            // The skill's user status, where the op keeps its instance.
+            _ = skill.UserInfo;
+            KOpSelectEffect op = new KOpSelectEffect();
+            op.SetSkillInfo(skill);
+            op.InvokeStart(null);
+            Assert.Equal(Vec3.zero, (Vec3)op.GetParentActionParam(1));
+        }
     }
 }

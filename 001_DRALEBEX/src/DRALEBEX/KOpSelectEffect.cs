@@ -231,9 +231,10 @@ namespace DRALEBEX
             switch (id)
             {
                 case 1:
-                    // Throws if the effect was never created (the same-index or empty-resource
+                    // Left empty when no effect was created (the same-index or empty-resource
                     // paths).
-                    ret = mEffect.Transform.position;
+                    if (mEffect != null)
+                        ret = mEffect.Transform.position;
                     break;
                 case 3:
                     ret.O = followTarget;
