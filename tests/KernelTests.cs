@@ -279,5 +279,25 @@ namespace Tests
             op.InvokeStart(null);
             Assert.Equal(Vec3.zero, (Vec3)op.GetParentActionParam(1));
         }
+
+        // The look-at angle points from the caster to the free spot chosen beside the target.
+        [Fact]
+        public void SurroundPosLooksAtTheChosenSpot()
+        {
+            KernalEntity caster = new KernalEntity();
+            caster.CreateTransform().position = new Vec3(3, 0, 7);
+            KSkillInfo skill = Skill(caster);
+            World();
+            KernalEntity master = new KernalEntity();
+            master.CreateTransform();
+            caster.SetParentEntity(master);
+            KOpSelectSurroundPos op = new KOpSelectSurroundPos();
+            op.Model.ParamID_Target = "Skill:" + (int)E_SequenceValueType.E_SKILL_USER_MASTER;
+            op.SetSkillInfo(skill);
+            op.InvokeStart(null);
+            Vec3 dir = (Vec3)op.GetParentActionParam(1) - caster.Transform.position;
+            dir.Normalize();
+            Assert.Equal(Vec3.CalAngle2(ref dir), (int)op.GetParentActionParam(4));
+        }
     }
 }

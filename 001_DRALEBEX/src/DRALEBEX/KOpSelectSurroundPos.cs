@@ -127,6 +127,7 @@ namespace DRALEBEX
             if (0 == noCollisionWithStaticAndDyamic)
             {
                 mPos = targetPos;
+                pos = targetPos;
                 EventTiming(1, null);
                 // The checker is released here on success and again in CalculteNewPos.
                 checker.Release();
