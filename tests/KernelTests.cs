@@ -36,18 +36,7 @@ namespace Tests
             }
             Encryption.EncodeFile(file);
 
-            // The map's walk grid, which MapConfigData.LoadMapConfig loads before the kernel is set up.
-            MapInfo grid = new MapInfo();
-            grid.boxSize = MapInfo.BOX_SIZE;
-            grid.mapName = map;
-            grid.nCols = 10;
-            grid.nRows = 10;
-            for (int i = 0; i < grid.nCols * grid.nRows; i++)
-            {
-                grid.mList.Add(new MapInfo.Record(grid, i));
-            }
-            MapConfigData.mapInfo = grid;
-
+            WalkGrid(map);
             KernalCache.CreateInstance();
             KernalCache.Instance.SetUp(E_GAME_MODE.TRAINED, null, null);
             KGameScene scene = new KGameScene();
@@ -76,6 +65,21 @@ namespace Tests
             Assert.Equal(1, hits.Count);
             Assert.Same(phys.GetStaticRectByIndex(0), hits[0].Target);
             hits.Release();
+        }
+
+        // The map's walk grid, which MapConfigData.LoadMapConfig loads before the kernel is set up.
+        static void WalkGrid(string map)
+        {
+            MapInfo grid = new MapInfo();
+            grid.boxSize = MapInfo.BOX_SIZE;
+            grid.mapName = map;
+            grid.nCols = 10;
+            grid.nRows = 10;
+            for (int i = 0; i < grid.nCols * grid.nRows; i++)
+            {
+                grid.mList.Add(new MapInfo.Record(grid, i));
+            }
+            MapConfigData.mapInfo = grid;
         }
 
         [Fact]
@@ -223,6 +227,118 @@ namespace Tests
             KernalCache.Instance.SetCarEntity(null);
             Assert.Equal(30f, data.SingleDistance);
             Assert.Equal(90f, data.TotalDistance);
+        }
+
+        // A hunter that moved onto a prey since the last tick meets it there: the last sample is its new position.
+        [Fact]
+        public void GridHunterMeetsPreyAtItsNewPosition()
+        {
+            KPhys phys = new KPhys();
+            phys.Min = new Vec3(-10, 0, -10);
+            phys.mRows = phys.mCols = 4;
+            KGrid grid = new KGrid(new[] { new KGrid.TriggerInfo(0, new[] { 1 }) }, null);
+            KernalEntity bullet = new KernalEntity();
+            bullet.CreateTransform();
+            KernalEntity target = new KernalEntity();
+            target.CreateTransform().position = new Vec3(2, 0, 0);
+            int hits = 0;
+            KGrid.AbstractHunter hunter = new KGrid.AbstractHunter();
+            hunter.Init(bullet, LFixed.half, (prey, at) => hits++);
+            hunter.SetTag(0);
+            grid.GetHunters().Add(hunter);
+            KGrid.AbstractPrey victim = new KGrid.AbstractPrey();
+            victim.Init(target, LFixed.half, (other, at) => hits++);
+            victim.SetTag(1);
+            grid.GetPreys().Add(victim);
+            bullet.Transform.position = new Vec3(2, 0, 0);
+            grid.Tick();
+            Assert.Equal(2, hits);
+        }
+
+        // The kernel's physics world, its pools set up, for the range ops' Check.
+        static KPhys World()
+        {
+            WalkGrid("kerneltest");
+            KernalCache.Instance.SetUp(E_GAME_MODE.TRAINED, null, null);
+            KPhys phys = new KPhys();
+            KernalCache.Instance.SetPhys(phys);
+            return phys;
+        }
+
+        // An entity standing in the kernel's physics world: a dynamic circle at x, as the factories register it.
+        static KernalEntity InWorld(KPhys phys, byte type, int team, int x)
+        {
+            KernalEntity entity = new KernalEntity();
+            entity.SetEntityType(type);
+            entity.Model.TeamID = team;
+            entity.CreateTransform().position = new Vec3(x, 0, 0);
+            KCircleInfo circle = KCircleInfo.Get();
+            circle.SetEntity(entity);
+            circle.SetTransform(entity.Transform);
+            circle.SetTag(E_TagI.ENTITY);
+            circle.SetEnabled(true);
+            circle.radius = LFixed.half;
+            circle.CalculatePoints();
+            phys.mDynamicCircleItems.Add(circle);
+            return entity;
+        }
+
+        // The ids of the events an op fires, in order.
+        class EventLog : List<int>, IKActionEventHandle
+        {
+            public void EventTiming(KBaseAction action, int actionId, int eventId) { Add(eventId); }
+        }
+
+        // An enemy hero in the circle is a hero hit and an enemy hit, not a monster hit.
+        [Fact]
+        public void CircleRangeEnemyHeroIsNoMonsterHit()
+        {
+            KernalEntity caster = new KernalEntity();
+            KSkillInfo skill = Skill(caster);
+            skill.Record = new TBL.X_Skill.Data.Values { select_radius = 5 };
+            InWorld(World(), E_KernalEntityType.HERO, 1, 1);
+            KOpInstantCircleRangeForEvie op = new KOpInstantCircleRangeForEvie();
+            op.Model.CircleRadius = Fix.ToFix(5d);
+            op.Model.PierceSheld = true;
+            op.Model.HitEnemyHero = true;
+            EventLog events = new EventLog();
+            op.SetEventHandle(events);
+            op.SetSkillInfo(skill);
+            op.InvokeStart(null);
+            Assert.Equal(new[] { (int)E_Execute.Hit_Hero, (int)E_Execute.Hit_Enemy }, events);
+        }
+
+        // Index 0 with no earlier instance creates no effect; a node after it still reads param 1.
+        [Fact]
+        public void SelectEffectWithoutEffectAnswersItsPosition()
+        {
+            KSkillInfo skill = Skill(new KernalEntity());
+            // The skill's user status, where the op keeps its instance.
+            _ = skill.UserInfo;
+            KOpSelectEffect op = new KOpSelectEffect();
+            op.SetSkillInfo(skill);
+            op.InvokeStart(null);
+            Assert.Equal(Vec3.zero, (Vec3)op.GetParentActionParam(1));
+        }
+
+        // The look-at angle points from the caster to the free spot chosen beside the target.
+        [Fact]
+        public void SurroundPosLooksAtTheChosenSpot()
+        {
+            KernalEntity caster = new KernalEntity();
+            caster.CreateTransform().position = new Vec3(3, 0, 7);
+            KSkillInfo skill = Skill(caster);
+            World();
+            KernalEntity master = new KernalEntity();
+            master.CreateTransform();
+            caster.SetParentEntity(master);
+            KOpSelectSurroundPos op = new KOpSelectSurroundPos();
+            op.Model.ParamID_Target = "Skill:" + (int)E_SequenceValueType.E_SKILL_USER_MASTER;
+            op.SetSkillInfo(skill);
+            op.InvokeStart(null);
+            Vec3 dir = (Vec3)op.GetParentActionParam(1) - caster.Transform.position;
+            dir.Normalize();
+            Assert.Equal(Vec3.CalAngle2(ref dir), (int)op.GetParentActionParam(4));
         }
     }
 }
