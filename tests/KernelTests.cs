@@ -229,7 +229,8 @@ namespace Tests
             Assert.Equal(90f, data.TotalDistance);
         }
 
-        // A hunter that moved onto a prey since the last tick meets it there: the last sample is its new position.
+        // A hunter that moved onto a prey since the last tick meets it there: the last sample is its new position; the
+        // samples before it step along the path.
         [Fact]
         public void GridHunterMeetsPreyAtItsNewPosition()
         {
@@ -243,16 +244,26 @@ namespace Tests
             target.CreateTransform().position = new Vec3(2, 0, 0);
             int hits = 0;
             KGrid.AbstractHunter hunter = new KGrid.AbstractHunter();
-            hunter.Init(bullet, LFixed.half, (prey, at) => hits++);
+            hunter.Init(bullet, Fix.ToFix(0.05d), (prey, at) => hits++);
             hunter.SetTag(0);
             grid.GetHunters().Add(hunter);
             KGrid.AbstractPrey victim = new KGrid.AbstractPrey();
-            victim.Init(target, LFixed.half, (other, at) => hits++);
+            victim.Init(target, Fix.ToFix(0.05d), (other, at) => hits++);
             victim.SetTag(1);
             grid.GetPreys().Add(victim);
             bullet.Transform.position = new Vec3(2, 0, 0);
             grid.Tick();
             Assert.Equal(2, hits);
+            // A long move that passes the prey on its way meets it there too (a tick a frame).
+            bullet.Transform.position = new Vec3(-4, 0, 0);
+            FrameInfo.CurFrame++;
+            grid.Tick();
+            target.Transform.position = new Vec3(-1, 0, 0);
+            hits = 0;
+            bullet.Transform.position = new Vec3(4, 0, 0);
+            FrameInfo.CurFrame++;
+            grid.Tick();
+            Assert.NotEqual(0, hits);
         }
 
         // The kernel's physics world, its pools set up, for the range ops' Check.

@@ -466,8 +466,8 @@ namespace DRALEBEX
                 Vec3 diff = hunterPos - hunterOldPos;
                 diff.y.L = 0;
                 LFixed distance = (hunterPos - hunterOldPos).fastMagnitude;
-                // Number of extra samples along the path. For example, a distance of 0.9 gives
-                // step 3 and four passes of the loop.
+                // Number of extra samples along the path, cellCorrect apart. For example, a distance of
+                // 0.9 gives step 3 and four passes of the loop: 0.3, 0.6, 0.9 along, then the new position.
                 int step = (int)(distance / cellCorrect);
                 int count = 0, stepCount = step + 1;
                 for (; count <= step; ++count)
@@ -478,7 +478,7 @@ namespace DRALEBEX
                     }
                     else
                     {
-                        pos = hunterOldPos + diff * cellCorrect;
+                        pos = hunterOldPos + diff * (cellCorrect * (count + 1) / distance);
                     }
 
                     int col = (int)((pos.x - mMinX) / intval);
