@@ -131,6 +131,23 @@ namespace Tests
 			}
 		}
 
+		// The reminder coming up again (the hero levelled without picking) stops the bounce it started before.
+		[Fact]
+		public void TalentReminderShownAgainKillsTheOldBounce()
+		{
+			PanelTalentOperatView view = (PanelTalentOperatView)RuntimeHelpers.GetUninitializedObject(typeof(PanelTalentOperatView));
+			BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+			typeof(PanelTalentOperatView).GetField("mBtnsContainer", own).SetValue(view, new GameObject("Btns"));
+			typeof(PanelTalentOperatView).GetField("mLearningTalent", own).SetValue(view, new GameObject("LearningTalent"));
+			FieldInfo bounce = typeof(PanelTalentOperatView).GetField("LearnTweener", own);
+			MethodInfo openTip = typeof(PanelTalentOperatView).GetMethod("OpenTalentTip", own);
+			openTip.Invoke(view, null);
+			DG.Tweening.Sequence first = (DG.Tweening.Sequence)bounce.GetValue(view);
+			openTip.Invoke(view, null);
+			((DG.Tweening.Sequence)bounce.GetValue(view)).Kill();
+			Assert.False(first.IsPlaying());
+		}
+
 		// The battle start's forced close of the matching panel closes it.
 		[Fact]
 		public void MatchingPanelForcedHideCloses()

@@ -455,10 +455,16 @@ namespace DRALEBEX
             // The reminder shows only while a choice is still on screen.
             if (mBtnsContainer != null && mBtnsContainer.activeSelf && mLearningTalent != null)
             {
-
+                // A bounce left from an earlier reminder (the hero levelled again without a pick)
+                // is killed and its start position restored, as in OnLearnTalentSuc.
+                if (LearnTweener != null)
+                {
+                    mLearningTalent.transform.localPosition = mLearningPos;
+                    LearnTweener.Kill(false);
+                }
                 LearnTweener = DG.Tweening.DOTween.Sequence();
                 // This rises 30 units and returns over 0.8 s per cycle, then yoyos indefinitely
-                // until OnLearnTalentSuc kills it.
+                // until OnLearnTalentSuc or the next reminder kills it.
                 LearnTweener.Append(mLearningTalent.transform.DoMoveAnchoridPosY(mLearningPos.y + 30, 0.4f));
                 LearnTweener.Append(mLearningTalent.transform.DoMoveAnchoridPosY(mLearningPos.y, 0.4f));
                 LearnTweener.SetEase(DG.Tweening.Ease.Linear);
