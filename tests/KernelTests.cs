@@ -319,6 +319,18 @@ namespace Tests
             Assert.Equal(new[] { (int)E_Execute.Hit_Hero, (int)E_Execute.Hit_Enemy }, events);
         }
 
+        // A rune's crit chance and damage count in the hit's roll: a full chance always crits, at 200 + 100 percent.
+        [Fact]
+        public void RuneCritCountsInTheRoll()
+        {
+            KernalCache.CreateInstance();
+            KernalCache.Instance.SetRandom(new XRandom(1));
+            KCriticleInfo crit = new KernalEntity().Model.CreateCriticleInfo();
+            crit.SetRuneRand(LFixed.one);
+            crit.SetRunePow(LFixed.one);
+            Assert.Equal(300, crit.Cal(100));
+        }
+
         // Index 0 with no earlier instance creates no effect; a node after it still reads param 1.
         [Fact]
         public void SelectEffectWithoutEffectAnswersItsPosition()

@@ -241,8 +241,6 @@ namespace DRALEBEX
         {
             get
             {
-                // Includes the rune bonus, which Cal does not use; Cal sums only the base, the
-                // added values and the buff values.
                 return mPow + RunePow + mPowAdd;
             }
         }
@@ -273,8 +271,8 @@ namespace DRALEBEX
         /// </summary>
         public int Cal(int originValue)
         {
-            int rand = mRand + mRandAdd;
-            int POW = mPow + mPowAdd;
+            int rand = CurrentRand.round;
+            int POW = CurrentPow.round;
 
             //暴击被动技能增加概率和伤害
             XFragmentList<KOpBuff> mBeginCriticalHit = mBuffList.GetBuffByType(E_BuffType.BeginCriticalHit);
