@@ -80,4 +80,30 @@ public class HeroSelectTests : ZoneTestBase
 		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
 		logic.Dispose();
 	}
+
+	// Share after back to a later hero shares that hero, not the hero of the skin before it.
+	[Fact]
+	public void ShareAfterBackSharesTheLaterHero()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Skin.Loader(), "X_Skin.bytes");
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 100101, 1002 }, 0 });
+		GameObject back = logic.mView.FindChildObj("BtnBack");
+		Assert.True(StepUntil(() => back.activeSelf, 5));
+		Click(back); // the first back closes the card panel
+		Click(back);
+		Click(logic.mView.FindChildObj("ClickShare"));
+		object[] shared = UIPanelManager.GetPanel("PanelShareNewHero").m_params;
+		Assert.Equal(1002, (int)shared[1]);
+		Assert.True((bool)shared[3]);
+		UIPanelManager.BackPanel();
+		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelShareNewHero");
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
 }

@@ -501,8 +501,8 @@ namespace DRALEBEX
             }
             else
             {
-                // The repetition and trial texts are not refreshed here; only the model and name
-                // change for later entries.
+                // The repetition and trial texts are not refreshed here; only the model, name and
+                // share change for later entries.
                 if (mId.Count > 1 && mNowIndex < mId.Count - 1)
                 {
                     mNowIndex++;
@@ -511,6 +511,7 @@ namespace DRALEBEX
                     if (SimpleSingleton<GlobalFunction>.Instance.IsHeroById(tempId))
                     {
                         mCurSkinId = 0;
+                        mIsShowHero = true;
                         mCurHeroData = GetCurHeroData(tempId);
                         ShowHero(mCurHeroData);
                     }
@@ -519,10 +520,12 @@ namespace DRALEBEX
                         TBL.X_Skin.Data.Values skinInfo = UIGlobalFunction.Instance.GetSkinInfoById(tempId);
                         mCurHeroData = GetCurHeroData(skinInfo.heroId);
                         mCurSkinId = tempId;
+                        mIsShowHero = false;
                         shareID = skinInfo.heroId;
                         ShowHero(mCurHeroData);
                     }
                     mHeroName.SetText(UIGlobalFunction.Instance.GetHeroName(shareID));
+                    shareHeroID = shareID;
                     return false;
                 }
 
