@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using UnityEngine;
+using UnityEngine.UI;
 using DRALEBEX;
 using proto;
 using Xunit;
@@ -103,6 +104,27 @@ public class HeroSelectTests : ZoneTestBase
 		UIPanelManager.BackPanel();
 		UIPanelManager.BackPanel();
 		UIPanelManager.DestroyPanel("PanelShareNewHero");
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
+
+	// A show without the repeat flag after one with it gives the obtain text, not the conversion message.
+	[Fact]
+	public void ShowWithoutRepeatFlagAfterOneWithItSaysNewHero()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Item.Loader(), "X_Item.bytes");
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001 }, 0, 1 });
+		Text headline = logic.mView.FindChildObj("Text").GetComponent<Text>();
+		Assert.Equal(30317.GetStringById("Hero", "50", 912006.GetStringById()), headline.text);
+		UIPanelManager.BackPanel();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001 }, 0 });
+		Assert.Equal(30315.GetStringById(), headline.text);
+		UIPanelManager.BackPanel();
 		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
 		logic.Dispose();
 	}

@@ -216,12 +216,18 @@ namespace DRALEBEX
 
             SimpleSingleton<DataManager>.Instance.GlobalData.CurLoginScenePanelID = ECurLoginSceneState.HERO_REWARD_VIEW;
 
-            // The optional third parameter is stored as both the show type and the repetition id.
-            // A non-zero value switches the headline to the duplicate conversion message.
+            // The optional third parameter is stored as both the show type and the repetition id;
+            // without it both are 0. A non-zero value switches the headline to the duplicate
+            // conversion message.
             if (m_params.Length > 2)
             {
                 mShowType = (int) m_params[2];
                 mRepetitionID = (int) m_params[2];
+            }
+            else
+            {
+                mShowType = 0;
+                mRepetitionID = 0;
             }
 
             int shareID = mHeroId;
