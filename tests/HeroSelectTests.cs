@@ -128,4 +128,26 @@ public class HeroSelectTests : ZoneTestBase
 		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
 		logic.Dispose();
 	}
+
+	// The card got with a hero shows the card's effect description under its title, not the title again.
+	[Fact]
+	public void HeroShownGotCardShowsItsDescription()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Card.Loader(), "X_Card.bytes");
+		// The cards by hero are gathered once; a show before may have gathered them from no card table.
+		typeof(CardConfigExt).GetField("heroConfigList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		LoadShippedTable(new TBL.X_Item.Loader(), "X_Item.bytes");
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001 }, 0 });
+		HeroCardListItemDesc card = logic.mView.FindChildObj("AllCards/CardItem").GetComponent<HeroCardListItemDesc>();
+		Assert.True(StepUntil(() => card.CardName.text == 919101.GetStringById(), 5));
+		Assert.Equal(919601.GetStringById(), card.DescText.text);
+		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
 }

@@ -329,7 +329,7 @@ namespace DRALEBEX
                 var title = UIGlobalFunction.Instance.GetCardTitleByItem(data.id).GetStringById();
                 mCardDescs.CardName.SetText(title);
 
-                var desc = UIGlobalFunction.Instance.GetCardTitleByItem(data.id).GetStringById();
+                var desc = UIGlobalFunction.Instance.GetCardDescByItem(data.id).GetStringById();
 
                 var effect1 = CardUtil.GetCardEffect(data.card_effect_id[0], 1);
                 var effect2 = CardUtil.GetCardEffect(data.card_effect_id[1], 1);
