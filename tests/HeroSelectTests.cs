@@ -150,4 +150,28 @@ public class HeroSelectTests : ZoneTestBase
 		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
 		logic.Dispose();
 	}
+
+	// Back to a later hero shows that hero's own card, not the card of the hero before it.
+	[Fact]
+	public void LaterHeroInShowGetsItsOwnCard()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Card.Loader(), "X_Card.bytes");
+		LoadShippedTable(new TBL.X_Item.Loader(), "X_Item.bytes");
+		typeof(CardConfigExt).GetField("heroConfigList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001, 1002 }, 0 });
+		GameObject back = logic.mView.FindChildObj("BtnBack");
+		HeroCardListItemDesc card = logic.mView.FindChildObj("AllCards/CardItem").GetComponent<HeroCardListItemDesc>();
+		Assert.True(StepUntil(() => card.CardName.text == 919101.GetStringById(), 5));
+		Click(back); // the first back closes the card panel
+		Click(back);
+		Assert.True(StepUntil(() => card.CardName.text == 919201.GetStringById(), 5));
+		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
 }

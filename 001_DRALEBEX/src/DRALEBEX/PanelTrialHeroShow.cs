@@ -507,12 +507,13 @@ namespace DRALEBEX
             }
             else
             {
-                // The repetition and trial texts are not refreshed here; only the model, name and
-                // share change for later entries.
+                // The repetition and trial texts are not refreshed here; only the model, name, card
+                // and share change for later entries.
                 if (mId.Count > 1 && mNowIndex < mId.Count - 1)
                 {
                     mNowIndex++;
                     int tempId = mId[mNowIndex];
+                    mHeroId = tempId;
                     int shareID = tempId;
                     if (SimpleSingleton<GlobalFunction>.Instance.IsHeroById(tempId))
                     {
