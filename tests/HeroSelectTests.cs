@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using UnityEngine;
+using UnityEngine.UI;
 using DRALEBEX;
 using proto;
 using Xunit;
@@ -76,6 +77,99 @@ public class HeroSelectTests : ZoneTestBase
 		Assert.True(StepUntil(() => bg == 0, 5));
 		GameConfig.WorldCupSkins.Remove(100101);
 		PanelEvents.notifier.Remove("CHANGE_MAIN_SCENE_BG", onBg);
+		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
+
+	// Share after back to a later hero shares that hero, not the hero of the skin before it.
+	[Fact]
+	public void ShareAfterBackSharesTheLaterHero()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Skin.Loader(), "X_Skin.bytes");
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 100101, 1002 }, 0 });
+		GameObject back = logic.mView.FindChildObj("BtnBack");
+		Assert.True(StepUntil(() => back.activeSelf, 5));
+		Click(back); // the first back closes the card panel
+		Click(back);
+		Click(logic.mView.FindChildObj("ClickShare"));
+		object[] shared = UIPanelManager.GetPanel("PanelShareNewHero").m_params;
+		Assert.Equal(1002, (int)shared[1]);
+		Assert.True((bool)shared[3]);
+		UIPanelManager.BackPanel();
+		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelShareNewHero");
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
+
+	// A show without the repeat flag after one with it gives the obtain text, not the conversion message.
+	[Fact]
+	public void ShowWithoutRepeatFlagAfterOneWithItSaysNewHero()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Item.Loader(), "X_Item.bytes");
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001 }, 0, 1 });
+		Text headline = logic.mView.FindChildObj("Text").GetComponent<Text>();
+		Assert.Equal(30317.GetStringById("Hero", "50", 912006.GetStringById()), headline.text);
+		UIPanelManager.BackPanel();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001 }, 0 });
+		Assert.Equal(30315.GetStringById(), headline.text);
+		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
+
+	// The card got with a hero shows the card's effect description under its title, not the title again.
+	[Fact]
+	public void HeroShownGotCardShowsItsDescription()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Card.Loader(), "X_Card.bytes");
+		// The cards by hero are gathered once; a show before may have gathered them from no card table.
+		typeof(CardConfigExt).GetField("heroConfigList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		LoadShippedTable(new TBL.X_Item.Loader(), "X_Item.bytes");
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001 }, 0 });
+		HeroCardListItemDesc card = logic.mView.FindChildObj("AllCards/CardItem").GetComponent<HeroCardListItemDesc>();
+		Assert.True(StepUntil(() => card.CardName.text == 919101.GetStringById(), 5));
+		Assert.Equal(919601.GetStringById(), card.DescText.text);
+		UIPanelManager.BackPanel();
+		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
+		logic.Dispose();
+	}
+
+	// Back to a later hero shows that hero's own card, not the card of the hero before it.
+	[Fact]
+	public void LaterHeroInShowGetsItsOwnCard()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_Card.Loader(), "X_Card.bytes");
+		LoadShippedTable(new TBL.X_Item.Loader(), "X_Item.bytes");
+		typeof(CardConfigExt).GetField("heroConfigList", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		GlobalFunction.Instance.SetGameCurState(EUserAction.E_USER_ACTION_MAIN_PANEL);
+		PanelTrialHeroShowLogic logic = new PanelTrialHeroShowLogic();
+		PanelEvents.notifier.DispatchCmd("PANEL_TRIAL_HERO_SHOW", new object[] { new List<int> { 1001, 1002 }, 0 });
+		GameObject back = logic.mView.FindChildObj("BtnBack");
+		HeroCardListItemDesc card = logic.mView.FindChildObj("AllCards/CardItem").GetComponent<HeroCardListItemDesc>();
+		Assert.True(StepUntil(() => card.CardName.text == 919101.GetStringById(), 5));
+		Click(back); // the first back closes the card panel
+		Click(back);
+		Assert.True(StepUntil(() => card.CardName.text == 919201.GetStringById(), 5));
 		UIPanelManager.BackPanel();
 		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
 		logic.Dispose();

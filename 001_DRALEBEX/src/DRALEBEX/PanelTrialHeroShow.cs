@@ -216,12 +216,18 @@ namespace DRALEBEX
 
             SimpleSingleton<DataManager>.Instance.GlobalData.CurLoginScenePanelID = ECurLoginSceneState.HERO_REWARD_VIEW;
 
-            // The optional third parameter is stored as both the show type and the repetition id.
-            // A non-zero value switches the headline to the duplicate conversion message.
+            // The optional third parameter is stored as both the show type and the repetition id;
+            // without it both are 0. A non-zero value switches the headline to the duplicate
+            // conversion message.
             if (m_params.Length > 2)
             {
                 mShowType = (int) m_params[2];
                 mRepetitionID = (int) m_params[2];
+            }
+            else
+            {
+                mShowType = 0;
+                mRepetitionID = 0;
             }
 
             int shareID = mHeroId;
@@ -323,7 +329,7 @@ namespace DRALEBEX
                 var title = UIGlobalFunction.Instance.GetCardTitleByItem(data.id).GetStringById();
                 mCardDescs.CardName.SetText(title);
 
-                var desc = UIGlobalFunction.Instance.GetCardTitleByItem(data.id).GetStringById();
+                var desc = UIGlobalFunction.Instance.GetCardDescByItem(data.id).GetStringById();
 
                 var effect1 = CardUtil.GetCardEffect(data.card_effect_id[0], 1);
                 var effect2 = CardUtil.GetCardEffect(data.card_effect_id[1], 1);
@@ -501,16 +507,18 @@ namespace DRALEBEX
             }
             else
             {
-                // The repetition and trial texts are not refreshed here; only the model and name
-                // change for later entries.
+                // The repetition and trial texts are not refreshed here; only the model, name, card
+                // and share change for later entries.
                 if (mId.Count > 1 && mNowIndex < mId.Count - 1)
                 {
                     mNowIndex++;
                     int tempId = mId[mNowIndex];
+                    mHeroId = tempId;
                     int shareID = tempId;
                     if (SimpleSingleton<GlobalFunction>.Instance.IsHeroById(tempId))
                     {
                         mCurSkinId = 0;
+                        mIsShowHero = true;
                         mCurHeroData = GetCurHeroData(tempId);
                         ShowHero(mCurHeroData);
                     }
@@ -519,10 +527,12 @@ namespace DRALEBEX
                         TBL.X_Skin.Data.Values skinInfo = UIGlobalFunction.Instance.GetSkinInfoById(tempId);
                         mCurHeroData = GetCurHeroData(skinInfo.heroId);
                         mCurSkinId = tempId;
+                        mIsShowHero = false;
                         shareID = skinInfo.heroId;
                         ShowHero(mCurHeroData);
                     }
                     mHeroName.SetText(UIGlobalFunction.Instance.GetHeroName(shareID));
+                    shareHeroID = shareID;
                     return false;
                 }
 
