@@ -80,4 +80,26 @@ public class HeroSelectTests : ZoneTestBase
 		UIPanelManager.DestroyPanel("PanelTrialHeroShow");
 		logic.Dispose();
 	}
+
+	// Offline, the page in use of a hero whose runes are not all at max level takes its colours' levels into the battle.
+	[Fact]
+	public void OfflineRunePageKeepsTheRuneLevels()
+	{
+		LoadShippedTable(new TBL.X_Hero.Loader(), "X_Hero.bytes");
+		LoadShippedTable(new TBL.X_ConstantValue.Loader(), "X_ConstantValue.bytes");
+		LoadShippedTable(new TBL.X_Skill.Loader(), "X_Skill.bytes");
+		Connect();
+		DataManager.Instance.PlayerInfo.RoleInfo = TouristLogin().role_info;
+		VMConfig.NetworkMode = false;
+		// The settings model as the client's start makes it (a test before may have left it disposed).
+		SystemSetModel.ins().Dispose();
+		SystemSetModel.ins().init();
+		PanelSelectHeroView view = (PanelSelectHeroView)UIPanelManager.ShowPanel("PanelSelectHeroView");
+		view.UpdateHeroModle(0, 1001);
+		List<PbRuneV3ColorInfo> colors = DataManager.Instance.PlayerInfo.RoleInfo.rune_info.rune_v3_info.profession_list[0].color_list;
+		colors[1].level = 7;
+		Click(view.FindChildObj("Btns/BtnRune"));
+		Assert.Equal(colors.ConvertAll(c => (int)c.level), DataManager.Instance.GlobalData.RuneIdsForPVE.ConvertAll(r => r.value));
+		UIPanelManager.DestroyPanel("PanelSelectHeroView");
+	}
 }

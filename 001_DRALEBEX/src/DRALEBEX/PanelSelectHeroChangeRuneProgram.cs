@@ -349,13 +349,9 @@ namespace DRALEBEX
             RunePlanData planData = new RunePlanData();
             planData.RuneIds = new List<int>();
             // Stage 1 marks rune ids taken from a super rune page or the lock stage; stage 0
-            // leaves RuneIds empty, so offline setup then gets no runes for a hero whose runes are
-            // not all at max level.
+            // marks the colours' rune levels, for a hero whose runes are not all at max level.
             planData.Stage = isAllmaxLevel? 1 : 0;
-            if (isAllmaxLevel)
-            {
-                planData.RuneIds.AddRange(runeIds);
-            }
+            planData.RuneIds.AddRange(runeIds);
             mRunePanelDatasList[desc.BtnUse] = planData;
         }
 
